@@ -1,0 +1,15 @@
+using System.Security.Permissions;
+namespace Syncfusion.DashboardService.Cors
+{
+	public sealed class FileUNBlocker
+	{
+		private FileUNBlocker()
+		{ }
+
+		public static bool Unblock(string fileName)
+		{
+			return SafeNativeMethods.DeleteFile(fileName + ":Zone.Identifier");
+		}
+	}
+
+}

@@ -1,0 +1,8 @@
+using System.ServiceModel.Channels;
+namespace Syncfusion.DashboardService.Cors
+{
+	internal class StateMessage
+	{
+		public Message Message;
+	}
+}

@@ -1,0 +1,6 @@
+namespace DashboardProjectTemplate
+{
+    public class Class1
+    {
+    }
+}

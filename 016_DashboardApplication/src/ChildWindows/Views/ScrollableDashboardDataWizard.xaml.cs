@@ -1,0 +1,135 @@
+#region Using directives
+using DashboardApplication.ChildWindows.ViewModel;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+#endregion // Using directives.
+
+
+#pragma warning disable 1591
+
+namespace DashboardApplication.ChildWindows.Views {
+    /// <summary>
+    /// ScrollableDashboardDataWizard
+    /// </summary>
+    public class ScrollableDashboardDataWizard : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+        #region constructor
+
+        public ScrollableDashboardDataWizard()
+        {
+            this.InitializeComponent();
+            // Initialize datacontext of the ScrollableDashboardDataWizard.
+            this.DataContext = this.ScrollableDashboardDataWizardViewModel = new ScrollableDashboardDataWizardViewModel();
+            // Set Binding for close the wizard.
+            this.SetBinding(IsCloseProperty, new Binding("IsClose") { Source = this.ScrollableDashboardDataWizardViewModel, Mode = BindingMode.TwoWay });
+        }
+        #endregion //constructor
+
+        #region Properties
+
+        #region ScrollableDashboardDataWizardViewModel
+
+        private ScrollableDashboardDataWizardViewModel _scollableDashboardDataWizard;
+        /// <summary>
+        /// Gets or sets the ScrollableDashboardDataWizardViewModel.
+        /// </summary>
+        /// <value>
+        /// The ScrollableDashboardDataWizardViewModel.
+        /// </value>
+        public ScrollableDashboardDataWizardViewModel ScrollableDashboardDataWizardViewModel
+        {
+            get { return this._scollableDashboardDataWizard ; }
+            set { this._scollableDashboardDataWizard = value; }
+        }
+
+        #endregion // ScrollableDashboardDataWizardViewModel
+        #endregion //Properties
+
+        #region IsClose
+        public static readonly DependencyProperty IsCloseProperty =
+          DependencyProperty.Register("IsClose", typeof(bool), typeof(ScrollableDashboardDataWizard), new PropertyMetadata(false,
+              (obj, args) =>
+              {
+                  bool newValue = (bool)args.NewValue;
+              }));
+
+        /// <summary>
+        /// Gets or sets the value whether it is closable.
+        /// </summary>
+        /// <value>
+        /// IsClose
+        /// </value>
+        public bool IsClose
+        {
+            get
+            {
+                return (bool)GetValue(IsCloseProperty);
+            }
+            set
+            {
+                SetValue(IsCloseProperty, value);
+            }
+        }
+
+
+        #endregion //IsClose
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        [DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Uri resourceLocater = new System.Uri("/Syncfusion Dashboard Designer;component/childwindows/views/scrollabledashboarddat" +
+                    "awizard.xaml", System.UriKind.Relative);
+            
+            #line 1 "..\..\..\ChildWindows\Views\ScrollableDashboardDataWizard.xaml"
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+            
+            #line default
+            #line hidden
+        }
+        
+        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        [DebuggerNonUserCodeAttribute()]
+        [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal System.Delegate _CreateDelegate(System.Type delegateType, string handler) {
+            return System.Delegate.CreateDelegate(delegateType, this, handler);
+        }
+        
+        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        [DebuggerNonUserCodeAttribute()]
+        [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+        [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
+        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
+        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId)
+            {
+            case 1:
+            this.ScrollableDashboardWizardUC = ((ScrollableDashboardWizard)(target));
+            return;
+            }
+            this._contentLoaded = true;
+        }
+        
+        #line 19 "..\..\..\ChildWindows\Views\ScrollableDashboardDataWizard.xaml"
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal ScrollableDashboardWizard ScrollableDashboardWizardUC;
+        
+        #line default
+        #line hidden
+
+        private bool _contentLoaded;
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Windows;
+using DashboardApplication.Services;
+
+namespace DashboardApplication.CustomControls.AlertWindows
+{
+    public class AlertBoxDialogService : IAlertBoxService
+    {
+        public MessageBoxResult Show(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
+        {
+            return AlertBox.Show(message, button, icon, defaultResult, options);
+        }
+
+        public MessageBoxResult Show(string message, string details, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
+        {
+            return AlertBox.Show(message, string.Empty, button, icon, defaultResult, options);
+        }
+
+        public MessageBoxResult Show(string message, string mistake, MessageBoxButton button, MessageBoxResult defaultResults, MessageBoxImage icon, MessageBoxOptions options)
+        {
+            return AlertBox.Show(message, button, defaultResults, icon, options);
+        }
+
+        public MessageBoxResult Show(string code, string message, string detail, Exception ex, MessageBoxImage icon)
+        {
+            return AlertBox.Show(code, message, detail, ex, icon);
+        }
+
+        public MessageBoxResult Show(Window owner, string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
+        {
+            return AlertBox.Show(owner, message, button, icon, defaultResult, options);
+        }
+
+        public MessageBoxResult Show(Window owner, string message, string details, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
+        {
+            return AlertBox.Show(owner, message, string.Empty, button, icon, defaultResult, options);
+        }
+
+        public MessageBoxResult ShowError(Exception exception, string message, MessageBoxOptions options)
+        {
+            return AlertBox.ShowError(exception, string.Empty, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowError(string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowError(message, string.Empty, false, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowError(Window owner, Exception exception, string message, MessageBoxOptions options)
+        {
+            return AlertBox.ShowError(owner, exception, string.Empty, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowError(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowError(owner, message, string.Empty, false, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowInformation(string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowInformation(message, string.Empty, false, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowInformation(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowInformation(owner, message, string.Empty, false, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowQuestion(string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowQuestion(message, string.Empty, false, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowQuestion(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowQuestion(owner, message, string.Empty, false, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowWarning(string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowWarning(message, string.Empty, false, MessageBoxOptions.None);
+        }
+
+        public MessageBoxResult ShowWarning(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
+        {
+            return AlertBox.ShowWarning(owner, message, string.Empty, false, MessageBoxOptions.None);
+        }
+    }
+}

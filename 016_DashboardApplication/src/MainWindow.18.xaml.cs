@@ -1,0 +1,549 @@
+using CefSharp;
+using DashboardApplication.Constants;
+using DashboardApplication.Controller;
+using DashboardApplication.CustomControls;
+using DashboardApplication.DataConnection.View;
+using DashboardApplication.DataConnection.ViewModel;
+using DashboardApplication.Localization;
+using DashboardApplication.Models;
+using DashboardApplication.Modules.Controls;
+using DashboardApplication.Resources.StyleTemplateDictionary;
+using DashboardApplication.Utility;
+using DashboardApplication.Wrapper;
+using Syncfusion.AzureRestData.WPF;
+using Syncfusion.Dashboard.Base;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Data.Cube;
+using Syncfusion.Dashboard.Base.DataEngine.QueryProvider;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.License;
+using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
+using Syncfusion.Dashboard.Json.Base.Data;
+using Syncfusion.Dashboard.Json.Base.Data.Engine;
+using Syncfusion.Dashboard.Json.Base.DataEngine;
+using Syncfusion.Dashboard.Json.Base.Models;
+using Syncfusion.Dashboard.Pivot;
+using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
+using Syncfusion.Dashboard.Tools.Wpf;
+using Syncfusion.Dashboard.Tools.Wpf.Settings;
+using Syncfusion.Windows.Data;
+using Syncfusion.Windows.Shared;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Threading;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.IO.Compression;
+using System.Windows.Data;
+using System.Xml.Serialization;
+using System.ServiceModel;
+using System.Data;
+using System.IO;
+using DashboardApplication.ViewModel;
+using DashboardApplication.Converters.ConnectivityConverter;
+using Syncfusion.Dashboard.Tools.Wpf.CalculatedMeasure;
+using Syncfusion.Dashboard.Tools.Wpf.CalculatedDimension;
+using Syncfusion.Dashboard.Tools.Wpf.TabularCalculatedField;
+using System.Net.Http.Headers;
+using DashboardApplication.Converters;
+using Npgsql;
+using System.Management;
+using Microsoft.Win32;
+using DashboardApplication.DashboardServiceReference;
+using Syncfusion.Dashboard.Base.Serialization.Miscellaneous.DashboardFilters;
+using Syncfusion.DashboardDesigner.Security.Service;
+using static DashboardApplication.DashboardDesigner;
+using System.Windows.Input;
+
+#pragma warning disable CA1001
+
+namespace DashboardApplication
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+    public partial class MainWindow : ChromelessWindow, IDisposable
+    {
+        #region [Fields]
+
+        /// <summary>
+        /// Defines dashboard serializer
+        /// </summary>
+        public static readonly XmlSerializer xmlDashboardSerializer =
+            new XmlSerializer(typeof(DashboardLayout));
+
+        /// <summary>
+        /// Defines datasource serializer
+        /// </summary>
+        private static readonly XmlSerializer xmlDataSourceSerializer =
+            new XmlSerializer(typeof(DataSource));
+
+        /// <summary>
+        /// Defines multiple datasource serializer
+        /// </summary>
+        private static readonly XmlSerializer xmlMultipleDataSerializer =
+            new XmlSerializer(typeof(DataSourceCollection));
+
+        /// <summary>
+        /// Defines dashboard settings serializer
+        /// </summary>
+        private static readonly XmlSerializer xmlDashboardSettingsSerializer =
+            new XmlSerializer(typeof(DashboardSettings));
+
+        /// <summary>
+        /// Defines widget serializer
+        /// </summary>
+        public static readonly XmlSerializer xmlWidgetSerializer =
+            new XmlSerializer(typeof(Report));
+
+        /// <summary>
+        /// Defines settings serializer
+        /// </summary>
+        public static readonly XmlSerializer xmlSettingsSerializer =
+            new XmlSerializer(typeof(SettingsWithTitle));
+
+        /// <summary>
+        /// Defines parameter serializer
+        /// </summary>
+        public static readonly XmlSerializer xmlDashboardParameterSerializer =
+          new XmlSerializer(typeof(DashboardParameterSettings));
+
+        /// <summary>
+        /// Defines filter layout serializer
+        /// </summary>
+        internal static readonly XmlSerializer xmlFilterSerializer =
+            new XmlSerializer(typeof(FilterLayoutSerializer));
+
+        /// <summary>
+        /// Logged User Name Dependency Property
+        /// </summary>
+        public static readonly DependencyProperty LoggedUserNameProperty =
+            DependencyProperty.Register("LoggedUserName", typeof(string), typeof(MainWindow), new PropertyMetadata(string.Empty));
+
+        /// <summary>
+        /// Select the dashboard
+        /// </summary>
+        public static readonly DependencyProperty SelectedDashboardProperty =
+            DependencyProperty.Register("SelectedDashboard", typeof(string), typeof(MainWindow), new PropertyMetadata(null));
+
+        /// <summary>
+        /// Dependancy property for switching main windows.
+        /// </summary>
+        public static readonly DependencyProperty ScreenChangedProperty =
+            DependencyProperty.Register("ScreenChanged", typeof(bool),
+            typeof(MainWindow), new PropertyMetadata(true,
+               ((Obj, Args) =>
+                {
+                    // WPF raises this only when the value changes, so assigning the current value
+                    // again does not recompute the bounds.
+                    MainWindow window = Obj as MainWindow;
+                    if (window != null)
+                    {
+                        window.SetDesignerBounds();
+                    }
+                })));
+
+        /// <summary>
+        /// EnableLight Box Effect Property - Boolean
+        /// </summary>
+        public static readonly DependencyProperty EnableLightBoxEffectProperty =
+            DependencyProperty.Register("EnableLightBoxEffect", typeof(bool), typeof(MainWindow), new PropertyMetadata(false));
+
+        /// <summary>
+        /// Recent Report List Dependency Property - List of RecentReports
+        /// </summary>
+        public static readonly DependencyProperty RecentReportListProperty =
+            DependencyProperty.Register("RecentReportList", typeof(List<RecentReport>),
+            typeof(MainWindow), new PropertyMetadata(null,
+                ((obj, args) =>
+                {
+                    // Runs only when a different list is assigned. Adding to or removing from the
+                    // current list in place does not refresh it.
+                    MainWindow window = obj as MainWindow;
+                    if (window != null)
+                    {
+                        window.RefreshRecentReportList();
+                    }
+                })));
+
+        /// <summary>
+        /// Is Multiple Dashboard Report Property
+        /// </summary>
+        public static readonly DependencyProperty IsMultipleDashboardReportProperty =
+            DependencyProperty.Register("IsMultipleDashboardReport", typeof(bool), typeof(MainWindow), new PropertyMetadata(false));
+
+        /// <summary>
+        /// Is Control Selected Property
+        /// </summary>
+        public static readonly DependencyProperty IsControlSelectedProperty =
+            DependencyProperty.Register("IsControlSelected", typeof(bool), typeof(MainWindow), new PropertyMetadata(false));
+
+        #endregion [Fields]
+
+        #region [Methods]
+
+        /// <summary>
+        /// Checks the datasource present.
+        /// </summary>
+        /// <param name="dataSource">The data source.</param>
+        /// <returns>
+        /// True if present else false
+        /// </returns>
+        [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
+        public bool CheckDatasourcePresent(DataSource dataSource)
+        {
+            var check = false;
+
+            // A null data source is never reported as present.
+            if (dataSource != null)
+            {
+                // A name missing from RdbDictionary yields the default pair. Its Value is null,
+                // and the check below then fails.
+                var connectionProperties =
+                DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.
+                FirstOrDefault(i => i.Key.Equals(dataSource.Name)).Value;
+                if (connectionProperties != null && dataSource.ConnectionProperties.ConnectionType.Equals(connectionProperties.DataEngine.ConnectionType))
+                {
+                    // Only an encrypted saved string is decrypted before comparison. The live
+                    // DataEngine string is used as it is.
+                    var connectionString = dataSource.ConnectionProperties.IsEncrypted ? RelationalEngine.DecryptConnectionString(dataSource.ConnectionProperties.ConnectionString) :
+                        dataSource.ConnectionProperties.ConnectionString;
+
+                    if (connectionString.Contains("FilePath"))
+                    {
+                        // Removes the "FilePath =" label so the saved and live strings are
+                        // compared without it.
+                        connectionString = connectionString.Replace("FilePath =", "");
+                    }
+
+                    if (connectionProperties.DataEngine.ConnectionString.Contains("FilePath"))
+                    {
+                        // The stripped text is assigned back onto the live entry's DataEngine, so
+                        // later reads of that connection string no longer hold the "FilePath ="
+                        // label.
+                        connectionProperties.DataEngine.ConnectionString = connectionProperties.DataEngine.ConnectionString.Replace("FilePath =", "");
+                    }
+
+                    // When the window holds no user filter list, saved filters are not checked at
+                    // all.
+                    if (dataSource.UserFilters != null && dataSource.UserFilters.Count > 0 && UserFilters != null)
+                    {
+                        foreach (var userList in dataSource.UserFilters)
+                        {
+                            // Every saved user filter must name a data source that one of the
+                            // window's user filters also names. One miss fails the whole check.
+                            if (!UserFilters.Any(i => i.DataSource == userList.DataSource))
+                            {
+                                return false;
+                            }
+                        }
+                    }
+
+                    // A substring test, not equality: the live connection string may carry extra
+                    // text around the saved one and still match.
+                    if (connectionProperties.DataEngine.ConnectionString.Contains(connectionString))
+                    {
+                        // The saved schema may list fewer tables than the live one but not more.
+                        // With 3 saved and 5 live tables, the per-table check runs; with 6 saved
+                        // and 5 live, the check fails at once.
+                        if (dataSource.TreeViewSchemaInfo.Count <= connectionProperties.SchemaDetails.Count)
+                        {
+                            foreach (var table in dataSource.TreeViewSchemaInfo)
+                            {
+                                var dataSchemaInfo = connectionProperties.SchemaDetails.FirstOrDefault(j => j.Caption.Equals(table.Caption));
+
+                                if (dataSchemaInfo != null)
+                                {
+                                    foreach (var schema in table.Fields)
+                                    {
+                                        // Fields match on caption and on the same IsSelected
+                                        // state, so a column selected on one side and cleared on
+                                        // the other counts as missing. For expression fields this
+                                        // result is replaced below.
+                                        var schemaInfo = dataSchemaInfo.SchemaInfoCollection.FirstOrDefault(k => k.Caption.Equals(schema.Caption) && k.IsSelected == schema.IsSelected);
+                                        if (schema.IsExpression)
+                                        {
+                                            var expressionFieldsInfo = connectionProperties.SchemaDetails.FirstOrDefault(i => i.Caption.Equals("Expression Fields"));
+                                            if (expressionFieldsInfo != null)
+                                            {
+                                                schemaInfo = expressionFieldsInfo.SchemaInfoCollection.FirstOrDefault(k => k.ColumnName.Equals(schema.ColumnName) && k.IsSelected == schema.IsSelected);
+
+                                                if (schemaInfo == null)
+                                                {
+                                                    return false;
+                                                }
+
+                                                // Expression fields skip the data type comparison; a
+                                                // match on column name and IsSelected is enough.
+                                                continue;
+                                            }
+
+                                            // An expression field cannot match when the live
+                                            // schema has no "Expression Fields" table.
+                                            return false;
+                                        }
+                                        // A null data type on either side fails, even when both
+                                        // sides are null.
+                                        if (schemaInfo == null || schema.DataType == null || schemaInfo.DataType == null || !schema.DataType.Equals(schemaInfo.DataType))
+                                        {
+                                            return false;
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    return false;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            return false;
+                        }
+
+                        // This is the only path that yields true. Every mismatch above returns
+                        // false directly.
+                        check = true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+            return check;
+        }
+
+        /// <summary>
+        /// Checks the partially loaded.
+        /// </summary>
+        /// <param name="dashboardDesigner">The dashboard designer.</param>
+        public void CheckPartiallyLoaded(DashboardDesigner dashboardDesigner)
+        {
+            // Order matters here. The previous count is taken from TempCanvasRowCount before it is
+            // overwritten with the current canvas row count.
+            dashboardDesigner.prevCanvasRowCount = dashboardDesigner.TempCanvasRowCount;
+            dashboardDesigner.TempCanvasRowCount = dashboardDesigner.DesignCanvas.RowCount;
+            dashboardDesigner.RenderingWidgets(dashboardDesigner);
+            // These flags are cleared only after rendering, so they are still set while
+            // RenderingWidgets runs.
+            this.isImportDashboardUsingOpen = false;
+            this.isImportDashboard = false;
+            dashboardDesigner.isPartiallyLoaded = false;
+            // Cast throws InvalidCastException if the tab holds any item that is not a
+            // DesignerTabItem. Only the first designer tab whose header equals SelectedDashboard
+            // is matched.
+            var result = (DesignerTab.Items).Cast<DesignerTabItem>().FirstOrDefault(i => i.ContentType == DesignerTabItemType.DashboardDesigner && i.Header.ToString().Equals(this.SelectedDashboard));
+            if (result != null)
+            {
+                // The flag is cleared only on the matched tab. Other designer tabs keep their
+                // refresh flag.
+                result.isNeedRefresh = false;
+            }
+        }
+
+        /// <summary>
+        /// Sample Data Design container show click
+        /// </summary>
+        /// <param name="sender">Sender</param>
+        /// <param name="e">RaistRoutedEvent</param>
+        private void ShowContainerClick(object sender, ExecutedRoutedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Sample Data Design container show click
+        /// </summary>
+        /// <param name="sender">Sender</param>
+        /// <param name="e">RaistRoutedEvent</param>
+        private void ReportsClick(object sender, ExecutedRoutedEventArgs e)
+        {
+            if (this.DashboardDesigner != null)
+            {
+                // With no designer, the command does nothing.
+                this.DashboardDesigner.ShowReportsContainer();
+            }
+        }
+
+        /// <summary>
+        /// Delete Alert Click
+        /// </summary>
+        /// <param name="sender">sender</param>
+        /// <param name="e">Event Args</param>
+        private void DeleteAlertClick(object sender, ExecutedRoutedEventArgs e)
+        {
+            MenuItem menuItem = sender as MenuItem;
+            if (menuItem != null)
+            {
+                // The menu header doubles as the toggle state. Any header other than the localized
+                // enable text takes the disable branch. Each branch swaps the header to the
+                // opposite text.
+                if (menuItem.Header.ToString() == ResourceWrapper.DashboardDesignerHeaderMenuItemEnableDeleteAlert)
+                {
+                    this.ShowDeleteAlert = true;
+                    menuItem.Header = ResourceWrapper.DashboardDesignerHeaderMenuItemDisableDeleteAlert;
+                }
+                else
+                {
+                    this.ShowDeleteAlert = false;
+                    menuItem.Header = ResourceWrapper.DashboardDesignerHeaderMenuItemEnableDeleteAlert;
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Clears the temporary directory.
+        /// </summary>
+        internal void ClearTempDirectory()
+        {
+            // EnvironmentFolder is joined by plain concatenation, so it must end with a path
+            // separator. The Exists check avoids DirectoryNotFoundException. The recursive delete
+            // removes all contained files and throws if one is in use.
+            string directoryPath = this.EnvironmentFolder + "CSVData\\";
+            if (Directory.Exists(directoryPath))
+            {
+                Directory.Delete(directoryPath, true);
+            }
+
+            directoryPath = this.EnvironmentFolder + "TempDir\\";
+            if (Directory.Exists(directoryPath))
+            {
+                Directory.Delete(directoryPath, true);
+            }
+        }
+
+        /// <summary>
+        /// Clears Syncfusion widgets temp directory.
+        /// </summary>
+        internal void ClearSyncfusionWidgetsTempDirectory()
+        {
+            // This path is built by concatenation like the folders above, and a missing folder is
+            // skipped.
+            string directoryPath = this.EnvironmentFolder + FileAndDirectoryConstants.SyncfusionWidgets;
+            if (Directory.Exists(directoryPath))
+            {
+                Directory.Delete(directoryPath, true);
+            }
+        }
+
+        /// <summary>
+        /// Called when a window has been closed
+        /// </summary>
+        /// <param name="e">Event Argument</param>
+        protected override void OnClosed(EventArgs e)
+        {
+            this.Loaded -= this.DashboardDesigner_Loaded;
+
+            BindingOperations.ClearAllBindings(this.SaveAllMenu);
+            BindingOperations.ClearAllBindings(this.MasterMenu);
+            this.ClearTempDirectory();
+            this.ClearSyncfusionWidgetsTempDirectory();
+            // Dispose only clears DashboardDesigner, so there is nothing to release when it is
+            // already null.
+            if (this.DashboardDesigner != null)
+            {
+                this.Dispose();
+            }
+
+            base.OnClosed(e);
+            // Ends the whole application, not only this window, so the temporary folders are
+            // cleared before this point.
+            Application.Current.Shutdown();
+        }
+        #endregion
+
+        #region Events
+
+        /// <summary>
+        /// Occurs when a property is changed.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Call the event
+        /// </summary>
+        /// <param name="propertyName">property name</param>
+        public void OnPropertyChanged(string propertyName)
+        {
+            if (this.PropertyChanged != null)
+            {
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+        #endregion
+
+        #region [IDisposable Implementation]
+        /// <summary>
+        /// Releases unmanaged and managed resources
+        /// </summary>
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Dispose() calls Dispose(true)
+        /// </summary>
+        /// <param name="disposing">If disposing equals true, Dispose() has been called directly.</param>
+        /// <remarks>This method is called by the public Dispose() method</remarks>
+        private void Dispose(bool disposing)
+        {
+            // Repeated calls return here, so any call after the first does nothing.
+            if (this._disposed)
+            {
+                return;
+            }
+
+            if (disposing)
+            {
+                // Free other state (managed objects).
+                this.DashboardDesigner = null;
+            }
+
+            this._disposed = true;
+        }
+        #endregion
+
+        /// <summary>
+        /// Builds the window layout.
+        /// </summary>
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+            _contentLoaded = true;
+
+            this.Chromelesswindow = this;
+
+            Style expandToggleStyle = new Style(typeof(ToggleButton));
+            expandToggleStyle.Setters.Add(new EventSetter(ButtonBase.ClickEvent, new RoutedEventHandler(this.Expand_Click)));
+            this.Resources["ExpandToggleButtonStyle"] = expandToggleStyle;
+
+            this.DesignerTab = new DesignerTab();
+            this.LightBoxOverlayTop = new Border();
+
+            Grid layoutRoot = new Grid();
+            layoutRoot.Children.Add(this.DesignerTab);
+            layoutRoot.Children.Add(this.LightBoxOverlayTop);
+            this.Content = layoutRoot;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using DashboardApplication.Modules.Controls.Base;
+using DashboardApplication.Modules.Helper;
+
+namespace DashboardApplication.Modules.Controls
+{
+  public enum CardOrientation
+  {
+    /// <summary>
+    /// How cards are arranged: in rows, in columns, or automatically.
+    /// </summary>
+    ArrangeCardsInRows,
+    ArrangeCardsInColumns, 
+    AutoArrange
+  }
+}

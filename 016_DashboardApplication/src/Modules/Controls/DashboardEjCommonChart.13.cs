@@ -1,0 +1,60 @@
+using System.Collections.ObjectModel;
+using System.Data;
+using System.Linq;
+using System.Web;
+using DashboardApplication.Localization;
+using Syncfusion.Dashboard.Base.AnnotatedDataRenderer;
+using Syncfusion.Dashboard.Base.Controls;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Rendering;
+using Syncfusion.Dashboard.Base.Widget;
+using Syncfusion.Dashboard.EJ.Pivot;
+using Syncfusion.Dashboard.Serialization;
+using Syncfusion.Dashboard.Shared.Wpf;
+using Syncfusion.Dashboard.Base.Internal.Controls;
+using Syncfusion.Dashboard.Base.Controllers;
+using Syncfusion.Dashboard.Base.Internal.Rendering;
+using Syncfusion.Dashboard.Tools.Wpf.HelperClass;
+using Syncfusion.Dashboard.Base.Builders;
+using Syncfusion.Dashboard.EJ;
+using Syncfusion.Dashboard.Base.ViewModel;
+
+namespace DashboardApplication.Modules.Controls
+{
+    public partial class DashboardEjCommonChart : DashboardDataControl
+    {
+        protected void MergeSchemaInformationForFilter(DataTable excelData)
+        {
+            var schemaInfoCollection = HelperClass.DataFormatHelper.GetSchemaInfoCollection(this);
+            if (schemaInfoCollection != null)
+            {
+                // Columns whose name matches no UniqueColumnName in the schema; columns already in
+                // the schema are left as they are.
+                var dimensions = excelData.Columns.Cast<DataColumn>().Where(i => !schemaInfoCollection.Any(j => j.UniqueColumnName == i.ColumnName)).ToList();
+                // The schema is merged, stored and reloaded only when columns were added;
+                // otherwise only the chart data is refreshed.
+                if (dimensions.Any())
+                {
+                    dimensions.ForEach(dimension =>
+                    {
+                        schemaInfoCollection.Add(new SchemaInfo()
+                        {
+                            ColumnName = dimension.ColumnName,
+                            UniqueColumnName = dimension.ColumnName,
+                            ItemDataType = DataFormatHelper.GetValueDataType(excelData.Rows[0][dimension.ColumnName].GetType()),
+                            Dimension = dimension.ColumnName,
+                            Measures = new Collection<Measure>()
+                        });
+                    });
+                    // The merge runs after all new entries are added, so DataBackUp receives the
+                    // full schema.
+                    excelData.MergeSchemaCollection(schemaInfoCollection);
+                    DataBackUp = excelData;
+                    OnViewLoaded(schemaInfoCollection);
+                }
+            }
+            // Runs on every path, including when no schema collection is found.
+            SetEjChartData();
+        }
+    }
+}

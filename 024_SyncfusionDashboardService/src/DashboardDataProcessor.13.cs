@@ -1,0 +1,8 @@
+using System;
+
+namespace Syncfusion.DashboardService
+{
+    public partial class DashboardDataProcessor : IDisposable
+    {
+    }
+}
