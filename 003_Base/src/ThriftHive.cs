@@ -13,10 +13,9 @@ internal class ThriftHive
 
 
   /// <summary>
-  /// The Hive calls are added on top of the metastore and base service contracts, so one connection
-  /// serves all three sets of calls.
+  /// The Hive calls are added on top of the base service contract.
   /// </summary>
-  public interface Iface : ThriftHiveMetastore.Iface, FacebookService.Iface {
+  public interface Iface : FacebookService.Iface {
     void execute(string query);
     string fetchOne();
     List<string> fetchN(int numRows);
@@ -33,7 +32,7 @@ internal class ThriftHive
   /// and replies on one connection therefore alternate, and only one call can be outstanding at a
   /// time.
   /// </summary>
-  internal class Client : ThriftHiveMetastore.Client, ThriftHive.Iface {
+  internal class Client : FacebookService.Client, ThriftHive.Iface {
     /// <summary>
     /// Uses a single protocol object for both directions, which suits a transport that both reads
     /// and writes.
@@ -402,10 +401,10 @@ internal class ThriftHive
 
   }
   /// <summary>
-  /// Dispatches incoming calls by name to the handler given to the constructor. The metastore calls
-  /// registered by the base class share the same map.
+  /// Dispatches incoming calls by name to the handler given to the constructor. Calls registered by
+  /// the base class share the same map.
   /// </summary>
-  internal class Processor : ThriftHiveMetastore.Processor, Thrift.TProcessor {
+  internal class Processor : FacebookService.Processor, Thrift.TProcessor {
     /// <summary>
     /// The base constructor fills processMap_ first. The entries added afterwards replace any base
     /// entry with the same name.
