@@ -22,7 +22,6 @@ using System.Windows.Threading;
 using VSLangProj;
 using Syncfusion.VSExtension.Logger;
 using log4net;
-using Syncfusion.Tools.Controls;
 
 
 #endregion
@@ -339,7 +338,7 @@ namespace DashboardProjectTemplate
                         // the markers are removed so that no placeholder comments are left in the
                         // layout. This path choice must match the one in ModifyLayoutandIndexFile.
                         layoutFilePath = IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("csharp") ? Path.Combine(_projectPath, "Views", "Shared", "_Layout.cshtml")
-                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("visualbasic") ? Path.Combine(_projectPath, "Views", "Shared", "_Layout.vbhtml")
+                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("vbnet") ? Path.Combine(_projectPath, "Views", "Shared", "_Layout.vbhtml")
                              : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNET.ToString()) && File.Exists(Path.Combine(_projectPath, "Site.Master")) ? Path.Combine(_projectPath, "Site.Master") : Path.Combine(_projectPath, "Site.master");
                         // With no layout file the contents are empty, and WriteAllText below then
                         // creates an empty file at that path.
@@ -379,7 +378,7 @@ namespace DashboardProjectTemplate
                 // Modify Layout page
                 layoutFilePath = IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.AspNetCore.ToString()) ? Path.Combine(_projectPath, "Views", "Shared", "_Layout.cshtml")
                              : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("csharp") ? Path.Combine(_projectPath, "Views", "Shared", "_Layout.cshtml")
-                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("visualbasic") ? Path.Combine(_projectPath, "Views", "Shared", "_Layout.vbhtml")
+                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("vbnet") ? Path.Combine(_projectPath, "Views", "Shared", "_Layout.vbhtml")
                              : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNET.ToString()) && File.Exists(Path.Combine(_projectPath, "Site.Master")) ? Path.Combine(_projectPath, "Site.Master") : Path.Combine(_projectPath, "Site.master");
                 // Text is only swapped when a marker exists in the template. A layout with no
                 // markers is left unchanged apart from blank-line removal.
@@ -401,10 +400,10 @@ namespace DashboardProjectTemplate
                 // below then picks the matching code-behind by language.
                 indexFilePath = IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.AspNetCore.ToString()) ? Path.Combine(_projectPath, "Views", "Home", "Index.cshtml")
                              : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("csharp") ? Path.Combine(_projectPath, "Views", "Home", "Index.cshtml")
-                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("visualbasic") ? Path.Combine(_projectPath, "Views", "Home", "Index.vbhtml") : Path.Combine(_projectPath, "Default.aspx");
+                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("vbnet") ? Path.Combine(_projectPath, "Views", "Home", "Index.vbhtml") : Path.Combine(_projectPath, "Default.aspx");
                 controllerFilePath = IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.AspNetCore.ToString()) ? Path.Combine(_projectPath, "Controllers", "HomeController.cs")
                              : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("csharp") ? Path.Combine(_projectPath, "Controllers", "HomeController.cs")
-                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("visualbasic") ? Path.Combine(_projectPath, "Controllers", "HomeController.vb")
+                             : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("vbnet") ? Path.Combine(_projectPath, "Controllers", "HomeController.vb")
                              : IWizardImplementationRoot.targetPlatform.Equals(TargetPlatform.ASPNET.ToString()) && ProjectConfigurator.targetLanguage.ToLower().Equals("csharp") ? Path.Combine(_projectPath, "Default.aspx.cs") : Path.Combine(_projectPath, "Default.aspx.vb");
                 indexFileContents = File.Exists(indexFilePath) ? File.ReadAllText(indexFilePath) : string.Empty;
                 indexFileContents = indexFileContents.Replace("<!--serviceURL-->", TargetProjectConfigurations.ServiceURL);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using EnvDTE;
 using Microsoft.VisualStudio.TemplateWizard;
 using EnvDTE80;
-using Syncfusion.Tools.Controls;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using System.IO;
@@ -56,10 +55,9 @@ namespace DashboardProjectTemplate
         public static string CloseWindowMessage = string.Empty;
         public static string templatePath = string.Empty;
         /// <summary>
-        /// The folder path is joined to "Log4net.config" by plain string concatenation, with no
-        /// separator in between. Path.Combine gets only one element here, so it adds nothing.
+        /// Log4net.config is looked up next to this assembly.
         /// </summary>
-        public static string log4netConfigPath = Path.Combine(new string[] { new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)).LocalPath.ToString() + "Log4net.config" });
+        public static string log4netConfigPath = Path.Combine(new string[] { new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)).LocalPath.ToString(), "Log4net.config" });
         private string _customMessageRoot = string.Empty;
         private ProjectWizardBase _projectWizardBase = new ProjectWizardBase();
 
@@ -229,6 +227,10 @@ namespace DashboardProjectTemplate
                 WebProjectWizardBase.ProjectConfig.projectName = _projectName;
                 WebProjectWizardBase.ProjectConfig.log4NetConfig = log4netConfigPath;
                 WebProjectWizardBase.ProjectConfig.platformName = targetPlatform.Equals(TargetPlatform.AspNetCore.ToString()) ? TargetPlatform.AspNetCore.ToString() : (targetPlatform.Equals(TargetPlatform.ASPNETMVC.ToString()) ? TargetPlatform.ASPNETMVC.ToString() : TargetPlatform.ASPNET.ToString());
+                // The dialog's view model reads the framework and Visual Studio version while it
+                // is built, so they are handed on before the dialog is created.
+                ProjectConfigurator.targerFrameworkVersion = _targetFrameworkversion;
+                ProjectConfigurator.targetVisualStudioVersion = _vsVersion;
                 var mainPage = new MainWindow
                 {
                     Owner = Application.Current.MainWindow
@@ -271,9 +273,9 @@ namespace DashboardProjectTemplate
                     ProjectConfigurator.targetMVCVersion = _projectMVCVersion;
                     ProjectConfigurator.coreprojectType = _coreprojectType;
                     ProjectConfigurator.aspprojectType = _aspprojectType;
-                    // Only "visual c#", matched without regard to case, gives CSharp. Any other
-                    // language becomes VBNET.
-                    ProjectConfigurator.targetLanguage = TargetProjectConfigurations.SelectedLanguage.ToLower().Equals("visual c#") ? MVCProjectLanguage.CSharp.ToString() : MVCProjectLanguage.VBNET.ToString();
+                    // The dialog keeps "Visual C#" until a language is picked, and the enum name
+                    // after that. Either C# form gives CSharp; any other language becomes VBNET.
+                    ProjectConfigurator.targetLanguage = TargetProjectConfigurations.SelectedLanguage.ToLower().Equals("visual c#") || TargetProjectConfigurations.SelectedLanguage.Equals(MVCProjectLanguage.CSharp.ToString()) ? MVCProjectLanguage.CSharp.ToString() : MVCProjectLanguage.VBNET.ToString();
                     ProjectConfigurator.selctedFeatures = TargetProjectConfigurations.selectedFeaturesList;
                 } 
                 else
@@ -328,17 +330,14 @@ namespace DashboardProjectTemplate
 
                 if (projectype.Equals(ASPProjectTemplate.WebApplication))
                 {
-                    // The project framework enum is compared with a TargetFramework value, which
-                    // is a different enum type. Equals on boxed values of different enum types is
-                    // always false.
-                    templateName = (vsVersion.Equals(ProjectVSVersion.VisualStudio2010) && !framework.Equals(TargetFramework.net35) ? projectType + languageType + "10" + ".zip" : projectType + productVersion + languageType + templateVersion + ".zip");
+                    templateName = (vsVersion.Equals(ProjectVSVersion.VisualStudio2010) && !framework.Equals(ProjectFrameworkVersions.net35) ? projectType + languageType + "10" + ".zip" : projectType + productVersion + languageType + templateVersion + ".zip");
                 }
                 else
                 {
                     // The website branch reads the static targetFrameworkRoot instead of the
                     // framework argument. RunFinished sets it to net20 after each run.
-                    templateName = (targetFrameworkRoot.Equals(TargetFramework.net35) || ((vsVersion == ProjectVSVersion.VisualStudio2012 || vsVersion == ProjectVSVersion.VisualStudio2013 || vsVersion == ProjectVSVersion.VisualStudio2015 || vsVersion == ProjectVSVersion.VisualStudio2017) &&
-                        framework.Equals(TargetFramework.net40)) ? projectType + productVersion + languageType + ".zip" : projectType + languageType + templateVersion + ".zip");
+                    templateName = (targetFrameworkRoot.Equals(ProjectFrameworkVersions.net35) || ((vsVersion == ProjectVSVersion.VisualStudio2012 || vsVersion == ProjectVSVersion.VisualStudio2013 || vsVersion == ProjectVSVersion.VisualStudio2015 || vsVersion == ProjectVSVersion.VisualStudio2017) &&
+                        framework.Equals(ProjectFrameworkVersions.net40)) ? projectType + productVersion + languageType + ".zip" : projectType + languageType + templateVersion + ".zip");
                 }
             }
             catch (Exception Ex)

@@ -24,6 +24,7 @@ namespace DashboardProjectTemplate
         public ProjectConfigurationWizard()
         {
             this.InitializeComponent();
+            this.DataContext = _refWizardVM;
         }
         #endregion
     }
