@@ -1,9 +1,5 @@
-using Syncfusion.Olap.Adapters;
 using System;
-using Syncfusion.Olap.Enums;
 using Syncfusion.Olap.Manager;
-using Syncfusion.Olap.Grid;
-using Syncfusion.Olap.Charts;
 using Syncfusion.Olap.Reports;
 
 namespace Syncfusion.Dashboard.JavaScript

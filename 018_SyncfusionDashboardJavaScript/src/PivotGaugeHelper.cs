@@ -1,4 +1,3 @@
-using Syncfusion.Olap.Client;
 using Syncfusion.Olap.Engine;
 using System.Web;
 using System.Web.Script.Serialization;

@@ -676,14 +676,4 @@ namespace Syncfusion.Dashboard.JavaScript
             return GetJsonData(drilledMembers.Length);
         }
     }
-    public class PivotTreeMapHelper
-    {
-        public string action { get; set; }
-        public OlapDataManager dataManager { get; set; }
-        public string drillInfo { get; set; }
-        public string serializedInfo { get; set; }
-    }
-    public class PivotTreeMapPropertiesBuilder : Syncfusion.Dashboard.JavaScript.Models.PivotTreeMapProperties
-    {
-    }
 }

@@ -5,20 +5,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System;
-using Syncfusion.Pivot;
-using Syncfusion.Olap.Adomd;
-using Syncfusion.Olap.Client.Cube;
-using Syncfusion.Olap.Client.Query;
-using Syncfusion.Olap.Events;
-using Syncfusion.Reports.EJ;
-using Syncfusion.Olap.OLAPReport;
-using Syncfusion.Olap.Enum;
-using Syncfusion.Olap.Client.Report;
-using Syncfusion.Olap;
 using System.Linq.Expressions;
 using System.Web.Script.Serialization;
-using Syncfusion.Olap.Adomd.Reporting;
-using Syncfusion.Olap.Client.Chart;
 
 namespace Syncfusion.Dashboard.JavaScript
 {

@@ -6,20 +6,13 @@ using Syncfusion.Dashboard.JavaScript.Olap;
 using Syncfusion.PivotAnalysis.Base;
 using Syncfusion.Olap.Common;
 using System.Web.Script.Serialization;
-using AdomdExtensions;
 using Syncfusion.XlsIO;
-using Syncfusion.XlsIO.Implementation;
 using Syncfusion.DocIO.DLS;
-using Microsoft.AnalysisServices.AdomdClient;
 using System.Linq;
 using Syncfusion.Pdf;
 using System.Drawing;
 using System.Xml.Serialization;
-using Syncfusion.Pdf.Grid;
 using Syncfusion.Pdf.Graphics;
-using Syncfusion.Pdf.Exporting;
-using Syncfusion.OlapAnalysis.Base;
-using Syncfusion.PivotAnalysis.Base.PivotView;
 
 namespace Syncfusion.Dashboard.JavaScript
 {

@@ -10,12 +10,12 @@ using Syncfusion.Olap.DataProvider;
 using Syncfusion.Olap.Manager;
 using Syncfusion.Olap.Common;
 using System.Web;
-using Syncfusion.Olap.Zip;
 using System.Text.RegularExpressions;
-using Syncfusion.Dashboard.Helpers;
 
 namespace Syncfusion.Dashboard.JavaScript.Olap
 {
+    using SortOrder = Syncfusion.Olap.Reports.SortOrder;
+
     public class CommonOlap
     {
         private int nodeCount;

@@ -1,7 +1,6 @@
 using Syncfusion.Dashboard.JavaScript.Base;
 
 using Syncfusion.Dashboard.JavaScript;
-using Syncfusion.Dashboard.JavaScript.Events;
 using Syncfusion.Dashboard.JavaScript.Models;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
 using System;

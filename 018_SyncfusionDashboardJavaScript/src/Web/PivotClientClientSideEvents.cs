@@ -5,7 +5,6 @@ using System.ComponentModel.Design;
 
 namespace Syncfusion.Dashboard.JavaScript.Web
 {
-    using Syncfusion.Dashboard.JavaScript.Events;
     using Syncfusion.Dashboard.JavaScript.Base;
     using Syncfusion.Dashboard.JavaScript;
     using Syncfusion.Dashboard.JavaScript.Models;

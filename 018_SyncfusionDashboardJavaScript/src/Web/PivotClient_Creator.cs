@@ -1,6 +1,7 @@
 using System.Web.UI;
 using System.Drawing.Design;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Web.Routing;
 using System.Web.UI.Design;
 using System.Web;

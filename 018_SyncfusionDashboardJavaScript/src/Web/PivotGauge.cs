@@ -10,11 +10,8 @@ using System.Web.UI.WebControls;
 using System.Xml.Serialization;
 using System;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
-using Syncfusion.Dashboard.JavaScript.DataVisualization.Models.Enum;
 using Syncfusion.Dashboard.JavaScript.Models;
 using Syncfusion.Dashboard.JavaScript.Olap.Models;
-using Syncfusion.Dashboard.JavaScript.Olap.Enum;
-using Syncfusion.Dashboard.JavaScript.PivotAnalysis.Enum;
 
 namespace Syncfusion.Dashboard.JavaScript.Web
 {

@@ -4,8 +4,6 @@ using System.ComponentModel.Design;
 using System.Web.UI;
 using System.Web.UI.Design;
 using WebOffice = System.Web.UI.Design.IWebApplication;
-using WebPath = System.Web.UI.Design.IWebPathService;
-using WebType = System.Web.UI.Design.IWebTypeDiscoveryService;
 using Syncfusion.Dashboard.JavaScript;
 
 namespace Syncfusion.Dashboard.JavaScript.Web

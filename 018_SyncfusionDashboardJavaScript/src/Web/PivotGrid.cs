@@ -18,8 +18,6 @@ using System.Drawing;
 using System.Reflection;
 using System.Linq.Expressions;
 using Syncfusion.Dashboard.JavaScript.Shared.Serializer;
-using Syncfusion.Dashboard.JavaScript.Commands;
-using Syncfusion.Dashboard.JavaScript.Shared.MultipleAxis;
 #endregion
 
 namespace Syncfusion.Dashboard.JavaScript.Web

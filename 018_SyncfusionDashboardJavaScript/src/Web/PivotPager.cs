@@ -12,7 +12,6 @@ using System.ComponentModel.Design;
 using System.Web.UI.Design;
 using System.Web.UI.HtmlControls;
 using Syncfusion.Dashboard.JavaScript.Models;
-using Syncfusion.Dashboard.JavaScript.Shared.MultipleAxis;
 #endregion
 namespace Syncfusion.Dashboard.JavaScript.Web
 {

@@ -3,8 +3,6 @@ using System.Web.UI.Design;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
 using System.ComponentModel;
-using Syncfusion.Dashboard.JavaScript.Shared.Providers;
-using Syncfusion.Dashboard.JavaScript.Shared.Mapping;
 
 namespace Syncfusion.Dashboard.JavaScript.Web
 {

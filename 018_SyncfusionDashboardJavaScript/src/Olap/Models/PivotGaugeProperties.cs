@@ -1,7 +1,6 @@
 using Syncfusion.Dashboard.JavaScript.Base;
 
 using Syncfusion.Dashboard.JavaScript;
-using Syncfusion.Dashboard.JavaScript.Events;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace Syncfusion.Dashboard.JavaScript.Shared.Serializer
+{
+    /// <summary>
+    /// Names the JSON key of a model property. The models carry these attributes; SerializeObject
+    /// hands them on to Newtonsoft.Json.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+    public class JsonPropertyAttribute : Attribute
+    {
+        public JsonPropertyAttribute()
+        {
+        }
+
+        public JsonPropertyAttribute(string propertyName)
+        {
+            PropertyName = propertyName;
+        }
+
+        public string PropertyName { get; set; }
+    }
+
+    /// <summary>
+    /// Names the converter that writes a model property.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Enum, AllowMultiple = false)]
+    public class JsonConverterAttribute : Attribute
+    {
+        public JsonConverterAttribute(Type converterType)
+        {
+            ConverterType = converterType;
+        }
+
+        public Type ConverterType { get; private set; }
+    }
+
+    /// <summary>
+    /// Writes an enum by its name.
+    /// </summary>
+    public class StringEnumConverter : Newtonsoft.Json.Converters.StringEnumConverter
+    {
+    }
+
+    /// <summary>
+    /// Serializes a widget model to the JSON options of its client plugin: keys from the
+    /// JsonProperty attributes, enums through their converters, and no property that is null or
+    /// still at its DefaultValue.
+    /// </summary>
+    public class SerializeObject
+    {
+        private static readonly JsonSerializerSettings settings = new JsonSerializerSettings
+        {
+            ContractResolver = new ModelContractResolver(),
+            DefaultValueHandling = DefaultValueHandling.Ignore,
+            NullValueHandling = NullValueHandling.Ignore,
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore
+        };
+
+        public string SerializeToJson(object model)
+        {
+            return JsonConvert.SerializeObject(model, settings);
+        }
+
+        private class ModelContractResolver : DefaultContractResolver
+        {
+            public ModelContractResolver()
+            {
+                NamingStrategy = new CamelCaseNamingStrategy();
+            }
+
+            protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
+            {
+                // A name that is declared twice (a member hidden with "new") keeps the most derived one.
+                return base.CreateProperties(type, memberSerialization)
+                    .GroupBy(p => p.PropertyName).Select(g => g.First()).ToList();
+            }
+
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                JsonProperty property = base.CreateProperty(member, memberSerialization);
+                var name = member.GetCustomAttribute<JsonPropertyAttribute>(true);
+                if (name != null && !string.IsNullOrEmpty(name.PropertyName))
+                    property.PropertyName = name.PropertyName;
+                var converter = member.GetCustomAttribute<JsonConverterAttribute>(true);
+                if (converter != null)
+                    property.Converter = (JsonConverter)Activator.CreateInstance(converter.ConverterType);
+                return property;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Helpers of the models' ShouldSerialize methods.
+    /// </summary>
+    public static class Utils
+    {
+        /// <summary>
+        /// True when both objects hold equal values in every public readable property.
+        /// </summary>
+        public static bool PropertyCompare<T>(T first, T second)
+        {
+            if (first == null || second == null)
+                return ReferenceEquals(first, second);
+            foreach (PropertyInfo property in first.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!property.CanRead || property.GetIndexParameters().Length > 0)
+                    continue;
+                if (!Equals(property.GetValue(first), property.GetValue(second)))
+                    return false;
+            }
+            return true;
+        }
+    }
+}
