@@ -1,7 +1,7 @@
 namespace Syncfusion.Dashboard.JavaScript
 {
     public enum PivotAnalysisMode { Tabular, Olap, Server }
-    public enum PivotOperationalMode { ClientMode, ServerMode, RelationalOLAP }
+    public enum PivotOperationalMode { RelationalOLAP, ServerMode, ClientMode }
     public enum PivotGridLayout { Flat, Boxes, Hierarchical }
     public enum PivotSchemaDesignerLayout { horizontal, stacked }
     public enum PivotChartType { Column }

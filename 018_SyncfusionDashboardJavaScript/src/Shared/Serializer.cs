@@ -74,6 +74,16 @@ namespace Syncfusion.Dashboard.JavaScript.Shared.Serializer
                 NamingStrategy = new CamelCaseNamingStrategy();
             }
 
+            protected override JsonContract CreateContract(Type objectType)
+            {
+                // The models carry ExpandableObjectConverter for the designers; they are written as objects.
+                JsonContract contract = base.CreateContract(objectType);
+                if (contract is JsonStringContract && objectType.GetCustomAttribute<System.ComponentModel.TypeConverterAttribute>(true) != null
+                    && Type.GetType(objectType.GetCustomAttribute<System.ComponentModel.TypeConverterAttribute>(true).ConverterTypeName) == typeof(System.ComponentModel.ExpandableObjectConverter))
+                    return CreateObjectContract(objectType);
+                return contract;
+            }
+
             protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
             {
                 // A name that is declared twice (a member hidden with "new") keeps the most derived one.

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Web.Script.Serialization;
+using Syncfusion.Dashboard.JavaScript;
+using Syncfusion.PivotAnalysis.Base;
+using Xunit;
+
+namespace DashboardJavaScript.Tests
+{
+    public class PivotWidgetTests
+    {
+        public class Sale
+        {
+            public string Country { get; set; }
+            public string City { get; set; }
+            public string Product { get; set; }
+            public double Amount { get; set; }
+        }
+
+        private static readonly List<Sale> Sales = new List<Sale>
+        {
+            new Sale { Country = "France", City = "Lyon", Product = "Bike", Amount = 200 },
+            new Sale { Country = "France", City = "Paris", Product = "Car", Amount = 500 },
+            new Sale { Country = "France", City = "Paris", Product = "Bike", Amount = 25 },
+            new Sale { Country = "Germany", City = "Berlin", Product = "Bike", Amount = 150 },
+        };
+
+        [Fact]
+        public void BuilderRendersContainerAndScriptWithOnlyTheOptionsSet()
+        {
+            string html = new Pivot().PivotGrid("grid1").Url("/api/pivot").Layout(PivotGridLayout.Hierarchical).EnableRTL(false).ToHtmlString();
+
+            Assert.StartsWith("<div id=\"grid1\"></div><script type=\"text/javascript\">", html);
+            Assert.Contains("$(\"#grid1\").ejPivotGrid({", html);
+            Assert.Contains("\"url\":\"/api/pivot\"", html);
+            Assert.Contains("\"layout\":\"Hierarchical\"", html);
+            Assert.DoesNotContain("enableRTL", html);
+            Assert.DoesNotContain("locale", html);
+        }
+
+        private static PivotChart ChartOf(params string[] rows)
+        {
+            var chart = new PivotChart();
+            foreach (string row in rows)
+                chart.PivotEngine.PivotRows.Add(new PivotItem { FieldMappingName = row, FieldHeader = row });
+            chart.PivotEngine.PivotColumns.Add(new PivotItem { FieldMappingName = "Product", FieldHeader = "Product" });
+            chart.PivotEngine.PivotCalculations.Add(new PivotComputationInfo { FieldName = "Amount", FieldHeader = "Amount", SummaryType = SummaryType.DoubleTotalSum });
+            return chart;
+        }
+
+        [Fact]
+        public void ChartJsonSumsTheRowsByRowAndColumnMembers()
+        {
+            var result = ChartOf("Country").GetJsonData("initialize", Sales);
+
+            Assert.Equal("Pivot", result["AnalysisMode"]);
+            var records = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>((string)result["JsonRecords"]);
+            Assert.Equal(new object[] { "France", "Germany" }, records["chartLables"]);
+            Assert.Equal(new object[] { "Bike", "Car" }, records["seriesNames"]);
+            Assert.Equal("[[225,500],[150,0]]", new JavaScriptSerializer().Serialize(records["points_Y"]));
+            Assert.Equal("Amount", records["measureNames"]);
+        }
+
+        [Fact]
+        public void DrilledChartShowsTheInnerMembersOfTheDrilledRow()
+        {
+            var outer = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>((string)ChartOf("Country", "City").GetJsonData("initialize", Sales)["JsonRecords"]);
+            Assert.Equal(new object[] { "France", "Germany" }, outer["chartLables"]);
+            Assert.Equal("[[225,500],[150,0]]", new JavaScriptSerializer().Serialize(outer["points_Y"]));
+
+            var drilled = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>((string)ChartOf("Country", "City").GetJsonData("drilldown", Sales, "[\"France\"]")["JsonRecords"]);
+            Assert.Equal(new object[] { "Lyon", "Paris" }, drilled["chartLables"]);
+            Assert.Equal("[[200,0],[25,500]]", new JavaScriptSerializer().Serialize(drilled["points_Y"]));
+        }
+    }
+}
