@@ -15,7 +15,7 @@ namespace Syncfusion.DashboardService.Configuration
     /// View model for the SSL choice window; the window listens to its PropertyChanged to close,
     /// minimise, maximise or restore itself.
     /// </summary>
-    public class ConfigurationWindowViewModel
+    public class ConfigurationWindowViewModel : INotifyPropertyChanged
     {
         private bool sslEnabled = false;
         private bool sslDisabled = false;
