@@ -55,9 +55,10 @@ namespace DashboardProjectTemplate
         public static string CloseWindowMessage = string.Empty;
         public static string templatePath = string.Empty;
         /// <summary>
-        /// Log4net.config is looked up next to this assembly.
+        /// Log4net.config is looked up next to this assembly. The CodeBase URI is converted to a
+        /// local file path before its folder is taken, which works on every runtime.
         /// </summary>
-        public static string log4netConfigPath = Path.Combine(new string[] { new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)).LocalPath.ToString(), "Log4net.config" });
+        public static string log4netConfigPath = Path.Combine(new string[] { Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath), "Log4net.config" });
         private string _customMessageRoot = string.Empty;
         private ProjectWizardBase _projectWizardBase = new ProjectWizardBase();
 
