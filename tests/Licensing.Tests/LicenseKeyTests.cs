@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Microsoft.Win32;
 using Syncfusion.Licensing;
 using Xunit;
@@ -43,7 +42,7 @@ namespace Licensing.Tests
             LicenseManager licenseManager = new LicenseManager();
             Assert.Contains(key, licenseManager.GetAllKeys());
 
-            licenseManager.RemoveKey(licenseManager.GetAllKeys().Single(k => k == key));
+            licenseManager.RemoveKey(key);
             Assert.DoesNotContain(key, licenseManager.GetAllKeys());
         }
     }
