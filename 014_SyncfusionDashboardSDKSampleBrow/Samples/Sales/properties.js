@@ -1,0 +1,2 @@
+var serviceUrl = "http://localhost:8090/DashboardService.svc";
+var dashboardPath = "Sales/SalesAnalysis.sydx";

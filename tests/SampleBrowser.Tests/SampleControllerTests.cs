@@ -1,0 +1,120 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using Syncfusion.DashboardSDK.SampleBrowser;
+using Syncfusion.DashboardSDK.SampleBrowser.Controllers;
+using Xunit;
+
+namespace SampleBrowser.Tests
+{
+    public class SampleControllerTests
+    {
+        private static readonly string Repository = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+        private static readonly string Site = Path.Combine(Repository, "014_SyncfusionDashboardSDKSampleBrow");
+
+        private class SiteServer : HttpServerUtilityBase
+        {
+            public override string MapPath(string path)
+            {
+                return Path.Combine(Site, path.TrimStart('~', '/'));
+            }
+        }
+
+        private class SiteContext : HttpContextBase
+        {
+            private readonly HttpServerUtilityBase server = new SiteServer();
+            public override HttpServerUtilityBase Server { get { return server; } }
+        }
+
+        private static SampleController Controller()
+        {
+            var controller = new SampleController();
+            controller.ControllerContext = new ControllerContext(new SiteContext(), new RouteData(), controller);
+            return controller;
+        }
+
+        [Fact]
+        public void GetFilterdDataKeepsOnlyTheMatchingSamplesOfEachLevel()
+        {
+            MvcApplication.LoadSamples(@"[
+                { ""Name"": ""Sales"", ""Samples"": [ { ""Name"": ""Revenue"" }, { ""Name"": ""Targets"" } ] },
+                { ""Name"": ""Finance"", ""Samples"": [ { ""Name"": ""Budgets"", ""Samples"": [ { ""Name"": ""Revenue Plan"" }, { ""Name"": ""Costs"" } ] } ] },
+                { ""Name"": ""Revenue Trends"", ""Samples"": [ { ""Name"": ""Monthly"" } ] } ]");
+
+            string found = Controller().GetFilterdData("REVENUE");
+
+            Assert.Contains("\"Name\":\"Revenue\"", found);
+            Assert.DoesNotContain("Targets", found);
+            Assert.Contains("\"Name\":\"Revenue Plan\"", found);
+            Assert.DoesNotContain("Costs", found);
+            // A category whose own name matches keeps all its samples.
+            Assert.Contains("\"Name\":\"Monthly\"", found);
+            Assert.Equal("[]", Controller().GetFilterdData(""));
+        }
+
+        [Fact]
+        public void GetCodePutsTheCategoryScriptAndStyleInTheirPlaces()
+        {
+            string options = "{\"defaultCode\":true,\"needJS\":true,\"needCSS\":true}";
+
+            string code = Controller().GetCode("Samples/Sales/SalesAnalysis.html", new[] { options });
+
+            string script = File.ReadAllText(Path.Combine(Site, "Samples/Sales/properties.js"));
+            string style = File.ReadAllText(Path.Combine(Site, "Samples/Sales/properties.css"));
+            Assert.Contains("id=\"sampleProperty\">\n" + script, code);
+            Assert.Contains("/*Properties-Style */\n" + style, code);
+            Assert.DoesNotContain("{{:version}}", code);
+
+            string plain = Controller().GetCode("Samples/Sales/SalesAnalysis.html", new[] { "{\"defaultCode\":true}" });
+            Assert.Equal(File.ReadAllText(Path.Combine(Site, "Samples/Sales/SalesAnalysis.html")).Replace("{{:version}}", "0.0.0.0"), plain);
+        }
+
+        [Fact]
+        public void SiteServesTheFirstSampleOverHttp()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Repository, "stubs/IISExpress/bin/Debug/iisexpress.exe") + "\" \"/path:" + Site + "\" /port:" + port)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            using (Process server = Process.Start(start))
+            {
+                try
+                {
+                    string page = null;
+                    for (int attempt = 0; attempt < 60 && page == null; attempt++)
+                    {
+                        try
+                        {
+                            using (var client = new WebClient())
+                                page = client.DownloadString("http://localhost:" + port + "/");
+                        }
+                        catch (WebException)
+                        {
+                            Thread.Sleep(1000);
+                        }
+                    }
+                    Assert.NotNull(page);
+                    Assert.Contains("<h2>Sales Analysis</h2>", page);
+                    Assert.Contains("/Sample/GetDashboard/1", page);
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+    }
+}
