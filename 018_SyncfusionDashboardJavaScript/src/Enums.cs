@@ -20,3 +20,9 @@ namespace Syncfusion.Dashboard.JavaScript
     public enum SortOrder { Ascending, Descending }
     public enum NumberFormat { None }
 }
+
+namespace Syncfusion.Dashboard.JavaScript
+{
+    /// <summary>Whether a slider picks one value or a range.</summary>
+    public enum SlideType { Slider, Range, range }
+}

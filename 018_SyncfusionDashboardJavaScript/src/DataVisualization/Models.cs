@@ -10,16 +10,30 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class ChartProperties : EJTagHelper
     {
-        public Axis PrimaryXAxis { get; set; }
-        public Axis PrimaryYAxis { get; set; }
-        public Legend Legend { get; set; }
+        public Axis PrimaryXAxis { get; set; } = new Axis();
+        public Axis PrimaryYAxis { get; set; } = new Axis();
+        public List<Axis> Axes { get; set; } = new List<Axis>();
+        public Legend Legend { get; set; } = new Legend();
         public ChartArea ChartArea { get; set; }
-        public CommonSeriesOptions CommonSeriesOptions { get; set; }
+        public CommonSeriesOptions CommonSeriesOptions { get; set; } = new CommonSeriesOptions();
+        public List<Series> Series { get; set; } = new List<Series>();
+        public List<SelectedDataPointIndexes> SelectedDataPointIndexes { get; set; } = new List<SelectedDataPointIndexes>();
         public CrossHair CrossHair { get; set; }
-        public ModelSize Size { get; set; }
-        public ChartTitle Title { get; set; }
+        public ModelSize Size { get; set; } = new ModelSize();
+        public ChartTitle Title { get; set; } = new ChartTitle();
         public LayoutBorder Border { get; set; }
+        public Margin Margin { get; set; }
         public Zooming Zooming { get; set; }
+        public List<string> Palette { get; set; } = new List<string>();
+
+        [DefaultValue(false)]
+        public bool CanResize { get; set; }
+
+        [DefaultValue(false)]
+        public bool AdaptiveRendering { get; set; }
+
+        [DefaultValue(false)]
+        public bool SideBySideSeriesPlacement { get; set; }
 
         [DefaultValue(null)]
         public string Background { get; set; }
@@ -35,6 +49,8 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
         public ChartTheme Theme { get; set; }
 
         // The names of the client handlers of the chart's events.
+        public string Load { get; set; }
+        public string SeriesRegionClick { get; set; }
         public string AnimationComplete { get; set; }
         public string AxesLabelRendering { get; set; }
         public string AxesLabelsInitialize { get; set; }
@@ -105,6 +121,9 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
         public string MouseClickUp { get; set; }
     }
 
+    /// <summary>How many items a map or tree map lets the user select.</summary>
+    public enum SelectionMode { Default, Multiple, multiple }
+
     /// <summary>The gauge's look.</summary>
     public enum Themes { Flatlight, Flatdark }
 
@@ -112,14 +131,202 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
     {
         [DefaultValue(null)]
         public string Orientation { get; set; }
+        public string Name { get; set; }
+        public string LabelFormat { get; set; }
+        public bool? Visible { get; set; }
+        public bool? OpposedPosition { get; set; }
+        public int? LabelRotation { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public LabelIntersectAction? LabelIntersectAction { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public AxisValueType? ValueType { get; set; }
+        public Range Range { get; set; }
+        public Font Font { get; set; } = new Font();
+        public Title Title { get; set; } = new Title();
+        public GridLines MajorGridLines { get; set; } = new GridLines();
+        public GridLines AxisLine { get; set; } = new GridLines();
     }
 
-    public class Legend { }
+    /// <summary>The visible range of an axis.</summary>
+    public class Range
+    {
+        public double? Min { get; set; }
+        public double? Max { get; set; }
+        public double? Interval { get; set; }
+    }
+
+    public class Font
+    {
+        public string FontFamily { get; set; }
+        public string FontSize { get; set; }
+        public string Color { get; set; }
+    }
+
+    /// <summary>The title of an axis.</summary>
+    public class Title
+    {
+        public string Text { get; set; }
+        public bool? Visible { get; set; }
+        public bool? EnableTrim { get; set; }
+        public Font Font { get; set; } = new Font();
+    }
+
+    /// <summary>Grid lines or the line of an axis.</summary>
+    public class GridLines
+    {
+        public bool? Visible { get; set; }
+        public string Color { get; set; }
+    }
+
+    public class Legend
+    {
+        public bool? Visible { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public LegendPosition? Position { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public ChartShape? Shape { get; set; }
+        public Font Font { get; set; } = new Font();
+    }
+
     public class ChartArea { }
-    public class CommonSeriesOptions { }
+
+    /// <summary>The options every series of the chart takes unless it sets its own.</summary>
+    public class CommonSeriesOptions
+    {
+        [JsonConverter(typeof(StringEnumConverter))]
+        public SeriesType? Type { get; set; }
+        public bool? EnableAnimation { get; set; }
+        public double? PieCoefficient { get; set; }
+        public double? DoughnutCoefficient { get; set; }
+        public double? DoughnutSize { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public ChartLabelPosition? LabelPosition { get; set; }
+        public Marker Marker { get; set; } = new Marker();
+        public Tooltip Tooltip { get; set; } = new Tooltip();
+        public InteractionSettings HighlightSettings { get; set; } = new InteractionSettings();
+        public InteractionSettings SelectionSettings { get; set; } = new InteractionSettings();
+    }
+
+    /// <summary>How points or series are highlighted or selected.</summary>
+    public class InteractionSettings
+    {
+        public bool? Enable { get; set; }
+        public double? Opacity { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public ChartPattern? Pattern { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public ChartMode? Mode { get; set; }
+        public BorderSettings Border { get; set; } = new BorderSettings();
+    }
+
+    public class BorderSettings
+    {
+        public double? Width { get; set; }
+        public string Color { get; set; }
+    }
+
+    public class Marker
+    {
+        public bool? Visible { get; set; }
+        public double? Opacity { get; set; }
+        public BorderSettings Border { get; set; } = new BorderSettings();
+        public DataLabel DataLabel { get; set; } = new DataLabel();
+    }
+
+    public class DataLabel
+    {
+        public bool? Visible { get; set; }
+        public double? Angle { get; set; }
+        public double? Offset { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public ChartShape? Shape { get; set; }
+        public string TextAnchor { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public TextPosition? TextPosition { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public TextAlignment? HorizontalTextAlignment { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public TextAlignment? VerticalTextAlignment { get; set; }
+        public Font Font { get; set; } = new Font();
+    }
+
+    public class Tooltip
+    {
+        public bool? Visible { get; set; }
+        public string Format { get; set; }
+        public Font Font { get; set; } = new Font();
+    }
+
+    public class Series
+    {
+        public string Name { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public SeriesType? Type { get; set; }
+        public object DataSource { get; set; }
+        public string XName { get; set; }
+        public string YName { get; set; }
+        public string YAxisName { get; set; }
+        public string Fill { get; set; }
+        public double? Opacity { get; set; }
+        public double? Width { get; set; }
+        public bool? Explode { get; set; }
+        public double? ExplodeOffset { get; set; }
+        public bool? EnableSmartLabels { get; set; }
+        public List<Points> Points { get; set; } = new List<Points>();
+        public List<Trendlines> Trendlines { get; set; } = new List<Trendlines>();
+        public Font Font { get; set; } = new Font();
+        public Marker Marker { get; set; } = new Marker();
+        public Tooltip Tooltip { get; set; } = new Tooltip();
+    }
+
+    /// <summary>A point of a series.</summary>
+    public class Points
+    {
+        public object X { get; set; }
+        public double? Y { get; set; }
+        public double? Size { get; set; }
+        public string Text { get; set; }
+        public bool? Visible { get; set; }
+    }
+
+    public class Trendlines
+    {
+        public string Name { get; set; }
+        public string Visibility { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public TrendlineType? Type { get; set; }
+        public string Fill { get; set; }
+        public int? PolynomialOrder { get; set; }
+        public string DashArray { get; set; }
+    }
+
+    public class SelectedDataPointIndexes
+    {
+        public int SeriesIndex { get; set; }
+        public int PointIndex { get; set; }
+    }
+
+    public class Margin
+    {
+        public double? Top { get; set; }
+        public double? Bottom { get; set; }
+        public double? Left { get; set; }
+        public double? Right { get; set; }
+    }
+
     public class CrossHair { }
-    public class ModelSize { }
-    public class ChartTitle { }
+
+    public class ModelSize
+    {
+        public string Width { get; set; }
+        public string Height { get; set; }
+    }
+
+    /// <summary>The title of the chart.</summary>
+    public class ChartTitle : Title
+    {
+    }
+
     public class LayoutBorder { }
     public class Zooming { }
     public class CircularFrame { }
@@ -134,6 +341,24 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization
 
     /// <summary>The chart's look.</summary>
     public enum ChartTheme { Flatlight, Flatdark }
+
+    public enum SeriesType
+    {
+        Line, Spline, StepLine, Area, SplineArea, StepArea, Column, Bar, StackingColumn, StackingColumn100,
+        StackingBar, StackingBar100, StackingArea, StackingArea100, StackingLine, StackingLine100,
+        Pie, Doughnut, Funnel, Pyramid, Bubble, Scatter, Candlestick, Boxandwhisker, Pareto, Waterfall
+    }
+    public enum TrendlineType { Linear, Exponential, Logarithmic, Polynomial, Power }
+    public enum LegendPosition { Top, Bottom, Left, Right }
+    public enum TextPosition { Top, Inside, Outside }
+    public enum TextAlignment { Near, Center, Far }
+    public enum HorizontalAlignment { Left, Center, Right }
+    public enum LabelIntersectAction { None, Hide, Trim, MultipleRows }
+    public enum ChartLabelPosition { Auto, Inside, Outside, Outer }
+    public enum ChartShape { None, Circle }
+    public enum AxisValueType { Double, Category, DateTime }
+    public enum ChartPattern { None, Border }
+    public enum ChartMode { Series, Point }
 
     // Builders handed to the caller's action to fill a part of the chart model.
     public class AxisBuilder { private readonly Axis model; public AxisBuilder(Axis model) { this.model = model; } }

@@ -100,9 +100,24 @@ namespace Syncfusion.Dashboard.JavaScript.Shared.Serializer
                 var converter = member.GetCustomAttribute<JsonConverterAttribute>(true);
                 if (converter != null)
                     property.Converter = (JsonConverter)Activator.CreateInstance(converter.ConverterType);
+                // An options object holding only defaults is left out like any other default.
+                if (property.ShouldSerialize == null && property.PropertyType.IsClass && property.PropertyType != typeof(string)
+                    && !typeof(System.Collections.IEnumerable).IsAssignableFrom(property.PropertyType))
+                {
+                    IValueProvider value = property.ValueProvider;
+                    property.ShouldSerialize = o => JsonConvert.SerializeObject(value.GetValue(o), settings) != "{}";
+                }
                 return property;
             }
         }
+    }
+
+    /// <summary>
+    /// Holds the serializer that the host program sets for the widgets' data.
+    /// </summary>
+    public static class DataManagerConverter
+    {
+        public static object Serializer { get; set; }
     }
 
     /// <summary>
