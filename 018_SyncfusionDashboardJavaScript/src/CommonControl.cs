@@ -54,6 +54,14 @@ namespace Syncfusion.Dashboard.JavaScript
         }
 
         /// <summary>
+        /// The control's creator writes its container, so only the child controls are rendered here.
+        /// </summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            RenderContents(writer);
+        }
+
+        /// <summary>
         /// The post back argument is the JSON the start-up script sends: the event's type, its
         /// arguments and the client model.
         /// </summary>
