@@ -1,0 +1,471 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using Microsoft.Data.Sqlite;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
+
+namespace Syncfusion.Dashboard.Base.Engine
+{
+    /// <summary>
+    /// Queries the data source that a <see cref="DataSource"/> describes: SQLite files, CSV files
+    /// (loaded into an in-memory SQLite database), PostgreSQL, MySQL/MariaDB and SQL Server. Each
+    /// query groups the dimension columns, summarises the measure columns, applies the filters and
+    /// the sorting of the columns, and returns the rows under the columns' unique names. Filter
+    /// values always go to the server as parameters.
+    /// </summary>
+    public class RelationalEngine : IDisposable
+    {
+        private readonly RelationalConnectionProperties connectionProperties;
+
+        private SqliteConnection csvConnection;
+
+        public RelationalEngine(DataSource dataSource)
+        {
+            if (dataSource == null)
+            {
+                throw new ArgumentNullException(nameof(dataSource));
+            }
+
+            this.connectionProperties = dataSource.ConnectionProperties ?? new RelationalConnectionProperties();
+            this.DataSourceName = dataSource.Name;
+            this.ConnectionType = this.connectionProperties.ConnectionType;
+            this.IsQueryMode = this.connectionProperties.IsQueryMode;
+            this.OriginalSchemaInfoCollection = this.connectionProperties.SchemaDetails;
+            this.MaxAndMinValues = new Dictionary<string, object>();
+            this.PublishSettings = new PublishSettings();
+        }
+
+        public ConnectionProviderType ConnectionType { get; set; }
+
+        public string DataSourceName { get; set; }
+
+        /// <summary>Gets or sets whether the source is a query rather than a table.</summary>
+        public bool IsQueryMode { get; set; }
+
+        /// <summary>Gets or sets the tables of the data source, each with its columns.</summary>
+        public List<SchemaInfo> OriginalSchemaInfoCollection { get; set; }
+
+        public PublishSettings PublishSettings { get; set; }
+
+        /// <summary>Gets or sets whether <see cref="GetDataFromMainSource(RelationalReport, List{SchemaInfo}, List{FilterColumn}, int, int)"/> also records the least and greatest value of each measure.</summary>
+        public bool IsMaxAndMinTableNeed { get; set; }
+
+        /// <summary>Gets the least ("Min_" + column) and greatest ("Max_" + column) values recorded.</summary>
+        public Dictionary<string, object> MaxAndMinValues { get; private set; }
+
+        /// <summary>
+        /// Decrypts a connection string that the designer stored encrypted (DES, Base64 text).
+        /// </summary>
+        public static string DecryptConnectionString(string connectionString)
+        {
+            if (string.IsNullOrEmpty(connectionString))
+            {
+                return connectionString;
+            }
+
+            using (var des = new DESCryptoServiceProvider())
+            using (var memory = new MemoryStream(Convert.FromBase64String(connectionString)))
+            using (var stream = new CryptoStream(memory, des.CreateDecryptor(Encoding.ASCII.GetBytes("CHANGEME"), Encoding.ASCII.GetBytes("InitVector")), CryptoStreamMode.Read))
+            using (var reader = new StreamReader(stream))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
+        /// Writes the date columns that have a custom display (long date, long date and time) as text
+        /// in that display. Other columns are kept.
+        /// </summary>
+        public static DataTable AdvancedCustomDateFormatValues(DataTable table, List<SchemaInfo> schemas)
+        {
+            if (table == null || schemas == null)
+            {
+                return table;
+            }
+
+            foreach (var schema in schemas.Where(i => i.IsCustomDateApplied && i.AdvancedDateTimeFormatSettings != null && table.Columns.Contains(i.UniqueColumnName)))
+            {
+                var mode = schema.AdvancedDateTimeFormatSettings.ModeType;
+                if (mode == CustomDateTimeDisplayMode.None)
+                {
+                    continue;
+                }
+
+                var pattern = mode == CustomDateTimeDisplayMode.CustomLongDate ? "D" : "F";
+                var column = table.Columns[schema.UniqueColumnName];
+                var text = new DataColumn(column.ColumnName + "\u0001", typeof(string));
+                table.Columns.Add(text);
+                foreach (DataRow row in table.Rows)
+                {
+                    DateTime date;
+                    var value = row[column];
+                    row[text] = value is DateTime ? ((DateTime)value).ToString(pattern, CultureInfo.CurrentCulture)
+                        : DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? date.ToString(pattern, CultureInfo.CurrentCulture)
+                        : value;
+                }
+
+                var ordinal = column.Ordinal;
+                table.Columns.Remove(column);
+                text.ColumnName = schema.UniqueColumnName;
+                text.SetOrdinal(ordinal);
+            }
+
+            return table;
+        }
+
+        /// <summary>Returns the summarised rows of the given columns.</summary>
+        public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas)
+        {
+            return this.GetDataFromMainSource(report, schemas, null, -1, -1);
+        }
+
+        /// <summary>Returns the summarised rows of the given columns that pass the filters.</summary>
+        public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters)
+        {
+            return this.GetDataFromMainSource(report, schemas, filters, -1, -1);
+        }
+
+        /// <summary>
+        /// Returns the summarised rows of the given columns that pass the filters, from row
+        /// <paramref name="start"/> up to (not including) row <paramref name="end"/>; a negative
+        /// start returns every row.
+        /// </summary>
+        public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters, int start, int end)
+        {
+            var query = new SqlQuery(this, schemas ?? new List<SchemaInfo>(), filters);
+            var table = this.Execute(query.Select(true, start, end), query.Parameters);
+            if (this.IsMaxAndMinTableNeed)
+            {
+                this.RecordMaxAndMin(table, query.Measures.Select(i => i.UniqueColumnName));
+            }
+
+            return table;
+        }
+
+        /// <summary>Returns the number of summarised rows of the given columns that pass the filters.</summary>
+        public object GetCountFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters)
+        {
+            return this.GetCountFromMainSource(report, schemas, filters, null);
+        }
+
+        /// <summary>Returns the number of summarised rows of the given columns that pass the filters.</summary>
+        public object GetCountFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters, string userName)
+        {
+            var query = new SqlQuery(this, schemas ?? new List<SchemaInfo>(), filters);
+            var table = this.Execute("SELECT COUNT(*) FROM (" + query.Select(false, -1, -1) + ") " + this.Quote("CountTable"), query.Parameters);
+            return table.Rows[0][0];
+        }
+
+        /// <summary>
+        /// Returns one row holding the least and the greatest value of the column, over the rows
+        /// that pass the filters when <paramref name="applyFilters"/> is set.
+        /// </summary>
+        public DataTable GetMaxMinValues(SchemaInfo schema, List<FilterColumn> filters, bool applyFilters, RelationalReport report)
+        {
+            var query = new SqlQuery(this, new List<SchemaInfo>(), applyFilters ? filters : null);
+            var column = query.ColumnExpression(schema);
+            var sql = "SELECT MIN(" + column + ") AS " + this.Quote("Min") + ", MAX(" + column + ") AS " + this.Quote("Max") + " FROM " + this.Source() + query.Where();
+            return this.Execute(sql, query.Parameters);
+        }
+
+        /// <summary>
+        /// Returns the least ("Min_" + name) and greatest ("Max_" + name) summarised value of each
+        /// named measure, over the rows of the given columns that pass the filters.
+        /// </summary>
+        public Dictionary<string, object> GetMaxMinValuesFromAggregatedMeasure(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters, List<string> measureNames, string userName)
+        {
+            var table = this.GetDataFromMainSource(report, schemas, filters);
+            var result = new Dictionary<string, object>();
+            foreach (var name in measureNames.Where(table.Columns.Contains))
+            {
+                var values = table.Rows.Cast<DataRow>().Where(r => r[name] != DBNull.Value).Select(r => Convert.ToDouble(r[name], CultureInfo.InvariantCulture)).ToList();
+                result["Max_" + name] = values.Count > 0 ? (object)values.Max() : DBNull.Value;
+                result["Min_" + name] = values.Count > 0 ? (object)values.Min() : DBNull.Value;
+            }
+
+            return result;
+        }
+
+        public void Dispose()
+        {
+            if (this.csvConnection != null)
+            {
+                this.csvConnection.Dispose();
+                this.csvConnection = null;
+            }
+        }
+
+        private void RecordMaxAndMin(DataTable table, IEnumerable<string> measureNames)
+        {
+            foreach (var name in measureNames.Where(table.Columns.Contains))
+            {
+                var values = table.Rows.Cast<DataRow>().Where(r => r[name] != DBNull.Value).Select(r => Convert.ToDouble(r[name], CultureInfo.InvariantCulture)).ToList();
+                this.MaxAndMinValues["Max_" + name] = values.Count > 0 ? (object)values.Max() : DBNull.Value;
+                this.MaxAndMinValues["Min_" + name] = values.Count > 0 ? (object)values.Min() : DBNull.Value;
+            }
+        }
+
+        /// <summary>The provider family whose SQL the engine writes.</summary>
+        internal Dialect SqlDialect
+        {
+            get
+            {
+                switch (this.ConnectionType)
+                {
+                    case ConnectionProviderType.PostgreSQL:
+                        return Dialect.PostgreSql;
+                    case ConnectionProviderType.MySql:
+                        return Dialect.MySql;
+                    case ConnectionProviderType.SqlServer:
+                    case ConnectionProviderType.AZURE:
+                        return Dialect.SqlServer;
+                    case ConnectionProviderType.SQLite:
+                    case ConnectionProviderType.Csv:
+                        return Dialect.Sqlite;
+                    default:
+                        throw new NotSupportedException("The relational engine does not query " + this.ConnectionType + " data sources.");
+                }
+            }
+        }
+
+        internal string Quote(string name)
+        {
+            switch (this.SqlDialect)
+            {
+                case Dialect.MySql:
+                    return "`" + name.Replace("`", "``") + "`";
+                case Dialect.SqlServer:
+                    return "[" + name.Replace("]", "]]") + "]";
+                default:
+                    return "\"" + name.Replace("\"", "\"\"") + "\"";
+            }
+        }
+
+        /// <summary>The table or query rows are read from.</summary>
+        internal string Source()
+        {
+            if (this.IsQueryMode && !string.IsNullOrEmpty(this.connectionProperties.QueryText))
+            {
+                return "(" + this.connectionProperties.QueryText + ") " + this.Quote("SourceQuery");
+            }
+
+            return this.Quote(this.TableName());
+        }
+
+        private string TableName()
+        {
+            if (!string.IsNullOrEmpty(this.connectionProperties.TableName))
+            {
+                return this.connectionProperties.TableName;
+            }
+
+            if (this.ConnectionType == ConnectionProviderType.Csv)
+            {
+                return Path.GetFileNameWithoutExtension(this.CsvPath());
+            }
+
+            var table = this.OriginalSchemaInfoCollection?.FirstOrDefault();
+            if (table == null)
+            {
+                throw new InvalidOperationException("The data source " + this.DataSourceName + " names no table.");
+            }
+
+            return string.IsNullOrEmpty(table.ColumnName) ? table.UniqueColumnName : table.ColumnName;
+        }
+
+        private string CsvPath()
+        {
+            var text = this.ConnectionString();
+            foreach (var part in text.Split(';'))
+            {
+                var pair = part.Split(new[] { '=' }, 2);
+                if (pair.Length == 2 && (pair[0].Trim().Equals("FilePath", StringComparison.OrdinalIgnoreCase) || pair[0].Trim().Equals("Data Source", StringComparison.OrdinalIgnoreCase)))
+                {
+                    return pair[1].Trim();
+                }
+            }
+
+            return text.Trim();
+        }
+
+        private string ConnectionString()
+        {
+            return this.connectionProperties.IsEncrypted ? DecryptConnectionString(this.connectionProperties.ConnectionString) : this.connectionProperties.ConnectionString;
+        }
+
+        private DataTable Execute(string sql, List<KeyValuePair<string, object>> parameters)
+        {
+            var pooled = this.ConnectionType == ConnectionProviderType.Csv;
+            var connection = pooled ? this.CsvConnection() : this.OpenConnection();
+            try
+            {
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    foreach (var parameter in parameters)
+                    {
+                        var dbParameter = command.CreateParameter();
+                        dbParameter.ParameterName = parameter.Key;
+                        dbParameter.Value = parameter.Value ?? DBNull.Value;
+                        command.Parameters.Add(dbParameter);
+                    }
+
+                    using (var reader = command.ExecuteReader())
+                    {
+                        var table = new DataTable { Locale = CultureInfo.InvariantCulture };
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            var type = reader.GetFieldType(i);
+                            table.Columns.Add(reader.GetName(i), type == null || type == typeof(byte[]) ? typeof(object) : type);
+                        }
+
+                        while (reader.Read())
+                        {
+                            var values = new object[reader.FieldCount];
+                            for (int i = 0; i < values.Length; i++)
+                            {
+                                var value = reader.IsDBNull(i) ? DBNull.Value : reader.GetValue(i);
+                                values[i] = value == DBNull.Value || table.Columns[i].DataType == typeof(object) || table.Columns[i].DataType.IsInstanceOfType(value)
+                                    ? value : Convert.ChangeType(value, table.Columns[i].DataType, CultureInfo.InvariantCulture);
+                            }
+
+                            table.Rows.Add(values);
+                        }
+
+                        return table;
+                    }
+                }
+            }
+            finally
+            {
+                if (!pooled)
+                {
+                    connection.Dispose();
+                }
+            }
+        }
+
+        private DbConnection OpenConnection()
+        {
+            DbConnection connection;
+            switch (this.SqlDialect)
+            {
+                case Dialect.PostgreSql:
+                    connection = new Npgsql.NpgsqlConnection(this.ConnectionString());
+                    break;
+                case Dialect.MySql:
+                    connection = new MySql.Data.MySqlClient.MySqlConnection(this.ConnectionString());
+                    break;
+                case Dialect.SqlServer:
+                    connection = new System.Data.SqlClient.SqlConnection(this.ConnectionString());
+                    break;
+                default:
+                    var sqlite = new SqliteConnection(this.ConnectionString());
+                    sqlite.Open();
+                    RegisterFunctions(sqlite);
+                    return sqlite;
+            }
+
+            connection.Open();
+            return connection;
+        }
+
+        private static void RegisterFunctions(SqliteConnection connection)
+        {
+            connection.CreateFunction("dashboard_sqrt", (double? value) => value.HasValue ? Math.Sqrt(value.Value) : (double?)null);
+        }
+
+        /// <summary>Loads the CSV file into an in-memory SQLite table once, and keeps it open.</summary>
+        private SqliteConnection CsvConnection()
+        {
+            if (this.csvConnection != null)
+            {
+                return this.csvConnection;
+            }
+
+            var rows = CsvReader.Read(this.CsvPath());
+            if (rows.Count == 0)
+            {
+                throw new InvalidDataException("The CSV file " + this.CsvPath() + " has no header row.");
+            }
+
+            var header = rows[0];
+            var data = rows.Skip(1).Where(r => r.Length > 1 || (r.Length == 1 && r[0].Length > 0)).ToList();
+            var types = new string[header.Length];
+            for (int i = 0; i < header.Length; i++)
+            {
+                var values = data.Select(r => i < r.Length ? r[i] : string.Empty).Where(v => v.Length > 0).ToList();
+                long integer;
+                double real;
+                types[i] = values.Count > 0 && values.All(v => long.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out integer)) ? "INTEGER"
+                    : values.Count > 0 && values.All(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out real)) ? "REAL" : "TEXT";
+            }
+
+            var connection = new SqliteConnection("Data Source=:memory:");
+            connection.Open();
+            RegisterFunctions(connection);
+            using (var transaction = connection.BeginTransaction())
+            {
+                using (var create = connection.CreateCommand())
+                {
+                    create.CommandText = "CREATE TABLE " + this.Quote(this.TableName()) + " (" + string.Join(", ", header.Select((h, i) => this.Quote(h) + " " + types[i])) + ")";
+                    create.ExecuteNonQuery();
+                }
+
+                using (var insert = connection.CreateCommand())
+                {
+                    insert.CommandText = "INSERT INTO " + this.Quote(this.TableName()) + " VALUES (" + string.Join(", ", header.Select((h, i) => "@c" + i)) + ")";
+                    for (int i = 0; i < header.Length; i++)
+                    {
+                        insert.Parameters.Add(new SqliteParameter("@c" + i, null));
+                    }
+
+                    foreach (var row in data)
+                    {
+                        for (int i = 0; i < header.Length; i++)
+                        {
+                            var value = i < row.Length ? row[i] : string.Empty;
+                            insert.Parameters[i].Value = value.Length == 0 ? DBNull.Value
+                                : types[i] == "INTEGER" ? long.Parse(value, CultureInfo.InvariantCulture)
+                                : types[i] == "REAL" ? (object)double.Parse(value, CultureInfo.InvariantCulture) : value;
+                        }
+
+                        insert.ExecuteNonQuery();
+                    }
+                }
+
+                transaction.Commit();
+            }
+
+            this.csvConnection = connection;
+            return connection;
+        }
+
+        internal enum Dialect
+        {
+            Sqlite,
+            PostgreSql,
+            MySql,
+            SqlServer
+        }
+    }
+
+    /// <summary>
+    /// The settings a published data source is read with.
+    /// </summary>
+    public class PublishSettings
+    {
+        public CredentialRetrievalType CredentialRetrievalType { get; set; }
+
+        public string ImpersonateUserName { get; set; }
+    }
+}

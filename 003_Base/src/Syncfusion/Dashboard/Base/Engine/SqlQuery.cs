@@ -1,0 +1,485 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Filter;
+
+namespace Syncfusion.Dashboard.Base.Engine
+{
+    /// <summary>
+    /// Writes the SQL of one engine query in the dialect of the engine's provider. Values from
+    /// filters are added to <see cref="Parameters"/>, never to the text.
+    /// </summary>
+    internal class SqlQuery
+    {
+        private readonly RelationalEngine engine;
+
+        private readonly List<SchemaInfo> dimensions;
+
+        private readonly List<FilterColumn> filters;
+
+        public SqlQuery(RelationalEngine engine, List<SchemaInfo> schemas, List<FilterColumn> filters)
+        {
+            this.engine = engine;
+            var distinct = schemas.Where(i => i != null).GroupBy(i => i.UniqueColumnName).Select(g => g.First()).ToList();
+            this.Measures = distinct.Where(IsMeasure).ToList();
+            this.dimensions = distinct.Where(i => !IsMeasure(i)).ToList();
+            this.filters = filters ?? new List<FilterColumn>();
+            this.Parameters = new List<KeyValuePair<string, object>>();
+        }
+
+        public List<SchemaInfo> Measures { get; private set; }
+
+        public List<KeyValuePair<string, object>> Parameters { get; private set; }
+
+        private RelationalEngine.Dialect Dialect
+        {
+            get { return this.engine.SqlDialect; }
+        }
+
+        /// <summary>Returns the SELECT of the grouped and summarised rows.</summary>
+        public string Select(bool ordered, int start, int end)
+        {
+            var columns = this.dimensions.Select(d => this.DimensionExpression(d) + " AS " + this.engine.Quote(d.UniqueColumnName))
+                .Concat(this.Measures.Select(m => this.Aggregate(m) + " AS " + this.engine.Quote(m.UniqueColumnName))).ToList();
+            var paged = start >= 0 && end > start;
+            var sql = new StringBuilder("SELECT ");
+            sql.Append(columns.Count == 0 ? "COUNT(*) AS " + this.engine.Quote("Count") : string.Join(", ", columns));
+            sql.Append(" FROM ").Append(this.engine.Source());
+            sql.Append(this.Where());
+            if (this.dimensions.Count > 0 && this.Measures.Count + this.dimensions.Count > 0)
+            {
+                sql.Append(" GROUP BY ").Append(string.Join(", ", this.dimensions.Select(this.DimensionExpression)));
+            }
+
+            var having = this.Having();
+            if (having.Length > 0)
+            {
+                sql.Append(" HAVING ").Append(having);
+            }
+
+            var order = this.dimensions.Concat(this.Measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
+                .Select(i => (IsMeasure(i) ? this.Aggregate(i) : this.DimensionExpression(i)) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
+            if (ordered && order.Count > 0)
+            {
+                sql.Append(" ORDER BY ").Append(string.Join(", ", order));
+            }
+            else if (paged && this.Dialect == RelationalEngine.Dialect.SqlServer)
+            {
+                sql.Append(" ORDER BY (SELECT NULL)");
+            }
+
+            if (paged)
+            {
+                var offset = this.AddParameter(start);
+                var count = this.AddParameter(end - start);
+                sql.Append(this.Dialect == RelationalEngine.Dialect.SqlServer
+                    ? " OFFSET " + offset + " ROWS FETCH NEXT " + count + " ROWS ONLY"
+                    : " LIMIT " + count + " OFFSET " + offset);
+            }
+
+            return sql.ToString();
+        }
+
+        /// <summary>Returns the WHERE clause of the dimension, date and row-level measure filters.</summary>
+        public string Where()
+        {
+            var conditions = new List<string>();
+            foreach (var filter in this.filters.Where(f => f != null && f.ColumnInfo != null))
+            {
+                var schema = filter.ColumnInfo;
+                var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter);
+                if (condition == null && !IsMeasure(schema))
+                {
+                    condition = this.MeasureCondition(filter, this.ColumnExpression(schema));
+                }
+
+                if (condition != null)
+                {
+                    conditions.Add(condition);
+                }
+            }
+
+            return conditions.Count == 0 ? string.Empty : " WHERE " + string.Join(" AND ", conditions);
+        }
+
+        /// <summary>Returns the expression of the column in the source (an expression column is taken as written).</summary>
+        public string ColumnExpression(SchemaInfo schema)
+        {
+            var name = string.IsNullOrEmpty(schema.ColumnName) ? schema.UniqueColumnName : schema.ColumnName;
+            return schema.IsExpression ? "(" + name + ")" : this.engine.Quote(name);
+        }
+
+        private static bool IsMeasure(SchemaInfo schema)
+        {
+            return schema.ColumnType == FieldType.Measure || schema.ColumnType == FieldType.CalculatedMeasure || schema.CustomColumnType == FieldType.Measure;
+        }
+
+        private static bool IsDate(SchemaInfo schema)
+        {
+            var type = schema.DataType ?? string.Empty;
+            return type.Equals("DateTime", StringComparison.OrdinalIgnoreCase) || type.Equals("date", StringComparison.OrdinalIgnoreCase);
+        }
+
+        private string Having()
+        {
+            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && IsMeasure(f.ColumnInfo))
+                .Select(f => this.MeasureCondition(f, this.Aggregate(this.Measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo)))
+                .Where(c => c != null).ToList();
+            return string.Join(" AND ", conditions);
+        }
+
+        private string Aggregate(SchemaInfo schema)
+        {
+            var column = this.ColumnExpression(schema);
+            switch (schema.SummaryType)
+            {
+                case SummaryType.Count:
+                    return "COUNT(" + column + ")";
+                case SummaryType.DistinctCount:
+                    return "COUNT(DISTINCT " + column + ")";
+                case SummaryType.Average:
+                case SummaryType.Weighted:
+                    return "AVG(" + column + ")";
+                case SummaryType.Min:
+                    return "MIN(" + column + ")";
+                case SummaryType.Max:
+                    return "MAX(" + column + ")";
+                case SummaryType.Variance:
+                    return this.Variance(column);
+                case SummaryType.StandardDeviation:
+                    switch (this.Dialect)
+                    {
+                        case RelationalEngine.Dialect.SqlServer:
+                            return "STDEV(" + column + ")";
+                        case RelationalEngine.Dialect.Sqlite:
+                            return "dashboard_sqrt(" + this.Variance(column) + ")";
+                        default:
+                            return "STDDEV_SAMP(" + column + ")";
+                    }
+
+                default:
+                    return "SUM(" + column + ")";
+            }
+        }
+
+        private string Variance(string column)
+        {
+            switch (this.Dialect)
+            {
+                case RelationalEngine.Dialect.SqlServer:
+                    return "VAR(" + column + ")";
+                case RelationalEngine.Dialect.Sqlite:
+                    return "((SUM(" + column + " * " + column + ") - SUM(" + column + ") * SUM(" + column + ") / COUNT(" + column + ")) / (COUNT(" + column + ") - 1))";
+                default:
+                    return "VAR_SAMP(" + column + ")";
+            }
+        }
+
+        /// <summary>Returns the dimension's expression: date columns are grouped by their date format.</summary>
+        private string DimensionExpression(SchemaInfo schema)
+        {
+            var column = this.ColumnExpression(schema);
+            if (!IsDate(schema))
+            {
+                return column;
+            }
+
+            string part;
+            switch (schema.DateTimeFormat)
+            {
+                case DateTimeFormat.Year:
+                case DateTimeFormat.YYYY:
+                    part = "year";
+                    break;
+                case DateTimeFormat.QuarterYear:
+                case DateTimeFormat.YearWithQuarter:
+                case DateTimeFormat.YYYYQQ:
+                    part = "quarter";
+                    break;
+                case DateTimeFormat.MonthYear:
+                case DateTimeFormat.YearMonth:
+                case DateTimeFormat.YearAndMonth:
+                case DateTimeFormat.MonthAndYear:
+                    part = "month";
+                    break;
+                case DateTimeFormat.Month:
+                case DateTimeFormat.MonthName:
+                    part = "monthonly";
+                    break;
+                case DateTimeFormat.Day:
+                    part = "dayonly";
+                    break;
+                case DateTimeFormat.DayMonthYear:
+                case DateTimeFormat.DateMonthYear:
+                case DateTimeFormat.MonthDayYear:
+                case DateTimeFormat.YearMonthDay:
+                case DateTimeFormat.YYYYMMDD:
+                case DateTimeFormat.Year_Month_Day:
+                case DateTimeFormat.Date:
+                case DateTimeFormat.ShortDate:
+                    part = "day";
+                    break;
+                case DateTimeFormat.DateHour:
+                case DateTimeFormat.DayMonthYearHour:
+                case DateTimeFormat.YearMonthDayHour:
+                case DateTimeFormat.Year_Month_Date_Hour:
+                    part = "hour";
+                    break;
+                default:
+                    return column;
+            }
+
+            return this.DatePart(column, part);
+        }
+
+        private string DatePart(string column, string part)
+        {
+            var formats = new Dictionary<string, string[]>
+            {
+                // SQLite, PostgreSQL, MySQL, SQL Server
+                { "year", new[] { "%Y", "YYYY", "%Y", "yyyy" } },
+                { "month", new[] { "%Y-%m", "YYYY-MM", "%Y-%m", "yyyy-MM" } },
+                { "monthonly", new[] { "%m", "MM", "%m", "MM" } },
+                { "dayonly", new[] { "%d", "DD", "%d", "dd" } },
+                { "day", new[] { "%Y-%m-%d", "YYYY-MM-DD", "%Y-%m-%d", "yyyy-MM-dd" } },
+                { "hour", new[] { "%Y-%m-%d %H", "YYYY-MM-DD HH24", "%Y-%m-%d %H", "yyyy-MM-dd HH" } }
+            };
+            switch (this.Dialect)
+            {
+                case RelationalEngine.Dialect.Sqlite:
+                    return part == "quarter"
+                        ? "(strftime('%Y', " + column + ") || '-Q' || ((CAST(strftime('%m', " + column + ") AS INTEGER) + 2) / 3))"
+                        : "strftime('" + formats[part][0] + "', " + column + ")";
+                case RelationalEngine.Dialect.PostgreSql:
+                    return part == "quarter" ? "to_char(" + column + ", 'YYYY-\"Q\"Q')" : "to_char(" + column + ", '" + formats[part][1] + "')";
+                case RelationalEngine.Dialect.MySql:
+                    return part == "quarter" ? "CONCAT(YEAR(" + column + "), '-Q', QUARTER(" + column + "))" : "DATE_FORMAT(" + column + ", '" + formats[part][2] + "')";
+                default:
+                    return part == "quarter"
+                        ? "CONCAT(YEAR(" + column + "), '-Q', DATEPART(quarter, " + column + "))"
+                        : "FORMAT(" + column + ", '" + formats[part][3] + "')";
+            }
+        }
+
+        private string DimensionCondition(FilterColumn filter)
+        {
+            var info = filter.DimensionFilterInfo;
+            if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll))
+            {
+                return null;
+            }
+
+            var column = this.ColumnExpression(filter.ColumnInfo);
+            var values = info.Text.Where(t => t != null).ToList();
+            string condition;
+            switch (info.Conditions)
+            {
+                case TextFilterOption.ExcludeAll:
+                    return "1 = 0";
+                case TextFilterOption.Exclude:
+                case TextFilterOption.NotEquals:
+                    condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + "))";
+                    return this.WithNullAndEmpty(condition, filter, column, false);
+                case TextFilterOption.Contains:
+                case TextFilterOption.IndexOf:
+                    condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v + "%")));
+                    break;
+                case TextFilterOption.StartsWith:
+                    condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter(v + "%")));
+                    break;
+                case TextFilterOption.EndsWith:
+                    condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v)));
+                    break;
+                default:
+                    condition = values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + ")";
+                    break;
+            }
+
+            return this.WithNullAndEmpty("(" + condition + ")", filter, column, true);
+        }
+
+        private string DateCondition(FilterColumn filter)
+        {
+            var info = filter.DateFilterInfo;
+            if (info == null)
+            {
+                return null;
+            }
+
+            var column = this.ColumnExpression(filter.ColumnInfo);
+            if (info.Action == FilterColumnAction.Range || info.DateFilterType == InitialDateType.FromToDateTime || info.DateFilterType == InitialDateType.Relative)
+            {
+                var start = info.StartDate ?? info.DateFilterList?.FirstOrDefault();
+                var end = info.EndDate ?? info.DateFilterList?.LastOrDefault();
+                if (string.IsNullOrEmpty(start) || string.IsNullOrEmpty(end))
+                {
+                    return null;
+                }
+
+                return "(" + column + " >= " + this.AddParameter(this.DateValue(start)) + " AND " + column + " <= " + this.AddParameter(this.DateValue(end)) + ")";
+            }
+
+            if (info.DateFilterList == null || info.DateFilterList.Count == 0)
+            {
+                return null;
+            }
+
+            var expression = this.DimensionExpression(filter.ColumnInfo);
+            var list = string.Join(", ", info.DateFilterList.Select(v => this.AddParameter(v)));
+            return info.Action == FilterColumnAction.Exclude
+                ? this.WithNullAndEmpty("(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, column, false)
+                : this.WithNullAndEmpty("(" + expression + " IN (" + list + "))", filter, column, true);
+        }
+
+        private object DateValue(string text)
+        {
+            DateTime date;
+            if (this.Dialect != RelationalEngine.Dialect.Sqlite && DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+            {
+                return date;
+            }
+
+            return text;
+        }
+
+        private string MeasureCondition(FilterColumn filter, string expression)
+        {
+            var info = filter.MeasureFilterInfo;
+            if (info == null || info.Values == null || info.Values.Count == 0)
+            {
+                return null;
+            }
+
+            var first = this.AddParameter(info.Values[0]);
+            switch (info.Conditions)
+            {
+                case NumberFilterOption.NotEquals:
+                    return "(" + expression + " <> " + first + ")";
+                case NumberFilterOption.GreaterThan:
+                    return "(" + expression + " > " + first + ")";
+                case NumberFilterOption.GreaterThanOrEqualTo:
+                    return "(" + expression + " >= " + first + ")";
+                case NumberFilterOption.LessThan:
+                    return "(" + expression + " < " + first + ")";
+                case NumberFilterOption.LessThanOrEqualTo:
+                    return "(" + expression + " <= " + first + ")";
+                case NumberFilterOption.Between:
+                case NumberFilterOption.NotBetween:
+                    var second = this.AddParameter(info.Values.Count > 1 ? info.Values[1] : info.Values[0]);
+                    return "(" + expression + (info.Conditions == NumberFilterOption.NotBetween ? " NOT" : string.Empty) + " BETWEEN " + first + " AND " + second + ")";
+                default:
+                    return info.Values.Count == 1 ? "(" + expression + " = " + first + ")"
+                        : "(" + expression + " IN (" + first + ", " + string.Join(", ", info.Values.Skip(1).Select(v => this.AddParameter(v))) + "))";
+            }
+        }
+
+        /// <summary>Lets null and empty values pass (or, for an exclusion, drops them) as the filter says.</summary>
+        private string WithNullAndEmpty(string condition, FilterColumn filter, string column, bool include)
+        {
+            if (include)
+            {
+                if (filter.HasNull)
+                {
+                    condition = "(" + condition + " OR " + column + " IS NULL)";
+                }
+
+                if (filter.HasEmpty)
+                {
+                    condition = "(" + condition + " OR " + column + " = " + this.AddParameter(string.Empty) + ")";
+                }
+            }
+            else
+            {
+                if (filter.HasNull)
+                {
+                    condition = "(" + condition + " AND " + column + " IS NOT NULL)";
+                }
+
+                if (filter.HasEmpty)
+                {
+                    condition = "(" + condition + " AND " + column + " <> " + this.AddParameter(string.Empty) + ")";
+                }
+            }
+
+            return condition;
+        }
+
+        private string AddParameter(object value)
+        {
+            var name = "@p" + this.Parameters.Count.ToString(CultureInfo.InvariantCulture);
+            this.Parameters.Add(new KeyValuePair<string, object>(name, value));
+            return name;
+        }
+    }
+
+    /// <summary>
+    /// Reads a CSV file (RFC 4180: commas, quoted fields with doubled quotes and line breaks).
+    /// </summary>
+    internal static class CsvReader
+    {
+        public static List<string[]> Read(string path)
+        {
+            var rows = new List<string[]>();
+            var text = System.IO.File.ReadAllText(path);
+            var fields = new List<string>();
+            var field = new StringBuilder();
+            var quoted = false;
+            for (int i = 0; i < text.Length; i++)
+            {
+                var c = text[i];
+                if (quoted)
+                {
+                    if (c == '"' && i + 1 < text.Length && text[i + 1] == '"')
+                    {
+                        field.Append('"');
+                        i++;
+                    }
+                    else if (c == '"')
+                    {
+                        quoted = false;
+                    }
+                    else
+                    {
+                        field.Append(c);
+                    }
+                }
+                else if (c == '"')
+                {
+                    quoted = true;
+                }
+                else if (c == ',')
+                {
+                    fields.Add(field.ToString());
+                    field.Clear();
+                }
+                else if (c == '\n' || c == '\r')
+                {
+                    if (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n')
+                    {
+                        i++;
+                    }
+
+                    fields.Add(field.ToString());
+                    field.Clear();
+                    rows.Add(fields.ToArray());
+                    fields.Clear();
+                }
+                else
+                {
+                    field.Append(c);
+                }
+            }
+
+            if (field.Length > 0 || fields.Count > 0)
+            {
+                fields.Add(field.ToString());
+                rows.Add(fields.ToArray());
+            }
+
+            return rows;
+        }
+    }
+}

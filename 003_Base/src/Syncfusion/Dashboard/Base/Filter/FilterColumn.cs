@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Syncfusion.Dashboard.Base.Data;
+
+namespace Syncfusion.Dashboard.Base.Filter
+{
+    /// <summary>
+    /// A filter on one column: the values of a dimension, the range of a measure or the dates of a
+    /// date column, and whether null and empty values pass.
+    /// </summary>
+    public class FilterColumn : ICloneable
+    {
+        public FilterColumn()
+        {
+            this.DimensionFilterInfo = new DimensionFilter();
+            this.MeasureFilterInfo = new MeasureFilters();
+            this.DateFilterInfo = new DateFilter();
+        }
+
+        public SchemaInfo ColumnInfo { get; set; }
+
+        public DimensionFilter DimensionFilterInfo { get; set; }
+
+        public MeasureFilters MeasureFilterInfo { get; set; }
+
+        public DateFilter DateFilterInfo { get; set; }
+
+        public RelativeDateFilter RelativeDateFilter { get; set; }
+
+        public OperatorType SelectedOperator { get; set; }
+
+        public bool HasNull { get; set; }
+
+        public bool HasEmpty { get; set; }
+
+        public object Clone()
+        {
+            var copy = (FilterColumn)this.MemberwiseClone();
+            copy.DimensionFilterInfo = this.DimensionFilterInfo?.Clone() as DimensionFilter;
+            copy.MeasureFilterInfo = this.MeasureFilterInfo?.Clone() as MeasureFilters;
+            copy.DateFilterInfo = this.DateFilterInfo?.Clone() as DateFilter;
+            return copy;
+        }
+    }
+
+    /// <summary>
+    /// The values of a dimension filter and how they are matched.
+    /// </summary>
+    public class DimensionFilter : ICloneable
+    {
+        public DimensionFilter()
+        {
+            this.Text = new List<string>();
+        }
+
+        public TextFilterOption Conditions { get; set; }
+
+        public List<string> Text { get; set; }
+
+        public object Clone()
+        {
+            return new DimensionFilter { Conditions = this.Conditions, Text = this.Text?.ToList() };
+        }
+    }
+
+    /// <summary>
+    /// The values of a measure filter and how they are compared.
+    /// </summary>
+    public class MeasureFilters : ICloneable
+    {
+        public MeasureFilters()
+        {
+            this.Values = new List<double>();
+        }
+
+        public NumberFilterOption Conditions { get; set; }
+
+        public List<double> Values { get; set; }
+
+        public object Clone()
+        {
+            return new MeasureFilters { Conditions = this.Conditions, Values = this.Values?.ToList() };
+        }
+    }
+
+    /// <summary>
+    /// The dates of a date filter: listed values (in the column's date format) or a start and end.
+    /// </summary>
+    public class DateFilter : ICloneable
+    {
+        public DateFilter()
+        {
+            this.DateFilterList = new List<string>();
+            this.DisplayDateFilterList = new List<string>();
+        }
+
+        public FilterColumnAction Action { get; set; }
+
+        public DateTimeFormat DateFormat { get; set; }
+
+        public InitialDateType DateFilterType { get; set; }
+
+        public DateFilterType ExactDateFilterType { get; set; }
+
+        public List<string> DateFilterList { get; set; }
+
+        public List<string> DisplayDateFilterList { get; set; }
+
+        public List<string> SelectedDateList { get; set; }
+
+        public string StartDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public object Clone()
+        {
+            var copy = (DateFilter)this.MemberwiseClone();
+            copy.DateFilterList = this.DateFilterList?.ToList();
+            copy.DisplayDateFilterList = this.DisplayDateFilterList?.ToList();
+            copy.SelectedDateList = this.SelectedDateList?.ToList();
+            return copy;
+        }
+    }
+
+    /// <summary>
+    /// A date range given by its start and end text.
+    /// </summary>
+    public class DateRange
+    {
+        public string Start { get; set; }
+
+        public string End { get; set; }
+    }
+
+    /// <summary>
+    /// A relative date filter ("last month", "this year"...) with the start and end it resolves to.
+    /// </summary>
+    public class RelativeDateFilter
+    {
+        public string StartDate { get; set; }
+
+        public string EndDate { get; set; }
+    }
+
+    /// <summary>
+    /// A relative date choice offered by a date widget.
+    /// </summary>
+    public class RelativeDateInfo
+    {
+        public string DisplayText { get; set; }
+
+        public bool IsCustomRange { get; set; }
+
+        public RelativeDateFilter Filter { get; set; }
+    }
+
+    /// <summary>
+    /// Resolves a relative date filter to a date range for a data source.
+    /// </summary>
+    public class RelativeDateFiltration
+    {
+        /// <summary>
+        /// Returns the range of the filter in the form the data source compares dates: CSV sources
+        /// get dates without milliseconds. A filter whose dates do not parse gives null.
+        /// </summary>
+        public DateRange GetRelativeFilterRange(RelativeDateFilter filter, ConnectionProviderType connectionType)
+        {
+            if (filter == null)
+            {
+                return null;
+            }
+
+            DateTime start, end;
+            if (!DateTime.TryParse(filter.StartDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out start)
+                || !DateTime.TryParse(filter.EndDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out end))
+            {
+                return null;
+            }
+
+            var format = connectionType == ConnectionProviderType.Csv ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd HH:mm:ss.fff";
+            return new DateRange
+            {
+                Start = start.ToString(format, System.Globalization.CultureInfo.InvariantCulture),
+                End = end.ToString(format, System.Globalization.CultureInfo.InvariantCulture)
+            };
+        }
+    }
+
+    /// <summary>
+    /// A filter that a master widget passes to a widget of another data source: the columns that
+    /// join the two.
+    /// </summary>
+    public class FilterShell
+    {
+        public FilterShellColumn SourceColumn { get; set; }
+
+        public FilterShellColumn TargetColumn { get; set; }
+
+        public string SourceDataSource { get; set; }
+
+        public string TargetDataSource { get; set; }
+    }
+
+    /// <summary>
+    /// A column named in a <see cref="FilterShell"/>.
+    /// </summary>
+    public class FilterShellColumn
+    {
+        public string UniqueColumn { get; set; }
+
+        public string Caption { get; set; }
+    }
+}

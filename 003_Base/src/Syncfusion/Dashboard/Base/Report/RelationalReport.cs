@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Linq;
+using Syncfusion.Dashboard.Base.Data;
+
+namespace Syncfusion.Dashboard.Base.Report
+{
+    /// <summary>
+    /// The query of one widget: its dimension rows, its measure columns, the fields of its series
+    /// or pivot columns (calculations) and its KPI columns.
+    /// </summary>
+    public class RelationalReport
+    {
+        public RelationalReport()
+        {
+            this.ColumnElements = new List<SchemaInfo>();
+            this.RowElements = new List<SchemaInfo>();
+            this.Calculations = new List<SchemaInfo>();
+            this.KpiElements = new List<SchemaInfo>();
+            this.CustomWidgetElements = new List<SchemaInfo>();
+        }
+
+        /// <summary>Gets or sets the name of the widget the report belongs to.</summary>
+        public string ReportName { get; set; }
+
+        /// <summary>Gets or sets the name of the data source the report queries.</summary>
+        public string DataSourceName { get; set; }
+
+        /// <summary>Gets or sets the measure (value) columns.</summary>
+        public List<SchemaInfo> ColumnElements { get; set; }
+
+        /// <summary>Gets or sets the dimension (row) columns.</summary>
+        public List<SchemaInfo> RowElements { get; set; }
+
+        /// <summary>Gets or sets the series or pivot column fields.</summary>
+        public List<SchemaInfo> Calculations { get; set; }
+
+        public List<SchemaInfo> KpiElements { get; set; }
+
+        public List<SchemaInfo> CustomWidgetElements { get; set; }
+
+        public RelationalReport Clone()
+        {
+            return new RelationalReport
+            {
+                ReportName = this.ReportName,
+                DataSourceName = this.DataSourceName,
+                ColumnElements = this.ColumnElements.Select(i => i.Clone()).ToList(),
+                RowElements = this.RowElements.Select(i => i.Clone()).ToList(),
+                Calculations = this.Calculations.Select(i => i.Clone()).ToList(),
+                KpiElements = this.KpiElements.Select(i => i.Clone()).ToList(),
+                CustomWidgetElements = this.CustomWidgetElements.Select(i => i.Clone()).ToList()
+            };
+        }
+    }
+
+    /// <summary>
+    /// The reports of a dashboard, found by widget name.
+    /// </summary>
+    public class RelationalReportCollection : List<RelationalReport>
+    {
+        /// <summary>Returns the report of the named widget, or null.</summary>
+        public RelationalReport FindReportByName(string reportName)
+        {
+            return this.FirstOrDefault(i => i.ReportName == reportName);
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using Syncfusion.Dashboard.Base.Report;
+
+namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
+{
+    /// <summary>
+    /// The grid of a dashboard: its title, size and identity.
+    /// </summary>
+    public class DashboardLayout
+    {
+        public DashboardLayout()
+        {
+            this.DashboardId = Guid.NewGuid().ToString();
+            this.Widgets = new List<string>();
+        }
+
+        /// <summary>Gets or sets the report names of the dashboard's widgets.</summary>
+        public List<string> Widgets { get; set; }
+
+        public string DashboardId { get; set; }
+
+        public string Title { get; set; }
+
+        public string Description { get; set; }
+
+        public int RowCount { get; set; }
+
+        public int ColumnCount { get; set; }
+
+        public string FilterId { get; set; }
+
+        public string FilterName { get; set; }
+    }
+
+    /// <summary>
+    /// The widgets of a dashboard's filter panel.
+    /// </summary>
+    public class FilterLayoutSerializer
+    {
+        public FilterLayoutSerializer()
+        {
+            this.FilterItems = new List<FilterItem>();
+        }
+
+        public string Name { get; set; }
+
+        public List<FilterItem> FilterItems { get; set; }
+    }
+
+    /// <summary>
+    /// The parameters of a dashboard package.
+    /// </summary>
+    public class DashboardParameterSettings
+    {
+        public DashboardParameterSettings()
+        {
+            this.DashboardParameters = new List<DashboardParameter>();
+        }
+
+        public List<DashboardParameter> DashboardParameters { get; set; }
+    }
+
+    /// <summary>
+    /// The settings file of a package: the package version and the settings of each dashboard.
+    /// </summary>
+    public class SettingsWithTitle
+    {
+        public SettingsWithTitle()
+        {
+            this.SettingCollection = new List<Settings>();
+            this.TitleDescriptionCollection = new List<TitleAndDescription>();
+        }
+
+        public string Version { get; set; }
+
+        public List<Settings> SettingCollection { get; set; }
+
+        public List<TitleAndDescription> TitleDescriptionCollection { get; set; }
+    }
+
+    /// <summary>The title and description of a dashboard of a package.</summary>
+    public class TitleAndDescription
+    {
+        public string Title { get; set; }
+
+        public string Description { get; set; }
+    }
+}

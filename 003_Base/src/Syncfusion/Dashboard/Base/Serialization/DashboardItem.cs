@@ -1,0 +1,805 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Widgets;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.DatePicker;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.ListBox;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.RangeControl;
+
+namespace Syncfusion.Dashboard.Base.Serialization
+{
+    /// <summary>
+    /// The kind of a widget.
+    /// </summary>
+    public enum ItemType
+    {
+        Chart,
+        CartesianChart,
+        StackedChart,
+        stackedColumnChart,
+        waterfallChart,
+        PolarChart,
+        Pie,
+        Funnel,
+        Grid,
+        PivotGrid,
+        KPI,
+        Gauge,
+        Map,
+        Label,
+        Image,
+        DateCustom,
+        CheckBoxDDL,
+        ComboBox,
+        ListBox,
+        RangeSlider,
+        RangeNavigator,
+        TreeMapControl
+    }
+
+    /// <summary>
+    /// A widget placed on a dashboard: where it sits, the report and data source it shows, the
+    /// filters it holds and passes on, and its links.
+    /// </summary>
+    [XmlInclude(typeof(ChartItem))]
+    [XmlInclude(typeof(ProportionChartItem))]
+    [XmlInclude(typeof(ComparisonChartItem))]
+    [XmlInclude(typeof(GridItem))]
+    [XmlInclude(typeof(PivotGridItem))]
+    [XmlInclude(typeof(CardItem))]
+    [XmlInclude(typeof(GaugeItem))]
+    [XmlInclude(typeof(BubbleMapItem))]
+    [XmlInclude(typeof(ChoroplethMapItem))]
+    [XmlInclude(typeof(LabelItem))]
+    [XmlInclude(typeof(ImageItem))]
+    [XmlInclude(typeof(DatePickerItem))]
+    [XmlInclude(typeof(RangeSliderItem))]
+    [XmlInclude(typeof(RangeNavigatorItem))]
+    [XmlInclude(typeof(ListBoxItem))]
+    [XmlInclude(typeof(CheckBoxItem))]
+    [XmlInclude(typeof(ComboBoxItem))]
+    [XmlInclude(typeof(FilterPanelCheckBox))]
+    [XmlInclude(typeof(FilterPanelComboBox))]
+    [XmlInclude(typeof(FilterPanelDatePicker))]
+    [XmlInclude(typeof(FilterPanelListbox))]
+    [XmlInclude(typeof(FilterPanelSlider))]
+    public abstract class DashboardItem
+    {
+        protected DashboardItem()
+        {
+            this.Id = Guid.NewGuid();
+            this.SelectedFilterValues = new List<SelectedFilterValue>();
+            this.ActionSettings = new List<ActionSetting>();
+        }
+
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string ReportName { get; set; }
+
+        public string DataSource { get; set; }
+
+        public string Version { get; set; }
+
+        public ItemType WidgetType { get; set; }
+
+        public int Row { get; set; }
+
+        public int Column { get; set; }
+
+        public int RowSpan { get; set; }
+
+        public int ColumnSpan { get; set; }
+
+        public string Position { get; set; }
+
+        public string Responsive { get; set; }
+
+        public LabelSettings Label { get; set; }
+
+        public bool IsMasterFilter { get; set; }
+
+        public bool IsLinked { get; set; }
+
+        public bool IsCrossDataSourceFilter { get; set; }
+
+        public bool SelectFirstItemByDefault { get; set; }
+
+        /// <summary>Gets or sets the indices, comma separated, of the items selected at start.</summary>
+        public string DefaultSelectedIndices { get; set; }
+
+        public DashboardLink DashboardLinks { get; set; }
+
+        public List<ActionSetting> ActionSettings { get; set; }
+
+        /// <summary>Gets or sets the filters the widget's selection passes to other widgets.</summary>
+        public List<SelectedFilterValue> SelectedFilterValues { get; set; }
+    }
+
+    /// <summary>
+    /// A widget of a dashboard's filter panel.
+    /// </summary>
+    public abstract class FilterItem : DashboardItem
+    {
+        public int VisibleItemCount { get; set; }
+    }
+
+    /// <summary>
+    /// Settings every widget's properties share: the values the user selected in it.
+    /// </summary>
+    public class ItemSettings
+    {
+        public ItemSettings()
+        {
+            this.SelectedValues = new List<string>();
+        }
+
+        public List<string> SelectedValues { get; set; }
+    }
+
+    /// <summary>A chart widget.</summary>
+    public class ChartItem : DashboardItem
+    {
+        public ChartItem()
+        {
+            this.WidgetType = ItemType.Chart;
+            this.Properties = new ChartItemSettings();
+        }
+
+        public ChartItemSettings Properties { get; set; }
+    }
+
+    /// <summary>A pie, doughnut or funnel chart widget.</summary>
+    public class ProportionChartItem : ChartItem
+    {
+    }
+
+    /// <summary>A chart widget comparing measures.</summary>
+    public class ComparisonChartItem : ChartItem
+    {
+    }
+
+    /// <summary>The properties of a chart widget.</summary>
+    public class ChartItemSettings : ItemSettings
+    {
+        public ChartItemSettings()
+        {
+            this.CustomLegends = new List<CustomLegend>();
+            this.SeriesCustomLegends = new List<CustomLegend>();
+            this.CustomComparisonTypes = new List<CustomComparisonType>();
+            this.PlotAxisColumn = new List<string>();
+            this.PlotAxisTypes = new List<string>();
+            this.PrimaryAxisFormatProperties = new Data.MeasureFormat();
+            this.SecondaryAxisFormatProperties = new Data.MeasureFormat();
+            this.ShowLegends = this.ShowHeader = this.ShowPrimaryXAxis = this.ShowPrimaryYAxis = true;
+        }
+
+        public string ChartType { get; set; }
+
+        public string ChartDataLabel { get; set; }
+
+        public string SortType { get; set; }
+
+        public HeaderAliasPair SortedMeasure { get; set; }
+
+        public bool ShowHeader { get; set; }
+
+        public bool ShowLegends { get; set; }
+
+        public bool IsCustomLegend { get; set; }
+
+        public bool IsGroupCustomLegend { get; set; }
+
+        public List<CustomLegend> CustomLegends { get; set; }
+
+        public List<CustomLegend> SeriesCustomLegends { get; set; }
+
+        public List<CustomComparisonType> CustomComparisonTypes { get; set; }
+
+        public bool AllowDrilldown { get; set; }
+
+        public bool IsBasicChartType { get; set; }
+
+        public bool IsAdornmentCustomText { get; set; }
+
+        public string AdornmentCustomText { get; set; }
+
+        public string XCustomText { get; set; }
+
+        public string YCustomText { get; set; }
+
+        public string SecondaryYAxisCustomText { get; set; }
+
+        public bool ShowPrimaryXAxis { get; set; }
+
+        public bool ShowPrimaryYAxis { get; set; }
+
+        public bool ShowSecondaryYAxis { get; set; }
+
+        public bool ShowSecondaryAxisGridLine { get; set; }
+
+        public List<string> PlotAxisColumn { get; set; }
+
+        public List<string> PlotAxisTypes { get; set; }
+
+        public Data.DataValueFormat PrimaryAxisFormat { get; set; }
+
+        public Data.MeasureFormat PrimaryAxisFormatProperties { get; set; }
+
+        public Data.DataValueFormat SecondaryAxisFormat { get; set; }
+
+        public Data.MeasureFormat SecondaryAxisFormatProperties { get; set; }
+
+        public string PercentageFormat { get; set; }
+
+        public double DoughnutSize { get; set; }
+
+        public double PieDoughnutCoefficient { get; set; }
+    }
+
+    /// <summary>The chart type a measure of a comparison chart is drawn with.</summary>
+    public class CustomComparisonType
+    {
+        public string Key { get; set; }
+
+        public string ChartType { get; set; }
+    }
+
+    /// <summary>A grid widget.</summary>
+    public class GridItem : DashboardItem
+    {
+        public GridItem()
+        {
+            this.WidgetType = ItemType.Grid;
+            this.Properties = new GridItemSettings();
+        }
+
+        public GridItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a grid widget.</summary>
+    public class GridItemSettings : ItemSettings
+    {
+        public GridItemSettings()
+        {
+            this.ConditionalFormatValues = new List<ConditionalFormatSettings>();
+            this.DisplayNames = new List<ColumnDisplayName>();
+            this.SelectedRows = new List<string>();
+            this.SortType = "User";
+        }
+
+        public bool AllowPaging { get; set; }
+
+        public bool AllowSorting { get; set; }
+
+        public bool AllowFiltering { get; set; }
+
+        public bool AllowMultipleSelection { get; set; }
+
+        public bool IsFitToWidth { get; set; }
+
+        public bool ShowHorizontalLine { get; set; }
+
+        public bool ShowVerticalLine { get; set; }
+
+        /// <summary>Gets or sets the name of a BarChartSortType value.</summary>
+        public string SortType { get; set; }
+
+        public HeaderAliasPair MeasureName { get; set; }
+
+        public List<string> SelectedRows { get; set; }
+
+        public List<ColumnDisplayName> DisplayNames { get; set; }
+
+        public List<ConditionalFormatSettings> ConditionalFormatValues { get; set; }
+    }
+
+    /// <summary>A pivot grid widget.</summary>
+    public class PivotGridItem : DashboardItem
+    {
+        public PivotGridItem()
+        {
+            this.WidgetType = ItemType.PivotGrid;
+            this.DisplayNames = new List<ColumnDisplayName>();
+            this.ExpandedNodeValues = new List<ExpandedNodeInfo>();
+            this.SelectedValues = new List<string>();
+            this.EnableRowGrandTotal = this.EnableColumnGrandTotal = true;
+        }
+
+        public List<ColumnDisplayName> DisplayNames { get; set; }
+
+        public List<ExpandedNodeInfo> ExpandedNodeValues { get; set; }
+
+        public List<string> SelectedValues { get; set; }
+
+        public bool EnableRowGrandTotal { get; set; }
+
+        public bool EnableColumnGrandTotal { get; set; }
+
+        public bool EnableFrozenHeaders { get; set; }
+
+        public bool EnableGroupingBar { get; set; }
+
+        public bool EnableMeasureSorting { get; set; }
+
+        public bool EnableStatePersistence { get; set; }
+    }
+
+    /// <summary>A card (KPI) widget.</summary>
+    public class CardItem : DashboardItem
+    {
+        public CardItem()
+        {
+            this.WidgetType = ItemType.KPI;
+            this.Properties = new CardItemSettings();
+        }
+
+        public bool IsControlConfigured { get; set; }
+
+        public CardItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a card widget.</summary>
+    public class CardItemSettings : ItemSettings
+    {
+        public CardItemSettings()
+        {
+            this.SparklineSettings = new SparklineSettings();
+            this.CustomRangeSettings = new CustomRangeSettings();
+            this.CardBGProperties = new CardBackgroundSettings();
+            this.ShowHeader = this.ShowPrimaryValue = this.ShowActualValue = true;
+        }
+
+        public string HeaderText { get; set; }
+
+        public bool ShowHeader { get; set; }
+
+        public bool ShowCustomHeader { get; set; }
+
+        public string HeaderForeground { get; set; }
+
+        public string HeaderTextFontSize { get; set; }
+
+        public string HeaderTextAlignment { get; set; }
+
+        public bool ShowSubtitle { get; set; }
+
+        public string SubtitleText { get; set; }
+
+        public string SubtitleForeground { get; set; }
+
+        public string SubtitleTextFontSize { get; set; }
+
+        public bool ShowActualValue { get; set; }
+
+        public string ActualValuePrefix { get; set; }
+
+        public string ActualValueForeground { get; set; }
+
+        public string ActualValueTextFontSize { get; set; }
+
+        public string ActualValueTextAlignment { get; set; }
+
+        public string TargetValuePrefix { get; set; }
+
+        public TargetValueType TargetValueType { get; set; }
+
+        public bool ShowPrimaryValue { get; set; }
+
+        public string PrimaryValueAlignment { get; set; }
+
+        public bool ShowSecondaryValue { get; set; }
+
+        public string SecondaryValueAlignment { get; set; }
+
+        public string AdditionalValueAlignment { get; set; }
+
+        public bool ShowIndicator { get; set; }
+
+        public bool ShowIndicatorOnly { get; set; }
+
+        public bool HigherValueGood { get; set; }
+
+        public string VariationType { get; set; }
+
+        public bool UniformFontSize { get; set; }
+
+        public bool EnableCompactView { get; set; }
+
+        public string ArrangementType { get; set; }
+
+        public int CardArrangementCount { get; set; }
+
+        public bool IsApplied { get; set; }
+
+        public bool IsCustomRange { get; set; }
+
+        public CustomRangeSettings CustomRangeSettings { get; set; }
+
+        public CardBackgroundSettings CardBGProperties { get; set; }
+
+        public SparklineSettings SparklineSettings { get; set; }
+    }
+
+    /// <summary>How a card's target value is given.</summary>
+    public enum TargetValueType
+    {
+        Absolute,
+        Percentage
+    }
+
+    /// <summary>The custom ranges of a card.</summary>
+    public class CustomRangeSettings
+    {
+        public CustomRangeSettings()
+        {
+            this.CardRangeSettings = new List<CardRangeSettings>();
+        }
+
+        public List<CardRangeSettings> CardRangeSettings { get; set; }
+    }
+
+    /// <summary>One custom range of a card and the icon it shows.</summary>
+    public class CardRangeSettings
+    {
+        public double StartValue { get; set; }
+
+        public double EndValue { get; set; }
+
+        public string RangeIcon { get; set; }
+
+        public bool IsChecked { get; set; }
+
+        public string Color { get; set; }
+    }
+
+    /// <summary>The background of a card: a colour or an image.</summary>
+    public class CardBackgroundSettings
+    {
+        public string PropertyType { get; set; }
+
+        public string ImageSource { get; set; }
+
+        public string Opacity { get; set; }
+    }
+
+    /// <summary>The sparkline a card draws.</summary>
+    public class SparklineSettings
+    {
+        public string SparklineName { get; set; }
+
+        public string Type { get; set; }
+
+        public bool ShowMarker { get; set; }
+
+        public string HighValueColor { get; set; }
+
+        public string LowValueColor { get; set; }
+
+        public string Opacity { get; set; }
+
+        [XmlIgnore]
+        public List<object> Data { get; set; }
+    }
+
+    /// <summary>A gauge widget.</summary>
+    public class GaugeItem : DashboardItem
+    {
+        public GaugeItem()
+        {
+            this.WidgetType = ItemType.Gauge;
+            this.Properties = new GaugeItemSettings();
+        }
+
+        public GaugeItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a gauge widget.</summary>
+    public class GaugeItemSettings : ItemSettings
+    {
+        public GaugeItemSettings()
+        {
+            this.CustomRange = new GaugeCustomRange();
+        }
+
+        public GaugeCustomRange CustomRange { get; set; }
+    }
+
+    /// <summary>The scale range of a gauge: fixed values or bound to columns.</summary>
+    public class GaugeCustomRange
+    {
+        public bool IsCustomMin { get; set; }
+
+        public bool IsCustomMax { get; set; }
+
+        public double Minimum { get; set; }
+
+        public double Maximum { get; set; }
+
+        public bool IsColumnBind { get; set; }
+
+        public bool IsMinimumColumnBinding { get; set; }
+
+        public bool IsMaximumColumnBinding { get; set; }
+    }
+
+    /// <summary>The properties map widgets share.</summary>
+    public class MapItemSettings : ItemSettings
+    {
+        public MapItemSettings()
+        {
+            this.AlternateFields = new List<string>();
+        }
+
+        public string Field { get; set; }
+
+        public List<string> AlternateFields { get; set; }
+
+        public string MapItemPath { get; set; }
+
+        public string DataLabelPath { get; set; }
+
+        public bool ShowDataLabel { get; set; }
+
+        public bool ShowMapItems { get; set; }
+
+        public bool NavigatorEnabled { get; set; }
+
+        public string SelectionMode { get; set; }
+
+        public string ShapeFillColor { get; set; }
+
+        public string ShapeFillStroke { get; set; }
+    }
+
+    /// <summary>A bubble map widget.</summary>
+    public class BubbleMapItem : DashboardItem
+    {
+        public BubbleMapItem()
+        {
+            this.WidgetType = ItemType.Map;
+            this.Properties = new BubbleMapItemSettings();
+        }
+
+        public BubbleMapItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a bubble map widget.</summary>
+    public class BubbleMapItemSettings : MapItemSettings
+    {
+        public string BubbleColor { get; set; }
+    }
+
+    /// <summary>A choropleth map widget.</summary>
+    public class ChoroplethMapItem : DashboardItem
+    {
+        public ChoroplethMapItem()
+        {
+            this.WidgetType = ItemType.Map;
+            this.Properties = new ChoroplethMapItemSettings();
+        }
+
+        public ChoroplethMapItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a choropleth map widget.</summary>
+    public class ChoroplethMapItemSettings : MapItemSettings
+    {
+        public ChoroplethMapItemSettings()
+        {
+            this.CustomRanges = new List<double>();
+            this.CustomRangeColors = new List<string>();
+        }
+
+        public bool? IsPaletteColor { get; set; }
+
+        public string ColorScale { get; set; }
+
+        public string MinColor { get; set; }
+
+        public string MaxColor { get; set; }
+
+        public List<double> CustomRanges { get; set; }
+
+        public List<string> CustomRangeColors { get; set; }
+
+        public bool ShowLegend { get; set; }
+
+        public string LegendMode { get; set; }
+
+        public string LegendPosition { get; set; }
+
+        public string LabelPosition { get; set; }
+
+        public bool DockOnMap { get; set; }
+    }
+
+    /// <summary>A text widget.</summary>
+    public class LabelItem : DashboardItem
+    {
+        public LabelItem()
+        {
+            this.WidgetType = ItemType.Label;
+            this.FormatText = new FormattedText();
+        }
+
+        public FormattedText FormatText { get; set; }
+
+        public string HighlightedColor { get; set; }
+
+        public string VerticalTextAlignment { get; set; }
+    }
+
+    /// <summary>Rich text: paragraphs of runs.</summary>
+    public class FormattedText
+    {
+        public FormattedText()
+        {
+            this.RichTextParagraphs = new List<Paragraph>();
+        }
+
+        public List<Paragraph> RichTextParagraphs { get; set; }
+    }
+
+    /// <summary>A paragraph of rich text.</summary>
+    public class Paragraph
+    {
+        public Paragraph()
+        {
+            this.Runs = new List<RichTextRun>();
+        }
+
+        public List<RichTextRun> Runs { get; set; }
+    }
+
+    /// <summary>A piece of text with one formatting.</summary>
+    public class RichTextRun
+    {
+        public string Text { get; set; }
+    }
+
+    /// <summary>An image widget.</summary>
+    public class ImageItem : DashboardItem
+    {
+        public ImageItem()
+        {
+            this.WidgetType = ItemType.Image;
+        }
+
+        public string ImagePath { get; set; }
+
+        public bool IsURL { get; set; }
+
+        public string URLPattern { get; set; }
+
+        public bool BindDataIsChecked { get; set; }
+
+        public string Stretch { get; set; }
+    }
+
+    /// <summary>A date picker widget.</summary>
+    public class DatePickerItem : DashboardItem
+    {
+        public DatePickerItem()
+        {
+            this.WidgetType = ItemType.DateCustom;
+        }
+
+        public string DateValues { get; set; }
+
+        public bool HighlightAvailableDates { get; set; }
+
+        public bool LimitDates { get; set; }
+
+        public bool ShowCustomDatePicker { get; set; }
+
+        public bool ShowRangeView { get; set; }
+    }
+
+    /// <summary>A range slider widget.</summary>
+    public class RangeSliderItem : DashboardItem
+    {
+        public RangeSliderItem()
+        {
+            this.WidgetType = ItemType.RangeSlider;
+            this.Properties = new RangeSliderItemSettings();
+        }
+
+        public RangeSliderItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a range slider widget.</summary>
+    public class RangeSliderItemSettings : ItemSettings
+    {
+        public RangeSliderItemSettings()
+        {
+            this.SelectedRanges = new List<string>();
+        }
+
+        public string Orientation { get; set; }
+
+        public string RangeType { get; set; }
+
+        public List<string> SelectedRanges { get; set; }
+    }
+
+    /// <summary>A range navigator widget.</summary>
+    public class RangeNavigatorItem : DashboardItem
+    {
+        public RangeNavigatorItem()
+        {
+            this.WidgetType = ItemType.RangeNavigator;
+            this.SelectedRangeValues = new List<string>();
+        }
+
+        public string SeriesType { get; set; }
+
+        public string NavigatorIntervalType { get; set; }
+
+        public bool IsToolTipVisible { get; set; }
+
+        public string ViewRangeStart { get; set; }
+
+        public string ViewRangeEnd { get; set; }
+
+        public List<string> SelectedRangeValues { get; set; }
+    }
+
+    /// <summary>A list box widget.</summary>
+    public class ListBoxItem : DashboardItem
+    {
+        public ListBoxItem()
+        {
+            this.WidgetType = ItemType.ListBox;
+            this.Properties = new ListBoxItemSettings();
+        }
+
+        public ListBoxItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a list box widget.</summary>
+    public class ListBoxItemSettings : ItemSettings
+    {
+        public bool EnableMultipleSelection { get; set; }
+    }
+
+    /// <summary>A check box (or radio button) list widget.</summary>
+    public class CheckBoxItem : DashboardItem
+    {
+        public CheckBoxItem()
+        {
+            this.WidgetType = ItemType.CheckBoxDDL;
+            this.Properties = new CheckBoxSettings();
+        }
+
+        public CheckBoxSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a check box widget.</summary>
+    public class CheckBoxSettings : ItemSettings
+    {
+        public bool ShowSelectAll { get; set; }
+
+        public bool ShowAsRadioButton { get; set; }
+    }
+
+    /// <summary>A combo box widget.</summary>
+    public class ComboBoxItem : DashboardItem
+    {
+        public ComboBoxItem()
+        {
+            this.WidgetType = ItemType.ComboBox;
+            this.SelectedValues = new List<string>();
+        }
+
+        public bool EnableMultipleSelection { get; set; }
+
+        public bool ShowHeader { get; set; }
+
+        public List<string> SelectedValues { get; set; }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using Syncfusion.Dashboard.Base.Serialization.DashboardParameters;
+
+namespace Syncfusion.Dashboard.Base.Serialization
+{
+    /// <summary>The type of a dashboard parameter's value.</summary>
+    public enum DashboardParameterDataType
+    {
+        String,
+        Text,
+        Integer,
+        Number,
+        Boolean,
+        BooleanDataType,
+        Date,
+        DateData,
+        DateTime,
+        DateRange,
+        OtherDataType
+    }
+
+    /// <summary>Where a dashboard parameter's values come from.</summary>
+    public enum ParameterMode
+    {
+        SingleValue,
+        List,
+        DataColumn,
+        QueryOrTable
+    }
+
+    /// <summary>The detail of the signed-in user a parameter takes.</summary>
+    public enum CurrentUserType
+    {
+        None,
+        UserName,
+        FullName,
+        Email
+    }
+
+    /// <summary>A parameter of a dashboard.</summary>
+    public class DashboardParameter
+    {
+        public DashboardParameter()
+        {
+            this.ParameterID = Guid.NewGuid();
+            this.DisplayValueMember = new List<DisplayValueMember>();
+        }
+
+        public Guid ParameterID { get; set; }
+
+        public string ParameterName { get; set; }
+
+        public DashboardParameterDataType DataType { get; set; }
+
+        public ParameterMode Mode { get; set; }
+
+        public List<DisplayValueMember> DisplayValueMember { get; set; }
+
+        public CurrentUserType CurrentUserDetail { get; set; }
+    }
+}

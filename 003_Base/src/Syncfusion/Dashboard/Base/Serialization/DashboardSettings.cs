@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
+
+namespace Syncfusion.Dashboard.Base.Serialization
+{
+    /// <summary>
+    /// The widgets of a package (its Dashboard.xml): the widgets, their reports, the filter
+    /// panels and the filters masters pass to other widgets.
+    /// </summary>
+    public class DashboardSettings
+    {
+        public DashboardSettings()
+        {
+            this.Reports = new List<Report>();
+            this.RelationalReports = new RelationalReportCollection();
+            this.FilterLayouts = new List<FilterLayoutSerializer>();
+            this.MasterSlaveFilterActions = new List<MasterSlaveFilterAction>();
+        }
+
+        public List<Report> Reports { get; set; }
+
+        public RelationalReportCollection RelationalReports { get; set; }
+
+        public List<FilterLayoutSerializer> FilterLayouts { get; set; }
+
+        public List<MasterSlaveFilterAction> MasterSlaveFilterActions { get; set; }
+    }
+}

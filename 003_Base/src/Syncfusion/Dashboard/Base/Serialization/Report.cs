@@ -1,0 +1,403 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Syncfusion.Dashboard.Base.Filter;
+
+namespace Syncfusion.Dashboard.Base.Serialization
+{
+    /// <summary>
+    /// A widget as the dashboard file holds it.
+    /// </summary>
+    public class Report
+    {
+        public DashboardItem DashboardItem { get; set; }
+    }
+
+    /// <summary>
+    /// A filter that a widget's selection passes on: the column it filters and its values.
+    /// </summary>
+    public class SelectedFilterValue
+    {
+        public string Name { get; set; }
+
+        public string ReportName { get; set; }
+
+        public string UniqueColumnName { get; set; }
+
+        public bool IsStdDateTime { get; set; }
+
+        public int PointIndex { get; set; }
+
+        public int SeriesIndex { get; set; }
+
+        public DimensionFilter DimensionFilterInfo { get; set; }
+
+        public MeasureFilters MeasureFilterInfo { get; set; }
+
+        public DateFilter DateFilterInfo { get; set; }
+
+        public SelectedFilterValue Clone()
+        {
+            var copy = (SelectedFilterValue)this.MemberwiseClone();
+            copy.DimensionFilterInfo = this.DimensionFilterInfo?.Clone() as DimensionFilter;
+            copy.MeasureFilterInfo = this.MeasureFilterInfo?.Clone() as MeasureFilters;
+            copy.DateFilterInfo = this.DateFilterInfo?.Clone() as DateFilter;
+            return copy;
+        }
+    }
+
+    /// <summary>What a link of a widget opens.</summary>
+    public enum LinkType
+    {
+        Dashboard,
+        Report,
+        Url
+    }
+
+    /// <summary>Where a grid's link is taken from.</summary>
+    public enum UrlLinkType
+    {
+        Column,
+        ColumnLink,
+        CellUrl,
+        ViewUrl
+    }
+
+    /// <summary>
+    /// The links of a widget: the dashboard or report it opens, the grid column URLs and the
+    /// widgets it filters.
+    /// </summary>
+    public class DashboardLink
+    {
+        public DashboardLink()
+        {
+            this.ColumnUrlDetailsList = new List<GridColumnUrlDetails>();
+            this.MasterWidgetCollection = new List<MasterWidgetDetail>();
+        }
+
+        public LinkType LinkType { get; set; }
+
+        public bool IsReportLinked { get; set; }
+
+        public bool HasErrors { get; set; }
+
+        public string ReportDisplayName { get; set; }
+
+        public string ReportUniqueName { get; set; }
+
+        public string ReportUrlPath { get; set; }
+
+        public UrlLinkType GridUrlType { get; set; }
+
+        public List<GridColumnUrlDetails> ColumnUrlDetailsList { get; set; }
+
+        public List<MasterWidgetDetail> MasterWidgetCollection { get; set; }
+    }
+
+    /// <summary>The URL a grid column links to.</summary>
+    public class GridColumnUrlDetails
+    {
+        public string UniqueColumnName { get; set; }
+
+        public string CaptionName { get; set; }
+
+        public string UrlLink { get; set; }
+
+        public bool HasErrors { get; set; }
+    }
+
+    /// <summary>A widget filtered by a master widget, and the columns that bind them.</summary>
+    public class MasterWidgetDetail
+    {
+        public MasterWidgetDetail()
+        {
+            this.BindingDetails = new List<BindingDetail>();
+        }
+
+        public string TargetControlName { get; set; }
+
+        public List<BindingDetail> BindingDetails { get; set; }
+    }
+
+    /// <summary>A column of the master widget bound to a column of the target widget.</summary>
+    public class BindingDetail
+    {
+        public ColumnDetails SourceDetail { get; set; }
+
+        public ColumnDetails TargetDetail { get; set; }
+    }
+
+    /// <summary>A column named in a setting: its unique name, caption, role and the widget it is in.</summary>
+    public class ColumnDetails
+    {
+        public string UniqueColumnName { get; set; }
+
+        public string Caption { get; set; }
+
+        public string ColumnType { get; set; }
+
+        public string ControlName { get; set; }
+    }
+
+    /// <summary>The filter actions a master widget applies.</summary>
+    public class MasterSlaveFilterAction
+    {
+        public MasterSlaveFilterAction()
+        {
+            this.FilterActions = new List<FilterAction>();
+        }
+
+        public string MasterControlName { get; set; }
+
+        public List<FilterAction> FilterActions { get; set; }
+    }
+
+    /// <summary>The filters one action applies.</summary>
+    public class FilterAction
+    {
+        public FilterAction()
+        {
+            this.FilterCases = new List<FilterShell>();
+            this.Slaves = new List<string>();
+        }
+
+        /// <summary>Gets or sets the names of the widgets the action filters.</summary>
+        public List<string> Slaves { get; set; }
+
+        public List<FilterShell> FilterCases { get; set; }
+    }
+
+    /// <summary>The legend text a chart shows for a series.</summary>
+    public class CustomLegend
+    {
+        public string Name { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string CustomName { get; set; }
+
+        public bool IsEdited { get; set; }
+    }
+
+    /// <summary>The display name given to a column in a widget.</summary>
+    public class ColumnDisplayName
+    {
+        public string UniqueColumnName { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public bool IsEdited { get; set; }
+    }
+
+    /// <summary>A column and the header it is shown under.</summary>
+    public class HeaderAliasPair
+    {
+        public string UniqueColumnName { get; set; }
+
+        public string HeaderAlias { get; set; }
+    }
+
+    /// <summary>The title of a widget.</summary>
+    public class LabelSettings
+    {
+        public string Description { get; set; }
+    }
+
+    /// <summary>A data-bound parameter in a label's text.</summary>
+    public class LabelParameterInfo
+    {
+        public string DataSource { get; set; }
+
+        public string ParameterText { get; set; }
+    }
+
+    /// <summary>The members of a pivot row field that are expanded.</summary>
+    public class ExpandedNodeInfo
+    {
+        public ExpandedNodeInfo()
+        {
+            this.Values = new List<string>();
+        }
+
+        public string Column { get; set; }
+
+        public List<string> Values { get; set; }
+    }
+
+    /// <summary>The selection an initial filter holds.</summary>
+    public class ItemSelection
+    {
+        public ItemSelection()
+        {
+            this.SelectedItems = new List<string>();
+        }
+
+        public List<string> SelectedItems { get; set; }
+    }
+
+    /// <summary>How a conditional format colours a cell.</summary>
+    public enum ConditionalFormatType
+    {
+        Default,
+        ColorSaturation
+    }
+
+    /// <summary>Which colouring a conditional format uses.</summary>
+    public enum ColorType
+    {
+        None,
+        SolidColor,
+        GradientColor
+    }
+
+    /// <summary>
+    /// The conditional formatting of one grid column: rules, a data bar or a KPI template.
+    /// </summary>
+    public class ConditionalFormatSettings
+    {
+        public ColumnDetails MappingColumnDetails { get; set; }
+
+        public ConditionalFormat ConditionalFormats { get; set; }
+
+        public BarColumnSettings GridBar { get; set; }
+
+        public ColumnTemplateSettings GridTemplateColumn { get; set; }
+    }
+
+    /// <summary>The rules of a conditional format.</summary>
+    public class ConditionalFormat
+    {
+        public ConditionalFormat()
+        {
+            this.ColumnConditionalFormats = new ObservableCollection<ColumnConditionalFormat>();
+        }
+
+        public ObservableCollection<ColumnConditionalFormat> ColumnConditionalFormats { get; set; }
+    }
+
+    /// <summary>One conditional format rule and the formatting it applies.</summary>
+    public class ColumnConditionalFormat
+    {
+        public string Name { get; set; }
+
+        public string ColumnName { get; set; }
+
+        public ColumnDetails TargetMeasureColumnDetails { get; set; }
+
+        public ConditionalFormatType FormatType { get; set; }
+
+        public ConditionalSummaryType SummaryType { get; set; }
+
+        public ColorType ColorStyle { get; set; }
+
+        public double Value { get; set; }
+
+        public double EndValue { get; set; }
+
+        public string Text { get; set; }
+
+        public bool IsCaseSensitive { get; set; }
+
+        public string BackgroundColor { get; set; }
+
+        public string TextColor { get; set; }
+
+        public string MappingColor { get; set; }
+
+        public string GradLightColor { get; set; }
+
+        public string GradDarkColor { get; set; }
+
+        public bool IsBold { get; set; }
+
+        public bool IsItalic { get; set; }
+
+        public bool IsUnderline { get; set; }
+
+        public bool IsStrikethrough { get; set; }
+    }
+
+    /// <summary>The data bar a grid column draws.</summary>
+    public class BarColumnSettings
+    {
+        public ColumnDetails BarColumnDetails { get; set; }
+    }
+
+    /// <summary>A KPI template column of a grid: actual against target.</summary>
+    public class ColumnTemplateSettings
+    {
+        public ColumnDetails ActualColumnDetails { get; set; }
+
+        public ColumnDetails TargetColumnDetails { get; set; }
+
+        public string DeltaExpression { get; set; }
+
+        public bool SetBackground { get; set; }
+
+        public Data.MeasureFormat FormatProperties { get; set; }
+
+        public bool IsMeasureFilter { get; set; }
+
+        public MeasureFilters MeasureFilterInfo { get; set; }
+    }
+
+    /// <summary>The settings of one dashboard in a package.</summary>
+    public class Settings
+    {
+        public Settings()
+        {
+            this.ParameterColumns = new List<LabelParameterInfo>();
+        }
+
+        public string DashboardName { get; set; }
+
+        public List<LabelParameterInfo> ParameterColumns { get; set; }
+    }
+
+    /// <summary>A range of a gauge scale.</summary>
+    public class GaugeRange
+    {
+        public double Minimum { get; set; }
+
+        public double Maximum { get; set; }
+    }
+
+    /// <summary>The properties of a gauge that every gauge shares.</summary>
+    public class CommonGaugeProperties
+    {
+        public CommonGaugeProperties()
+        {
+            this.RangeStops = new GaugeRange();
+            this.PercentageRangeStops = new GaugeRange();
+        }
+
+        public string ReportName { get; set; }
+
+        public string GaugeType { get; set; }
+
+        public string ValueDirection { get; set; }
+
+        public GaugeRange RangeStops { get; set; }
+
+        public GaugeRange PercentageRangeStops { get; set; }
+    }
+
+    /// <summary>The values one gauge shows.</summary>
+    public class CommonGaugeValue
+    {
+        public string Title { get; set; }
+
+        public double ActualValue { get; set; }
+
+        public double TargetValue { get; set; }
+
+        public bool HasTarget { get; set; }
+
+        public double Value { get; set; }
+
+        public double RangeStartValue { get; set; }
+
+        public double RangeEndValue { get; set; }
+    }
+
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+namespace Syncfusion.Dashboard.Base.Serialization.Widgets
+{
+    /// <summary>What a click on a widget does.</summary>
+    public enum Action
+    {
+        Default,
+        MasterFilter,
+        LinkedtoParent,
+        Drilldown
+    }
+
+    /// <summary>Which part of a widget an action setting is for.</summary>
+    public enum ActionSettingType
+    {
+        Default,
+        Item,
+        Series
+    }
+
+    /// <summary>The actions a part of a widget runs when clicked, and whether it shows a menu.</summary>
+    public class ActionSetting
+    {
+        public ActionSetting()
+        {
+            this.Action = new List<Action>();
+        }
+
+        public ActionSettingType ActionType { get; set; }
+
+        public List<Action> Action { get; set; }
+
+        public bool ShowMenu { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Syncfusion.Dashboard.Base.Serialization.Widgets.ListBox
+{
+    /// <summary>A list box in a dashboard's filter panel.</summary>
+    public class FilterPanelListbox : FilterItem
+    {
+        public FilterPanelListbox()
+        {
+            this.WidgetType = ItemType.ListBox;
+            this.Properties = new ListBoxItemSettings();
+        }
+
+        public ListBoxItemSettings Properties { get; set; }
+    }
+}

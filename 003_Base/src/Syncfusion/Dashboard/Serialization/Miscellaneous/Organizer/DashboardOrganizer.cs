@@ -1,0 +1,264 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Xml.Serialization;
+using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
+
+namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
+{
+    /// <summary>
+    /// Everything a dashboard package (.sydx) holds.
+    /// </summary>
+    public class DashboardSerializableParameters
+    {
+        public DashboardSerializableParameters()
+        {
+            this.DataSources = new List<DataSource>();
+            this.DashboardLayouts = new List<DashboardLayout>();
+            this.DashboardSettings = new DashboardSettings();
+            this.Settings = new SettingsWithTitle();
+            this.DashboardParameters = new DashboardParameterSettings();
+        }
+
+        public List<DataSource> DataSources { get; set; }
+
+        /// <summary>Gets or sets the dashboards of the package, each naming its widgets.</summary>
+        public List<DashboardLayout> DashboardLayouts { get; set; }
+
+        /// <summary>Gets or sets the widgets of every dashboard, with their reports and filter panels.</summary>
+        public DashboardSettings DashboardSettings { get; set; }
+
+        public SettingsWithTitle Settings { get; set; }
+
+        public DashboardParameterSettings DashboardParameters { get; set; }
+
+        /// <summary>Gets or sets the folder the package's data and resource files are in.</summary>
+        public string ResourceDataLocation { get; set; }
+
+        public List<Report> Reports
+        {
+            get { return this.DashboardSettings.Reports; }
+        }
+
+        public RelationalReportCollection RelationalReports
+        {
+            get { return this.DashboardSettings.RelationalReports; }
+        }
+
+        public List<FilterLayoutSerializer> FilterLayouts
+        {
+            get { return this.DashboardSettings.FilterLayouts; }
+        }
+    }
+
+    /// <summary>
+    /// Writes a dashboard package and reads it back. A package is a zip holding Settings.xml (the
+    /// package settings), Dashboard.xml (the widgets, their reports and filter panels),
+    /// DashboardParameter.xml, one file per data source under DataSources\ and one per dashboard
+    /// under Dashboards\, beside the Data\ and Resources\ folders of files the widgets use.
+    /// Packages of the earlier layout, with every data source in DataSources.xml, are read too.
+    /// </summary>
+    public class DashboardOrganizer
+    {
+        public const string SettingsFile = "Settings.xml";
+
+        public const string DashboardFile = "Dashboard.xml";
+
+        public const string DataSourceFile = "DataSources.xml";
+
+        public const string DashboardParameterFile = "DashboardParameter.xml";
+
+        public const string DataSourceFolder = "DataSources";
+
+        public const string DashboardFolder = "Dashboards";
+
+        private readonly string path;
+
+        private readonly string extractPath;
+
+        /// <param name="parameters">The package's contents (written, or filled when read).</param>
+        /// <param name="path">The package file, or a folder holding its extracted files.</param>
+        public DashboardOrganizer(DashboardSerializableParameters parameters, string path)
+            : this(parameters, path, null)
+        {
+        }
+
+        /// <param name="parameters">The package's contents (written, or filled when read).</param>
+        /// <param name="path">The package file.</param>
+        /// <param name="extractPath">The folder the package is extracted to when read.</param>
+        public DashboardOrganizer(DashboardSerializableParameters parameters, string path, string extractPath)
+        {
+            this.DashboardSerializableParameter = parameters ?? new DashboardSerializableParameters();
+            this.path = path;
+            this.extractPath = extractPath;
+        }
+
+        public DashboardSerializableParameters DashboardSerializableParameter { get; private set; }
+
+        /// <summary>Writes the package file.</summary>
+        public void SerializeDashboardPackageObject()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "sydx-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                this.SerializeDashboardObjectWithoutPackage(folder);
+                if (File.Exists(this.path))
+                {
+                    File.Delete(this.path);
+                }
+
+                ZipFile.CreateFromDirectory(folder, this.path);
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        /// <summary>Writes the package's files into a folder, without zipping them.</summary>
+        public void SerializeDashboardObjectWithoutPackage(string folder)
+        {
+            var parameters = this.DashboardSerializableParameter;
+            Directory.CreateDirectory(Path.Combine(folder, DataSourceFolder));
+            Directory.CreateDirectory(Path.Combine(folder, DashboardFolder));
+            Write(Path.Combine(folder, SettingsFile), parameters.Settings);
+            Write(Path.Combine(folder, DashboardFile), parameters.DashboardSettings);
+            Write(Path.Combine(folder, DashboardParameterFile), parameters.DashboardParameters);
+            foreach (var dataSource in parameters.DataSources)
+            {
+                Write(Path.Combine(folder, DataSourceFolder, FileName(dataSource.Name) + ".xml"), dataSource);
+            }
+
+            for (int i = 0; i < parameters.DashboardLayouts.Count; i++)
+            {
+                Write(Path.Combine(folder, DashboardFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + FileName(parameters.DashboardLayouts[i].Title) + ".xml"), parameters.DashboardLayouts[i]);
+            }
+
+            if (!string.IsNullOrEmpty(parameters.ResourceDataLocation) && Directory.Exists(parameters.ResourceDataLocation))
+            {
+                foreach (var sub in new[] { "Data", "Resources" })
+                {
+                    CopyFolder(Path.Combine(parameters.ResourceDataLocation, sub), Path.Combine(folder, sub));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the package: the file is extracted first (to the extract folder, or a new
+        /// temporary one); a folder is read as it is.
+        /// </summary>
+        public DashboardSerializableParameters DeserializeDashboardPackageObjects()
+        {
+            var folder = this.path;
+            if (File.Exists(this.path))
+            {
+                folder = this.extractPath ?? Path.Combine(Path.GetTempPath(), "sydx-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                using (var archive = ZipFile.OpenRead(this.path))
+                {
+                    foreach (var entry in archive.Entries.Where(e => e.Name.Length > 0))
+                    {
+                        var target = Path.GetFullPath(Path.Combine(folder, entry.FullName.Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar)));
+                        if (!target.StartsWith(Path.GetFullPath(folder), StringComparison.Ordinal))
+                        {
+                            throw new InvalidDataException("The package entry " + entry.FullName + " lies outside the package.");
+                        }
+
+                        Directory.CreateDirectory(Path.GetDirectoryName(target));
+                        entry.ExtractToFile(target, true);
+                    }
+                }
+            }
+
+            if (!Directory.Exists(folder))
+            {
+                throw new FileNotFoundException("The dashboard package was not found.", this.path);
+            }
+
+            var parameters = this.DashboardSerializableParameter;
+            parameters.ResourceDataLocation = folder;
+            parameters.Settings = Read<SettingsWithTitle>(Path.Combine(folder, SettingsFile)) ?? parameters.Settings;
+            parameters.DashboardSettings = Read<DashboardSettings>(Path.Combine(folder, DashboardFile)) ?? parameters.DashboardSettings;
+            parameters.DashboardParameters = Read<DashboardParameterSettings>(Path.Combine(folder, DashboardParameterFile)) ?? parameters.DashboardParameters;
+            parameters.DataSources = Read<List<DataSource>>(Path.Combine(folder, DataSourceFile)) ?? new List<DataSource>();
+            var dataSourceFolder = Path.Combine(folder, DataSourceFolder);
+            if (Directory.Exists(dataSourceFolder))
+            {
+                parameters.DataSources.AddRange(Directory.GetFiles(dataSourceFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DataSource>));
+            }
+
+            var dashboardFolder = Path.Combine(folder, DashboardFolder);
+            parameters.DashboardLayouts = Directory.Exists(dashboardFolder)
+                ? Directory.GetFiles(dashboardFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DashboardLayout>).ToList()
+                : new List<DashboardLayout>();
+            if (parameters.DashboardLayouts.Count == 0 && parameters.Reports.Count > 0)
+            {
+                // A package of the earlier layout is one dashboard of all its widgets.
+                var layout = new DashboardLayout { Title = parameters.Settings.SettingCollection.Select(s => s.DashboardName).FirstOrDefault() };
+                layout.Widgets.AddRange(parameters.Reports.Where(r => r.DashboardItem != null).Select(r => r.DashboardItem.ReportName));
+                parameters.DashboardLayouts.Add(layout);
+            }
+
+            return parameters;
+        }
+
+        private static string FileName(string name)
+        {
+            var text = string.IsNullOrEmpty(name) ? "Untitled" : name;
+            return new string(text.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c).ToArray());
+        }
+
+        private static void Write<T>(string file, T value)
+        {
+            if (value == null)
+            {
+                return;
+            }
+
+            using (var stream = File.Create(file))
+            {
+                new XmlSerializer(typeof(T)).Serialize(stream, value);
+            }
+        }
+
+        private static T Read<T>(string file)
+            where T : class
+        {
+            if (!File.Exists(file))
+            {
+                return null;
+            }
+
+            using (var stream = File.OpenRead(file))
+            {
+                return new XmlSerializer(typeof(T)).Deserialize(stream) as T;
+            }
+        }
+
+        private static void CopyFolder(string source, string target)
+        {
+            if (!Directory.Exists(source))
+            {
+                return;
+            }
+
+            Directory.CreateDirectory(target);
+            foreach (var file in Directory.GetFiles(source))
+            {
+                File.Copy(file, Path.Combine(target, Path.GetFileName(file)), true);
+            }
+
+            foreach (var sub in Directory.GetDirectories(source))
+            {
+                CopyFolder(sub, Path.Combine(target, Path.GetFileName(sub)));
+            }
+        }
+    }
+}

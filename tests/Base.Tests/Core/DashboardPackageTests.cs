@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox;
+using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
+using Xunit;
+
+namespace Base.Tests.Core
+{
+    public class DashboardPackageTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "package-" + Guid.NewGuid().ToString("N"));
+
+        public DashboardPackageTests()
+        {
+            Directory.CreateDirectory(this.folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.folder, true);
+        }
+
+        [Fact]
+        public void PackageWrittenIsReadBackWithItsWidgetsAndDataSources()
+        {
+            var written = new DashboardSerializableParameters();
+            var dataSource = new DataSource { Name = "Sales" };
+            dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
+            dataSource.ConnectionProperties.ConnectionString = "Data Source=sales.db";
+            dataSource.ConnectionProperties.TableName = "Sales";
+            written.DataSources.Add(dataSource);
+            var chart = new ChartItem { Name = "Chart1", ReportName = "Chart1", DataSource = "Sales", Row = 1, Column = 2, IsMasterFilter = true };
+            chart.Properties.ChartType = "Column";
+            chart.Properties.CustomLegends.Add(new CustomLegend { Name = "Amount", CustomName = "Total" });
+            written.Reports.Add(new Report { DashboardItem = chart });
+            written.Reports.Add(new Report { DashboardItem = new GridItem { Name = "Grid1", ReportName = "Grid1", DataSource = "Sales" } });
+            var report = new RelationalReport { ReportName = "Chart1" };
+            report.RowElements.Add(new SchemaInfo { UniqueColumnName = "Region", ColumnType = FieldType.Dimension });
+            report.ColumnElements.Add(new SchemaInfo { UniqueColumnName = "Amount", ColumnType = FieldType.Measure, SummaryType = SummaryType.Average });
+            written.RelationalReports.Add(report);
+            var panel = new FilterLayoutSerializer();
+            panel.FilterItems.Add(new FilterPanelComboBox { Name = "Region filter", ReportName = "Combo1", EnableMultipleSelection = true });
+            written.FilterLayouts.Add(panel);
+            var layout = new DashboardLayout { Title = "Sales overview", RowCount = 4, ColumnCount = 6 };
+            layout.Widgets.AddRange(new[] { "Chart1", "Grid1" });
+            written.DashboardLayouts.Add(layout);
+            written.Settings.SettingCollection.Add(new Settings { DashboardName = "Sales overview" });
+            var package = Path.Combine(this.folder, "Sales.sydx");
+
+            new DashboardOrganizer(written, package).SerializeDashboardPackageObject();
+            var read = new DashboardOrganizer(new DashboardSerializableParameters(), package, Path.Combine(this.folder, "extracted")).DeserializeDashboardPackageObjects();
+
+            using (var archive = ZipFile.OpenRead(package))
+            {
+                var entries = archive.Entries.Select(e => e.FullName.Replace('\\', '/')).ToList();
+                Assert.Contains("Dashboard.xml", entries);
+                Assert.Contains("Settings.xml", entries);
+                Assert.Contains("DataSources/Sales.xml", entries);
+            }
+
+            var readChart = Assert.IsType<ChartItem>(read.Reports[0].DashboardItem);
+            Assert.Equal(new object[] { "Chart1", 1, 2, true, "Column", "Total" }, new object[] { readChart.Name, readChart.Row, readChart.Column, readChart.IsMasterFilter, readChart.Properties.ChartType, readChart.Properties.CustomLegends.Single().CustomName });
+            Assert.IsType<GridItem>(read.Reports[1].DashboardItem);
+            Assert.Equal(ConnectionProviderType.SQLite, read.DataSources.Single().ConnectionProperties.ConnectionType);
+            Assert.Equal(SummaryType.Average, read.RelationalReports.FindReportByName("Chart1").ColumnElements.Single().SummaryType);
+            Assert.True(Assert.IsType<FilterPanelComboBox>(read.FilterLayouts.Single().FilterItems.Single()).EnableMultipleSelection);
+            Assert.Equal(new[] { "Chart1", "Grid1" }, read.DashboardLayouts.Single().Widgets);
+            Assert.Equal("Sales overview", read.Settings.SettingCollection.Single().DashboardName);
+        }
+    }
+}

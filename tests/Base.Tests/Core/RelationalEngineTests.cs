@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Report;
+using Xunit;
+
+namespace Base.Tests.Core
+{
+    public class RelationalEngineTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N"));
+
+        public RelationalEngineTests()
+        {
+            Directory.CreateDirectory(this.folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.folder, true);
+        }
+
+        [Fact]
+        public void SqliteFileGivesSummarisedFilteredSortedRows()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                SalesData.AssertSummaryByRegion(engine);
+            }
+        }
+
+        [Fact]
+        public void CsvFileGivesSummarisedFilteredSortedRows()
+        {
+            var path = Path.Combine(this.folder, "Sales.csv");
+            SalesData.WriteCsv(path);
+            using (var engine = SalesData.Engine(ConnectionProviderType.Csv, "FilePath=" + path))
+            {
+                SalesData.AssertSummaryByRegion(engine);
+            }
+        }
+
+        [Fact]
+        public void DatesGroupByTheirFormatAndFilterByRange()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                var year = new SchemaInfo { UniqueColumnName = "OrderYear", ColumnName = "OrderDate", DataType = "DateTime", ColumnType = FieldType.Dimension, DateTimeFormat = DateTimeFormat.Year, SortDirection = SortDirection.Ascending };
+                var count = SalesData.Amount(SummaryType.Count);
+                var range = new FilterColumn
+                {
+                    ColumnInfo = new SchemaInfo { UniqueColumnName = "OrderDate", ColumnName = "OrderDate", DataType = "DateTime" },
+                    DateFilterInfo = new DateFilter { Action = FilterColumnAction.Range, StartDate = "2020-02-01 00:00:00", EndDate = "2021-04-30 00:00:00" }
+                };
+
+                var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { year, count }, new List<FilterColumn> { range });
+
+                Assert.Equal(new[] { "2020:1", "2021:2" }, table.Rows.Cast<DataRow>().Select(r => r["OrderYear"] + ":" + r["Amount"]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void MeasureFiltersApplyToSummariesAndPagesCutTheRows()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                var region = SalesData.Region();
+                var amount = SalesData.Amount(SummaryType.Sum);
+                var measureFilter = new FilterColumn { ColumnInfo = amount, MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = new List<double> { 4 } } };
+                var schemas = new List<SchemaInfo> { region, amount };
+
+                var filtered = engine.GetDataFromMainSource(new RelationalReport(), schemas, new List<FilterColumn> { measureFilter });
+                var page = engine.GetDataFromMainSource(new RelationalReport(), schemas, null, 1, 3);
+
+                Assert.Equal(new[] { "West", "North", "East" }, filtered.Rows.Cast<DataRow>().Select(r => (string)r["Region"]).ToArray());
+                Assert.Equal(new[] { "South", "North" }, page.Rows.Cast<DataRow>().Select(r => (string)r["Region"]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void FilterValuesTravelAsParameters()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                var region = SalesData.Region();
+                var filter = new FilterColumn { ColumnInfo = region, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Include, Text = new List<string> { "East' OR '1'='1" } } };
+
+                var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { filter });
+
+                Assert.Equal(0, table.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void MinAndMaxOfAColumnAndOfItsSummaries()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                var amount = SalesData.Amount(SummaryType.Sum);
+                var minMax = engine.GetMaxMinValues(amount, null, false, new RelationalReport());
+                var summaries = engine.GetMaxMinValuesFromAggregatedMeasure(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), amount }, null, new List<string> { "Amount" }, null);
+
+                Assert.Equal(new object[] { 1.0, 10.5 }, minMax.Rows[0].ItemArray.Select(v => (object)Convert.ToDouble(v, CultureInfo.InvariantCulture)).ToArray());
+                Assert.Equal(15.0, summaries["Max_Amount"]);
+                Assert.Equal(1.0, summaries["Min_Amount"]);
+            }
+        }
+
+        [Fact]
+        public void UnsupportedProviderIsRefused()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SSAS, "Data Source=cube"))
+            {
+                Assert.Throws<NotSupportedException>(() => engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region() }));
+            }
+        }
+
+        private string SqliteFile()
+        {
+            var path = Path.Combine(this.folder, "sales.db");
+            var connectionString = "Data Source=" + path;
+            using (var connection = new SqliteConnection(connectionString))
+            {
+                connection.Open();
+                SalesData.Fill(connection, "Sales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
+            }
+
+            return connectionString;
+        }
+    }
+}
