@@ -6,7 +6,6 @@ using System.Security;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
-using DashboardApplication.Utilities;
 #endregion Namespaces
 
 #pragma warning disable 1591

@@ -3,9 +3,6 @@ using DashboardApplication.DataConnection.Views;
 #region Directives
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.Controls.Widgets;
-using DashboardApplication.RelationalDataConnector;
-using DashboardApplication.Wpf;
 using Syncfusion.Dashboard.Base.Data;
 using DataTable = Syncfusion.Data.Extensions.DataTable;
 using System;
@@ -15,46 +12,29 @@ using System.Windows;
 using System.Xml.Linq;
 using System.IO;
 using System.Reflection;
-using DashboardApplication.DataConnection.Views.TableCreatorViews;
-using DashboardApplication.Modules.Helpers;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Serialization.Data;
 using DashboardApplication.DataConnection;
-using DashboardApplication.Wpf.Models;
 using DashboardApplication.DataConnection.ViewModel;
 using System.Threading;
 using Point = System.Windows.Point;
-using DashboardApplication.Models;
-using Syncfusion.Dashboard.Control.Base;
 using System.Data;
 using System.Data.Odbc;
 using DashboardApplication.ChildWindows.Model;
 
-using DashboardApplication.BaseObjects.ViewModel;
-using Syncfusion.Dashboard.Control.Utility;
 using System.Windows.Controls;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DashboardControls;
 
-using Syncfusion.UI.Xaml.Gantt;
 using System.Windows.Threading;
-using DashboardApplication.Modules.Controls.Widgets.EJ;
-using Syncfusion.Dashboard.EJ.Pivot;
 using System.Windows.Media.Media3D;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Serialization.Miscellaneous;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 
-using DashboardApplication.Modules.Helpers.Interfaces;
 using System.Windows.Input;
-using Syncfusion.Dashboard.Tools.Search;
-using Syncfusion.Dashboard.EJ;
 
 
-using Syncfusion.Dashboard.SfGrid.WPF;
-using Syncfusion.Dashboard.Edit.Wpf;
 using Syncfusion.Dashboard.Linq.Base;
-using Syncfusion.Dashboard.XlsIO.Base;
 
 #endregion
 namespace DashboardApplication

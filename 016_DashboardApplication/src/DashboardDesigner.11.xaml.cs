@@ -5,7 +5,6 @@ namespace DashboardApplication
     using Microsoft.Win32;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.SfGrid.WPF;
     using System;
     using System.Data;
     using System.Linq;
@@ -14,19 +13,14 @@ namespace DashboardApplication
     using System.Windows.Data;
     using System.Windows.Media;
     using Orientation = System.Windows.Controls.Orientation;
-    using Syncfusion.DashboardDesigner.Helpers;
-    using Syncfusion.Dashboard.Tools.Wpf;
-    using DashboardApplication.Interaction_logic;
     using Ejdash = Syncfusion.Dashboard.EJ;
     using Syncfusion.Dashboard.Base.Report;
     using ControlZIndex = Syncfusion.Dashboard.Base.ZIndexController;
     using DashboardApplication.DesignLayout;
     using System.Timers;
     using DashboardApplication.CustomControls;
-    using DashboardApplication.Utility_Class;
     using Syncfusion.Dashboard.Base.Data;
     using Modules.Controls;
-    using Syncfusion.Dashboard.DataEngine;
     using System.Globalization;
     using Application = System.Windows.Application;
 

@@ -18,24 +18,16 @@ namespace DashboardApplication
     using CefSharp;
     using CefSharp.Wpf;
 
-    using DashboardApplication.AppContext;
     using DashboardApplication.ChildWindows;
     using DashboardApplication.ChildWindows.UserControls;
     using DashboardApplication.ChildWindows.UserControls.ViewModel;
-    using DashboardApplication.ChildWindows.UserControls.Views;
     using DashboardApplication.CustomControls;
-    using DashboardApplication.DataProvider;
     using DashboardApplication.DesignLayout;
-    using DashboardApplication.EventClasses;
     using DashboardApplication.Localization;
     using DashboardApplication.Modules.Controls;
-    using DashboardApplication.Modules.Controls.Grid;
-    using DashboardApplication.Modules.Controls.Map;
-    using DashboardApplication.Serializer;
     using DashboardApplication.ViewModel;
     using DashboardApplication.Views;
 
-    using EJ.Pivot;
 
     using Microsoft.Win32;
 
@@ -43,12 +35,8 @@ namespace DashboardApplication
 
     using Prism.Events;
 
-    using Syncfusion.Windows.Controls;
-    using Syncfusion.Windows.Controls.Input;
-    using Syncfusion.Windows.Controls.Spreadsheet;
     using Syncfusion.Windows.Shared;
     using Syncfusion.Windows.Tools.Controls;
-    using Syncfusion.Windows.Tools.Controls.MRU;
 
     using DashboardAlertBox = DashboardApplication.CustomControls.AlertBox;
 	using GridControlColumnsLibrary = DashboardApplication.Modules.Controls.Grid.ExtendedGridColumnsLibrary;

@@ -13,19 +13,14 @@ namespace DashboardApplication
     using ChildWindows.Views;
     using CustomControls;
     using DashboardApplication.Localization;
-    using DataConnection.ViewModel;
-    using FileManager;
-    using MaterialDesignThemes.Wpf;
     using Modules;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Widget;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.Dashboard;
-    using Syncfusion.Dashboard.Data.WPF;
     using Syncfusion.DashboardDesigner.Security;
     using Syncfusion.DashboardDesigner.Security.Model;
-    using XmlSerializer.Common;
 
     /// <summary>
     /// This is a class to represent user control.

@@ -11,14 +11,9 @@ using DashboardApplication.Modules;
 
 using System.Data;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Shared;
-using DashboardApplication.UserFilter;
-using Syncfusion.Dashboard.GridCommon.ScrollAxis;
 using System.IO;
 using Syncfusion.Dashboard.Base;
-using DashboardApplication.Interface.Model;
 using System.ServiceProcess;
-using Syncfusion.Dashboard.Edit.Wpf;
 using DashboardApplication.CustomControls;
 using System.Dynamic;
 
@@ -29,49 +24,25 @@ using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.ChildWindows.Views;
 using Syncfusion.Dashboard.Base.Data;
 using System.Net.NetworkInformation;
-using Syncfusion.Dashboard.Data.WPF.General;
-using Syncfusion.Dashboard.Data.WPF;
 using DashboardApplication.ChildWindows.ViewModel;
-using DashboardApplication.WPFWrapperControls;
 using DashboardApplication.ChildWindows.UserControls.ViewModel;
 using Syncfusion.Dashboard.Base.Engine;
 using System.Runtime;
-using Syncfusion.Dashboard.Shared.Helpers;
 using System.Windows.Threading;
 using System.Threading;
-using Syncfusion.DashboardDesigner.Security.Helpers;
 using Syncfusion.DashboardDesigner.Security.Model;
-using Syncfusion.DashboardDesigner.Security.ViewModel;
 using Syncfusion.DashboardDesigner.Security;
  
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DataConnection.Helpers;
-using Syncfusion.Dashboard.ThriftHive.Service.Helpers;
-using Syncfusion.Dashboard.ThriftHive.Base.Helpers;
 using DashboardApplication.Model.DashboardCommandManager;
 using System.Globalization;
  
 using System.Management;
 using DashboardApplication.Localization;
 using DashboardApplication.Views;
-using Syncfusion.Dashboard.Base.Engine.Olap;
-using Syncfusion.Dashboard.Utility;
-using Syncfusion.Dashboard.Serialization.EditWidget;
-using Syncfusion.Dashboard.Controls.Query;
-using System.Net.Http.Formatting.Parsers;
-using Syncfusion.Dashboard.Edit;
-using Syncfusion.Dashboard.Serialization.QueryBuilder;
-using Syncfusion.Dashboard.Serialization.Widgets;
 using System.Windows.Controls.Primitives;
-using DashboardApplication.ControlWrapper;
 using ICSharpCode.AvalonEdit;
-using Syncfusion.Dashboard.Base.Engine.ModelBase;
-using Syncfusion.Dashboard.Controls.SfStockChart;
-using DashboardApplication.Model.SfStockChartData;
-using Syncfusion.Dashboard.Controls.SfHeatMap;
-using DashboardApplication.Model.SfHeatMapData;
-using Syncfusion.Dashboard.Controls;
-using Syncfusion.Dashboard.XlsIO.Base;
 using System.Timers;
 using System.Xml;
 using System.Net.Http;
@@ -86,20 +57,14 @@ namespace DashboardApplication
     {
         #region Constructor
         // is blank category panel empty 
-        internal bool _isCategoriesEmpty = false;
-        private DashboardCommandManagerInformation command;
         #endregion
 
         #region Properties
 
-        public string DataSourceName { get; set; }
-
-        internal DashboardReport CurrentDashboardReport { get; set; }
 
 
-        public MainWindow MainWindow { get; set; }
 
-        public DataSourceContainer DataSourceContainer { get; set; }
+
         #endregion
 
         #region Method

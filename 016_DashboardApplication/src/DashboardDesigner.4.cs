@@ -10,11 +10,8 @@ using System.Media;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.Models;
-using DashboardApplication.Utility;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Expression;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Server.Base.Encryption;
@@ -23,25 +20,14 @@ using Syncfusion.Windows.Tools.Controls;
 using System.Windows.Data;
 using Syncfusion.Dashboard.Base.Widget;
 using AzureDataSource = Syncfusion.Dashboard.Base.Data.AzureDataSource;
-using Syncfusion.Dashboard.Data;
-using DashboardApplication.Base;
-using Syncfusion.Dashboard.Data.Parser.Query.SSIParser;
 using Syncfusion.Windows.Shared;
 using Node = Syncfusion.Dashboard.Base.Data.Node;
 using SchemaInfo = Syncfusion.Dashboard.Base.Data.SchemaInfo;
-using Syncfusion.Dashboard.Data.Model;
 using SchemaInfoModel = Syncfusion.Dashboard.Data.Model.SchemaInfo;
-using Syncfusion.Dashboard.Base.Authorization;
 using Syncfusion.Dashboard.Base.Layout;
-using Syncfusion.Dashboard.Base.Selector;
-using Syncfusion.Dashboard.Controls;
-using Syncfusion.Windows.Controls;
-using Syncfusion.Dashboard.Data.Common;
-using Syncfusion.Server.Base.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Serialization.Widget;
 
 namespace DashboardApplication
 {

@@ -3,7 +3,6 @@ namespace DashboardApplication
     using DashboardApplication.CustomControls;
     using DashboardApplication.DataConnection.Views;
     using DashboardApplication.DesignLayout;
-    using DashboardApplication.Entities.Layout;
     using DashboardApplication.Localization;
     using DashboardApplication.Model.DashboardCommandManager;
     using DashboardApplication.Modules.Controls;
@@ -28,13 +27,11 @@ namespace DashboardApplication
     using Syncfusion.Windows.Tools.Controls;
     using Syncfusion.DashboardDesigner.Security;
     using System.Windows.Controls.Primitives;
-    using DashboardApplication.CommonDialog;
     using DashboardApplication.DesignerLogManager;
     using System.Windows.Markup;
     using Npgsql;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.RestApi;
-    using DashboardApplication.Views.Helpers.ExceptionLog;
 
     /// <summary>
     /// Interaction logic for DashboardDesigner.xaml

@@ -1,16 +1,12 @@
 #region Namespace
 
-using DashboardApplication.Components.Controls;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DashboardControls.PropertyWindow.Views;
 using DashboardApplication.DataConnection;
-using DashboardApplication.DataConnection.Components.Wizard.AzureConnection.Azure_Hierarchical;
-using DashboardApplication.DataConnection.Components.Wizard.AzureConnection;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DataConnection.Views;
 using DashboardApplication.DesignerLogManager;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.LayoutToolControl;
 using DashboardApplication.Localization;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Views;
@@ -28,7 +24,6 @@ using System.Windows.Input;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Diagnostics.CodeAnalysis;
-using DashboardApplication.DesignerPropertyValue;
 #endregion
 
 namespace DashboardApplication

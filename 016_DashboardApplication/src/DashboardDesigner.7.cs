@@ -13,7 +13,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base;
 using DashboardApplication.Localization;
@@ -40,15 +39,11 @@ namespace DashboardApplication
     {
         #region Global variables
 
-        readonly string EnvironmentFolder;
-        private const int recentReportCount_Max = 10;
 
         #endregion
 
         #region Properties
 
-        internal DashboardReport CurrentDashboardReport { get; set; }
-        public MainWindow MainWindow { get; set; }
 
 
         #endregion

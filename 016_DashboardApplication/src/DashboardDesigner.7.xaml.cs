@@ -17,26 +17,10 @@ using Syncfusion.UI.Xaml.Grid;
 using System.Diagnostics.CodeAnalysis;
 using Syncfusion.Dashboard.Base.Serialization;
 using DashboardApplication.Commands;
-using DashboardApplication.DataSource;
-using DashboardApplication.DataSource.Converter;
-using DashboardApplication.DashBoardRepoistory;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.Diagnostics;
-using DashboardApplication.Export;
-using DashboardApplication.DataSource.Provider;
-using DashboardApplication.Modules.Application;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.DashboardExport;
-using DashboardApplication.Modules.Exceptions;
-using DashboardApplication.Modules.Export;
 using DashboardApplication.Model.DashboardCommandManager;
-using DashboardApplication.Modules.MainPage;
-using DashboardApplication.Modules.SchemaSetting;
-using DashboardApplication.Modules.WidgetSettings;
 using DashboardApplication.Serialization;
-using DashboardApplication.UICustomization;
-using DashboardApplication.Modules.Controls.ControlEJ;
-using DashboardCommon.Core;
 
 using Metadata = DashboardApplication.DataSource.Metadata;
 using Syncfusion.Dashboard.Enums;
@@ -44,12 +28,8 @@ using
 		Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
-using DashboardApplication.Modules.Controls.Button.Wpf;
 using System.Windows.Documents;
-using Syncfusion.SfSkinManager;
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
-using Syncfusion.Dashboard.JavaScript.Display;
-using Syncfusion.Dashboard.JavaScript.Pivot;
 using System.Windows.Automation;
 
 namespace DashboardApplication

@@ -7,40 +7,19 @@ namespace DashboardApplication
     using DashboardApplication.CustomControls;
     using DashboardApplication.DesignLayout;
     using DashboardApplication.Converter;
-    using DashboardApplication.Enums;
-    using DashboardApplication.Interactivity;
     using DashboardApplication.Localization;
     using DashboardApplication.Model;
     using DashboardApplication.Modules.Controls;
-    using DashboardApplication.Modules.Controls.ControlCommand;
-    using DashboardApplication.Modules.Controls.Pivot;
-    using DashboardApplication.Modules.DataSource.Model;
-    using DashboardApplication.Modules.DataSource.View;
-    using DashboardApplication.Modules.Server.Model;
-    using DashboardApplication.Modules.Server.View;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Dimensions;
-    using Syncfusion.Dashboard.Base.Dimensions.Days;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;
-    using Syncfusion.Dashboard.Base.Measures;
-    using Syncfusion.Dashboard.Base.Operator;
-    using Syncfusion.Dashboard.Base.Paging;
     using Syncfusion.Dashboard.Base.Report;
-    using Syncfusion.Dashboard.Base.Report.Excel;
-    using Syncfusion.Dashboard.Base.Report.Group;
-    using Syncfusion.Dashboard.Base.Report.Group.Condition;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.Dashboard;
-    using Syncfusion.Dashboard.EJ;
-    using Syncfusion.Dashboard.EJ.Serializers;
-    using Syncfusion.Dashboard.SfGrid.WPF;
-    using Syncfusion.Dashboard.Tools.Wpf;
     using Syncfusion.DashboardDesigner.Security.Model;
-    using Syncfusion.Server.Encryption;
     using Syncfusion.Windows;
     using System;
     using System.Collections.Generic;
@@ -122,13 +101,7 @@ namespace DashboardApplication
         /// </summary>
         public static Dictionary<string, List<int>> _addedControlNames = new Dictionary<string, List<int>>();
 
-        public static readonly DependencyProperty EnableAssignDataProperty =
-            DependencyProperty.Register("EnableAssignData", typeof(bool),
-                                        typeof(DashboardDesigner), new PropertyMetadata(true));
 
-        public static readonly DependencyProperty SelectedDashboardProperty =
-            DependencyProperty.Register("SelectedDashboard", typeof(string),
-                                        typeof(DashboardDesigner), new PropertyMetadata(null));
 
         public static readonly DependencyProperty DesignCanvasProperty =
             DependencyProperty.Register("DesignCanvas", typeof(GridCanvas),
@@ -204,9 +177,6 @@ namespace DashboardApplication
                 }
             }));
 
-        public static readonly DependencyProperty TempDashboardReportProperty =
-            DependencyProperty.Register("TempDashboardReport", typeof(DashboardReport),
-                                        typeof(DashboardDesigner), new PropertyMetadata(null));
 
         #endregion
 

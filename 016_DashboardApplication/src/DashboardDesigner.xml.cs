@@ -203,11 +203,7 @@ namespace DashboardApplication
 
         #region DependencyProperty
 
-        internal static readonly DependencyProperty DesignPanelProperty =
-            DependencyProperty.Register("DesignPanel", typeof(DesignPanel), typeof(DashboardDesigner));
 
-        internal static readonly DependencyProperty CurrentDashboardReportProperty =
-            DependencyProperty.Register("CurrentDashboardReport", typeof(DashboardReport), typeof(DashboardDesigner), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         public static readonly DependencyProperty TempDashboardReportProperty =
             DependencyProperty.Register("TempDashboardReport", typeof(DashboardReport), typeof(DashboardDesigner), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
@@ -215,8 +211,6 @@ namespace DashboardApplication
         public static readonly DependencyProperty SelectedDashboardProperty =
             DependencyProperty.Register("SelectedDashboard", typeof(string), typeof(DashboardDesigner), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
-        public static readonly DependencyProperty DesignCanvasProperty =
-             DependencyProperty.Register("DesignCanvas", typeof(GridCanvas), typeof(DashboardDesigner), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         public string SelectedDashboard
         {

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using DashboardApplication.Utilities;
 #endregion namespaces
 
 namespace DashboardApplication

@@ -11,7 +11,6 @@ using DashboardApplication.Localization;
 using DashboardApplication.Model.Common;
 using DashboardApplication.Modules;
 using DashboardApplication.PublishHelpers;
-using DashboardApplication.Resource;
 using DashboardApplication.Serialization;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base.Data;
@@ -58,13 +57,6 @@ namespace DashboardApplication
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]     
         internal DesignerTab DesignerTab;
 
-        /// <summary>
-        /// Holds the custom widgets by their identifier.
-        /// </summary>
-        public Dictionary<System.Guid, CustomWidgetProperties> CustomWidgets;
-        private ObservableCollection<CustomWidgetProperties> _customWidgetCollection;
-        private List<CustomWidgetDataCollection> _dataCollections;
-        private List<ServerExplorerCollection> _serverExplorerCollection;
 
         #endregion
 

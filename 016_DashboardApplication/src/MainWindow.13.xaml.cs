@@ -2,17 +2,11 @@
 using DashboardApplication.ViewModel;
 using log4net;
 using Microsoft.Win32;
-using ServerViewModels;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.DataEngine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dialog2008.Chromeless;
-using Syncfusion.Linq;
 using Syncfusion.Server.Base.Encryption;
-using Syncfusion.Styles.ControlsPalette2010;
-using Syncfusion.Windows.Controls;
-using Syncfusion.Windows.Controls.Layout;
 using Syncfusion.Windows.Shared;
 using Syncfusion.Windows.Tools.Controls;
 using System;
@@ -38,8 +32,6 @@ namespace DashboardApplication
     using DashboardApplication.CustomControls;
     using DashboardApplication.DesignLayout;
     using DashboardApplication.Modules.Controls;
-    using Syncfusion.Dashboard.Base.ServerIntegration;
-    using Syncfusion.Dashboard.Security.Model;
     using Syncfusion.DashboardDesigner.Security;
     using Syncfusion.DashboardDesigner.Security.Model;
     using System.ComponentModel.Design;
@@ -47,13 +39,9 @@ namespace DashboardApplication
     using ChildWindows.UserControls;
     using ChildWindows.ViewModel;
     using DashboardApplication.ChildWindows;
-    using DataConnection.ViewModel;
     using Helpers;
     using Localization;
     using System.Xml.Serialization;
-    using Syncfusion.Dashboard.Edit.Wpf;
-    using DashboardApplication.Infrastructure.View;
-    using DashboardApplication.Infrastructure.ViewModel;
     #endregion
 
     /// <summary>

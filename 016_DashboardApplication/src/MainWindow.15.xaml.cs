@@ -16,27 +16,15 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Threading;
 
-using DashboardApplication.Annotations;
 using DashboardApplication.ChildWindows.Views;
 using DashboardApplication.CustomControls;
-using DashboardApplication.DashboardOperations;
 using DashboardApplication.DataConnection;
-using DashboardApplication.DataConnection.Common;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DesignerLogManager;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Helpers;
-using DashboardApplication.Helpers.Common;
-using DashboardApplication.Helpers.Themes;
 using DashboardApplication.Localization;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.Views.Children;
-using DashboardApplication.Modules.Views.Children.Windows;
-using DashboardApplication.Modules.Views.WidgetLibrary;
-using DashboardApplication.RestAPI;
-using DashboardApplication.ServiceRepositorySDAU;
-using DashboardApplication.SingleInstance;
-using DashboardApplication.Sources;
 using DashboardApplication.ViewModel;
 using DashboardApplication.Views;
 
@@ -49,20 +37,10 @@ using Prism;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Base.Serialization.Connection;
-using Syncfusion.Dashboard.ControlsLibrary;
-using Syncfusion.Dashboard.EJ.ChartControl;
-using Syncfusion.Dashboard.EJ.Pivot;
-using Syncfusion.Dashboard.FilterManager;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Tools.Wpf;
 using Syncfusion.DashboardDesigner.Security.Model;
 using Syncfusion.Server.Base.Encryption;
 using Syncfusion.Windows;
-using Syncfusion.Windows.Controls.Grid;
-using Syncfusion.Windows.Controls.Input;
-using Syncfusion.Windows.Controls.Presentation;
-using Syncfusion.Windows.PivotGrid;
 using Syncfusion.Windows.Shared;
 
 using Point = System.Windows.Point;
@@ -72,12 +50,7 @@ using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Common;
-using Syncfusion.Dashboard.Base.Serialization.SSAS;
 using Syncfusion.DashboardDesigner.Security;
-using Microsoft.IdentityModel.Clients.ActiveDirectory;
-using Syncfusion.Dashboard.EJ;
-using Syncfusion.Dashboard.Base.Svg;
-using Syncfusion.Dashboard.Base.Serialization.Filter;
 #endregion
 
 namespace DashboardApplication

@@ -1,14 +1,10 @@
 using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.Commands;
-using DashboardApplication.Common;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DashboardControls;
-using DashboardApplication.DashboardData;
 using DashboardApplication.DesignerLogManager;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.SampleBrowser.Common;
 using DashboardApplication.ViewModel;
-using InputPanelConfigurationLib;
 using Newtonsoft.Json;
 using Syncfusion.Windows.Shared;
 using System;

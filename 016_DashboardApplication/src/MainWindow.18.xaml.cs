@@ -1,33 +1,14 @@
 using CefSharp;
-using DashboardApplication.Constants;
-using DashboardApplication.Controller;
 using DashboardApplication.CustomControls;
-using DashboardApplication.DataConnection.View;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Localization;
-using DashboardApplication.Models;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Resources.StyleTemplateDictionary;
-using DashboardApplication.Utility;
-using DashboardApplication.Wrapper;
-using Syncfusion.AzureRestData.WPF;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Data.Cube;
-using Syncfusion.Dashboard.Base.DataEngine.QueryProvider;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.License;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
-using Syncfusion.Dashboard.Json.Base.Data;
-using Syncfusion.Dashboard.Json.Base.Data.Engine;
-using Syncfusion.Dashboard.Json.Base.DataEngine;
-using Syncfusion.Dashboard.Json.Base.Models;
-using Syncfusion.Dashboard.Pivot;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
-using Syncfusion.Dashboard.Tools.Wpf;
-using Syncfusion.Dashboard.Tools.Wpf.Settings;
-using Syncfusion.Windows.Data;
 using Syncfusion.Windows.Shared;
 using System;
 using System.Collections.Generic;
@@ -45,18 +26,10 @@ using System.ServiceModel;
 using System.Data;
 using System.IO;
 using DashboardApplication.ViewModel;
-using DashboardApplication.Converters.ConnectivityConverter;
-using Syncfusion.Dashboard.Tools.Wpf.CalculatedMeasure;
-using Syncfusion.Dashboard.Tools.Wpf.CalculatedDimension;
-using Syncfusion.Dashboard.Tools.Wpf.TabularCalculatedField;
 using System.Net.Http.Headers;
-using DashboardApplication.Converters;
 using Npgsql;
 using System.Management;
 using Microsoft.Win32;
-using DashboardApplication.DashboardServiceReference;
-using Syncfusion.Dashboard.Base.Serialization.Miscellaneous.DashboardFilters;
-using Syncfusion.DashboardDesigner.Security.Service;
 using static DashboardApplication.DashboardDesigner;
 using System.Windows.Input;
 
@@ -171,17 +144,7 @@ namespace DashboardApplication
                     }
                 })));
 
-        /// <summary>
-        /// Is Multiple Dashboard Report Property
-        /// </summary>
-        public static readonly DependencyProperty IsMultipleDashboardReportProperty =
-            DependencyProperty.Register("IsMultipleDashboardReport", typeof(bool), typeof(MainWindow), new PropertyMetadata(false));
 
-        /// <summary>
-        /// Is Control Selected Property
-        /// </summary>
-        public static readonly DependencyProperty IsControlSelectedProperty =
-            DependencyProperty.Register("IsControlSelected", typeof(bool), typeof(MainWindow), new PropertyMetadata(false));
 
         #endregion [Fields]
 

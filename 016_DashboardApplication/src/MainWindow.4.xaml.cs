@@ -23,21 +23,11 @@ namespace DashboardApplication
     using Localization;
     using Modules;
     using Modules.Controls;
-    using Modules.Designer;
-    using Serialization.Widgets;
     using System.Windows.Controls.Primitives;
-    using Dashboard.Tools.Wpf;
-    using Dashboard.EJ;
-    using SfGrid;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.DataSources;
-    using Syncfusion.Dashboard.Base.Serialization.DataSources.RdbmsDataSourceProfile;
-    using Syncfusion.Dashboard.Base.Serialization.DataSources.SsasDataSourceProfile;
     using static DashboardApplication.ChildWindows.ViewModel.ProgressBarViewModel;
     using System.Runtime.CompilerServices;
-    using Syncfusion.DashboardDesigner.Helpers;
-    using Syncfusion.Dashboard.Base.Serialization.DataSources.CloudDataSourceProfile;
-    using Syncfusion.Dashboard.Base.Serialization.DataSources.CustomDataSourceProfile;
     using Timer = Syncfusion.Dashboard.Base.Serialization.DataSources.Timer;
 
     /// <summary>
@@ -47,27 +37,9 @@ namespace DashboardApplication
         MessageId = "_errorTimer")]
     public partial class MainWindow : IDisposable, IComponentConnector, IStyleConnector
     {
-        /// <summary>
-        /// DashboardDesigner instance collection.
-        /// </summary>
-        public ObservableCollection<DashboardDesigner> DashboardDesignerCollection;
 
-        /// <summary>
-        /// DashboardDesigner instance.
-        /// </summary>
-        public DashboardDesigner DashboardDesigner { get; set; }
 
-        /// <summary>
-        /// Gets or sets the ViewModel of Mainwindow.
-        /// </summary>
-        /// <value>The ViewModel.</value>
-        public MainWindowViewModel ViewModel { get; set; }
 
-        /// <summary>
-        /// Gets or sets the global filter dashboard report.
-        /// </summary>
-        /// <value>Global Filter Dashboard Report.</value>
-        public DashboardReport GlobalFilterDashboardReport { get; set; }
 
         /// <summary>
         /// Loads the saved refresh settings of a dashboard.

@@ -2,28 +2,13 @@ namespace DashboardApplication
 {
     using Microsoft.Win32;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Design;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.Dashboard;
-    using Syncfusion.Dashboard.Edit.Model;
     using Syncfusion.Dashboard.Json.Base;
-    using Syncfusion.Dashboard.Json.Base.Model;
-    using Syncfusion.Dashboard.Json.Base.SetValue;
-    using Syncfusion.Dashboard.Json.Base.Utility;
     using Syncfusion.Dashboard.Linq.Base;
-    using Syncfusion.Dashboard.Linq.Base.Model;
-    using Syncfusion.Dashboard.Linq.Base.Model.Edit;
-    using Syncfusion.Dashboard.Linq.Base.Model.SetValue;
-    using Syncfusion.Dashboard.Linq.Base.Utility;
-    using Syncfusion.BIDesigner.Dashboard.Plugins;
-    using Syncfusion.Dashboard.Serialization.MetaData;
     using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
-    using Syncfusion.Dashboard.Serialization.ServerExplorer;
-    using Syncfusion.Dashboard.Serialization.Tables;
-    using Syncfusion.Dashboard.SfGrid.WPF;
-    using Syncfusion.Dashboard.ThriftHive.Base;
-    using Syncfusion.Dashboard.Tools.Wpf;
+    using Syncfusion.ThriftHive.Base;
     using Syncfusion.DashboardDesigner.Security;
     using Syncfusion.Server.Base.Encryption;
     using Syncfusion.Windows.Shared;
@@ -56,12 +41,8 @@ namespace DashboardApplication
     using MessageBoxOptions = System.Windows.MessageBoxOptions;
     using MessageBoxResult = System.Windows.MessageBoxResult;
     using System.Xml.Linq;
-    using Syncfusion.Dashboard.Json.Base.Rendering.Setvalue;
     using System.Windows.Interop;
-    using Syncfusion.Linq.Base;
     using Newtonsoft.Json;
-    using Syncfusion.Xlsio.Base;
-    using DashboardApplication.Excel;
     using DashboardApplication.Localization;
     using DashboardApplication.Modules;
 

@@ -5,19 +5,14 @@ using System.Windows;
 using System.Xml.Serialization;
 using System.Windows.Input;
 using System.Globalization;
-using DashboardApplication.Models;
 using System.Collections.Generic;
 using System.Windows.Controls.Primitives;
 using System.Threading.Tasks;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Widgets;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base.Serialization;
 using DashboardApplication.Modules;
 using DashboardApplication.Localization;
-using Syncfusion.Dashboard.Base.Grid;
-using Syncfusion.Dashboard.Base.OlapSerialization;
-using Syncfusion.Dashboard.Base.Chart;
 namespace DashboardApplication
 {
     #region MainWindow class

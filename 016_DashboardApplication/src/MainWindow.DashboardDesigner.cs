@@ -4,30 +4,16 @@
 
 namespace DashboardApplication
 {
-    using DashboardApplication.Common;
-    using DashboardApplication.Controls;
     using DashboardApplication.CustomControls;
     using DashboardApplication.DesignLayout;
-    using DashboardApplication.Dialog;
     using DashboardApplication.Modules.Controls;
-    using DashboardApplication.Modules.DataEngine;
-    using DashboardApplication.Modules.Events;
-    using Syncfusion.Dashboard.Base.Carousel;
-    using Syncfusion.Dashboard.Expression;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Converter;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Filter;
-    using Syncfusion.Dashboard.Base.IOData;
-    using Syncfusion.Dashboard.Base.Models;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Json.Base;
-    using Syncfusion.Dashboard.Json.Json;
     using Syncfusion.Dashboard.Serialization;
-    using Syncfusion.Dashboard.Base.Serialization.DataSource;
-    using Syncfusion.Dashboard.Tools.Wpf;
-    using Syncfusion.Dashboard.Tools.Wpf.Layout;
     using Syncfusion.DashboardDesigner.Security;
     using System;
     using Newtonsoft.Json;
@@ -40,8 +26,6 @@ namespace DashboardApplication
     using System.Windows.Data;
     using System.Windows.Media;
     using System.Windows.Controls.Primitives;
-    using Syncfusion.Dashboard.SfGridConverter.WPF;
-    using Syncfusion.Dashboard.SfGrid.WPF;
 
     /// <summary>
     /// Describes class that inherits UserControl

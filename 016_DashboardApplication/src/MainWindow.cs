@@ -27,21 +27,12 @@ namespace DashboardApplication
         /// </summary>
         private Process _touchKeyboardProcess;
 
-        /// <summary>
-        /// DesignerTab instance.
-        /// </summary>
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal DashboardApplication.CustomControls.DesignerTab DesignerTab;
 
         /// <summary>
         /// Gets or sets the uniquie instance Guid - per application context
         /// </summary>
         internal int InstanceGuid { get; set; }
 
-        /// <summary>
-        /// The DashboardDesigner object contain designer controls, datasets etc.
-        /// </summary>
-        public DashboardDesigner DashboardDesigner { get; set; }
 
         /// <summary>
         /// To get control which is to be deleted
@@ -53,40 +44,16 @@ namespace DashboardApplication
         /// </summary>
         internal bool ShowDeleteAlert { get; set; }
 
-        /// <summary>
-        /// Property for pointing the mainwindowviewmodel in mainwindow.
-        /// </summary>
-        public ViewModel.MainWindowViewModel ViewModel { get; set; }
 
-        /// <summary>
-        /// Property for User information view model in mainwindow
-        /// </summary> 
-        public DashboardApplication.ChildWindows.ViewModel.UserInformationViewModel UserInfoViewModel { get; set; }
 
-        /// <summary>
-        /// Gets or sets the user manager
-        /// </summary>
-        public UserManager UserManager { get; set; }
 
-        /// <summary>
-        ///  Property for User information in mainwindow
-        /// </summary>
-        public DashboardApplication.DesignLayout.ViewModel.ServerExplorerCollection UserInformation { get; set; }
 
-        /// <summary>
-        /// Property for LogOnViewModel in mainwindow.
-        /// </summary>
-        public ChildWindows.ViewModel.LogOnViewModel LogOnViewModel { get; set; }
 
         /// <summary>
         /// Property for ResourceHandler in mainwindow.
         /// </summary>
         internal ResourceHandler ResourceHandler { get; set; }
 
-        /// <summary>
-        /// Dashboard information collection.
-        /// </summary>
-        public ObservableCollection<DashboardApplication.DesignLayout.ViewModel.ServerExplorerCollection> DashboardServerInformation { get; set; }
 
         /// <summary>
         /// Imported dashboard Names Collection.
@@ -221,20 +188,12 @@ namespace DashboardApplication
         /// </summary>
         internal List<UserFilter> UserFilters { get; set; }
 
-        /// <summary>
-        /// Defer Update Enabled
-        /// </summary>
-        public bool EnableDeferUpdate { get; set; }
 
         /// <summary>
         /// Collection of DashboardRefreshSettings - In a per user per Dashboard Basis
         /// </summary>
         internal ObservableCollection<DashboardApplication.ChildWindows.ViewModel.RefreshSettingsInformation> DashboardRefreshSettings { get; set; }
 
-        /// <summary>
-        /// Server explorer collection
-        /// </summary>
-        public List<DashboardApplication.DesignLayout.ViewModel.ServerExplorerCollection> ServerExplorerCollection { get; set; }
 
         /// <summary>
         /// Check the getting started window can be shown or not

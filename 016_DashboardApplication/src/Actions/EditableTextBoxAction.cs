@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
 using DashboardApplication.DesignerLogManager; 
-using DashboardApplication.Helpers.UserFilter;
 using DashboardApplication.Views;
 using Syncfusion.Dashboard.Base.Data;
 

@@ -1,4 +1,3 @@
-using DashboardApplication.Services;
 using DashboardApplication.Views;
 using DashboardApplication.Localization;
 using System.Collections.ObjectModel;

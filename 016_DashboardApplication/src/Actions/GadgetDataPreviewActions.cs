@@ -13,9 +13,7 @@ using System.Windows.Interactivity;
 using DashboardApplication.CustomControls;
 using DashboardApplication.Helpers;
 using DashboardApplication.Localization;
-using DashboardApplication.TelemetryBusData;
 using DashboardApplication.Views;
-using DashboardApplication.Views.Dialogs;
 
 using Syncfusion.XlsIO;
 

@@ -3,13 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
 
-using DashboardApplication.ChildWindows.ChildWindowMessage_Managers;
 using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.ChildWindows.Views;
 using DashboardApplication.Helpers;
 using DashboardApplication.Localization;
-using DashboardApplication.MessageBusData;
-using DashboardApplication.Thrift;
 
 namespace DashboardApplication.Actions
 {

@@ -4,24 +4,15 @@ using System.Windows;
 using System.Windows.Data;
 using System.Globalization;
 using System.Windows.Controls;
-using DashboardApplication.Controls;
-using DashboardApplication.DataSource;
 using System.Diagnostics.CodeAnalysis;
-using Syncfusion.Dashboard.Edit.Wpf;
-using Syncfusion.Dashboard.Base.Dashboard;
 using Syncfusion.Dashboard.Base.Data;
 using DashboardDesigner = member.presentation.DashboardDesigner;
 using Localization = DashboardApplication.Localization;
-using DashboardApplication.Business;
 using System.Windows.Media.Animation;
 using Syncfusion.Dashboard.Base.Widget;
 using Syncfusion.Dashboard.Base.Filter;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Base.Theme;
-using DashboardApplication.GlobalAppUtil;
-using Syncfusion.Dashboard.Base.Data.SSASConnection;
-using member.controls.DashboardDesigner;
 using System.Windows.Threading;
 
 namespace DashboardApplication.Converter

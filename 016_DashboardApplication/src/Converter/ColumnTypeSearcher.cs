@@ -3,7 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
-using Syncfusion.Windows.Controls.Input;
 using System.Windows.Controls;
 using Syncfusion.Dashboard.Base.Serialization;
 using System.Collections.Generic;

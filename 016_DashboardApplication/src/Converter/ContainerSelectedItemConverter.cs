@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Data;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.Utility;
 
 namespace DashboardApplication.Converter
 {

@@ -11,7 +11,6 @@ namespace DashboardApplication.Converter
     using System.Windows.Media;
 
     using DashboardApplication.Modules.Controls;
-    using DashboardApplication.Utility;
     using DashboardApplication.Views.UserControls;
 
     using Syncfusion.Dashboard.Base.Serialization;

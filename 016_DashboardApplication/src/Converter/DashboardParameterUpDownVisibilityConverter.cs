@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Globalization;
 using System.Windows.Data;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Data;
 using Syncfusion.Server.Base.Encryption;
 
 namespace DashboardApplication.Converter

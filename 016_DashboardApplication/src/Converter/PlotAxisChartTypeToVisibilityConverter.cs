@@ -8,7 +8,6 @@ namespace DashboardApplication.Converter
 
     using DashboardApplication.Modules.Controls;
 
-    using Syncfusion.Dashboard.Json.Models;
     using Syncfusion.Dashboard.JavaScript.DataVisualization;
 
     #endregion

@@ -1,6 +1,4 @@
 using DashboardApplication.DesignLayout;
-using DashboardApplication.DesignLayout.RibbonTab;
-using DashboardApplication.DesignLayout.RibbonTab.ImportDashboard;
 using DashboardApplication.DesignLayout.ViewModel;
 using DashboardApplication.Localization;
 using Prism.Commands;

@@ -13,7 +13,6 @@ namespace DashboardApplication.Converter
     using DashboardApplication.DashboardControls;
     using DashboardApplication.Views;
     using DashboardApplication.Views.ToolBars;
-    using DashboardApplication.DashboardControls.Toolbar.Views;
 
     /// <summary>
     /// Chooses the editing toolbar for the current selection; values[0] is the selected item or

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows;
-using DashboardApplication.CustomControls.ViewModels;
 using DashboardApplication.CustomControls.Views;
 using Syncfusion.Dashboard.Base.Data;
 

@@ -7,13 +7,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using DashboardApplication.UserControls.SourceDesigner;
 using System.Diagnostics.CodeAnalysis;
 using DashboardApplication.Helpers;
-using DashboardApplication.Base;
 using Syncfusion.DashboardDesigner;
 using DashboardApplication.UserControls;
-using DashboardApplication.Models;
 using Syncfusion.Windows.Tools.Controls;
 
 namespace DashboardApplication.CustomControls

@@ -11,7 +11,6 @@ using System.Windows.Media;
 using DashboardApplication.DataConnection.Helpers;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.DataConnection.Views;
-using DashboardApplication.Themes;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
@@ -23,7 +22,6 @@ using System.Data.Odbc;
 using System.Globalization;
 using DashboardApplication.Model.DashboardCommandManager;
 using System.Windows.Input;
-using DashboardApplication.Controls;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Localization;
 

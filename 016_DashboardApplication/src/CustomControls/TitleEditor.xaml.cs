@@ -1,8 +1,4 @@
-using DashboardApplication.Helper;
 using DashboardApplication.Localization;
-using Syncfusion.Dashboard.Serialization.DomainClasses;
-using Syncfusion.Dashboard.Windows.KeyHandler;
-using Syncfusion.Dashboard.Windows.Model;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;

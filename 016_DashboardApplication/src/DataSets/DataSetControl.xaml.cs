@@ -12,7 +12,6 @@ namespace DashboardApplication.DataSets
     using System.Windows.Controls.Primitives;
     using System.Windows.Data;
     using System.Windows.Input;
-    using Syncfusion.Data.Extensions;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Engine;
@@ -34,9 +33,7 @@ namespace DashboardApplication.DataSets
     using DashboardApplication.Commands;
     using DashboardApplication.DashboardControls;
     using DashboardApplication.Localization;
-    using DashboardApplication.Utility;
     using DashboardApplication.Views;
-    using DataProperties;
     using DesignerLogManager;
     using Modules.Controls;
 

@@ -1,4 +1,3 @@
-using DashboardApplication.Security;
 using System;
 #if CODE_ANALYSIS
 using System.Diagnostics.CodeAnalysis;

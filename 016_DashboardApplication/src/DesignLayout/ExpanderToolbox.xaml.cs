@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Tools;
 using System;
 using System.Windows.Controls;
 using System.Diagnostics;

@@ -1,5 +1,3 @@
-using DashboardApplication.DesignLayout.Controls;
-using DashboardApplication.Model.Configuration;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules.Controls;
 using System;
@@ -21,8 +19,6 @@ using System.Collections;
 using DashboardApplication.CustomControls;
 using System.Data;
 using System.Resources;
-using DashboardApplication.ServerExplorerLibrary;
-using DashboardApplication.Convertors;
 using System.Reflection;
 
 namespace DashboardApplication.DesignLayout

@@ -8,9 +8,6 @@ using System.Windows.Media;
 using DashboardApplication.DesignerLogManager;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Model.DashboardCommandManager;
-using DashboardApplication.Modules.DashBoardItems;
-using DashboardApplication.Modules.Global;
-using Syncfusion.Windows.Controls;
 
 namespace DashboardApplication.DesignLayout
 {

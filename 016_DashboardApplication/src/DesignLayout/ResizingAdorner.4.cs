@@ -9,7 +9,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using DashboardApplication.Modules.Interactive;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Windows.Tools.Controls;
 

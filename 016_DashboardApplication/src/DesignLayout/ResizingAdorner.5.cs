@@ -8,11 +8,9 @@ using System.Windows.Media;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules.Controls;
 using ControlTypeConstants = DashboardApplication.Modules.Controls.ControlTypeConstants;
-using DashboardApplication.Common;
 using System.Windows.Media.Effects;
 using System.Diagnostics;
-using DashboardApplication.LanguageResource;
-using DashboardApplication.DesignerLogManager.EventLogger;
+using DashboardApplication.DesignerLogManager;
 
 namespace DashboardApplication.DesignLayout
 {

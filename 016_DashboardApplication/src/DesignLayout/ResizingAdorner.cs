@@ -12,7 +12,6 @@ using System.Windows.Controls.Ribbon;
 using DashboardApplication.Localization;
 using DashboardApplication.ViewModel;
 using DashboardApplication.Model;
-using DashboardApplication.Model.LogHandlerManager;
 using ICSharpCode.AvalonEdit.Document;
 using System.Windows.Threading;
 using DashboardApplication.Model.DashboardCommandManager;

@@ -1,4 +1,3 @@
-using Syncfusion.Dashboard.Shared;
 using System.Globalization;
 
 namespace DashboardApplication.Localization

@@ -21,26 +21,17 @@ namespace DashboardApplication.Serialization
     using Syncfusion.Dashboard.Base.Filter;
     using Syncfusion.Dashboard.Base.Data.Common;
     using Syncfusion.Dashboard.Base.Engine;
-    using Syncfusion.Dashboard.Base.Database.MsAccess;
     using System.ServiceModel;
     using System.Web;
     
     using ViewModel;
     using Syncfusion.Dashboard.Base.Report;
-    using Syncfusion.Dashboard.Base.Database.Csv;
     using System.Windows;
     using System.Data.Odbc;
-    using Syncfusion.Dashboard.Base.Database.Rdbms;
     using System.Data.OleDb;
-    using Syncfusion.Dashboard.Base.Database.RdbmsDataEngine;
     using Syncfusion.DashboardDesigner.Security;
-    using Syncfusion.Dashboard.Base.Database.JSON;
-    using Syncfusion.Dashboard.Base.Database.Excel;
-    using Syncfusion.Dashboard.XlsIO.Base;
     using Syncfusion.Dashboard.Base.Query;
     using System.Net.Http;
-    using System.Net.Http.Formatting;
-    using Syncfusion.Dashboard.Base.Cache;
     /// <summary>
     /// Serialization for saving and loading.
     /// </summary>

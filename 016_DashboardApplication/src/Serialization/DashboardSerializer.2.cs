@@ -1,33 +1,12 @@
 using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.DataConnection.ViewModel;
-using DashboardApplication.DiagramView.ViewModel;
-using DashboardApplication.ExceptionHandlers;
-using DashboardApplication.JsonSerialization;
 using DashboardApplication.Localization;
 using DashboardApplication.Serialization;
-using DashboardApplication.ServerAddIn;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Group;
-using Syncfusion.Dashboard.Base.Json.Community.Newtonsoft.Json;
-using Syncfusion.Dashboard.Base.Json.Community.Newtonsoft.Json.Converters;
-using Syncfusion.Dashboard.Base.Key;
-using Syncfusion.Dashboard.Base.Microcharts;
-using Syncfusion.Dashboard.Base.Microcharts.DataModel;
-using Syncfusion.Dashboard.Base.ObjectExtender;
-using Syncfusion.Dashboard.Base.Sequence;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Serialization.Cluster;
-using Syncfusion.Dashboard.Base.Serialization.Sync;
-using Syncfusion.Dashboard.Base.Sorting;
-using Syncfusion.Dashboard.Base.TopAndBottomN;
-using Syncfusion.Dashboard.Edit.Base.Chart;
-using Syncfusion.Dashboard.Edit.Base.Gauge;
-using Syncfusion.Dashboard.Edit.Datamodel;
-using Syncfusion.Dashboard.Server.Base;
-using Syncfusion.Dashboard.Server.Base.Encryption;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -38,10 +17,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Windows;
-using Syncfusion.Dashboard.Base.UniversalBinder;
-using Syncfusion.Dashboard.Base.Json;
 using System.Collections.ObjectModel;
-using Syncfusion.Dashboard.Data;
 
 namespace DashboardApplication.Serialization
 {

@@ -1,12 +1,10 @@
 using DashboardApplication.ChildWindows.Model;
-using DashboardApplication.ChildWindows.Model.PublishWindow;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules;
 using DashboardApplication.Properties;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Parsers;
 using Syncfusion.Dashboard.Base.Serialization;
 using System;
 using System.Collections.Generic;

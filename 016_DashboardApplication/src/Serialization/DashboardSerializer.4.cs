@@ -16,7 +16,6 @@ using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.Model;
-using DashboardApplication.DataConnection.View;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Localization;
@@ -25,15 +24,11 @@ using DashboardApplication.Modules.Controls;
 using DashboardApplication.Serialization;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Proxy;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Widgets;
-using Syncfusion.Dashboard.EJ.Pivot;
 using Syncfusion.Dashboard.JavaScript;
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
-using Syncfusion.Dashboard.SfGrid.WPF;
-using Syncfusion.DashBoardLogs;
 using Color = System.Windows.Media.Color;
 using ComboBoxItem = Syncfusion.Dashboard.Base.Serialization.ComboBoxItem;
 using ListBoxItem = Syncfusion.Dashboard.Base.Serialization.ListBoxItem;
@@ -49,7 +44,6 @@ using System.Security;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.Grid;
 using System.Diagnostics.CodeAnalysis;
 using ThriftHiveSettings = Syncfusion.Dashboard.Base.Serialization.ThriftHiveSettings;
-using DashboardApplication.SampleDGoogleSheetsImplementation;
 
 namespace DashboardApplication.Serialization
 {

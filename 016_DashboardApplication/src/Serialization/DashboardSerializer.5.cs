@@ -7,10 +7,7 @@ using Syncfusion.Dashboard.Base.Serialization.Widgets;
 using System.Xml.Serialization;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Localization;
-using Syncfusion.Dashboard.SfGrid.WPF;
 using System.Windows.Controls;
-using Syncfusion.Dashboard.SfGridConverter.WPF;
-using DashboardApplication.Models;
 using Action = Syncfusion.Dashboard.Base.Serialization.Widgets.Action;
 
 namespace DashboardApplication.Serialization

@@ -5,12 +5,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 
-using DashboardApplication.Base;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using System.Security.Cryptography;
-using DashboardApplication.Serialization.Dashboard;
 using System.Security.Principal;
 using Syncfusion.DashboardDesigner.Security;
 using DashboardApplication.ChildWindows.Model;
@@ -19,27 +17,7 @@ namespace DashboardApplication.Serialization
 {
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Report;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.CubeConfigSlicer;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.DataGrid;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.List;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Petrol;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Pivot;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.PivotGrid;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.PolarChart;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.PolarGauge;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Ranking;
     using Syncfusion.Dashboard.Base.Serialization.Widgets.RangeControl;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.RectangularChart;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.RectangularGauge;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.RichText;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Scheduler;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.ScriptWidget;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Siri;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.TabControl;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Text;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.TreeMap;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.TreeView;
-    using Syncfusion.Dashboard.Data;
     using Syncfusion.Windows.Shared;
     using DashboardApplication.Serialization;
     using DashboardApplication.ViewModel;
@@ -50,13 +28,9 @@ namespace DashboardApplication.Serialization
     using System.Globalization;
     using Syncfusion.Dashboard.Base.Serialization.Widgets.DatePicker;
     using DashboardApplication.Modules;
-    using DashboardApplication.Collections;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Button;
     using Syncfusion.Dashboard.Serialization;
-    using Syncfusion.Dashboard.Base.Serialization.Widgets.Recommendation;    
     using Newtonsoft.Json.Linq;
     using Newtonsoft.Json;
-    using DashboardApplication.ChildWindows.ResponseModel;
     using DashboardApplication.DashboardControls;
 
 

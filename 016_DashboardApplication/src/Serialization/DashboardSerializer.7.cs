@@ -13,13 +13,10 @@ namespace DashboardApplication.Serialization
     using System.Windows.Controls;
     using DashboardApplication.Modules;
     using DashboardApplication.Modules.Controls;
-    using Syncfusion.Dashboard.Base.Multithreading;
     using DashboardApplication.CustomControls;
     using DashboardApplication.DesignLayout;
     using Syncfusion.Dashboard.Base.Report;
     using DashboardApplication.DataConnection.ViewModel;
-    using DashboardApplication.DashboardLayout.ViewModel;
-    using DashboardApplication.Behaviours;
     using System.Data;
     using System.Web.Script.Serialization;
 

@@ -4,7 +4,6 @@ using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Layout;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Serialization.Converters;
 using Syncfusion.Dashboard.Base.Data;
 using System;
 using System.Collections.Generic;

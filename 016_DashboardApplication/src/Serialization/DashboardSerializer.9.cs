@@ -4,33 +4,17 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DashboardApplication.ChildWindows.Model;
-using DashboardApplication.Controls.Enums;
-using DashboardApplication.Controls.Engine;
-using DashboardApplication.Controls.ViewModel;
-using DashboardApplication.ControlsProperties.View;
 using DashboardApplication.DataConnection;
 using DashboardApplication.DataConnection.ViewModel;
-using DashboardApplication.DBEmbeddedModeller.View;
-using DashboardApplication.DBEmbeddedModeller.ViewModel;
-using DashboardApplication.Dialogs;
 using DashboardApplication.Helpers;
 using DashboardApplication.Modules;
-using DashboardApplication.Server.Enums;
-using DashboardApplication.Server.ViewModel;
-using DashboardApplication.Startup.Properties;
 using log4net;
 
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Drill;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Properties;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Controls.ControlsProperties;
-using Syncfusion.Dashboard.EJ.Pivot;
 using Syncfusion.Dashboard.Linq.Base;
-using Syncfusion.Dashboard.SfGrid.UnboundedSettings;
-using Syncfusion.EJ.Export;
 #endregion
 
 namespace DashboardApplication.Serialization

@@ -4,7 +4,6 @@ namespace DashboardApplication.ViewModel
     using DashboardApplication.DataConnection.ViewModel;
     using DashboardApplication.Helpers;
     using DashboardApplication.Localization;
-    using DashboardApplication.Models;
     using DashboardApplication.Modules.SchemaDesigner;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;

@@ -5,12 +5,10 @@ namespace DashboardApplication.ViewModel
     #region using directions
 
 using DashboardApplication.DataConnection.ViewModel;
-using DashboardApplication.DataConnection.View;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Data;
 using Syncfusion.Dashboard.Linq;
 using System;
 using System.Collections.Generic;
@@ -24,17 +22,13 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using DashboardApplication.Localization;
 using System.ServiceModel;
-    using Syncfusion.Dashboard.Shared.Wpf.View;
     using Microsoft.AnalysisServices.AdomdClient;
     using Microsoft.AnalysisServices;
     using Npgsql;
     using System.Data.SQLite;
-    using Microsoft.IdentityModel.Clients.ActiveDirectory;
-    using Syncfusion.Dashboard.Base.Control;
     using static Syncfusion.Dashboard.Data.StorageParams;
     using Microsoft.WindowsAzure.Storage;
     using Microsoft.WindowsAzure.Storage.Auth;
-    using Syncfusion.Dashboard.Shared.Wpf;
     using Kent.Boogaart.KBCsv;
 
     #endregion

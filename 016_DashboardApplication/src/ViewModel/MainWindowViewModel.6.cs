@@ -2,9 +2,6 @@ namespace DashboardApplication.ViewModel
 {
     using ChildWindows.ViewModel;
     using ChildWindows.Views;
-    using DashboardApplication.Code;
-    using DashboardApplication.Code.Report;
-    using DataConnection.ViewModel;
     using DashboardApplication.Views;
     using DesignerLogManager;
     using Syncfusion.Dashboard.Base;

@@ -13,7 +13,6 @@ namespace DashboardApplication.ViewModel
     using System.Windows;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Edit.Enum;
 
     public class SqlUserControlViewModel : ViewModelBase, IConnectionViewModel
     {

@@ -2,16 +2,10 @@ namespace DashboardApplication.Views
 {
     #region Namespace
 
-    using DashboardApplication.Controls;
     using DashboardApplication.DesignLayout;
-    using DashboardApplication.DragDropHelpers;
-    using DashboardApplication.Models;
     using DashboardApplication.Modules.Controls;
-    using DashboardApplication.Utility;
-    using Syncfusion.Dashboard.SfGridConverter.WPF;
     using Syncfusion.UI.Xaml.Grid;
     using Syncfusion.UI.Xaml.Grid.Converter;
-    using Syncfusion.UI.Xaml.Grid.Helpers;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

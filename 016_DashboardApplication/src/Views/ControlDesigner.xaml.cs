@@ -2,7 +2,6 @@ using DashboardApplication.Converter;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.DataSets;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.PropertyExplorer.Controls;
 using Syncfusion.Dashboard.Base.Data;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,22 +18,17 @@ using DataFields = Syncfusion.Dashboard.Base.Serialization.DataFields;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using DashboardApplication.DataConnection.ViewModel;
 using DataSourceOperations= DashboardApplication.DataConnection.Operations.DataSourceOperations;
-using DashboardApplication.Modules.Controls.EditExpression;
 using System.Windows.Media.Animation;
 using System;
 using System.Windows.Interactivity;
-using DashboardApplication.DataSets.WizardExtensions;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Core.Encryption;
-using Syncfusion.Dashboard.Engine;
 using Syncfusion.Dashboard.Serialization;
 using System.Timers;
-using DashboardApplication.DataConnection.Operations.DataSourceProviders;
 
 namespace DashboardApplication.Views
 {

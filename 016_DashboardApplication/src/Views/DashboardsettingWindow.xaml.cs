@@ -1,10 +1,8 @@
 namespace DashboardApplication.Views
 {
     using DashboardApplication.ChildWindows.ViewModel;
-    using DashboardApplication.ConnectionWindows;
     using DashboardApplication.CustomControls;
     using DashboardApplication.Localization;
-    using DashboardApplication.Utility;
     using DashboardApplication.ViewModel;
     using System;
     using System.Windows;

@@ -8,14 +8,11 @@ namespace DashboardApplication.Views
     using System.Windows.Media.Animation;
     using DashboardApplication.DataConnection.ViewModel;
     using DashboardApplication.ViewModel;
-    using DashboardApplication.ConnectionWindows;
     using DashboardApplication.CustomControls;
     using DashboardApplication.ChildWindows.ViewModel;
     using DashboardApplication.Views;
-    using Syncfusion.Windows.Controls.Grid;
     using Microsoft.AnalysisServices;
     using Localization;
-    using Utility;
 
     /// <summary>
     /// Interaction logic for ImportGlobalFilter.xaml

@@ -9,11 +9,9 @@ namespace DashboardApplication.Views
     using System.Windows.Media.Animation;
     using DashboardApplication.DataConnection.ViewModel;
     using DashboardApplication.ViewModel;
-    using DashboardApplication.ConnectionWindows;
     using DashboardApplication.CustomControls;
     using DashboardApplication.ChildWindows.ViewModel;
     using DashboardApplication.Views;
-    using DashboardApplication.DataModel;
 
     /// <summary>
     /// Interaction logic for RelativeDateFilterWindow.xaml

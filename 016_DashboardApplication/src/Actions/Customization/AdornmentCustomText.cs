@@ -3,7 +3,6 @@ using System.Windows.Interactivity;
 using DashboardApplication.Html.ModelClasses;
 using DashboardApplication.Views;
 using DashboardApplication.Views.Customization;
-using Syncfusion.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 
 namespace DashboardApplication.Actions.Customization

@@ -7,7 +7,6 @@ using System.Windows.Media.Imaging;
 
 using DashboardApplication.Html.ModelClasses;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.SerializationAdapters;
 using DashboardApplication.Views.Customization;
 
 using Microsoft.Win32;

@@ -1,13 +1,10 @@
 using System.Windows;
 using System.Windows.Interactivity;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.SerializationAdapters;
 using DashboardApplication.Views.Customization;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.EJ;
-using Syncfusion.Dashboard.Tools.Wpf;
 
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
 using Syncfusion.Windows.Shared;

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using DashboardApplication.Modules.SerializationAdapters;
 
 using System.Windows;
 using System.Windows.Interactivity;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using DashboardApplication.Helpers;
-using DashboardApplication.Models;
 using DashboardApplication.Views.Customization;
 using DashboardApplication.Views.UserControls;
 using Syncfusion.Dashboard.Base.Data;

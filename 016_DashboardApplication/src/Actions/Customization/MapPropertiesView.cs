@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Interactivity;
 using DashboardApplication.CustomControls;
-using DashboardApplication.Models;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Views.Customization;
 using Microsoft.Win32;

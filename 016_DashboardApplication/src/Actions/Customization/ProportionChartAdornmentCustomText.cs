@@ -1,10 +1,8 @@
 using System.Windows.Input;
 using System.Windows.Interactivity;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.SerializationAdapters;
 using DashboardApplication.Views.Customization;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Data;
 
 namespace DashboardApplication.Actions.Customization
 {

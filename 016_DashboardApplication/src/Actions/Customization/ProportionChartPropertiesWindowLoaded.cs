@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Interactivity;
 
 using DashboardApplication.Html.ModelClasses;
-using DashboardApplication.Modules.SerializationAdapters;
 using DashboardApplication.Views.Customization;
 
 using Syncfusion.Dashboard.Base.Data;

@@ -1,9 +1,7 @@
 using DashboardApplication.ChildWindows.Views;
-using DashboardApplication.Controls;
 using DashboardApplication.DesignerLogManager;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.DesignLayout.ViewModel;
-using DashboardApplication.Model.Commands;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules.Controls;
 using System.Collections.Generic;

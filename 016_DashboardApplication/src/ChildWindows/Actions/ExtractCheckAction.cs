@@ -7,7 +7,6 @@ using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.ChildWindows.Views;
 using log4net;
 using System.Windows.Media.Animation;
-using DashboardApplication.ChildWindows.CommandArgs;
 using Syncfusion.DashboardDesigner.Security.Model;
 using DashboardApplication.Localization;
 using Syncfusion.DashboardDesigner.Security.Utility;

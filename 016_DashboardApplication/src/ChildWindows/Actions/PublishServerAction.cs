@@ -9,14 +9,10 @@ using System.Windows.Interactivity;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.SfGrid.WPF.Widgets;
 using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.ViewModel;
-using Syncfusion.Dashboard.Widgets.Tools;
 using DashboardApplication.PublishHelpers;
 using Syncfusion.Windows.Tools.Controls;
-using DashboardApplication.Controls;
-using Syncfusion.Dashboard.Edit.Wpf.Toolbox;
 
 namespace DashboardApplication.ChildWindows.Actions
 {

@@ -10,11 +10,9 @@ using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Data;
 using DashboardApplication;
-using Syncfusion.Dashboard.Base.Utilities;
 using DashboardApplication.Modules.SchemaDesigner;
 using DashboardApplication.Localization;
 using System.ServiceModel;
-using DashboardApplication.Cloud.ServiceInterface;
 using System.ServiceModel.Channels;
 
 namespace DashboardApplication.ChildWindows.Actions

@@ -1,6 +1,5 @@
 using DashboardApplication.ChildWindows.Views;
 using DashboardApplication.DesignerLogManager;
-using DashboardApplication.Model.Commands;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.DashboardDesigner.Security;
 using System;

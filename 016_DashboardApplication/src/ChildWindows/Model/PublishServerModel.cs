@@ -8,8 +8,6 @@ using System.Linq;
 using System.Windows;
 using DashboardApplication.DataConnection.DataProvider;
 using DashboardApplication.DataConnection.ViewModel;
-using DashboardApplication.DataConnection.ViewModel.Extract;
-using DashboardApplication.DataConnection.ViewModel.MenuCommands;
 using DashboardApplication.Localization;
 using Microsoft.Win32;
 using Syncfusion.DashboardDesigner.Security.Model;
@@ -18,11 +16,8 @@ using Syncfusion.Dashboard.Base.Data;
 using System.IO;
 using System.Data;
 using Syncfusion.Dashboard.Base.Utility;
-using DashboardApplication.ChildWindows.ViewModel.Extract;
-using DashboardApplication.Utility;
 using DashboardApplication.CustomControls.AlertWindows;
 using DashboardApplication.ViewModel;
-using DashboardApplication.DataConnection.ViewModel.Odbc;
 
 #endregion
 

@@ -19,7 +19,7 @@ namespace DashboardApplication.ChildWindows.UserControls {
     /// <summary>
     /// ImportDataSource
     /// </summary>
-    public class ImportDataSource : CustomControls.DDModalWindow, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public partial class ImportDataSource : CustomControls.DDModalWindow {
         #region ImportViewModel
         private ImportDataSourceViewModel _import;
 
@@ -152,24 +152,6 @@ namespace DashboardApplication.ChildWindows.UserControls {
         }
         #endregion //CheckBox_Changed
 
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Syncfusion Dashboard Designer;component/childwindows/views/importdatasource.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
 
         [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         [DebuggerNonUserCodeAttribute()]
@@ -178,120 +160,24 @@ namespace DashboardApplication.ChildWindows.UserControls {
             return System.Delegate.CreateDelegate(delegateType, this, handler);
         }
         
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        [EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.ImportDataSourceUc = ((DashboardApplication.ChildWindows.UserControls.ImportDataSource)(target));
-            return;
-            case 2:
-            this.ContentArea = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 3:
-            this.DataTabControl = ((System.Windows.Controls.TabControl)(target));
-            return;
-            case 4:
-            this.DataListSection = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 6:
-            this.headerPanel = ((System.Windows.Controls.GridViewColumn)(target));
-            return;
-            case 9:
-            this.import = ((System.Windows.Controls.Button)(target));
-            return;
-            }
-            this._contentLoaded = true;
-        }
-        
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        [EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 5:
-            
-            #line 81 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-            ((System.Windows.Controls.CheckBox)(target)).Click += new System.Windows.RoutedEventHandler(this.DataSourceField_Click);
-            
-            #line default
-            #line hidden
-            return;
-            case 7:
-            
-            #line 120 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-            ((System.Windows.Controls.CheckBox)(target)).Click += new System.Windows.RoutedEventHandler(this.ServerField_Click);
-            
-            #line default
-            #line hidden
-            return;
-            case 8:
-            
-            #line 105 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-            ((System.Windows.Controls.CheckBox)(target)).Click += new System.Windows.RoutedEventHandler(this.RecentField_Click);
-            
-            #line default
-            #line hidden
-            return;
-            }
-        }
-        
-        #line 20 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ImportDataSource ImportDataSourceUc;
-        
-        #line default
-        #line hidden
         
         
-        #line 22 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Grid ContentArea;
-        
-        #line default
-        #line hidden
         
         
-        #line 42 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.TabControl DataTabControl;
-        
-        #line default
-        #line hidden
         
         
-        #line 63 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Grid DataListSection;
-        
-        #line default
-        #line hidden
         
         
-        #line 139 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.GridViewColumn headerPanel;
-        
-        #line default
-        #line hidden
         
         
-        #line 166 "..\..\..\ChildWindows\UserControls\ImportDataSource.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Button import;
         
-        #line default
-        #line hidden
+        
+        
+        
+        
+        
+        
+        
 
-        private bool _contentLoaded;
     }
 }

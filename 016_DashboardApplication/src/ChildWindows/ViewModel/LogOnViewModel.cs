@@ -19,7 +19,6 @@ namespace DashboardApplication.ChildWindows.ViewModel
     using DashboardApplication.Serialization;
     using DashboardApplication.ViewModel;
     using Localization;
-    using Microsoft.IdentityModel.Clients.ActiveDirectory;
     using Syncfusion.DashboardDesigner.Security;
     using Syncfusion.DashboardDesigner.Security.Model;
 

@@ -9,7 +9,6 @@ using Syncfusion.Server.Base.Encryption;
 using System.Windows;
 using System.Collections.ObjectModel;
 using DashboardApplication.ViewModel;
-using Syncfusion.DashboardDesigner.Security.Authentication;
 
 namespace DashboardApplication.ChildWindows.ViewModel
 {

@@ -1,14 +1,10 @@
 #region Using Namespace Directives
 
 using DashboardApplication.Helpers;
-using DashboardApplication.Models.Components;
-using DashboardApplication.Models.Components.Widget;
 using System.Windows;
 using System.Windows.Controls;
-using DashboardApplication.Controls;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.ViewModel;
-using DashboardApplication.ViewModels;
 
 #endregion
 

@@ -1,5 +1,4 @@
 using DashboardApplication.DesignLayout;
-using DashboardApplication.Models;
 using DashboardApplication.ViewModel;
 namespace DashboardApplication.ChildWindows.ViewModel
 {

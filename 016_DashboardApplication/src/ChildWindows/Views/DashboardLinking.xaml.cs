@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using DashboardApplication.DashboardControls.PropertyWindow.ViewModel;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.Models;
 using DashboardApplication.CustomControls.AlertWindows;
 using DashboardApplication.ViewModel;
 

@@ -18,7 +18,7 @@ namespace DashboardApplication.ChildWindows.Views {
     /// <summary>
     /// ScrollableDashboardDataWizard
     /// </summary>
-    public class ScrollableDashboardDataWizard : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public partial class ScrollableDashboardDataWizard : System.Windows.Controls.UserControl {
         #region constructor
 
         public ScrollableDashboardDataWizard()
@@ -80,25 +80,6 @@ namespace DashboardApplication.ChildWindows.Views {
 
         #endregion //IsClose
 
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Syncfusion Dashboard Designer;component/childwindows/views/scrollabledashboarddat" +
-                    "awizard.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\ChildWindows\Views\ScrollableDashboardDataWizard.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
         
         [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         [DebuggerNonUserCodeAttribute()]
@@ -107,29 +88,8 @@ namespace DashboardApplication.ChildWindows.Views {
             return System.Delegate.CreateDelegate(delegateType, this, handler);
         }
         
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        [EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.ScrollableDashboardWizardUC = ((ScrollableDashboardWizard)(target));
-            return;
-            }
-            this._contentLoaded = true;
-        }
         
-        #line 19 "..\..\..\ChildWindows\Views\ScrollableDashboardDataWizard.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal ScrollableDashboardWizard ScrollableDashboardWizardUC;
         
-        #line default
-        #line hidden
 
-        private bool _contentLoaded;
     }
 }

@@ -17,7 +17,7 @@ namespace DashboardApplication.ChildWindows.Views {
     /// <summary>
     /// WidgetActionWindow 
     /// </summary>
-    public class WidgetActionWindow : UserControl, System.Windows.Markup.IComponentConnector {
+    public partial class WidgetActionWindow : UserControl {
         public WidgetActionWindow()
         {
             InitializeComponent();
@@ -56,70 +56,15 @@ namespace DashboardApplication.ChildWindows.Views {
         /// </value>
         public WidgetActionViewModel ViewModel { get; set; }
 
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Syncfusion Dashboard Designer;component/childwindows/views/widgetactionwindow.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\ChildWindows\Views\WidgetActionWindow.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        [EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.GridLayout = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 2:
-            this.WidgetAction = ((System.Windows.Controls.Primitives.ToggleButton)(target));
-            return;
-            case 3:
-            this.InformationIcon = ((System.Windows.Controls.Button)(target));
-            return;
-            }
-            this._contentLoaded = true;
-        }
-        
-        #line 17 "..\..\..\ChildWindows\Views\WidgetActionWindow.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Grid GridLayout;
-        
-        #line default
-        #line hidden
         
         
-        #line 20 "..\..\..\ChildWindows\Views\WidgetActionWindow.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Primitives.ToggleButton WidgetAction;
-        
-        #line default
-        #line hidden
         
         
-        #line 26 "..\..\..\ChildWindows\Views\WidgetActionWindow.xaml"
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Button InformationIcon;
         
-        #line default
-        #line hidden
+        
+        
+        
+        
 
-        private bool _contentLoaded;
     }
 }

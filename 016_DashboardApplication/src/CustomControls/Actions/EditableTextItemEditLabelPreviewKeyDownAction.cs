@@ -1,4 +1,3 @@
-using Syncfusion.Windows.Controls.Maps;
 using System.Windows;
 using System.Windows.Input;
 

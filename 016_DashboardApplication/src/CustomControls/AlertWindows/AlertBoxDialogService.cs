@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using DashboardApplication.Services;
 
 namespace DashboardApplication.CustomControls.AlertWindows
 {

@@ -8,23 +8,18 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Common;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
-using DashboardApplication.CalculationTopic.Views;
 using DashboardApplication.CustomControls.BinCalculations;
 using DashboardApplication.CustomControls.BinCalculations.DataProviders;
 using DashboardApplication.CustomControls.Views;
 using DashboardApplication.DataConnection.Views;
 using DashboardApplication.DesignerLogManager;
-using DashboardApplication.Extensions;
 using DashboardApplication.Helpers;
-using DashboardApplication.Loader;
 using DashboardApplication.Localization;
 using DashboardApplication.Views;
-using DashboardApplication.DashboardControls.Filters.FilterControl;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Report;
-using DashboardApplication.Controls;
 using BinProperties = Syncfusion.Dashboard.Base.Data.Common.BinProperties;
 
 namespace DashboardApplication.CustomControls.ViewModel

@@ -1,7 +1,4 @@
-using DashboardApplication.CustomControls.Loader;
-using DashboardApplication.CustomControls.Utilities;
 using DashboardApplication.CustomControls.ViewModel;
-using Syncfusion.Dashboard.Controls;
 using Syncfusion.Dashboard.Serialization;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;

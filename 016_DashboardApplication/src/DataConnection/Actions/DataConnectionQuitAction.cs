@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
-using DashboardApplication.DataConnection.ViewModel.Dialog;
 
 namespace DashboardApplication.DataConnection.Actions
 {

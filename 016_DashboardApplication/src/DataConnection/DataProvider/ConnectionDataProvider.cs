@@ -18,7 +18,6 @@ namespace DashboardApplication.DataConnection.DataProvider
     using CustomControls.AlertWindows;
     using Localization;
     using DataConnection.Model;
-    using ViewModel.DataConnection;
     using System.Windows;
     using Syncfusion.Dashboard.Serialization;
     using Syncfusion.Dashboard.Base;

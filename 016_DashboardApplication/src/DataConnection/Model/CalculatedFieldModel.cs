@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Security;
-using Syncfusion.Dashboard.Json.Base.Data;
 using ICSharpCode.AvalonEdit.Editing;
 using ICSharpCode.AvalonEdit.Highlighting;
 

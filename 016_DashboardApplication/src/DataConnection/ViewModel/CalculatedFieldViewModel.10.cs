@@ -16,16 +16,13 @@ using DashboardApplication.Localization;
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Modules.SchemaDesigner;
-using DashboardApplication.Validators;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Relational;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Prism.Events;
-using Syncfusion.Data.Extensions;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -9,19 +9,13 @@ using System.Xml.Serialization;
 using DashboardApplication.Commands;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.DataConnection.Model;
-using DashboardApplication.Dialogs;
-using DashboardApplication.Languages.en_US;
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.EventArgClasses;
-using DashboardApplication.SfDataSource;
-using DashboardApplication.Utils;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Shared.Wpf.Command.Base;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -2,7 +2,6 @@ using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.Model;
 using DashboardApplication.ViewModel;
 using ICSharpCode.AvalonEdit.CodeCompletion;
-using ICSharpCode.AvalonEdit.Folding;
 using ICSharpCode.AvalonEdit.Highlighting;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
@@ -25,47 +24,13 @@ namespace DashboardApplication.DataConnection.ViewModel
 {
     public partial class CalculatedFieldViewModel : ViewModelBase
     {
-        /// <summary>
-        /// Gets or sets the connection type.
-        /// </summary>
-        public Syncfusion.Dashboard.Base.Data.ConnectionProviderType ConnectionType { get; set; }
 
-        /// <summary>
-        ///  Gets or sets the function collection.
-        /// </summary>
-        public Collection<string> FunctionCollection { get; set; }
 
-        /// <summary>
-        ///  Gets or sets the completion window.
-        /// </summary>
-        [SuppressMessage("Microsoft.Design", "CA1051: Do not declare visible instance fields")]
-        public CompletionWindow CompletionWindow;
 
-        /// <summary>
-        ///  Adorner to display to the user suggestion.
-        /// </summary>
-        [SuppressMessage("Microsoft.Design", "CA1051: Do not declare visible instance fields")]
-        public ContactAdorner Adorner;
 
-        /// <summary>
-        ///  Gets or sets the dashboard parameters.
-        /// </summary>
-        public List<DashboardParameter> DashboardParameters { get; set; }
 
-        /// <summary>
-        ///  Gets or sets the model.
-        /// </summary>
-        public CalculatedFieldModel Model { get; set; }
 
-        /// <summary>
-        ///  Gets or sets the column schema collection.
-        /// </summary>
-        public ObservableCollection<SchemaInfo> ColumnSchemaInformation { get; set; }
 
-        /// <summary>
-        ///  The regular expression string.
-        /// </summary>
-        private string regexString;
 
         /// <summary>
         ///  Generates completion list.

@@ -25,7 +25,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using ICSharpCode.AvalonEdit.AddIn;
     using ICSharpCode.SharpDevelop.Editor;
 
-    using Syncfusion.Data.Extensions;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
@@ -38,10 +37,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.Localization;
     using DashboardApplication.DesignerLogManager;
     using System.ComponentModel;
-    using Syncfusion.Dashboard.Jsonschema.Reader.Adapters.JSON;
-    using DataSourcesSchemaReader.JsonSchemaReader.ViewModel;
-    using Syncfusion.Dashboard.Serialization.Serialization;
-    using DashboardApplication.EmbeddedBI.ViewModel;
 
     /// <summary>
     /// ViewModel for data editor control.

@@ -6,19 +6,14 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
-using DashboardApplication.CustomMessageBox;
 using DashboardApplication.DataConnection.Model;
 using DashboardApplication.Helpers;
 using DashboardApplication.Localization;
 using DashboardApplication.Modules;
-using DashboardApplication.VisualizationManager;
 using DashboardApplication.ViewModel;
-using DashboardApplication.Windows;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.EJ.Pivot;
-using Syncfusion.Dashboard.SfGrid.WPF;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -19,7 +19,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.DataConnection.Views;
     using DashboardApplication.DesignLayout;
     using DashboardApplication.ViewModel;
-    using Syncfusion.Data.Extensions;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;

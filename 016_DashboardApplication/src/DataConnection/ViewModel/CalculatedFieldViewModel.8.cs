@@ -11,10 +11,8 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Windows;
     using DashboardApplication.CustomControls;
     using DashboardApplication.DataConnection.Model;
-    using DashboardApplication.DataConnection.View;
-    using DashboardApplication.DataConnection.View.Controls;
     using DashboardApplication.DashboardControls;
-    using DashboardApplication.DesignerLogManager.EventLogger;
+    using DashboardApplication.DesignerLogManager;
     using DashboardApplication.Localization;
     using DashboardApplication.Modules;
     using DashboardApplication.Modules.Controls;

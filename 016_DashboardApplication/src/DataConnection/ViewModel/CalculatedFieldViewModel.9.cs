@@ -10,12 +10,9 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Windows;
     using ICSharpCode.AvalonEdit.CodeCompletion;
     using ICSharpCode.AvalonEdit.Highlighting;
-    using Syncfusion.Data.Extensions;
-    using Syncfusion.Dashboard.Base.Connection;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Serialization.Miscellaneous.Data.Common;
-    using Syncfusion.Dashboard.Serialization.Report;
 
     /// <summary>
     /// View Model for Calculated Field

@@ -4,12 +4,9 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Collections.Generic;
     using System.Data;
     using System.Linq;
-    using DashboardApplication.Models;
     using Syncfusion.Dashboard.Base.Data;
     using DashboardApplication.CustomControls;
-    using DashboardApplication.Common;
     using System.Collections.ObjectModel;
-    using DashboardApplication.Interfaces;
     using Syncfusion.Dashboard.Base.Engine;
     using DashboardApplication.Localization;
     using DashboardApplication.Commands;
@@ -22,7 +19,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Data.Odbc;
     using System.Data.SqlClient;
     using Microsoft.AnalysisServices.AdomdClient;
-    using Syncfusion.Data.Extensions;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
     using System.Windows.Controls;

@@ -19,22 +19,15 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Windows.Input;
 
     using DashboardApplication.CustomControls;
-    using DashboardApplication.CustomControls.CustomTreeView;
-    using DashboardApplication.DataConnection.ActiveDirectory;
-    using DashboardApplication.DataConnection.HTTPDataSource;
     using DashboardApplication.DataConnection.Views;
     using DashboardApplication.DesignerLogManager;
     using DashboardApplication.Model.DashboardCommandManager;
     using DashboardApplication.ViewModel;
-    using Syncfusion.Data.Extensions;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
-    using Syncfusion.Dashboard.Base.Drilldown;
-    using Syncfusion.Dashboard.Base.Encryption;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.DataSources;
-    using Syncfusion.Dashboard.Base.SignalR;
     #endregion
 
     public partial class DataDesignViewModel : ViewModelBase, IDataDesignViewModel, IDisposable

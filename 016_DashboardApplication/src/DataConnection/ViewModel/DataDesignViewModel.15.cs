@@ -1,32 +1,19 @@
-using Syncfusion.Data.Extensions;
-using Syncfusion.Data;
-using Syncfusion.Dashboard.Base.Communication.Thrift;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Exceptions;
 using Syncfusion.Dashboard.Base.Extensions;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Functions.CustomFunction;
 using Syncfusion.Dashboard.Base.Helpers;
-using Syncfusion.Dashboard.Base.ParameterWidget.Model;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Enums;
-using Syncfusion.Dashboard.FluentCommandManager;
 using Syncfusion.Dashboard.Serialization;
 using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
-using Syncfusion.Dashboard.Serialization.Serialization.Widget;
-using Syncfusion.Dashboard.Widgets.ParameterMultiSelectListBox.ViewModels;
 using Syncfusion.UI.Xaml.Grid;
-using DashboardApplication.AddInterface;
 using DashboardApplication.Localization;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Prism.Regions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using DashboardApplication.ViewModel;
-using Microsoft.Practices.Prism.Events;
 namespace DashboardApplication.DataConnection.ViewModel
 {
     public partial class DataDesignViewModel : DashboardApplication.ViewModel.ViewModelBase, DashboardApplication.DataConnection.ViewModel.IDataDesignViewModel, System.IDisposable

@@ -3,8 +3,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Serialization.Core;
-using Syncfusion.Dashboard.Serialization.Report;
 
 #if CODE_ANALYSIS
 using System.Diagnostics.CodeAnalysis;
@@ -23,20 +21,12 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Data.SqlClient;
     using Npgsql;
     using Syncfusion.UI.Xaml.Grid;
-    using Syncfusion.UI.Xaml.TreeView;
-    using Syncfusion.UI.Xaml.TreeView.Engine;
     using Syncfusion.Windows.Tools.Controls;
-    using Syncfusion.Windows.Tools.Utility;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Utilities;
-    using Syncfusion.EJ.JsonConverter;
     using DashboardApplication.Modules.Controls;
     using DashboardApplication.ViewModel;
-    using Syncfusion.Dashboard.EJ.Enum;
-    using Syncfusion.Dashboard.EJ.ReportEngine;
     using Enum = System.Enum;
     using Application = System.Windows.Application;
-    using Syncfusion.Server.Base.Core.Configuration;
     using Syncfusion.Dashboard.Linq;
     using System.Data.SqlTypes;
     using Microsoft.AnalysisServices.AdomdClient;

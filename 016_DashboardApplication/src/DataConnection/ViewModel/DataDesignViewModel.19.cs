@@ -1,5 +1,4 @@
 #region Using Directives
-using DashboardApplication.Base;
 using Syncfusion.Dashboard.Base.Engine;
 using System;
 using System.Collections.Generic;
@@ -15,11 +14,9 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.EJ;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.Modules;
-using DashboardApplication.Modules.Adapters;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.ViewModel;
 using System.Drawing.Imaging;

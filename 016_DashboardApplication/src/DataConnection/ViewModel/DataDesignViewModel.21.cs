@@ -1,13 +1,9 @@
 namespace DashboardApplication.DataConnection.ViewModel
 {
-    using DashboardApplication.Helper;
-    using DashboardApplication.Models;
     using DashboardApplication.Modules.Controls;
-    using DashboardApplication.Modules.HelperClasses;
     using DashboardApplication.ViewModel;
     using DashboardApplication.Views;
     using Microsoft.AnalysisServices;
-    using Syncfusion.DashboardDesigner.Services;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -15,7 +11,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.DashboardDesigner.Constants;
     using Newtonsoft.Json;
     using System.Management;
     using System.Windows.Controls;

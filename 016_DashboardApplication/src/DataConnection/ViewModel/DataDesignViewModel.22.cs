@@ -3,7 +3,6 @@ using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.XlsIO.Base;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,10 +13,7 @@ using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base;
 using System.Data;
 using DashboardApplication.Helpers;
-using Syncfusion.Dashboard.EJ.Pivot;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Helpers.Connectors;
-using Syncfusion.Dashboard.Base.PivotFilter;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {
@@ -27,18 +23,13 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Data.OleDb;
     using System.Windows;
     using System.Windows.Input;
-    using Exceptions;
     using Helpers;
-    using View;
-    using Syncfusion.Dashboard.Shared.Wpf.Commands;
-    using Syncfusion.Dashboard.Shared.Wpf.ErrorHandler;
     using Syncfusion.Dashboard.Base.Helpers;
     using System.Data.SqlClient;
     using System.Linq;
     using System.Collections.ObjectModel;
     using Json;
     using Syncfusion.Dashboard.Base.Data.Helpers;
-    using Syncfusion.Dashboard.Tools.Wpf;
     using System.Data.Common;
     using System.Diagnostics;
 

@@ -8,13 +8,10 @@ using System.Windows;
 using System.Windows.Data;
 using DashboardApplication.Model;
 using DashboardApplication.CustomControls.AlertWindows;
-using DashboardApplication.Configuration;
 using DashboardApplication.DataConnection.DataProvider.DataAccess;
 using DashboardApplication.DataConnection.Model;
 using DashboardApplication.DataConnection.Views;
-using DashboardApplication.DataDesign.ViewModel;
 using DashboardApplication.Localization;
-using DashboardApplication.Model.LayoutModel;
 using DashboardApplication.Modules;
 using DashboardApplication.ViewModel;
 using Prism.Events;
@@ -23,9 +20,7 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Json;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
-using Common;
 using Kent.Boogaart.KBCsv;
-using DashboardApplication.DataDesign.Views;
 
 #endregion
 

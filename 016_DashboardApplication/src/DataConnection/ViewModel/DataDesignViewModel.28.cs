@@ -15,7 +15,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.ViewModel;
     using DataConnection.Views;
     using DesignerLogManager;
-    using Exceptions;
     using Helpers;
     using Localization;
     using Microsoft.Win32;

@@ -1,16 +1,4 @@
-using DashboardApplication.Attachments;
-using DashboardApplication.Changes;
-using DashboardApplication.Controls.Contracts;
 using DashboardApplication.CustomControls;
-using DashboardApplication.Data;
-using DashboardApplication.DataConnection.Controls;
-using DashboardApplication.Extensions;
-using DashboardApplication.FileModelDialog.Controls.ViewModel;
-using DashboardApplication.Models;
-using DashboardApplication.Models.API;
-using DashboardApplication.Modules.QueryUI.Models;
-using DashboardApplication.ODBC;
-using DashboardApplication.Services;
 using DashboardApplication.Views;
 using DashboardApplication.ViewModel;
 using Microsoft.AnalysisServices.AdomdClient;
@@ -19,7 +7,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.DataSources;
-using Syncfusion.Dashboard.EJ;
 using Syncfusion.Dashboard.Linq.Base;
 using Syncfusion.Dashboard.Serialization;
 using Syncfusion.UI.Xaml.Grid;
@@ -29,18 +16,8 @@ using System.Data;
 using System.Data.SQLite;
 using System.Linq;
 using System.Windows;
-using DashboardApplication.Manager;
 using Npgsql;
-using DashboardApplication.ViewModels;
-using DashboardApplication.Modules.DSN;
-using DashboardApplication.Regions;
-using DashboardApplication.Interfaces;
 using DashboardApplication.Modules;
-using DashboardApplication.Logger;
-using DashboardApplication.Transformation;
-using DashboardApplication.Modules.Error;
-using DashboardApplication.Utilities;
-using Syncfusion.Data.Extensions;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

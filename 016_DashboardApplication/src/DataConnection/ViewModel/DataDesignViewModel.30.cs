@@ -13,21 +13,15 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Serialization;
     using System.Data.OleDb;
     using System.Data.Odbc;
-    using Syncfusion.Dashboard.Base.Window;
-    using Syncfusion.Windows.Controls.Input;
     using log4net;
     using Syncfusion.Dashboard.Base;
     using DashboardApplication.Model;
     using DashboardApplication.ViewModel;
     using Npgsql;
-    using Syncfusion.Data;
     using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
     using Prism.Events;
-    using Syncfusion.Dashboard.Base.Pubsub;
-    using Syncfusion.Dashboard.Edit.Wpf.Main;
     using Syncfusion.ThriftHive.Base;
     using System.Globalization;
-    using Syncfusion.Data.Extensions;
 
     public partial class DataDesignViewModel : ViewModelBase, IDataDesignViewModel, IDisposable
     {

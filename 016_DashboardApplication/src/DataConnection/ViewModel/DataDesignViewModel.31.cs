@@ -4,26 +4,18 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using CefSharp;
-using DashboardApplication.Container;
 using DashboardApplication.ViewModel;
 using log4net;
 using Microsoft.AnalysisServices;
 using Microsoft.WindowsAzure.Storage;
 using Npgsql;
 using Syncfusion.Dashboard.Base.Helpers;
-using Syncfusion.Dashboard.Base.Resources.SharedResources;
 using Syncfusion.ThriftHive.Base;
-using Syncfusion.Data;
-using Syncfusion.Data.Enum;
-using Syncfusion.Data.Extensions;
-using Syncfusion.SfDataGrid;
 using Syncfusion.Server.Base;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.CommandHelper;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Edit.Wpf;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -5,26 +5,18 @@ using System.Windows;
 using System.Windows.Controls;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.PerspectiveAnalysis.DataProviders;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Data.WPF;
-using Syncfusion.Dashboard.Shared.Wpf;
 using System.Windows.Threading;
-using Syncfusion.Dashboard.Base.Views;
-using Syncfusion.Dashboard.Logging;
 using Syncfusion.Server.Base.Encryption;
 using Syncfusion.Windows.Shared;
 using SchemaInfo = Syncfusion.Dashboard.Base.Data.SchemaInfo;
 using DashboardApplication.ViewModel;
-using Syncfusion.Dashboard.Base.Services;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows.Input;
 using Microsoft.AnalysisServices.AdomdClient;
 using Microsoft.Win32;
-using Syncfusion.Dashboard.Edit.Wpf;
 using CefSharp.Wpf;
-using DashboardApplication.Helper;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -1,16 +1,10 @@
-using DashboardApplication.Dashboard.Model;
-using DashboardApplication.Dashboard.Model.Designer;
-using DashboardApplication.Logging;
 using DashboardApplication.Model;
-using DashboardApplication.Model.Data;
 using DashboardApplication.ViewModel;
 using DashboardApplication.Views.DataConnection;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Shared.Wpf;
-using Syncfusion.Dashboard.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

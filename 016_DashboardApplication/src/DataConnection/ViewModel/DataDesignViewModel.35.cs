@@ -7,15 +7,9 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Windows;
     using System.Windows.Threading;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Data.Generator;
     using Syncfusion.Dashboard.Base.Data.Helpers;
-    using Syncfusion.Dashboard.Base.Data.Helpers.FeatherMerge;
     using Syncfusion.Dashboard.Base.Data.Json;
-    using Syncfusion.Dashboard.Edit.Types;
-    using Syncfusion.Dashboard.Base.Data.Connection;
-    using Syncfusion.Dashboard.Edit;
     using FcpModels = Syncfusion.Dashboard.Base.Data.FCPModels;
-    using Syncfusion.Dashboard.EJ;
     using System.ComponentModel;
     using DashboardApplication.CustomControls;
     using DashboardApplication.Helpers;

@@ -1,5 +1,4 @@
 using Dashboard_Application.DataConnection.DataProvider.DataAccess;
-using DashboardApplication.Modules.SchemaDesigner.ViewModel;
 using DashboardApplication.DataConnection.OdbcAnsiSql;
 using System;
 using System.Collections.Generic;
@@ -9,10 +8,8 @@ using DashboardApplication.Modules;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.DashboardCommon;
 using log4net;
 using Npgsql;
-using Syncfusion.DashboardCommon.Serialization.ViewModel;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -15,49 +15,28 @@ using System.Data.Odbc;
 using Npgsql;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Syncfusion.Dashboard.ThriftHive.Base;
-using Syncfusion.Dashboard.Kylin.Base;
+using Syncfusion.ThriftHive.Base;
 using System.Net.NetworkInformation;
 using DashboardApplication.CustomControls;
-using DashboardApplication.Common;
-using DashboardApplication.ResourceAccess.ViewModel;
 using System.ServiceModel;
 using System.Data;
 using System.ComponentModel;
-using Syncfusion.Dashboard.Base.ServiceReference;
-using Syncfusion.Dashboard.Base.IO;
 using Microsoft.Win32;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Data.RestApi;
 using ConnectionParameters = Syncfusion.Dashboard.Base.Data.ConnectionParameters;
 using ConnectionProperties = Syncfusion.Dashboard.Base.Data.ConnectionProperties;
-using Syncfusion.Dashboard.Base.Data.BigData.Hive;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {
     using DashboardApplication.Helpers;
     using Npgsql;
-    using Syncfusion.Dashboard.Base.Data.Snowflake;
-    using Syncfusion.Dashboard.Base.Data.Drill;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Base.Data.ElasticSearch.Template;
-    using Syncfusion.Model;
-    using Syncfusion.Dashboard.Base.Data.BigQuery;
-    using Syncfusion.Dashboard.Base.Data.Design;
-    using Syncfusion.Dashboard.Interactive;
-    using Syncfusion.UpgradeUtility.Base;
     using System.Net.Cache;
-    using Syncfusion.Dashboard.Base.Data.RestApi.Twitter;
     using NodeType = Syncfusion.Dashboard.Base.Serialization.NodeType;
-    using Syncfusion.Dashboard.Base.Data.MemSql;
-    using Syncfusion.Dashboard.Base.Data.Redshift;
     using System.Data.Odbc;
-    using Syncfusion.Dashboard.Base.Data.Splunk;
-    using Syncfusion.Dashboard.Base.Data.Spark;
-    using Syncfusion.Dashboard.Base.Data.MySQL;
     using System.Diagnostics.CodeAnalysis;
-    using DashboardApplication.CustomProgressControl.ViewModel;
     using Windows = System.Windows;
 
     #region DataDesign View Model

@@ -1,4 +1,3 @@
-using Syncfusion.Data.Extensions;
 using Syncfusion.Windows.Shared;
 using System;
 using System.Collections.Generic;
@@ -16,19 +15,13 @@ using System.Security.Cryptography.X509Certificates;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.Services;
-using Syncfusion.Windows.Edit.Models;
 using MessageBox = Syncfusion.Windows.Tools.Controls.MessageBox;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Json;
-using Syncfusion.Dashboard.Base.Data.Model;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.EventArgs;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Load.DataProcessing;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Serialization.Serialization.Widgets;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -17,25 +17,15 @@ namespace DashboardApplication.DataConnection.ViewModel
 
     using CefSharp;
     using Npgsql;
-    using Prism.Interactivity.InteractionRequest;
-    using Prism.Mvvm;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Args;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.EJ.Pivot.Base;
     using Syncfusion.Dashboard.Json.Base;
-    using Syncfusion.Data;
-    using Syncfusion.Data.Extensions;
-    using Syncfusion.DataSource;
-    using Syncfusion.DataSource.Extensions;
     using Syncfusion.Dashboard;
     using Syncfusion.XlsIO;
     using Syncfusion.Dashboard.Base.Report;
-    using Syncfusion.Dashboard.SfGridConverter.WPF;
-    using Syncfusion.XlsIO.Implementation;
 
     /// <summary>
     /// Data Design view 

@@ -13,11 +13,9 @@ namespace DashboardApplication.DataConnection.ViewModel
     using CustomControls.AlertWindows;
     using DashboardApplication.Localization;
     using DashboardApplication.ViewModel;
-    using Syncfusion.Dashboard.Base.Constants;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;
-    using Syncfusion.Dashboard.Base.Resources.Traces;
     using Syncfusion.Dashboard.Base.Serialization;
 
     /// <summary>

@@ -4,13 +4,11 @@ using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
 using System.Windows.Input;
 using Syncfusion.Server;
-using Syncfusion.Dashboard.Base.RelationalEngine;
 using System.Windows.Controls;
 using System.Windows;
 using System.Data.SQLite;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Engine;
-using DashboardApplication.DataConnection.View;
 
 using DashboardApplication.Modules;
 using DashboardApplication.ViewModel;

@@ -7,7 +7,6 @@ using DashboardApplication.Views;
 
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.CommonService;
 using Syncfusion.UI.Xaml.Grid;
 
 namespace DashboardApplication.DataConnection.ViewModel

@@ -13,18 +13,11 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Linq;
     using System.Threading.Tasks;
     using System.Windows;
-    using Fast.SQL;
-    using Syncfusion.Dashboard.Base.Salesforce;
     using DashboardApplication.CustomControls;
     using DashboardApplication.Localization;
     using DashboardApplication.ViewModel;
     using DashboardApplication.ViewModel.DataConnection;
-    using Syncfusion.Dashboard.Base.Csv;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Excel;
-    using Syncfusion.Dashboard.Serialization.DataSync;
-    using Syncfusion.Dashboard.Serialization.Data;
-    using Syncfusion.Dashboard.Serialization.DataSync.Postgres;
     using System.Windows.Controls;
     using Microsoft.AnalysisServices;
     using Microsoft.WindowsAzure.Storage.Table;
@@ -401,163 +394,6 @@ namespace DashboardApplication.DataConnection.ViewModel
             }
         }
         
-        /// <summary>
-        /// Checks the connection exists or not
-        /// </summary>
-        /// <returns>returns the boolean value</returns>
-        [SuppressMessage("Microsoft.Usage", "CA2202:Do not dispose objects multiple times"), SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        public async Task<bool> IsConnectionExists(string connectionString)
-        {
-            // Any exception from a provider is turned into false; true means only that nothing
-            // threw. Types with no case here, such as PostgreSQL, ODBC and REST, always return
-            // true.
-            try
-            {
-                DataSet datasets;
-                switch (ConnectionType)
-                {
-                    case ConnectionProviderType.File:
-
-                        // Cloud files are fetched on a worker thread into TextFile. A fetch
-                        // failure is swallowed, leaving TextFile null, so the method still returns
-                        // true and callers must check TextFile.
-                        if (FileViewModel.IsAzureBlobStorageSelected || FileViewModel.IsOneDriveBusinessSelected || FileViewModel.IsSharepointSelected)
-                        {
-                            // The wait cursor is shown only for the cloud fetch; on success it is
-                            // left hidden here and is turned back on only in the catch block.
-                            IsCursorLoaded = false;
-
-                            try
-                            {
-                                await Task.Run(() => { TextFile = CloudDataConnectionFunction.GetFileBrowser(this.FileViewModel); });
-                            }
-                            catch
-                            {
-                                TextFile = null;
-                                IsCursorLoaded = true;
-                            }
-                        }
-                        else
-                        {
-                            TextFile = this.FileViewModel.Model.FilePath;
-                            IsCursorLoaded = true;
-                            // The separator index chosen in the panel is turned back into the real
-                            // character for CSV only. This is the reverse of the mapping in
-                            // SetConnectionParameters: 0 ',', 1 ';', 2 space, 3 tab. Any other
-                            // index leaves the separator unchanged.
-                            if (this.FileViewModel.DataProvider.FileType == FileTypeInfo.Csv)
-                            {
-                                if (this.FileViewModel.SeparatorType == 0)
-                                {
-                                    this.FileViewModel.Model.Separator = ',';
-                                }
-                                else if (this.FileViewModel.SeparatorType == 1)
-                                {
-                                    this.FileViewModel.Model.Separator = ';';
-                                }
-                                else if (this.FileViewModel.SeparatorType == 2)
-                                {
-                                    this.FileViewModel.Model.Separator = ' ';
-                                }
-                                else if (this.FileViewModel.SeparatorType == 3)
-                                {
-                                    this.FileViewModel.Model.Separator = '\t';
-                                }
-                            }
-                        }
-                        break;
-                    case ConnectionProviderType.MSSQL:
-                        {
-                            // Loading the full data set is the existence check; the result itself
-                            // is not used.
-                            var sqlDataProvider = new GenericDataProvider(connectionString);
-                            datasets = sqlDataProvider.GenerateDataSet();
-                        }
-                        break;
-                    case ConnectionProviderType.SSAS:
-                        {
-                            var ssasDataProvider = new GenericDataProvider(connectionString);
-                            datasets = ssasDataProvider.GenerateDataSet();
-
-                        }
-                        break;
-                    case ConnectionProviderType.Hive:
-                        {
-                            var HiveDataProvider = new GenericDataProvider(connectionString);
-                            datasets = HiveDataProvider.GenerateDataSet();
-                        }
-                        break;
-                    case ConnectionProviderType.SQLITE:
-                        {
-                            if ((this.SqLiteViewModel.IsAmazonS3Selected || this.SqLiteViewModel.IsAzureBlobStorageSelected
-                                || this.SqLiteViewModel.IsDropboxBusinessSelected || this.SqLiteViewModel.IsGoogleDriveSelected
-                         || this.SqLiteViewModel.IsOneDriveSelected || this.SqLiteViewModel.IsOneDriveBusinessSelected
-                         || this.SqLiteViewModel.IsSharepointSelected))
-                            {
-                                this.SqLiteViewModel.Model.FilePath = SqLiteViewModel.Model.FilePath;
-                            }
-                            else
-                            {
-                                // The CRM extension list is comma-separated. It is used only when
-                                // it holds at least two entries, so a single entry such as ".csv"
-                                // never matches and falls through to the per-extension switch.
-                                string[] fileExtensions = !string.IsNullOrEmpty(this.SqLiteViewModel.CRMDataSourceFileExtension) ? this.SqLiteViewModel.CRMDataSourceFileExtension.Split(',') : null;
-                                if (fileExtensions != null && fileExtensions.Count() > 1 && fileExtensions.Contains(this.SqLiteViewModel.SqLiteFileExtension))
-                                {
-                                    this.SqLiteViewModel.Model.FilePath = SqLiteViewModel.Model.FilePath;
-                                }
-                                else
-                                {
-                                    switch (this.SqLiteViewModel.SqLiteFileExtension)
-                                    {
-                                        case ".xls":
-                                        case ".xlsx":
-                                            break;
-                                        case ".csv":
-                                        case ".json":
-                                        case ".tsv":
-                                        case ".xer":
-                                        case ".txt":
-                                            // For flat files the table name is the file name
-                                            // without its extension, for example
-                                            // "C:\data\sales.csv" gives "sales".
-                                            this.SqLiteViewModel.Model.TableName = Path.GetFileNameWithoutExtension(this.SqLiteViewModel.Model.FilePath);
-                                            break;
-                                    }
-
-                                    // A default select-all query is built only in table mode, and
-                                    // it uses the table name exactly as it is, with no quoting.
-                                    if (this.SqLiteViewModel.SqlCmd.Type == CommandType.Table)
-                                        this.SqLiteViewModel.Model.SelectCommand = "SELECT * FROM " + this.SqLiteViewModel.Model.TableName;
-                                }
-                            }
-                            // Every SQLite path ends by loading the data set; any failure while
-                            // doing so becomes a false result.
-                            var sqliteDataProvider = new GenericDataProvider(connectionString);
-                            datasets = sqliteDataProvider.GenerateDataSet();
-                        }
-                        break;
-                    case ConnectionProviderType.MySql:
-                        {
-                            var mysqlDataProvider = new GenericDataProvider(connectionString);
-                            datasets = mysqlDataProvider.GenerateDataSet();
-                        }
-                        break;
-                    case ConnectionProviderType.ODBC_ANSI_SQL:
-                        {
-                            var ODBCAnsiSQLDataprovider = new GenericDataProvider(connectionString);
-                            datasets = ODBCAnsiSQLDataprovider.GenerateDataSet();
-                        }
-                        break;
-                }
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-
-            return true;
-        }
 
         /// <summary>
         /// Used to test different types of connection

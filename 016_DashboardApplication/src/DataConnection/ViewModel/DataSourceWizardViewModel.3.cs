@@ -3,12 +3,8 @@ namespace DashboardApplication.DataConnection.ViewModel
     #region Namespaces
     
     using CustomControls;
-    using DashboardApplication.Biz;
-    using DashboardApplication.Common;
-    using DashboardApplication.Import;
     using DashboardApplication.Localization;
     using DashboardApplication.ViewModel;
-    using DashboardApplication.ViewModel.Biz;
     using DashboardApplication.ViewModel.DataConnection;
     using Microsoft.Win32;
     using Npgsql;

@@ -3,28 +3,21 @@
 namespace DashboardApplication.DataConnection.ViewModel
 {
     using DashboardApplication;
-    using DashboardApplication.Connections;
     using DashboardApplication.CustomControls;
     using DashboardApplication.DataConnection.Helpers;
     using DashboardApplication.DataConnection.Views;
-    using DashboardApplication.Dialog;
     using DashboardApplication.Localization;
     using DashboardApplication.Modules;
     using DashboardApplication.ViewModel;
     using log4net;
     using Microsoft.AnalysisServices;
-    using Microsoft.AnalysisServices.Core;
     using Microsoft.WindowsAzure.Storage;
     using Microsoft.WindowsAzure.Storage.Blob;
     using Npgsql;
     using Prism.Events;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Cube;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.RestApi;
-    using Syncfusion.Dashboard.Base.Data.Salesforce;
-    using Syncfusion.Dashboard.Base.Data.Spark;
-    using Syncfusion.Dashboard.Base.Data.WebData;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Extensions;
     using Syncfusion.Dashboard.Base.Serialization;

@@ -49,7 +49,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Prism.Events;
             #endregion Prism
             #region Customized
-    using Customized;
             #endregion Customized
             #region DashboardApplication
     using DashboardApplication.CustomControls;
@@ -60,8 +59,6 @@ namespace DashboardApplication.DataConnection.ViewModel
             #endregion DashboardApplication
             #region Syncfusion
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Api;
-    using Syncfusion.Dashboard.Base.CompositeRelation;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.Helpers;
     using Syncfusion.Dashboard.Base.Data.Json;
@@ -69,11 +66,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Data.RestApi;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;
-    using Syncfusion.Dashboard.Base.Security.Users.SecurableObject.Columns;
-    using Syncfusion.Dashboard.Base.Security.Users.SecurableObject.Rows.Filters;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.EJ;
-    using Syncfusion.Dashboard.EJ.HTMLTransform;
     using Syncfusion.Dashboard.Serialization;
     using Syncfusion.Windows.Tools.Controls;
             #endregion Syncfusion
@@ -86,20 +79,17 @@ namespace DashboardApplication.DataConnection.ViewModel
             #endregion log4net
             #region Microsoft
                 #region Microsoft.Data.ConnectionUI
-    using Microsoft.Data.ConnectionUI;
                 #endregion Microsoft.Data.ConnectionUI
                 #region Microsoft.Win32
     using Microsoft.Win32;
                 #endregion Microsoft.Win32
             #endregion Microsoft
             #region Syncfusion.Server.Encryption
-    using Syncfusion.Server.Encryption;
             #endregion Syncfusion.Server.Encryption
         #endregion Third Party Directives
     #endregion NameSpaces 
     public partial class DataSourceWizardViewModel : DependencyObject, INotifyPropertyChanged, IDisposable
     {    
-        internal delegate void ConnectionEventHandler(object sender, DataConnectionEventArgs e);
 
         private void ConnectExcelDataStorage(object obj, DoWorkEventArgs args)
         {

@@ -10,7 +10,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Json;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.XlsIO;
-using DashboardApplication.Command;
 using DashboardApplication.CustomControls;
 using DashboardApplication.CustomControls.AlertWindows;
 using DashboardApplication.DataConnection;
@@ -26,8 +25,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
 using DashboardApplication.DesignerLogManager;
-using DashboardApplication.Notification.ViewModel;
-using DashboardApplication.DataConnection.ViewModel.Odbc;
 
 #endregion
 

@@ -9,37 +9,17 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Windows.Controls;
     using System.Windows.Threading;
     using DashboardApplication;
-    using DashboardApplication.ConnectionManager.Model;
-    using DashboardApplication.ConnectionManager.View;
     using DashboardApplication.CustomControls;
     using DashboardApplication.DataConnection.Model;
-    using DashboardApplication.DataConnection.View;
-    using DashboardApplication.EditControls;
-    using DashboardApplication.EmailExport.Model;
     using DashboardApplication.Helpers;
     using DashboardApplication.Modules;
-    using DashboardApplication.PrintandExport.View;
-    using DashboardApplication.ReportManager.Model;
-    using DashboardApplication.Resources.Language;
-    using DashboardApplication.Reports.Model;
-    using DashboardApplication.Security;
-    using DashboardApplication.SecurityManager.Model;
     using DashboardApplication.Views;
     using DashboardApplication.ViewModel;
     using Prism.Commands;
-    using Syncfusion.Dashboard.Android.Helpers;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Connection;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
-    using Syncfusion.Dashboard.Base.Localization;
-    using Syncfusion.Dashboard.Base.MinifiedResource;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Base.Xlsx;
-    using Syncfusion.Dashboard.Design;
-    using Syncfusion.Dashboard.EngineUtility;
-    using Syncfusion.Dashboard.SecurityManager.Model;
-    using DashboardApplication.NotationsManagement;
     #endregion
 
     public partial class DynamicParameterViewModel : ViewModelBase

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using DashboardApplication.CustomControls;
 using DashboardApplication.ViewModel;
 using DashboardApplication.DataConnection.Views;
-using DashboardApplication.CommandInfrastructure;
 using System.Windows.Controls;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.Modules;
@@ -18,20 +17,14 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using DashboardApplication.DataConnection.ViewModel;
 using System.CodeDom;
-using DashboardApplication.CommandInfrastructure.Commands;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Serialization;
-using DashboardApplication.DataConnection.Repository;
-using Syncfusion.Dashboard.Base.Report.Multi_Threading;
-using Syncfusion.Dashboard.ThriftHive.Base;
+using Syncfusion.ThriftHive.Base;
 using System.Windows.Threading;
 using System.IO.Compression;
-using Syncfusion.Dashboard.Base.Data.Azure;
-using Syncfusion.Dashboard.Base.Data.Azure.TableManagement;
-using Syncfusion.Dashboard.Base.Engine.Calculation;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

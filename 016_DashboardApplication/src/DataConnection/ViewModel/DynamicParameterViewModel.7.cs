@@ -21,7 +21,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Json.Base.Connection;
     using Syncfusion.Dashboard.Json.Base.Schema;
     using Syncfusion.Dashboard.Linq;
-    using Syncfusion.Dashboard.Tools.Wpf;
     using Syncfusion.DashboardDesigner.Security.Model;
     using DashboardApplication.CustomControls;
     using DashboardApplication.DataConnection.Model;

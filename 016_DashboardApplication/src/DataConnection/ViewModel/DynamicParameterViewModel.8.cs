@@ -20,18 +20,15 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.DataConnection.Views;
     using DashboardApplication.DesignerLogManager;
     using DashboardApplication.DesignLayout;
-    using DashboardApplication.DesignLayout.Views;
     using DashboardApplication.Localization;
     using DashboardApplication.Modules;
     using DashboardApplication.Modules.Controls;
-    using DashboardApplication.View;
     using DashboardApplication.ViewModel;
     using DashboardApplication.Views;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.SfGrid.WPF;
     using System.Text.RegularExpressions;
     #endregion
 

@@ -6,22 +6,16 @@ using DashboardApplication.CustomControls.AlertWindows;
 using DashboardApplication.DataConnection.Model;
 using DashboardApplication.Localization;
 using DashboardApplication.Modules;
-using DashboardApplication.Services.Window;
 using DashboardApplication.UserControls;
-using Microsoft.Practices.Prism.Commands;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.ViewModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Syncfusion.DashboardDesigner.Security.Model;
-using DashboardApplication.RelationalDataConnection.DataAccess;
-using DashboardApplication.Services.Sources;
 using DashboardApplication.ViewModel;
-using DashboardApplication.UserControls.Window;
 using System.Windows.Controls;
 
 namespace DashboardApplication.DataConnection.ViewModel

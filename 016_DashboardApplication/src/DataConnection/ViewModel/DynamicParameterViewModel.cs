@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using DashboardApplication.CustomControls;
 using DashboardApplication.CustomControls.AlertWindows;
-using DashboardApplication.DataConnection.CustomControls;
 using DashboardApplication.DataConnection.Model;
 using DashboardApplication.DataConnection.Views;
 using DashboardApplication.Helpers;

@@ -11,7 +11,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.ChildWindows.Views;
-using DashboardApplication.Utilities;
 using Syncfusion.DashboardDesigner.Security.Model;
 using Syncfusion.Dashboard.Base.Query;
 

@@ -7,7 +7,6 @@ using Syncfusion.Dashboard.Base.Data;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using DashboardApplication.DataConnection.Views.RestAPI;
 using System.Web;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;

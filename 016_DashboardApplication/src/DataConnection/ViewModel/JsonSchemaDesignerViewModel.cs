@@ -15,7 +15,6 @@ using Syncfusion.Dashboard.Base.Data.Json;
 using Syncfusion.Dashboard.Json.Base;
 using Syncfusion.Dashboard.Json.Base.Connection;
 using Syncfusion.Dashboard.Json.Base.Schema;
-using Syncfusion.Data.Extensions;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -7,7 +7,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Windows;
     using System.Windows.Input;
     using DashboardApplication.DataConnection.Model;
-    using DashboardApplication.DesignerLogManager.EventLogger;
+    using DashboardApplication.DesignerLogManager;
     using DashboardApplication.Helpers;
     using DashboardApplication.ViewModel;
     using Localization;

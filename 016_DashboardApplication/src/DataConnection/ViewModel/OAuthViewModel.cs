@@ -1,5 +1,4 @@
 using CefSharp;
-using DashboardApplication.DataConnection.Views.RestAPI;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base.Data;
 using System;

@@ -7,7 +7,6 @@ using System.Windows.Data;
 
 namespace DashboardApplication.DataConnection.Views
 {
-    using DataConnection.ViewModel;
     using CustomControls;
 
     /// <summary>

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using DashboardApplication.CustomControls;
 using Syncfusion.UI.Xaml.Grid;
 using System.Windows.Documents;
-using Syncfusion.Data.Extensions;
 
 #endregion Using directives
 

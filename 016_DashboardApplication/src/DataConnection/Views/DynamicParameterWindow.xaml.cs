@@ -24,7 +24,6 @@ using DashboardApplication.DesignerLogManager;
 using DashboardApplication.Modules;
 using DashboardApplication.Views.UserControls;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.Views.ViewDescriptor;
 using System.Globalization;
 using System.ComponentModel;
 using Syncfusion.UI.Xaml.Grid;

@@ -17,7 +17,6 @@ namespace DashboardApplication.DataConnection.Views
     using DashboardApplication.DesignLayout;
     using DashboardApplication.Localization;
     using DashboardApplication.ViewModel;
-    using DashboardApplication.ViewModel.Filters;
     using DashboardApplication.Views;
 
     using Syncfusion.Dashboard.Base;

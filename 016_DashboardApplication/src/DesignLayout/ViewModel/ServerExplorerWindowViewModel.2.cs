@@ -1,14 +1,10 @@
 using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.Helpers;
 using DashboardApplication.DesignerLogManager;
-using DashboardApplication.DesignerLogManager.EventLogger;
-using DashboardApplication.DesignLayout.View;
 using DashboardApplication.DesignLayout.ViewModel;
-using DashboardApplication.DialogWindow;
 using DashboardApplication.Localization;
 using DashboardApplication.PublishHelpers;
 using DashboardApplication.ViewModel;
-using Prism.Interactivity.InteractionRequest;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.DashboardDesigner.Security.Model;

@@ -16,13 +16,11 @@ using System.Collections.Generic;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
-using DashboardApplication.App_GlobalResources;
 using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Localization;
 using DashboardApplication.Modules;
-using DashboardApplication.Serializer;
 using DashboardApplication.Views;
 using DataSource = Syncfusion.Dashboard.Base.Serialization.DataSource;
 

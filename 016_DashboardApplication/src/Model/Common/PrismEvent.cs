@@ -1,9 +1,7 @@
 using Prism.Events;
 using System.Windows;
 using Syncfusion.Dashboard.Base;
-using Syncfusion.Dashboard.Data;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Data.Helper;
 using Syncfusion.Dashboard.Base.Engine;
 using System.Data.SqlClient;
 using DashboardApplication.CustomControls;

@@ -5,7 +5,6 @@ using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.XlsIO.Base;
 
 namespace DashboardApplication.Model.DashboardCommandManager
 {

@@ -6,16 +6,13 @@ using System.Linq;
 using System.Windows;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.Model.DataConnection;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Modules.SchemaDesigner;
-using DashboardApplication.Views.UserControls.DataViewControlsUI;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.DashboardDesigner.Schema.Base;
 
 namespace DashboardApplication.Model.DashboardCommandManager
 {

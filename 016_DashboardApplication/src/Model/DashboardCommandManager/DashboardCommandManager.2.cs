@@ -2,7 +2,6 @@ using DashboardApplication.Views;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Event;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Windows.Shared;
 using System;
@@ -19,16 +18,11 @@ using DashboardApplication.Modules.SchemaDesigner;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.Views;
 using System.Threading;
-using Syncfusion.Dashboard.XlsIO.Base;
-using Syncfusion.Dashboard.Tools.Wpf;
-using Syncfusion.UpgradeHelper;
 using System.Globalization;
 using System.Data;
 using System.ComponentModel.Design;
 using Newtonsoft.Json;
-using Syncfusion.Dashboard.Edit.Enums;
 using Syncfusion.Dashboard.Base.Interface;
-using Syncfusion.Dashboard.EJ.Pivot;
 using Syncfusion.Dashboard.Base;
 
 namespace DashboardApplication.Model.DashboardCommandManager

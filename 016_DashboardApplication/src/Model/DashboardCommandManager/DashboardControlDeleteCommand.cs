@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Util.Controls;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;

@@ -11,15 +11,12 @@ using DashboardApplication.ChildWindows;
 using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.CustomControls;
 using DashboardApplication.Localization;
-using DashboardApplication.Model.Helper;
 using DashboardApplication.Modules;
 using DashboardApplication.Views;
-using DashboardApplication.Widget;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Data;
 
 
 namespace DashboardApplication.Model.DashboardCommandManager

@@ -6,17 +6,13 @@ namespace DashboardApplication.Model.GridCustomization
     using System.Windows.Controls;
     using DashboardApplication.ChildWindows;
     using DashboardApplication.CustomControls;
-    using DashboardApplication.Helper;
     using DashboardApplication.Localization;
     using DashboardApplication.Modules;
     using DashboardApplication.ViewModel;
-    using Syncfusion.Data.Extensions;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.DataProcessing;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Data;
 
     /// <summary>
     /// Implements the GridSummaryRowEditorModel

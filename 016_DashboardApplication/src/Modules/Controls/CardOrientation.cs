@@ -1,5 +1,3 @@
-using DashboardApplication.Modules.Controls.Base;
-using DashboardApplication.Modules.Helper;
 
 namespace DashboardApplication.Modules.Controls
 {

@@ -26,12 +26,10 @@ namespace DashboardApplication.Modules.Controls
     using Syncfusion.Dashboard.Base.Filter;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Database.Driver;
     using DashboardApplication;
     using DashboardApplication.ChildWindows.Views;
     using DashboardApplication.CustomControls;
     using DashboardApplication.DesignerLogManager;
-    using DashboardApplication.DesignerLogManager.EventLogger;
     using DashboardApplication.Helpers;
     using DashboardApplication.Model.DashboardCommandManager;
     using DashboardApplication.Modules.Controls.Themes;

@@ -5,29 +5,14 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using System.Web;
-using Prism.Modularity;
 using Prism.Events;
-using Prism.Regions;
-using Prism.Ioc;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Controls;
-using Syncfusion.Dashboard.Edit.Menus;
-using Syncfusion.Dashboard.Edit.Diagram;
-using Syncfusion.Dashboard.Tools.MessageBox;
-using Syncfusion.Dashboard.Shared.Wpf;
 using System.Windows.Media.Effects;
-using Syncfusion.Dashboard.Data.Wpf;
 using Syncfusion.Dashboard.Base;
-using DashboardDataEngine;
-using DashboardApplication.EventBroker;
-using DashboardApplication.Events;
-using DashboardApplication.Utility;
 using DashboardApplication.Views;
-using DashboardApplication.ViewModels;
-using Syncfusion.Dashboard.Tools;
 using Syncfusion.Dashboard.Json.Base;
-using DashboardViewer.Converter.Common;
 #endregion
 
 namespace DashboardApplication.Modules.Controls

@@ -14,13 +14,11 @@ using Syncfusion.Dashboard.Base.Serialization;
 using DashboardApplication.Html;
 using System.Data;
 using System.Globalization;
-using DashboardApplication.Html.JsonResources;
 using Newtonsoft.Json;
 using DashboardApplication.Html.ModelClasses;
 using Syncfusion.Windows.Shared;
 using System.Windows.Threading;
 using System.Windows.Forms;
-using DashboardApplication.Modules.Helpers;
 #endregion
 
 namespace DashboardApplication.Modules.Controls

@@ -7,41 +7,21 @@ namespace DashboardApplication.Modules.Controls
     using System.Windows;
     using System.Windows.Controls;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Events;
-    using DashboardApplication.Common.Utility;
     using Syncfusion.Dashboard.Base.Report;
-    using DashboardApplication.Html.Utility;
-    using Syncfusion.Dashboard.Base.Common.TypeConverter;
-    using Syncfusion.Dashboard.Html.Factory;
-    using Syncfusion.Dashboard.Html.Tool;
     using Syncfusion.Dashboard.Json.Base;
     using System.Data;
-    using DashboardApplication.Html.GridModel;
-    using Syncfusion.Dashboard.Base.Extract;
     using Newtonsoft.Json.Linq;
     using DashboardApplication.Html.ModelClasses;
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Tools.Wpf.Alert;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;
     using Syncfusion.Dashboard.Base.Serialization;
-    using DashboardApplication.Engine;
     using DashboardApplication.CustomControls;
-    using DashboardApplication.Views.Browser;
     using DashboardApplication.Views.UserControls;
-    using DashboardApplication.Views.Windows;
 
-    using Syncfusion.Dashboard.Html.ConfigurationView;
-    using Syncfusion.Dashboard.Shared.Wpf;
-    using Syncfusion.Dashboard.Base.Common.ServiceModel;
-    using Syncfusion.Dashboard.Base.Cube;
-    using Syncfusion.Data.BindingSource;
-    using DashboardApplication.Html.Management;
-    using DashboardApplication.Modules.PresentationModel;
     using DashboardApplication.ViewModel;
     using DashboardApplication.Localization;
-    using Syncfusion.Dashboard.Base.Common.Connection;
     using DashboardApplication.DataConnection.ViewModel;
 
     /// <summary>

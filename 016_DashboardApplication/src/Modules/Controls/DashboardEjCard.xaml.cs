@@ -1,29 +1,15 @@
 namespace DashboardApplication.Modules.Controls
 {
-    using DashboardApplication.CommonClient;
     using DashboardApplication.DesignLayout;
     using DashboardApplication.Html.ModelClasses;
-    using DashboardApplication.Providers;
-    using Encoding;
     using log4net;
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Drawing;
     using Syncfusion.Dashboard.Base.Enums;
-    using Syncfusion.Dashboard.Base.Helper;
-    using Syncfusion.Dashboard.Base.OlapProvider;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.CommonProvider;
-    using Syncfusion.Dashboard.EJ.Pivot;
-    using Syncfusion.Dashboard.Encryption.Helper;
-    using Syncfusion.Dashboard.SfGrid.WPF;
-    using Syncfusion.Dashboard.ThriftHive.Base;
-    using Syncfusion.Dashboard.ThriftHive.WPFClient;
-    using Syncfusion.Dashboard.XlsIO.Base;
+    using Syncfusion.ThriftHive.Base;
     using Syncfusion.DashboardDesigner.Security;
-    using Syncfusion.Eboption;
-    using Syncfusion.Linq.Base;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -39,25 +25,15 @@ namespace DashboardApplication.Modules.Controls
     using System.Windows.Interactivity;
     using System.Windows.Media;
     using System.Windows.Threading;
-    using ThriftCredentials;
-    using ThriftReport;
-    using WebUtils;
-    using ThriftOlap;
-    using Text;
-    using Syncfusion.Dashboard.DataManipulationEngine;
     using Syncfusion.Dashboard.JavaScript.DataVisualization;
-    using Syncfusion.Dashboard.Encryption.Service;
     using System.Windows.Controls.Primitives;
     using System.Windows.Media.Animation;
     using System.Windows.Interop;
     using System.Security.Cryptography;
     using CefSharp;
     using CefSharp.Wpf;
-    using DashboardApplication.DashboardServices;
-    using Syncfusion.PerspectiveViewer.DataAccess;
     using Tables = Base.Tables;
     using System.Media;
-    using DashboardApplication.Modules.Controls.Localization;
 
     /// <summary>
     ///   This class is used to arrange the child EJ Card dynamically within a grid control.

@@ -30,12 +30,7 @@ using System.Diagnostics.CodeAnalysis;
 using DashboardApplication.DataConnection.ViewModel;
 using Syncfusion.Dashboard.Base.Data.Common;
 using System.Threading;
-using Syncfusion.Dashboard.Windows.Tools.Wpf.Base;
-using DashboardApplication.Analysis.WebBrowserControl;
-using DashboardApplication.Common;
-using Syncfusion.Dashboard.Windows.Enterprise.Engine;
 using DashboardApplication.DataConnection;
-using DashboardApplication.Modules.Controls.CustomColumnChooseControl;
 
 namespace DashboardApplication.Modules.Controls
 {

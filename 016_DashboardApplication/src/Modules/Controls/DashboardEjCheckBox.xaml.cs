@@ -1,15 +1,11 @@
 using CefSharp;
-using DashboardApplication.DataConnection.View.Reports;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls.Themes;
-using DashboardApplication.Modules.Properties;
-using DashboardApplication.Modules.SFM;
 using DashboardApplication.Views;
 using Newtonsoft.Json;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.DataInfo;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.DashboardDesigner.UI.Infrastructure.Common;
-using Syncfusion.Windows.Controls.Input;
 using Syncfusion.Windows.Tools.Controls;
 using System.Collections.Generic;
 using System.Data;
@@ -17,7 +15,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Data = Syncfusion.Dashboard.Base.Data;
 using Microsoft.AnalysisServices.AdomdClient;
 using System.Globalization;
-using Syncfusion.Windows.Toolbox;
 
 
 namespace DashboardApplication.Modules.Controls

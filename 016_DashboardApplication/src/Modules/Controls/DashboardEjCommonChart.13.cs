@@ -3,21 +3,10 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using DashboardApplication.Localization;
-using Syncfusion.Dashboard.Base.AnnotatedDataRenderer;
 using Syncfusion.Dashboard.Base.Controls;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Rendering;
 using Syncfusion.Dashboard.Base.Widget;
-using Syncfusion.Dashboard.EJ.Pivot;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Shared.Wpf;
-using Syncfusion.Dashboard.Base.Internal.Controls;
-using Syncfusion.Dashboard.Base.Controllers;
-using Syncfusion.Dashboard.Base.Internal.Rendering;
-using Syncfusion.Dashboard.Tools.Wpf.HelperClass;
-using Syncfusion.Dashboard.Base.Builders;
-using Syncfusion.Dashboard.EJ;
-using Syncfusion.Dashboard.Base.ViewModel;
 
 namespace DashboardApplication.Modules.Controls
 {

@@ -12,7 +12,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.DataEngine.Extensions;
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
 using Microsoft.AnalysisServices;

@@ -1,7 +1,4 @@
 using DashboardApplication.Localization;
-using DashboardApplication.Modules.Jobs;
-using DashboardApplication.Modules.MetaEngine;
-using DashboardApplication.Modules.Theme;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
 using System;
@@ -12,10 +9,8 @@ using System.Linq;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
-using Syncfusion.Dashboard.JavaScript.DataVisualization.Base;
 using ChartPoints = Syncfusion.Dashboard.JavaScript.DataVisualization.Models.Points;
 using System.Windows;
-using DashboardApplication.Modules.Utilities;
 using System.Windows.Controls;
 namespace DashboardApplication.Modules.Controls
 {

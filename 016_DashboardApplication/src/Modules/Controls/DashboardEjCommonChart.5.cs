@@ -2,7 +2,6 @@ namespace DashboardApplication.Modules.Controls
 {
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Report;
-    using Syncfusion.Dashboard.Designer.Base;
     using Syncfusion.Dashboard.JavaScript.DataVisualization;
     using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
     using System;

@@ -21,7 +21,7 @@ using TextAlignment = Syncfusion.Dashboard.JavaScript.DataVisualization.TextAlig
 
 namespace DashboardApplication.Modules.Controls
 {
-    public class DashboardEjCommonChart : DashboardDataControl
+    public partial class DashboardEjCommonChart : DashboardDataControl
     {
         private const string BeforeHeadHtml = "<!-- saved from url=(0014)about:internet -->\n<!DOCTYPE html>\n"
                                   + "<html xmlns=\"http://www.w3.org/1999/xhtml\">\n"
@@ -56,7 +56,6 @@ namespace DashboardApplication.Modules.Controls
         public bool ShowAdornmentInfo { get; set; }
 
        
-        public bool ShowMarker { get; set; }
 
        
         public bool ShowVerticalLine { get; set; }

@@ -21,7 +21,7 @@ namespace DashboardApplication.Modules.Controls
     /// Class used to create Chart control and inherited the functionalities of DataControl class.
     /// </summary>
 
-    public class DashboardEjCommonChart : DashboardDataControl
+    public partial class DashboardEjCommonChart : DashboardDataControl
     {
         #region private members
 
@@ -84,19 +84,11 @@ namespace DashboardApplication.Modules.Controls
 
         internal bool IsResponsivePropertiesEnabled { get; set; }
 
-        /// <summary>
-        /// Store the selected value of the selected filter values for the chart.
-        /// </summary>
-        public List<SelectedFilterValue> SelectedFilterInfo { get; set; }
 
         public List<ItemSelection> SelectedValues { get; set; }
 
         internal ItemSelection SelectedDrillValues { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for showing the value label in all the segments 
-        /// </summary>
-        public bool ShowSegmentWiseLabel { get; set; }
 
         public bool UseDefaultPalette { get; set; }
 
@@ -112,50 +104,14 @@ namespace DashboardApplication.Modules.Controls
 
         public bool IsSecondaryYAxisModeEnabled { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for PieDoughnutCoefficient
-        /// </summary>
-        public double PieDoughnutCoefficient { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for DoughnutSize
-        /// </summary>
-        public double DoughnutSize { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for ShowAdornmentInfo
-        /// </summary>
-        public bool ShowAdornmentInfo { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for ShowLegend
-        /// </summary>
-        public bool ShowLegend { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for LegendPosition
-        /// </summary>
-        public LegendDockPosition LegendPosition { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for ChartType
-        /// </summary>
-        public SeriesType ChartType { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for LabelRotationValue
-        /// </summary>
-        public AxisLabelRotation LabelRotationValue { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for ShowXAxis
-        /// </summary>
-        public bool ShowXAxis { get; set; }
 
-        /// <summary>
-        /// Gets or sets a value for ShowYAxis
-        /// </summary>
-        public bool ShowYAxis { get; set; }
 
         /// <summary>
         /// Gets or sets a value for ShowSecondaryYAxis

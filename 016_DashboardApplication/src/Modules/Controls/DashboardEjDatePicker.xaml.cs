@@ -13,22 +13,14 @@ using System.Windows.Input;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Html;
 using DashboardApplication.Html.ModelClasses;
-using DashboardApplication.Modules.Builder;
-using DashboardApplication.Modules.Controls.Layouts;
 using DashboardApplication.Modules.Controls.Themes;
-using DashboardApplication.Styles;
 using Syncfusion.Dashboard.Base;
-using Syncfusion.Dashboard.Base.Alert;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.EJ.Services;
-using Syncfusion.Dashboard.Edit.Wpf;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Widget.Wpf;
-using Syncfusion.Dashboard.Base.Upgrade;
 
 namespace DashboardApplication.Modules.Controls
 {

@@ -14,7 +14,6 @@ using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
-using Syncfusion.Dashboard.Serialization.Serialization;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

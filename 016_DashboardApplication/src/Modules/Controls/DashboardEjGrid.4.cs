@@ -19,7 +19,6 @@ using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using System.Windows.Media.Animation;
 using Syncfusion.UI.Xaml.Grid;
-using Syncfusion.Windows.Controls.Input;
 
 
 namespace DashboardApplication.Modules.Controls

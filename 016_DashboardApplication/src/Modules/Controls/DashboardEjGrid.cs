@@ -10,7 +10,6 @@ namespace DashboardApplication.Modules.Controls
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Data.Extensions;
     #endregion using directives
 
     /// <summary>

@@ -15,16 +15,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Language;
-using Syncfusion.Dashboard.Base.Models;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Server;
 using Syncfusion.Dashboard.JavaScript.Models;
 using Syncfusion.Dashboard.JavaScript.Shared.Serializer;
 
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Interface;
-using DashboardApplication.Models.Dashboard;
 using DashboardApplication.Views;
 using DashboardApplication.DesignLayout;
 using Syncfusion.Dashboard.Base.Data;

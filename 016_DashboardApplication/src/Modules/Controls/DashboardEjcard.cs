@@ -1,4 +1,3 @@
-using DashboardApplication.Viewers;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,7 +6,6 @@ using System.Windows;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.EJ.TileControl;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Dashboard.Base.Serialization;
 using DashboardApplication.Html.ModelClasses;

@@ -4,7 +4,6 @@ namespace DashboardApplication.Modules.Controls
     using CefSharp;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Design;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;

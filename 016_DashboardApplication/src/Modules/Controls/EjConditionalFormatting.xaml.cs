@@ -2,22 +2,16 @@ using System;
 using System.Collections.Generic;
 using DashboardApplication.CustomControls;
 using DashboardApplication.ViewModel;
-using Syncfusion.Dashboard.Controls.Design;
 using Syncfusion.Windows.Tools;
 using DashboardApplication.Localization;
 using Syncfusion.UI.Xaml.Grid;
-using Syncfusion.UI.Xaml.Grid.Helpers;
-using Syncfusion.Dashboard.Controls;
 using Syncfusion.UI.Xaml.Grid.Converter;
 using System.Linq.Expressions;
 using DashboardApplication.ViewModel.GridCustomization;
 using System.Windows.Controls;
 using Prism.Events;
-using DashboardApplication.Events;
-using Syncfusion.Dashboard.XlsIO;
 using DashboardApplication.Helpers;
 using System.Reflection;
-using Syncfusion.Windows.Edit;
 using ThriftHive.Thrift;
 
 namespace DashboardApplication.Modules.Controls

@@ -1,23 +1,16 @@
 using System;
 using DashboardApplication.CustomControls;
-using DashboardApplication.Events;
 using DashboardApplication.Localization;
 using DashboardApplication.ViewModel;
 using DashboardApplication.ViewModel.GridCustomization;
 using Prism.Events;
-using Syncfusion.Dashboard.Charts;
-using Syncfusion.Dashboard.Controls;
 using Syncfusion.Windows.Tools;
-using Syncfusion.Dashboard.Controls.Design;
 using Syncfusion.UI.Xaml.Grid;
-using Syncfusion.UI.Xaml.Grid.Helpers;
 using Syncfusion.UI.Xaml.Grid.Converter;
 using System.Linq.Expressions;
 using System.Windows.Controls;
-using Syncfusion.Dashboard.XlsIO;
 using DashboardApplication.Helpers;
 using System.Reflection;
-using Syncfusion.Windows.Edit;
 using ThriftHive.Thrift;
 
 namespace DashboardApplication.Modules.Controls

@@ -1,9 +1,4 @@
-using DashboardApplication.Model.CollectionManager;
 using DashboardApplication.Model.DashboardCommandManager;
-using DashboardApplication.Modules.Commands;
-using DashboardApplication.Modules.Controls.WidgetElements;
-using DashboardApplication.Modules.Elements;
-using DashboardApplication.Modules.Controls.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,19 +3,13 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.AnalysisServices.AdomdClient;
 using System.Data.Common;
-using DashboardApplication.Controls.Theme;
 using DashboardApplication.ViewModel;
-using Syncfusion.UI.Xaml.TreeView;
 using System.Reflection;
-using Syncfusion.Dashboard.Charts.Themes;
-using Syncfusion.Dashboard.Controls.Design;
-using TheradHive.Thrift;
 using DashboardApplication.CustomControls;
 using DashboardApplication.ViewModel.GridCustomization;
 using Prism.Events;
 using Syncfusion.UI.Xaml.Grid.Converter;
 using DashboardApplication.Localization;
-using DashboardApplication.ViewModel.Databases;
 
 namespace DashboardApplication.Modules.Controls
 {

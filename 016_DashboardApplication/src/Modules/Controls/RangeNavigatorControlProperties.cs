@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
-using Syncfusion.Windows.Controls;
 using System.Windows.Markup;
 
 namespace DashboardApplication.Modules.Controls

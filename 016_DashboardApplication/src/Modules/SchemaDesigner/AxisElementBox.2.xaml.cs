@@ -18,8 +18,6 @@ using System.Windows.Media;
 using DashboardApplication.Views;
 using DashboardApplication.DesignerLogManager;
 using Syncfusion.Dashboard.Base.Serialization;
-using DashboardApplication.Engine;
-using DashboardApplication.Resources.DataFields;
 using System.Xml.Serialization;
 using DashboardApplication.CustomControls;
 using DashboardApplication.Localization;
@@ -29,7 +27,6 @@ using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.DashboardControls;
-using Syncfusion.Dashboard.Base.Model;
 using System.Windows.Controls.Ribbon;
 using System.Windows.Threading;
 

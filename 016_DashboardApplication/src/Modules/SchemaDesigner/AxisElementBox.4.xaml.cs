@@ -7,12 +7,9 @@ using System.Windows.Controls;
 using DashboardApplication.CustomControls;
 using DashboardApplication.Localization;
 using DashboardApplication.Model;
-using DashboardApplication.Model.AxisEvaluator;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Modules.ReportViewer;
 using System.Windows.Input;
-using DashboardApplication.Serializer;
 using DashboardApplication.Views;
 
 using Syncfusion.Dashboard.Base;
@@ -24,7 +21,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Media;
 using DashboardApplication.DesignLayout;
-using Syncfusion.Dashboard.Tools.Wpf;
 
 namespace DashboardApplication.Modules.SchemaDesigner
 {

@@ -21,7 +21,6 @@ using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Shared.Wpf;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.DesignLayout;
 using Syncfusion.Dashboard.Base.Common;

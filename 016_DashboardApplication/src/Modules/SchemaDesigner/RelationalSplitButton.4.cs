@@ -12,7 +12,6 @@ namespace DashboardApplication.Modules.SchemaDesigner
     using Modules.Controls;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Shared.Wpf;
     using ViewModel;
     using Views.UserControls;
     using Prism.Events;

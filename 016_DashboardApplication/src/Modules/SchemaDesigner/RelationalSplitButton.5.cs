@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DashboardApplication.Base;
 using DashboardApplication.ViewModel;
 namespace DashboardApplication.Modules.SchemaDesigner
 {

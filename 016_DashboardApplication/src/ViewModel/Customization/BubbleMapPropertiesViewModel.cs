@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.ViewModel.Helper;
 using DashboardApplication.Modules.Controls;
 using System.Linq;
 using System.IO;

@@ -1,14 +1,7 @@
 using DashboardApplication.ChildWindows.Views;
 using DashboardApplication.DesignLayout;
-using DashboardApplication.DesignLayout.Tile;
-using DashboardApplication.DesignLayout.WorkSpace;
 using DashboardApplication.Helpers;
 using DashboardApplication.Modules.Controls;
-using DashboardApplication.Services.Contract;
-using DashboardApplication.Services.Container;
-using DashboardApplication.Services.Service;
-using DashboardApplication.ViewModel.ChildWindows;
-using DashboardApplication.ViewModel.Helper;
 using DashboardApplication.DesignerLogManager;
 
 namespace DashboardApplication.ViewModel.Customization

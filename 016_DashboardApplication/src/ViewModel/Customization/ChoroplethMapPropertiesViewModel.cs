@@ -1,7 +1,6 @@
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Controls;
-using Syncfusion.Dashboard.Chart;
 using System;
 using System.Collections;
 using System.Collections.Generic;

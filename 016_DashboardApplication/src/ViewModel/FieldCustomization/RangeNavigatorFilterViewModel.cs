@@ -12,7 +12,6 @@ namespace DashboardApplication.ViewModel.FieldCustomization
     using Syncfusion.Dashboard.Base.Report;
     using System.Linq;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Tools.Wpf;
     using System.Diagnostics.CodeAnalysis;
     using Prism.Events;
     using System.Globalization;

@@ -1,5 +1,4 @@
 using DashboardApplication.Helpers;
-using DashboardApplication.View.FieldCustomization;
 using Prism.Events;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;

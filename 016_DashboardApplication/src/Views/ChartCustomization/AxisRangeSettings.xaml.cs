@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DashboardApplication.CustomControls;
-using DashboardApplication.Extensions;
 using DashboardApplication.ViewModel;
 using DashboardApplication.ViewModel.ChartCustomization;
 using System.Diagnostics.CodeAnalysis;

@@ -6,17 +6,11 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using DashboardApplication.ViewModel;
 using System.Diagnostics.CodeAnalysis;
-using DashboardApplication.UserActions;
-using DashboardApplication.Modules.Gauge;
-using DashboardApplication.DataContext;
-using DashboardApplication.Models;
-using DashboardApplication.Modules.Card;
 using DashboardApplication.CustomControls;
 using System.Xml.Serialization;
 using System.Windows.Markup;
 using DashboardApplication.Views.UserControls;
 using Syncfusion.Windows.Shared;
-using DashboardApplication.ViewModelBase;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.DesignLayout;
 

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using DashboardApplication.CustomControls;
-using DashboardApplication.Extensions;
 using DashboardApplication.ViewModel;
 using DashboardApplication.ViewModel.GridCustomization;
 using Prism.Events;

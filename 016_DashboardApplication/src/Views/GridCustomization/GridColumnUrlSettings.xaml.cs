@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using DashboardApplication.CustomControls;
-using DashboardApplication.Extensions;
 using DashboardApplication.ViewModel;
 using DashboardApplication.ViewModel.GridCustomization;
 using System.Diagnostics.CodeAnalysis;

@@ -12,7 +12,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using DashboardApplication.DashboardControls.PropertyWindow.Views;
-using Syncfusion.Collections;
 using Syncfusion.Windows.Shared;
 using Syncfusion.Windows.Tools.Controls;
 using DashboardApplication.DesignLayout;

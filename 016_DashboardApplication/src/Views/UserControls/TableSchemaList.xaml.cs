@@ -1,4 +1,3 @@
-using Prism.Logging;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using System;

@@ -1,6 +1,5 @@
 #region using directives
 
-using DashboardApplication.DataProvider;
 
 using DashboardApplication.DesignLayout;
 

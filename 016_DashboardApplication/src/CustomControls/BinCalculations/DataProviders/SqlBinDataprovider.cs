@@ -10,12 +10,8 @@ using DashboardApplication.DataConnection.Views;
 using log4net;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.DataEngine;
-using Syncfusion.Dashboard.Base.Globalization;
 using Syncfusion.Dashboard.Base.Helpers;
-using Syncfusion.Dashboard.Base.Helpers.DbHelpers;
-using Syncfusion.Dashboard.Base.Resources;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Linq.Base.Syntax;
 using System.Data.Common;
 using Syncfusion.Dashboard.Base.Data.Common;
 

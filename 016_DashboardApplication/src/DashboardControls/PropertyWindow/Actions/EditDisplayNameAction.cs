@@ -1,8 +1,5 @@
-using DashboardApplication.DashboardControls.PropertyWindow.Controls;
 using DashboardApplication.DashboardControls.PropertyWindow.Views;
-using DashboardApplication.DashboardControls.WidgetControl.Views;
 using DashboardApplication.DataConnection.ViewModel;
-using DashboardApplication.DataEngine.Olap;
 using DashboardApplication.Properties;
 using DashboardApplication.Views.Customization;
 using DashboardApplication.Views.DataConnection;

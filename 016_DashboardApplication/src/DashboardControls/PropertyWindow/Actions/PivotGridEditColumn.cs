@@ -2,9 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
 using Syncfusion.Dashboard.Base.Serialization;
-using DashboardApplication.DashboardControls.DataSourceOutPut.Controls;
 using DashboardApplication.DashboardControls.PropertyWindow.Views;
-using DashboardApplication.DetailedViewWindow.ViewModel;
 
 
 namespace DashboardApplication.DashboardControls.PropertyWindow.Actions

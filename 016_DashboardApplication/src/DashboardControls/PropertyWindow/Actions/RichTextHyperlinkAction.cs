@@ -1,4 +1,3 @@
-using DashboardApplication.DashboardControls.PropertyWindow.Controls;
 using DashboardApplication.DashboardControls.PropertyWindow.Views;
 using DashboardApplication.Views.UserControls;
 using System;

@@ -10,7 +10,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
     using System.Windows.Controls;
     using System.Windows.Navigation;
     using DashboardApplication.DashboardControls.PropertyWindow.ViewModel;
-    using DashboardApplication.DesignerLogManager.EventLogger;
+    using DashboardApplication.DesignerLogManager;
 
     #endregion
 

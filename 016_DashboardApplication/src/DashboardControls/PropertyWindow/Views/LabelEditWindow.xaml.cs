@@ -14,11 +14,9 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 
-using DashboardApplication.Utility;
 using DashboardApplication.ViewModel;
 using DashboardApplication.Views.UserControls;
 using Syncfusion.Windows.Tools.Controls;
-using Syncfusion.Windows.Tools.Implementation;
 using DashboardApplication.DashboardControls.PropertyWindow.ViewModel;
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;

@@ -12,13 +12,10 @@ using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Helpers;
-using Syncfusion.Dashboard.Base.Interactions;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.DataSources;
-using Syncfusion.Dashboard.DashboardHelper;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.ViewModel;
-using DashboardApplication.DataConnection.Views.Dialog;
 using log4net;
 using MessageBoxResult = Syncfusion.Dashboard.Base.MessageBoxResult;
 using System.Data.Odbc;
@@ -28,11 +25,7 @@ using Npgsql;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows.Documents;
-using Syncfusion.Dashboard.SchemaGenerator;
 using System.Management;
-using Syncfusion.Dashboard.DataProvider;
-using Syncfusion.Dashboard.Base.Resources;
-using Syncfusion.Dashboard.SqlHiveMetadata;
 namespace DashboardApplication.DataConnection.DataProvider.DataAccess
 {
     /// <summary>
