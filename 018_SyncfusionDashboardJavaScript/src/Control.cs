@@ -17,6 +17,7 @@ namespace Syncfusion.Dashboard.JavaScript
     public abstract class Control : IHtmlString
     {
         private string clientId;
+        private TextWriter output;
 
         /// <summary>
         /// The id the markup is rendered for.
@@ -48,9 +49,14 @@ namespace Syncfusion.Dashboard.JavaScript
         public List<string> ServerEvents { get; set; }
 
         /// <summary>
-        /// The writer that Render and RenderControl write to.
+        /// The writer that Render and RenderControl write to; the extensions' shared writer
+        /// unless one is set here (the builders make their own control and set none).
         /// </summary>
-        public TextWriter Output { get; set; }
+        public TextWriter Output
+        {
+            get { return output ?? EJExtension.Output; }
+            set { output = value; }
+        }
 
         /// <summary>
         /// The tag of the container element.
