@@ -115,6 +115,7 @@ namespace HiveStandIn
                 case "varchar": return TTypeId.VARCHAR_TYPE;
                 case "char": return TTypeId.CHAR_TYPE;
                 case "binary": return TTypeId.BINARY_TYPE;
+                case "void": return TTypeId.NULL_TYPE;
                 default: return TTypeId.STRING_TYPE;
             }
         }

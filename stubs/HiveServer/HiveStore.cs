@@ -37,7 +37,8 @@ namespace HiveStandIn
                 {
                     var result = new HiveResult();
                     // The reader has already stepped to the first row, so a column with no
-                    // declared type is named by the storage class of its first value.
+                    // declared type is named by the storage class of its first value; SQLite
+                    // names a NULL there BLOB, which Hive calls void.
                     for (int i = 0; i < reader.FieldCount; i++)
                     {
                         result.Names.Add(reader.GetName(i));
@@ -48,6 +49,11 @@ namespace HiveStandIn
                         object[] row = new object[reader.FieldCount];
                         reader.GetValues(row);
                         result.Rows.Add(row);
+                    }
+                    for (int i = 0; i < result.Types.Count; i++)
+                    {
+                        if (result.Types[i] == "binary" && (result.Rows.Count == 0 || result.Rows[0][i] is DBNull))
+                            result.Types[i] = "void";
                     }
                     return result;
                 }
