@@ -38,8 +38,9 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public string TopMeasureName { get; set; }
 
-        /// <summary>Gets or sets the summary text of a pivot calculation.</summary>
-        public string Summary { get; set; }
+        /// <summary>Gets or sets the summary a pivot calculation is computed with.</summary>
+        [XmlIgnore]
+        public SummaryBase Summary { get; set; }
 
         /// <summary>Gets or sets whether a filter on the column keeps (rather than drops) its values.</summary>
         public bool IsInclude { get; set; }
@@ -97,8 +98,11 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public AdvancedDateTimeFormatSettings AdvancedDateTimeFormatSettings { get; set; }
 
+        /// <summary>Gets or sets the table of the data source the column is in.</summary>
+        public string TableName { get; set; }
+
         /// <summary>Gets or sets the column a weighted average is weighted by.</summary>
-        public string WeightColumn { get; set; }
+        public SchemaInfo WeightColumn { get; set; }
 
         /// <summary>Gets or sets the columns, when this entry describes a table of a data source.</summary>
         public List<SchemaInfo> SchemaInfoCollection { get; set; }

@@ -274,6 +274,12 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var table = this.OriginalSchemaInfoCollection?.FirstOrDefault();
+            var column = table?.SchemaInfoCollection?.FirstOrDefault(c => !string.IsNullOrEmpty(c.TableName));
+            if (column != null)
+            {
+                return column.TableName;
+            }
+
             if (table == null)
             {
                 throw new InvalidOperationException("The data source " + this.DataSourceName + " names no table.");

@@ -327,7 +327,14 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return null;
             }
 
-            var expression = this.DimensionExpression(filter.ColumnInfo);
+            var dateColumn = filter.ColumnInfo;
+            if (info.DateFormat != DateTimeFormat.None)
+            {
+                dateColumn = dateColumn.Clone();
+                dateColumn.DateTimeFormat = info.DateFormat;
+            }
+
+            var expression = this.DimensionExpression(dateColumn);
             var list = string.Join(", ", info.DateFilterList.Select(v => this.AddParameter(v)));
             return info.Action == FilterColumnAction.Exclude
                 ? this.WithNullAndEmpty("(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, column, false)
