@@ -56,10 +56,10 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         public PublishSettings PublishSettings { get; set; }
 
-        /// <summary>Gets or sets whether <see cref="GetDataFromMainSource(RelationalReport, List{SchemaInfo}, List{FilterColumn}, int, int)"/> also records the least and greatest value of each measure.</summary>
+        /// <summary>Gets or sets whether the widget needs the least and greatest summaries of its measures (<see cref="MaxAndMinValues"/>).</summary>
         public bool IsMaxAndMinTableNeed { get; set; }
 
-        /// <summary>Gets the least ("Min_" + column) and greatest ("Max_" + column) values recorded.</summary>
+        /// <summary>Gets the least ("Min_" + column) and greatest ("Max_" + column) summaries the widget keeps.</summary>
         public Dictionary<string, object> MaxAndMinValues { get; private set; }
 
         /// <summary>
@@ -142,13 +142,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters, int start, int end)
         {
             var query = new SqlQuery(this, schemas ?? new List<SchemaInfo>(), filters);
-            var table = this.Execute(query.Select(true, start, end), query.Parameters);
-            if (this.IsMaxAndMinTableNeed)
-            {
-                this.RecordMaxAndMin(table, query.Measures.Select(i => i.UniqueColumnName));
-            }
-
-            return table;
+            return this.Execute(query.Select(true, start, end), query.Parameters);
         }
 
         /// <summary>Returns the number of summarised rows of the given columns that pass the filters.</summary>
@@ -201,16 +195,6 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 this.csvConnection.Dispose();
                 this.csvConnection = null;
-            }
-        }
-
-        private void RecordMaxAndMin(DataTable table, IEnumerable<string> measureNames)
-        {
-            foreach (var name in measureNames.Where(table.Columns.Contains))
-            {
-                var values = table.Rows.Cast<DataRow>().Where(r => r[name] != DBNull.Value).Select(r => Convert.ToDouble(r[name], CultureInfo.InvariantCulture)).ToList();
-                this.MaxAndMinValues["Max_" + name] = values.Count > 0 ? (object)values.Max() : DBNull.Value;
-                this.MaxAndMinValues["Min_" + name] = values.Count > 0 ? (object)values.Min() : DBNull.Value;
             }
         }
 

@@ -18,19 +18,19 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private readonly List<SchemaInfo> dimensions;
 
+        private readonly List<SchemaInfo> measures;
+
         private readonly List<FilterColumn> filters;
 
         public SqlQuery(RelationalEngine engine, List<SchemaInfo> schemas, List<FilterColumn> filters)
         {
             this.engine = engine;
             var distinct = schemas.Where(i => i != null).GroupBy(i => i.UniqueColumnName).Select(g => g.First()).ToList();
-            this.Measures = distinct.Where(IsMeasure).ToList();
+            this.measures = distinct.Where(IsMeasure).ToList();
             this.dimensions = distinct.Where(i => !IsMeasure(i)).ToList();
             this.filters = filters ?? new List<FilterColumn>();
             this.Parameters = new List<KeyValuePair<string, object>>();
         }
-
-        public List<SchemaInfo> Measures { get; private set; }
 
         public List<KeyValuePair<string, object>> Parameters { get; private set; }
 
@@ -43,13 +43,13 @@ namespace Syncfusion.Dashboard.Base.Engine
         public string Select(bool ordered, int start, int end)
         {
             var columns = this.dimensions.Select(d => this.DimensionExpression(d) + " AS " + this.engine.Quote(d.UniqueColumnName))
-                .Concat(this.Measures.Select(m => this.Aggregate(m) + " AS " + this.engine.Quote(m.UniqueColumnName))).ToList();
+                .Concat(this.measures.Select(m => this.Aggregate(m) + " AS " + this.engine.Quote(m.UniqueColumnName))).ToList();
             var paged = start >= 0 && end > start;
             var sql = new StringBuilder("SELECT ");
             sql.Append(columns.Count == 0 ? "COUNT(*) AS " + this.engine.Quote("Count") : string.Join(", ", columns));
             sql.Append(" FROM ").Append(this.engine.Source());
             sql.Append(this.Where());
-            if (this.dimensions.Count > 0 && this.Measures.Count + this.dimensions.Count > 0)
+            if (this.dimensions.Count > 0 && this.measures.Count + this.dimensions.Count > 0)
             {
                 sql.Append(" GROUP BY ").Append(string.Join(", ", this.dimensions.Select(this.DimensionExpression)));
             }
@@ -60,7 +60,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 sql.Append(" HAVING ").Append(having);
             }
 
-            var order = this.dimensions.Concat(this.Measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
+            var order = this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
                 .Select(i => (IsMeasure(i) ? this.Aggregate(i) : this.DimensionExpression(i)) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
             if (ordered && order.Count > 0)
             {
@@ -126,7 +126,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string Having()
         {
             var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && IsMeasure(f.ColumnInfo))
-                .Select(f => this.MeasureCondition(f, this.Aggregate(this.Measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo)))
+                .Select(f => this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo)))
                 .Where(c => c != null).ToList();
             return string.Join(" AND ", conditions);
         }
