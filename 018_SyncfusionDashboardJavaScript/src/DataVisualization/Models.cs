@@ -122,7 +122,7 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
     }
 
     /// <summary>How many items a map or tree map lets the user select.</summary>
-    public enum SelectionMode { Default, Multiple, multiple }
+    public enum SelectionMode { Default, Single, Multiple, multiple, none }
 
     /// <summary>The gauge's look.</summary>
     public enum Themes { Flatlight, Flatdark }
@@ -342,16 +342,20 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization
     /// <summary>The chart's look.</summary>
     public enum ChartTheme { Flatlight, Flatdark }
 
+    /// <summary>The kinds of chart series the designer draws.</summary>
     public enum SeriesType
     {
-        Line, Spline, StepLine, Area, SplineArea, StepArea, Column, Bar, StackingColumn, StackingColumn100,
-        StackingBar, StackingBar100, StackingArea, StackingArea100, StackingLine, StackingLine100,
-        Pie, Doughnut, Funnel, Pyramid, Bubble, Scatter, Candlestick, Boxandwhisker, Pareto, Waterfall
+        Line, Spline, StepLine, SteppedLine, StepStackedLine, Area, SplineArea, StepArea, HorizontalArea, RangeArea, Column, ColumnRange, DoubleColumn, Bar, ReverseBar, Rangebar,
+        StackingColumn, StackingColumn100, StackingColumnPercent, StackingDoubleColumn, StackedColumn100,
+        StackingBar, Stackingbar, StackingBar100, StackingBarPercent, StackingBarPercentStacked, StackingDoubleBar, StackedBar, StackedBar100, StackedBarHundredPercentage, BarStacked, FastStackedBar,
+        StackingArea, StackingArea100, StackedArea100, StackingStepArea, StackingLine, StackingLine100, StackingRows, Rows, FullStacked, FullReverseStacked,
+        Pie, pie, Doughnut, doughnut, Donut, Funnel, Pyramid, pyramid, Bubble, bubble, Scatter, Polar, Radar,
+        Candlestick, Boxandwhisker, BoxAndWhisker, ErrorBar, Histogram, Pareto, Waterfall, StackedWaterfall, Gantt, Network, Sunburst, Treemap, TabularValueArea
     }
     public enum TrendlineType { Linear, Exponential, Logarithmic, Polynomial, Power }
     public enum LegendPosition { Top, Bottom, Left, Right }
     public enum TextPosition { Top, Inside, Outside }
-    public enum TextAlignment { Near, Center, Far }
+    public enum TextAlignment { Near, Center, Far, Start, Bottom }
     public enum HorizontalAlignment { Left, Center, Right }
     public enum LabelIntersectAction { None, Hide, Trim, MultipleRows }
     public enum ChartLabelPosition { Auto, Inside, Outside, Outer }
