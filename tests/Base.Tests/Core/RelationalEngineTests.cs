@@ -114,6 +114,20 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void EncryptedConnectionStringIsDecryptedBeforeConnecting()
+        {
+            var dataSource = new Syncfusion.Dashboard.Base.Serialization.DataSource { Name = "Sales" };
+            dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
+            dataSource.ConnectionProperties.ConnectionString = new Syncfusion.Server.Base.Encryption.TokenCryptography().Encrypt(this.SqliteFile());
+            dataSource.ConnectionProperties.IsEncrypted = true;
+            dataSource.ConnectionProperties.TableName = "Sales";
+            using (var encrypted = new RelationalEngine(dataSource))
+            {
+                SalesData.AssertSummaryByRegion(encrypted);
+            }
+        }
+
+        [Fact]
         public void UnsupportedProviderIsRefused()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SSAS, "Data Source=cube"))
