@@ -17,7 +17,7 @@ namespace Syncfusion.DashboardService
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall, ConcurrencyMode = ConcurrencyMode.Multiple,
         UseSynchronizationContext = false)]
     [ServiceAuthorizationBehavior]
-    public class DashboardService : IDashboardService
+    public partial class DashboardService : IDashboardService
     {
         public DashboardServiceBase.ServiceResponse ProcessRequestForPost(DashboardServiceArguments arguments)
         {            

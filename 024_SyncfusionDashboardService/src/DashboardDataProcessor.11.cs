@@ -31,7 +31,7 @@ namespace Syncfusion.DashboardService
         /// The comparison value.
         /// </returns>
         [SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals", Justification = "Reviewed")]
-        private object SetComparisonValue(CommonGaugeValue gaugeValue, string labelFormat, CommonGaugeProperties gaugeItem,DashboardItem controlObj)
+        internal object SetComparisonValue(CommonGaugeValue gaugeValue, string labelFormat, CommonGaugeProperties gaugeItem,DashboardItem controlObj)
         {
             // An infinite target is replaced by zero so the arithmetic below stays finite; the
             // flag remembers it for the annotation text.
@@ -483,7 +483,7 @@ namespace Syncfusion.DashboardService
                                       : targetValueWithTruncate * (gaugeItem.RangeStops.Maximum / 100);
                     // CalculateMinAndMax receives both bounds and writes back the final pair used
                     // by the gauge.
-                    this.CalculateMinAndMax(scaleMinimum, scaleMaximum, out scaleMinimum, out scaleMaximum);
+                    CalculateMinAndMax(scaleMinimum, scaleMaximum, out scaleMinimum, out scaleMaximum);
                     switch (gaugeItem.GaugeType)
                     {
                         case "CircularGauge":
@@ -551,7 +551,7 @@ namespace Syncfusion.DashboardService
                                            ? Math.Sign(actualValueWithTruncate1) * actualValueWithTruncate1 * (gaugeItem.RangeStops.Maximum / 100)
                                            : actualValueWithTruncate1 * (gaugeItem.RangeStops.Maximum / 100);
                     }
-                    this.CalculateMinAndMax(scaleMinimum, scaleMaximum, out scaleMinimum, out scaleMaximum);
+                    CalculateMinAndMax(scaleMinimum, scaleMaximum, out scaleMinimum, out scaleMaximum);
                     switch (labelFormat)
                     {
                         case "General":
@@ -816,7 +816,7 @@ namespace Syncfusion.DashboardService
                     }
                     else
                     {
-                        var formatted = this.ApplyFormatUnit(double.Parse(data.ToString(), CultureInfo.InvariantCulture), formatProp, true);
+                        var formatted = ApplyFormatUnit(double.Parse(data.ToString(), CultureInfo.InvariantCulture), formatProp, true);
                         doubleValue = formatted.Value;
                         this.YAxisLabelFormat = formatted.Format;
                         if (formatProp != null)

@@ -41,7 +41,7 @@ namespace Syncfusion.DashboardService
         /// <param name="truePercent">truepercent value</param>
         /// <param name="valueSchema">Datavalueschema for applying format</param>
         /// <returns>Returns formated value to be shown in datalabel</returns>
-        private string ApplyChartDataLabel(object x, object y, string datalabel, object total, List<FormatSettings> columns, bool truePercent, SchemaInfo valueSchema)
+        private string ApplyChartDataLabel(object x, object y, string datalabel, object total, List<FormatSettings> columns, bool truePercent, SchemaInfo valueSchema = null)
         {
             string value = string.Empty;
             double number;
@@ -82,7 +82,7 @@ namespace Syncfusion.DashboardService
             {
                 case "Value":
                     {
-                        FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
+                        FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
                         number = formattedValue.Value;
                         // The Value case always reads the formatted value, so YAxisLabelFormat
                         // keeps the unit suffix of the last label formatted. Later labels and axis
@@ -107,7 +107,7 @@ namespace Syncfusion.DashboardService
                                     // Here the unit suffix is appended after zero trimming. In the
                                     // common path it is appended after too, but trimming is
                                     // applied only for Currency or Number.
-                                    value = ((prop.Unit == NumberFormat.Auto) ? this.AdjustZeros(value, prop.DecimalSeparator.AliasValue) : value) + this.YAxisLabelFormat;
+                                    value = ((prop.Unit == NumberFormat.Auto) ? AdjustZeros(value, prop.DecimalSeparator.AliasValue) : value) + this.YAxisLabelFormat;
                                     // Separators are swapped after the culture-formatted string is
                                     // built, so the culture's symbols are replaced by the aliases.
                                     value = value.Replace(prop.DecimalSeparator.CurrentValue, prop.DecimalSeparator.AliasValue);
@@ -135,7 +135,7 @@ namespace Syncfusion.DashboardService
                         }
 
                         value = number.ToString(GetStringFormat(formattype, prop), CultureInfo.CreateSpecificCulture(this.multiCurrency));
-                        value = (formattype == DataValueFormat.Currency || formattype == DataValueFormat.Number) && prop.Unit == NumberFormat.Auto ? this.AdjustZeros(value, prop.DecimalSeparator.AliasValue) : value;
+                        value = (formattype == DataValueFormat.Currency || formattype == DataValueFormat.Number) && prop.Unit == NumberFormat.Auto ? AdjustZeros(value, prop.DecimalSeparator.AliasValue) : value;
                         value += this.YAxisLabelFormat;
                         value = value.Replace(prop.DecimalSeparator.CurrentValue, prop.DecimalSeparator.AliasValue);
                         value = value.Replace(prop.GroupSeparator.CurrentValue, prop.GroupSeparator.AliasValue);
@@ -161,7 +161,7 @@ namespace Syncfusion.DashboardService
                     {
                         // When truePercent is false, the Percentage label shows the formatted
                         // value with its unit, not a computed share.
-                        FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
+                        FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
                         number = formattedValue.Value;
                         this.YAxisLabelFormat = formattedValue.Format;
                         value = number.ToString(GetStringFormat(formattype, prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat;
@@ -172,13 +172,13 @@ namespace Syncfusion.DashboardService
                     {
                         if (columns[1].FormatProp == null)
                         {
-                            FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
                             number = formattedValue.Value;
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
                         else
                         {
-                            FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
                             number = formattedValue.Value;
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
@@ -204,13 +204,13 @@ namespace Syncfusion.DashboardService
                         percent = Math.Round((Convert.ToDouble(y, CultureInfo.InvariantCulture) / newTotal) * 100, prop.DecimalPoints);
                         if (columns[1].FormatProp == null)
                         {
-                            FormattedValue formattesedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
+                            FormattedValue formattesedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
                             number = formattesedValue.Value;
                             this.YAxisLabelFormat = formattesedValue.Format;
                         }
                         else
                         {
-                            FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
                             number = formattedValue.Value;
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
@@ -237,13 +237,13 @@ namespace Syncfusion.DashboardService
 
                         if (columns[1].FormatProp == null)
                         {
-                            FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
                             number = formattedValue.Value;
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
                         else
                         {
-                            FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
                             number = formattedValue.Value;
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
@@ -273,13 +273,13 @@ namespace Syncfusion.DashboardService
                     {
                         if (columns[1].FormatProp == null)
                         {
-                            FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
                             number = formattedValue.Value;
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
                         else
                         {
-                            FormattedValue formattedValue = this.ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), columns[1].FormatProp, false);
                             number = formattedValue.Value;
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
@@ -335,7 +335,7 @@ namespace Syncfusion.DashboardService
 
             // Max and min values are gathered before the data fetch and use the same filters and
             // scrolling settings.
-            this.GetMaxandMinValues(engine, filterColumns, schemas, username, report, VirtualScrollingSettings);
+            GetMaxandMinValues(engine, filterColumns, schemas, username, report, VirtualScrollingSettings);
             var dataTable = new DataTable { Locale = CultureInfo.InvariantCulture };
             if (VirtualScrollingSettings.IsVirtualScrolling)
             {

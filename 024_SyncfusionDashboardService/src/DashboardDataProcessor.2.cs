@@ -10,7 +10,7 @@ namespace Syncfusion.DashboardService
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Report;
-    using Syncfusion.Dashboard.ThriftHive.Base;
+    using Syncfusion.ThriftHive.Base;
     using System.Collections.Generic;
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Base.Filter;

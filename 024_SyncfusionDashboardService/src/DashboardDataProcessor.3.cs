@@ -13,9 +13,6 @@ namespace Syncfusion.DashboardService
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.ExportWrapper;
-    using Syncfusion.Dashboard.ExportWrapper.Common;
-    using Syncfusion.Dashboard.ExportWrapper.Serialization;
     using Syncfusion.DashboardService.Model;
 
     #endregion
@@ -331,16 +328,6 @@ namespace Syncfusion.DashboardService
             return fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 
-        #endregion
-
-        #region properties
-
-        /// <summary>
-        /// Gets or sets a ColumnElements property and Returns the column element as a list of ColumnElements
-        /// </summary>
-#pragma warning disable 0649
-        internal Dictionary<string, Dictionary<string, List<SchemaInfo>>> ColumnElements { get; set; }
-#pragma warning restore 0649
         #endregion
     }
 }

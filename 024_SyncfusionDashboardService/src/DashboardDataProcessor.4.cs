@@ -8,22 +8,12 @@ namespace Syncfusion.DashboardService
     using System.Linq;
     using System.Text.RegularExpressions;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Data.Common;
-    using Syncfusion.Dashboard.Base.Data.ProviderDetails;
     using Syncfusion.Dashboard.Base.Engine;
-    using Syncfusion.Dashboard.Base.Json;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Base.Utilities;
-    using Syncfusion.Dashboard.ExportWrapper.ExportHelper;
-    using Syncfusion.Dashboard.ThriftHive.Base;
-    using Syncfusion.DashboardService.Data;
-    using Syncfusion.DashboardService.Data.Schema;
-    using Syncfusion.DashboardService.Export;
-    using Syncfusion.DashboardService.Json;
+    using Syncfusion.ThriftHive.Base;
     using Syncfusion.DashboardService.Model;
     using Syncfusion.DashboardService.ResourceHandler;
-    using Syncfusion.DashboardService.Utilities;
     using Syncfusion.Server.Base.Encryption;
     
     /// <summary>

@@ -49,7 +49,7 @@ namespace Syncfusion.DashboardService
             DataTable filterTable = resultTable.Copy();
             // For Individual Axis
             Dictionary<string, string> plotAxis = new Dictionary<string, string>();
-            plotAxis = this.GetPlotAxisColumnsDetails(chartControl, report);
+            plotAxis = GetPlotAxisColumnsDetails(chartControl, report);
             this.IsAllSecondary = plotAxis != null && plotAxis.Values.All(i => i.Equals("SecondaryAxis"));
             this.IsAllPrimary = plotAxis != null && plotAxis.Values.All(i => i.Equals("PrimaryAxis"));
             foreach (SchemaInfo column in report.ColumnElements)
@@ -74,7 +74,7 @@ namespace Syncfusion.DashboardService
             foreach (SchemaInfo schema in report.Calculations)
             {
                 string column = schema.UniqueColumnName;
-                foreach (object values in this.GetDistinctValuesForBasicChart(resultTable, column))
+                foreach (object values in GetDistinctValuesForBasicChart(resultTable, column))
                 {
                     bool IsDbNullValue = values is DBNull;
                     // The filter escapes ']' in the column name and doubles single quotes in the
@@ -99,7 +99,7 @@ namespace Syncfusion.DashboardService
                             // negative is never chosen.
                             if (max2 >= maxforsecondary)
                             {
-                                this.SecondaryAxisMaximumValueColumnName = (chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend) ? this.SetCustomlegendForRowColumnAndCalcElements(chartControl, (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) : "(Null)", colName, dataEngine) : (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" + DashboardConstants.UniqueStringMarker + "_" + colName.UniqueColumnName : "(Null)" + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" + DashboardConstants.UniqueStringMarker + "_" + colName.UniqueColumnName;
+                                this.SecondaryAxisMaximumValueColumnName = (chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend) ? SetCustomlegendForRowColumnAndCalcElements(chartControl, (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) : "(Null)", colName, dataEngine) : (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" + DashboardConstants.UniqueStringMarker + "_" + colName.UniqueColumnName : "(Null)" + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" + DashboardConstants.UniqueStringMarker + "_" + colName.UniqueColumnName;
                                 // If the custom legend call returns null or empty, the default
                                 // label is used instead.
                                 this.SecondaryAxisMaximumValueColumnName = this.SecondaryAxisMaximumValueColumnName != null && this.SecondaryAxisMaximumValueColumnName.Length != 0 ? this.SecondaryAxisMaximumValueColumnName : (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" + DashboardConstants.UniqueStringMarker + "_" + colName.UniqueColumnName
@@ -118,7 +118,7 @@ namespace Syncfusion.DashboardService
 
                             if (max1 >= max)
                             {
-                                this.PrimaryAxisMaximumValueColumnName = (chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend) ? this.SetCustomlegendForRowColumnAndCalcElements(chartControl, (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) : "(Null)", colName, dataEngine) : (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" : "(Null)" + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")";
+                                this.PrimaryAxisMaximumValueColumnName = (chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend) ? SetCustomlegendForRowColumnAndCalcElements(chartControl, (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) : "(Null)", colName, dataEngine) : (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" : "(Null)" + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")";
                                 this.PrimaryAxisMaximumValueColumnName = this.PrimaryAxisMaximumValueColumnName != null && this.PrimaryAxisMaximumValueColumnName.Length != 0 ? this.PrimaryAxisMaximumValueColumnName : (!IsDbNullValue && values != null) ? (values.ToString().Length == 0 ? "(Blanks)" : values) + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")" : "(Null)" + DashboardConstants.UniqueStringMarker + "(" + GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption + ")";
                                 primary_caption = GetAggregationText(colName, dataEngine.ConnectionType) + colName.Caption;
                                 max = max1;
@@ -152,7 +152,7 @@ namespace Syncfusion.DashboardService
         {
             // The total is the sum of absolute values, with null cells counted as 0.
             // ApplyChartDataLabel uses it as the denominator for percentage labels.
-            var total = table.AsEnumerable().Sum(x => Math.Abs(this.Columnseralize((x[formatField[1].ColumnName] != DBNull.Value && x[formatField[1].ColumnName] != null) ? Convert.ToDouble(x[formatField[1].ColumnName], CultureInfo.InvariantCulture) : 0)));
+            var total = table.AsEnumerable().Sum(x => Math.Abs(Columnseralize((x[formatField[1].ColumnName] != DBNull.Value && x[formatField[1].ColumnName] != null) ? Convert.ToDouble(x[formatField[1].ColumnName], CultureInfo.InvariantCulture) : 0)));
             return table.DefaultView.OfType<DataRowView>().Select(row =>
             {
                 // Bubble size comes from the third format field when it exists and otherwise from
@@ -189,10 +189,10 @@ namespace Syncfusion.DashboardService
         {
             // Absolute values keep negative measures from shrinking the total used for percentage
             // labels.
-            var total = table.AsEnumerable().Sum(x => Math.Abs(this.Columnseralize((x[formatFields[1].ColumnName] != DBNull.Value && x[formatFields[1].ColumnName] != null) ? Convert.ToDouble(x[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0)));
+            var total = table.AsEnumerable().Sum(x => Math.Abs(Columnseralize((x[formatFields[1].ColumnName] != DBNull.Value && x[formatFields[1].ColumnName] != null) ? Convert.ToDouble(x[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0)));
             // Accumulation charts map each row's x value to the measure whose unique column name
             // it matches, and return at most 60 points.
-            if (this.IsAccumulationChart(chartType))
+            if (IsAccumulationChart(chartType))
             {
                 return table.DefaultView.OfType<DataRowView>().Select(row =>
                 {
@@ -238,8 +238,8 @@ namespace Syncfusion.DashboardService
             // This builds one serialized series per measure, keyed by series name, into
             // dictionary.
             RelationalReport report = this.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(chartControl.ReportName);
-            List<SchemaInfo> measure = report.ColumnElements.FindAll(measures => measures.ColumnType == ColumnType.Measure);
-            List<SchemaInfo> dimension = report.ColumnElements.FindAll(dimesnions => dimesnions.ColumnType == ColumnType.Dimension);
+            List<SchemaInfo> measure = report.ColumnElements.FindAll(measures => measures.ColumnType == FieldType.Measure);
+            List<SchemaInfo> dimension = report.ColumnElements.FindAll(dimesnions => dimesnions.ColumnType == FieldType.Dimension);
             List<FormatSettings> formatFields = new List<FormatSettings>();
             // SeriesList is replaced on every call and ends up holding a single list of the series
             // names added here.
@@ -252,7 +252,7 @@ namespace Syncfusion.DashboardService
             // For Individual Axis
             Dictionary<string, string> plotAxis = new Dictionary<string, string>();
             Dictionary<string, object> dict = new Dictionary<string, object>();
-            plotAxis = this.GetPlotAxisColumnsDetails(chartControl, report);
+            plotAxis = GetPlotAxisColumnsDetails(chartControl, report);
             DataTable filterTable = resultTable.Copy();
             if (chartControl.WidgetType == ItemType.stackedColumnChart)
             {
@@ -315,9 +315,9 @@ namespace Syncfusion.DashboardService
 
                 // Custom legends apply only to non-accumulation charts. An empty result falls back
                 // to the default name on the next line.
-                string seriesName = (!this.IsAccumulationChart(chartControl.Properties.ChartType) && (chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend)) ? this.CustomizeLegendForRowAndColumnElements(chartControl, column, dataEngine) : GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName;
+                string seriesName = (!IsAccumulationChart(chartControl.Properties.ChartType) && (chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend)) ? this.CustomizeLegendForRowAndColumnElements(chartControl, column, dataEngine) : GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName;
                 seriesName = seriesName.Length == 0 ? GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName : seriesName;
-                if (!this.IsAccumulationChart(chartControl.Properties.ChartType))
+                if (!IsAccumulationChart(chartControl.Properties.ChartType))
                 {
                     if (chartControl.WidgetType == ItemType.waterfallChart)
                     {

@@ -12,13 +12,10 @@ using System.Web.Script.Serialization;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Grouping;
-using Syncfusion.Dashboard.Base.ParameterRevert;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.DashboardService.Model;
 using Syncfusion.DashboardService.ResourceHandler;
-using Syncfusion.Server.Specialized.Dashboards;
 using System.Diagnostics.CodeAnalysis;
 
 #endregion
@@ -78,11 +75,11 @@ namespace Syncfusion.DashboardService
                             value = row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName],
                             CultureInfo.InvariantCulture) : 0d,
                             text = Convert.ToString(stackSeriesValues.Count > 0 && formatFields[1].FormatProp.FormatType == DataValueFormat.Percentage ?
-                                this.TotalValue(stackSeriesValues, categoryValue, row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0, column.FormatProperties.DecimalPoints) :
+                                TotalValue(stackSeriesValues, categoryValue, row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0, column.FormatProperties.DecimalPoints) :
                                 this.ApplyChartDataLabel(row.Row[formatFields[0].ColumnName], row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0, formatFields[1].FormatType == DataValueFormat.Percentage ? "Percentage" : "Value", total, formatFields, false, null), CultureInfo.CurrentCulture),
                             size,
-                            toolTipFormula = this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption,
-                            bubbleToolTipFormula = bubble != null ? this.GetAggregationText(bubble, dataEngine.ConnectionType) + bubble.Caption + " : " + Syncfusion.Dashboard.Base.Engine.FormattingEngine.GetFormattedText(size, bubble) : null,
+                            toolTipFormula = GetAggregationText(column, dataEngine.ConnectionType) + column.Caption,
+                            bubbleToolTipFormula = bubble != null ? GetAggregationText(bubble, dataEngine.ConnectionType) + bubble.Caption + " : " + Syncfusion.Dashboard.Base.Engine.FormattingEngine.GetFormattedText(size, bubble) : null,
                             columnName = column.UniqueColumnName
                         };
                     });
@@ -122,10 +119,10 @@ namespace Syncfusion.DashboardService
                         SecondaryAxisMaximumValueColumnName = chartControl.Properties.IsCustomLegend && chartControl.Properties.ShowLegends
                                                                   ? this.CustomizeLegendForRowAndColumnElements(
                                                                       chartControl, item, dataEngine)
-                                                                  : this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName;
+                                                                  : GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName;
                         // An empty custom legend result falls back to the default name:
                         // aggregation text, caption, marker, "_" and the unique column name.
-                        SecondaryAxisMaximumValueColumnName = SecondaryAxisMaximumValueColumnName.Length == 0 ? this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : SecondaryAxisMaximumValueColumnName;
+                        SecondaryAxisMaximumValueColumnName = SecondaryAxisMaximumValueColumnName.Length == 0 ? GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : SecondaryAxisMaximumValueColumnName;
                         maxval = maxvalsec;
                     }
                 }
@@ -136,8 +133,8 @@ namespace Syncfusion.DashboardService
                     PrimaryAxisMaximumValueColumnName = chartControl.Properties.IsCustomLegend && chartControl.Properties.ShowLegends
                                                             ? this.CustomizeLegendForRowAndColumnElements(
                                                                 chartControl, item, dataEngine)
-                                                            : this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName;
-                    PrimaryAxisMaximumValueColumnName = PrimaryAxisMaximumValueColumnName.Length == 0 ? this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : PrimaryAxisMaximumValueColumnName;
+                                                            : GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName;
+                    PrimaryAxisMaximumValueColumnName = PrimaryAxisMaximumValueColumnName.Length == 0 ? GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : PrimaryAxisMaximumValueColumnName;
                 }
             }
 
@@ -167,7 +164,7 @@ namespace Syncfusion.DashboardService
             // from plotAxisDetails, not from AxisType.
             var plotAxisColumnDetails = report.ColumnElements.FindAll(i => i.AxisType == AxisType.PrimaryAxis);
             Dictionary<string, string> plotAxisDetails = new Dictionary<string, string>();
-            plotAxisDetails = this.GetPlotAxisColumnsDetails(chartControl, report);
+            plotAxisDetails = GetPlotAxisColumnsDetails(chartControl, report);
             // Null details leave both flags false. An empty dictionary makes both flags true,
             // because All is true on no elements.
             this.IsAllSecondary = plotAxisDetails != null ? plotAxisDetails.Values.All(i => i.Equals("SecondaryAxis")) : false;
@@ -208,12 +205,12 @@ namespace Syncfusion.DashboardService
                         SecondaryAxisMaximumValueColumnName = chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend
                                                                   ? this.CustomizeLegendForRowAndColumnElements(
                                                                       chartControl, item, dataEngine)
-                                                                  : this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName;
-                        SecondaryAxisMaximumValueColumnName = SecondaryAxisMaximumValueColumnName.Length == 0 ? this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : SecondaryAxisMaximumValueColumnName;
+                                                                  : GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName;
+                        SecondaryAxisMaximumValueColumnName = SecondaryAxisMaximumValueColumnName.Length == 0 ? GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : SecondaryAxisMaximumValueColumnName;
                         // The title text is the aggregated caption without the unique-column
                         // suffix used in the legend name.
                         maxValueSecondaryColumnName =
-                            this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption;
+                            GetAggregationText(item, dataEngine.ConnectionType) + item.Caption;
                         maxval = maxvalsec;
                     }
                 }
@@ -236,12 +233,12 @@ namespace Syncfusion.DashboardService
                         PrimaryAxisMaximumValueColumnName = chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend
                                                                 ? this.CustomizeLegendForRowAndColumnElements(
                                                                     chartControl, item, dataEngine)
-                                                                : this.GetAggregationText(item, dataEngine.ConnectionType)
+                                                                : GetAggregationText(item, dataEngine.ConnectionType)
                                                                   + item.Caption + DashboardConstants.UniqueStringMarker + "_" +
                                                                   item.UniqueColumnName;
-                        PrimaryAxisMaximumValueColumnName = PrimaryAxisMaximumValueColumnName.Length == 0 ? this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : PrimaryAxisMaximumValueColumnName;
+                        PrimaryAxisMaximumValueColumnName = PrimaryAxisMaximumValueColumnName.Length == 0 ? GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : PrimaryAxisMaximumValueColumnName;
                         maxValuePrimaryColumnName =
-                            this.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption;
+                            GetAggregationText(item, dataEngine.ConnectionType) + item.Caption;
                         secondaryAxisMaximumValue = primaryAxisMaximumValue;
                     }
                 }
@@ -268,7 +265,7 @@ namespace Syncfusion.DashboardService
             this.CustomLegendText = string.Empty;
             foreach (CustomLegend item in chartControl.Properties.CustomLegends)
             {
-                string columnName = this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption;
+                string columnName = GetAggregationText(column, dataEngine.ConnectionType) + column.Caption;
                 string uniquecolumn = DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName;
                 // The legend item is changed in place. The first match by aggregated caption moves
                 // Name to the unique column name and keeps the old name in DisplayName. A non-null
@@ -361,7 +358,7 @@ namespace Syncfusion.DashboardService
         {
             // The position is serialized to a string and nested inside the dictionary, so it is
             // encoded again when the dictionary itself is serialized.
-            return new Dictionary<string, object> { { "NotConfigured", true }, { "position", this.Serializer.Serialize(new { row = item.Row, column = item.Column, page = this.GetPageNumber(item.Row) }) } };
+            return new Dictionary<string, object> { { "NotConfigured", true }, { "position", this.Serializer.Serialize(new { row = item.Row, column = item.Column, page = GetPageNumber(item.Row) }) } };
         }
 
         /// <summary>
@@ -377,7 +374,7 @@ namespace Syncfusion.DashboardService
         /// <returns>Datatable</returns>
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists", Justification = "Unable to change all the references")]
         public DataView ApplyFilter(
-            RelationalEngine engine, string reportName, bool drilled, bool useDefaultProperties, bool isParametersColumn, List<SchemaInfo> parametersSchema, bool isDefault)
+            RelationalEngine engine, string reportName, bool drilled, bool useDefaultProperties, bool isParametersColumn = false, List<SchemaInfo> parametersSchema = null, bool isDefault = false)
         {
             try
             {
@@ -435,7 +432,7 @@ namespace Syncfusion.DashboardService
                                           }.ToList();
 
             // Accumulation charts get y/text/name points, capped at the first 60 rows of the view.
-            if (this.IsAccumulationChart(chartType))
+            if (IsAccumulationChart(chartType))
             {
                 return table.DefaultView.OfType<DataRowView>().Select(row => new
                    {
@@ -443,7 +440,7 @@ namespace Syncfusion.DashboardService
                        row.Row[formatFields[0].ColumnName].ToString().Length == 0 ? "(Blanks)" : (formatFields[0].DataType == "DateTime" || formatFields[0].DataType == "date" || formatFields[0].DataType == "Boolean") ? row.Row[formatFields[0].ColumnName].ToString() : row.Row[formatFields[0].ColumnName].ToString(),
                        y = Convert.ToDouble(row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d, CultureInfo.InvariantCulture),
                        text = Convert.ToString(this.ApplyChartDataLabel(row.Row[formatFields[0].ColumnName], row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d, dataLabel, total, columns, true, null), CultureInfo.CurrentCulture),
-                       name = string.Concat(filter == null ? this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption : filter + DashboardConstants.UniqueStringMarker +"(" + this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + ")")
+                       name = string.Concat(filter == null ? GetAggregationText(column, dataEngine.ConnectionType) + column.Caption : filter + DashboardConstants.UniqueStringMarker +"(" + GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + ")")
                    }).Take(60);
             }
 
@@ -458,9 +455,9 @@ namespace Syncfusion.DashboardService
                       row.Row[formatFields[0].ColumnName].ToString().Length == 0 ? "(Blanks)" : (formatFields[0].DataType == "DateTime" || formatFields[0].DataType == "date" || formatFields[0].DataType == "Boolean") ? row.Row[formatFields[0].ColumnName].ToString() : row.Row[formatFields[0].ColumnName].ToString(),
                        y = Convert.ToDouble(row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d,
                        CultureInfo.InvariantCulture),
-                       text = Convert.ToString(stackedSeriesValues.Count > 0 && formatFields[1].FormatProp.FormatType == DataValueFormat.Percentage ? this.TotalValue(stackedSeriesValues, categoryValue, row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d, column.FormatProperties.DecimalPoints) : this.ApplyChartDataLabel(row.Row[formatFields[1].ColumnName], row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d, formatFields[0].FormatType == DataValueFormat.Percentage ? "Percentage" : "Value", total, columns, false, null), CultureInfo.CurrentCulture),
+                       text = Convert.ToString(stackedSeriesValues.Count > 0 && formatFields[1].FormatProp.FormatType == DataValueFormat.Percentage ? TotalValue(stackedSeriesValues, categoryValue, row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d, column.FormatProperties.DecimalPoints) : this.ApplyChartDataLabel(row.Row[formatFields[1].ColumnName], row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d, formatFields[0].FormatType == DataValueFormat.Percentage ? "Percentage" : "Value", total, columns, false, null), CultureInfo.CurrentCulture),
                        value = row.Row[formatFields[1].ColumnName] != DBNull.Value && row.Row[formatFields[1].ColumnName] != null ? Convert.ToDouble(row.Row[formatFields[1].ColumnName], CultureInfo.InvariantCulture) : 0d,
-                       name = string.Concat(filter == null ? this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption :  filter + DashboardConstants.UniqueStringMarker +"(" + this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + ")"),
+                       name = string.Concat(filter == null ? GetAggregationText(column, dataEngine.ConnectionType) + column.Caption :  filter + DashboardConstants.UniqueStringMarker +"(" + GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + ")"),
                        columnName = column.UniqueColumnName
                    };
                });

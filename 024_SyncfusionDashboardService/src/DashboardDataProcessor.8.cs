@@ -8,7 +8,6 @@ namespace Syncfusion.DashboardService
     using System.Globalization;
     using System.Linq;
     using System.Text.RegularExpressions;
-    using Syncfusion.Dashboard.Base.Common;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;
@@ -30,7 +29,7 @@ namespace Syncfusion.DashboardService
         /// <returns>List of columns</returns>
         [SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals", Justification = "Need to consider later")]
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists", Justification = "Reviewed")]
-        public List<FilterColumn> GetFilterColumnsRevamp(RelationalEngine engine, string reportName, bool drilled, bool isParametersColumn)
+        public List<FilterColumn> GetFilterColumnsRevamp(RelationalEngine engine, string reportName, bool drilled = false, bool isParametersColumn = false)
         {
             List<FilterColumn> filterColumns = new List<FilterColumn>();
 
@@ -94,7 +93,7 @@ namespace Syncfusion.DashboardService
                         }
 
                         /////We are getting list param contains all items
-                        MasterFilterValueWrapper[] allFilteringColumns = this.UpdateColumneNamesForMaster(renamedColumnListMaster, filterShells.ContainsKey(this.CorrectedFilterData[index].ReportName) ? filterShells[this.CorrectedFilterData[index].ReportName] : new List<FilterShell>());
+                        MasterFilterValueWrapper[] allFilteringColumns = UpdateColumneNamesForMaster(renamedColumnListMaster, filterShells.ContainsKey(this.CorrectedFilterData[index].ReportName) ? filterShells[this.CorrectedFilterData[index].ReportName] : new List<FilterShell>());
 
                         var slaves = MasterSlaveRelationData.Where(item => item.Master == this.CorrectedFilterData[index].ReportName).Select(slave => slave.Slaves).FirstOrDefault();
 
@@ -167,7 +166,7 @@ namespace Syncfusion.DashboardService
                                             // With neither present it defaults to true.
                                             bool isInclude = (this.CorrectedFilterData[index].DimensionFilterInfo != null && this.CorrectedFilterData[index].DimensionFilterInfo.Text.Count > 0) ? this.CorrectedFilterData[index].DimensionFilterInfo.Conditions.ToString() == "Include" : (this.CorrectedFilterData[index].DateFilterInfo != null && this.CorrectedFilterData[index].DateFilterInfo.DateFilterList.Count > 0) ? (this.CorrectedFilterData[index].DateFilterInfo.Action.ToString() == "Include" || this.CorrectedFilterData[index].DateFilterInfo.Action.ToString() == "Range") : true;
 
-                                            this.SetNullOrEmptyFilter(allFilteringColumns, schemaInfo, isInclude, filter);
+                                            SetNullOrEmptyFilter(allFilteringColumns, schemaInfo, isInclude, filter);
 
                                             #region Convert the slave report's date filter value to standard date timeformat
 
@@ -292,11 +291,11 @@ namespace Syncfusion.DashboardService
                                                 {
                                                     if (filter.DateFilterInfo.DateFormat != DateTimeFormat.StandardDateTime)
                                                     {
-                                                        filter.DateFilterInfo.DateFilterList = this.ApplyDateFormat(filter.DateFilterInfo.DateFilterList, filter.DateFilterInfo.DateFormat, filter.ColumnInfo.IsCustomDateApplied);
+                                                        filter.DateFilterInfo.DateFilterList = ApplyDateFormat(filter.DateFilterInfo.DateFilterList, filter.DateFilterInfo.DateFormat, filter.ColumnInfo.IsCustomDateApplied);
                                                     }
                                                     else
                                                     {
-                                                        filter.DateFilterInfo.DateFilterList = this.GetStandardDateTimeFromJavaScriptStandardDateTime(filter.DateFilterInfo.DateFilterList);
+                                                        filter.DateFilterInfo.DateFilterList = GetStandardDateTimeFromJavaScriptStandardDateTime(filter.DateFilterInfo.DateFilterList);
                                                     }
                                                 }
 
@@ -310,7 +309,7 @@ namespace Syncfusion.DashboardService
                                                             // including nulls.
                                                             if (filter.DateFilterInfo.DateFilterList[index3] != null && filter.DateFilterInfo.DateFilterList[index3] != "(Null)")
                                                             {
-                                                                filter.DateFilterInfo.DateFilterList[index3] = filter.DateFilterInfo.DateFormat == DateTimeFormat.StandardDateTime ? this.GetDateTimeFormat(filter.DateFilterInfo.DateFilterList[index3]) : filter.DateFilterInfo.DateFilterList[index3];
+                                                                filter.DateFilterInfo.DateFilterList[index3] = filter.DateFilterInfo.DateFormat == DateTimeFormat.StandardDateTime ? GetDateTimeFormat(filter.DateFilterInfo.DateFilterList[index3]) : filter.DateFilterInfo.DateFilterList[index3];
                                                             }
                                                             else
                                                             {
@@ -353,14 +352,14 @@ namespace Syncfusion.DashboardService
 
                                                                 if (this.CorrectedFilterData[index].ReportName.Contains("RangeNavigator"))
                                                                 {
-                                                                    filter.DateFilterInfo.StartDate = this.GetStdDateForRangeNavigator(filter.DateFilterInfo.DateFilterList.First(), resultStartDatetime);
-                                                                    filter.DateFilterInfo.EndDate = this.GetStdDateForRangeNavigator(filter.DateFilterInfo.DateFilterList.Last(), resultEndDatetime);
+                                                                    filter.DateFilterInfo.StartDate = GetStdDateForRangeNavigator(filter.DateFilterInfo.DateFilterList.First(), resultStartDatetime);
+                                                                    filter.DateFilterInfo.EndDate = GetStdDateForRangeNavigator(filter.DateFilterInfo.DateFilterList.Last(), resultEndDatetime);
                                                                 }
                                                                 else if (dashboardsPackage != null && dashboardsPackage.DashboardItem.WidgetType == ItemType.DateCustom)
                                                                 {
-                                                                    filter.DateFilterInfo.StartDate = filter.DateFilterInfo.DateFormat == DateTimeFormat.StandardDateTime ? this.GetDateTimeFormat(filter.DateFilterInfo.DateFilterList.First()) : filter.DateFilterInfo.DateFilterList.First();
+                                                                    filter.DateFilterInfo.StartDate = filter.DateFilterInfo.DateFormat == DateTimeFormat.StandardDateTime ? GetDateTimeFormat(filter.DateFilterInfo.DateFilterList.First()) : filter.DateFilterInfo.DateFilterList.First();
 
-                                                                    filter.DateFilterInfo.EndDate = filter.DateFilterInfo.DateFormat == DateTimeFormat.StandardDateTime ? this.GetDateTimeFormat(filter.DateFilterInfo.DateFilterList.Last()) : filter.DateFilterInfo.DateFilterList.Last();
+                                                                    filter.DateFilterInfo.EndDate = filter.DateFilterInfo.DateFormat == DateTimeFormat.StandardDateTime ? GetDateTimeFormat(filter.DateFilterInfo.DateFilterList.Last()) : filter.DateFilterInfo.DateFilterList.Last();
                                                                 }
                                                                 else
                                                                 {

@@ -15,28 +15,15 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
 using System.Xml.Serialization;
-using Kent.Boogaart.KBCsv;
 using Newtonsoft.Json;
 using Syncfusion.Dashboard.Base;
-using Syncfusion.Dashboard.Base.Chart;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
-using Syncfusion.Dashboard.Base.Json.Data;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Base.RevisionManager;
-using Syncfusion.Dashboard.Base.Schema;
 using Syncfusion.Server.Base.Encryption;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Serialization.Serializer;
-using Syncfusion.Dashboard.Base.Slicers;
-using Syncfusion.Dashboard.Base.ThriftHiveCode;
-using Syncfusion.Dashboard.ExportWrapper;
-using Syncfusion.Dashboard.XlsIO.Base;
-using Syncfusion.DashboardService.DashboardExceptions;
 using Syncfusion.DashboardService.Model;
-using Syncfusion.DashboardWeb.ExceptionHandlers;
-using SerializerFunctions = Syncfusion.Dashboard.Base.Serialization.Serializer.SerializerFunctions;
 using Newtonsoft.Json.Linq;
 using System.Runtime.Caching;
 using System.Reflection.Emit;
@@ -117,7 +104,7 @@ namespace Syncfusion.DashboardService
                     {
                         // Parameter columns are matched on the full placeholder text, braces
                         // included, not on the stripped column name.
-                        var parameterList = columsList.FirstOrDefault(i => i.MatchText == match.Value);
+                        var parameterList = columsList.FirstOrDefault(i => i.ParameterText == match.Value);
 
                         if (parameterList != null)
                         {
@@ -162,7 +149,7 @@ namespace Syncfusion.DashboardService
         /// <param name="selectedItems">The selected items.</param>
         /// <param name="hasNull">if set to <c>true</c> [has null].</param>
         /// <param name="hasEmpty">if set to <c>true</c> [has empty].</param>
-        internal DataTable GetProcessedCheckBoxDDLData(DashboardItem controlObj, out List<SchemaInfo> schemaInfos, bool isFromVirtualScrolling, List<AllowFilterData> allowFilterInfo, bool isContain, List<string> selectedItems, bool hasNull, bool hasEmpty)
+        internal DataTable GetProcessedCheckBoxDDLData(DashboardItem controlObj, out List<SchemaInfo> schemaInfos, bool isFromVirtualScrolling = false, List<AllowFilterData> allowFilterInfo = null, bool isContain = false, List<string> selectedItems = null, bool hasNull = false, bool hasEmpty = false)
         {
             // The selected items are copied up front so that the filter lists built below can be
             // filled without the caller's list being shared. Null input is treated as an empty
@@ -695,6 +682,14 @@ namespace Syncfusion.DashboardService
             }
             disposed = true;
         }
-        
+
+        /// <summary>
+        /// Clears the Resources used by this instance.
+        /// </summary>
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;
-using System.Data.SQLite;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
@@ -21,34 +20,20 @@ using System.Web;
 using System.Web.Services.Description;
 using System.Xml;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Data.ServiceBase;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Generator;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Base.Result;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Spatial;
-using Syncfusion.Dashboard.XlsIO.Base;
 using Syncfusion.DashboardService.Model;
-using Syncfusion.DashboardExport;
-using Syncfusion.Dashboard.Enums;
-using Syncfusion.Dashboard.Exceptions;
 using Syncfusion.Dashboard.Encryption;
-using TimeWarp = Syncfusion.Dashboard.Base.Data.TimeWarp;
-using Thrift;
-using Npgsql;
-using Microsoft.AnalysisServices.AdomdClient;
 using System.Resources;
-using Syncfusion.Dashboard.ThriftHive.Base;
+using Syncfusion.ThriftHive.Base;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Server.Base.Encryption;
 using System.Security.Principal;
 using System.Web.Security;
-using Kent.Boogaart.KBCsv;
 using System.Runtime.CompilerServices;
-using Syncfusion.Dashboard.CloneHelpers;
 using System.Security.AccessControl;
 namespace Syncfusion.DashboardService
 {
@@ -70,7 +55,7 @@ namespace Syncfusion.DashboardService
             this.SeriesList = new List<List<string>>();
             List<string> series = new List<string>();
             Dictionary<string, string> axisOfColumns = new Dictionary<string, string>();
-            axisOfColumns= this.GetPlotAxisColumnsDetails(chartControl, relationalReport);
+            axisOfColumns= GetPlotAxisColumnsDetails(chartControl, relationalReport);
             distinctTable.Columns.Add(new DataColumn("Argument", typeof(string)));
             distinctTable.Columns.Add(new DataColumn("Values", typeof(double)));
 			// Axis setup for the widget type runs before any series is built.
@@ -86,7 +71,7 @@ namespace Syncfusion.DashboardService
             // list, one row per cell. For example, columns Sales and Cost with a single row of 5
             // and 3 become the rows (Sales, 5) and (Cost, 3). The Values column is typed double,
             // so every cell must convert to a number.
-            if (this.IsAccumulationChart(chartControl.Properties.ChartType))
+            if (IsAccumulationChart(chartControl.Properties.ChartType))
             {
                 foreach (DataColumn column in resultTable.Columns)
                 {
@@ -107,7 +92,7 @@ namespace Syncfusion.DashboardService
                 // settings, so this branch needs at least one column element.
                 List<FormatSettings> formatListForOther = new List<FormatSettings> { new FormatSettings { ColumnName = "Argument", FormatProp = null, FormatType = DataValueFormat.NoFormat, DataType = "string", ColumnType = FieldType.Attribute, DateFormat = DateTimeFormat.None }, new FormatSettings { ColumnName = "Values", FormatProp = relationalReport.ColumnElements[0].FormatProperties, FormatType = relationalReport.ColumnElements[0].Format, DataType = "double", ColumnType = relationalReport.ColumnElements[0].ColumnType, DateFormat = relationalReport.ColumnElements[0].DateTimeFormat } };
                 dictionary.Add(
-                    this.GetAggregationText(relationalReport.ColumnElements[0], dataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption,
+                    GetAggregationText(relationalReport.ColumnElements[0], dataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption,
                     this.Serializer.Serialize(
                        new
                        {
@@ -194,12 +179,12 @@ namespace Syncfusion.DashboardService
                         axisRelatedToSecondary = column.AxisType == AxisType.Secondary;                        
                     }
                     string data = chartControl.Properties.ShowLegends && chartControl.Properties.IsCustomLegend ?
-                                this.CustomizeLegendForRowAndColumnElements(chartControl, column, dataEngine) : this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName;
+                                this.CustomizeLegendForRowAndColumnElements(chartControl, column, dataEngine) : GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName;
                     // An empty custom legend falls back to the default name. Both names end with
                     // the unique string marker and the unique column name, so two measures with
                     // the same caption still get distinct keys. Adding a key that already exists
                     // to the dictionary throws.
-                    data = data.Length == 0 ? this.GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName : data;                  
+                    data = data.Length == 0 ? GetAggregationText(column, dataEngine.ConnectionType) + column.Caption + DashboardConstants.UniqueStringMarker + "_" + column.UniqueColumnName : data;                  
                     // AxisName is written only when both Y axes are shown and the series are split
                     // across them. In every other case the series carries only its data.
                     dictionary.Add(
@@ -237,12 +222,12 @@ namespace Syncfusion.DashboardService
             if (chartControl.SelectedFilterValues != null && chartControl.SelectedFilterValues.Count != 0)
             {
                 selectedFilters.AddRange(chartControl.SelectedFilterValues.Select(i => i.Clone() as SelectedFilterValue).ToList());
-                this.SetCurrentCultureStandardDateFormat(selectedFilters);
+                SetCurrentCultureStandardDateFormat(selectedFilters, this.ServerDateFormat, this.ServerTimeFormat);
                 selectedFilters[0].UniqueColumnName.ToString().ToUpperInvariant();
             }
 
             ////use to get the list of attributes to be serialized
-            ChartPropertyModel chartAxisPropertyModel = this.GetChartAxisProperties(relationalReport, 0);
+            ChartPropertyModel chartAxisPropertyModel = GetChartAxisProperties(relationalReport, 0);
             ChartPropSettings settings = new ChartPropSettings();
             settings.Id = chartControl.ReportName;
             // When isLoad is true, none of the static settings are filled in. Nulls are ignored
@@ -257,7 +242,7 @@ namespace Syncfusion.DashboardService
                 settings.DateTimeColumns = schema.Where(i => i.DataType == "DateTime" || i.DataType == "date").Select(j => j.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty)).ToList();
                 settings.Row = chartControl.Row;
                 settings.Column = chartControl.Column;
-                settings.Page = this.GetPageNumber(chartControl.Row);
+                settings.Page = GetPageNumber(chartControl.Row);
                 settings.ArgumentColumn = reportConfiguration.RowElements.Select(i => i.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty)).FirstOrDefault();
                 settings.SeriesColumn = reportConfiguration.Calculations.Select(i => i.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty)).FirstOrDefault();
                 // Custom X text is ignored while drill-down is allowed. With no row elements and
@@ -267,7 +252,7 @@ namespace Syncfusion.DashboardService
                 settings.XTitle = !string.IsNullOrEmpty(chartControl.Properties.XCustomText) && !chartControl.Properties.AllowDrilldown ? chartControl.Properties.XCustomText : (reportConfiguration.RowElements.Count == 0 && reportConfiguration.Calculations.Count == 0 && reportConfiguration.ColumnElements.Count > 1) ? string.Empty : (reportConfiguration.RowElements.Count == 0 && reportConfiguration.Calculations.Count == 0 && reportConfiguration.ColumnElements.Count == 1) ? string.Empty : (reportConfiguration.RowElements.Count == 1) ? reportConfiguration.RowElements[0].Caption : reportConfiguration.Calculations[0].Caption;
                 // Several measures share the generic title "Values". A single measure uses its
                 // aggregation text plus caption, so at least one column element is required here.
-                settings.YTitle = !string.IsNullOrEmpty(chartControl.Properties.YCustomText) && !chartControl.Properties.AllowDrilldown ? chartControl.Properties.YCustomText : reportConfiguration.ColumnElements.Count > 1 ? "Values" : this.GetAggregationText(reportConfiguration.ColumnElements[0], dataEngine.ConnectionType) + reportConfiguration.ColumnElements[0].Caption;
+                settings.YTitle = !string.IsNullOrEmpty(chartControl.Properties.YCustomText) && !chartControl.Properties.AllowDrilldown ? chartControl.Properties.YCustomText : reportConfiguration.ColumnElements.Count > 1 ? "Values" : GetAggregationText(reportConfiguration.ColumnElements[0], dataEngine.ConnectionType) + reportConfiguration.ColumnElements[0].Caption;
                 settings.XType = chartAxisPropertyModel.XType;
                 settings.YType = chartAxisPropertyModel.YType;
                 settings.XTypeChar = chartAxisPropertyModel.XFormat;
@@ -291,7 +276,7 @@ namespace Syncfusion.DashboardService
                 settings.ShowSecondaryYAxis = chartControl.Properties.ShowSecondaryYAxis;
                 // For pie-style charts with a header, several measures send the marker "yes", and
                 // a single measure sends its own name.
-                settings.ShowHeader = (chartControl.Properties.ShowHeader && this.IsAccumulationChart(chartControl.Properties.ChartType)) ? (reportConfiguration.ColumnElements.Count > 1) ? "yes" : this.GetAggregationText(reportConfiguration.ColumnElements[0], dataEngine.ConnectionType) + reportConfiguration.ColumnElements[0].Caption : string.Empty;
+                settings.ShowHeader = (chartControl.Properties.ShowHeader && IsAccumulationChart(chartControl.Properties.ChartType)) ? (reportConfiguration.ColumnElements.Count > 1) ? "yes" : GetAggregationText(reportConfiguration.ColumnElements[0], dataEngine.ConnectionType) + reportConfiguration.ColumnElements[0].Caption : string.Empty;
                 settings.Properties = chartControl.Properties;
                 settings.IsMasterFilter = chartControl.IsMasterFilter;
                 settings.SecondaryAxisMaximumValueColumnName = this.SecondaryAxisMaximumValueColumnName;
@@ -302,27 +287,27 @@ namespace Syncfusion.DashboardService
                 settings.SecondaryAxisTitle = !string.IsNullOrEmpty(chartControl.Properties.SecondaryYAxisCustomText) ? chartControl.Properties.SecondaryYAxisCustomText : this.SecondaryAxisTitle;
                 settings.PrimaryAxisTitle = !string.IsNullOrEmpty(chartControl.Properties.YCustomText) ? chartControl.Properties.YCustomText : this.PrimaryAxisTitle;
                 settings.ShowSecondaryAxisGridLine = chartControl.Properties.ShowSecondaryAxisGridLine;
-                settings.MultipleSeries = (reportConfiguration.ColumnElements.Count > 0 && reportConfiguration.RowElements.Count == 0 && reportConfiguration.Calculations.Count > 0 && this.IsAccumulationChart(chartControl.Properties.ChartType)) || (reportConfiguration.ColumnElements.Count > 1 && reportConfiguration.RowElements.Count > 0 && reportConfiguration.Calculations.Count == 0 && this.IsAccumulationChart(chartControl.Properties.ChartType)) || (reportConfiguration.ColumnElements.Count > 0 && reportConfiguration.RowElements.Count > 0 && reportConfiguration.Calculations.Count > 0 && this.IsAccumulationChart(chartControl.Properties.ChartType));
+                settings.MultipleSeries = (reportConfiguration.ColumnElements.Count > 0 && reportConfiguration.RowElements.Count == 0 && reportConfiguration.Calculations.Count > 0 && IsAccumulationChart(chartControl.Properties.ChartType)) || (reportConfiguration.ColumnElements.Count > 1 && reportConfiguration.RowElements.Count > 0 && reportConfiguration.Calculations.Count == 0 && IsAccumulationChart(chartControl.Properties.ChartType)) || (reportConfiguration.ColumnElements.Count > 0 && reportConfiguration.RowElements.Count > 0 && reportConfiguration.Calculations.Count > 0 && IsAccumulationChart(chartControl.Properties.ChartType));
                 settings.ComparisonMultipleSeries = reportConfiguration.Calculations.Count > 0;
-                settings.ColumnProperties = reportConfiguration.ColumnElements.Select(i => new { Item1 = i.Caption, Item2 = i.ColumnType == FieldType.Measure ? i.FormatProperties : null, Item3 = i.ColumnType == FieldType.Measure ? this.GetStringFormat(i.Format, i.FormatProperties) : string.Empty, Item4 = this.GetCustomCulture(i.Format, i.FormatProperties).ToString(), Item5 = i.ColumnType == FieldType.Measure ? i.Format.ToString() : string.Empty }).ToList();
+                settings.ColumnProperties = reportConfiguration.ColumnElements.Select(i => new { Item1 = i.Caption, Item2 = i.ColumnType == FieldType.Measure ? i.FormatProperties : null, Item3 = i.ColumnType == FieldType.Measure ? this.GetStringFormat(i.Format, i.FormatProperties) : string.Empty, Item4 = GetCustomCulture(i.Format, i.FormatProperties).ToString(), Item5 = i.ColumnType == FieldType.Measure ? i.Format.ToString() : string.Empty }).ToList();
                 settings.PrimaryAxisFormatProp = new
                 {
                     Item1 = chartControl.Properties.PrimaryAxisFormatProperties,
                     Item2 = this.GetStringFormat(chartControl.Properties.PrimaryAxisFormat, chartControl.Properties.PrimaryAxisFormatProperties),
-                    Item3 = this.GetCustomCulture(chartControl.Properties.PrimaryAxisFormat, chartControl.Properties.PrimaryAxisFormatProperties).ToString(),
+                    Item3 = GetCustomCulture(chartControl.Properties.PrimaryAxisFormat, chartControl.Properties.PrimaryAxisFormatProperties).ToString(),
                     Item4 = chartControl.Properties.PrimaryAxisFormat.ToString()
                 };
                 settings.SecondaryAxisFormatProp = new
                 {
                     Item1 = chartControl.Properties.SecondaryAxisFormatProperties,
                     Item2 = this.GetStringFormat(chartControl.Properties.SecondaryAxisFormat, chartControl.Properties.SecondaryAxisFormatProperties),
-                    Item3 = this.GetCustomCulture(chartControl.Properties.SecondaryAxisFormat, chartControl.Properties.SecondaryAxisFormatProperties).ToString(),
+                    Item3 = GetCustomCulture(chartControl.Properties.SecondaryAxisFormat, chartControl.Properties.SecondaryAxisFormatProperties).ToString(),
                     Item4 = chartControl.Properties.SecondaryAxisFormat.ToString()
                 };
                 settings.IsLinked = chartControl.IsLinked;
                 // Link data is built from every column element, row element and calculation of the
                 // report.
-                settings.ControlLinkData = this.GetControlLinkData(chartControl.IsLinked, chartControl.DashboardLinks, reportConfiguration.ColumnElements.Concat(reportConfiguration.RowElements).Concat(reportConfiguration.Calculations).ToList());
+                settings.ControlLinkData = GetControlLinkData(chartControl.IsLinked, chartControl.DashboardLinks, reportConfiguration.ColumnElements.Concat(reportConfiguration.RowElements).Concat(reportConfiguration.Calculations).ToList());
                 settings.ComparisonChartProp = comparisonList;
                 settings.CustomLegends = customLegendList;
                 settings.ChartSeriesHeaderName = reportConfiguration.Calculations.Count > 0 ? reportConfiguration.Calculations[0].Key : string.Empty;
@@ -336,13 +321,13 @@ namespace Syncfusion.DashboardService
                     Item4 = chartControl.Properties.ChartType,
                     Item5 = relationalReport.RowElements[1].Caption,
                     Item6 = relationalReport.RowElements[1].Caption,
-                    Item7 = this.GetAggregationText(relationalReport.ColumnElements[0], dataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption,
+                    Item7 = GetAggregationText(relationalReport.ColumnElements[0], dataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption,
                     Item8 = chartControl.Properties.PercentageFormat,
                     Item9 = relationalReport.RowElements.Count != 0,
                     Item10 = chartControl.Properties.ShowPrimaryXAxis,
                     Item11 = chartControl.Properties.ShowPrimaryYAxis,
                     Item12 = chartControl.Properties.ShowSecondaryAxisGridLine,
-                    Item13 = (chartControl.Properties.ShowHeader && this.IsAccumulationChart(chartControl.Properties.ChartType)) ? (relationalReport.ColumnElements.Count.Equals(1) && relationalReport.RowElements.Count.Equals(0)) ? string.Empty : relationalReport.RowElements[0].Caption + "(" + this.GetAggregationText(relationalReport.ColumnElements[0], dataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption + ")" : string.Empty,
+                    Item13 = (chartControl.Properties.ShowHeader && IsAccumulationChart(chartControl.Properties.ChartType)) ? (relationalReport.ColumnElements.Count.Equals(1) && relationalReport.RowElements.Count.Equals(0)) ? string.Empty : relationalReport.RowElements[0].Caption + "(" + GetAggregationText(relationalReport.ColumnElements[0], dataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption + ")" : string.Empty,
                     Item14 = chartAxisPropertyModel.XType,
                     Item15 = chartAxisPropertyModel.YType,
                     Item16 = chartAxisPropertyModel.XFormat,
@@ -351,7 +336,7 @@ namespace Syncfusion.DashboardService
                     Item19 = true
                 } : null;
                 //// set descriptive objects : Start
-                settings.MeasureColumns = relationalReport.ColumnElements.Select(i => new { Item1 = this.GetAggregationText(i, dataEngine.ConnectionType) + i.Caption, Item2 = i.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty) }).ToList();
+                settings.MeasureColumns = relationalReport.ColumnElements.Select(i => new { Item1 = GetAggregationText(i, dataEngine.ConnectionType) + i.Caption, Item2 = i.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty) }).ToList();
                 //// set descriptive objects : End
                 settings.ActionSetting = this.SetActionSettingValue(settings.IsDrillDown);
             }

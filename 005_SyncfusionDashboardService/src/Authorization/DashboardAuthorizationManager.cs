@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using System.Security.Claims;
 using Syncfusion.Dashboard.Encryption;
 using Syncfusion.DashboardService.Base.Model;
+using Syncfusion.DashboardService.Model;
 using System.IO;
 using System.Web;
 using System.Web.Script.Serialization;

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
 using System.IdentityModel.Policy;
 using Syncfusion.DashboardService.Base;
 namespace Syncfusion.DashboardService.Authorization
@@ -40,6 +41,30 @@ namespace Syncfusion.DashboardService.Authorization
             else
             {
                 throw new NotSupportedException();
+            }
+
+            // Mono's dispatcher never calls the service authorization manager, so each request is
+            // handed to it from a message inspector, which every host calls.
+            if (serviceHostBase.Authorization.ServiceAuthorizationManager is DashboardAuthorizationManager)
+            {
+                foreach (ChannelDispatcherBase channelDispatcherBase in serviceHostBase.ChannelDispatchers)
+                {
+                    var channelDispatcher = channelDispatcherBase as ChannelDispatcher;
+                    if (channelDispatcher == null)
+                    {
+                        continue;
+                    }
+
+                    foreach (EndpointDispatcher endpointDispatcher in channelDispatcher.Endpoints)
+                    {
+                        var inspector = new AuthorizationMessageInspector(serviceHostBase.Authorization.ServiceAuthorizationManager);
+                        endpointDispatcher.DispatchRuntime.MessageInspectors.Add(inspector);
+                        foreach (DispatchOperation operation in endpointDispatcher.DispatchRuntime.Operations)
+                        {
+                            operation.ParameterInspectors.Add(inspector);
+                        }
+                    }
+                }
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Security.Permissions;
+using Syncfusion.DashboardService.Model;
 namespace Syncfusion.DashboardService.Cors
 {
 	public sealed class FileUNBlocker

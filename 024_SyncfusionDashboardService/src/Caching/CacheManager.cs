@@ -4,7 +4,7 @@ using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
 using System.Runtime.Caching;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.ThriftHive.Base;
+using Syncfusion.ThriftHive.Base;
 using System.IO;
 
 namespace Syncfusion.DashboardService.Caching

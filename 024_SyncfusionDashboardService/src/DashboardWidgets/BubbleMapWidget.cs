@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Properties;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using System;

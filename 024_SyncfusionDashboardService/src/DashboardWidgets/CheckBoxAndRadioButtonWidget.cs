@@ -1,9 +1,7 @@
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Enums;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Base.Schema;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.DatePicker;

@@ -10,6 +10,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Syncfusion.DashboardService.Model;
 using Syncfusion.Dashboard.Base.Data;
+using DateTimeFormat = Syncfusion.Dashboard.Base.Data.DateTimeFormat;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;

@@ -22,7 +22,6 @@ using Syncfusion.Dashboard.Base.Serialization.Widgets.RangeControl;
 using Syncfusion.DashboardService.Model;
 using Syncfusion.DashboardService.Properties;
 using Newtonsoft.Json;
-using Syncfusion.Dashboard.Base.Common;
 using Newtonsoft.Json.Schema;
 #endregion
 namespace Syncfusion.DashboardService.DashboardWidgets

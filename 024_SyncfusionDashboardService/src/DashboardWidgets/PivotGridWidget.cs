@@ -14,7 +14,6 @@ namespace Syncfusion.DashboardService.DashboardWidgets
     using System.Linq;
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Design;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;
     using Syncfusion.Dashboard.Base.Report;

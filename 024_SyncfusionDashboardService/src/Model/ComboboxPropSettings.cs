@@ -1,5 +1,4 @@
 using Syncfusion.Dashboard.Base.Serialization.Widgets;
-using Syncfusion.Dashboard.Base.Serialization.Data;
 using Newtonsoft.Json;
 using System.ComponentModel;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Serialization.Pivot;
-using Syncfusion.Dashboard.Base.Serialization.Sorting;
 
 namespace Syncfusion.DashboardService.Model
 {
@@ -12,7 +10,7 @@ namespace Syncfusion.DashboardService.Model
     public class ControlDrilldownSettings
     {
         public bool IsDrilldown { get; set; }
-        public object Data { get; set; }
+        public dynamic Data { get; set; }
         public string ControlId { get; set; }
         public object MasterData { get; set; }
         public string Action { get; set; }

@@ -7,7 +7,7 @@ namespace Syncfusion.DashboardService.Model
     using System.Linq;
     using System.Runtime.Serialization;
     using System.Web.Script.Serialization;
-    using DashboardWidgets.DatePickerWidget;
+    using static Syncfusion.DashboardService.DashboardWidgets.DatePickerWidget;
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Serialization;

@@ -35,7 +35,12 @@ namespace Syncfusion.DashboardService.Model
         /// <summary>
         /// The tab.
         /// </summary>
-        Tab
+        Tab,
+
+        /// <summary>
+        /// The report.
+        /// </summary>
+        Report
     }
 
     /// <summary>

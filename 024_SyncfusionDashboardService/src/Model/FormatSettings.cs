@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using Syncfusion.Dashboard.Base.Data;
+using DateTimeFormat = Syncfusion.Dashboard.Base.Data.DateTimeFormat;
 
 namespace Syncfusion.DashboardService.Model
 {

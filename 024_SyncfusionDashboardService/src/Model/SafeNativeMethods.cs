@@ -16,5 +16,14 @@ namespace Syncfusion.DashboardService.Model
         /// <returns>The value of the requested item.</returns>
         [DllImport("gdi32.dll", EntryPoint = "GetDeviceCaps")]
         public static extern int GetDeviceCaps(IntPtr hdc, int index);
+
+        /// <summary>
+        /// Deletes the specified file or alternate data stream.
+        /// </summary>
+        /// <param name="name">The file or stream name.</param>
+        /// <returns>True if it was deleted.</returns>
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool DeleteFile(string name);
     }
 }

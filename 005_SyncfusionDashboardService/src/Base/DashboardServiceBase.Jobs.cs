@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Newtonsoft.Json;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
+using Syncfusion.DashboardService.Base.Model;
+using Syncfusion.DashboardService.Base.Properties;
+using Syncfusion.DashboardService.Caching;
+using Syncfusion.DashboardService.Model;
+
+namespace Syncfusion.DashboardService.Base
+{
+    /// <summary>
+    /// The jobs that <c>methodName</c> names. Initialize extracts a dashboard package (.sydx) into
+    /// the service's DashboardDirectory under a new instance id; every later call names that
+    /// instance, whose package is read again from the folder and whose data engines stay cached.
+    /// </summary>
+    public partial class DashboardServiceBase
+    {
+        private static readonly JavaScriptSerializer Serializer = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+
+        private static string DashboardDirectory
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DashboardDirectory"); }
+        }
+
+        private static bool IsScriptMethod(string methodName)
+        {
+            return methodName == "GetCultureScript" || methodName == "GetCultureScriptForCustomWidget" || methodName == "GetScriptsForCustomWidget" || methodName == "GetCustomWidgetCoreFiles";
+        }
+
+        private string RunJob(DashboardServiceArguments arguments)
+        {
+            switch (arguments.MethodName)
+            {
+                case DashboardConstants.InitializeDashboard:
+                    return this.Initialize(arguments);
+                case DashboardConstants.LoadLayout:
+                    return Serializer.Serialize(this.LoadLayout(arguments));
+                case "GetDashboardCollection":
+                    return Serializer.Serialize(this.GetDashboardCollection(arguments));
+                case "GetWidgetInfo":
+                    return Serializer.Serialize(this.GetWidgetInfo(arguments));
+                case "Cleanups":
+                    return Serializer.Serialize(this.Cleanups(arguments));
+                default:
+                    throw new ArgumentException(string.Format(Resources.Culture, Resources.InvalidMethodName, arguments.MethodName));
+            }
+        }
+
+        /// <summary>
+        /// Extracts the package at dashboardPath and answers the new instance id and the names of
+        /// its dashboards.
+        /// </summary>
+        private string Initialize(DashboardServiceArguments arguments)
+        {
+            if (string.IsNullOrEmpty(arguments.DashboardPath) || !File.Exists(arguments.DashboardPath))
+            {
+                throw new FileNotFoundException(string.Format(Resources.Culture, Resources.DashboardNotFound, arguments.DashboardPath));
+            }
+
+            string instanceId = Guid.NewGuid().ToString("N");
+            string reportLocation = Path.Combine(DashboardDirectory, instanceId) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(reportLocation);
+            new DashboardOrganizer(new DashboardSerializableParameters(), arguments.DashboardPath, reportLocation).DeserializeDashboardPackageObjects();
+            arguments.InstanceId = instanceId;
+            return Serializer.Serialize(new { InstanceId = instanceId, Dashboards = this.GetDashboardCollection(arguments) });
+        }
+
+        /// <summary>
+        /// The folder of a loaded instance; an unknown instance is an error.
+        /// </summary>
+        private static string GetReportLocation(DashboardServiceArguments arguments)
+        {
+            string reportLocation = string.IsNullOrEmpty(arguments.InstanceId) || arguments.InstanceId.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 ? null : Path.Combine(DashboardDirectory, arguments.InstanceId) + Path.DirectorySeparatorChar;
+            if (reportLocation == null || !Directory.Exists(reportLocation))
+            {
+                throw new DirectoryNotFoundException(string.Format(Resources.Culture, Resources.DashboardNotFound, arguments.InstanceId));
+            }
+
+            return reportLocation;
+        }
+
+        /// <summary>
+        /// Reads the loaded package into the model the data processor works on, with the dashboard
+        /// that customObject's dashboardName names (the first one by default) as the current one.
+        /// </summary>
+        private static DashboardsPackage ReadPackage(string reportLocation, string dashboardName)
+        {
+            DashboardSerializableParameters parameters = new DashboardOrganizer(new DashboardSerializableParameters(), reportLocation).DeserializeDashboardPackageObjects();
+            var package = new DashboardsPackage();
+            package.DataSources.AddRange(parameters.DataSources);
+            package.Widgets.AddRange(parameters.Reports);
+            package.FilterPanels.AddRange(parameters.FilterLayouts);
+            package.SettingsWithTitle = parameters.Settings ?? package.SettingsWithTitle;
+            package.DashboardParameters = parameters.DashboardParameters ?? package.DashboardParameters;
+            foreach (var layout in parameters.DashboardLayouts)
+            {
+                var dashboard = new DashboardInformation { DashboardLayout = layout };
+                dashboard.Widgets.AddRange(parameters.Reports.Where(report => layout.Widgets.Contains(report.DashboardItem.ReportName)));
+                dashboard.DataSources.AddRange(parameters.DataSources);
+                dashboard.Reports.AddRange(parameters.RelationalReports);
+                package.Dashboards.Add(dashboard);
+            }
+
+            package.CurrentDashboard = package.Dashboards.FirstOrDefault(dashboard => dashboard.DashboardLayout.Title == dashboardName) ?? package.Dashboards.FirstOrDefault() ?? package.CurrentDashboard;
+            return package;
+        }
+
+        private static string GetDashboardName(DashboardServiceArguments arguments)
+        {
+            string name;
+            return ReadCustomObject(arguments).TryGetValue("dashboardName", out name) ? name : null;
+        }
+
+        private List<string> GetDashboardCollection(DashboardServiceArguments arguments)
+        {
+            return ReadPackage(GetReportLocation(arguments), null).Dashboards.Select(dashboard => dashboard.DashboardLayout.Title).ToList();
+        }
+
+        /// <summary>
+        /// The place and kind of each widget of the current dashboard.
+        /// </summary>
+        private List<object> LoadLayout(DashboardServiceArguments arguments)
+        {
+            DashboardsPackage package = ReadPackage(GetReportLocation(arguments), GetDashboardName(arguments));
+            var layout = new List<object>();
+            foreach (Report report in package.CurrentDashboard.Widgets)
+            {
+                DashboardItem item = report.DashboardItem;
+                layout.Add(new { Type = GetWidgetType(item), Layout = new LayoutInformation(item.Row, item.Column, item.ColumnSpan, item.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.IsLinked) });
+            }
+
+            return layout;
+        }
+
+        /// <summary>
+        /// The widget kind that <see cref="ConcreteWidgetFactory"/> knows an item by.
+        /// </summary>
+        private static string GetWidgetType(DashboardItem item)
+        {
+            string type = item.GetType().Name;
+            type = type.EndsWith("Item", StringComparison.Ordinal) ? type.Substring(0, type.Length - 4) : type;
+            return type == "ComboBox" ? "FilterComboBox" : type;
+        }
+
+        /// <summary>
+        /// The data of one widget, computed by its widget class from its data source, with the
+        /// filters that customObject carries (selectedFilters) applied.
+        /// </summary>
+        private Dictionary<string, object> GetWidgetInfo(DashboardServiceArguments arguments)
+        {
+            string reportLocation = GetReportLocation(arguments);
+            DashboardsPackage package = ReadPackage(reportLocation, GetDashboardName(arguments));
+            Report report = package.CurrentDashboard.GetReportByName(arguments.ControlName) ?? package.CurrentDashboard.Widgets.FirstOrDefault(widget => widget.DashboardItem.Name == arguments.ControlName);
+            if (report == null)
+            {
+                throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, arguments.ControlName));
+            }
+
+            var service = new DashboardService { _reportLocation = reportLocation };
+            using (var processor = new DashboardDataProcessor())
+            {
+                processor.XmlDashboardsPackageObject = package;
+                processor.CurrentDashboardSettings = package.SettingsWithTitle.SettingCollection.FirstOrDefault();
+                processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
+                RelationalEngine engine;
+                processor.DataEngine = report.DashboardItem.DataSource != null && processor.RelationalDataManagerList.TryGetValue(report.DashboardItem.DataSource, out engine) ? engine : null;
+                string filters;
+                if (ReadCustomObject(arguments).TryGetValue("selectedFilters", out filters))
+                {
+                    report.DashboardItem.SelectedFilterValues = JsonConvert.DeserializeObject<List<SelectedFilterValue>>(filters);
+                }
+
+                IFactory widget = new ConcreteWidgetFactory().GetWidget(GetWidgetType(report.DashboardItem), service);
+                widget.DashboardItem = report.DashboardItem;
+                widget.DashboardDataProcessor = processor;
+                return widget.GetData();
+            }
+        }
+
+        /// <summary>
+        /// One data engine per data source of the package, kept in the cache for the instance.
+        /// </summary>
+        private static Dictionary<string, RelationalEngine> GetDataEngines(string instanceId, DashboardsPackage package)
+        {
+            CacheStore store = CacheManager.GetFromCache(instanceId);
+            if (store == null)
+            {
+                store = new CacheStore(package.DataSources.ToDictionary(dataSource => dataSource.Name, dataSource => new RelationalEngine(dataSource)), new List<MasterSlaveFilterAction>());
+                CacheManager.AddToCache(instanceId, store);
+            }
+
+            return store.DataManagerList;
+        }
+
+        /// <summary>
+        /// Ends an instance: its folder and its cached engines go.
+        /// </summary>
+        private bool Cleanups(DashboardServiceArguments arguments)
+        {
+            string reportLocation = GetReportLocation(arguments);
+            CacheStore store = CacheManager.GetFromCache(arguments.InstanceId);
+            if (store != null)
+            {
+                foreach (RelationalEngine engine in store.DataManagerList.Values)
+                {
+                    engine.Dispose();
+                }
+
+                CacheManager.AddToCache(arguments.InstanceId, new CacheStore(new Dictionary<string, RelationalEngine>(), new List<MasterSlaveFilterAction>()));
+            }
+
+            Directory.Delete(reportLocation, true);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace DashboardService.Tests
+{
+    [CollectionDefinition("Dashboard service")]
+    public class DashboardServiceCollection
+    {
+    }
+
+    [Collection("Dashboard service")]
+    public class HostTests : IClassFixture<ServiceHostFixture>
+    {
+        private readonly ServiceHostFixture host;
+
+        public HostTests(ServiceHostFixture host)
+        {
+            this.host = host;
+        }
+
+        internal static Dictionary<string, object> Answer(System.Net.Http.HttpResponseMessage response)
+        {
+            return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(response.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void ServiceAnswersIsServiceExistsAndVersion()
+        {
+            Assert.Contains("RGFzaGJvYXJkU2VydmljZUV4aXN0cw==", this.host.Get("IsServiceExists"));
+            Assert.Matches("^\"\\d+\\.\\d+\\.\\d+\\.\\d+\"$", this.host.Get("Version"));
+        }
+
+        [Fact]
+        public void UnknownMethodNameIsAnsweredAsAnError()
+        {
+            var answer = Answer(this.host.PostJson("ProcessRequestForPost", new { methodName = "GetDashboardScreenshot" }));
+            Assert.Equal(false, answer["Status"]);
+            Assert.Contains("GetDashboardScreenshot", (string)answer["Message"]);
+        }
+    }
+
+    [Collection("Dashboard service")]
+    public class SecurityTests : IClassFixture<SecureServiceHostFixture>
+    {
+        private readonly ServiceHostFixture host;
+
+        public SecurityTests(SecureServiceHostFixture host)
+        {
+            this.host = host;
+        }
+
+        [Fact]
+        public void DataRequestNeedsTheAccessToken()
+        {
+            var request = new { methodName = "LoadLayout", currentUser = (string)null };
+            Assert.Equal(HttpStatusCode.Unauthorized, this.host.PostJson("ProcessRequestForPost", request).StatusCode);
+
+            string token = new JavaScriptSerializer().Deserialize<string>(this.host.PostJson("GetAccessToken", new { methodName = "GetAccessToken", domainName = string.Empty }).Content.ReadAsStringAsync().Result);
+            var user = new JavaScriptSerializer().Serialize(new { AccessToken = token });
+            var allowed = this.host.PostJson("ProcessRequestForPost", new { methodName = "LoadLayout", currentUser = user });
+            Assert.Equal(HttpStatusCode.OK, allowed.StatusCode);
+
+            var forged = new JavaScriptSerializer().Serialize(new { AccessToken = "x" + token });
+            Assert.Equal(HttpStatusCode.Unauthorized, this.host.PostJson("ProcessRequestForPost", new { methodName = "LoadLayout", currentUser = forged }).StatusCode);
+        }
+    }
+}
