@@ -284,7 +284,7 @@ namespace Syncfusion.Dashboard.JavaScript
         /// Used only when the property has no calculation entry. int, decimal and double/float map
         /// to their typed sums; any other type is counted.
         /// </summary>
-        static SummaryType GetPivotTableSummaryType(Type type)
+        static Syncfusion.PivotAnalysis.Base.SummaryType GetPivotTableSummaryType(Type type)
         {
             if (type == typeof(int))
             {
@@ -432,7 +432,7 @@ namespace Syncfusion.Dashboard.JavaScript
                         FieldHeader = optionValue["droppedFieldCaption"].ToString(),
                         FieldName = optionValue["droppedFieldName"].ToString(),
                         Format = headerTagColl["format"] == null ? "" : headerTagColl["format"].ToString(),
-                        SummaryType = ((SummaryType)(headerTagColl["summaryType"])),
+                        SummaryType = ((Syncfusion.PivotAnalysis.Base.SummaryType)(headerTagColl["summaryType"])),
                     };
 
                     pivotReport.PivotCalculations.Add(data as PivotComputationInfo);
