@@ -43,7 +43,7 @@ namespace DashboardJavaScript.Tests
             foreach (string row in rows)
                 chart.PivotEngine.PivotRows.Add(new PivotItem { FieldMappingName = row, FieldHeader = row });
             chart.PivotEngine.PivotColumns.Add(new PivotItem { FieldMappingName = "Product", FieldHeader = "Product" });
-            chart.PivotEngine.PivotCalculations.Add(new PivotComputationInfo { FieldName = "Amount", FieldHeader = "Amount", SummaryType = SummaryType.DoubleTotalSum });
+            chart.PivotEngine.PivotCalculations.Add(new PivotComputationInfo { FieldName = "Amount", FieldHeader = "Amount", SummaryType = Syncfusion.PivotAnalysis.Base.SummaryType.DoubleTotalSum });
             return chart;
         }
 
