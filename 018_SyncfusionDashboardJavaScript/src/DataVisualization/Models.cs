@@ -240,7 +240,8 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
         public double? Offset { get; set; }
         [JsonConverter(typeof(StringEnumConverter))]
         public ChartShape? Shape { get; set; }
-        public string TextAnchor { get; set; }
+        [JsonConverter(typeof(StringEnumConverter))]
+        public TextAnchor? TextAnchor { get; set; }
         [JsonConverter(typeof(StringEnumConverter))]
         public TextPosition? TextPosition { get; set; }
         [JsonConverter(typeof(StringEnumConverter))]
@@ -355,6 +356,7 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization
     public enum TrendlineType { Linear, Exponential, Logarithmic, Polynomial, Power }
     public enum LegendPosition { Top, Bottom, Left, Right }
     public enum TextPosition { Top, Inside, Outside }
+    public enum TextAnchor { Middle, Far }
     public enum TextAlignment { Near, Center, Far, Start, Bottom }
     public enum HorizontalAlignment { Left, Center, Right }
     public enum LabelIntersectAction { None, Hide, Trim, MultipleRows }
