@@ -55,7 +55,9 @@ namespace CefSharp
 
         bool IsBrowserInitialized { get; }
 
-        void ExecuteScript(string script);
+        void ExecuteScriptAsync(string script);
+
+        Task<JavascriptResponse> EvaluateScriptAsync(string script, TimeSpan? timeout = null);
     }
 
     /// <summary>A message that a page wrote to its console.</summary>
@@ -122,21 +124,5 @@ namespace CefSharp
         public string Message { get; set; }
 
         public object Result { get; set; }
-    }
-
-    /// <summary>Script calls on a browser.</summary>
-    public static class WebBrowserExtensions
-    {
-        public static void ExecuteScriptAsync(this IWebBrowser browser, string script)
-        {
-            browser.ExecuteScript(script);
-        }
-
-        /// <summary>This stand-in has no script engine: the answer always says so.</summary>
-        public static Task<JavascriptResponse> EvaluateScriptAsync(this IWebBrowser browser, string script, TimeSpan? timeout = null)
-        {
-            browser.ExecuteScript(script);
-            return Task.FromResult(new JavascriptResponse { Success = false, Message = "No script engine: the browser is a stand-in." });
-        }
     }
 }

@@ -2,6 +2,7 @@
 // stand-in written from its callers: an empty ContentControl that is initialized once loaded, runs no
 // script, and reports each Address it is given as a frame that starts and ends loading.
 using System;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -63,8 +64,14 @@ namespace CefSharp.Wpf
         public bool IsDisposed { get; private set; }
 
         /// <summary>No script engine: the script is not run.</summary>
-        public void ExecuteScript(string script)
+        public void ExecuteScriptAsync(string script)
         {
+        }
+
+        /// <summary>No script engine: the answer always says so.</summary>
+        public Task<JavascriptResponse> EvaluateScriptAsync(string script, TimeSpan? timeout = null)
+        {
+            return Task.FromResult(new JavascriptResponse { Success = false, Message = "No script engine: the browser is a stand-in." });
         }
 
         public void Reload()

@@ -4,6 +4,7 @@
 // for real, raising SortColumnsChanged.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -92,6 +93,17 @@ namespace Syncfusion.UI.Xaml.Grid
         }
     }
 
+    /// <summary>What copying and cutting rows of the grid takes along.</summary>
+    [Flags]
+    public enum GridCopyOption
+    {
+        None = 0,
+        CutData = 1,
+        IncludeHiddenColumn = 2,
+        ClipBoard = 4,
+        WithHeaders = 8
+    }
+
     /// <summary>Sorts the grid by one column.</summary>
     public class SortColumnDescription
     {
@@ -140,7 +152,7 @@ namespace Syncfusion.UI.Xaml.Grid
     public delegate void GridSortColumnsChangedEventHandler(object sender, GridSortColumnsChangedEventArgs e);
 
     /// <summary>The data grid.</summary>
-    public class SfDataGrid : Control
+    public class SfDataGrid : Control, IDisposable
     {
         public static readonly DependencyProperty ItemsSourceProperty =
             DependencyProperty.Register("ItemsSource", typeof(object), typeof(SfDataGrid), new PropertyMetadata(null, (d, e) => ((SfDataGrid)d).OnItemsSourceChanged()));
@@ -201,12 +213,38 @@ namespace Syncfusion.UI.Xaml.Grid
 
         public Columns Columns { get; set; }
 
+        public GridCopyOption GridCopyOption { get; set; }
+
         public ObservableCollection<object> SelectedItems { get; private set; }
 
         public SortColumnDescriptionCollection SortColumnDescriptions { get; private set; }
 
         /// <summary>The sorted view of the items.</summary>
         public ICollectionView View { get; private set; }
+
+        /// <summary>The position of SelectedItem in the view, or -1 when nothing is selected.</summary>
+        public int SelectedIndex
+        {
+            get
+            {
+                return this.View == null || this.SelectedItem == null ? -1 : this.View.Cast<object>().ToList().IndexOf(this.SelectedItem);
+            }
+
+            set
+            {
+                List<object> rows = this.View == null ? new List<object>() : this.View.Cast<object>().ToList();
+                this.SelectedItem = value >= 0 && value < rows.Count ? rows[value] : null;
+            }
+        }
+
+        /// <summary>Lets go of the items, columns and selection.</summary>
+        public void Dispose()
+        {
+            this.SelectedItems.Clear();
+            this.Columns.Clear();
+            this.SortColumnDescriptions.Clear();
+            this.ItemsSource = null;
+        }
 
         private void OnItemsSourceChanged()
         {

@@ -139,6 +139,9 @@ namespace Syncfusion.XlsIO
 
         double Number { get; set; }
 
+        /// <summary>The number format of the range's cells, such as "0.00".</summary>
+        string NumberFormat { get; set; }
+
         IStyle CellStyle { get; }
     }
 
@@ -454,6 +457,12 @@ namespace Syncfusion.XlsIO
             {
                 this.range.Value = value;
             }
+        }
+
+        public string NumberFormat
+        {
+            get { return this.range.Style.NumberFormat.Format; }
+            set { this.range.Style.NumberFormat.Format = value; }
         }
 
         public IStyle CellStyle
