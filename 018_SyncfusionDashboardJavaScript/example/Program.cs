@@ -32,7 +32,7 @@ namespace PivotHtmlExample
             string chart = pivot.PivotChart("PivotChart1")
                 .Url("/api/PivotChart")
                 .IsResponsive(true)
-                .PrimaryXAxis(axis => { })
+                .Locale("en-US")
                 .ToHtmlString();
             Console.WriteLine("<!DOCTYPE html>\n<html><body>\n" + grid + "\n" + chart + "\n</body></html>");
 

@@ -87,8 +87,16 @@ namespace Syncfusion.Dashboard.JavaScript.Shared.Serializer
             protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
             {
                 // A name that is declared twice (a member hidden with "new") keeps the most derived one.
-                return base.CreateProperties(type, memberSerialization)
+                IList<JsonProperty> properties = base.CreateProperties(type, memberSerialization)
                     .GroupBy(p => p.PropertyName).Select(g => g.First()).ToList();
+                // A model may decide through ShouldSerialize<Name> for a property of its base class.
+                foreach (JsonProperty property in properties)
+                {
+                    MethodInfo shouldSerialize = type.GetMethod("ShouldSerialize" + property.UnderlyingName, Type.EmptyTypes);
+                    if (shouldSerialize != null && shouldSerialize.ReturnType == typeof(bool) && shouldSerialize.DeclaringType != property.DeclaringType)
+                        property.ShouldSerialize = o => (bool)shouldSerialize.Invoke(o, null);
+                }
+                return properties;
             }
 
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
@@ -126,17 +134,32 @@ namespace Syncfusion.Dashboard.JavaScript.Shared.Serializer
     public static class Utils
     {
         /// <summary>
-        /// True when both objects hold equal values in every public readable property.
+        /// True when both objects hold equal values in every public readable property, nested
+        /// option objects and lists compared the same way.
         /// </summary>
         public static bool PropertyCompare<T>(T first, T second)
         {
+            return Same(first, second);
+        }
+
+        private static bool Same(object first, object second)
+        {
             if (first == null || second == null)
                 return ReferenceEquals(first, second);
-            foreach (PropertyInfo property in first.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            Type type = first.GetType();
+            if (type != second.GetType())
+                return false;
+            if (!type.IsClass || first is string)
+                return Equals(first, second);
+            if (first is System.Collections.IEnumerable)
             {
-                if (!property.CanRead || property.GetIndexParameters().Length > 0)
-                    continue;
-                if (!Equals(property.GetValue(first), property.GetValue(second)))
+                var left = ((System.Collections.IEnumerable)first).Cast<object>().ToList();
+                var right = ((System.Collections.IEnumerable)second).Cast<object>().ToList();
+                return left.Count == right.Count && left.Zip(right, Same).All(equal => equal);
+            }
+            foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.CanRead && property.GetIndexParameters().Length == 0 && !Same(property.GetValue(first), property.GetValue(second)))
                     return false;
             }
             return true;
