@@ -405,7 +405,7 @@ namespace DashboardConnectionSwitcher.Alertbox
         /// <param name="defaultResult">Specifies the default result of the message box.</param>
         /// <param name="options">Specifies options such as text alignment and reading direction.</param>
         /// <returns>MessageBoxResult</returns>
-        public static MessageBoxResult Show(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
+        public static MessageBoxResult Show(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult = MessageBoxResult.None, MessageBoxOptions options = MessageBoxOptions.None)
         {
             return Show(message, string.Empty, button, icon, defaultResult, options);
         }

@@ -350,6 +350,27 @@ namespace DashboardConnectionSwitcher.DataProvider
         }
 
         /// <summary>
+        /// Gets the cube names of the Analysis Services database that the connection string names.
+        /// </summary>
+        /// <param name="connectionString">The connection string.</param>
+        /// <param name="connectionProviderType">The type of the connection.</param>
+        /// <returns>The cube names.</returns>
+        public ObservableCollection<string> GetCube(string connectionString, ConnectionProviderType connectionProviderType)
+        {
+            var cubes = new ObservableCollection<string>();
+            using (var adomdConnection = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(connectionString))
+            {
+                adomdConnection.Open();
+                foreach (var cube in adomdConnection.Cubes.Cast<Microsoft.AnalysisServices.AdomdClient.CubeDef>().Where(i => i.Type == Microsoft.AnalysisServices.AdomdClient.CubeType.Cube))
+                {
+                    cubes.Add(cube.Name);
+                }
+            }
+
+            return cubes;
+        }
+
+        /// <summary>
         /// Returns the first IPv4 address in resolver order, or an empty string when there is none;
         /// a DNS failure throws to the caller.
         /// </summary>

@@ -59,6 +59,27 @@ namespace DashboardConnectionSwitcher.ViewModel
             this.AzureTableStorageConnectionString = ConnStringGenerator.GetConnectionString(ConnectionParameters, ConnectionProviderType.AzureTables, OdbcDbmsType.MSAccess);
         }
 
+        /// <summary>
+        /// Not used for this connection type.
+        /// </summary>
+        public void GetDataConnectionServerNames()
+        {
+        }
+
+        /// <summary>
+        /// Not used for this connection type.
+        /// </summary>
+        public void GetDataConnectionDatabases()
+        {
+        }
+
+        /// <summary>
+        /// Not used for this connection type.
+        /// </summary>
+        public void GetCube()
+        {
+        }
+
         #endregion Methods
 
         #region Internal Methods

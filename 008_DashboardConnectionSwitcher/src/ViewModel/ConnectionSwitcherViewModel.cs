@@ -1819,7 +1819,9 @@ namespace DashboardConnectionSwitcher.ViewModel
                         System.Windows.Threading.DispatcherPriority.Background,
                         new Action(() =>
                         {
-                            // New click handlers are attached every time the event fires.
+                            // A closed window cannot be shown again, so each request gets a new
+                            // password window.
+                            ExcelPasswordBox = new ExcelPasswordBox();
                             ExcelPasswordBox.btnOk.Click += (senders, er) =>
                             {
                                 this.Password = ExcelPasswordBox.ExcelPassword.Password;

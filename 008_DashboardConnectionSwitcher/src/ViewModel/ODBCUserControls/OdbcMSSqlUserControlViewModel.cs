@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows;
 using DashboardConnectionSwitcher.Alertbox;
 using DashboardConnectionSwitcher.DataProvider;
-using DashboardConnectionSwitcher.DataSource;
 using DashboardConnectionSwitcher.Helper;
 using Microsoft.Win32;
 using Syncfusion.Dashboard.Base;

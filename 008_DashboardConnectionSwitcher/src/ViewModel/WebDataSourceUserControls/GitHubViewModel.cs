@@ -7,10 +7,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Navigation;
-using View = DashboardConnectionSwitcher.View.WebDataSource_UserControls;
 
 namespace DashboardConnectionSwitcher.ViewModel.WebDataSourceUserControls
 {
+    // Inside the namespace, so that it is found before the DashboardConnectionSwitcher.View namespace.
+    using View = DashboardConnectionSwitcher.View.WebDataSource_UserControls;
+
     /// <summary>
     /// Viewmodel for GitHub
     /// </summary>

@@ -1,13 +1,15 @@
 using System;
 using System.Windows;
 using DashboardConnectionSwitcher.Helper;
-using View = DashboardConnectionSwitcher.View.WebDataSource_UserControls;
 using Syncfusion.Dashboard.Base.Data;
 using CefSharp;
 using System.Web;
 
 namespace DashboardConnectionSwitcher.ViewModel.WebDataSourceUserControls
 {
+    // Inside the namespace, so that it is found before the DashboardConnectionSwitcher.View namespace.
+    using View = DashboardConnectionSwitcher.View.WebDataSource_UserControls;
+
     /// <summary>
     /// Viewmodel for OAuth window
     /// </summary>
