@@ -60,7 +60,7 @@ namespace Syncfusion.PivotAnalysis.Base
         public bool AllowRunTimeGroupByField { get; set; } = true;
     }
 
-    /// <summary>A filter on a field: Expression lists the values kept ("A,B"), or none.</summary>
+    /// <summary>A filter on a field (DimensionName): Expression lists the values kept ("A,B"), or none.</summary>
     [Serializable]
     public class FilterExpression
     {
@@ -68,10 +68,12 @@ namespace Syncfusion.PivotAnalysis.Base
         {
         }
 
-        public FilterExpression(string name, string dimensionName, string expression)
+        /// <summary>A filter on the field of that name, shown under its header.</summary>
+        public FilterExpression(string dimensionName, string dimensionHeader, string expression)
         {
-            Name = name;
+            Name = dimensionName;
             DimensionName = dimensionName;
+            DimensionHeader = dimensionHeader;
             Expression = expression;
         }
 
@@ -277,7 +279,7 @@ namespace Syncfusion.PivotAnalysis.Base
             {
                 if (string.IsNullOrEmpty(filter.Expression))
                     continue;
-                string field = filter.Name ?? filter.DimensionName;
+                string field = filter.DimensionName ?? filter.Name;
                 if (!filter.Expression.Split(',').Select(s => s.Trim()).Contains(Text(record, field)))
                     return false;
             }

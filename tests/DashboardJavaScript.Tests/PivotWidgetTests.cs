@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Script.Serialization;
 using Syncfusion.Dashboard.JavaScript;
 using Syncfusion.PivotAnalysis.Base;
@@ -70,6 +71,31 @@ namespace DashboardJavaScript.Tests
             var drilled = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>((string)ChartOf("Country", "City").GetJsonData("drilldown", Sales, "[\"France\"]")["JsonRecords"]);
             Assert.Equal(new object[] { "Lyon", "Paris" }, drilled["chartLables"]);
             Assert.Equal("[[200,0],[25,500]]", new JavaScriptSerializer().Serialize(drilled["points_Y"]));
+        }
+    
+        [Fact]
+        public void ReportSurvivesTheRoundTripAndAFieldMovesBetweenAxes()
+        {
+            var report = new PivotReport();
+            report.PivotRows.Add(new PivotItem { FieldMappingName = "Country", FieldHeader = "Country" });
+            report.PivotCalculations.Add(new PivotComputationInfo { FieldName = "Amount", FieldHeader = "Amount" });
+            var serialized = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(
+                PivotUtils.GetSerializedPivotReport(report, System.ComponentModel.TypeDescriptor.GetProperties(typeof(Sale)), "initialize"));
+
+            PivotReport back = PivotUtils.GetPivotReport((string)serialized["Report"]);
+            Assert.Equal("Country", back.PivotRows.Single().FieldMappingName);
+            Assert.Equal("Amount", back.PivotCalculations.Single().FieldName);
+
+            PivotUtils.AddReportItem("{\"droppedFieldName\":\"Country\",\"droppedFieldCaption\":\"Country\",\"dropAxis\":\"schemaColumn\",\"headerTag\":{}}", back);
+            Assert.Empty(back.PivotRows);
+            Assert.Equal("Country", back.PivotColumns.Single().FieldMappingName);
+
+            PivotUtils.AddReportItem("{\"droppedFieldName\":\"Country\",\"droppedFieldCaption\":\"Country\",\"dropAxis\":\"schemaFilter\",\"headerTag\":{}}", back);
+            Assert.Empty(back.PivotColumns);
+            Assert.Equal("Country", back.Filters.Single().DimensionHeader);
+            PivotUtils.AddReportItem("{\"droppedFieldName\":\"Country\",\"droppedFieldCaption\":\"Country\",\"dropAxis\":\"schemaRow\",\"headerTag\":{}}", back);
+            Assert.Empty(back.Filters);
+            Assert.Equal("Country", back.PivotRows.Single().FieldMappingName);
         }
     }
 }
