@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
+using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.DashboardService.Base.Model;
@@ -45,6 +48,14 @@ namespace Syncfusion.DashboardService.Base
                     return Serializer.Serialize(this.GetDashboardCollection(arguments));
                 case "GetWidgetInfo":
                     return Serializer.Serialize(this.GetWidgetInfo(arguments));
+                case "GetDashboardParametersInfo":
+                    return Serializer.Serialize(this.GetDashboardParametersInfo(arguments));
+                case "GetColumnsForDashboardItem":
+                    return Serializer.Serialize(this.GetColumnsForDashboardItem(arguments));
+                case "GetValuesForSelectedColumn":
+                    return Serializer.Serialize(this.GetValuesForSelectedColumn(arguments));
+                case "GetExpressionTypes":
+                    return Serializer.Serialize(GetExpressionTypes());
                 case "Cleanups":
                     return Serializer.Serialize(this.Cleanups(arguments));
                 default:
@@ -91,7 +102,14 @@ namespace Syncfusion.DashboardService.Base
         /// </summary>
         private static DashboardsPackage ReadPackage(string reportLocation, string dashboardName)
         {
+            DashboardSettings settings;
+            return ReadPackage(reportLocation, dashboardName, out settings);
+        }
+
+        private static DashboardsPackage ReadPackage(string reportLocation, string dashboardName, out DashboardSettings settings)
+        {
             DashboardSerializableParameters parameters = new DashboardOrganizer(new DashboardSerializableParameters(), reportLocation).DeserializeDashboardPackageObjects();
+            settings = parameters.DashboardSettings;
             var package = new DashboardsPackage();
             package.DataSources.AddRange(parameters.DataSources);
             package.Widgets.AddRange(parameters.Reports);
@@ -155,32 +173,159 @@ namespace Syncfusion.DashboardService.Base
         private Dictionary<string, object> GetWidgetInfo(DashboardServiceArguments arguments)
         {
             string reportLocation = GetReportLocation(arguments);
-            DashboardsPackage package = ReadPackage(reportLocation, GetDashboardName(arguments));
+            DashboardSettings settings;
+            DashboardsPackage package = ReadPackage(reportLocation, GetDashboardName(arguments), out settings);
             Report report = package.CurrentDashboard.GetReportByName(arguments.ControlName) ?? package.CurrentDashboard.Widgets.FirstOrDefault(widget => widget.DashboardItem.Name == arguments.ControlName);
             if (report == null)
             {
                 throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, arguments.ControlName));
             }
 
-            var service = new DashboardService { _reportLocation = reportLocation };
+            var service = new DashboardService { _reportLocation = reportLocation, _xmlElementObject = settings };
+            DashboardDataProcessor._resourceWrapper = service._resourceWrapper;
             using (var processor = new DashboardDataProcessor())
             {
                 processor.XmlDashboardsPackageObject = package;
                 processor.CurrentDashboardSettings = package.SettingsWithTitle.SettingCollection.FirstOrDefault();
                 processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
+                processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions;
+                processor.DashboardItem = report.DashboardItem;
                 RelationalEngine engine;
                 processor.DataEngine = report.DashboardItem.DataSource != null && processor.RelationalDataManagerList.TryGetValue(report.DashboardItem.DataSource, out engine) ? engine : null;
-                string filters;
-                if (ReadCustomObject(arguments).TryGetValue("selectedFilters", out filters))
-                {
-                    report.DashboardItem.SelectedFilterValues = JsonConvert.DeserializeObject<List<SelectedFilterValue>>(filters);
-                }
+                SetFilters(processor, package, ReadCustomObject(arguments), report.DashboardItem);
 
                 IFactory widget = new ConcreteWidgetFactory().GetWidget(GetWidgetType(report.DashboardItem), service);
                 widget.DashboardItem = report.DashboardItem;
                 widget.DashboardDataProcessor = processor;
+                widget.VirtualScrollingSettings = widget.VirtualScrollingSettings ?? new ControlVirtualScrollingSettings();
+                widget.ControlDrilldownSettings = widget.ControlDrilldownSettings ?? new ControlDrilldownSettings();
+                widget.AllowFilterSettings = widget.AllowFilterSettings ?? new AllowFilterSettings();
+                processor.VirtualScrollingSettings = widget.VirtualScrollingSettings;
+                string drill;
+                if (ReadCustomObject(arguments).TryGetValue("drilledData", out drill))
+                {
+                    widget.ControlDrilldownSettings.Data = JsonConvert.DeserializeObject<string[]>(drill);
+                    widget.ControlDrilldownSettings.ControlId = report.DashboardItem.ReportName;
+                }
                 return widget.GetData();
             }
+        }
+
+        /// <summary>
+        /// The filters of a widget call: its own selection (selectedFilters) and the selections of
+        /// the master widgets that filter it (masterFilters), both lists of SelectedFilterValue.
+        /// The package's master/slave actions tell which masters filter which widgets.
+        /// </summary>
+        private static void SetFilters(DashboardDataProcessor processor, DashboardsPackage package, Dictionary<string, string> customObject, DashboardItem item)
+        {
+            string filters;
+            if (customObject.TryGetValue("selectedFilters", out filters))
+            {
+                item.SelectedFilterValues = JsonConvert.DeserializeObject<List<SelectedFilterValue>>(filters);
+            }
+
+            foreach (MasterSlaveFilterAction action in processor.MasterSlaveFilterActions)
+            {
+                processor.MasterSlaveRelationData.Add(new MasterSlaveRelation(action.MasterControlName, action.FilterActions.SelectMany(filterAction => filterAction.Slaves).Distinct().ToList()));
+                var master = package.CurrentDashboard.GetRelationalReportByName(action.MasterControlName);
+                if (master != null)
+                {
+                    processor.ColumnElements[action.MasterControlName] = new Dictionary<string, List<SchemaInfo>> { { master.DataSourceName, master.RowElements.Concat(master.ColumnElements).ToList() } };
+                }
+            }
+
+            if (customObject.TryGetValue("masterFilters", out filters))
+            {
+                processor.CorrectedFilterData = JsonConvert.DeserializeObject<List<SelectedFilterValue>>(filters);
+            }
+        }
+
+        /// <summary>
+        /// The dashboard's parameters; a value that customObject's parameters gives for one (the
+        /// JSON that DashboardParameterModel.Clone reads: value, values, start/end or relativeDate)
+        /// replaces its default.
+        /// </summary>
+        private List<DashboardParameterModel> GetDashboardParametersInfo(DashboardServiceArguments arguments)
+        {
+            DashboardsPackage package = ReadPackage(GetReportLocation(arguments), GetDashboardName(arguments));
+            string values;
+            var given = ReadCustomObject(arguments).TryGetValue("parameters", out values) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(values) : new Dictionary<string, object>();
+            var parameters = new List<DashboardParameterModel>();
+            foreach (var parameter in package.DashboardParameters.DashboardParameters)
+            {
+                var model = new DashboardParameterModel
+                {
+                    Id = parameter.ParameterID.ToString(),
+                    ParameterName = parameter.ParameterName,
+                    DataType = parameter.DataType,
+                    Mode = parameter.Mode,
+                    Data = parameter.DisplayValueMember,
+                    CurrentUserDetail = parameter.CurrentUserDetail
+                };
+                object value;
+                if (given.TryGetValue(parameter.ParameterName, out value))
+                {
+                    model.DefaultValue = JsonConvert.SerializeObject(value);
+                    model = model.Clone();
+                }
+
+                parameters.Add(model);
+            }
+
+            return parameters;
+        }
+
+        private static RelationalReport GetWidgetReport(DashboardsPackage package, string controlName)
+        {
+            RelationalReport report = package.CurrentDashboard.GetRelationalReportByName(controlName);
+            if (report == null)
+            {
+                throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, controlName));
+            }
+
+            return report;
+        }
+
+        /// <summary>
+        /// The columns a widget is bound to.
+        /// </summary>
+        private List<object> GetColumnsForDashboardItem(DashboardServiceArguments arguments)
+        {
+            RelationalReport report = GetWidgetReport(ReadPackage(GetReportLocation(arguments), GetDashboardName(arguments)), arguments.ControlName);
+            return report.RowElements.Concat(report.ColumnElements).Concat(report.Calculations).Select(column => (object)new { column.UniqueColumnName, column.Caption, column.DataType, ColumnType = column.ColumnType.ToString() }).ToList();
+        }
+
+        /// <summary>
+        /// The distinct values of one column (customObject's columnName) of a widget, read from its
+        /// data source.
+        /// </summary>
+        private List<object> GetValuesForSelectedColumn(DashboardServiceArguments arguments)
+        {
+            DashboardsPackage package = ReadPackage(GetReportLocation(arguments), GetDashboardName(arguments));
+            RelationalReport report = GetWidgetReport(package, arguments.ControlName);
+            string columnName;
+            ReadCustomObject(arguments).TryGetValue("columnName", out columnName);
+            SchemaInfo column = report.RowElements.Concat(report.ColumnElements).Concat(report.Calculations).FirstOrDefault(schema => schema.UniqueColumnName == columnName);
+            if (column == null)
+            {
+                throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, columnName));
+            }
+
+            var valuesReport = new RelationalReport { ReportName = report.ReportName, DataSourceName = report.DataSourceName };
+            valuesReport.RowElements.Add(column);
+            DataTable table = GetDataEngines(arguments.InstanceId, package)[report.DataSourceName].GetDataFromMainSource(valuesReport, new List<SchemaInfo> { column });
+            return table.Rows.Cast<DataRow>().Select(row => row[column.UniqueColumnName] is DBNull ? null : row[column.UniqueColumnName]).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The summaries an expression column can apply, each with its text in the service's
+        /// language.
+        /// </summary>
+        private static List<object> GetExpressionTypes()
+        {
+            var wrapper = new ResourceHandler.DashboardResourceWrapper();
+            return new[] { "Sum", "Average", "Count", "DCount", "Max", "Min", "StandardDeviation", "Var", "WeightedAverage" }
+                .Select(type => (object)new { Type = type, Text = wrapper.ResourceWrapper("Expression" + type) }).ToList();
         }
 
         /// <summary>
