@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 
 namespace Syncfusion.Olap.Reports
 {
@@ -13,9 +14,12 @@ namespace Syncfusion.Olap.Reports
 
     /// <summary>An element placed on an axis: a dimension, measures, a named set, a sort, a top count.</summary>
     [Serializable]
+    [XmlInclude(typeof(DimensionElement)), XmlInclude(typeof(MeasureElements)), XmlInclude(typeof(MeasureElement)),
+     XmlInclude(typeof(NamedSetElement)), XmlInclude(typeof(SortElement)), XmlInclude(typeof(TopCountElement))]
     public class ReportElement
     {
         public string Name { get; set; }
+        [XmlIgnore]
         public string ElementName { get { return Name; } set { Name = value; } }
         public string UniqueName { get; set; }
     }
@@ -35,6 +39,7 @@ namespace Syncfusion.Olap.Reports
     public class DimensionElement : ReportElement
     {
         public HierarchyElement Hierarchy { get; set; } = new HierarchyElement();
+        [XmlIgnore]
         public string HierarchyName { get { return Hierarchy.Name; } set { Hierarchy.Name = value; } }
     }
 
@@ -77,6 +82,7 @@ namespace Syncfusion.Olap.Reports
     [Serializable]
     public class Items : List<Item>
     {
+        [XmlIgnore]
         public List<Item> List { get { return this; } }
     }
 
