@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DashboardConnectionSwitcher.DataProvider;
+using Npgsql;
+using Syncfusion.Dashboard.Base;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
+using Xunit;
+
+namespace DashboardConnectionSwitcher.Tests
+{
+    /// <summary>
+    /// The switcher's jobs as far as they run without WPF: its view models hold WPF commands, so the
+    /// steps that the main window's view model takes are taken here on the classes they call.
+    /// </summary>
+    public class SwitcherTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "switcher-" + Guid.NewGuid().ToString("N"));
+
+        public SwitcherTests()
+        {
+            Directory.CreateDirectory(this.folder);
+        }
+
+        public void Dispose()
+        {
+            MainwindowDataProvider.DeletePath(this.folder, true);
+        }
+
+        [Fact]
+        public void ListsTheDataSourcesOfEachPackageInTheFolder()
+        {
+            this.WritePackage("Sales.sydx", "Orders", "Customers");
+            this.WritePackage("Stock.sydx", "Items");
+            string extractPath = Path.Combine(this.folder, "DashboardDeserialize") + Path.DirectorySeparatorChar;
+
+            // As the main window lists a folder: each package is extracted alone into the shared
+            // folder and its data sources are kept under its file name.
+            var listed = new Dictionary<string, List<string>>();
+            foreach (var sydx in Directory.GetFiles(this.folder, "*.sydx").OrderBy(i => i))
+            {
+                MainwindowDataProvider.DeletePath(extractPath, true);
+                var parameters = new DashboardOrganizer(new DashboardSerializableParameters(), sydx, extractPath).DeserializeAllDataSourceObjects();
+                listed.Add(Path.GetFileNameWithoutExtension(sydx), parameters.DataSources.Select(i => i.Name).ToList());
+            }
+
+            Assert.Equal(new[] { "Sales", "Stock" }, listed.Keys);
+            Assert.Equal(new[] { "Orders", "Customers" }, listed["Sales"]);
+            Assert.Equal(new[] { "Items" }, listed["Stock"]);
+        }
+
+        [Fact]
+        public void ConvertedSqliteDataSourceReadsBackWithTheNewEncryptedConnection()
+        {
+            string sydx = this.WritePackage("Sales.sydx", "Orders");
+            string newDatabase = Path.Combine(this.folder, "new.db");
+            string newConnectionString = "Data Source=" + newDatabase + ";Version=3;New=False;Compress=True;";
+            string output = Path.Combine(this.folder, "out", "Sales.sydx");
+            Directory.CreateDirectory(Path.GetDirectoryName(output));
+
+            // As the main window converts a checked data source and writes the package again.
+            var organizer = new DashboardOrganizer(new DashboardSerializableParameters(), sydx, Path.Combine(this.folder, "extract"));
+            var package = organizer.DeserializeDashboardPackageObjects();
+            var dataSource = package.DataSources.Single();
+            dataSource.ConnectionProperties.IsEncrypted = true;
+            dataSource.ConnectionProperties.ConnectionParameters = MainwindowDataProvider.EncryptConnectionParameters(new ConnectionParameters { FilePath = newDatabase, UserName = "reader", Password = "secret" });
+            dataSource.ConnectionProperties.ConnectionString = ConnectionStringGenerator.EncryptConnectionString(newConnectionString);
+            new DashboardOrganizer(package, output).SerializeDashboardPackageObject();
+
+            var readBack = new DashboardOrganizer(new DashboardSerializableParameters(), output, Path.Combine(this.folder, "check")).DeserializeAllDataSourceObjects().DataSources.Single();
+            Assert.Equal(ConnectionProviderType.SQLite, readBack.ConnectionProperties.ConnectionType);
+            Assert.True(readBack.ConnectionProperties.IsEncrypted);
+            Assert.NotEqual(newConnectionString, readBack.ConnectionProperties.ConnectionString);
+            Assert.Equal(newConnectionString, RelationalEngine.DecryptConnectionString(readBack.ConnectionProperties.ConnectionString));
+            Assert.Equal(newDatabase, readBack.ConnectionProperties.ConnectionParameters.FilePath);
+            Assert.NotEqual("secret", readBack.ConnectionProperties.ConnectionParameters.Password);
+            Assert.Equal("secret", RelationalEngine.DecryptConnectionString(readBack.ConnectionProperties.ConnectionParameters.Password));
+        }
+
+        [Fact]
+        public void PostgreSqlTestConnectionOpensOnLoopback()
+        {
+            var model = new ConnectionParameter { ServerName = "127.0.0.1", PortNumber = "5432", UserName = "dashboard", Password = "dashboard" };
+
+            string testConnectionString = new ConnectionDataProvider().TestConnectionStringWithoutDataBaseName(model);
+            using (var connection = new NpgsqlConnection(testConnectionString))
+            {
+                connection.Open();
+                Assert.Equal(System.Data.ConnectionState.Open, connection.State);
+            }
+
+            model.Password = "wrong";
+            using (var connection = new NpgsqlConnection(new ConnectionDataProvider().TestConnectionStringWithoutDataBaseName(model)))
+            {
+                Assert.ThrowsAny<Exception>(() => connection.Open());
+            }
+        }
+
+        private string WritePackage(string fileName, params string[] dataSourceNames)
+        {
+            var parameters = new DashboardSerializableParameters();
+            foreach (var name in dataSourceNames)
+            {
+                parameters.DataSources.Add(new DataSource
+                {
+                    Name = name,
+                    ConnectionProperties = new RelationalConnectionProperties
+                    {
+                        ConnectionType = ConnectionProviderType.SQLite,
+                        ConnectionString = "Data Source=old.db;Version=3;New=False;Compress=True;",
+                        ConnectionParameters = new ConnectionParameters { FilePath = "old.db" }
+                    }
+                });
+            }
+
+            string path = Path.Combine(this.folder, fileName);
+            new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
+            return path;
+        }
+    }
+}
