@@ -77,7 +77,7 @@ namespace Base.Tests.Core
                 var schemas = new List<SchemaInfo> { region, amount };
 
                 var filtered = engine.GetDataFromMainSource(new RelationalReport(), schemas, new List<FilterColumn> { measureFilter });
-                var page = engine.GetDataFromMainSource(new RelationalReport(), schemas, null, 1, 3);
+                var page = engine.GetDataFromMainSource(new RelationalReport(), schemas, null, 2, 3);
 
                 Assert.Equal(new[] { "West", "North", "East" }, filtered.Rows.Cast<DataRow>().Select(r => (string)r["Region"]).ToArray());
                 Assert.Equal(new[] { "South", "North" }, page.Rows.Cast<DataRow>().Select(r => (string)r["Region"]).ToArray());

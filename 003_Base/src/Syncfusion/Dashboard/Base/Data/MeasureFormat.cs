@@ -9,6 +9,7 @@ namespace Syncfusion.Dashboard.Base.Data
         {
             this.DecimalPoints = 2;
             this.Unit = NumberFormat.Auto;
+            this.Culture = "en-US";
             this.DecimalSeparator = new Separators { CurrentValue = ".", AliasValue = "." };
             this.GroupSeparator = new Separators { CurrentValue = ",", AliasValue = "," };
         }

@@ -136,8 +136,8 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// Returns the summarised rows of the given columns that pass the filters, from row
-        /// <paramref name="start"/> up to (not including) row <paramref name="end"/>; a negative
-        /// start returns every row.
+        /// <paramref name="start"/> to row <paramref name="end"/> (counted from 1, both included),
+        /// as a widget's virtual scrolling pages them; a start below 1 returns every row.
         /// </summary>
         public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters, int start, int end)
         {

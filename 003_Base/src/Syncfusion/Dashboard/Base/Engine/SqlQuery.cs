@@ -44,7 +44,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             var columns = this.dimensions.Select(d => this.DimensionExpression(d) + " AS " + this.engine.Quote(d.UniqueColumnName))
                 .Concat(this.measures.Select(m => this.Aggregate(m) + " AS " + this.engine.Quote(m.UniqueColumnName))).ToList();
-            var paged = start >= 0 && end > start;
+            var paged = start > 0 && end >= start;
             var sql = new StringBuilder("SELECT ");
             sql.Append(columns.Count == 0 ? "COUNT(*) AS " + this.engine.Quote("Count") : string.Join(", ", columns));
             sql.Append(" FROM ").Append(this.engine.Source());
@@ -73,8 +73,8 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             if (paged)
             {
-                var offset = this.AddParameter(start);
-                var count = this.AddParameter(end - start);
+                var offset = this.AddParameter(start - 1);
+                var count = this.AddParameter(end - start + 1);
                 sql.Append(this.Dialect == RelationalEngine.Dialect.SqlServer
                     ? " OFFSET " + offset + " ROWS FETCH NEXT " + count + " ROWS ONLY"
                     : " LIMIT " + count + " OFFSET " + offset);

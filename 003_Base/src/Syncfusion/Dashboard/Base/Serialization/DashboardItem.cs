@@ -71,6 +71,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
             this.Id = Guid.NewGuid();
             this.SelectedFilterValues = new List<SelectedFilterValue>();
             this.ActionSettings = new List<ActionSetting>();
+            this.DashboardLinks = new DashboardLink();
         }
 
         public Guid Id { get; set; }
