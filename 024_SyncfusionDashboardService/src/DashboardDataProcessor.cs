@@ -153,6 +153,7 @@ namespace Syncfusion.DashboardService
             this.MasterSlaveFilterActions = new List<MasterSlaveFilterAction>(new List<MasterSlaveFilterAction>());
             this.ClientControlInteractionData = new List<object>();
             this.TreeMapFilter = new List<InitialFilterModel>();
+            this.FilterData = new List<MasterFilterClass>();
             this.DistinctValuesProportion = new List<object>();
             this.ColumnElements = new Dictionary<string, Dictionary<string, List<SchemaInfo>>>();
             this.MasterControlNullValueCustomizations = new Dictionary<string, List<NullValueCustomTexts>>();

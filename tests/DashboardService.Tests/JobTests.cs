@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace DashboardService.Tests
+{
+    /// <summary>
+    /// Each job of the service run against the Windows service host with a package over a CSV
+    /// file of sales (SalesPackage).
+    /// </summary>
+    [Collection("Dashboard service")]
+    public class JobTests : IClassFixture<ServiceHostFixture>, IDisposable
+    {
+        private static readonly JavaScriptSerializer Json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+
+        private readonly ServiceHostFixture host;
+
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "dashboard-package-" + Guid.NewGuid().ToString("N"));
+
+        private readonly Dictionary<string, object> initialized;
+
+        public JobTests(ServiceHostFixture host)
+        {
+            this.host = host;
+            this.initialized = (Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.Write(this.folder));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.folder, true);
+        }
+
+        private string InstanceId
+        {
+            get { return (string)this.initialized["InstanceId"]; }
+        }
+
+        private object Run(string methodName, string controlName = null, object customObject = null, string dashboardPath = null)
+        {
+            var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName, dashboardPath, instanceId = dashboardPath == null ? this.InstanceId : null, controlName, customObject = customObject == null ? null : Json.Serialize(customObject) }));
+            Assert.True((bool)answer["Status"], (string)answer["Message"]);
+            return Json.DeserializeObject((string)answer["Data"]);
+        }
+
+        [Fact]
+        public void InitializeLoadsThePackageAndLoadLayoutPlacesItsWidgets()
+        {
+            Assert.Equal(new object[] { "Sales" }, this.initialized["Dashboards"]);
+            var layout = ((object[])this.Run("LoadLayout")).Cast<Dictionary<string, object>>().ToList();
+            Assert.Equal(new[] { "Grid", "Chart", "Card", "Gauge", "PivotGrid" }, layout.Take(5).Select(item => (string)item["Type"]));
+            Assert.Equal(6, ((Dictionary<string, object>)layout[1]["Layout"])["Row"]);
+        }
+
+        [Theory]
+        [InlineData("Grid_1", new[] { "East", "15", "West", "30" })]
+        [InlineData("Chart_1", new[] { "Apples", "17", "Pears", "8" })]
+        [InlineData("CircularGauge_1", new[] { "East", "15", "West", "30" })]
+        [InlineData("PivotGrid_1", new[] { "East", "15", "West", "30" })]
+        [InlineData("ProportionChart_1", new[] { "East", "15", "West", "30" })]
+        [InlineData("ListBox_1", new[] { "Apples", "Pears", "Plums" })]
+        [InlineData("CheckBox_1", new[] { "Apples", "Pears", "Plums" })]
+        [InlineData("RangeNavigator_1", new[] { "2024-01-05", "10", "2024-03-30", "20" })]
+        public void WidgetDataIsComputedFromTheDataSource(string widget, string[] expected)
+        {
+            string data = Json.Serialize(this.Run("GetWidgetInfo", widget));
+            foreach (string text in expected)
+            {
+                Assert.Contains(text, data);
+            }
+        }
+
+        [Fact]
+        public void MasterSelectionFiltersItsSlave()
+        {
+            var master = new[] { new { ReportName = "ListBox_1", UniqueColumnName = "Product", DimensionFilterInfo = new { Text = new[] { "Plums" } } } };
+            string data = Json.Serialize(this.Run("GetWidgetInfo", "Chart_1", new { masterFilters = Json.Serialize(master) }));
+            Assert.Contains("Plums", data);
+            Assert.DoesNotContain("Apples", data);
+        }
+
+        [Fact]
+        public void ColumnsAndValuesOfAWidget()
+        {
+            var columns = ((object[])this.Run("GetColumnsForDashboardItem", "Grid_1")).Cast<Dictionary<string, object>>().Select(column => column["UniqueColumnName"]);
+            Assert.Equal(new object[] { "Region", "Sum(Sales)" }, columns);
+            Assert.Equal(new object[] { "East", "West" }, this.Run("GetValuesForSelectedColumn", "Grid_1", new { columnName = "Region" }));
+        }
+
+        [Fact]
+        public void ParameterTakesTheRelativeDateGivenForIt()
+        {
+            var parameter = ((object[])this.Run("GetDashboardParametersInfo", null, new { parameters = Json.Serialize(new { Period = new { relativeDate = "this year" } }) })).Cast<Dictionary<string, object>>().Single();
+            string year = DateTime.Now.Year.ToString();
+            Assert.Equal(new object[] { year + "-01-01", year + "-12-31" }, parameter["DefaultRange"]);
+        }
+
+        [Fact]
+        public void ExpressionTypesHaveTheirTexts()
+        {
+            var types = ((object[])this.Run("GetExpressionTypes")).Cast<Dictionary<string, object>>().ToDictionary(type => (string)type["Type"], type => type["Text"]);
+            Assert.Equal("Distinct Count", types["DCount"]);
+        }
+
+        [Fact]
+        public void CleanupsEndsTheInstance()
+        {
+            Assert.Equal(true, this.Run("Cleanups"));
+            var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName = "LoadLayout", instanceId = this.InstanceId }));
+            Assert.Equal(false, answer["Status"]);
+            Assert.Contains(this.InstanceId, (string)answer["Message"]);
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
+using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
+
+namespace DashboardService.Tests
+{
+    /// <summary>
+    /// Writes a dashboard package (.sydx) over a CSV file of sales, with one widget of each kind
+    /// the tests ask for.
+    /// </summary>
+    internal static class SalesPackage
+    {
+        internal const string Csv = "Region,Product,Sales,OrderDate\nEast,Apples,10,2024-01-05\nEast,Pears,5,2024-02-10\nWest,Apples,7,2024-01-20\nWest,Pears,3,2024-03-15\nWest,Plums,20,2024-03-30\n";
+
+        internal static string Write(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            string csv = Path.Combine(folder, "Sales.csv");
+            File.WriteAllText(csv, Csv);
+            var parameters = new DashboardSerializableParameters();
+            var dataSource = new DataSource { Name = "Sales" };
+            dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.Csv;
+            dataSource.ConnectionProperties.ConnectionString = csv;
+            parameters.DataSources.Add(dataSource);
+            var layout = new DashboardLayout { Title = "Sales", RowCount = 12, ColumnCount = 12 };
+            parameters.DashboardLayouts.Add(layout);
+            parameters.Settings.Version = "3.1.0.1";
+            parameters.Settings.SettingCollection.Add(new Settings { DashboardName = "Sales" });
+
+            var grid = new GridItem();
+            grid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = "Region", DisplayName = "Region" });
+            grid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = "Sum(Sales)", DisplayName = "Sales" });
+            Add(parameters, layout, grid, "Grid_1", 0, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            var chart = new ChartItem();
+            chart.Properties.ChartType = "Column";
+            Add(parameters, layout, chart, "Chart_1", 6, new[] { Dimension("Product") }, new[] { Measure("Sales") });
+            var card = new CardItem { IsControlConfigured = true };
+            card.Properties.VariationType = "Percentage";
+            Add(parameters, layout, card, "Card_1", 12, new SchemaInfo[0], new[] { Measure("Sales", AxisType.FactorValue) });
+            Add(parameters, layout, new GaugeItem(), "CircularGauge_1", 12, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new PivotGridItem(), "PivotGrid_1", 18, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new ProportionChartItem(), "ProportionChart_1", 24, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new ComparisonChartItem(), "ComparisonChart_1", 24, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new ComboBoxItem(), "ComboBox_1", 30, new SchemaInfo[0], new[] { Dimension("Product") });
+            Add(parameters, layout, new ListBoxItem(), "ListBox_1", 30, new SchemaInfo[0], new[] { Dimension("Product") });
+            Add(parameters, layout, new CheckBoxItem(), "CheckBox_1", 30, new SchemaInfo[0], new[] { Dimension("Product") });
+            Add(parameters, layout, new LabelItem(), "Label_1", 36, new SchemaInfo[0], new SchemaInfo[0]);
+            Add(parameters, layout, new DatePickerItem(), "DatePicker_1", 36, new SchemaInfo[0], new[] { Date("OrderDate") });
+            Add(parameters, layout, new RangeSliderItem(), "RangeSlider_1", 36, new SchemaInfo[0], new[] { Measure("Sales") });
+            Add(parameters, layout, new RangeNavigatorItem(), "RangeNavigator_1", 42, new[] { Date("OrderDate") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new ImageItem(), "Image_1", 42, new SchemaInfo[0], new SchemaInfo[0]);
+            Add(parameters, layout, new BubbleMapItem(), "BubbleMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new ChoroplethMapItem(), "ChoroplethMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };
+            var product = new FilterShellColumn { UniqueColumn = "Product", Caption = "Product" };
+            action.FilterActions.Add(new FilterAction { Slaves = { "Chart_1" }, FilterCases = { new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" } } });
+            parameters.DashboardSettings.MasterSlaveFilterActions.Add(action);
+            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Period", DataType = DashboardParameterDataType.DateRange });
+            string path = Path.Combine(folder, "Sales.sydx");
+            new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
+            return path;
+        }
+
+        internal static SchemaInfo Dimension(string column)
+        {
+            return new SchemaInfo { UniqueColumnName = column, ColumnName = column, Caption = column, DataType = "String", ColumnType = FieldType.Dimension, CustomColumnType = FieldType.DimensionText, AxisType = AxisType.Row, FormatProperties = new MeasureFormat { Culture = "en-US" } };
+        }
+
+        internal static SchemaInfo Measure(string column, AxisType axis = AxisType.Value)
+        {
+            return new SchemaInfo { UniqueColumnName = "Sum(" + column + ")", ColumnName = column, Caption = column, DataType = "Double", ColumnType = FieldType.Measure, AxisType = axis, SummaryType = SummaryType.Sum, FormatProperties = new MeasureFormat { Culture = "en-US" } };
+        }
+
+        internal static SchemaInfo Date(string column)
+        {
+            return new SchemaInfo { UniqueColumnName = column, ColumnName = column, Caption = column, DataType = "DateTime", ColumnType = FieldType.Dimension, AxisType = AxisType.Row, DateTimeFormat = DateTimeFormat.DayMonthYear, FormatProperties = new MeasureFormat { Culture = "en-US" } };
+        }
+
+        private static void Add(DashboardSerializableParameters parameters, DashboardLayout layout, DashboardItem item, string name, int row, SchemaInfo[] rows, SchemaInfo[] columns)
+        {
+            item.Name = name;
+            item.ReportName = name;
+            item.DisplayName = name;
+            item.DataSource = "Sales";
+            item.DashboardLinks = new DashboardLink();
+            item.Row = row;
+            item.RowSpan = 6;
+            item.ColumnSpan = 12;
+            parameters.Reports.Add(new Report { DashboardItem = item });
+            var report = new RelationalReport { ReportName = name, DataSourceName = "Sales" };
+            report.RowElements.AddRange(rows);
+            report.ColumnElements.AddRange(columns);
+            parameters.RelationalReports.Add(report);
+            layout.Widgets.Add(name);
+        }
+    }
+}
