@@ -352,6 +352,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
             this.SparklineSettings = new SparklineSettings();
             this.CustomRangeSettings = new CustomRangeSettings();
             this.CardBGProperties = new CardBackgroundSettings();
+            this.SubtitleText = string.Empty;
             this.ShowHeader = this.ShowPrimaryValue = this.ShowActualValue = true;
         }
 
@@ -540,6 +541,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<string> AlternateFields { get; set; }
 
+        /// <summary>Gets or sets whether the map draws a shape file of the user rather than a built-in shape.</summary>
+        public bool IsCustomShape { get; set; }
+
+        /// <summary>Gets or sets the built-in shape (a JsonShapes file of the service).</summary>
+        public string Shape { get; set; }
+
+        /// <summary>Gets or sets the path of the user's shape file under the package's resources.</summary>
+        public string ShapePath { get; set; }
+
         public string MapItemPath { get; set; }
 
         public string DataLabelPath { get; set; }
@@ -566,6 +576,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
             this.Properties = new BubbleMapItemSettings();
         }
 
+        /// <summary>Gets or sets whether the custom shape file travels in the package.</summary>
+        public bool IsInPackage { get; set; }
+
         public BubbleMapItemSettings Properties { get; set; }
     }
 
@@ -583,6 +596,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
             this.WidgetType = ItemType.Map;
             this.Properties = new ChoroplethMapItemSettings();
         }
+
+        /// <summary>Gets or sets whether the custom shape file travels in the package.</summary>
+        public bool IsInPackage { get; set; }
 
         public ChoroplethMapItemSettings Properties { get; set; }
     }
@@ -719,6 +735,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public RangeSliderItemSettings()
         {
             this.SelectedRanges = new List<string>();
+            this.RangeType = "Range";
+            this.Orientation = "Horizontal";
         }
 
         public string Orientation { get; set; }
