@@ -99,6 +99,33 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void NullAndEmptyValuesPassOnlyWhenTheFilterSaysSo()
+        {
+            var connectionString = this.SqliteFile();
+            using (var connection = new SqliteConnection(connectionString))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = "INSERT INTO Sales VALUES (NULL, 'Pen', 100, NULL), ('', 'Pen', 200, NULL)";
+                command.ExecuteNonQuery();
+            }
+
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, connectionString))
+            {
+                var region = SalesData.Region();
+                var schemas = new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) };
+                Func<TextFilterOption, bool, bool, string> regions = (condition, hasNull, hasEmpty) => string.Join(",", engine.GetDataFromMainSource(new RelationalReport(), schemas, new List<FilterColumn>
+                {
+                    new FilterColumn { ColumnInfo = region, HasNull = hasNull, HasEmpty = hasEmpty, DimensionFilterInfo = new DimensionFilter { Conditions = condition, Text = new List<string> { "East" } } }
+                }).Rows.Cast<DataRow>().Select(r => r["Region"] == DBNull.Value ? "null" : "'" + r["Region"] + "'"));
+
+                Assert.Equal("'East',null", regions(TextFilterOption.Include, true, false));
+                Assert.Equal("'West','South','North',''", regions(TextFilterOption.Exclude, false, true));
+                Assert.Equal("'West','South','North'", regions(TextFilterOption.Exclude, false, false));
+            }
+        }
+
+        [Fact]
         public void MinAndMaxOfAColumnAndOfItsSummaries()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))

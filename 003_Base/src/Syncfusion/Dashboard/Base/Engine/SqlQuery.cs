@@ -383,7 +383,10 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
         }
 
-        /// <summary>Lets null and empty values pass (or, for an exclusion, drops them) as the filter says.</summary>
+        /// <summary>
+        /// Lets null and empty values pass the filter when it says they do (HasNull, HasEmpty), and
+        /// keeps them out otherwise, both for a filter that keeps its values and one that drops them.
+        /// </summary>
         private string WithNullAndEmpty(string condition, FilterColumn filter, string column, bool include)
         {
             if (include)
@@ -400,12 +403,12 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
             else
             {
-                if (filter.HasNull)
+                if (!filter.HasNull)
                 {
                     condition = "(" + condition + " AND " + column + " IS NOT NULL)";
                 }
 
-                if (filter.HasEmpty)
+                if (!filter.HasEmpty)
                 {
                     condition = "(" + condition + " AND " + column + " <> " + this.AddParameter(string.Empty) + ")";
                 }
