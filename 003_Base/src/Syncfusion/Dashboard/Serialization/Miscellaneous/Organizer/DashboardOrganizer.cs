@@ -141,7 +141,8 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
                 Write(Path.Combine(folder, DashboardFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + FileName(parameters.DashboardLayouts[i].Title) + ".xml"), parameters.DashboardLayouts[i]);
             }
 
-            if (!string.IsNullOrEmpty(parameters.ResourceDataLocation) && Directory.Exists(parameters.ResourceDataLocation))
+            if (!string.IsNullOrEmpty(parameters.ResourceDataLocation) && Directory.Exists(parameters.ResourceDataLocation)
+                && Path.GetFullPath(parameters.ResourceDataLocation).TrimEnd(Path.DirectorySeparatorChar) != Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar))
             {
                 foreach (var sub in new[] { "Data", "Resources" })
                 {
