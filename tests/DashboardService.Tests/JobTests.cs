@@ -63,6 +63,16 @@ namespace DashboardService.Tests
         [InlineData("ListBox_1", new[] { "Apples", "Pears", "Plums" })]
         [InlineData("CheckBox_1", new[] { "Apples", "Pears", "Plums" })]
         [InlineData("RangeNavigator_1", new[] { "2024-01-05", "10", "2024-03-30", "20" })]
+        [InlineData("Card_1", new[] { "45" })]
+        [InlineData("ComparisonChart_1", new[] { "Apples", "East", "10", "West", "7" })]
+        [InlineData("TreeMap_1", new[] { "West", "Plums", "20" })]
+        [InlineData("ComboBox_1", new[] { "Apples", "Pears", "Plums" })]
+        [InlineData("DatePicker_1", new[] { "01/05/2024", "03/30/2024" })]
+        [InlineData("RangeSlider_1", new[] { "MinValue", "3", "MaxValue", "20" })]
+        [InlineData("BubbleMap_1", new[] { "East", "15", "West", "30" })]
+        [InlineData("ChoroplethMap_1", new[] { "FeatureCollection", "East", "15" })]
+        [InlineData("Label_1", new[] { "Label_1" })]
+        [InlineData("Image_1", new[] { "Image_1" })]
         public void WidgetDataIsComputedFromTheDataSource(string widget, string[] expected)
         {
             string data = Json.Serialize(this.Run("GetWidgetInfo", widget));

@@ -43,11 +43,13 @@ namespace DashboardService.Tests
             Add(parameters, layout, chart, "Chart_1", 6, new[] { Dimension("Product") }, new[] { Measure("Sales") });
             var card = new CardItem { IsControlConfigured = true };
             card.Properties.VariationType = "Percentage";
+            card.Properties.CardBGProperties.PropertyType = "None";
             Add(parameters, layout, card, "Card_1", 12, new SchemaInfo[0], new[] { Measure("Sales", AxisType.FactorValue) });
             Add(parameters, layout, new GaugeItem(), "CircularGauge_1", 12, new[] { Dimension("Region") }, new[] { Measure("Sales") });
             Add(parameters, layout, new PivotGridItem(), "PivotGrid_1", 18, new[] { Dimension("Region") }, new[] { Measure("Sales") });
             Add(parameters, layout, new ProportionChartItem(), "ProportionChart_1", 24, new[] { Dimension("Region") }, new[] { Measure("Sales") });
-            Add(parameters, layout, new ComparisonChartItem(), "ComparisonChart_1", 24, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new ComparisonChartItem(), "ComparisonChart_1", 24, new[] { Dimension("Region") }, new[] { Measure("Sales", AxisType.Primary) }, new[] { Dimension("Product") });
+            Add(parameters, layout, new ComparisonChartItem { WidgetType = ItemType.TreeMapControl }, "TreeMap_1", 54, new[] { Dimension("Region"), Dimension("Product") }, new[] { Measure("Sales") });
             Add(parameters, layout, new ComboBoxItem(), "ComboBox_1", 30, new SchemaInfo[0], new[] { Dimension("Product") });
             Add(parameters, layout, new ListBoxItem(), "ListBox_1", 30, new SchemaInfo[0], new[] { Dimension("Product") });
             Add(parameters, layout, new CheckBoxItem(), "CheckBox_1", 30, new SchemaInfo[0], new[] { Dimension("Product") });
@@ -56,8 +58,17 @@ namespace DashboardService.Tests
             Add(parameters, layout, new RangeSliderItem(), "RangeSlider_1", 36, new SchemaInfo[0], new[] { Measure("Sales") });
             Add(parameters, layout, new RangeNavigatorItem(), "RangeNavigator_1", 42, new[] { Date("OrderDate") }, new[] { Measure("Sales") });
             Add(parameters, layout, new ImageItem(), "Image_1", 42, new SchemaInfo[0], new SchemaInfo[0]);
-            Add(parameters, layout, new BubbleMapItem(), "BubbleMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });
-            Add(parameters, layout, new ChoroplethMapItem(), "ChoroplethMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Directory.CreateDirectory(Path.Combine(folder, "Resources"));
+            File.WriteAllText(Path.Combine(folder, "Resources", "Regions.json"), Shapes);
+            parameters.ResourceDataLocation = folder;
+            var bubble = new BubbleMapItem { IsInPackage = true };
+            Shape(bubble.Properties);
+            Add(parameters, layout, bubble, "BubbleMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            var choropleth = new ChoroplethMapItem { IsInPackage = true };
+            Shape(choropleth.Properties);
+            choropleth.Properties.LabelPosition = choropleth.Properties.LegendPosition = "Bottom";
+            choropleth.Properties.LegendMode = "Default";
+            Add(parameters, layout, choropleth, "ChoroplethMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });
             var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };
             var product = new FilterShellColumn { UniqueColumn = "Product", Caption = "Product" };
             action.FilterActions.Add(new FilterAction { Slaves = { "Chart_1" }, FilterCases = { new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" } } });
@@ -66,6 +77,19 @@ namespace DashboardService.Tests
             string path = Path.Combine(folder, "Sales.sydx");
             new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
             return path;
+        }
+
+        /// <summary>
+        /// The shapes (GeoJSON) of the two regions, read by the map widgets.
+        /// </summary>
+        private const string Shapes = "{\"type\":\"FeatureCollection\",\"features\":[{\"type\":\"Feature\",\"properties\":{\"name\":\"East\"},\"geometry\":{\"type\":\"Polygon\",\"coordinates\":[[[1,0],[2,0],[2,1],[1,0]]]}},{\"type\":\"Feature\",\"properties\":{\"name\":\"West\"},\"geometry\":{\"type\":\"Polygon\",\"coordinates\":[[[0,0],[1,0],[1,1],[0,0]]]}}]}";
+
+        private static void Shape(MapItemSettings settings)
+        {
+            settings.IsCustomShape = true;
+            settings.ShapePath = "Resources/Regions.json";
+            settings.Field = "name";
+            settings.SelectionMode = "Single";
         }
 
         internal static SchemaInfo Dimension(string column)
@@ -80,10 +104,10 @@ namespace DashboardService.Tests
 
         internal static SchemaInfo Date(string column)
         {
-            return new SchemaInfo { UniqueColumnName = column, ColumnName = column, Caption = column, DataType = "DateTime", ColumnType = FieldType.Dimension, AxisType = AxisType.Row, DateTimeFormat = DateTimeFormat.DayMonthYear, FormatProperties = new MeasureFormat { Culture = "en-US" } };
+            return new SchemaInfo { UniqueColumnName = column, ColumnName = column, Caption = column, DataType = "DateTime", ColumnType = FieldType.Dimension, AxisType = AxisType.Row, DateTimeFormat = DateTimeFormat.DateTime, FormatProperties = new MeasureFormat { Culture = "en-US" } };
         }
 
-        private static void Add(DashboardSerializableParameters parameters, DashboardLayout layout, DashboardItem item, string name, int row, SchemaInfo[] rows, SchemaInfo[] columns)
+        private static void Add(DashboardSerializableParameters parameters, DashboardLayout layout, DashboardItem item, string name, int row, SchemaInfo[] rows, SchemaInfo[] columns, SchemaInfo[] calculations = null)
         {
             item.Name = name;
             item.ReportName = name;
@@ -97,6 +121,7 @@ namespace DashboardService.Tests
             var report = new RelationalReport { ReportName = name, DataSourceName = "Sales" };
             report.RowElements.AddRange(rows);
             report.ColumnElements.AddRange(columns);
+            report.Calculations.AddRange(calculations ?? new SchemaInfo[0]);
             parameters.RelationalReports.Add(report);
             layout.Widgets.Add(name);
         }

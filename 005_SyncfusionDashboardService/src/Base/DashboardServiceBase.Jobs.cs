@@ -161,6 +161,11 @@ namespace Syncfusion.DashboardService.Base
         /// </summary>
         private static string GetWidgetType(DashboardItem item)
         {
+            if (item.WidgetType == ItemType.TreeMapControl)
+            {
+                return "TreeMap";
+            }
+
             string type = item.GetType().Name;
             type = type.EndsWith("Item", StringComparison.Ordinal) ? type.Substring(0, type.Length - 4) : type;
             return type == "ComboBox" ? "FilterComboBox" : type;
