@@ -104,6 +104,13 @@ namespace DashboardApplication
         public static readonly DependencyProperty SelectedDashboardProperty =
             DependencyProperty.Register("SelectedDashboard", typeof(string), typeof(MainWindow), new PropertyMetadata(null));
 
+        /// <summary>Gets or sets the SelectedDashboard dependency property.</summary>
+        public string SelectedDashboard
+        {
+            get { return (string)this.GetValue(SelectedDashboardProperty); }
+            set { this.SetValue(SelectedDashboardProperty, value); }
+        }
+
         /// <summary>
         /// Dependancy property for switching main windows.
         /// </summary>
@@ -121,11 +128,25 @@ namespace DashboardApplication
                     }
                 })));
 
+        /// <summary>Gets or sets the ScreenChanged dependency property.</summary>
+        public bool ScreenChanged
+        {
+            get { return (bool)this.GetValue(ScreenChangedProperty); }
+            set { this.SetValue(ScreenChangedProperty, value); }
+        }
+
         /// <summary>
         /// EnableLight Box Effect Property - Boolean
         /// </summary>
         public static readonly DependencyProperty EnableLightBoxEffectProperty =
             DependencyProperty.Register("EnableLightBoxEffect", typeof(bool), typeof(MainWindow), new PropertyMetadata(false));
+
+        /// <summary>Gets or sets the EnableLightBoxEffect dependency property.</summary>
+        public bool EnableLightBoxEffect
+        {
+            get { return (bool)this.GetValue(EnableLightBoxEffectProperty); }
+            set { this.SetValue(EnableLightBoxEffectProperty, value); }
+        }
 
         /// <summary>
         /// Recent Report List Dependency Property - List of RecentReports

@@ -60,6 +60,13 @@ namespace DashboardApplication.ViewModel
         public static readonly DependencyProperty RelationDataSourcesProperty =
             DependencyProperty.Register("RelationDataSources", typeof(ObservableCollection<String>), typeof(MainWindowViewModel));
 
+        /// <summary>Gets or sets the RelationDataSources dependency property.</summary>
+        public ObservableCollection<String> RelationDataSources
+        {
+            get { return (ObservableCollection<String>)this.GetValue(RelationDataSourcesProperty); }
+            set { this.SetValue(RelationDataSourcesProperty, value); }
+        }
+
         #region Publish Properties
 
         public static readonly DependencyProperty PublishPropertiesProperty =

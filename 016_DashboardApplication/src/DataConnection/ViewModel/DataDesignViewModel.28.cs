@@ -43,10 +43,24 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         public static readonly DependencyProperty ContentAssistSourceProperty = DependencyProperty.Register("ContentAssistSource", typeof(List<string>), typeof(DataDesignViewModel), new UIPropertyMetadata(new List<string>()));
 
+        /// <summary>Gets or sets the ContentAssistSource dependency property.</summary>
+        public List<string> ContentAssistSource
+        {
+            get { return (List<string>)this.GetValue(ContentAssistSourceProperty); }
+            set { this.SetValue(ContentAssistSourceProperty, value); }
+        }
+
         /// <summary>
         /// ContentAssistTriggersProperty
         /// </summary>
         public static readonly DependencyProperty ContentAssistTriggersProperty = DependencyProperty.Register("ContentAssistTriggers", typeof(List<char>), typeof(DataDesignViewModel), new UIPropertyMetadata(new List<char>()));
+
+        /// <summary>Gets or sets the ContentAssistTriggers dependency property.</summary>
+        public List<char> ContentAssistTriggers
+        {
+            get { return (List<char>)this.GetValue(ContentAssistTriggersProperty); }
+            set { this.SetValue(ContentAssistTriggersProperty, value); }
+        }
 
         /// <summary>
         /// Function to export selected items.

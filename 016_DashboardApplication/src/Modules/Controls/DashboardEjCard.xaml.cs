@@ -81,6 +81,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the HasSeriesField dependency property.</summary>
+        public bool HasSeriesField
+        {
+            get { return (bool)this.GetValue(HasSeriesFieldProperty); }
+            set { this.SetValue(HasSeriesFieldProperty, value); }
+        }
+
         /// <summary>
         ///   The ContainerHeader Dependency property is used to Represent the ContainerHeader depending on the Custom Header Text.
         /// </summary>
@@ -110,6 +117,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the ContainerHeader dependency property.</summary>
+        public string ContainerHeader
+        {
+            get { return (string)this.GetValue(ContainerHeaderProperty); }
+            set { this.SetValue(ContainerHeaderProperty, value); }
+        }
+
         /// <summary>
         ///   The HighIsGood Dependency property is used to Represent the IsHighGood as per the Measure Setting.
         /// </summary>
@@ -132,6 +146,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the HighIsGood dependency property.</summary>
+        public bool HighIsGood
+        {
+            get { return (bool)this.GetValue(HighIsGoodProperty); }
+            set { this.SetValue(HighIsGoodProperty, value); }
+        }
+
         /// <summary>
         ///   The SecondaryValueType Dependency property is used to Represent the SecondaryValue Type either variance or target.
         /// </summary>
@@ -148,6 +169,13 @@ namespace DashboardApplication.Modules.Controls
                     dashboardEJCard.InjectPropertyToBrowser("SecondaryValueType", "'" + (((TargetValueType)args.NewValue == TargetValueType.Variance) ? "variance" : "target") + "'");
                 }
             }));
+
+        /// <summary>Gets or sets the SecondaryValueType dependency property.</summary>
+        public TargetValueType SecondaryValueType
+        {
+            get { return (TargetValueType)this.GetValue(SecondaryValueTypeProperty); }
+            set { this.SetValue(SecondaryValueTypeProperty, value); }
+        }
 
         /// <summary>
         ///   The ActualValuePrefix Dependency property is used to Represent the ActualValuePrefix.
@@ -169,6 +197,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the ActualValuePrefix dependency property.</summary>
+        public string ActualValuePrefix
+        {
+            get { return (string)this.GetValue(ActualValuePrefixProperty); }
+            set { this.SetValue(ActualValuePrefixProperty, value); }
+        }
+
         /// <summary>
         ///   The TargetValuePrefix Dependency property is used to Represent the TargetValuePrefix.
         /// </summary>
@@ -186,6 +221,13 @@ namespace DashboardApplication.Modules.Controls
                         dashboardEJCard.InjectPropertyToBrowser("TargetValuePrefix", ToScriptLiteral(args.NewValue.ToString()));
                     }
                 }));
+
+        /// <summary>Gets or sets the TargetValuePrefix dependency property.</summary>
+        public string TargetValuePrefix
+        {
+            get { return (string)this.GetValue(TargetValuePrefixProperty); }
+            set { this.SetValue(TargetValuePrefixProperty, value); }
+        }
 
         /// <summary>
         ///   The ShowHeader Dependency property is used to Represent the ShowHeader or hides the whole top header section in card.
@@ -205,6 +247,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the ShowHeader dependency property.</summary>
+        public bool ShowHeader
+        {
+            get { return (bool)this.GetValue(ShowHeaderProperty); }
+            set { this.SetValue(ShowHeaderProperty, value); }
+        }
+
         /// <summary>
         /// CustomRangeSettings is the set of <see cref="CustomRangeSettings"/> object.
         /// </summary>
@@ -214,6 +263,13 @@ namespace DashboardApplication.Modules.Controls
                 typeof(Syncfusion.Dashboard.Base.Serialization.CustomRangeSettings),
                 typeof(DashboardEjCard),
                 new PropertyMetadata(null));
+
+        /// <summary>Gets or sets the CustomRangeSettings dependency property.</summary>
+        public Syncfusion.Dashboard.Base.Serialization.CustomRangeSettings CustomRangeSettings
+        {
+            get { return (Syncfusion.Dashboard.Base.Serialization.CustomRangeSettings)this.GetValue(CustomRangeSettingsProperty); }
+            set { this.SetValue(CustomRangeSettingsProperty, value); }
+        }
 
         /// <summary>
         /// CardRangeSettings is the set of <see cref="CardRangeSettings"/> object.
@@ -225,12 +281,26 @@ namespace DashboardApplication.Modules.Controls
                typeof(DashboardEjCard),
                new PropertyMetadata(null));
 
+        /// <summary>Gets or sets the CardRangeSettings dependency property.</summary>
+        public ObservableCollection<CardRangeSettings> CardRangeSettings
+        {
+            get { return (ObservableCollection<CardRangeSettings>)this.GetValue(CardRangeSettingsProperty); }
+            set { this.SetValue(CardRangeSettingsProperty, value); }
+        }
+
         /// <summary>
         ///   The RangeType Dependency property is used to Represent the CustomRange's type.
         /// </summary>
         public static readonly DependencyProperty RangeTypeProperty =
             DependencyProperty.Register("RangeType", typeof(RangeType), typeof(DashboardEjCard),
             new PropertyMetadata(RangeType.Actual));
+
+        /// <summary>Gets or sets the RangeType dependency property.</summary>
+        public RangeType RangeType
+        {
+            get { return (RangeType)this.GetValue(RangeTypeProperty); }
+            set { this.SetValue(RangeTypeProperty, value); }
+        }
 
         /// <summary>
         ///   The IsCustomRange Dependency property is used to represent the IsCustomRange or not.
@@ -251,6 +321,13 @@ namespace DashboardApplication.Modules.Controls
                             dashboardEJCard.InjectPropertyToBrowser("IsCustomRange", args.NewValue.ToString().ToLowerInvariant());
                         }
                     }));
+
+        /// <summary>Gets or sets the IsCustomRange dependency property.</summary>
+        public bool IsCustomRange
+        {
+            get { return (bool)this.GetValue(IsCustomRangeProperty); }
+            set { this.SetValue(IsCustomRangeProperty, value); }
+        }
 
         /// <summary>
         ///   The LinkedReport Dependency property is used to Represent the LinkedReport of Report.
@@ -282,6 +359,13 @@ namespace DashboardApplication.Modules.Controls
                     typeof(DashboardEjCard),
                     new PropertyMetadata(150.0));
 
+        /// <summary>Gets or sets the CardWidth dependency property.</summary>
+        public double CardWidth
+        {
+            get { return (double)this.GetValue(CardWidthProperty); }
+            set { this.SetValue(CardWidthProperty, value); }
+        }
+
         /// <summary>
         ///   The CardHeight Dependency property is used to Represent the CardHeight.
         /// </summary>
@@ -291,6 +375,13 @@ namespace DashboardApplication.Modules.Controls
                     typeof(double),
                     typeof(DashboardEjCard),
                     new PropertyMetadata(300.0));
+
+        /// <summary>Gets or sets the CardHeight dependency property.</summary>
+        public double CardHeight
+        {
+            get { return (double)this.GetValue(CardHeightProperty); }
+            set { this.SetValue(CardHeightProperty, value); }
+        }
 
         /// <summary>
         ///   The ActualValueAlignment Dependency property is used to Represent and align the ActualValueContainer.
@@ -316,6 +407,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the ActualValueAlignment dependency property.</summary>
+        public string ActualValueAlignment
+        {
+            get { return (string)this.GetValue(ActualValueAlignmentProperty); }
+            set { this.SetValue(ActualValueAlignmentProperty, value); }
+        }
+
         /// <summary>
         ///   The PrimaryValueAlignment Dependency property is used to Represent and align the PrimaryValueContainer.
         /// </summary>
@@ -335,6 +433,13 @@ namespace DashboardApplication.Modules.Controls
                         dashboardEJCard.InjectPropertyToBrowser("PrimaryValuePosition", ToScriptLiteral(args.NewValue.ToString().ToLowerInvariant()));
                     }
                 }));
+
+        /// <summary>Gets or sets the PrimaryValueAlignment dependency property.</summary>
+        public string PrimaryValueAlignment
+        {
+            get { return (string)this.GetValue(PrimaryValueAlignmentProperty); }
+            set { this.SetValue(PrimaryValueAlignmentProperty, value); }
+        }
 
         /// <summary>
         ///   The SecondaryValueAlignment Dependency property is used to Represent and align the SecondaryValueContainer.
@@ -356,6 +461,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the SecondaryValueAlignment dependency property.</summary>
+        public string SecondaryValueAlignment
+        {
+            get { return (string)this.GetValue(SecondaryValueAlignmentProperty); }
+            set { this.SetValue(SecondaryValueAlignmentProperty, value); }
+        }
+
         /// <summary>
         ///   The AdditionalValueAlignment Dependency property is used to Represent and align the AdditionalValueContainer.
         /// </summary>
@@ -375,6 +487,13 @@ namespace DashboardApplication.Modules.Controls
                         dashboardEJCard.InjectPropertyToBrowser("AdditionalValuePosition", ToScriptLiteral(args.NewValue.ToString().ToLowerInvariant()));
                     }
                 }));
+
+        /// <summary>Gets or sets the AdditionalValueAlignment dependency property.</summary>
+        public string AdditionalValueAlignment
+        {
+            get { return (string)this.GetValue(AdditionalValueAlignmentProperty); }
+            set { this.SetValue(AdditionalValueAlignmentProperty, value); }
+        }
 
         /// <summary>
         ///   The IsUniformFontSize Dependency property is used to Represent that all three containers should have equal font size.
@@ -423,6 +542,13 @@ namespace DashboardApplication.Modules.Controls
                                 }
                             }));
 
+        /// <summary>Gets or sets the IsUniformFontSize dependency property.</summary>
+        public bool IsUniformFontSize
+        {
+            get { return (bool)this.GetValue(IsUniformFontSizeProperty); }
+            set { this.SetValue(IsUniformFontSizeProperty, value); }
+        }
+
         /// <summary>
         ///   The ActualValueForeground Dependency property is used to Represent the ActualValueForeground color.
         /// </summary>
@@ -445,6 +571,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the ActualValueForeground dependency property.</summary>
+        public SolidColorBrush ActualValueForeground
+        {
+            get { return (SolidColorBrush)this.GetValue(ActualValueForegroundProperty); }
+            set { this.SetValue(ActualValueForegroundProperty, value); }
+        }
+
         /// <summary>
         ///   The ActualValueFontSize Dependency property is used to Represent the ActualValueFontSize.
         /// </summary>
@@ -465,6 +598,13 @@ namespace DashboardApplication.Modules.Controls
                             dashboardEJCard.Refresh();
                         }
                     }));
+
+        /// <summary>Gets or sets the ActualValueFontSize dependency property.</summary>
+        public String ActualValueFontSize
+        {
+            get { return (String)this.GetValue(ActualValueFontSizeProperty); }
+            set { this.SetValue(ActualValueFontSizeProperty, value); }
+        }
 
         /// <summary>
         ///   The HeaderForeground Dependency property is used to Represent the Header Textbox color.
@@ -487,6 +627,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the HeaderForeground dependency property.</summary>
+        public SolidColorBrush HeaderForeground
+        {
+            get { return (SolidColorBrush)this.GetValue(HeaderForegroundProperty); }
+            set { this.SetValue(HeaderForegroundProperty, value); }
+        }
+
         /// <summary>
         ///   The HeaderFontSize Dependency property is used to Represent the Header Textbox fontsize.
         /// </summary>
@@ -504,6 +651,13 @@ namespace DashboardApplication.Modules.Controls
                         dashboardEJCard.Refresh();
                     }
                 }));
+
+        /// <summary>Gets or sets the HeaderFontSize dependency property.</summary>
+        public String HeaderFontSize
+        {
+            get { return (String)this.GetValue(HeaderFontSizeProperty); }
+            set { this.SetValue(HeaderFontSizeProperty, value); }
+        }
 
         /// <summary>
         ///   The HeaderPosition Dependency property is used to Represent the HeaderPosition.
@@ -524,6 +678,13 @@ namespace DashboardApplication.Modules.Controls
                         dashboardEJCard.InjectPropertyToBrowser("HeaderPosition", ToScriptLiteral(Args.NewValue.ToString().ToUpperInvariant()));
                     }
                 }));
+
+        /// <summary>Gets or sets the HeaderPosition dependency property.</summary>
+        public string HeaderPosition
+        {
+            get { return (string)this.GetValue(HeaderPositionProperty); }
+            set { this.SetValue(HeaderPositionProperty, value); }
+        }
 
         /// <summary>
         ///   The SubtitleForeground Dependency property is used to Represent the Subtitle Textbox color.
@@ -546,6 +707,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the SubtitleForeground dependency property.</summary>
+        public SolidColorBrush SubtitleForeground
+        {
+            get { return (SolidColorBrush)this.GetValue(SubtitleForegroundProperty); }
+            set { this.SetValue(SubtitleForegroundProperty, value); }
+        }
+
         /// <summary>
         ///   The SubtitleText Dependency property is used to Represent the Subtitle Text.
         /// </summary>
@@ -567,6 +735,13 @@ namespace DashboardApplication.Modules.Controls
                     dashboardEJCard.InjectPropertyToBrowser("SubtitleText", ToScriptLiteral(Args.NewValue.ToString()));
                 }
             }));
+
+        /// <summary>Gets or sets the SubtitleText dependency property.</summary>
+        public string SubtitleText
+        {
+            get { return (string)this.GetValue(SubtitleTextProperty); }
+            set { this.SetValue(SubtitleTextProperty, value); }
+        }
 
         /// <summary>
         ///   The SubtitleVisibility Dependency property is used to Represent the SubtitleVisibility.
@@ -591,6 +766,13 @@ namespace DashboardApplication.Modules.Controls
                 }
             }));
 
+        /// <summary>Gets or sets the SubtitleVisibility dependency property.</summary>
+        public bool SubtitleVisibility
+        {
+            get { return (bool)this.GetValue(SubtitleVisibilityProperty); }
+            set { this.SetValue(SubtitleVisibilityProperty, value); }
+        }
+
         /// <summary>
         ///   The HeaderText Dependency property is used to Represent the Header Text.
         /// </summary>
@@ -612,6 +794,13 @@ namespace DashboardApplication.Modules.Controls
                                 dashboardEJCard.ContainerHeader = string.IsNullOrEmpty(dashboardEJCard.CustomHeaderText) && args.NewValue != null && Convert.ToString(args.NewValue, CultureInfo.InvariantCulture).Replace(" ", "").ToLower(CultureInfo.InvariantCulture) != "actualvstarget" && !dashboardEJCard.HasSeriesField ? (string)args.NewValue : dashboardEJCard.HeaderText;
                             }
                         }));
+
+        /// <summary>Gets or sets the HeaderText dependency property.</summary>
+        public string HeaderText
+        {
+            get { return (string)this.GetValue(HeaderTextProperty); }
+            set { this.SetValue(HeaderTextProperty, value); }
+        }
 
         /// <summary>
         ///   The CustomHeaderText Dependency property is used to Represent the Custom Header Text.
@@ -656,6 +845,13 @@ namespace DashboardApplication.Modules.Controls
                 }
             }));
 
+        /// <summary>Gets or sets the CustomHeaderText dependency property.</summary>
+        public string CustomHeaderText
+        {
+            get { return (string)this.GetValue(CustomHeaderTextProperty); }
+            set { this.SetValue(CustomHeaderTextProperty, value); }
+        }
+
         /// <summary>
         ///   The CustomHeaderVisibilty Dependency property is used to Represent the Custom Header Text.
         /// </summary>
@@ -675,6 +871,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the CustomHeaderVisibility dependency property.</summary>
+        public bool CustomHeaderVisibility
+        {
+            get { return (bool)this.GetValue(CustomHeaderVisibilityProperty); }
+            set { this.SetValue(CustomHeaderVisibilityProperty, value); }
+        }
+
         /// <summary>
         ///   The SubtitleFontSize Dependency property is used to Represent the SubtitleFontSize.
         /// </summary>
@@ -692,6 +895,13 @@ namespace DashboardApplication.Modules.Controls
                             dashboardEJCard.Refresh();
                         }
                     }));
+
+        /// <summary>Gets or sets the SubtitleFontSize dependency property.</summary>
+        public String SubtitleFontSize
+        {
+            get { return (String)this.GetValue(SubtitleFontSizeProperty); }
+            set { this.SetValue(SubtitleFontSizeProperty, value); }
+        }
 
         /// <summary>
         ///  The CardArrangement Dependency property is used to Represent how the arrangement of child Cards should be.
@@ -712,6 +922,13 @@ namespace DashboardApplication.Modules.Controls
                             dashboardEJCard.Refresh();
                         }
                     }));
+
+        /// <summary>Gets or sets the CardArrangement dependency property.</summary>
+        public CardOrientation CardArrangement
+        {
+            get { return (CardOrientation)this.GetValue(CardArrangementProperty); }
+            set { this.SetValue(CardArrangementProperty, value); }
+        }
 
         /// <summary>
         ///  The ArrangementCount Dependency property is used to Represent the ArrangementCount.
@@ -734,6 +951,13 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }));
 
+        /// <summary>Gets or sets the ArrangementCount dependency property.</summary>
+        public int ArrangementCount
+        {
+            get { return (int)this.GetValue(ArrangementCountProperty); }
+            set { this.SetValue(ArrangementCountProperty, value); }
+        }
+
         /// <summary>
         ///  The ShowMarker Dependency property is used to show Marker of Card.
         /// </summary>
@@ -752,6 +976,13 @@ namespace DashboardApplication.Modules.Controls
                     dashboardEJCard.InjectPropertyToBrowser("ShowMarker", args.NewValue.ToString().ToLowerInvariant());
                 }
             }));
+
+        /// <summary>Gets or sets the ShowMarker dependency property.</summary>
+        public bool ShowMarker
+        {
+            get { return (bool)this.GetValue(ShowMarkerProperty); }
+            set { this.SetValue(ShowMarkerProperty, value); }
+        }
 
         /// <summary>
         ///   The LowValueColor Dependency property is used to Represent the LowvalueColor of Chart.
@@ -818,6 +1049,13 @@ namespace DashboardApplication.Modules.Controls
                             }
                         }));
 
+        /// <summary>Gets or sets the SparklineOpacity dependency property.</summary>
+        public double SparklineOpacity
+        {
+            get { return (double)this.GetValue(SparklineOpacityProperty); }
+            set { this.SetValue(SparklineOpacityProperty, value); }
+        }
+
         /// <summary>
         ///   The SparklineType Dependency property is used to Represent the SparklineType of Chart.
         /// </summary>
@@ -833,6 +1071,13 @@ namespace DashboardApplication.Modules.Controls
                     dashboardEJCard.InjectPropertyToBrowser("SparklineType", "'" + Args.NewValue.ToString() + "'");
                 }
             }));
+
+        /// <summary>Gets or sets the SparklineType dependency property.</summary>
+        public SparklineType SparklineType
+        {
+            get { return (SparklineType)this.GetValue(SparklineTypeProperty); }
+            set { this.SetValue(SparklineTypeProperty, value); }
+        }
 
         /// <summary>
         ///   The IsCrossDataSourceFilter Dependency property is used to Represent ability for this report to be filtered when any other EJ report is working as a filter.
@@ -854,6 +1099,13 @@ namespace DashboardApplication.Modules.Controls
                             }
                         }));
 
+        /// <summary>Gets or sets the IsCrossDataSourceFilter dependency property.</summary>
+        public bool IsCrossDataSourceFilter
+        {
+            get { return (bool)this.GetValue(IsCrossDataSourceFilterProperty); }
+            set { this.SetValue(IsCrossDataSourceFilterProperty, value); }
+        }
+
         /// <summary>
         ///   The NumberOfDecimals Dependency property is used to Represent NumberOfDecimals according to the card number format.
         /// </summary>
@@ -874,6 +1126,13 @@ namespace DashboardApplication.Modules.Controls
             }
         }));
 
+        /// <summary>Gets or sets the NumberOfDecimals dependency property.</summary>
+        public string NumberOfDecimals
+        {
+            get { return (string)this.GetValue(NumberOfDecimalsProperty); }
+            set { this.SetValue(NumberOfDecimalsProperty, value); }
+        }
+
         /// <summary>
         ///   The HasTarget Dependency property is used to determine whether the target field is configured.
         /// </summary>
@@ -883,6 +1142,13 @@ namespace DashboardApplication.Modules.Controls
         typeof(bool),
         typeof(DashboardEjCard),
         new PropertyMetadata(false));
+
+        /// <summary>Gets or sets the HasTarget dependency property.</summary>
+        public bool HasTarget
+        {
+            get { return (bool)this.GetValue(HasTargetProperty); }
+            set { this.SetValue(HasTargetProperty, value); }
+        }
 
         /// <summary>
         ///   The DataConfigured Dependency property is used to determine whether the fields are configured.
@@ -904,6 +1170,13 @@ namespace DashboardApplication.Modules.Controls
         typeof(DashboardEjCard),
         new PropertyMetadata(false));
 
+        /// <summary>Gets or sets the HasSparkline dependency property.</summary>
+        public bool HasSparkline
+        {
+            get { return (bool)this.GetValue(HasSparklineProperty); }
+            set { this.SetValue(HasSparklineProperty, value); }
+        }
+
         /// <summary>
         ///  The AbbreviationType Dependency property is used to Represent AbbreviationType according to the card number format.
         /// </summary>
@@ -922,6 +1195,13 @@ namespace DashboardApplication.Modules.Controls
                }
            }));
 
+        /// <summary>Gets or sets the AbbreviationType dependency property.</summary>
+        public string AbbreviationType
+        {
+            get { return (string)this.GetValue(AbbreviationTypeProperty); }
+            set { this.SetValue(AbbreviationTypeProperty, value); }
+        }
+
         /// <summary>
         ///   The Culture Dependency property is used to Represent Culture according to the card number format.
         /// </summary>
@@ -939,6 +1219,13 @@ namespace DashboardApplication.Modules.Controls
                                        dashboardEJCard.Culture = (string)Args.NewValue;
                                    }
                                }));
+
+        /// <summary>Gets or sets the Culture dependency property.</summary>
+        public string Culture
+        {
+            get { return (string)this.GetValue(CultureProperty); }
+            set { this.SetValue(CultureProperty, value); }
+        }
 
         /// <summary>
         ///   The Format Dependency property is used to Represent Chart NumberFormat.
@@ -959,6 +1246,13 @@ namespace DashboardApplication.Modules.Controls
                                    }
                                }));
 
+        /// <summary>Gets or sets the Format dependency property.</summary>
+        public string Format
+        {
+            get { return (string)this.GetValue(FormatProperty); }
+            set { this.SetValue(FormatProperty, value); }
+        }
+
         /// <summary>
         ///   The CustomTextProperties Dependency property is used to Represent the Custom text properties for header text.
         /// </summary>
@@ -978,6 +1272,13 @@ namespace DashboardApplication.Modules.Controls
                                        dashboardEJCard.Refresh();
                                    }
                                }));
+
+        /// <summary>Gets or sets the CustomHeaderProperties dependency property.</summary>
+        public TextProperties CustomHeaderProperties
+        {
+            get { return (TextProperties)this.GetValue(CustomHeaderPropertiesProperty); }
+            set { this.SetValue(CustomHeaderPropertiesProperty, value); }
+        }
 
         /// <summary>
         ///   The VariationType Dependency property is used to Represent the card's Range type.
@@ -1011,6 +1312,13 @@ namespace DashboardApplication.Modules.Controls
                                    }
                                }));
 
+        /// <summary>Gets or sets the VariationType dependency property.</summary>
+        public string VariationType
+        {
+            get { return (string)this.GetValue(VariationTypeProperty); }
+            set { this.SetValue(VariationTypeProperty, value); }
+        }
+
         /// <summary>
         ///   The CardBGProperties Dependency property is used to Represent the Custom Background properties for card background.
         /// </summary>
@@ -1030,6 +1338,13 @@ namespace DashboardApplication.Modules.Controls
                                dashboardEJCard.Refresh();
                            }
                        }));
+
+        /// <summary>Gets or sets the CardBGProperties dependency property.</summary>
+        public BackgroundProperties CardBGProperties
+        {
+            get { return (BackgroundProperties)this.GetValue(CardBGPropertiesProperty); }
+            set { this.SetValue(CardBGPropertiesProperty, value); }
+        }
 
         /// <summary>
         ///   The ActualValueProperties Dependency property is used to Represent the Custom text properties for ActualValue.
@@ -1057,6 +1372,13 @@ namespace DashboardApplication.Modules.Controls
                                   }
                               }));
 
+        /// <summary>Gets or sets the ActualValueProperties dependency property.</summary>
+        public CardInput ActualValueProperties
+        {
+            get { return (CardInput)this.GetValue(ActualValuePropertiesProperty); }
+            set { this.SetValue(ActualValuePropertiesProperty, value); }
+        }
+
         /// <summary>
         ///   The TargetValueProperties Dependency property is used to Represent the Custom text properties for TargetValue.
         /// </summary>
@@ -1083,6 +1405,13 @@ namespace DashboardApplication.Modules.Controls
                                  }
                              }));
 
+        /// <summary>Gets or sets the TargetValueProperties dependency property.</summary>
+        public CardInput TargetValueProperties
+        {
+            get { return (CardInput)this.GetValue(TargetValuePropertiesProperty); }
+            set { this.SetValue(TargetValuePropertiesProperty, value); }
+        }
+
         /// <summary>
         ///   The SubtitleProperties Dependency property is used to Represent the Custom text properties for Subtitle.
         /// </summary>
@@ -1106,6 +1435,13 @@ namespace DashboardApplication.Modules.Controls
                                }
                            }));
 
+        /// <summary>Gets or sets the SubtitleProperties dependency property.</summary>
+        public TextProperties SubtitleProperties
+        {
+            get { return (TextProperties)this.GetValue(SubtitlePropertiesProperty); }
+            set { this.SetValue(SubtitlePropertiesProperty, value); }
+        }
+
         /// <summary>
         ///   The ShowIndicatorOnly Dependency property is used to to determine to show indicator only.
         /// </summary>
@@ -1126,6 +1462,13 @@ namespace DashboardApplication.Modules.Controls
                                                dashboardEJCard.InjectPropertyToBrowser("ShowIndicator", Args.NewValue.ToString().ToLowerInvariant());
                                            }
                                        }));
+
+        /// <summary>Gets or sets the ShowIndicatorOnly dependency property.</summary>
+        public bool ShowIndicatorOnly
+        {
+            get { return (bool)this.GetValue(ShowIndicatorOnlyProperty); }
+            set { this.SetValue(ShowIndicatorOnlyProperty, value); }
+        }
 
         /// <summary>
         ///   The ActualValueVisibility Dependency property is used to Represent the ActualValue visibility.
@@ -1150,6 +1493,13 @@ namespace DashboardApplication.Modules.Controls
                 }
             }));
 
+        /// <summary>Gets or sets the ActualValueVisibility dependency property.</summary>
+        public bool ActualValueVisibility
+        {
+            get { return (bool)this.GetValue(ActualValueVisibilityProperty); }
+            set { this.SetValue(ActualValueVisibilityProperty, value); }
+        }
+
         /// <summary>
         ///   The PrimaryValueVisibility Dependency property is used to Represent the PrimaryValue visibility.
         /// </summary>
@@ -1171,6 +1521,13 @@ namespace DashboardApplication.Modules.Controls
                 }
             }));
 
+        /// <summary>Gets or sets the PrimaryValueVisibility dependency property.</summary>
+        public bool PrimaryValueVisibility
+        {
+            get { return (bool)this.GetValue(PrimaryValueVisibilityProperty); }
+            set { this.SetValue(PrimaryValueVisibilityProperty, value); }
+        }
+
         /// <summary>
         ///   The SecondaryValueVisibility Dependency property is used to Represent the SecondaryValue visibility.
         /// </summary>
@@ -1191,6 +1548,13 @@ namespace DashboardApplication.Modules.Controls
                     dashboardEJCard.InjectPropertyToBrowser("SecondaryValueVisibility", args.NewValue.ToString().ToLowerInvariant());
                 }
             }));
+
+        /// <summary>Gets or sets the SecondaryValueVisibility dependency property.</summary>
+        public bool SecondaryValueVisibility
+        {
+            get { return (bool)this.GetValue(SecondaryValueVisibilityProperty); }
+            set { this.SetValue(SecondaryValueVisibilityProperty, value); }
+        }
 
         /// <summary>
         ///   The IndicatorVisibility Dependency property is used to Represent the Indicator visibility.
@@ -1246,6 +1610,13 @@ namespace DashboardApplication.Modules.Controls
             typeof(bool),
             typeof(DashboardEjCard),
             new PropertyMetadata(false));
+
+        /// <summary>Gets or sets the IsAdditional dependency property.</summary>
+        public bool IsAdditional
+        {
+            get { return (bool)this.GetValue(IsAdditionalProperty); }
+            set { this.SetValue(IsAdditionalProperty, value); }
+        }
 
         /// <summary>
         ///  Gets or sets the Selected Filter Field Info.

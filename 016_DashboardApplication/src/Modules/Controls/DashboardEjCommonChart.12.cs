@@ -61,6 +61,13 @@ namespace DashboardApplication.Modules.Controls
             typeof(DashboardEjCommonChart),
             new PropertyMetadata(null));
 
+        /// <summary>Gets or sets the Measures dependency property.</summary>
+        public ObservableCollection<HeaderAliasPair> Measures
+        {
+            get { return (ObservableCollection<HeaderAliasPair>)this.GetValue(MeasuresProperty); }
+            set { this.SetValue(MeasuresProperty, value); }
+        }
+
         /// <summary>
         /// Member details for IsPlotAxisEnable dependency property
         /// </summary>
@@ -88,6 +95,13 @@ namespace DashboardApplication.Modules.Controls
                 typeof(ObservableCollection<SeriesColor>),
                 typeof(DashboardEjCommonChart),
                 new PropertyMetadata(null));
+
+        /// <summary>Gets or sets the SeriesColorPalette dependency property.</summary>
+        public ObservableCollection<SeriesColor> SeriesColorPalette
+        {
+            get { return (ObservableCollection<SeriesColor>)this.GetValue(SeriesColorPaletteProperty); }
+            set { this.SetValue(SeriesColorPaletteProperty, value); }
+        }
 
         /// <summary>
         /// Member details for ShowSegmentWiseLabel dependency property
@@ -207,6 +221,13 @@ namespace DashboardApplication.Modules.Controls
                 false
   ));
 
+        /// <summary>Gets or sets the IsShowSecondaryAxis dependency property.</summary>
+        public bool IsShowSecondaryAxis
+        {
+            get { return (bool)this.GetValue(IsShowSecondaryAxisProperty); }
+            set { this.SetValue(IsShowSecondaryAxisProperty, value); }
+        }
+
         /// <summary>
         /// Member details for ShowSecondaryAxisGridLine dependency property
         /// </summary>
@@ -255,6 +276,13 @@ namespace DashboardApplication.Modules.Controls
                             }
                         }
                     })));
+
+        /// <summary>Gets or sets the ShowSecondaryAxisGridLine dependency property.</summary>
+        public bool ShowSecondaryAxisGridLine
+        {
+            get { return (bool)this.GetValue(ShowSecondaryAxisGridLineProperty); }
+            set { this.SetValue(ShowSecondaryAxisGridLineProperty, value); }
+        }
 
         /// <summary>
         /// Member details for IsReportLinked dependency property
@@ -466,6 +494,13 @@ namespace DashboardApplication.Modules.Controls
             typeof(DashboardEjCommonChart),
             new PropertyMetadata(null));
 
+        /// <summary>Gets or sets the TrendLines dependency property.</summary>
+        public ObservableCollection<TrendLine> TrendLines
+        {
+            get { return (ObservableCollection<TrendLine>)this.GetValue(TrendLinesProperty); }
+            set { this.SetValue(TrendLinesProperty, value); }
+        }
+
         /// <summary>
         /// Member details for CustomLegends dependency property
         /// </summary>
@@ -476,6 +511,13 @@ namespace DashboardApplication.Modules.Controls
                 typeof(DashboardEjCommonChart),
                 new PropertyMetadata(null));
 
+        /// <summary>Gets or sets the CustomLegends dependency property.</summary>
+        public ObservableCollection<CustomLegend> CustomLegends
+        {
+            get { return (ObservableCollection<CustomLegend>)this.GetValue(CustomLegendsProperty); }
+            set { this.SetValue(CustomLegendsProperty, value); }
+        }
+
         /// <summary>
         /// Member details for SeriesCustomLegends dependency property
         /// </summary>
@@ -485,6 +527,13 @@ namespace DashboardApplication.Modules.Controls
                 typeof(ObservableCollection<CustomLegend>),
                 typeof(DashboardEjCommonChart),
                 new PropertyMetadata(null));
+
+        /// <summary>Gets or sets the SeriesCustomLegends dependency property.</summary>
+        public ObservableCollection<CustomLegend> SeriesCustomLegends
+        {
+            get { return (ObservableCollection<CustomLegend>)this.GetValue(SeriesCustomLegendsProperty); }
+            set { this.SetValue(SeriesCustomLegendsProperty, value); }
+        }
 
         /// <summary>
         /// Member details for CustomLegendSeriesFormat dependency property
@@ -505,6 +554,13 @@ namespace DashboardApplication.Modules.Controls
                 typeof(ObservableCollection<CustomLegend>),
                 typeof(DashboardEjCommonChart),
                 new PropertyMetadata(null));
+
+        /// <summary>Gets or sets the GroupCustomLegends dependency property.</summary>
+        public ObservableCollection<CustomLegend> GroupCustomLegends
+        {
+            get { return (ObservableCollection<CustomLegend>)this.GetValue(GroupCustomLegendsProperty); }
+            set { this.SetValue(GroupCustomLegendsProperty, value); }
+        }
 
         /// <summary>
         /// Member details for SortingMeasures dependency property
@@ -530,6 +586,13 @@ namespace DashboardApplication.Modules.Controls
                 {
                     (obj as DashboardEjCommonChart).AddToUndoStack((obj as DashboardEjCommonChart), "CustomComparisonTypes", args.OldValue, args.NewValue);
                 }));
+
+        /// <summary>Gets or sets the CustomComparisonTypes dependency property.</summary>
+        public ObservableCollection<CustomChartType> CustomComparisonTypes
+        {
+            get { return (ObservableCollection<CustomChartType>)this.GetValue(CustomComparisonTypesProperty); }
+            set { this.SetValue(CustomComparisonTypesProperty, value); }
+        }
 
         /// <summary>
         /// Member details for IsMultipleMeasure dependency property
@@ -1733,6 +1796,13 @@ namespace DashboardApplication.Modules.Controls
                             }
                         })));
 
+        /// <summary>Gets or sets the IsGroupCustomLegend dependency property.</summary>
+        public bool IsGroupCustomLegend
+        {
+            get { return (bool)this.GetValue(IsGroupCustomLegendProperty); }
+            set { this.SetValue(IsGroupCustomLegendProperty, value); }
+        }
+
         /// <summary>
         /// Member details for IsGeneralCustomLegend dependency property
         /// </summary>
@@ -1794,6 +1864,13 @@ namespace DashboardApplication.Modules.Controls
                                 }
                             }
                         })));
+
+        /// <summary>Gets or sets the IsGeneralCustomLegend dependency property.</summary>
+        public bool IsGeneralCustomLegend
+        {
+            get { return (bool)this.GetValue(IsGeneralCustomLegendProperty); }
+            set { this.SetValue(IsGeneralCustomLegendProperty, value); }
+        }
 
         /// <summary>
         /// Member details for IsPrimaryCustomText dependency property
@@ -2108,6 +2185,13 @@ namespace DashboardApplication.Modules.Controls
                             }
                         })));
 
+        /// <summary>Gets or sets the SecondaryAxisCustomText dependency property.</summary>
+        public string SecondaryAxisCustomText
+        {
+            get { return (string)this.GetValue(SecondaryAxisCustomTextProperty); }
+            set { this.SetValue(SecondaryAxisCustomTextProperty, value); }
+        }
+
         /// <summary>
         /// Dependency property for SecondaryYAxisCustomText.
         /// </summary>
@@ -2157,6 +2241,13 @@ namespace DashboardApplication.Modules.Controls
                                 }
                             }
                         })));
+
+        /// <summary>Gets or sets the SecondaryYAxisCustomText dependency property.</summary>
+        public string SecondaryYAxisCustomText
+        {
+            get { return (string)this.GetValue(SecondaryYAxisCustomTextProperty); }
+            set { this.SetValue(SecondaryYAxisCustomTextProperty, value); }
+        }
 
         /// <summary>
         /// Member details for DefaultPrimaryAxisTitle dependency property
@@ -2280,6 +2371,13 @@ namespace DashboardApplication.Modules.Controls
                                 }
                             }
                         })));
+
+        /// <summary>Gets or sets the AdornmentCustomText dependency property.</summary>
+        public string AdornmentCustomText
+        {
+            get { return (string)this.GetValue(AdornmentCustomTextProperty); }
+            set { this.SetValue(AdornmentCustomTextProperty, value); }
+        }
 
         /// <summary>
         /// Member details for CategoryAxisLabelFontSize dependency property
@@ -2476,6 +2574,13 @@ namespace DashboardApplication.Modules.Controls
                             }
                         })));
 
+        /// <summary>Gets or sets the SecondaryValueAxisLabelFontSize dependency property.</summary>
+        public string SecondaryValueAxisLabelFontSize
+        {
+            get { return (string)this.GetValue(SecondaryValueAxisLabelFontSizeProperty); }
+            set { this.SetValue(SecondaryValueAxisLabelFontSizeProperty, value); }
+        }
+
 
         /// <summary>
         /// Member details for DataLabelFontSize dependency property
@@ -2602,6 +2707,13 @@ namespace DashboardApplication.Modules.Controls
                                 }
                             }
                         })));
+
+        /// <summary>Gets or sets the SortingMeasure dependency property.</summary>
+        public HeaderAliasPair SortingMeasure
+        {
+            get { return (HeaderAliasPair)this.GetValue(SortingMeasureProperty); }
+            set { this.SetValue(SortingMeasureProperty, value); }
+        }
         /// <summary>
         /// Dependency property for SortingDimensionName.
         /// </summary>
@@ -2811,6 +2923,13 @@ namespace DashboardApplication.Modules.Controls
                                 }
                             }
                         })));
+
+        /// <summary>Gets or sets the SortType dependency property.</summary>
+        public BarChartSortType SortType
+        {
+            get { return (BarChartSortType)this.GetValue(SortTypeProperty); }
+            set { this.SetValue(SortTypeProperty, value); }
+        }
 
         /// <summary>
         /// Dependency property for PieChartLabel.
@@ -3090,6 +3209,13 @@ namespace DashboardApplication.Modules.Controls
                                 }
                             }
                         })));
+
+        /// <summary>Gets or sets the IsAdornmentCustomText dependency property.</summary>
+        public bool IsAdornmentCustomText
+        {
+            get { return (bool)this.GetValue(IsAdornmentCustomTextProperty); }
+            set { this.SetValue(IsAdornmentCustomTextProperty, value); }
+        }
 
         /// <summary>
         /// Member details for ShowXAxis dependency property
@@ -3516,6 +3642,13 @@ namespace DashboardApplication.Modules.Controls
                             }
                         })));
 
+        /// <summary>Gets or sets the EnableDrilldown dependency property.</summary>
+        public bool EnableDrilldown
+        {
+            get { return (bool)this.GetValue(EnableDrilldownProperty); }
+            set { this.SetValue(EnableDrilldownProperty, value); }
+        }
+
         /// <summary>
         /// Member details for EnableMarker dependency property
         /// </summary>
@@ -3538,6 +3671,13 @@ namespace DashboardApplication.Modules.Controls
                 new PropertyMetadata(
                     false
        ));
+
+        /// <summary>Gets or sets the EnableTrendLines dependency property.</summary>
+        public bool EnableTrendLines
+        {
+            get { return (bool)this.GetValue(EnableTrendLinesProperty); }
+            set { this.SetValue(EnableTrendLinesProperty, value); }
+        }
 
         /// <summary>
         /// Member details for IsCustomLegendEnableInSeriesBasicChart dependency property

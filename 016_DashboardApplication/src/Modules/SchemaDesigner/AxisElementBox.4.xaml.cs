@@ -126,6 +126,13 @@ namespace DashboardApplication.Modules.SchemaDesigner
         #region ControlDependencyProperties
         internal static readonly DependencyProperty ControlTypeProperty = DependencyProperty.Register("ControlType", typeof(RelationalControlType), typeof(AxisElementBox), new PropertyMetadata(null));
 
+        /// <summary>Gets or sets the ControlType dependency property.</summary>
+        internal RelationalControlType ControlType
+        {
+            get { return (RelationalControlType)this.GetValue(ControlTypeProperty); }
+            set { this.SetValue(ControlTypeProperty, value); }
+        }
+
         /// <summary>
         /// Defines CurrentDashboardReprt dependency property
         /// </summary>
@@ -149,17 +156,45 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                                         }
                                                     }));
 
+        /// <summary>Gets or sets the CurrentDashboardReprt dependency property.</summary>
+        public DashboardReport CurrentDashboardReprt
+        {
+            get { return (DashboardReport)this.GetValue(CurrentDashboardReprtProperty); }
+            set { this.SetValue(CurrentDashboardReprtProperty, value); }
+        }
+
         public static readonly DependencyProperty CustomAxisTypeProperty = DependencyProperty.Register("CustomAxisType", typeof(string), typeof(AxisElementBox), new PropertyMetadata(string.Empty));
+
+        /// <summary>Gets or sets the CustomAxisType dependency property.</summary>
+        public string CustomAxisType
+        {
+            get { return (string)this.GetValue(CustomAxisTypeProperty); }
+            set { this.SetValue(CustomAxisTypeProperty, value); }
+        }
 
         /// <summary>
         /// Defines DataEngine dependency property
         /// </summary>        
         public static readonly DependencyProperty DataEngineProperty = DependencyProperty.Register("DataEngine", typeof(RelationalEngine), typeof(AxisElementBox), new PropertyMetadata(null));
 
+        /// <summary>Gets or sets the DataEngine dependency property.</summary>
+        public RelationalEngine DataEngine
+        {
+            get { return (RelationalEngine)this.GetValue(DataEngineProperty); }
+            set { this.SetValue(DataEngineProperty, value); }
+        }
+
         /// <summary>
         /// Defines CustomWidgetKey dependency property
         /// </summary>        
         public static readonly DependencyProperty CustomWidgetKeyProperty = DependencyProperty.Register("CustomWidgetKey", typeof(Guid), typeof(AxisElementBox), new PropertyMetadata(null));
+
+        /// <summary>Gets or sets the CustomWidgetKey dependency property.</summary>
+        public Guid CustomWidgetKey
+        {
+            get { return (Guid)this.GetValue(CustomWidgetKeyProperty); }
+            set { this.SetValue(CustomWidgetKeyProperty, value); }
+        }
         #endregion
 
         /// <summary>
