@@ -80,6 +80,49 @@ namespace DashboardApplication.Views
             set { _currentDashboardReprt = value; }
         }
 
+        public static readonly DependencyProperty DataSourceListItemsProperty =
+            DependencyProperty.Register("DataSourceListItems", typeof(ObservableCollection<string>), typeof(ControlDesigner), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty DataSourceItemProperty =
+            DependencyProperty.Register("DataSourceItem", typeof(string), typeof(ControlDesigner), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty EnableAssignDataProperty =
+            DependencyProperty.Register("EnableAssignData", typeof(bool), typeof(ControlDesigner), new PropertyMetadata(false));
+
+        public static readonly DependencyProperty IsClearButtonEnableProperty =
+            DependencyProperty.Register("IsClearButtonEnable", typeof(bool), typeof(ControlDesigner), new PropertyMetadata(false));
+
+        public static readonly DependencyProperty WidgetDataRestrictionInfoVisibilityProperty =
+            DependencyProperty.Register("WidgetDataRestrictionInfo", typeof(Visibility), typeof(ControlDesigner), new PropertyMetadata(Visibility.Collapsed));
+
+        public static readonly DependencyProperty WidgetDataRestrictionInfoTextProperty =
+            DependencyProperty.Register("WidgetDataRestrictionInfoText", typeof(string), typeof(ControlDesigner), new PropertyMetadata(string.Empty));
+
+        /// <summary>
+        /// Height of the selected container before the designer resized it; bound to the
+        /// container while the designer is open and restored from here.
+        /// </summary>
+        public static readonly DependencyProperty ContainerOriginalHeightProperty =
+            DependencyProperty.Register("ContainerOriginalHeight", typeof(double), typeof(ControlDesigner), new PropertyMetadata(double.NaN));
+
+        /// <summary>
+        /// Width of the selected container before the designer resized it.
+        /// </summary>
+        public static readonly DependencyProperty ContainerOriginalWidthProperty =
+            DependencyProperty.Register("ContainerOriginalWidth", typeof(double), typeof(ControlDesigner), new PropertyMetadata(double.NaN));
+
+        public double ContainerOriginalHeight
+        {
+            get { return (double)GetValue(ContainerOriginalHeightProperty); }
+            set { SetValue(ContainerOriginalHeightProperty, value); }
+        }
+
+        public double ContainerOriginalWidth
+        {
+            get { return (double)GetValue(ContainerOriginalWidthProperty); }
+            set { SetValue(ContainerOriginalWidthProperty, value); }
+        }
+
         public ObservableCollection<string> DataSourceListItems
         {
             get { return (ObservableCollection<string>)GetValue(DataSourceListItemsProperty); }
