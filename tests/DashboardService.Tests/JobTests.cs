@@ -92,6 +92,15 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void DrillingIntoARegionShowsItsProducts()
+        {
+            string data = Json.Serialize(this.Run("GetWidgetInfo", "DrillChart_1", new { drilledData = Json.Serialize(new[] { "West" }) }));
+            Assert.Contains("Plums", data);
+            Assert.Contains("20", data);
+            Assert.DoesNotContain("East", data);
+        }
+
+        [Fact]
         public void ColumnsAndValuesOfAWidget()
         {
             var columns = ((object[])this.Run("GetColumnsForDashboardItem", "Grid_1")).Cast<Dictionary<string, object>>().Select(column => column["UniqueColumnName"]);

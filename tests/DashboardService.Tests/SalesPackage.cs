@@ -69,6 +69,12 @@ namespace DashboardService.Tests
             choropleth.Properties.LabelPosition = choropleth.Properties.LegendPosition = "Bottom";
             choropleth.Properties.LegendMode = "Default";
             Add(parameters, layout, choropleth, "ChoroplethMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            var drill = new ChartItem();
+            drill.Properties.ChartType = "Column";
+            drill.Properties.AllowDrilldown = true;
+            drill.Properties.SortedMeasure = new HeaderAliasPair { UniqueColumnName = "Sum(Sales)" };
+            drill.Properties.SortType = "None";
+            Add(parameters, layout, drill, "DrillChart_1", 60, new[] { Dimension("Region"), Dimension("Product") }, new[] { Measure("Sales") });
             var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };
             var product = new FilterShellColumn { UniqueColumn = "Product", Caption = "Product" };
             action.FilterActions.Add(new FilterAction { Slaves = { "Chart_1" }, FilterCases = { new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" } } });

@@ -212,6 +212,8 @@ namespace Syncfusion.DashboardService.Base
                     widget.ControlDrilldownSettings.Data = JsonConvert.DeserializeObject<string[]>(drill);
                     widget.ControlDrilldownSettings.ControlId = report.DashboardItem.ReportName;
                 }
+                // Reports saved by earlier versions are brought to the current form first.
+                widget.UpdateOldReports(package.CurrentDashboard.GetRelationalReportByName(report.DashboardItem.ReportName), report.DashboardItem);
                 return widget.GetData();
             }
         }
