@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Web.Script.Serialization;
 using Xunit;
@@ -30,6 +32,16 @@ namespace DashboardService.Tests
         {
             Assert.Contains("RGFzaGJvYXJkU2VydmljZUV4aXN0cw==", this.host.Get("IsServiceExists"));
             Assert.Matches("^\"\\d+\\.\\d+\\.\\d+\\.\\d+\"$", this.host.Get("Version"));
+        }
+
+        [Fact]
+        public void CultureScriptIsReadFromTheCultureFolder()
+        {
+            Directory.CreateDirectory(Path.Combine(this.host.Folder, "cultures"));
+            File.WriteAllText(Path.Combine(this.host.Folder, "cultures", "ej.culture.de-DE.min.js"), "culture('de-DE');");
+            var response = this.host.Client.GetAsync(this.host.Url + "/ProcessRequestForGet?arguments=" + Uri.EscapeDataString("{\"methodName\":\"GetCultureScript\",\"culture\":\"de-DE\"}")).Result;
+            Assert.Equal("application/javascript", response.Content.Headers.ContentType.MediaType);
+            Assert.Contains("culture('de-DE');", response.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

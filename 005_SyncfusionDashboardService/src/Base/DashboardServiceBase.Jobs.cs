@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using Syncfusion.Dashboard.Base.Data;
@@ -56,6 +57,10 @@ namespace Syncfusion.DashboardService.Base
                     return Serializer.Serialize(this.GetValuesForSelectedColumn(arguments));
                 case "GetExpressionTypes":
                     return Serializer.Serialize(GetExpressionTypes());
+                case "GetCultureScript":
+                    return GetCultureScripts(DashboardDataProcessor.FormatCultures.Concat(new[] { arguments.Culture }), FileAndDirectoryConstants.CultureDirectory, FileAndDirectoryConstants.CultureFileName, FileAndDirectoryConstants.CultureFileExtension);
+                case "GetCultureScriptForCustomWidget":
+                    return GetCultureScripts(new[] { arguments.Culture }, FileAndDirectoryConstants.CustomWidgetCultureDirectory, FileAndDirectoryConstants.CustomWidgetCultureFileName, FileAndDirectoryConstants.CustomWidgetCultureFileExtension);
                 case "Cleanups":
                     return Serializer.Serialize(this.Cleanups(arguments));
                 default:
@@ -333,6 +338,26 @@ namespace Syncfusion.DashboardService.Base
             var wrapper = new ResourceHandler.DashboardResourceWrapper();
             return new[] { "Sum", "Average", "Count", "DCount", "Max", "Min", "StandardDeviation", "Var", "WeightedAverage" }
                 .Select(type => (object)new { Type = type, Text = wrapper.ResourceWrapper("Expression" + type) }).ToList();
+        }
+
+        /// <summary>
+        /// The culture scripts of the client for the given cultures (the request's culture and,
+        /// for the widgets, the cultures their number formats use), read from the service's
+        /// culture folder; a culture without a script is left out.
+        /// </summary>
+        private static string GetCultureScripts(IEnumerable<string> cultures, string directory, string fileName, string extension)
+        {
+            var script = new StringBuilder();
+            foreach (string culture in cultures.Where(name => !string.IsNullOrEmpty(name) && name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0).Distinct())
+            {
+                string path = AppDomain.CurrentDomain.BaseDirectory + directory + fileName + culture + extension;
+                if (File.Exists(path))
+                {
+                    script.AppendLine(File.ReadAllText(path));
+                }
+            }
+
+            return script.ToString();
         }
 
         /// <summary>
