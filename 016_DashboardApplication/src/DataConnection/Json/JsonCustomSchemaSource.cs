@@ -8,7 +8,7 @@ namespace DashboardApplication.DataConnection.Json
     /// <summary>
     /// Represents customschematree
     /// </summary>
-  public  class JsonCustomSchemaSource : ViewModel.ViewModelBase
+  public  class JsonCustomSchemaSource : DashboardApplication.ViewModel.ViewModelBase
     {
         #region private field variables
         /// <summary>

@@ -11,7 +11,7 @@ namespace DashboardApplication.DataConnection.Model
     /// <summary>
     /// Represents the state of the calculated field editor.
     /// </summary>
-    public class CalculatedFieldModel : ViewModel.ViewModelBase
+    public class CalculatedFieldModel : DashboardApplication.ViewModel.ViewModelBase
     {
         #region Members
         /// <summary>

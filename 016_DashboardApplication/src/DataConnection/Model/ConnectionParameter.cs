@@ -9,7 +9,7 @@ namespace DashboardApplication.DataConnection.Model
     /// <summary>
     /// Represents the connection string parameters
     /// </summary>
-    public class ConnectionParameter : ViewModel.ViewModelBase
+    public class ConnectionParameter : DashboardApplication.ViewModel.ViewModelBase
     {
         #region private field variables
         private string _driverName;    

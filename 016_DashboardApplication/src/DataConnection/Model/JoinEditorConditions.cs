@@ -11,7 +11,7 @@ namespace DashboardApplication.DataConnection.Model
     /// <summary>
     /// Represents the functionalities of join editor
     /// </summary>
-    public class JoinEditorConditions :ViewModel.ViewModelBase
+    public class JoinEditorConditions : DashboardApplication.ViewModel.ViewModelBase
     {
         #region private field variables
         private Visibility isValueVisibility;
