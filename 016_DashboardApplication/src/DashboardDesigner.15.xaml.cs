@@ -36,7 +36,6 @@ namespace DashboardApplication
     using Prism.Events;
 
     using Syncfusion.Windows.Shared;
-    using Syncfusion.Windows.Tools.Controls;
 
     using DashboardAlertBox = DashboardApplication.CustomControls.AlertBox;
 	using GridControlColumnsLibrary = DashboardApplication.Modules.Controls.Grid.ExtendedGridColumnsLibrary;

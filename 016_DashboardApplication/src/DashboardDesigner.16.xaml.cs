@@ -23,8 +23,6 @@ using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.Server.Base.Encryption;
 using Syncfusion.Windows.Shared;
-using Syncfusion.Windows.Tools;
-using Syncfusion.Windows.Tools.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -15,8 +15,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Server.Base.Encryption;
-using Syncfusion.Windows.Tools;
-using Syncfusion.Windows.Tools.Controls;
 using System.Windows.Data;
 using Syncfusion.Dashboard.Base.Widget;
 using AzureDataSource = Syncfusion.Dashboard.Base.Data.AzureDataSource;

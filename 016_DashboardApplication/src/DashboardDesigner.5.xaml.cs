@@ -24,7 +24,6 @@ namespace DashboardApplication
     using System.Net.Http;
     using System.Diagnostics.CodeAnalysis;
     using System.Threading.Tasks;
-    using Syncfusion.Windows.Tools.Controls;
     using Syncfusion.DashboardDesigner.Security;
     using System.Windows.Controls.Primitives;
     using DashboardApplication.DesignerLogManager;

@@ -33,7 +33,6 @@ using Newtonsoft.Json;
 using Syncfusion.Windows;
 using Trial = DashboardApplication.Model.WidgetCommandManager.Trial;
 using Syncfusion.Windows.Shared;
-using Syncfusion.Windows.Tools.Controls;
 using System.Windows.Interactivity;
 using Kent.Boogaart.KBCsv;
 namespace DashboardApplication

@@ -21,7 +21,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Syncfusion.Windows.Tools.Controls;
 using DashboardApplication.Views;
 using System.Windows.Media.Animation;
 

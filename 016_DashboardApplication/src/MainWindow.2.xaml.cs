@@ -37,7 +37,6 @@ using Syncfusion.Dashboard.Serialization.Miscellaneous;
 using AutoUpdate = DashboardApplication.AutoUpdate;
 using System.Net.Http;
 using DashboardApplication.Views;
-using Syncfusion.Windows.Tools;
 using System.Web.UI;
 using DashboardApplication.Model;
 using Newtonsoft.Json;

@@ -36,7 +36,6 @@ using Syncfusion.Dashboard.Json.Base;
 using Syncfusion.Dashboard.Linq.Base;
 using Syncfusion.Dashboard.Serialization;
 using Syncfusion.ThriftHive.Base;
-using Syncfusion.Windows.Tools.Controls;
 using Excel = Syncfusion.Dashboard.Data.WPF.Base.Excel;
 
 #endregion

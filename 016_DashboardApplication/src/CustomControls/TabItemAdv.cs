@@ -11,7 +11,6 @@ using System.Diagnostics.CodeAnalysis;
 using DashboardApplication.Helpers;
 using Syncfusion.DashboardDesigner;
 using DashboardApplication.UserControls;
-using Syncfusion.Windows.Tools.Controls;
 
 namespace DashboardApplication.CustomControls
 {

@@ -10,7 +10,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using DashboardApplication.Modules.Controls;
-using Syncfusion.Windows.Tools.Controls;
 
 
 namespace DashboardApplication.DesignLayout

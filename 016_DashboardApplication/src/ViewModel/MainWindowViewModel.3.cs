@@ -34,7 +34,6 @@ using DashboardApplication.Localization;
 using Syncfusion.Server.Base.Encryption;
 using Syncfusion.Dashboard.Base.Data.RestApi;
 using Syncfusion.Dashboard.Base.DataEngine;
-using Syncfusion.Windows.Tools.Controls;
 using Newtonsoft.Json;
 using Kent.Boogaart.KBCsv;
 using Syncfusion.Dashboard.Base.Engine;

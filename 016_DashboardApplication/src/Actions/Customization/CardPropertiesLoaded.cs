@@ -8,7 +8,6 @@ using Syncfusion.Dashboard.Base.Serialization;
 
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
 using Syncfusion.Windows.Shared;
-using Syncfusion.Windows.Tools.Controls;
 
 namespace DashboardApplication.Actions.Customization
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
 using DashboardApplication.Views.UserControls;
-using Syncfusion.Windows.Tools.Controls;
 using Syncfusion.Windows.Shared;
 using DashboardApplication.Views;
 using DashboardApplication.Views.Customization;

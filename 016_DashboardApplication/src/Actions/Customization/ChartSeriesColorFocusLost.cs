@@ -7,7 +7,6 @@ using System.Windows.Interactivity;
 using DashboardApplication.Views;
 using DashboardApplication.Views.Customization;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Windows.Tools.Controls;
 
 namespace DashboardApplication.Actions.Customization
 {

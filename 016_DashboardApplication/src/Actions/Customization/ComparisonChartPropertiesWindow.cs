@@ -5,7 +5,6 @@ using DashboardApplication.Helpers;
 using DashboardApplication.Views.Customization;
 using DashboardApplication.Views.UserControls;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Windows.Tools.Controls;
 using System.Windows.Controls;
 using System.Globalization;
 using System;

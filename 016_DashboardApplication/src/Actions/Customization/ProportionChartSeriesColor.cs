@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Interactivity;
 using DashboardApplication.Views.Customization;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Windows.Tools.Controls;
 
 namespace DashboardApplication.Actions.Customization
 {

@@ -1,6 +1,5 @@
 using System.Windows.Interactivity;
 using DashboardApplication.Views.Customization;
-using Syncfusion.Windows.Tools.Controls;
 using Syncfusion.Windows.Shared;
 using DashboardApplication.Views.UserControls;
 using Syncfusion.Dashboard.Base.Serialization;

@@ -12,7 +12,6 @@ using Syncfusion.Dashboard.Base.Data;
 using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.ViewModel;
 using DashboardApplication.PublishHelpers;
-using Syncfusion.Windows.Tools.Controls;
 
 namespace DashboardApplication.ChildWindows.Actions
 {

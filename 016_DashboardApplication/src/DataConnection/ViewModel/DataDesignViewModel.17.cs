@@ -21,7 +21,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Data.SqlClient;
     using Npgsql;
     using Syncfusion.UI.Xaml.Grid;
-    using Syncfusion.Windows.Tools.Controls;
     using Syncfusion.Dashboard.Base;
     using DashboardApplication.Modules.Controls;
     using DashboardApplication.ViewModel;

@@ -19,7 +19,6 @@ using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.Server.Base.Encryption;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.Windows.Shared;
-using Syncfusion.Windows.Tools.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

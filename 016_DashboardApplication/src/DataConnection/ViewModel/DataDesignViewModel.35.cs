@@ -14,7 +14,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.CustomControls;
     using DashboardApplication.Helpers;
     using DashboardApplication.ViewModel;
-    using Syncfusion.Windows.Tools.Controls;
     using DashboardApplication.Localization;
     using System.Net.NetworkInformation;
     using System.IO;

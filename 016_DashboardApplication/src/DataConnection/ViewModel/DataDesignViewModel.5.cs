@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Timers;
-using Syncfusion.Windows.Tools.Controls;
 using System.Security.Cryptography.X509Certificates;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.Modules;

@@ -8,7 +8,6 @@ using System.Linq;
 using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using System.Windows;
 using System.Windows.Input;
-using Syncfusion.Windows.Tools.Controls;
 using Syncfusion.Dashboard.Base.Serialization;
 using System.Windows.Threading;
 using Syncfusion.UI.Xaml.Grid;

@@ -68,7 +68,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Filter;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Serialization;
-    using Syncfusion.Windows.Tools.Controls;
             #endregion Syncfusion
         #endregion Using Directives
         #region Third Party Directives

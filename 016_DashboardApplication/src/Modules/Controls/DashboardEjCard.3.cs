@@ -11,7 +11,6 @@ using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Windows.Tools.Controls;
 using System.Windows.Controls;
 using Prism.Events;
 

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Windows.Tools.Controls;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;

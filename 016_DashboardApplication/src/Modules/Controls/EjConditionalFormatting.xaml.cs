@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DashboardApplication.CustomControls;
 using DashboardApplication.ViewModel;
-using Syncfusion.Windows.Tools;
 using DashboardApplication.Localization;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.UI.Xaml.Grid.Converter;

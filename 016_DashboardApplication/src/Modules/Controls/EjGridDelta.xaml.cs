@@ -4,7 +4,6 @@ using DashboardApplication.Localization;
 using DashboardApplication.ViewModel;
 using DashboardApplication.ViewModel.GridCustomization;
 using Prism.Events;
-using Syncfusion.Windows.Tools;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.UI.Xaml.Grid.Converter;
 using System.Linq.Expressions;

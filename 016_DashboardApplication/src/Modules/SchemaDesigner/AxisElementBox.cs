@@ -18,7 +18,6 @@ using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using System.Windows.Controls.Primitives;
 using Newtonsoft.Json;
-using Syncfusion.Windows.Tools.Controls;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Report;
 using DashboardApplication.Modules.Controls;

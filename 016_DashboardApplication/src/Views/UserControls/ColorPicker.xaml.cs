@@ -13,7 +13,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using DashboardApplication.DashboardControls.PropertyWindow.Views;
 using Syncfusion.Windows.Shared;
-using Syncfusion.Windows.Tools.Controls;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Properties;

@@ -33,7 +33,6 @@ using ICSharpCode.AvalonEdit.Highlighting;
 using Microsoft.Win32;
 using Prism.Events;
 using Syncfusion.Dashboard.Base;
-using Syncfusion.Windows.Tools.Controls;
 using System.Collections.ObjectModel;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Enums;

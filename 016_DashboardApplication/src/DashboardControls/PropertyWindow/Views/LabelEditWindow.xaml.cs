@@ -16,7 +16,6 @@ using System.Windows.Media;
 
 using DashboardApplication.ViewModel;
 using DashboardApplication.Views.UserControls;
-using Syncfusion.Windows.Tools.Controls;
 using DashboardApplication.DashboardControls.PropertyWindow.ViewModel;
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
