@@ -77,5 +77,18 @@ namespace DashboardService.Tests
             var forged = new JavaScriptSerializer().Serialize(new { AccessToken = "x" + token });
             Assert.Equal(HttpStatusCode.Unauthorized, this.host.PostJson("ProcessRequestForPost", new { methodName = "LoadLayout", currentUser = forged }).StatusCode);
         }
+
+        [Fact]
+        public void TokenServesOnlyTheDomainItWasIssuedTo()
+        {
+            string token = new JavaScriptSerializer().Deserialize<string>(this.host.PostJson("GetAccessToken", new { methodName = "GetAccessToken", domainName = "http://portal.test" }).Content.ReadAsStringAsync().Result);
+            string body = new JavaScriptSerializer().Serialize(new { methodName = "LoadLayout", currentUser = new JavaScriptSerializer().Serialize(new { AccessToken = token }) });
+            foreach (var origin in new[] { "http://portal.test", "http://other.test" })
+            {
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, this.host.Url + "/ProcessRequestForPost") { Content = new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/json") };
+                request.Headers.Add("Origin", origin);
+                Assert.Equal(origin == "http://portal.test" ? HttpStatusCode.OK : HttpStatusCode.Unauthorized, this.host.Client.SendAsync(request).Result.StatusCode);
+            }
+        }
     }
 }
