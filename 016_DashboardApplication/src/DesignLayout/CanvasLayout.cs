@@ -13,7 +13,9 @@ namespace DashboardApplication.DesignLayout
     DesktopGridCanvas,
     Vertical,
     CustomGridCanvas,
-    CustomFreeform
+    CustomFreeform,
+    Responsive,
+    SingleViewModel
   }
 
   /// <summary>

@@ -67,6 +67,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
     DataFlow,
     Connection,
     File,
-    Files
+    Files,
+    Root
   }
 }

@@ -128,6 +128,8 @@ namespace DashboardApplication.Modules.SchemaDesigner
     /// <summary>
     /// Apply the control type to Image.
     /// </summary>
-    Image
+    Image,
+    DialGauge,
+    DashboardGrid
   };
 }
