@@ -64,6 +64,8 @@ namespace Syncfusion.DashboardDesigner.Security.Model
     {
         Server = 0,
         AzureAdfs = 1,
+        Ad = AzureAdfs,
+        Azure = AzureAdfs,
     }
 
     /// <summary>
@@ -76,6 +78,26 @@ namespace Syncfusion.DashboardDesigner.Security.Model
         Datasource = 1,
         Widget = 2,
         File = 3,
-        None = 4
+        None = 4,
+        Dashboards = Dashboard,
+        DataSource = Datasource,
+        DataSources = Datasource,
+        Report = 5,
+        Local = 6,
+        Server = 7,
+        Desktop = 8,
+        Private = 9,
+        Publish = 10,
+        PublishDataSource = 11,
+        PublishWidget = 12,
+        Export = 13,
+        SaveLocal = 14,
+        ImportDashboard = 15,
+        RepositoryView = 16,
+        ManageAccounts = 17,
+        ManualLogon = 18,
+        QueryParamter = 19,
+        DatabaseService = 20,
+        EJServerCube = 21
     }
 }

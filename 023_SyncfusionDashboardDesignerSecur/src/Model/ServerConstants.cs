@@ -145,5 +145,10 @@ namespace Syncfusion.DashboardDesigner.Security.Model
         /// The Server end point used to get the SSO settings
         /// </summary>
         public const string GetSsoSettings = "/api/sso-settings/get";
+
+        /// <summary>
+        /// The Server end point that issues the access token for a user name and password
+        /// </summary>
+        public const string TokenApi = "/api/token";
     }
 }

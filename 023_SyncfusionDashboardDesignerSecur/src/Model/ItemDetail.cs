@@ -1,0 +1,22 @@
+using System;
+
+namespace Syncfusion.DashboardDesigner.Security.Model
+{
+    /// <summary>
+    /// An item (widget or category) of the dashboard server.
+    /// </summary>
+    public class ItemDetail
+    {
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+
+        public bool CanDownload { get; set; }
+
+        public bool IsFavorite { get; set; }
+
+        public bool IsPublic { get; set; }
+
+        public bool IsUnlisted { get; set; }
+    }
+}
