@@ -38,6 +38,7 @@ namespace Syncfusion.DashboardDesigner.Security
         private readonly string _password;
         private readonly string _filePath;
         private readonly string _folder;
+        private UserInformation _currentUser;
 
         /// <summary>
         /// A manager for one account of one server.
@@ -69,7 +70,25 @@ namespace Syncfusion.DashboardDesigner.Security
             UserDetails = new ObservableCollection<UserInformation>();
         }
 
-        public UserInformation CurrentUser { get; set; }
+        /// <summary>
+        /// The account that the designer works as; the designer's manager saves each change.
+        /// </summary>
+        public UserInformation CurrentUser
+        {
+            get
+            {
+                return _currentUser;
+            }
+
+            set
+            {
+                _currentUser = value;
+                if (_filePath != null)
+                {
+                    SaveUserInformation();
+                }
+            }
+        }
 
         public ObservableCollection<UserInformation> UserDetails { get; set; }
 

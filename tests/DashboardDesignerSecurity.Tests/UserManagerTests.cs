@@ -89,8 +89,7 @@ namespace DashboardDesignerSecurity.Tests
             var designer = new UserManager(path, folder);
             var ann = new UserInformation { Server = server, UserName = "ann", Password = "secret", FullName = "Ann Lee" };
             designer.AddUser(ann);
-            designer.SwitchUser(ann);
-            designer.SaveUserInformation();
+            designer.CurrentUser = ann;
 
             var restarted = new UserManager(path, folder);
             var token = (Token)restarted.LoadUserInformation();
