@@ -212,6 +212,24 @@ namespace DashboardApplication
         }
 
         /// <summary>
+        /// Called when a widget becomes or stops being a master filter: the dashboard has changed,
+        /// and a widget that no longer filters the others takes its filter back.
+        /// </summary>
+        public static void IsMasterFilterChanged(IDashboardDataItem widget)
+        {
+            if (widget == null || widget.CurrentDashboardReport == null)
+            {
+                return;
+            }
+
+            widget.CurrentDashboardReport.IsDirty = true;
+            if (!widget.IsMasterFilter)
+            {
+                widget.ClearFilter();
+            }
+        }
+
+        /// <summary>
         /// Marks the dashboard and its widgets saved.
         /// </summary>
         public void ResetIsDirty()

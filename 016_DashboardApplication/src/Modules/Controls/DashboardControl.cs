@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using DashboardApplication.ChildWindows.Views;
@@ -23,7 +24,17 @@ namespace DashboardApplication.Modules.Controls
         private bool isDirty;
         private bool isLinked;
 
+        protected DashboardControl()
+        {
+            this.Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Version of the designer that made the widget, kept in the dashboard file.
+        /// </summary>
+        public string Version { get; set; }
 
         /// <summary>
         /// Id of the widget, kept in the dashboard file.

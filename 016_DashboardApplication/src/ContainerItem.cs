@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using Syncfusion.Dashboard.Base.Serialization;
 
-namespace DashboardApplication.DesignLayout
+namespace DashboardApplication
 {
     /// <summary>
     /// An entry of the widgets container: one widget of the dashboard with its name, the name the
