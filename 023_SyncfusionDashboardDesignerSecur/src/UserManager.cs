@@ -477,10 +477,7 @@ namespace Syncfusion.DashboardDesigner.Security
             }
             catch (WebException webException) when (webException.Response is HttpWebResponse)
             {
-                using (var reader = new StreamReader(webException.Response.GetResponseStream()))
-                {
-                    return JsonConvert.DeserializeObject<Token>(reader.ReadToEnd());
-                }
+                return Refusal<Token>(webException);
             }
         }
 
@@ -496,10 +493,18 @@ namespace Syncfusion.DashboardDesigner.Security
             }
             catch (WebException webException) when (webException.Response is HttpWebResponse)
             {
-                using (var reader = new StreamReader(webException.Response.GetResponseStream()))
-                {
-                    return JsonConvert.DeserializeObject<T>(reader.ReadToEnd());
-                }
+                return Refusal<T>(webException);
+            }
+        }
+
+        /// <summary>
+        /// The body that the server sent with a refusal.
+        /// </summary>
+        private static T Refusal<T>(WebException webException)
+        {
+            using (var reader = new StreamReader(webException.Response.GetResponseStream()))
+            {
+                return JsonConvert.DeserializeObject<T>(reader.ReadToEnd());
             }
         }
 
