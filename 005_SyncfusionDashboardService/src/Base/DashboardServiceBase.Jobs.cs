@@ -178,7 +178,8 @@ namespace Syncfusion.DashboardService.Base
 
         /// <summary>
         /// The data of one widget, computed by its widget class from its data source, with the
-        /// filters that customObject carries (selectedFilters) applied.
+        /// filters and the drill path that customObject carries (selectedFilters, masterFilters,
+        /// drilledData).
         /// </summary>
         private Dictionary<string, object> GetWidgetInfo(DashboardServiceArguments arguments)
         {
@@ -196,7 +197,8 @@ namespace Syncfusion.DashboardService.Base
             using (var processor = new DashboardDataProcessor())
             {
                 processor.XmlDashboardsPackageObject = package;
-                processor.CurrentDashboardSettings = package.SettingsWithTitle.SettingCollection.FirstOrDefault();
+                processor.CurrentDashboardSettings = package.GetCurrentDashboardSettings(package.CurrentDashboard.DashboardLayout.Title) ?? package.SettingsWithTitle.SettingCollection.FirstOrDefault();
+                processor.IsMultipleDashboard = package.Dashboards.Count > 1;
                 processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
                 processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions;
                 processor.DashboardItem = report.DashboardItem;
@@ -205,6 +207,11 @@ namespace Syncfusion.DashboardService.Base
                 SetFilters(processor, package, ReadCustomObject(arguments), report.DashboardItem);
 
                 IFactory widget = new ConcreteWidgetFactory().GetWidget(GetWidgetType(report.DashboardItem), service);
+                if (widget == null)
+                {
+                    throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, arguments.ControlName));
+                }
+
                 widget.DashboardItem = report.DashboardItem;
                 widget.DashboardDataProcessor = processor;
                 widget.VirtualScrollingSettings = widget.VirtualScrollingSettings ?? new ControlVirtualScrollingSettings();
@@ -217,6 +224,7 @@ namespace Syncfusion.DashboardService.Base
                     widget.ControlDrilldownSettings.Data = JsonConvert.DeserializeObject<string[]>(drill);
                     widget.ControlDrilldownSettings.ControlId = report.DashboardItem.ReportName;
                 }
+
                 // Reports saved by earlier versions are brought to the current form first.
                 widget.UpdateOldReports(package.CurrentDashboard.GetRelationalReportByName(report.DashboardItem.ReportName), report.DashboardItem);
                 return widget.GetData();
