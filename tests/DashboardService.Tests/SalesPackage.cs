@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
@@ -34,10 +35,7 @@ namespace DashboardService.Tests
             parameters.Settings.Version = "3.1.0.1";
             parameters.Settings.SettingCollection.Add(new Settings { DashboardName = "Sales" });
 
-            var grid = new GridItem();
-            grid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = "Region", DisplayName = "Region" });
-            grid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = "Sum(Sales)", DisplayName = "Sales" });
-            Add(parameters, layout, grid, "Grid_1", 0, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            Add(parameters, layout, new GridItem(), "Grid_1", 0, new[] { Dimension("Region") }, new[] { Measure("Sales") });
             var chart = new ChartItem();
             chart.Properties.ChartType = "Column";
             Add(parameters, layout, chart, "Chart_1", 6, new[] { Dimension("Product") }, new[] { Measure("Sales") });
@@ -75,6 +73,15 @@ namespace DashboardService.Tests
             drill.Properties.SortedMeasure = new HeaderAliasPair { UniqueColumnName = "Sum(Sales)" };
             drill.Properties.SortType = "None";
             Add(parameters, layout, drill, "DrillChart_1", 60, new[] { Dimension("Region"), Dimension("Product") }, new[] { Measure("Sales") });
+            var average = Measure("Sales");
+            average.SummaryType = SummaryType.Average;
+            average.UniqueColumnName = "Avg(Sales)";
+            Add(parameters, layout, new GridItem(), "SummaryGrid_1", 66, new[] { Dimension("Region") }, new[] { average });
+            var byMonth = Date("OrderDate");
+            byMonth.DateTimeFormat = DateTimeFormat.MonthYear;
+            var monthChart = new ChartItem();
+            monthChart.Properties.ChartType = "Column";
+            Add(parameters, layout, monthChart, "MonthChart_1", 72, new[] { byMonth }, new[] { Measure("Sales") });
             var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };
             var product = new FilterShellColumn { UniqueColumn = "Product", Caption = "Product" };
             action.FilterActions.Add(new FilterAction { Slaves = { "Chart_1" }, FilterCases = { new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" } } });
@@ -123,6 +130,12 @@ namespace DashboardService.Tests
             item.Row = row;
             item.RowSpan = 6;
             item.ColumnSpan = 12;
+            var grid = item as GridItem;
+            foreach (SchemaInfo column in grid == null ? new SchemaInfo[0] : rows.Concat(columns))
+            {
+                grid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = column.UniqueColumnName, DisplayName = column.Caption });
+            }
+
             parameters.Reports.Add(new Report { DashboardItem = item });
             var report = new RelationalReport { ReportName = name, DataSourceName = "Sales" };
             report.RowElements.AddRange(rows);
