@@ -279,6 +279,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         internal AlertBox WaitingBox { get; set; }
 
         internal ExcelPasswordBox ExcelPasswordBox { get; set; }
+
+        /// <summary>
+        /// The password prompt shown when an Access file asks for its password while its schema loads.
+        /// </summary>
+        internal ExcelPasswordBox ExcelPasswordBox1 { get; set; }
         internal string Password { get; set; }
         #endregion
 
