@@ -62,7 +62,7 @@ namespace Base.Tests.Core
                 var entries = archive.Entries.Select(e => e.FullName.Replace('\\', '/')).ToList();
                 Assert.Contains("Dashboard.xml", entries);
                 Assert.Contains("Settings.xml", entries);
-                Assert.Contains("DataSources/Sales.xml", entries);
+                Assert.Contains("DataSources/000_Sales.xml", entries);
             }
 
             var readChart = Assert.IsType<ChartItem>(read.Reports[0].DashboardItem);

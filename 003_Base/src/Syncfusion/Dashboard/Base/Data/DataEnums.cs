@@ -179,7 +179,10 @@ namespace Syncfusion.Dashboard.Base.Data
     }
 
     /// <summary>
-    /// The provider of a data source. Several spellings of one provider stand as aliases.
+    /// The provider of a data source. Several spellings of one provider stand as aliases: File and
+    /// ExcelWorkbook are the file sources (Excel, CSV, JSON, XER), CustomSQL is SQLite, and ODBC with a
+    /// DBMS kind (Odbc, ODBC, OdbcAnsiSQL) is another provider than the ANSI SQL ODBC source of any
+    /// driver (OdbcAnsiSql, OdbcAnsiSQL_ExternalData).
     /// </summary>
     public enum ConnectionProviderType
     {
@@ -197,15 +200,40 @@ namespace Syncfusion.Dashboard.Base.Data
         SAP,
         CloudDirectQuery,
         ADOMD,
+        OdbcAnsiSqlExternalData,
+        AzureTableStorage,
+        SalesForce,
+        WebData,
+        Json,
+        SQLCE,
+        SsasTabular,
         Sql = SqlServer,
         SQL = SqlServer,
+        MicrosoftSqlServer = SqlServer,
         Sqlite = SQLite,
+        CustomSQL = SQLite,
         CSV = Csv,
         PostgreSql = PostgreSQL,
+        POSTGRESQL = PostgreSQL,
+        PostGresSQL = PostgreSQL,
         MySQL = MySql,
         Ssas = SSAS,
         Olap = SSAS,
-        OLAP = SSAS
+        OLAP = SSAS,
+        MSSQLSERVERAS = SSAS,
+        Ssas_Tabular = SsasTabular,
+        File = Excel,
+        ExcelWorkbook = Excel,
+        ODBC = Odbc,
+        OdbcAnsiSQL = Odbc,
+        OdbcAnsiSql = OdbcAnsiSqlExternalData,
+        OdbcAnsiSQL_ExternalData = OdbcAnsiSqlExternalData,
+        AzureStorageTable = AzureTableStorage,
+        AzureTables = AzureTableStorage,
+        Salesforce = SalesForce,
+        CRest = SalesForce,
+        Web = WebData,
+        JSON = Json
     }
 
     /// <summary>

@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Xml.Serialization;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Serialization;
 
 namespace Syncfusion.Dashboard.Base.Data
 {
@@ -106,6 +109,116 @@ namespace Syncfusion.Dashboard.Base.Data
 
         /// <summary>Gets or sets the columns, when this entry describes a table of a data source.</summary>
         public List<SchemaInfo> SchemaInfoCollection { get; set; }
+
+        /// <summary>Gets or sets the node above this one in a data source's schema tree (schema, tables/views folder, table).</summary>
+        [XmlIgnore]
+        public SchemaInfo Parent { get; set; }
+
+        public string ParentKey { get; set; }
+
+        /// <summary>Gets or sets the kind of node this entry is in a data source's schema tree.</summary>
+        public Serialization.NodeType TreeNodeType { get; set; }
+
+        public bool IsSelected { get; set; }
+
+        public bool IsDataTypeChanged { get; set; }
+
+        /// <summary>Gets or sets the data type the source reports, before the user changes it.</summary>
+        public string DefaultDataType { get; set; }
+
+        /// <summary>
+        /// Adds to <paramref name="parent"/> (a Tables or Views folder) a node for each table of
+        /// <paramref name="table"/> (rows of TABLE_SCHEMA and TABLE_NAME, or of table names only)
+        /// that lies in the parent's schema. Tables named in <paramref name="selectedTables"/> are selected.
+        /// </summary>
+        public static void GenerateTableInfo(DataTable table, SchemaInfo parent, Serialization.NodeType nodeType, ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType, List<SchemaInfo> selectedTables)
+        {
+            var schemaColumn = ColumnOf(table, -1, "TABLE_SCHEMA", "TABLE_SCHEM", "OWNER", "database");
+            var nameColumn = ColumnOf(table, table.Columns.Count - 1, "TABLE_NAME", "tab_name", "tableName", "name");
+            var schema = parent.Parent?.ColumnName;
+            parent.SchemaInfoCollection = parent.SchemaInfoCollection ?? new List<SchemaInfo>();
+            foreach (DataRow row in table.Rows)
+            {
+                if (schemaColumn != null && !string.IsNullOrEmpty(schema) && !string.Equals(Convert.ToString(row[schemaColumn]), schema, StringComparison.Ordinal))
+                {
+                    continue;
+                }
+
+                var name = Convert.ToString(row[nameColumn]);
+                parent.SchemaInfoCollection.Add(new SchemaInfo
+                {
+                    ColumnName = name,
+                    Caption = name,
+                    UniqueColumnName = name,
+                    TableName = name,
+                    Key = string.IsNullOrEmpty(schema) ? name : schema + "." + name,
+                    ParentKey = parent.Key,
+                    Parent = parent,
+                    TreeNodeType = nodeType,
+                    IsSelected = selectedTables != null && selectedTables.Any(t => t.ColumnName == name),
+                    SchemaInfoCollection = new List<SchemaInfo>()
+                });
+            }
+        }
+
+        /// <summary>
+        /// Adds to <paramref name="parent"/> (a table) a node for each of its columns in
+        /// <paramref name="table"/> (rows of COLUMN_NAME and DATA_TYPE, with TABLE_NAME when the rows
+        /// hold the columns of several tables, and TABLE_SCHEMA when of several schemas). The data type is the .NET type the source type reads as.
+        /// </summary>
+        public static void GenerateTableColumnInfo(DataTable table, SchemaInfo parent, Serialization.NodeType nodeType, ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType, List<SchemaInfo> selectedTables)
+        {
+            var tableColumn = ColumnOf(table, -1, "TABLE_NAME");
+            var schemaColumn = ColumnOf(table, -1, "TABLE_SCHEMA", "OWNER");
+            var schema = parent.Parent?.Parent?.ColumnName;
+            var nameColumn = ColumnOf(table, 0, "COLUMN_NAME", "col_name", "ColumnName");
+            var typeColumn = ColumnOf(table, 1, "DATA_TYPE", "data_type", "TYPE_NAME", "DataType");
+            parent.SchemaInfoCollection = parent.SchemaInfoCollection ?? new List<SchemaInfo>();
+            foreach (DataRow row in table.Rows)
+            {
+                if ((tableColumn != null && !string.Equals(Convert.ToString(row[tableColumn]), parent.ColumnName, StringComparison.Ordinal))
+                    || (schemaColumn != null && !string.IsNullOrEmpty(schema) && !string.Equals(Convert.ToString(row[schemaColumn]), schema, StringComparison.Ordinal)))
+                {
+                    continue;
+                }
+
+                var name = Convert.ToString(row[nameColumn]);
+                var type = typeColumn == null ? typeof(string).Name : ManagedType.GetManagedType(Convert.ToString(row[typeColumn])).Name;
+                parent.SchemaInfoCollection.Add(new SchemaInfo
+                {
+                    ColumnName = name,
+                    Caption = name,
+                    UniqueColumnName = name,
+                    TableName = parent.ColumnName,
+                    DataType = type,
+                    DefaultDataType = type,
+                    Key = RelationalEngine.GetKey(connectionType, odbcDbmsType, parent.ColumnName, name, null),
+                    ParentKey = parent.Key,
+                    Parent = parent,
+                    TreeNodeType = Serialization.NodeType.Column,
+                    IsSelected = parent.IsSelected
+                });
+            }
+        }
+
+        /// <summary>Gets the name of the entry (a schema's, table's or column's name).</summary>
+        public override string ToString()
+        {
+            return this.ColumnName;
+        }
+
+        private static DataColumn ColumnOf(DataTable table, int fallback, params string[] names)
+        {
+            foreach (var name in names)
+            {
+                if (table.Columns.Contains(name))
+                {
+                    return table.Columns[name];
+                }
+            }
+
+            return fallback >= 0 && fallback < table.Columns.Count ? table.Columns[fallback] : null;
+        }
 
         /// <summary>Gets whether the column is summarised (a measure or a calculated measure).</summary>
         [XmlIgnore]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
@@ -24,7 +25,7 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// </summary>
     public class RelationalEngine : IDisposable
     {
-        private readonly RelationalConnectionProperties connectionProperties;
+        private readonly ConnectionSettings connectionProperties;
 
         private SqliteConnection csvConnection;
 
@@ -35,7 +36,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 throw new ArgumentNullException(nameof(dataSource));
             }
 
-            this.connectionProperties = dataSource.ConnectionProperties ?? new RelationalConnectionProperties();
+            this.connectionProperties = dataSource.ConnectionProperties ?? new ConnectionSettings();
             this.DataSourceName = dataSource.Name;
             this.ConnectionType = this.connectionProperties.ConnectionType;
             this.IsQueryMode = this.connectionProperties.IsQueryMode;
@@ -44,7 +45,19 @@ namespace Syncfusion.Dashboard.Base.Engine
             this.PublishSettings = new PublishSettings();
         }
 
+        /// <summary>An engine with no data source yet, as the switcher makes one to refill a stored procedure's rows.</summary>
+        public RelationalEngine()
+            : this(new DataSource())
+        {
+        }
+
         public ConnectionProviderType ConnectionType { get; set; }
+
+        /// <summary>Gets or sets the temporary table a stored procedure's rows are put in (its name quoted, as [#name]).</summary>
+        public string TemporaryTableName { get; set; }
+
+        /// <summary>Gets or sets the open connection the temporary table lives on.</summary>
+        public DbConnection DatabaseConnection { get; set; }
 
         public string DataSourceName { get; set; }
 
@@ -78,6 +91,117 @@ namespace Syncfusion.Dashboard.Base.Engine
             using (var reader = new StreamReader(stream))
             {
                 return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
+        /// Returns the key a column is queried by: its table and column names quoted as the
+        /// provider (or the ODBC source's database) quotes names.
+        /// </summary>
+        public static string GetKey(ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType, string tableName, string columnName, string connectionString)
+        {
+            string open = "\"", close = "\"";
+            if (connectionType == ConnectionProviderType.SqlServer || connectionType == ConnectionProviderType.AZURE || (connectionType == ConnectionProviderType.Odbc && odbcDbmsType == OdbcDbmsType.Sql))
+            {
+                open = "[";
+                close = "]";
+            }
+            else if (connectionType == ConnectionProviderType.MySql || connectionType == ConnectionProviderType.Hive || (connectionType == ConnectionProviderType.Odbc && (odbcDbmsType == OdbcDbmsType.MySql || odbcDbmsType == OdbcDbmsType.Hive)))
+            {
+                open = close = "`";
+            }
+
+            return (string.IsNullOrEmpty(tableName) ? string.Empty : open + tableName + close + ".") + open + columnName + close;
+        }
+
+        /// <summary>
+        /// Runs the stored procedure on <paramref name="connection"/> with its parameters (the new
+        /// ones, or the old ones when there are none; a parameter bound to a dashboard parameter
+        /// takes that parameter's value) and puts the rows it returns in <see cref="TemporaryTableName"/>
+        /// on that connection, where the data source's queries read them.
+        /// </summary>
+        public void SetStoredProcedure(ObservableCollection<QueryParameters> oldParameters, ObservableCollection<QueryParameters> newParameters, string storedProcedureName, string timestamp, string connectionString, ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType, DbConnection connection, List<DashboardParameter> dashboardParameters)
+        {
+            var parameters = (newParameters != null && newParameters.Count > 0 ? newParameters : oldParameters) ?? new ObservableCollection<QueryParameters>();
+            this.DatabaseConnection = connection;
+            if (connection.State != ConnectionState.Open)
+            {
+                connection.Open();
+            }
+
+            var rows = new DataTable { Locale = CultureInfo.InvariantCulture };
+            using (var command = connection.CreateCommand())
+            {
+                var odbc = connection is System.Data.Odbc.OdbcConnection;
+                command.CommandText = odbc ? "{CALL " + storedProcedureName + "(" + string.Join(", ", parameters.Select(p => "?")) + ")}" : storedProcedureName;
+                command.CommandType = odbc ? CommandType.Text : CommandType.StoredProcedure;
+                foreach (var parameter in parameters)
+                {
+                    var value = parameter.IsDashboardParameter
+                        ? dashboardParameters?.FirstOrDefault(p => p.ParameterName == parameter.DashboardParameter)?.DisplayValueMember.Select(m => m.ValueMember).FirstOrDefault()
+                        : parameter.Value;
+                    var dbParameter = command.CreateParameter();
+                    dbParameter.ParameterName = parameter.Name;
+                    dbParameter.Value = parameter.PassNullValue || value == null ? DBNull.Value : (object)value;
+                    command.Parameters.Add(dbParameter);
+                }
+
+                using (var reader = command.ExecuteReader())
+                {
+                    rows.Load(reader);
+                }
+            }
+
+            var table = string.IsNullOrEmpty(this.TemporaryTableName) ? "[#SyncfusionDashboardStoredProcTempTable" + timestamp + "]" : this.TemporaryTableName;
+            using (var create = connection.CreateCommand())
+            {
+                create.CommandText = "CREATE TABLE " + table + " (" + string.Join(", ", rows.Columns.Cast<DataColumn>().Select(c => "[" + c.ColumnName.Replace("]", "]]") + "] " + SqlServerType(c.DataType))) + ")";
+                create.ExecuteNonQuery();
+            }
+
+            using (var insert = connection.CreateCommand())
+            {
+                insert.CommandText = "INSERT INTO " + table + " VALUES (" + string.Join(", ", rows.Columns.Cast<DataColumn>().Select(c => "@c" + c.Ordinal)) + ")";
+                foreach (DataColumn column in rows.Columns)
+                {
+                    var dbParameter = insert.CreateParameter();
+                    dbParameter.ParameterName = "@c" + column.Ordinal;
+                    insert.Parameters.Add(dbParameter);
+                }
+
+                foreach (DataRow row in rows.Rows)
+                {
+                    foreach (DataColumn column in rows.Columns)
+                    {
+                        insert.Parameters[column.Ordinal].Value = row[column];
+                    }
+
+                    insert.ExecuteNonQuery();
+                }
+            }
+        }
+
+        private static string SqlServerType(Type type)
+        {
+            switch (Type.GetTypeCode(type))
+            {
+                case TypeCode.Boolean:
+                    return "BIT";
+                case TypeCode.Byte:
+                case TypeCode.Int16:
+                case TypeCode.Int32:
+                    return "INT";
+                case TypeCode.Int64:
+                    return "BIGINT";
+                case TypeCode.Single:
+                case TypeCode.Double:
+                    return "FLOAT";
+                case TypeCode.Decimal:
+                    return "DECIMAL(38, 10)";
+                case TypeCode.DateTime:
+                    return "DATETIME2";
+                default:
+                    return type == typeof(Guid) ? "UNIQUEIDENTIFIER" : type == typeof(byte[]) ? "VARBINARY(MAX)" : "NVARCHAR(MAX)";
             }
         }
 
@@ -359,7 +483,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     connection = new System.Data.SqlClient.SqlConnection(this.ConnectionString());
                     break;
                 default:
-                    var sqlite = new SqliteConnection(this.ConnectionString());
+                    var sqlite = new SqliteConnection(ClientDataProvider.SqliteConnectionString(this.ConnectionString()));
                     sqlite.Open();
                     RegisterFunctions(sqlite);
                     return sqlite;

@@ -432,8 +432,13 @@ namespace Syncfusion.Dashboard.Base.Engine
     {
         public static List<string[]> Read(string path)
         {
+            return Parse(System.IO.File.ReadAllText(path), ',');
+        }
+
+        /// <summary>Splits CSV text into rows of fields at the separator; quoted fields may hold it.</summary>
+        public static List<string[]> Parse(string text, char separator)
+        {
             var rows = new List<string[]>();
-            var text = System.IO.File.ReadAllText(path);
             var fields = new List<string>();
             var field = new StringBuilder();
             var quoted = false;
@@ -460,7 +465,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 {
                     quoted = true;
                 }
-                else if (c == ',')
+                else if (c == separator)
                 {
                     fields.Add(field.ToString());
                     field.Clear();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Syncfusion.Dashboard.Base.Data;
 
 namespace Syncfusion.Dashboard.Base.Serialization
@@ -12,33 +13,54 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public DataSource()
         {
             this.Id = Guid.NewGuid();
-            this.ConnectionProperties = new RelationalConnectionProperties();
+            this.ConnectionProperties = new ConnectionSettings();
+            this.TreeViewSchemaInfo = new List<Table>();
         }
 
         public Guid Id { get; set; }
 
         public string Name { get; set; }
 
-        public RelationalConnectionProperties ConnectionProperties { get; set; }
+        public ConnectionSettings ConnectionProperties { get; set; }
+
+        /// <summary>Gets or sets the connection string the data source was first designed with.</summary>
+        public string TempConnectionString { get; set; }
+
+        /// <summary>Gets or sets the tables of the source as the designer's tree shows them, with their chosen fields.</summary>
+        public List<Table> TreeViewSchemaInfo { get; set; }
     }
 
     /// <summary>
-    /// How a relational data source is reached: provider, connection string, and the table or
-    /// query its rows come from.
+    /// The data sources of a package, in order.
     /// </summary>
-    public class RelationalConnectionProperties
+    public class DataSourceCollection : List<DataSource>
     {
-        public RelationalConnectionProperties()
+    }
+
+    /// <summary>
+    /// How a data source is reached: provider, connection string and the parameters it was made
+    /// from, and the table, query or stored procedure its rows come from.
+    /// </summary>
+    public class ConnectionSettings
+    {
+        public ConnectionSettings()
         {
             this.SchemaDetails = new List<SchemaInfo>();
+            this.QueryParameters = new ObservableCollection<QueryParameters>();
+            this.DashboardParameters = new List<DashboardParameter>();
         }
 
         public ConnectionProviderType ConnectionType { get; set; }
+
+        public OdbcDbmsType OdbcDbmsServerType { get; set; }
 
         public string ConnectionString { get; set; }
 
         /// <summary>Gets or sets whether <see cref="ConnectionString"/> is stored encrypted.</summary>
         public bool IsEncrypted { get; set; }
+
+        /// <summary>Gets or sets what the connection string was made from.</summary>
+        public ConnectionParameters ConnectionParameters { get; set; }
 
         public string TableName { get; set; }
 
@@ -46,7 +68,83 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string QueryText { get; set; }
 
+        public ConnectionOption ConnectionOption { get; set; }
+
+        public string StoredProcedureName { get; set; }
+
+        public string StoredProcedureCaption { get; set; }
+
+        /// <summary>Gets or sets the parameters of the query or stored procedure.</summary>
+        public ObservableCollection<QueryParameters> QueryParameters { get; set; }
+
+        /// <summary>Gets or sets the dashboard parameters the query's parameters may take their values from.</summary>
+        public List<DashboardParameter> DashboardParameters { get; set; }
+
         /// <summary>Gets or sets the tables of the source, each holding its columns.</summary>
         public List<SchemaInfo> SchemaDetails { get; set; }
+    }
+
+    /// <summary>
+    /// A table of a data source as the designer's tree shows it.
+    /// </summary>
+    public class Table
+    {
+        public Table()
+        {
+            this.Fields = new List<FieldInfo>();
+        }
+
+        public string Caption { get; set; }
+
+        /// <summary>Gets or sets the table's name in the source.</summary>
+        public string Header { get; set; }
+
+        /// <summary>Gets or sets the Oracle schema (owner) the table is in.</summary>
+        public string OracleSchemaName { get; set; }
+
+        public List<FieldInfo> Fields { get; set; }
+    }
+
+    /// <summary>
+    /// A column of a data source's table as the designer keeps it: its caption, chosen type and
+    /// whether it is selected.
+    /// </summary>
+    public class FieldInfo
+    {
+        public string ColumnName { get; set; }
+
+        public string Caption { get; set; }
+
+        public string DataType { get; set; }
+
+        public string DefaultDataType { get; set; }
+
+        public bool IsSelected { get; set; }
+
+        public bool IsDataTypeChanged { get; set; }
+
+        public bool IsExpression { get; set; }
+
+        public bool IsFiscalYearStartChanged { get; set; }
+
+        public string FiscalYearStart { get; set; }
+
+        public string FiscalYearFormat { get; set; }
+
+        /// <summary>Gets or sets the table the column is in.</summary>
+        public SchemaInfo Parent { get; set; }
+    }
+
+    /// <summary>
+    /// The kind of a node in a data source's schema tree.
+    /// </summary>
+    public enum NodeType
+    {
+        None,
+        DimensionFolder,
+        Tables,
+        Views,
+        TableColumns,
+        Column
     }
 }

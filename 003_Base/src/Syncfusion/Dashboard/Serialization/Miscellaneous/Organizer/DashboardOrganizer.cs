@@ -17,14 +17,14 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
     {
         public DashboardSerializableParameters()
         {
-            this.DataSources = new List<DataSource>();
+            this.DataSources = new DataSourceCollection();
             this.DashboardLayouts = new List<DashboardLayout>();
             this.DashboardSettings = new DashboardSettings();
             this.Settings = new SettingsWithTitle();
             this.DashboardParameters = new DashboardParameterSettings();
         }
 
-        public List<DataSource> DataSources { get; set; }
+        public DataSourceCollection DataSources { get; set; }
 
         /// <summary>Gets or sets the dashboards of the package, each naming its widgets.</summary>
         public List<DashboardLayout> DashboardLayouts { get; set; }
@@ -97,7 +97,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             this.extractPath = extractPath;
         }
 
-        public DashboardSerializableParameters DashboardSerializableParameter { get; private set; }
+        public DashboardSerializableParameters DashboardSerializableParameter { get; set; }
 
         /// <summary>Writes the package file.</summary>
         public void SerializeDashboardPackageObject()
@@ -131,9 +131,10 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             Write(Path.Combine(folder, SettingsFile), parameters.Settings);
             Write(Path.Combine(folder, DashboardFile), parameters.DashboardSettings);
             Write(Path.Combine(folder, DashboardParameterFile), parameters.DashboardParameters);
-            foreach (var dataSource in parameters.DataSources)
+            for (int i = 0; i < parameters.DataSources.Count; i++)
             {
-                Write(Path.Combine(folder, DataSourceFolder, FileName(dataSource.Name) + ".xml"), dataSource);
+                // The number keeps the data sources in their order when they are read back.
+                Write(Path.Combine(folder, DataSourceFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + FileName(parameters.DataSources[i].Name) + ".xml"), parameters.DataSources[i]);
             }
 
             for (int i = 0; i < parameters.DashboardLayouts.Count; i++)
@@ -156,6 +157,56 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         /// temporary one); a folder is read as it is.
         /// </summary>
         public DashboardSerializableParameters DeserializeDashboardPackageObjects()
+        {
+            var folder = this.Extract();
+            var parameters = this.DashboardSerializableParameter;
+            parameters.ResourceDataLocation = folder;
+            parameters.Settings = Read<SettingsWithTitle>(Path.Combine(folder, SettingsFile)) ?? parameters.Settings;
+            parameters.DashboardSettings = Read<DashboardSettings>(Path.Combine(folder, DashboardFile)) ?? parameters.DashboardSettings;
+            parameters.DashboardParameters = Read<DashboardParameterSettings>(Path.Combine(folder, DashboardParameterFile)) ?? parameters.DashboardParameters;
+            parameters.DataSources = ReadDataSources(folder);
+            var dashboardFolder = Path.Combine(folder, DashboardFolder);
+            parameters.DashboardLayouts = Directory.Exists(dashboardFolder)
+                ? Directory.GetFiles(dashboardFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DashboardLayout>).ToList()
+                : new List<DashboardLayout>();
+            if (parameters.DashboardLayouts.Count == 0 && parameters.Reports.Count > 0)
+            {
+                // A package of the earlier layout is one dashboard of all its widgets.
+                var layout = new DashboardLayout { Title = parameters.Settings.SettingCollection.Select(s => s.DashboardName).FirstOrDefault() };
+                layout.Widgets.AddRange(parameters.Reports.Where(r => r.DashboardItem != null).Select(r => r.DashboardItem.ReportName));
+                parameters.DashboardLayouts.Add(layout);
+            }
+
+            return parameters;
+        }
+
+        /// <summary>
+        /// Reads only the data sources of the package (extracted as for
+        /// <see cref="DeserializeDashboardPackageObjects"/>), in the order the package holds them.
+        /// </summary>
+        public DashboardSerializableParameters DeserializeAllDataSourceObjects()
+        {
+            var folder = this.Extract();
+            this.DashboardSerializableParameter.ResourceDataLocation = folder;
+            this.DashboardSerializableParameter.DataSources = ReadDataSources(folder);
+            return this.DashboardSerializableParameter;
+        }
+
+        private static DataSourceCollection ReadDataSources(string folder)
+        {
+            var dataSources = new DataSourceCollection();
+            dataSources.AddRange(Read<List<DataSource>>(Path.Combine(folder, DataSourceFile)) ?? new List<DataSource>());
+            var dataSourceFolder = Path.Combine(folder, DataSourceFolder);
+            if (Directory.Exists(dataSourceFolder))
+            {
+                dataSources.AddRange(Directory.GetFiles(dataSourceFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DataSource>));
+            }
+
+            return dataSources;
+        }
+
+        /// <summary>Extracts a package file (to the extract folder, or a new temporary one) and returns the folder; a folder is returned as it is.</summary>
+        private string Extract()
         {
             var folder = this.path;
             if (File.Exists(this.path))
@@ -183,31 +234,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
                 throw new FileNotFoundException("The dashboard package was not found.", this.path);
             }
 
-            var parameters = this.DashboardSerializableParameter;
-            parameters.ResourceDataLocation = folder;
-            parameters.Settings = Read<SettingsWithTitle>(Path.Combine(folder, SettingsFile)) ?? parameters.Settings;
-            parameters.DashboardSettings = Read<DashboardSettings>(Path.Combine(folder, DashboardFile)) ?? parameters.DashboardSettings;
-            parameters.DashboardParameters = Read<DashboardParameterSettings>(Path.Combine(folder, DashboardParameterFile)) ?? parameters.DashboardParameters;
-            parameters.DataSources = Read<List<DataSource>>(Path.Combine(folder, DataSourceFile)) ?? new List<DataSource>();
-            var dataSourceFolder = Path.Combine(folder, DataSourceFolder);
-            if (Directory.Exists(dataSourceFolder))
-            {
-                parameters.DataSources.AddRange(Directory.GetFiles(dataSourceFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DataSource>));
-            }
-
-            var dashboardFolder = Path.Combine(folder, DashboardFolder);
-            parameters.DashboardLayouts = Directory.Exists(dashboardFolder)
-                ? Directory.GetFiles(dashboardFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DashboardLayout>).ToList()
-                : new List<DashboardLayout>();
-            if (parameters.DashboardLayouts.Count == 0 && parameters.Reports.Count > 0)
-            {
-                // A package of the earlier layout is one dashboard of all its widgets.
-                var layout = new DashboardLayout { Title = parameters.Settings.SettingCollection.Select(s => s.DashboardName).FirstOrDefault() };
-                layout.Widgets.AddRange(parameters.Reports.Where(r => r.DashboardItem != null).Select(r => r.DashboardItem.ReportName));
-                parameters.DashboardLayouts.Add(layout);
-            }
-
-            return parameters;
+            return folder;
         }
 
         private static string FileName(string name)

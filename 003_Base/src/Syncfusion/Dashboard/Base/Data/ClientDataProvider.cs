@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.Odbc;
+using System.Globalization;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+using Syncfusion.ThriftHive.Base;
+
+namespace Syncfusion.Dashboard.Base.Data
+{
+    /// <summary>
+    /// Runs schema and data queries on a data source's connection and returns their rows.
+    /// </summary>
+    public class ClientDataProvider
+    {
+        /// <summary>Runs the query on the connection (opened if it is closed) and returns its rows.</summary>
+        public static DataTable GetSchemaTable(string query, DbConnection connection)
+        {
+            return Fill(query, connection, null);
+        }
+
+        /// <summary>Runs a HiveQL query on the Hive connection (opened if needed) and returns its rows.</summary>
+        public static DataTable GetHiveSchemas(string query, HqlConnection connection)
+        {
+            connection.Open();
+            var result = new HqlCommand(query, connection).ExecuteReader().FetchResult();
+            var table = new DataTable { Locale = CultureInfo.InvariantCulture };
+            foreach (var column in result.Columns)
+            {
+                table.Columns.Add(column.Contains(".") ? column.Substring(column.LastIndexOf('.') + 1) : column, typeof(object));
+            }
+
+            foreach (var record in result)
+            {
+                table.Rows.Add(Enumerable.Range(0, table.Columns.Count).Select(i => i < record.Count ? record[i] : null).ToArray());
+            }
+
+            return table;
+        }
+
+        /// <summary>
+        /// Returns the columns (ColumnName, DataType...) that the query's result has, without
+        /// reading its rows.
+        /// </summary>
+        public static DataTable GetSchemaTableFromSchemaQuery(string query, string connectionString, ConnectionProviderType connectionType)
+        {
+            using (var connection = CreateConnection(connectionString, connectionType))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = query;
+                    using (var reader = command.ExecuteReader(CommandBehavior.SchemaOnly))
+                    {
+                        return reader.GetSchemaTable();
+                    }
+                }
+            }
+        }
+
+        /// <summary>Runs the query on the connection (opened if it is closed) and returns its rows.</summary>
+        public DataTable GetSchemaColumnUsingAdapter(string query, DbConnection connection)
+        {
+            return Fill(query, connection, null);
+        }
+
+        /// <summary>Opens a connection of the provider (ODBC for both ODBC kinds).</summary>
+        internal static DbConnection CreateConnection(string connectionString, ConnectionProviderType connectionType)
+        {
+            switch (connectionType)
+            {
+                case ConnectionProviderType.SqlServer:
+                case ConnectionProviderType.AZURE:
+                    return new System.Data.SqlClient.SqlConnection(connectionString);
+                case ConnectionProviderType.PostgreSQL:
+                    return new Npgsql.NpgsqlConnection(connectionString);
+                case ConnectionProviderType.MySql:
+                    return new MySql.Data.MySqlClient.MySqlConnection(connectionString);
+                case ConnectionProviderType.SQLite:
+                    return new SqliteConnection(SqliteConnectionString(connectionString));
+                case ConnectionProviderType.Odbc:
+                case ConnectionProviderType.OdbcAnsiSqlExternalData:
+                    return new OdbcConnection(connectionString);
+                default:
+                    throw new NotSupportedException("No database connection is made for " + connectionType + " data sources.");
+            }
+        }
+
+        /// <summary>
+        /// Keeps the keywords of a SQLite connection string that the SQLite client knows; the
+        /// designer's strings also carry Version, New and Compress.
+        /// </summary>
+        internal static string SqliteConnectionString(string connectionString)
+        {
+            var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
+            var known = new SqliteConnectionStringBuilder();
+            foreach (string key in builder.Keys)
+            {
+                if (known.ContainsKey(key))
+                {
+                    known[key] = builder[key];
+                }
+            }
+
+            return known.ConnectionString;
+        }
+
+        /// <summary>Runs the query with the named parameters on the connection and returns its rows.</summary>
+        internal static DataTable Fill(string query, DbConnection connection, IEnumerable<KeyValuePair<string, object>> parameters)
+        {
+            if (connection.State != ConnectionState.Open)
+            {
+                connection.Open();
+            }
+
+            using (var command = connection.CreateCommand())
+            {
+                command.CommandText = query;
+                foreach (var parameter in parameters ?? Enumerable.Empty<KeyValuePair<string, object>>())
+                {
+                    var dbParameter = command.CreateParameter();
+                    dbParameter.ParameterName = parameter.Key;
+                    dbParameter.Value = parameter.Value ?? DBNull.Value;
+                    command.Parameters.Add(dbParameter);
+                }
+
+                using (var reader = command.ExecuteReader())
+                {
+                    var table = new DataTable { Locale = CultureInfo.InvariantCulture };
+                    table.Load(reader);
+                    return table;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace Syncfusion.Dashboard.Base.Data.Helpers
+{
+    /// <summary>
+    /// Lists the tables and views of a SQLite database with their columns.
+    /// </summary>
+    public class SqliteSchemaInfoHelper
+    {
+        private readonly string connectionString;
+
+        public SqliteSchemaInfoHelper(string connectionString, bool isConnectionStatusInfoEnabled)
+            : this(connectionString, isConnectionStatusInfoEnabled, null)
+        {
+        }
+
+        public SqliteSchemaInfoHelper(string connectionString, bool isConnectionStatusInfoEnabled, object owner)
+        {
+            this.connectionString = connectionString;
+            this.ListOfSchema = new List<SchemaInfo>();
+        }
+
+        public List<SchemaInfo> ListOfSchema { get; private set; }
+
+        public void PopulateSchema()
+        {
+            var provider = new SchemaProvider(this.connectionString, ConnectionProviderType.SQLite, OdbcDbmsType.None);
+            var names = provider.GetTables(null).Rows.Cast<DataRow>().Concat(provider.GetViews(null).Rows.Cast<DataRow>()).Select(row => Convert.ToString(row["TABLE_NAME"]));
+            this.ListOfSchema = new List<SchemaInfo>();
+            foreach (var name in names)
+            {
+                var table = new DataTable();
+                foreach (DataRow column in provider.GetTableColumns(null, name).Rows)
+                {
+                    table.Columns.Add(Convert.ToString(column["COLUMN_NAME"]), ManagedType.GetManagedType(Convert.ToString(column["DATA_TYPE"])));
+                }
+
+                this.ListOfSchema.Add(SchemaNodes.Table(name, table));
+            }
+        }
+    }
+}

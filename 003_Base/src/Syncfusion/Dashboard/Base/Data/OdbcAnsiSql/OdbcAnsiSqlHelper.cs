@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Odbc;
+using System.Linq;
+using Syncfusion.Dashboard.Base.Data.Helpers;
+using Syncfusion.Dashboard.Base.Serialization;
+
+namespace Syncfusion.Dashboard.Base.Data.OdbcAnsiSql
+{
+    /// <summary>
+    /// Reads the structure of a data source reached through any ODBC driver, from the driver's
+    /// catalog: its schemas, each with a Tables and a Views folder of tables; the columns of a
+    /// table are read when asked for.
+    /// </summary>
+    public class OdbcAnsiSqlHelper
+    {
+        private readonly string connectionString;
+
+        public OdbcAnsiSqlHelper(string connectionString)
+            : this(connectionString, false, null)
+        {
+        }
+
+        public OdbcAnsiSqlHelper(string connectionString, bool isConnectionStatusInfoEnabled)
+            : this(connectionString, isConnectionStatusInfoEnabled, null)
+        {
+        }
+
+        public OdbcAnsiSqlHelper(string connectionString, bool isConnectionStatusInfoEnabled, object owner)
+        {
+            this.connectionString = connectionString;
+            this.ListOfSchema = new List<SchemaInfo>();
+        }
+
+        public List<SchemaInfo> ListOfSchema { get; private set; }
+
+        public void PopulateSchema()
+        {
+            var schemas = new Dictionary<string, SchemaInfo>();
+            using (var connection = new OdbcConnection(this.connectionString))
+            {
+                connection.Open();
+                foreach (var folder in new[] { "Tables", "Views" })
+                {
+                    foreach (DataRow row in connection.GetSchema(folder).Rows)
+                    {
+                        var schemaName = Convert.ToString(row["TABLE_SCHEM"]);
+                        schemaName = string.IsNullOrEmpty(schemaName) ? connection.Database : schemaName;
+                        SchemaInfo schema;
+                        if (!schemas.TryGetValue(schemaName, out schema))
+                        {
+                            schema = new SchemaInfo { ColumnName = schemaName, Caption = schemaName, UniqueColumnName = schemaName, Key = schemaName, SchemaInfoCollection = new List<SchemaInfo>() };
+                            schema.SchemaInfoCollection.Add(new SchemaInfo { ColumnName = "Tables", Caption = "Tables", UniqueColumnName = "Tables", Key = "Tables", Parent = schema, SchemaInfoCollection = new List<SchemaInfo>() });
+                            schema.SchemaInfoCollection.Add(new SchemaInfo { ColumnName = "Views", Caption = "Views", UniqueColumnName = "Views", Key = "Views", Parent = schema, SchemaInfoCollection = new List<SchemaInfo>() });
+                            schemas.Add(schemaName, schema);
+                        }
+
+                        var parent = schema.SchemaInfoCollection.First(f => f.ColumnName == folder);
+                        var name = Convert.ToString(row["TABLE_NAME"]);
+                        parent.SchemaInfoCollection.Add(new SchemaInfo
+                        {
+                            ColumnName = name,
+                            Caption = name,
+                            UniqueColumnName = name,
+                            TableName = name,
+                            Key = "\"" + name + "\"",
+                            Parent = parent,
+                            TreeNodeType = folder == "Tables" ? Serialization.NodeType.Tables : Serialization.NodeType.Views,
+                            SchemaInfoCollection = new List<SchemaInfo>()
+                        });
+                    }
+                }
+            }
+
+            this.ListOfSchema = schemas.Values.ToList();
+        }
+
+        /// <summary>Fills the table's columns from the driver's catalog.</summary>
+        public void UpdateColumnInfo(SchemaInfo table, string connectionString)
+        {
+            using (var connection = new OdbcConnection(connectionString ?? this.connectionString))
+            {
+                connection.Open();
+                var columns = connection.GetSchema("Columns", new[] { null, null, table.ColumnName, null });
+                var data = new DataTable();
+                foreach (DataRow row in columns.Rows)
+                {
+                    data.Columns.Add(Convert.ToString(row["COLUMN_NAME"]), ManagedType.GetManagedType(Convert.ToString(row["TYPE_NAME"])));
+                }
+
+                var filled = SchemaNodes.Table(table.ColumnName, data);
+                filled.SchemaInfoCollection.ForEach(column => column.Parent = table);
+                table.SchemaInfoCollection = filled.SchemaInfoCollection;
+            }
+        }
+
+        /// <summary>Returns the result of a query as a table node whose columns are the query's columns (no rows are read).</summary>
+        public SchemaInfo GetTableSchema(string query)
+        {
+            using (var connection = new OdbcConnection(this.connectionString))
+            {
+                connection.Open();
+                using (var command = new OdbcCommand(query, connection))
+                using (var reader = command.ExecuteReader(CommandBehavior.SchemaOnly))
+                {
+                    var data = new DataTable();
+                    for (int i = 0; i < reader.FieldCount; i++)
+                    {
+                        data.Columns.Add(reader.GetName(i), reader.GetFieldType(i) ?? typeof(string));
+                    }
+
+                    return SchemaNodes.Table("Query", data);
+                }
+            }
+        }
+    }
+}

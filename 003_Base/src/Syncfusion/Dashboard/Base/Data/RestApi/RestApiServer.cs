@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace Syncfusion.Dashboard.Base.Data.RestApi
+{
+    /// <summary>
+    /// Sends a web data source's request (its URL with the query parameters, headers, method,
+    /// body and credentials) and returns the response text; a failed request leaves
+    /// <see cref="HasError"/> set and returns the error.
+    /// </summary>
+    public class RestApiServer
+    {
+        /// <summary>Gets whether the last request failed.</summary>
+        public bool HasError { get; private set; }
+
+        /// <summary>Gets whether the last response was CSV rather than JSON.</summary>
+        public bool IsCsvContent { get; private set; }
+
+        /// <summary>Sends the request, signed in with the user name and password (basic authentication) when it asks for it.</summary>
+        public Task<string> GetResult(ConnectionParameters parameters, int timeoutSeconds)
+        {
+            return this.SendAsync(parameters, parameters.AuthenticationType == 0 ? null : new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(parameters.UserName + ":" + (parameters.AuthenticationType == 2 && !string.IsNullOrEmpty(parameters.AzureAccessKey) ? parameters.AzureAccessKey : parameters.Password)))), timeoutSeconds);
+        }
+
+        /// <summary>Sends the request with the OAuth access token.</summary>
+        public string GetResultForOAuth(ConnectionParameters parameters)
+        {
+            return this.SendAsync(parameters, new AuthenticationHeaderValue("Bearer", parameters.AccessToken), 300).Result;
+        }
+
+        private async Task<string> SendAsync(ConnectionParameters parameters, AuthenticationHeaderValue authorization, int timeoutSeconds)
+        {
+            this.HasError = false;
+            this.IsCsvContent = false;
+            try
+            {
+                var url = parameters.Url;
+                if (parameters.IsParameterQuery && parameters.ParametersQueryList.Count > 0)
+                {
+                    url += (url.Contains("?") ? "&" : "?") + string.Join("&", parameters.ParametersQueryList.Where(p => !string.IsNullOrEmpty(p.ParameterName)).Select(p => Uri.EscapeDataString(p.ParameterName) + "=" + Uri.EscapeDataString(p.ParameterValue ?? string.Empty)));
+                }
+
+                using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(timeoutSeconds) })
+                using (var request = new HttpRequestMessage(parameters.RequestType == RequestType.POST ? HttpMethod.Post : HttpMethod.Get, url))
+                {
+                    request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                    request.Headers.Authorization = authorization;
+                    foreach (var header in parameters.Headers.Where(h => !string.IsNullOrEmpty(h.ParameterName)))
+                    {
+                        request.Headers.TryAddWithoutValidation(header.ParameterName, header.ParameterValue);
+                    }
+
+                    if (parameters.RequestType == RequestType.POST)
+                    {
+                        request.Content = new StringContent(parameters.RawValue ?? string.Empty, Encoding.UTF8, "application/json");
+                    }
+
+                    using (var response = await client.SendAsync(request).ConfigureAwait(false))
+                    {
+                        var text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+                        this.HasError = !response.IsSuccessStatusCode;
+                        var mediaType = response.Content.Headers.ContentType?.MediaType ?? string.Empty;
+                        this.IsCsvContent = mediaType.Contains("csv") || new Uri(url).AbsolutePath.EndsWith(".csv", StringComparison.OrdinalIgnoreCase);
+                        return this.HasError ? (int)response.StatusCode + " " + response.ReasonPhrase + ": " + text : text;
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                this.HasError = true;
+                return (exception.InnerException ?? exception).Message;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+using Syncfusion.Dashboard.Base.Data;
+
+namespace Syncfusion.Dashboard.Base.Engine
+{
+    /// <summary>
+    /// The statements a data source's stored procedure is run with.
+    /// </summary>
+    public static class ExecuteStoredProcedureEngine
+    {
+        /// <summary>
+        /// Returns the argument list ("@a = NULL, @b = NULL") that an EXEC of the stored procedure
+        /// takes when only the shape of its result is read; no value goes into the statement.
+        /// </summary>
+        public static string GetStoredProcedureSchemaQuery(IEnumerable<QueryParameters> parameters)
+        {
+            return string.Join(", ", (parameters ?? Enumerable.Empty<QueryParameters>()).Select(p => (p.Name.StartsWith("@") ? p.Name : "@" + p.Name) + " = NULL"));
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Syncfusion.Dashboard.Base.Serialization.HelperClasses
+{
+    /// <summary>
+    /// The HiveQL statements a Hive data source's tables and columns are read with. Hive takes no
+    /// parameters in these statements: the names are quoted as identifiers.
+    /// </summary>
+    public static class HiveQueryHelper
+    {
+        /// <summary>Lists the tables of the database that the connection string (server,port,server type,database,...) names.</summary>
+        public static string TableQuery(string connectionString)
+        {
+            var parts = (connectionString ?? string.Empty).Split(',');
+            return parts.Length > 3 && parts[3].Trim().Length > 0 ? "SHOW TABLES IN " + Quote(parts[3].Trim()) : "SHOW TABLES";
+        }
+
+        /// <summary>Describes the columns (col_name, data_type) of a table named database.table.</summary>
+        public static string AllTableColumnsQuery(string tableName)
+        {
+            var dot = tableName.IndexOf('.');
+            return "DESCRIBE " + (dot > 0 ? Quote(tableName.Substring(0, dot)) + "." + Quote(tableName.Substring(dot + 1)) : Quote(tableName));
+        }
+
+        private static string Quote(string name)
+        {
+            return "`" + name.Replace("`", "``") + "`";
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.ObjectModel;
+
+namespace Syncfusion.Dashboard.Json.Base.Schema
+{
+    /// <summary>
+    /// A table read from JSON: the array of records at <see cref="RecordPath"/> and the fields
+    /// chosen as its columns.
+    /// </summary>
+    public class JsonTableInfo
+    {
+        public JsonTableInfo()
+        {
+            this.SelectedJsonSchemas = new ObservableCollection<JsonSchemaInfo>();
+        }
+
+        public string TableName { get; set; }
+
+        /// <summary>Gets or sets the JSON path of the records (empty for a root array).</summary>
+        public string RecordPath { get; set; }
+
+        public ObservableCollection<JsonSchemaInfo> SelectedJsonSchemas { get; set; }
+    }
+
+    /// <summary>
+    /// A field of the records of a JSON table: its path within a record (nested names joined with
+    /// dots) and the .NET type its values read as.
+    /// </summary>
+    public class JsonSchemaInfo
+    {
+        public string Name { get; set; }
+
+        public string DataType { get; set; }
+    }
+}
