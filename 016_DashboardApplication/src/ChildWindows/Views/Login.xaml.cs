@@ -80,6 +80,19 @@ namespace DashboardApplication.ChildWindows.Views
             get { return (bool)GetValue(IsCloseProperty); }
             set { SetValue(IsCloseProperty, value); }
         }
+
+        /// <summary>
+        /// A password box cannot be bound: its text reaches the view model's Password here, which
+        /// the log-on commands read.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var viewModel = this.DataContext as LogOnViewModel;
+            if (viewModel != null)
+            {
+                viewModel.Password = ((System.Windows.Controls.PasswordBox)sender).Password;
+            }
+        }
         #endregion  
     }
 }
