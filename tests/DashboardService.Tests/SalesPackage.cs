@@ -25,6 +25,7 @@ namespace DashboardService.Tests
             Directory.CreateDirectory(folder);
             string csv = Path.Combine(folder, "Sales.csv");
             File.WriteAllText(csv, Csv);
+            Directory.CreateDirectory(Path.Combine(folder, "Resources"));
             var parameters = new DashboardSerializableParameters();
             var dataSource = new DataSource { Name = "Sales" };
             dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.Csv;
@@ -55,8 +56,8 @@ namespace DashboardService.Tests
             Add(parameters, layout, new DatePickerItem(), "DatePicker_1", 36, new SchemaInfo[0], new[] { Date("OrderDate") });
             Add(parameters, layout, new RangeSliderItem(), "RangeSlider_1", 36, new SchemaInfo[0], new[] { Measure("Sales") });
             Add(parameters, layout, new RangeNavigatorItem(), "RangeNavigator_1", 42, new[] { Date("OrderDate") }, new[] { Measure("Sales") });
-            Add(parameters, layout, new ImageItem(), "Image_1", 42, new SchemaInfo[0], new SchemaInfo[0]);
-            Directory.CreateDirectory(Path.Combine(folder, "Resources"));
+            File.WriteAllBytes(Path.Combine(folder, "Resources", "Logo.png"), Convert.FromBase64String(Logo));
+            Add(parameters, layout, new ImageItem { ImagePath = "Resources/Logo.png" }, "Image_1", 42, new SchemaInfo[0], new SchemaInfo[0]);
             File.WriteAllText(Path.Combine(folder, "Resources", "Regions.json"), Shapes);
             parameters.ResourceDataLocation = folder;
             var bubble = new BubbleMapItem { IsInPackage = true };
@@ -95,6 +96,11 @@ namespace DashboardService.Tests
         /// <summary>
         /// The shapes (GeoJSON) of the two regions, read by the map widgets.
         /// </summary>
+        /// <summary>
+        /// A one-pixel PNG, the image widget's picture.
+        /// </summary>
+        private const string Logo = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC";
+
         private const string Shapes = "{\"type\":\"FeatureCollection\",\"features\":[{\"type\":\"Feature\",\"properties\":{\"name\":\"East\"},\"geometry\":{\"type\":\"Polygon\",\"coordinates\":[[[1,0],[2,0],[2,1],[1,0]]]}},{\"type\":\"Feature\",\"properties\":{\"name\":\"West\"},\"geometry\":{\"type\":\"Polygon\",\"coordinates\":[[[0,0],[1,0],[1,1],[0,0]]]}}]}";
 
         private static void Shape(MapItemSettings settings)

@@ -41,7 +41,7 @@ namespace DashboardService.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iisexpress.exe") + "\" /path:\"" + this.site + "\" /port:" + port) { UseShellExecute = false, RedirectStandardOutput = true };
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iisexpress.exe") + "\" /path:\"" + this.site + Path.DirectorySeparatorChar + "\" /port:" + port) { UseShellExecute = false, RedirectStandardOutput = true };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             this.server = Process.Start(start);
             this.url = "http://localhost:" + port + "/DashboardService.svc";
@@ -80,6 +80,11 @@ namespace DashboardService.Tests
                 string grid = client.GetStringAsync(this.url + "/ProcessRequestForGet?arguments=" + Uri.EscapeDataString("{\"methodName\":\"GetWidgetInfo\",\"instanceId\":\"" + instanceId + "\",\"controlName\":\"Grid_1\"}")).Result;
                 Assert.Contains("East", grid);
                 Assert.Contains("30", grid);
+
+                // A hosted site hands the image widget's picture out as a file of its Attachments folder.
+                string image = client.GetStringAsync(this.url + "/ProcessRequestForGet?arguments=" + Uri.EscapeDataString("{\"methodName\":\"GetWidgetInfo\",\"instanceId\":\"" + instanceId + "\",\"controlName\":\"Image_1\"}")).Result;
+                Assert.Contains("/Attachments/Logo.png", image);
+                Assert.True(File.Exists(Path.Combine(this.site, "Attachments", "Logo.png")));
             }
         }
     }

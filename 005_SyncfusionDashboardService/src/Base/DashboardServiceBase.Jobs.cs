@@ -199,6 +199,7 @@ namespace Syncfusion.DashboardService.Base
                 processor.XmlDashboardsPackageObject = package;
                 processor.CurrentDashboardSettings = package.GetCurrentDashboardSettings(package.CurrentDashboard.DashboardLayout.Title) ?? package.SettingsWithTitle.SettingCollection.FirstOrDefault();
                 processor.IsMultipleDashboard = package.Dashboards.Count > 1;
+                processor.Context = System.ServiceModel.Web.WebOperationContext.Current;
                 processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
                 processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions;
                 processor.DashboardItem = report.DashboardItem;
