@@ -89,9 +89,11 @@ namespace DashboardApplication.DashboardControls
 
         public override void DataEngineActiveColumnsChanged(object sender, EngineChangedEventArgs args)
         {
-            // The values of a newly dropped column are kept for its filter dialogs.
+            // The values of a column newly dropped on this area are kept for its filter dialogs.
+            var report = sender as DashboardReport;
+            var isThisArea = report != null && report.ActiveReport != null && this.Tag != null && report.ActiveReport.ReportName == this.Tag.ToString();
             var table = args != null ? args.ItemsSource as DataTable : null;
-            if (table != null && args.AddedSchemaInfo != null && !string.IsNullOrEmpty(args.AddedSchemaInfo.UniqueColumnName))
+            if (isThisArea && table != null && args.AddedSchemaInfo != null && !string.IsNullOrEmpty(args.AddedSchemaInfo.UniqueColumnName))
             {
                 this.DroppedFieldTableInfo[args.AddedSchemaInfo.UniqueColumnName] = table;
             }
