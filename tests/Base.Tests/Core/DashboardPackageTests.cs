@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
@@ -73,6 +74,36 @@ namespace Base.Tests.Core
             Assert.True(Assert.IsType<FilterPanelComboBox>(read.FilterLayouts.Single().FilterItems.Single()).EnableMultipleSelection);
             Assert.Equal(new[] { "Chart1", "Grid1" }, read.DashboardLayouts.Single().Widgets);
             Assert.Equal("Sales overview", read.Settings.SettingCollection.Single().DashboardName);
+        }
+
+        [Fact]
+        public void DataSourcesAreReadBackInTheirOrderWithTheirEncryptedConnection()
+        {
+            var parameters = new DashboardSerializableParameters();
+            foreach (var name in new[] { "Orders", "Customers", "Items" })
+            {
+                parameters.DataSources.Add(new DataSource
+                {
+                    Name = name,
+                    ConnectionProperties = new ConnectionSettings
+                    {
+                        ConnectionType = ConnectionProviderType.Odbc,
+                        OdbcDbmsServerType = OdbcDbmsType.MySql,
+                        IsEncrypted = true,
+                        ConnectionString = ConnectionStringGenerator.EncryptConnectionString("Dsn=" + name),
+                        ConnectionParameters = new ConnectionParameters { DsnName = name, IsDnsConnection = true }
+                    }
+                });
+            }
+
+            var path = Path.Combine(this.folder, "Sources.sydx");
+            new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
+            var read = new DashboardOrganizer(null, path, Path.Combine(this.folder, "sources")).DeserializeAllDataSourceObjects().DataSources;
+
+            Assert.Equal(new[] { "Orders", "Customers", "Items" }, read.Select(d => d.Name));
+            Assert.Equal("Dsn=Customers", RelationalEngine.DecryptConnectionString(read[1].ConnectionProperties.ConnectionString));
+            Assert.Equal(OdbcDbmsType.MySql, read[1].ConnectionProperties.OdbcDbmsServerType);
+            Assert.Equal("Customers", read[1].ConnectionProperties.ConnectionParameters.DsnName);
         }
     }
 }

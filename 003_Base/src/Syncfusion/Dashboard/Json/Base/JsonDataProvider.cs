@@ -114,7 +114,7 @@ namespace Syncfusion.Dashboard.Json.Base
                 yield break;
             }
 
-            foreach (var value in ((JObject)record).Descendants().OfType<JValue>().Where(v => !v.Ancestors().Any(a => a is JArray && a != record)))
+            foreach (var value in ((JObject)record).Descendants().OfType<JValue>().Where(v => !v.Ancestors().TakeWhile(a => a != record).Any(a => a is JArray)))
             {
                 yield return new KeyValuePair<string, JValue>(value.Path.Substring(record.Path.Length).TrimStart('.').Replace("['", string.Empty).Replace("']", string.Empty), value);
             }

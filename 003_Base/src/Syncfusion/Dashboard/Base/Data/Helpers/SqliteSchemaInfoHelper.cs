@@ -35,11 +35,33 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
                 var table = new DataTable();
                 foreach (DataRow column in provider.GetTableColumns(null, name).Rows)
                 {
-                    table.Columns.Add(Convert.ToString(column["COLUMN_NAME"]), ManagedType.GetManagedType(Convert.ToString(column["DATA_TYPE"])));
+                    table.Columns.Add(Convert.ToString(column["COLUMN_NAME"]), Affinity(Convert.ToString(column["DATA_TYPE"])));
                 }
 
                 this.ListOfSchema.Add(SchemaNodes.Table(name, table));
             }
+        }
+
+        /// <summary>The type SQLite stores a declared column type as (its type affinity); dates are read as dates.</summary>
+        private static Type Affinity(string declaredType)
+        {
+            var type = declaredType.ToUpperInvariant();
+            if (type.Contains("INT"))
+            {
+                return typeof(long);
+            }
+
+            if (type.Contains("CHAR") || type.Contains("CLOB") || type.Contains("TEXT"))
+            {
+                return typeof(string);
+            }
+
+            if (type.Contains("REAL") || type.Contains("FLOA") || type.Contains("DOUB"))
+            {
+                return typeof(double);
+            }
+
+            return type.Contains("DATE") || type.Contains("TIME") ? typeof(DateTime) : type.Length == 0 ? typeof(string) : ManagedType.GetManagedType(declaredType);
         }
     }
 }
