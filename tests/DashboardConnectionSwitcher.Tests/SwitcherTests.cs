@@ -82,6 +82,32 @@ namespace DashboardConnectionSwitcher.Tests
         }
 
         [Fact]
+        public void ColumnsMissingInTheNewConnectionAreReportedAndTheOthersKeepTheirSettings()
+        {
+            var oldTable = new SchemaInfo { ColumnName = "Orders", Caption = "Orders" };
+            var dataSource = new DataSource { Name = "Orders" };
+            dataSource.TreeViewSchemaInfo.Add(new Table
+            {
+                Caption = "Orders",
+                Header = "Orders",
+                Fields =
+                {
+                    new FieldInfo { ColumnName = "Id", Caption = "Order number", IsSelected = true, Parent = oldTable },
+                    new FieldInfo { ColumnName = "Amount", Caption = "Amount", Parent = oldTable }
+                }
+            });
+            var newTable = new SchemaInfo { ColumnName = "Orders", Caption = "Orders", SchemaInfoCollection = new List<SchemaInfo>() };
+            newTable.SchemaInfoCollection.Add(new SchemaInfo { ColumnName = "Id", Caption = "Id", Parent = newTable });
+            newTable.SchemaInfoCollection.Add(new SchemaInfo { ColumnName = "Total", Caption = "Total", Parent = newTable });
+
+            var missing = MainwindowDataProvider.CompareReconnectedTableInformation(dataSource, new List<SchemaInfo> { newTable }, ConnectionProviderType.SQLite, false);
+
+            Assert.Equal(new[] { "Amount" }, missing.Select(i => i.ColumnName));
+            Assert.Equal("Order number", newTable.SchemaInfoCollection[0].Caption);
+            Assert.True(newTable.SchemaInfoCollection[0].IsSelected);
+        }
+
+        [Fact]
         public void PostgreSqlTestConnectionOpensOnLoopback()
         {
             var model = new ConnectionParameter { ServerName = "127.0.0.1", PortNumber = "5432", UserName = "dashboard", Password = "dashboard" };
@@ -108,7 +134,7 @@ namespace DashboardConnectionSwitcher.Tests
                 parameters.DataSources.Add(new DataSource
                 {
                     Name = name,
-                    ConnectionProperties = new RelationalConnectionProperties
+                    ConnectionProperties = new ConnectionSettings
                     {
                         ConnectionType = ConnectionProviderType.SQLite,
                         ConnectionString = "Data Source=old.db;Version=3;New=False;Compress=True;",

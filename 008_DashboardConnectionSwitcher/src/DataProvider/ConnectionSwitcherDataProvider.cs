@@ -17,9 +17,6 @@ using Syncfusion.Dashboard.Json.Serializer;
 using Syncfusion.Dashboard.Serialization.Helpers;
 using Syncfusion.Dashboard.Shared.Wpf;
 using ConnectionParameter = DashboardConnectionSwitcher.DataProvider.ConnectionParameter;
-using DataConnector = Syncfusion.Dashboard.Base.Data.Connection.DataConnector;
-using DataStorageConnection = Syncfusion.Dashboard.Base.Data.Connection.DataStorageConnection;
-using WebDataSource = Syncfusion.Dashboard.Base.Data.Connection.WebDataSource;
 
 namespace DashboardConnectionSwitcher.DataProvider
 {

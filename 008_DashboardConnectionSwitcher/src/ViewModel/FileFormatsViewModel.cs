@@ -4,7 +4,7 @@ using DashboardConnectionSwitcher.Model;
 using Microsoft.Win32;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Data.Connection.ConnectionModel;
+using static Syncfusion.Dashboard.Base.Data.Connection.ConnectionModel;
 using System.Collections.Generic;
 using System.IO;
 using System.Collections.ObjectModel;

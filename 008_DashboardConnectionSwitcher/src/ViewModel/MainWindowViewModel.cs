@@ -11,7 +11,7 @@ namespace DashboardConnectionSwitcher.ViewModel
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Data.Connection.ConnectionModel;
+    using static Syncfusion.Dashboard.Base.Data.Connection.ConnectionModel;
     using Syncfusion.Dashboard.Base.Data.Helpers;
     using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
     using Syncfusion.Dashboard.Base.Data.RestApi;
