@@ -257,7 +257,7 @@ namespace DashboardApplication.CustomControls
         {
             // The initial wizard is the only modal window that leaves the main window undimmed.
             // The Closed handler still clears the dimming for it.
-            if (!(sender is DataConnection.Views.InitialWizard))
+            if (!(sender is ChildWindows.Views.InitialWizard))
             {
                 (System.Windows.Application.Current.MainWindow as MainWindow).EnableLightBoxEffect = true;
             }
