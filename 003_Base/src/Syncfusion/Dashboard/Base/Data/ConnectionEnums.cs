@@ -13,6 +13,46 @@ namespace Syncfusion.Dashboard.Base.Data
         Hive,
         Excel,
         AdoNet,
+        Sqlite,
+        Custom,
+        OracleDb,
+        PostgreSQL,
+        Other,
+        File,
+        DB2,
+        Sybase,
+        Spark,
+        Impala,
+        CosmosDB,
+        Jet,
+        Hadoop,
+        Drill,
+        Teradata,
+        AnsiSql,
+        General,
+        Odbc,
+        OleDb,
+        OdbcLocalServer,
+        ApamaDs,
+        ExcelWithPSUOW,
+        MYSQLENTERPRISE,
+        QuickBooks,
+        Exasol,
+        OpenEdge,
+        Webopedia,
+        Native,
+        Salesforce,
+        Databricks,
+        SparkHive,
+        FireBird,
+        ApacheSpark,
+        ElasticSearch,
+        Kognitio,
+        Netezza,
+        SyncfusionSqLite,
+        SparkSql,
+        JavaDBExtract,
+        AmazonAthena,
         ALL = None,
         Unknown = None,
         SQL = Sql,
@@ -23,7 +63,33 @@ namespace Syncfusion.Dashboard.Base.Data
         MySQL = MySql,
         MSAccess = MsAccess,
         ODBCHive = Hive,
-        HiveHiveServer2 = Hive
+        HiveHiveServer2 = Hive,
+        SQLite = Sqlite,
+        SQLServer = Sql,
+        MsSQL = Sql,
+        UnKnown = None,
+        SQLSERVER = Sql,
+        MSSQL = Sql,
+        Postgre = PostgreSQL,
+        PgSql = PostgreSQL,
+        HiveThrift = Hive,
+        Access = MsAccess,
+        none = None,
+        HIVE = Hive,
+        MSSql = Sql,
+        MSSQLServer = Sql,
+        MicrosoftAccess = MsAccess,
+        MYSQL = MySql,
+        POSTGRESQL = PostgreSQL,
+        MicrosoftAccessDatabase = MsAccess,
+        HadoopHive = Hive,
+        sqlserver = Sql,
+        SQLiteDB = Sqlite,
+        Msql = Sql,
+        Db2 = DB2,
+        PostgreSql = PostgreSQL,
+        Notset = None,
+        PostGreSQL = PostgreSQL
     }
 
     /// <summary>
@@ -32,7 +98,32 @@ namespace Syncfusion.Dashboard.Base.Data
     public enum ConnectionOption
     {
         Default,
-        StoredProcedure
+        StoredProcedure,
+        TemporaryDataSource,
+        Extract,
+        Local,
+        Query,
+        File,
+        Code,
+        FromConnecionString,
+        SqlQuery,
+        Catalog,
+        TableOrView,
+        QueryMode,
+        Sample,
+        Online,
+        DataQuery,
+        TableSelect,
+        TableConnection,
+        Temporary,
+        Database,
+        QueryBuilder,
+        TableMode,
+        LiveConnection,
+        FunctionBased,
+        ExecuteSP = StoredProcedure,
+        StoreProcedure = StoredProcedure,
+        SqlProcedure = StoredProcedure
     }
 
     /// <summary>
@@ -57,7 +148,10 @@ namespace Syncfusion.Dashboard.Base.Data
         Instagram,
         LinkedIn,
         Yahoo,
-        Dropbox
+        Dropbox,
+        MailChimp,
+        Shopify,
+        Custom
     }
 
     /// <summary>
@@ -68,7 +162,8 @@ namespace Syncfusion.Dashboard.Base.Data
         AuthorizationCode,
         Implicit,
         Password,
-        ClientCredentials
+        ClientCredentials,
+        ClientCredential
     }
 
     /// <summary>

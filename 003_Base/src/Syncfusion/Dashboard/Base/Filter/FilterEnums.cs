@@ -16,7 +16,19 @@ namespace Syncfusion.Dashboard.Base.Filter
         StartsWith,
         EndsWith,
         IndexOf,
-        EqualTo = Equals
+        Is_Not_In,
+        Inclusion,
+        Exclusion,
+        Is_In,
+        Is,
+        Begins,
+        NotContains,
+        DoesNotContains,
+        NotEqual,
+        EqualTo = Equals,
+        Starts_With = StartsWith,
+        Ends_With = EndsWith,
+        Not_Contains = NotContains
     }
 
     /// <summary>
@@ -32,8 +44,22 @@ namespace Syncfusion.Dashboard.Base.Filter
         LessThanOrEqualTo,
         Between,
         NotBetween,
+        LessThanEqualTo,
+        GreaterThanEqualTo,
+        LessThanOrEqual,
+        GreaterThanOrEqual,
+        InRange,
+        NotInRange,
+        Not_Equal_To,
+        Is_Between,
+        Is_Not_Between,
         EqualTo = Equals,
-        IsEqualTo = Equals
+        IsEqualTo = Equals,
+        Equal_To = Equals,
+        Less_Than = LessThan,
+        Greater_Than = GreaterThan,
+        Less_Than_Or_Equal = LessThanOrEqual,
+        Greater_Than_Or_Equal = GreaterThanOrEqual
     }
 
     /// <summary>
@@ -45,7 +71,12 @@ namespace Syncfusion.Dashboard.Base.Filter
         Exclude,
         Filter,
         Range,
-        OnGridScroll
+        OnGridScroll,
+        Custom,
+        Remove,
+        In,
+        Not_In,
+        Update
     }
 
     /// <summary>
@@ -55,7 +86,13 @@ namespace Syncfusion.Dashboard.Base.Filter
     {
         Exact,
         Relative,
-        FromToDateTime
+        FromToDateTime,
+        CustomRange,
+        DateRange,
+        RelativeDate,
+        InitialFilter,
+        ExactDate,
+        DateTime
     }
 
     /// <summary>
@@ -65,7 +102,23 @@ namespace Syncfusion.Dashboard.Base.Filter
     {
         None,
         Single,
-        Range
+        Range,
+        From,
+        Till,
+        Between,
+        AtLeast,
+        AtMost,
+        StartToEnd,
+        StartToOtherDate,
+        OtherDateToEnd,
+        LessThanEqual,
+        GreaterThanEqual,
+        BetDate,
+        GreaterThanEqualDate,
+        LessThanEqualDate,
+        RangeFilters,
+        After,
+        Before
     }
 
     /// <summary>

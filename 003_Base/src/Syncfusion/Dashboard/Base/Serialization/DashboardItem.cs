@@ -35,7 +35,45 @@ namespace Syncfusion.Dashboard.Base.Serialization
         ListBox,
         RangeSlider,
         RangeNavigator,
-        TreeMapControl
+        TreeMapControl,
+        FilterComboBox,
+        CheckBox,
+        DatePicker,
+        File,
+        ComboBoxWidget,
+        DashboardEjFilterComboBox,
+        DashboardMultiSelectionFilterButton,
+        BubbleMap,
+        ChoroplethMap,
+        ProportionChart,
+        TreeMap,
+        Card,
+        CustomWidget,
+        FilterDatePicker,
+        DashboardSingleSelectionFilterButton,
+        CheckBoxWidget,
+        DatePickerWidget,
+        Report,
+        DataSource,
+        Widget,
+        DashboardEjDatePicker,
+        FilterCheckBox,
+        FilterListBox,
+        NonEJ2DChart,
+        GridControl,
+        EJGauge,
+        FilterLabel,
+        DateControl,
+        ImageItem,
+        LabelTextBlock,
+        Custom,
+        ListBoxWidget,
+        RangeNavigatorFilter,
+        DashboardEjRangeSlider,
+        DataControlCheckBox,
+        SingleView,
+        EJ2DChart,
+        ComparisonChart
     }
 
     /// <summary>
@@ -431,7 +469,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
     public enum TargetValueType
     {
         Absolute,
-        Percentage
+        Percentage,
+        Variance
     }
 
     /// <summary>The custom ranges of a card.</summary>

@@ -17,7 +17,19 @@ namespace Syncfusion.Dashboard.Base.Serialization
         DateData,
         DateTime,
         DateRange,
-        OtherDataType
+        OtherDataType,
+        DateDataType,
+        RelativeDate,
+        StringData,
+        NumericData,
+        BooleanData,
+        StringDataType,
+        NumericDataType,
+        DataTime,
+        Int,
+        Numeric,
+        Time,
+        Date_Range = DateRange
     }
 
     /// <summary>Where a dashboard parameter's values come from.</summary>
@@ -26,7 +38,28 @@ namespace Syncfusion.Dashboard.Base.Serialization
         SingleValue,
         List,
         DataColumn,
-        QueryOrTable
+        QueryOrTable,
+        StaticList,
+        CustomList,
+        DataSource,
+        Dynamic,
+        SingleSelect,
+        MultiSelect,
+        DropDown,
+        SelectAll,
+        Single,
+        Default,
+        QueryParameter,
+        LinkedParameter,
+        ReportParameter,
+        MultiValue,
+        MultiSelectValues,
+        Multi,
+        SearchMulti,
+        Multiple,
+        MultiValueWithDefaultSelection,
+        MultiValueWithoutDefaultSelection,
+        Litral
     }
 
     /// <summary>The detail of the signed-in user a parameter takes.</summary>
@@ -35,7 +68,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
         None,
         UserName,
         FullName,
-        Email
+        Email,
+        UserEmail,
+        EmailAddress,
+        UserID,
+        AdUser,
+        UserFullName,
+        UserEmailId,
+        EMail = Email
     }
 
     /// <summary>A parameter of a dashboard.</summary>

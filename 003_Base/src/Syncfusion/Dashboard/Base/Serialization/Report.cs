@@ -51,7 +51,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         Dashboard,
         Report,
-        Url
+        Url,
+        ReportPath,
+        DashboardLink,
+        UrlLink,
+        Tab,
+        URL = Url
     }
 
     /// <summary>Where a grid's link is taken from.</summary>
@@ -60,7 +65,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Column,
         ColumnLink,
         CellUrl,
-        ViewUrl
+        ViewUrl,
+        Default,
+        BasedOnColumn,
+        GridUrl
     }
 
     /// <summary>
@@ -239,7 +247,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
     public enum ConditionalFormatType
     {
         Default,
-        ColorSaturation
+        ColorSaturation,
+        ColorBar,
+        Image
     }
 
     /// <summary>Which colouring a conditional format uses.</summary>
@@ -247,7 +257,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         None,
         SolidColor,
-        GradientColor
+        GradientColor,
+        NoGradations,
+        GradedColor
     }
 
     /// <summary>

@@ -8,7 +8,15 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets
         Default,
         MasterFilter,
         LinkedtoParent,
-        Drilldown
+        Drilldown,
+        Add,
+        Count,
+        None,
+        ApplyFilter,
+        OpenURL,
+        FirstOrDefault,
+        Clear,
+        DrillDown = Drilldown
     }
 
     /// <summary>Which part of a widget an action setting is for.</summary>
@@ -16,7 +24,13 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets
     {
         Default,
         Item,
-        Series
+        Series,
+        OnClick,
+        OnHover,
+        OnDoubleClick,
+        SingleClick,
+        DoubleClick,
+        MouseOver
     }
 
     /// <summary>The actions a part of a widget runs when clicked, and whether it shows a menu.</summary>
