@@ -1,3 +1,5 @@
+using Syncfusion.Dashboard.Base.Data;
+
 namespace DashboardApplication.Modules.Controls
 {
     /// <summary>
@@ -13,9 +15,9 @@ namespace DashboardApplication.Modules.Controls
 
         public string NegativeValueFormat { get; set; }
 
-        public string DecimalSeparator { get; set; }
+        public Separators DecimalSeparator { get; set; }
 
-        public string GroupSeparator { get; set; }
+        public Separators GroupSeparator { get; set; }
 
         public string Prefix { get; set; }
 
