@@ -74,6 +74,12 @@ namespace CefSharp.Wpf
             return Task.FromResult(new JavascriptResponse { Success = false, Message = "No script engine: the browser is a stand-in." });
         }
 
+        /// <summary>Loads url as setting Address does.</summary>
+        public void Load(string url)
+        {
+            this.Address = url;
+        }
+
         public void Reload()
         {
             this.LoadAddress();
