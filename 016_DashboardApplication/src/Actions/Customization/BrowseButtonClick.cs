@@ -16,7 +16,7 @@ using Syncfusion.Dashboard.Base.Report;
 
 namespace DashboardApplication.Actions.Customization
 {
-    public class BrowseButtonClick : TargetedTriggerAction<EjCardProperties>
+    public class BrowseButtonClick : TargetedTriggerAction<Views.Customization.EjCardProperties>
     {
 
         #region Helpers
