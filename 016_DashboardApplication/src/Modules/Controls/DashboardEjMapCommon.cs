@@ -5,7 +5,9 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Web.Script.Serialization;
+using System.Windows;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
@@ -135,6 +137,39 @@ namespace DashboardApplication.Modules.Controls
         protected double ScalingFactorX { get; set; }
 
         protected double ScalingFactorY { get; set; }
+
+        /// <summary>
+        /// Writes the page of the map to the instance's Html folder under the widget's name and
+        /// returns its path.
+        /// </summary>
+        public override string GenerateControlString()
+        {
+            var mapJsFiles = new List<string> { "jquery-1.11.3.min.js", "jquery.easing.1.3.min.js", "excanvas.min.js", "ej.dashboardViewer.web.all.min.js", "jquery.globalize.min.js", "globalize.cultures.min.js", "common.js", "maphelper.js", "ej.cultures.all.min.js" };
+            var mapCssFiles = new Dictionary<string, string> { { "ej.dashboardViewer.all.min.css", "themes/default-theme/" }, { "chromium.css", "themes/" } };
+            var bubbleMap = this as DashboardEjBubbleMap;
+            var choroplethMap = this as DashboardEjChoroplethMap;
+            var body = bubbleMap != null ? bubbleMap.GetBubbleMap() : choroplethMap != null ? choroplethMap.GetChoroplethMap() : null;
+            var cssAndScripts = new StringBuilder();
+            foreach (var cssEntry in mapCssFiles)
+            {
+                cssAndScripts.Append("<link href=\"" + cssEntry.Value + cssEntry.Key + "\" rel=\"stylesheet\"></link>");
+            }
+
+            foreach (var jsFile in mapJsFiles)
+            {
+                cssAndScripts.Append("<script src=\"scripts/" + jsFile + "\" type=\"text/javascript\"></script>");
+            }
+
+            var html = new StringBuilder();
+            html.Append("<!DOCTYPE html>\n<html xmlns=\"http://www.w3.org/1999/xhtml\">\n<head>\n<meta charset=\"utf-8\"><script>window.destroyAll = function(){try{ej.widget.destroyAll($('.e-js').off());}catch(e){} $(document.body).html('-'); CollectGarbage(); }; </script>");
+            html.Append(cssAndScripts);
+            html.Append("</head>\n");
+            html.Append(body ?? "<body class='e-dashboardviewer'></body>");
+            html.Append("</html>");
+            var htmlPath = FileAndDirectoryConstants.RoamingHtmlFolder + "App_" + ((MainWindow)Application.Current.MainWindow).InstanceGuid + @"\Html\" + this.Name + ".html";
+            File.WriteAllText(htmlPath, html.ToString());
+            return htmlPath;
+        }
 
         /// <summary>
         /// Reads the properties of the first shape of a shape file, and matches the data on them
