@@ -66,6 +66,14 @@ namespace DashboardApplication.DataConnection.ViewModel
         private Visibility treeViewVisibility = Visibility.Visible;
         private Visibility updateDataGridVisibility = Visibility.Collapsed;
         private string tableInformation;
+        private Visibility _showDataPreview = Visibility.Collapsed;
+
+        // What a refresh found changed, read when the widgets' reports are refreshed.
+        private bool isSchemaModified;
+        private bool isEditedConnection;
+        private bool isDataTypeChanged;
+        private bool isFiscalDateChanged;
+        private bool isInvalidTableRelation;
 
         // Shared by the reconnect steps that reload the tables and views of a new connection.
         private ConnectionProviderType newConnectionType;
@@ -77,6 +85,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         private string tempSelectedSchema;
         private List<SchemaInfo> newSchemaInfoCollections = new List<SchemaInfo>();
         private List<SchemaInfo> newSchemaCollections = new List<SchemaInfo>();
+        private ClientDataProvider dataProvider = new ClientDataProvider();
+        private SchemaInfo schema;
 
         // Shared by the steps that restore the tables of a deserialized data source.
         private List<Table> tableCollection = new List<Table>();
@@ -224,6 +234,8 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         public List<SchemaInfo> TableSchemaCollection { get; set; }
 
+        public List<SchemaInfo> TempSchemaInfoCollectionDetails { get; set; }
+
         public ObservableCollection<TableSchemaView> TableSchemaViews { get; set; }
 
         public ItemCollection TreeViewItems { get; set; }
@@ -291,6 +303,10 @@ namespace DashboardApplication.DataConnection.ViewModel
         public SubscriptionToken ExpressionEditSubscription { get; set; }
 
         public bool IsQueryMode { get; set; }
+
+        public bool IsQueryChanged { get; set; }
+
+        public bool IsTableDeserialized { get; set; }
 
         public bool IsExtractMode { get; set; }
 
