@@ -10,7 +10,6 @@ namespace DashboardApplication.Modules.Controls
     using System.Globalization;
     using System.IO;
     using System.Linq;
-    using System.Runtime.Serialization;
     using System.Text;
     using System.Web.Script.Serialization;
     using System.Windows;
