@@ -1,0 +1,113 @@
+namespace DashboardApplication.DataConnection.ViewModel
+{
+    using System;
+    using System.Collections.ObjectModel;
+    using System.Linq;
+    using System.Windows;
+    using System.Windows.Input;
+    using DashboardApplication.ViewModel;
+    using Syncfusion.Dashboard.Base.Data;
+
+    /// <summary>
+    /// The calculated field editor's commands, the type of the expression being checked, its
+    /// search filters and the clearing of its inputs and errors.
+    /// </summary>
+    public partial class CalculatedFieldViewModel : ViewModelBase
+    {
+        public ICommand FunctionCommand { get; set; }
+
+        public ICommand ExpressionFieldSelectionCommand { get; set; }
+
+        public ICommand CreateCommand { get; set; }
+
+        public ICommand UpdateCommand { get; set; }
+
+        public ICommand DeleteCommand { get; set; }
+
+        public ICommand CancelCommand { get; set; }
+
+        public ICommand DropCommand { get; set; }
+
+        public ICommand LoadCommand { get; set; }
+
+        public ICommand AddNewExpressionCommand { get; set; }
+
+        public ICommand ListItemsDragActionCommand { get; set; }
+
+        public ICommand PreviewKeyDownCommand { get; set; }
+
+        public ICommand CaptionNameKeyDownCommand { get; set; }
+
+        public ICommand TextColumnTextChangeCommand { get; set; }
+
+        public ICommand ColumnListKeyDownCommand { get; set; }
+
+        public ICommand FunctionSearchTextClearCommand { get; set; }
+
+        public ICommand ColumnSearchTextClearCommand { get; set; }
+
+        public ICommand ListItemsTextClearCommand { get; set; }
+
+        public ICommand ColumnListDragActionCommand { get; set; }
+
+        public ICommand ColumnListMouseDoubleClickCommand { get; set; }
+
+        public ICommand TextExpressionDragCommand { get; set; }
+
+        public ICommand TextExpressionTextChangeCommand { get; set; }
+
+        public ICommand PreviewKeyUpCommand { get; set; }
+
+        public ICommand MouseLeftButtonDownCommand { get; set; }
+
+        public ICommand TextExpressionMouseLeftButtonUpCommand { get; set; }
+
+        /// <summary>
+        /// The managed type the checked expression evaluates to.
+        /// </summary>
+        public Type TypeOfExpression { get; set; }
+
+        /// <summary>
+        /// Shows the columns whose caption holds the search text; an empty text shows them all.
+        /// </summary>
+        private void ColumnListSearchTextChanged(string searchText)
+        {
+            this.ColumnSchemaInformation = new ObservableCollection<SchemaInfo>(string.IsNullOrEmpty(searchText)
+                ? this.SourceColumnList
+                : this.SourceColumnList.Where(column => column.Caption != null && column.Caption.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0));
+        }
+
+        /// <summary>
+        /// Shows the functions whose name holds the search text; an empty text shows them all.
+        /// </summary>
+        private void FunctionSearchTextChanged(string searchText)
+        {
+            this.MathFunctions = string.IsNullOrEmpty(searchText)
+                ? this.SourceMathFunctions.ToList()
+                : this.SourceMathFunctions.Where(function => function.FunctionName.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+        }
+
+        /// <summary>
+        /// Empties the name and the expression for the next calculated field.
+        /// </summary>
+        private void ClearFields()
+        {
+            this.Model.TextColumnName = string.Empty;
+            this.Model.TextExpression = string.Empty;
+        }
+
+        /// <summary>
+        /// Takes away the error message, icon and underline without checking the expression again.
+        /// </summary>
+        private void ClearErrorWithoutValidation()
+        {
+            this.ErrorText = string.Empty;
+            this.Model.ErrorMessage = string.Empty;
+            this.Model.ErrorIconVisibility = Visibility.Collapsed;
+            if (this.TextMarkerService != null)
+            {
+                this.TextMarkerService.RemoveAll(m => true);
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Windows;
+using DashboardApplication.DataConnection.ViewModel;
+
+namespace DashboardApplication.DataConnection.Views
+{
+    /// <summary>
+    /// The initial filters of the data source open in the data design view: one filter row per
+    /// entry, closed with the result its view model gives.
+    /// </summary>
+    public partial class FilterWindow
+    {
+        public FilterWindow()
+        {
+            this.InitializeComponent();
+            this.DataContext = this.ViewModel = new FilterWindowViewModel { IsOpened = true };
+            MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
+            if (mainWindow != null && mainWindow.DashboardDesigner != null && mainWindow.DashboardDesigner.DataDesignView != null)
+            {
+                this.ViewModel.DataDesignViewModel = mainWindow.DashboardDesigner.DataDesignView.ViewModel;
+            }
+
+            this.ViewModel.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "CloseWindow" && this.ViewModel.CloseWindow.HasValue)
+                {
+                    this.DialogResult = this.ViewModel.CloseWindow;
+                }
+            };
+        }
+
+        public FilterWindowViewModel ViewModel { get; private set; }
+    }
+}
