@@ -16,6 +16,7 @@ using DashboardApplication.DataConnection;
 using DashboardApplication.DataConnection.DataProvider;
 using DashboardApplication.DataConnection.Helpers;
 using DashboardApplication.DataConnection.ViewModel;
+using DashboardApplication.DataConnection.ViewModel.Odbc;
 using DashboardApplication.Helpers;
 using DashboardApplication.Localization;
 using DashboardApplication.ViewModel;
