@@ -68,6 +68,15 @@ namespace DashboardApplication.DataConnection.ViewModel
         public Type TypeOfExpression { get; set; }
 
         /// <summary>
+        /// Fills the editor's functions from its data provider; the shown list starts as all of them.
+        /// </summary>
+        public void SetFunctions()
+        {
+            this.TotalFunctions = this._calculatedFieldProvider.SetExpressionFunctions(this.ConnectionProperties);
+            this.MathFunctions = this.TotalFunctions.ToList();
+        }
+
+        /// <summary>
         /// Shows the columns whose caption holds the search text; an empty text shows them all.
         /// </summary>
         private void ColumnListSearchTextChanged(string searchText)

@@ -57,7 +57,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         private Timer _errorTimer;
         private string timeStamp;
         private SubscriptionToken editJsonSchemaToken;
-        private bool isTabSwitched;
+        internal bool isTabSwitched;
         private bool isFromParameterUpadate;
         private bool isShowOdbcAnsiSqlExceptionAlertForInitialFilter;
         private bool enableFinish;
