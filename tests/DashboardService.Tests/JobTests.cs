@@ -113,9 +113,18 @@ namespace DashboardService.Tests
         [Fact]
         public void ParameterTakesTheRelativeDateGivenForIt()
         {
-            var parameter = ((object[])this.Run("GetDashboardParametersInfo", null, new { parameters = Json.Serialize(new { Period = new { relativeDate = "this year" } }) })).Cast<Dictionary<string, object>>().Single();
+            var parameter = ((object[])this.Run("GetDashboardParametersInfo", null, new { parameters = Json.Serialize(new { Period = new { relativeDate = "this year" } }) })).Cast<Dictionary<string, object>>().First();
             string year = DateTime.Now.Year.ToString();
             Assert.Equal(new object[] { year + "-01-01", year + "-12-31" }, parameter["DefaultRange"]);
+        }
+
+        [Fact]
+        public void UserFilterTakesTheSignedInUsersEmail()
+        {
+            var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName = "GetUserFilterInfo", instanceId = this.InstanceId, currentUser = Json.Serialize(new { UserName = "ann", Email = "ann@example.test" }) }));
+            var filter = ((object[])Json.DeserializeObject((string)answer["Data"])).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal("Owner", filter["ParameterName"]);
+            Assert.Equal("ann@example.test", filter["Value"]);
         }
 
         [Fact]

@@ -88,6 +88,7 @@ namespace DashboardService.Tests
             action.FilterActions.Add(new FilterAction { Slaves = { "Chart_1" }, FilterCases = { new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" } } });
             parameters.DashboardSettings.MasterSlaveFilterActions.Add(action);
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Period", DataType = DashboardParameterDataType.DateRange });
+            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Owner", DataType = DashboardParameterDataType.String, CurrentUserDetail = CurrentUserType.Email });
             string path = Path.Combine(folder, "Sales.sydx");
             new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
             return path;

@@ -51,6 +51,8 @@ namespace Syncfusion.DashboardService.Base
                     return Serializer.Serialize(this.GetWidgetInfo(arguments));
                 case "GetDashboardParametersInfo":
                     return Serializer.Serialize(this.GetDashboardParametersInfo(arguments));
+                case "GetUserFilterInfo":
+                    return Serializer.Serialize(this.GetUserFilterInfo(arguments));
                 case "GetColumnsForDashboardItem":
                     return Serializer.Serialize(this.GetColumnsForDashboardItem(arguments));
                 case "GetValuesForSelectedColumn":
@@ -294,6 +296,22 @@ namespace Syncfusion.DashboardService.Base
             }
 
             return parameters;
+        }
+
+        /// <summary>
+        /// The parameters that filter by the signed-in user, each with the user's name, full name
+        /// or e-mail (as the parameter asks) from currentUser as its value.
+        /// </summary>
+        private List<DashboardParameterModel> GetUserFilterInfo(DashboardServiceArguments arguments)
+        {
+            CurrentUserData user = string.IsNullOrEmpty(arguments.CurrentUser) ? new CurrentUserData() : JsonConvert.DeserializeObject<CurrentUserData>(arguments.CurrentUser);
+            var filters = this.GetDashboardParametersInfo(arguments).Where(parameter => parameter.CurrentUserDetail != CurrentUserType.None).ToList();
+            foreach (DashboardParameterModel filter in filters)
+            {
+                filter.Value = filter.DefaultValue = filter.CurrentUserDetail == CurrentUserType.UserName ? user.UserName : filter.CurrentUserDetail == CurrentUserType.FullName ? user.FullName : user.Email;
+            }
+
+            return filters;
         }
 
         private static RelationalReport GetWidgetReport(DashboardsPackage package, string controlName)
