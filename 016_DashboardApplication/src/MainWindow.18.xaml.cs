@@ -524,10 +524,82 @@ namespace DashboardApplication
             this.DesignerTab = new DesignerTab();
             this.LightBoxOverlayTop = new Border();
 
+            // The main menu: each item raises one of the DashboardCommands that this window binds.
+            this.SaveMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemSave, DashboardApplication.Commands.DashboardCommands.Save);
+            this.RecentReportMenuItem = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemRecent };
+            MenuItem closeTabMenuItem = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCloseTab, DashboardApplication.Commands.DashboardCommands.CloseTabCommand);
+            closeTabMenuItem.Name = "CloseTabMenuItem";
+            this.FileMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemFile };
+            this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemNew, DashboardApplication.Commands.DashboardCommands.New));
+            this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemOpen, DashboardApplication.Commands.DashboardCommands.Open));
+            this.FileMenu.Items.Add(this.SaveMenu);
+            this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemSaveAs, DashboardApplication.Commands.DashboardCommands.SaveAs));
+            this.FileMenu.Items.Add(this.RecentReportMenuItem);
+            this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemImportDashboard, DashboardApplication.Commands.DashboardCommands.ImportDashboard));
+            this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemImportDataSource, DashboardApplication.Commands.DashboardCommands.ImportDataSource));
+            this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPublish, DashboardApplication.Commands.DashboardCommands.PublishDashboard));
+            this.FileMenu.Items.Add(closeTabMenuItem);
+            this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemQuit, DashboardApplication.Commands.DashboardCommands.Quit));
+            MenuItem editMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemEdit };
+            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemUndo, DashboardApplication.Commands.DashboardCommands.Undo));
+            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemRedo, DashboardApplication.Commands.DashboardCommands.Redo));
+            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCut, DashboardApplication.Commands.DashboardCommands.Cut));
+            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCopy, DashboardApplication.Commands.DashboardCommands.Copy));
+            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPaste, DashboardApplication.Commands.DashboardCommands.Paste));
+            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDelete, DashboardApplication.Commands.DashboardCommands.Delete));
+            this.WidgetMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemWidget };
+            this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemAddDataSource, DashboardApplication.Commands.DashboardCommands.CreateNewDataSource));
+            this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemImportCustomWidget, DashboardApplication.Commands.DashboardCommands.ManageCustomWidget));
+            this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDynamicParameter, DashboardApplication.Commands.DashboardCommands.DynamicParameter));
+            this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemFilterAction, DashboardApplication.Commands.DashboardCommands.FilterAction));
+            this.SettingsMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemSettings };
+            this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDashboardSettings, DashboardApplication.Commands.DashboardCommands.DashboardSettingsCommand));
+            this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPreviewSettings, DashboardApplication.Commands.DashboardCommands.PreviewSetings));
+            this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemRefreshSetting, DashboardApplication.Commands.DashboardCommands.RefreshSetting));
+            this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.PreferencesMenu, DashboardApplication.Commands.DashboardCommands.PreferencesCommand));
+            this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemOnlineHelp, DashboardApplication.Commands.DashboardCommands.ViewOnlineHelp));
+            Menu mainMenu = new Menu();
+            mainMenu.Items.Add(this.FileMenu);
+            mainMenu.Items.Add(editMenu);
+            mainMenu.Items.Add(this.WidgetMenu);
+            mainMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPreviewWindow, DashboardApplication.Commands.DashboardCommands.PreviewWindow));
+            mainMenu.Items.Add(this.SettingsMenu);
+            this.TitleTextBlock = new TextBlock { HorizontalAlignment = HorizontalAlignment.Center };
+
+            DockPanel mainPanel = new DockPanel();
+            DockPanel.SetDock(mainMenu, Dock.Top);
+            DockPanel.SetDock(this.TitleTextBlock, Dock.Top);
+            mainPanel.Children.Add(mainMenu);
+            mainPanel.Children.Add(this.TitleTextBlock);
+            mainPanel.Children.Add(this.DesignerTab);
+
             Grid layoutRoot = new Grid();
-            layoutRoot.Children.Add(this.DesignerTab);
+            layoutRoot.Children.Add(mainPanel);
             layoutRoot.Children.Add(this.LightBoxOverlayTop);
             this.Content = layoutRoot;
         }
+
+        /// <summary>
+        /// A menu item that raises command.
+        /// </summary>
+        private static MenuItem MenuItemFor(string header, System.Windows.Input.ICommand command)
+        {
+            return new MenuItem { Header = header, Command = command };
+        }
+
+        /// <summary>
+        /// The main menu's File, Widget and Settings menus, its Save and Recent items, and the title.
+        /// </summary>
+        internal MenuItem FileMenu;
+
+        internal MenuItem SaveMenu;
+
+        internal MenuItem RecentReportMenuItem;
+
+        internal MenuItem WidgetMenu;
+
+        internal MenuItem SettingsMenu;
+
+        internal TextBlock TitleTextBlock;
     }
 }
