@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Engine;
@@ -75,7 +76,10 @@ namespace DashboardApplication
         /// </summary>
         public string Culture { get; set; }
 
-        public DashboardSettings DashboardSettings { get; set; }
+        /// <summary>
+        /// The settings of the dashboard: comments, export formats, global filter.
+        /// </summary>
+        public DashboardSettingModel DashboardSettings { get; set; }
 
         /// <summary>
         /// Design surface of the dashboard.
