@@ -237,6 +237,158 @@ namespace Syncfusion.Dashboard.Base.Data
             copy.SchemaInfoCollection = this.SchemaInfoCollection?.Select(i => i.Clone()).ToList();
             return copy;
         }
+
+        public string ColumnDetails { get; set; }
+
+        public string ConditionMeasureName { get; set; }
+
+        public Engine.SummaryType ConditionSummaryType { get; set; }
+
+        public string ConnectionString { get; set; }
+
+        public string CustomText { get; set; }
+
+        public Serialization.DashboardParameter DashboardParameters { get; set; }
+
+        public string DefaultMeasure { get; set; }
+
+        public string Dimension { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string ElementName { get; set; }
+
+        public bool Expand { get; set; }
+
+        public string FilterExpression { get; set; }
+
+        public List<string> FilterValues { get; set; } = new List<string>();
+
+        public string Folders { get; set; }
+
+        public bool HasCondition { get; set; }
+
+        public string Header { get; set; }
+
+        public string HierarchyUniqueName { get; set; }
+
+        public bool IsBin { get; set; }
+
+        public bool IsContinous { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public bool IsExpanded { get; set; }
+
+        public bool IsFilter { get; set; }
+
+        public bool IsForeignKey { get; set; }
+
+        public bool IsPartiallyGenerated { get; set; }
+
+        public bool IsPrimaryKey { get; set; }
+
+        public bool IsRemovedFromSource { get; set; }
+
+        public bool IsSelectFromGroupedData { get; set; }
+
+        public bool IsTop { get; set; }
+
+        public Filter.NumberFilterOption MeasureConditions { get; set; }
+
+        public string MeasureValue { get; set; }
+
+        public string PareantFolders { get; set; }
+
+        public bool SchemaFromCustomWidget { get; set; }
+
+        public bool ShowGrandTotal { get; set; }
+
+        public bool ShowOtherGroup { get; set; }
+
+        public string SortMeasureName { get; set; }
+
+        public string SortingOrder { get; set; }
+
+        public int TopCount { get; set; }
+
+        public Engine.SummaryType TopNSummaryType { get; set; }
+
+        public List<double> Values { get; set; } = new List<double>();
+
+        public string PrimaryKeyColumn { get; set; }
+
+        public bool IsTopNDateFormat { get; set; }
+
+        public DateTimeFormat TopNDateFormat { get; set; }
+
+        public bool IsAllowDbNull { get; set; }
+
+        public string DefaultHierarchyName { get; set; }
+
+        public string DefaultLevelName { get; set; }
+
+        public int LevelDepth { get; set; }
+
+        public DisplayFormat DisplaySeries { get; set; }
+
+        public CustomDate CustomDate { get; set; }
+
+        public string WysiwgFunction { get; set; }
+
+        public string ActualColumnName { get; set; }
+
+        public string ExtractKey { get; set; }
+
+        public string ParentCalcFieldFormattedExpression { get; set; }
+
+        public ExpressionColumn Expression { get; set; }
+
+        public Serialization.CustomSorting SortingInfo { get; set; }
+
+        /// <summary>Returns a copy of the entry that shares its lists and children.</summary>
+        public SchemaInfo ShallowCopy()
+        {
+            return (SchemaInfo)this.MemberwiseClone();
+        }
+
+        /// <summary>Makes the columns of <paramref name="table"/> (a query's result) the children of this entry, typed as they read.</summary>
+        public void SetColumns(DataTable table)
+        {
+            this.SchemaInfoCollection = table.Columns.Cast<DataColumn>().Select(column => new SchemaInfo
+            {
+                ColumnName = column.ColumnName,
+                Caption = column.ColumnName,
+                UniqueColumnName = column.ColumnName,
+                TableName = this.ColumnName,
+                Key = "\"" + this.ColumnName + "\".\"" + column.ColumnName + "\"",
+                ParentKey = this.Key,
+                DataType = ManagedType.GetManagedType(column.DataType.Name).Name,
+                DefaultDataType = ManagedType.GetManagedType(column.DataType.Name).Name,
+                Parent = this,
+                TreeNodeType = Serialization.NodeType.Column,
+                IsSelected = true
+            }).ToList();
+        }
+    }
+
+    /// <summary>
+    /// Which of a column's values a widget shows: all of them, the top N, by measure, or by row and column.
+    /// </summary>
+    public enum DisplayFormat
+    {
+        All,
+        TopN,
+        Measure,
+        RowAndColumn
+    }
+
+    /// <summary>
+    /// A custom date format the user wrote for a date column.
+    /// </summary>
+    public class CustomDate
+    {
+        public string CustomDateFormat { get; set; }
     }
 
     /// <summary>

@@ -42,6 +42,36 @@ namespace Syncfusion.Dashboard.Base.Filter
             copy.DateFilterInfo = this.DateFilterInfo?.Clone() as DateFilter;
             return copy;
         }
+
+        /// <summary>Gets or sets the texts shown for the values of a date column in a custom format (stored through DisplayCustomDateTimeFormat).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dictionary<string, string> DisplayValueForCustomDateFormat { get; set; }
+
+        public string EndSequence { get; set; }
+
+        public List<string> ExceptedValues { get; set; } = new List<string>();
+
+        public bool IsExcept { get; set; }
+
+        public bool IsMultipleSequence { get; set; }
+
+        public bool IsSelectedItemsSerialized { get; set; }
+
+        public bool IsSequence { get; set; }
+
+        public bool IsTop { get; set; }
+
+        public List<FilterSequence> MultipleSequenceList { get; set; } = new List<FilterSequence>();
+
+        public List<int> SelectedIndexes { get; set; } = new List<int>();
+
+        public List<string> Source { get; set; } = new List<string>();
+
+        public string StartSequence { get; set; }
+
+        public int SelectedIndex { get; set; }
+
+        public TopNFilterProperties TopProperties { get; set; }
     }
 
     /// <summary>
@@ -210,5 +240,25 @@ namespace Syncfusion.Dashboard.Base.Filter
         public string UniqueColumn { get; set; }
 
         public string Caption { get; set; }
+    }
+
+    /// <summary>
+    /// One range of a sequence filter (values from a start to an end).
+    /// </summary>
+    public class FilterSequence
+    {
+
+        public List<string> AddedValues { get; set; } = new List<string>();
+
+        public string EndValue { get; set; }
+
+        public string StartValue { get; set; }
+    }
+
+    /// <summary>
+    /// A top N filter of a column: how many values, ranked by which measure.
+    /// </summary>
+    public class TopNFilterProperties
+    {
     }
 }

@@ -132,7 +132,145 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string FiscalYearFormat { get; set; }
 
         /// <summary>Gets or sets the table the column is in.</summary>
-        public SchemaInfo Parent { get; set; }
+        public FieldInfo Parent { get; set; }
+
+        public string ActualDataType { get; set; }
+
+        public Data.AdvancedDateTimeFormatSettings AdvancedDateTimeFormatSettings { get; set; }
+
+        public Data.AxisType AxisType { get; set; }
+
+        public Data.FieldType ColumnType { get; set; }
+
+        public Data.FieldType CustomColumnType { get; set; }
+
+        public string DataSourceName { get; set; }
+
+        public Data.DateTimeFormat DateTimeFormat { get; set; }
+
+        public List<FieldInfo> FieldInfoCollection { get; set; } = new List<FieldInfo>();
+
+        public string FieldName { get; set; }
+
+        public List<string> FilterValues { get; set; } = new List<string>();
+
+        public Data.DataValueFormat Format { get; set; }
+
+        public Data.MeasureFormat FormatProperties { get; set; }
+
+        public bool IsAggregation { get; set; }
+
+        public bool IsCustomDateApplied { get; set; }
+
+        public bool IsCustomSortApplied { get; set; }
+
+        public bool IsForeignKey { get; set; }
+
+        public bool IsInclude { get; set; }
+
+        public bool IsKpiSchema { get; set; }
+
+        public bool IsMeasureFilter { get; set; }
+
+        public bool IsPrimaryKey { get; set; }
+
+        public bool IsRelativeDateFilterApplied { get; set; }
+
+        public bool IsSelectAllForAllowFilter { get; set; }
+
+        public string Key { get; set; }
+
+        public Data.KpiInformation KpiInfo { get; set; }
+
+        public Data.NullValueDisplayMode NullValue { get; set; }
+
+        public string ParentKey { get; set; }
+
+        public string PrimaryKeyColumn { get; set; }
+
+        public List<Filter.RelativeDateInfo> RelativeDateItems { get; set; } = new List<Filter.RelativeDateInfo>();
+
+        public bool Selected { get; set; }
+
+        public Data.SortDirection SortDirection { get; set; }
+
+        public string SummaryType { get; set; }
+
+        public string TableName { get; set; }
+
+        public string TopMeasureName { get; set; }
+
+        public NodeType TreeNodeType { get; set; }
+
+        public string Type { get; set; }
+
+        public string UniqueColumnName { get; set; }
+
+        public FieldInfo WeightColumn { get; set; }
+
+        public string ConditionMeasureName { get; set; }
+
+        public Engine.SummaryType ConditionSummaryType { get; set; }
+
+        public string CustomText { get; set; }
+
+        public string DefaultMeasure { get; set; }
+
+        public bool HasCondition { get; set; }
+
+        public bool IsBin { get; set; }
+
+        public bool IsFilter { get; set; }
+
+        public bool IsSelectFromGroupedData { get; set; }
+
+        public bool IsTop { get; set; }
+
+        public Filter.NumberFilterOption MeasureConditions { get; set; }
+
+        public string MeasureValue { get; set; }
+
+        public bool ShowGrandTotal { get; set; }
+
+        public bool ShowOtherGroup { get; set; }
+
+        public string SortMeasureName { get; set; }
+
+        public string SortingOrder { get; set; }
+
+        public int TopCount { get; set; }
+
+        public Engine.SummaryType TopNSummaryType { get; set; }
+
+        public List<double> Values { get; set; } = new List<double>();
+
+        public bool IsTopNDateFormat { get; set; }
+
+        public Data.DateTimeFormat TopNDateFormat { get; set; }
+
+        public bool IsAllowDbNull { get; set; }
+
+        public string DefaultHierarchyName { get; set; }
+
+        public string DefaultLevelName { get; set; }
+
+        public int LevelDepth { get; set; }
+
+        public Data.DisplayFormat DisplaySeries { get; set; }
+
+        public Data.CustomDate CustomDate { get; set; }
+
+        public ExpressionColumn Expression { get; set; }
+
+        public FilterColumnSettings FilterFieldInfo { get; set; }
+
+        public SortColumnSettings SortFieldInfo { get; set; }
+
+        public DisplayCustomDateTimeFormat FilterInformation { get; set; }
+
+        public bool SchemaFromCustomWidget { get; set; }
+
+        public string FilterExpression { get; set; }
     }
 
     /// <summary>
