@@ -746,5 +746,13 @@ namespace DashboardApplication.DataConnection.Views
         {
             SetEnableOrDisableApplyButton();
         }
+
+        /// <summary>
+        /// The nearest element of the given type that holds this filter row.
+        /// </summary>
+        private T FindParent<T>() where T : DependencyObject
+        {
+            return ResizingAdorner.FindParent<T>(this);
+        }
     }
 }
