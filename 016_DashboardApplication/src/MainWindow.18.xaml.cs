@@ -601,5 +601,17 @@ namespace DashboardApplication
         internal MenuItem SettingsMenu;
 
         internal TextBlock TitleTextBlock;
+
+        /// <summary>
+        /// The window itself, the overlay that dims it behind modal windows, and whether the layout
+        /// was built and the window disposed.
+        /// </summary>
+        internal MainWindow Chromelesswindow;
+
+        internal Border LightBoxOverlayTop;
+
+        private bool _contentLoaded;
+
+        private bool _disposed;
     }
 }

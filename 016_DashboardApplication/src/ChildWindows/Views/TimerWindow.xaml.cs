@@ -60,50 +60,5 @@ namespace DashboardApplication.ChildWindows.Views {
         }
         #endregion //constructor
 
-
-        
-        [GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal System.Delegate _CreateDelegate(System.Type delegateType, string handler) {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-        
-
     }
 }

@@ -38,17 +38,5 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
 
         public CustomWidgetsPropertiesViewModel ViewModel { get; set; }
 
-
-        /// <summary>
-        /// Connect
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal System.Delegate _CreateDelegate(System.Type delegateType, string handler)
-        {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
     }
 }
