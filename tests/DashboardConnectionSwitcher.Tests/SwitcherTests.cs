@@ -84,7 +84,7 @@ namespace DashboardConnectionSwitcher.Tests
         [Fact]
         public void ColumnsMissingInTheNewConnectionAreReportedAndTheOthersKeepTheirSettings()
         {
-            var oldTable = new SchemaInfo { ColumnName = "Orders", Caption = "Orders" };
+            var oldTable = new FieldInfo { ColumnName = "Orders", Caption = "Orders" };
             var dataSource = new DataSource { Name = "Orders" };
             dataSource.TreeViewSchemaInfo.Add(new Table
             {
