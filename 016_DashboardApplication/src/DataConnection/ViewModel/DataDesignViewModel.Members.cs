@@ -420,6 +420,14 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         #region Event raisers
 
+        /// <summary>
+        /// Tells the bindings that the schema of the data source changed.
+        /// </summary>
+        internal void OnSchemaInfoCollectionChanged()
+        {
+            this.OnPropertyChanged("SchemaInfoCollectionDetails");
+        }
+
         internal void OnItemAdded(SelectedTableEvents e)
         {
             if (this.ItemAdded != null)
