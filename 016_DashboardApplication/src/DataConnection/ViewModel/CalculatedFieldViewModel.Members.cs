@@ -2,6 +2,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 {
     using System;
     using System.Collections.ObjectModel;
+    using System.Data.SQLite;
     using System.Linq;
     using System.Windows;
     using System.Windows.Input;
@@ -116,6 +117,31 @@ namespace DashboardApplication.DataConnection.ViewModel
             if (this.TextMarkerService != null)
             {
                 this.TextMarkerService.RemoveAll(m => true);
+            }
+        }
+
+        /// <summary>
+        /// Runs the check query of an expression on the SQLite store of the data source; the
+        /// error text when it fails, null when it runs.
+        /// </summary>
+        private string ExecuteSqliteQuery(string query)
+        {
+            var dataEngine = this.ConnectionProperties.DataEngine;
+            string connectionString = string.IsNullOrEmpty(dataEngine.InternalConnectionString) ? dataEngine.ConnectionString : dataEngine.InternalConnectionString;
+            try
+            {
+                using (var connection = new SQLiteConnection(connectionString))
+                using (var command = new SQLiteCommand(query, connection))
+                {
+                    connection.Open();
+                    command.ExecuteReader().Dispose();
+                }
+
+                return null;
+            }
+            catch (Exception exception)
+            {
+                return exception.Message;
             }
         }
     }
