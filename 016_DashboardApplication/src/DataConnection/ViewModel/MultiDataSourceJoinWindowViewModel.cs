@@ -8,6 +8,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.Windows.Input;
     using DashboardApplication.DataConnection.Model;
     using DashboardApplication.DesignerLogManager;
+    using static DashboardApplication.DesignerLogManager.EventLogger;
     using DashboardApplication.Helpers;
     using DashboardApplication.ViewModel;
     using Localization;

@@ -4,14 +4,13 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
 
     using System;
     using System.CodeDom.Compiler;
-    using System.Diagnostics;
     using System.Diagnostics.CodeAnalysis;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Navigation;
     using DashboardApplication.DashboardControls.PropertyWindow.ViewModel;
     using DashboardApplication.DesignerLogManager;
-
+    using static DashboardApplication.DesignerLogManager.EventLogger;
     #endregion
 
     /// <summary>
@@ -144,7 +143,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
             }
             // Both popup hyperlinks share this handler. Passing the URI string to Process.Start
             // lets the shell open it in the default browser.
-            Process.Start(e.Uri.ToString());
+            System.Diagnostics.Process.Start(e.Uri.ToString());
         }
     }
 }
