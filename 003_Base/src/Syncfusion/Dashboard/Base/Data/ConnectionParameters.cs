@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Collections.ObjectModel;
 using Syncfusion.Dashboard.Base.Data.RestApi;
@@ -130,6 +131,8 @@ namespace Syncfusion.Dashboard.Base.Data
         public ObservableCollection<NameValuePair> Headers { get; set; }
 
         public ObservableCollection<NameValuePair> ParametersQueryList { get; set; }
+
+        public bool IsParameterized { get; set; }
     }
 
     /// <summary>
@@ -150,5 +153,42 @@ namespace Syncfusion.Dashboard.Base.Data
         public bool IsDashboardParameter { get; set; }
 
         public string DashboardParameter { get; set; }
+
+        public Syncfusion.Dashboard.Base.Serialization.CurrentUserType CurrentUserValue { get; set; }
+
+        public string DefaultValue { get; set; }
+
+        public ObservableCollection<string> DynamicQueryParameters { get; set; }
+
+        public bool HasDefaultValue { get; set; }
+
+        public bool HasOutputParameter { get; set; }
+
+        public bool IsDefaultValue { get; set; }
+
+        public short MaxLength { get; set; }
+
+        public ObservableCollection<string> ParameterType { get; set; }
+
+        public string ParameterValue { get; set; }
+
+        public string SelectedParameter { get; set; }
+
+        public int SelectedParameterIndex { get; set; }
+
+        public string SelectedValueType { get; set; }
+    }
+
+    /// <summary>
+    /// The stored procedure a data source's parameters belong to.
+    /// </summary>
+    public class ParameterInfo
+    {
+
+        public List<Syncfusion.Dashboard.Base.Data.QueryParameters> ParameterCollection { get; set; } = new List<Syncfusion.Dashboard.Base.Data.QueryParameters>();
+
+        public string StoredProcedureCaption { get; set; }
+
+        public string StoredProcedureName { get; set; }
     }
 }

@@ -429,6 +429,8 @@ namespace Syncfusion.Dashboard.Base.Data
         public string UniqueColumName { get; set; }
 
         public SummaryType SummaryType { get; set; }
+
+        public bool IsExpression { get; set; }
     }
 
     /// <summary>
@@ -461,6 +463,10 @@ namespace Syncfusion.Dashboard.Base.Data
         public double MaximumValue { get; set; }
 
         public double MinimumValue { get; set; }
+
+        public string DisplayExpression { get; set; }
+
+        public string DisplayName { get; set; }
     }
 
     /// <summary>

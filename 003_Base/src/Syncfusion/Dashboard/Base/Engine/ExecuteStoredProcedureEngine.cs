@@ -18,4 +18,23 @@ namespace Syncfusion.Dashboard.Base.Engine
             return string.Join(", ", (parameters ?? Enumerable.Empty<QueryParameters>()).Select(p => (p.Name.StartsWith("@") ? p.Name : "@" + p.Name) + " = NULL"));
         }
     }
+
+    /// <summary>
+    /// Tells that the widget an engine serves has changed.
+    /// </summary>
+    public class EngineChangedEventArgs : System.EventArgs
+    {
+
+        public Syncfusion.Dashboard.Base.Data.SchemaInfo AddedSchemaInfo { get; set; }
+
+        public string CurrentReportName { get; set; }
+
+        public bool IsAddedSchemaRemovedByError { get; set; }
+
+        public bool IsException { get; set; }
+
+        public bool IsFiltered { get; set; }
+
+        public Syncfusion.Dashboard.Base.Report.RelationalReport RelationalReport { get; set; }
+    }
 }

@@ -53,6 +53,98 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         public ConnectionProviderType ConnectionType { get; set; }
 
+        /// <summary>Gets or sets the connection string of the data source (encrypted when its settings say so).</summary>
+        public string ConnectionString
+        {
+            get { return this.connectionProperties.ConnectionString; }
+            set { this.connectionProperties.ConnectionString = value; }
+        }
+
+        /// <summary>Gets or sets the connection string preview reads the data source's extracted copy with.</summary>
+        public string InternalConnectionString
+        {
+            get { return this.connectionProperties.InternalConnectionString; }
+            set { this.connectionProperties.InternalConnectionString = value; }
+        }
+
+        public OdbcDbmsType OdbcDbmsServerType
+        {
+            get { return this.connectionProperties.OdbcDbmsServerType; }
+            set { this.connectionProperties.OdbcDbmsServerType = value; }
+        }
+
+        /// <summary>Gets or sets the table rows are read from (the first table of the source when empty).</summary>
+        public string TableName
+        {
+            get { return this.connectionProperties.TableName; }
+            set { this.connectionProperties.TableName = value; }
+        }
+
+        /// <summary>Gets or sets the query rows are read from in query mode.</summary>
+        public string QueryText
+        {
+            get { return this.connectionProperties.QueryText; }
+            set { this.connectionProperties.QueryText = value; }
+        }
+
+        public ConnectionOption ConnectionOption
+        {
+            get { return this.connectionProperties.ConnectionOption; }
+            set { this.connectionProperties.ConnectionOption = value; }
+        }
+
+        public string StoredProcedureName
+        {
+            get { return this.connectionProperties.StoredProcedureName; }
+            set { this.connectionProperties.StoredProcedureName = value; }
+        }
+
+        public string StoredProcedureCaption
+        {
+            get { return this.connectionProperties.StoredProcedureCaption; }
+            set { this.connectionProperties.StoredProcedureCaption = value; }
+        }
+
+        /// <summary>Gets or sets whether the source's rows are read from an extracted copy.</summary>
+        public bool IsExtractMode
+        {
+            get { return this.connectionProperties.IsExtractMode; }
+            set { this.connectionProperties.IsExtractMode = value; }
+        }
+
+        public bool IsLoadAllData
+        {
+            get { return this.connectionProperties.IsLoadAllData; }
+            set { this.connectionProperties.IsLoadAllData = value; }
+        }
+
+        /// <summary>Gets or sets the parameters of the source's query or stored procedure.</summary>
+        public ObservableCollection<QueryParameters> Parameters
+        {
+            get { return this.connectionProperties.QueryParameters; }
+            set { this.connectionProperties.QueryParameters = value; }
+        }
+
+        /// <summary>Gets or sets the dashboard parameters the query's parameters take their values from.</summary>
+        public List<DashboardParameter> DashboardParameters
+        {
+            get { return this.connectionProperties.DashboardParameters; }
+            set { this.connectionProperties.DashboardParameters = value; }
+        }
+
+        /// <summary>Gets or sets the filters the data source applies before any widget's.</summary>
+        public List<FilterColumn> InitialFilterList { get; set; } = new List<FilterColumn>();
+
+        /// <summary>Gets or sets the tables of a JSON data source.</summary>
+        public Data.Json.JsonDataInfo JsonDataInfo { get; set; }
+
+        public string OracleSchemaName { get; set; }
+
+        /// <summary>Gets or sets the calculated column being edited.</summary>
+        public SchemaInfo SelectedExpression { get; set; }
+
+        public ParameterInfo StoredProcedureParameterInfo { get; set; }
+
         /// <summary>Gets or sets the temporary table a stored procedure's rows are put in (its name quoted, as [#name]).</summary>
         public string TemporaryTableName { get; set; }
 
@@ -366,10 +458,10 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return "(" + this.connectionProperties.QueryText + ") " + this.Quote("SourceQuery");
             }
 
-            return this.Quote(this.TableName());
+            return this.Quote(this.SourceTableName());
         }
 
-        private string TableName()
+        private string SourceTableName()
         {
             if (!string.IsNullOrEmpty(this.connectionProperties.TableName))
             {
@@ -398,7 +490,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private string CsvPath()
         {
-            var text = this.ConnectionString();
+            var text = this.DecryptedConnectionString();
             foreach (var part in text.Split(';'))
             {
                 var pair = part.Split(new[] { '=' }, 2);
@@ -411,7 +503,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             return text.Trim();
         }
 
-        private string ConnectionString()
+        private string DecryptedConnectionString()
         {
             return this.connectionProperties.IsEncrypted ? DecryptConnectionString(this.connectionProperties.ConnectionString) : this.connectionProperties.ConnectionString;
         }
@@ -474,16 +566,16 @@ namespace Syncfusion.Dashboard.Base.Engine
             switch (this.SqlDialect)
             {
                 case Dialect.PostgreSql:
-                    connection = new Npgsql.NpgsqlConnection(this.ConnectionString());
+                    connection = new Npgsql.NpgsqlConnection(this.DecryptedConnectionString());
                     break;
                 case Dialect.MySql:
-                    connection = new MySql.Data.MySqlClient.MySqlConnection(this.ConnectionString());
+                    connection = new MySql.Data.MySqlClient.MySqlConnection(this.DecryptedConnectionString());
                     break;
                 case Dialect.SqlServer:
-                    connection = new System.Data.SqlClient.SqlConnection(this.ConnectionString());
+                    connection = new System.Data.SqlClient.SqlConnection(this.DecryptedConnectionString());
                     break;
                 default:
-                    var sqlite = new SqliteConnection(ClientDataProvider.SqliteConnectionString(this.ConnectionString()));
+                    var sqlite = new SqliteConnection(ClientDataProvider.SqliteConnectionString(this.DecryptedConnectionString()));
                     sqlite.Open();
                     RegisterFunctions(sqlite);
                     return sqlite;
@@ -531,13 +623,13 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 using (var create = connection.CreateCommand())
                 {
-                    create.CommandText = "CREATE TABLE " + this.Quote(this.TableName()) + " (" + string.Join(", ", header.Select((h, i) => this.Quote(h) + " " + types[i])) + ")";
+                    create.CommandText = "CREATE TABLE " + this.Quote(this.SourceTableName()) + " (" + string.Join(", ", header.Select((h, i) => this.Quote(h) + " " + types[i])) + ")";
                     create.ExecuteNonQuery();
                 }
 
                 using (var insert = connection.CreateCommand())
                 {
-                    insert.CommandText = "INSERT INTO " + this.Quote(this.TableName()) + " VALUES (" + string.Join(", ", header.Select((h, i) => "@c" + i)) + ")";
+                    insert.CommandText = "INSERT INTO " + this.Quote(this.SourceTableName()) + " VALUES (" + string.Join(", ", header.Select((h, i) => "@c" + i)) + ")";
                     for (int i = 0; i < header.Length; i++)
                     {
                         insert.Parameters.Add(new SqliteParameter("@c" + i, null));

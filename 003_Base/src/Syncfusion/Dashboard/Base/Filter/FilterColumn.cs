@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,6 +93,12 @@ namespace Syncfusion.Dashboard.Base.Filter
         {
             return new DimensionFilter { Conditions = this.Conditions, Text = this.Text?.ToList() };
         }
+
+        public bool IsBoolean { get; set; }
+
+        public string SelectedBoolValues { get; set; }
+
+        public int SelectedIndex { get; set; }
     }
 
     /// <summary>
@@ -112,6 +119,12 @@ namespace Syncfusion.Dashboard.Base.Filter
         {
             return new MeasureFilters { Conditions = this.Conditions, Values = this.Values?.ToList() };
         }
+
+        public string ColumnFullName { get; set; }
+
+        public bool IsNullPresent { get; set; }
+
+        public int SelectedIndex { get; set; }
     }
 
     /// <summary>
@@ -151,6 +164,12 @@ namespace Syncfusion.Dashboard.Base.Filter
             copy.SelectedDateList = this.SelectedDateList?.ToList();
             return copy;
         }
+
+        public bool IsExactDate { get; set; }
+
+        public bool IsShowtime { get; set; }
+
+        public int SelectedIndex { get; set; }
     }
 
     /// <summary>
@@ -171,6 +190,14 @@ namespace Syncfusion.Dashboard.Base.Filter
         public string StartDate { get; set; }
 
         public string EndDate { get; set; }
+
+        public string AnchorDate { get; set; }
+
+        public int Range { get; set; }
+
+        public string UniqueColumnName { get; set; }
+
+        public bool UseAnchorDate { get; set; }
     }
 
     /// <summary>
@@ -230,6 +257,12 @@ namespace Syncfusion.Dashboard.Base.Filter
         public string SourceDataSource { get; set; }
 
         public string TargetDataSource { get; set; }
+
+        public bool IsEdit { get; set; }
+
+        public ObservableCollection<Syncfusion.Dashboard.Base.Serialization.ColumnAliasPair> TargetColumns { get; set; }
+
+        public string TempTargetDataSource { get; set; }
     }
 
     /// <summary>
@@ -260,5 +293,13 @@ namespace Syncfusion.Dashboard.Base.Filter
     /// </summary>
     public class TopNFilterProperties
     {
+
+        public int NoOfRecords { get; set; }
+
+        public Syncfusion.Dashboard.Base.Engine.SummaryType SummaryType { get; set; }
+
+        public string TopMeasureName { get; set; }
+
+        public Syncfusion.Dashboard.Base.Data.DateTimeFormat TopNDateFormat { get; set; }
     }
 }

@@ -7,8 +7,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
     // SchemaInfo.GenerateTableInfo / GenerateTableColumnInfo keep those of the schema and tables asked for.
 
     /// <summary>Catalog queries of SQL Server.</summary>
-    public static class SqlQueryHelper
+    public class SqlQueryHelper
     {
+        /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
+        public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
+
         public static string GetTables(List<string> tableNames)
         {
             return "SELECT TABLE_SCHEMA, TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_TYPE = 'BASE TABLE' ORDER BY TABLE_SCHEMA, TABLE_NAME";
@@ -31,8 +34,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
     }
 
     /// <summary>Catalog queries of PostgreSQL.</summary>
-    public static class PostgreSqlQueryHelper
+    public class PostgreSqlQueryHelper
     {
+        /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
+        public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
+
         public static string GetTables(List<string> tableNames)
         {
             return "SELECT table_schema AS \"TABLE_SCHEMA\", table_name AS \"TABLE_NAME\" FROM information_schema.tables WHERE table_type = 'BASE TABLE' AND table_schema NOT IN ('pg_catalog', 'information_schema') ORDER BY 1, 2";
@@ -60,8 +66,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
     }
 
     /// <summary>Catalog queries of MySQL (through ODBC).</summary>
-    public static class MySqlQueryHelper
+    public class MySqlQueryHelper
     {
+        /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
+        public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
+
         /// <summary>Gets or sets the database chosen for the ODBC MySQL source.</summary>
         public static string DatabaseName { get; set; }
 
@@ -87,8 +96,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
     }
 
     /// <summary>Catalog queries of Oracle (through ODBC).</summary>
-    public static class OracleQueryHelper
+    public class OracleQueryHelper
     {
+        /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
+        public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
+
         public static string GetTables(string schema)
         {
             return "SELECT OWNER AS TABLE_SCHEMA, TABLE_NAME FROM ALL_TABLES ORDER BY OWNER, TABLE_NAME";

@@ -51,6 +51,26 @@ namespace Syncfusion.Dashboard.Base.Report
                 CustomWidgetElements = this.CustomWidgetElements.Select(i => i.Clone()).ToList()
             };
         }
+
+        public bool EnableTreeViewFilter { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Data.SchemaInfo> FilterElements { get; set; } = new List<Syncfusion.Dashboard.Base.Data.SchemaInfo>();
+
+        public bool IsCustomWidget { get; set; }
+
+        public bool IsExpressionRemoved { get; set; }
+
+        public bool IsRawData { get; set; }
+
+        public List<string> Listeners { get; set; } = new List<string>();
+
+        public int ReportColumnCount { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Data.SchemaInfo> SummaryElements { get; set; } = new List<Syncfusion.Dashboard.Base.Data.SchemaInfo>();
+
+        public List<Syncfusion.Dashboard.Base.Data.SchemaInfo> TopNFilterElements { get; set; } = new List<Syncfusion.Dashboard.Base.Data.SchemaInfo>();
+
+        public bool IsBlendingWidget { get; set; }
     }
 
     /// <summary>

@@ -113,4 +113,74 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Manual,
         Custom
     }
+
+    /// <summary>
+    /// A column of a filter's target data source and the column of the source it stands for.
+    /// </summary>
+    public class ColumnAliasPair
+    {
+    }
+
+    /// <summary>
+    /// The color a chart series is drawn with.
+    /// </summary>
+    public class SeriesColor : System.ComponentModel.INotifyPropertyChanged
+    {
+        private string name;
+
+        private string displayName;
+
+        private string customColor;
+
+        private bool isEdited;
+
+        /// <summary>Tells the chart that a series color has changed.</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public string Name
+        {
+            get { return this.name; }
+            set { this.name = value; this.OnPropertyChanged(nameof(Name)); }
+        }
+
+        public string DisplayName
+        {
+            get { return this.displayName; }
+            set { this.displayName = value; this.OnPropertyChanged(nameof(DisplayName)); }
+        }
+
+        public string CustomColor
+        {
+            get { return this.customColor; }
+            set { this.customColor = value; this.OnPropertyChanged(nameof(CustomColor)); }
+        }
+
+        public bool IsEdited
+        {
+            get { return this.isEdited; }
+            set { this.isEdited = value; this.OnPropertyChanged(nameof(IsEdited)); }
+        }
+
+        private void OnPropertyChanged(string name)
+        {
+            this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
+    }
+
+    /// <summary>
+    /// A field of a data source as a widget lists it.
+    /// </summary>
+    public class DataFields
+    {
+
+        public string DisplayName { get; set; }
+
+        public int Max { get; set; }
+
+        public char Min { get; set; }
+
+        public char Name { get; set; }
+
+        public Syncfusion.Dashboard.Base.Data.FieldType ValueType { get; set; }
+    }
 }

@@ -102,6 +102,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
     [XmlInclude(typeof(FilterPanelDatePicker))]
     [XmlInclude(typeof(FilterPanelListbox))]
     [XmlInclude(typeof(FilterPanelSlider))]
+    [XmlInclude(typeof(CustomWidgetItem))]
     public abstract class DashboardItem
     {
         protected DashboardItem()
@@ -157,6 +158,30 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         /// <summary>Gets or sets the filters the widget's selection passes to other widgets.</summary>
         public List<SelectedFilterValue> SelectedFilterValues { get; set; }
+
+        /// <summary>Gets or sets the widget's own id.</summary>
+        public Guid WidgetGuid { get; set; }
+
+        /// <summary>Gets or sets the name that tells the widget apart among the reports of every dashboard.</summary>
+        public string UniqueReportName { get; set; }
+
+        public string UniqueDataSourceName { get; set; }
+
+        /// <summary>Gets or sets the data sources the widget reads (more than one when it blends them).</summary>
+        public List<string> UniqueDataSourceNames { get; set; } = new List<string>();
+
+        /// <summary>Gets or sets whether master widgets' selections leave this widget unfiltered.</summary>
+        public bool IgnoreMasterFilter { get; set; }
+
+        /// <summary>Gets or sets whether the widget has the columns it needs to show data.</summary>
+        public bool IsControlConfigured { get; set; }
+
+        /// <summary>Gets or sets whether the widget is kept in the package but not placed on the canvas.</summary>
+        public bool IsNotInCanvas { get; set; }
+
+        public bool IsSharedWidget { get; set; }
+
+        public bool EnableTreeViewFilter { get; set; }
     }
 
     /// <summary>
@@ -165,6 +190,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
     public abstract class FilterItem : DashboardItem
     {
         public int VisibleItemCount { get; set; }
+
+        public Syncfusion.Dashboard.Base.Report.RelationalReport RelationalReport { get; set; }
+
+        public bool IsInFilterPanel { get; set; }
+
+        public bool IsInGlobalFilterPanel { get; set; }
+
+        public string DatasourceName { get; set; }
     }
 
     /// <summary>
@@ -278,6 +311,52 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public double DoughnutSize { get; set; }
 
         public double PieDoughnutCoefficient { get; set; }
+
+        public string AbbreviatedString { get; set; }
+
+        public bool ChartVisualization { get; set; }
+
+        public string CustomLegendSeriesFormat { get; set; }
+
+        public string DefaultSecondaryYAxisCustomText { get; set; }
+
+        public string DefaultXCustomText { get; set; }
+
+        public string DefaultYCustomText { get; set; }
+
+        public bool EnableAnimation { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.CustomLegend> GroupCustomLegends { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.CustomLegend>();
+
+        public bool HasAdornmentInfo { get; set; }
+
+        public bool IsGeneralCustomLegend { get; set; }
+
+        public bool IsPrimaryCustomText { get; set; }
+
+        public bool IsSecondaryCustomText { get; set; }
+
+        public bool IsSecondaryYAxisCustomText { get; set; }
+
+        public bool PrimaryAxisLabelTrim { get; set; }
+
+        public bool ShowAdornmentInfo { get; set; }
+
+        public bool ShowAngleValues { get; set; }
+
+        public bool ShowSecondaryYAxisTitle { get; set; }
+
+        public bool ShowSegmentWiseLabel { get; set; }
+
+        public Syncfusion.Dashboard.Base.Serialization.HeaderAliasPair SortedDimension { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.HeaderAliasPair> SortingMeasures { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.HeaderAliasPair>();
+
+        public int SortingSelectedIndex { get; set; }
+
+        public bool UseDefaultPalette { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.SeriesColor> SeriesColorPalette { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.SeriesColor>();
     }
 
     /// <summary>The chart type a measure of a comparison chart is drawn with.</summary>
@@ -335,6 +414,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<ColumnDisplayName> DisplayNames { get; set; }
 
         public List<ConditionalFormatSettings> ConditionalFormatValues { get; set; }
+
+        public bool AllowTextWrap { get; set; }
+
+        public List<string> ConditionalFormatKeys { get; set; } = new List<string>();
+
+        public bool FitToPage { get; set; }
+
+        public bool ShowRowSummary { get; set; }
     }
 
     /// <summary>A pivot grid widget.</summary>
@@ -376,8 +463,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
             this.WidgetType = ItemType.KPI;
             this.Properties = new CardItemSettings();
         }
-
-        public bool IsControlConfigured { get; set; }
 
         public CardItemSettings Properties { get; set; }
     }
@@ -496,6 +581,20 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool IsChecked { get; set; }
 
         public string Color { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public string RangeBackGroundColor { get; set; }
+
+        public string RangeColor { get; set; }
+
+        public int RangeConditionValue { get; set; }
+
+        public int RangeFrom { get; set; }
+
+        public string RangeLabel { get; set; }
+
+        public int RangeTo { get; set; }
     }
 
     /// <summary>The background of a card: a colour or an image.</summary>
@@ -548,6 +647,34 @@ namespace Syncfusion.Dashboard.Base.Serialization
         }
 
         public GaugeCustomRange CustomRange { get; set; }
+
+        public string CurrencyFormat { get; set; }
+
+        public string CustomHeaderText { get; set; }
+
+        public string CustomLabelText { get; set; }
+
+        public string FrameType { get; set; }
+
+        public bool HasGoalValue { get; set; }
+
+        public bool HasSeriesField { get; set; }
+
+        public string LabelFormat { get; set; }
+
+        public string MultipleGaugeDesign { get; set; }
+
+        public int MultipleGaugeDesignCount { get; set; }
+
+        public string RangeColor { get; set; }
+
+        public bool ShowCustomLabel { get; set; }
+
+        public bool ShowHeaderText { get; set; }
+
+        public bool ShowLabel { get; set; }
+
+        public string ValueDirection { get; set; }
     }
 
     /// <summary>The scale range of a gauge: fixed values or bound to columns.</summary>
@@ -672,6 +799,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string LabelPosition { get; set; }
 
         public bool DockOnMap { get; set; }
+
+        public bool EnableLegend { get; set; }
+
+        public bool EnableTreeViewFilter { get; set; }
+
+        public string MidColor { get; set; }
     }
 
     /// <summary>A text widget.</summary>
@@ -688,6 +821,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string HighlightedColor { get; set; }
 
         public string VerticalTextAlignment { get; set; }
+
+        public bool IsTitle { get; set; }
     }
 
     /// <summary>Rich text: paragraphs of runs.</summary>
@@ -710,12 +845,30 @@ namespace Syncfusion.Dashboard.Base.Serialization
         }
 
         public List<RichTextRun> Runs { get; set; }
+
+        public string TextAlignment { get; set; }
     }
 
     /// <summary>A piece of text with one formatting.</summary>
     public class RichTextRun
     {
         public string Text { get; set; }
+
+        public string BackgroundColor { get; set; }
+
+        public bool Bold { get; set; }
+
+        public string FontFamily { get; set; }
+
+        public double FontSize { get; set; }
+
+        public string ForegroundColor { get; set; }
+
+        public bool IsHyperlink { get; set; }
+
+        public bool Italic { get; set; }
+
+        public bool Underline { get; set; }
     }
 
     /// <summary>An image widget.</summary>
@@ -735,6 +888,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool BindDataIsChecked { get; set; }
 
         public string Stretch { get; set; }
+
+        public string ImageName { get; set; }
     }
 
     /// <summary>A date picker widget.</summary>
@@ -783,6 +938,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string RangeType { get; set; }
 
         public List<string> SelectedRanges { get; set; }
+
+        public string End { get; set; }
     }
 
     /// <summary>A range navigator widget.</summary>
@@ -805,6 +962,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string ViewRangeEnd { get; set; }
 
         public List<string> SelectedRangeValues { get; set; }
+
+        public bool IsLabelVisible { get; set; }
     }
 
     /// <summary>A list box widget.</summary>
@@ -859,5 +1018,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool ShowHeader { get; set; }
 
         public List<string> SelectedValues { get; set; }
+
+        public List<string> ChildList { get; set; } = new List<string>();
+    }
+
+    /// <summary>
+    /// A custom widget (one loaded from a .sycw package) placed on a dashboard.
+    /// </summary>
+    public class CustomWidgetItem : DashboardItem
+    {
     }
 }

@@ -98,5 +98,41 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<DisplayValueMember> DisplayValueMember { get; set; }
 
         public CurrentUserType CurrentUserDetail { get; set; }
+
+        public string DataSource { get; set; }
+
+        public string DefaultValue { get; set; }
+
+        public List<string> DefaultValueCollection { get; set; } = new List<string>();
+
+        public string DisplayMember { get; set; }
+
+        public Syncfusion.Dashboard.Base.Data.SortDirection DisplayMemberSorting { get; set; }
+
+        public bool IsAllItemsSelected { get; set; }
+
+        public bool IsCustomDateRange { get; set; }
+
+        public bool IsEnableDateRange { get; set; }
+
+        public bool IsFilterApplied { get; set; }
+
+        public bool IsSelectedItemSerialized { get; set; }
+
+        public bool IsShowPrompt { get; set; }
+
+        public string ParameterListProvided { get; set; }
+
+        public string RangeEndDate { get; set; }
+
+        public System.DateTime RangeStartDate { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Filter.RelativeDateInfo> RelativeDateItems { get; set; } = new List<Syncfusion.Dashboard.Base.Filter.RelativeDateInfo>();
+
+        public string SelectedRelativeDate { get; set; }
+
+        public string ValueMember { get; set; }
+
+        public Syncfusion.Dashboard.Base.Data.SortDirection ValueMemberSorting { get; set; }
     }
 }

@@ -25,5 +25,17 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<FilterLayoutSerializer> FilterLayouts { get; set; }
 
         public List<MasterSlaveFilterAction> MasterSlaveFilterActions { get; set; }
+
+        public double BackgroundImageOpacity { get; set; }
+
+        public string CanvasLayout { get; set; }
+
+        public string Culture { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.DataSource> DataSources { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DataSource>();
+
+        public string DesignerBackground { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.DashboardItem> Layout { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DashboardItem>();
     }
 }

@@ -28,6 +28,28 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         /// <summary>Gets or sets the tables of the source as the designer's tree shows them, with their chosen fields.</summary>
         public List<Table> TreeViewSchemaInfo { get; set; }
+
+        public bool CanWrite { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DashboardParameter>();
+
+        public string Description { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.FilterColumnSettings> InitialFilters { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.FilterColumnSettings>();
+
+        public bool IsAlreadyChecked { get; set; }
+
+        public bool IsDipMode { get; set; }
+
+        public bool IsEncrypted { get; set; }
+
+        public Syncfusion.Dashboard.Base.Engine.PublishSettings PublishSettings { get; set; }
+
+        public Syncfusion.Dashboard.Base.Data.ConnectionProviderType TempConnectionType { get; set; }
+
+        public Syncfusion.Dashboard.Base.Data.OdbcDbmsType TempOdbcDbmsServerType { get; set; }
+
+        public string Version { get; set; }
     }
 
     /// <summary>
@@ -82,6 +104,17 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         /// <summary>Gets or sets the tables of the source, each holding its columns.</summary>
         public List<SchemaInfo> SchemaDetails { get; set; }
+
+        /// <summary>Gets or sets whether the rows are read from an extracted copy of the source.</summary>
+        public bool IsExtractMode { get; set; }
+
+        public string ExtractedDataFilePath { get; set; }
+
+        public string InternalConnectionString { get; set; }
+
+        public bool IsInternalEncrypted { get; set; }
+
+        public bool IsLoadAllData { get; set; }
     }
 
     /// <summary>
@@ -103,6 +136,30 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string OracleSchemaName { get; set; }
 
         public List<FieldInfo> Fields { get; set; }
+
+        public Syncfusion.Dashboard.Base.Data.ExpressionColumn Expression { get; set; }
+
+        public string ExtractKey { get; set; }
+
+        public bool IsExpression { get; set; }
+
+        public string Key { get; set; }
+
+        public double LocationX { get; set; }
+
+        public double LocationY { get; set; }
+
+        public string Name { get; set; }
+
+        public Syncfusion.Dashboard.Base.Serialization.NodeType NodeType { get; set; }
+
+        public string PrimaryKeyColumn { get; set; }
+
+        public string Sector { get; set; }
+
+        public string TableKey { get; set; }
+
+        public string UniqueColumnName { get; set; }
     }
 
     /// <summary>

@@ -11,6 +11,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
     public class Report
     {
         public DashboardItem DashboardItem { get; set; }
+
+        public Syncfusion.Dashboard.Base.Report.RelationalReport RelationalReport { get; set; }
     }
 
     /// <summary>
@@ -44,6 +46,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
             copy.DateFilterInfo = this.DateFilterInfo?.Clone() as DateFilter;
             return copy;
         }
+
+        public string Value { get; set; }
     }
 
     /// <summary>What a link of a widget opens.</summary>
@@ -100,6 +104,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<GridColumnUrlDetails> ColumnUrlDetailsList { get; set; }
 
         public List<MasterWidgetDetail> MasterWidgetCollection { get; set; }
+
+        public List<string> PassingParameters { get; set; } = new List<string>();
     }
 
     /// <summary>The URL a grid column links to.</summary>
@@ -112,6 +118,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string UrlLink { get; set; }
 
         public bool HasErrors { get; set; }
+
+        public string ColumnName { get; set; }
     }
 
     /// <summary>A widget filtered by a master widget, and the columns that bind them.</summary>
@@ -145,6 +153,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string ColumnType { get; set; }
 
         public string ControlName { get; set; }
+
+        public string Alias { get; set; }
     }
 
     /// <summary>The filter actions a master widget applies.</summary>
@@ -176,15 +186,47 @@ namespace Syncfusion.Dashboard.Base.Serialization
     }
 
     /// <summary>The legend text a chart shows for a series.</summary>
-    public class CustomLegend
+    public class CustomLegend : System.ComponentModel.INotifyPropertyChanged
     {
-        public string Name { get; set; }
+        private string name;
 
-        public string DisplayName { get; set; }
+        private string displayName;
 
-        public string CustomName { get; set; }
+        private string customName;
 
-        public bool IsEdited { get; set; }
+        private bool isEdited;
+
+        /// <summary>Tells the chart that a legend text has changed.</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public string Name
+        {
+            get { return this.name; }
+            set { this.name = value; this.OnPropertyChanged(nameof(Name)); }
+        }
+
+        public string DisplayName
+        {
+            get { return this.displayName; }
+            set { this.displayName = value; this.OnPropertyChanged(nameof(DisplayName)); }
+        }
+
+        public string CustomName
+        {
+            get { return this.customName; }
+            set { this.customName = value; this.OnPropertyChanged(nameof(CustomName)); }
+        }
+
+        public bool IsEdited
+        {
+            get { return this.isEdited; }
+            set { this.isEdited = value; this.OnPropertyChanged(nameof(IsEdited)); }
+        }
+
+        private void OnPropertyChanged(string name)
+        {
+            this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
     }
 
     /// <summary>The display name given to a column in a widget.</summary>
@@ -195,6 +237,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string DisplayName { get; set; }
 
         public bool IsEdited { get; set; }
+
+        public string Caption { get; set; }
     }
 
     /// <summary>A column and the header it is shown under.</summary>
@@ -203,12 +247,72 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string UniqueColumnName { get; set; }
 
         public string HeaderAlias { get; set; }
+
+        public string Alias { get; set; }
+
+        public string ColumnType { get; set; }
     }
 
     /// <summary>The title of a widget.</summary>
     public class LabelSettings
     {
         public string Description { get; set; }
+
+        public double ContentPaddingBottom { get; set; }
+
+        public double ContentPaddingLeft { get; set; }
+
+        public double ContentPaddingRight { get; set; }
+
+        public double ContentPaddingTop { get; set; }
+
+        public double ControlPaddingBottom { get; set; }
+
+        public double ControlPaddingLeft { get; set; }
+
+        public double ControlPaddingRight { get; set; }
+
+        public double ControlPaddingTop { get; set; }
+
+        public double CornerRadius { get; set; }
+
+        public bool EnableComment { get; set; }
+
+        public bool EnableCsvExport { get; set; }
+
+        public bool EnableExcelExport { get; set; }
+
+        public bool EnableImageExport { get; set; }
+
+        public bool EnablePdfExport { get; set; }
+
+        public double HeaderHeight { get; set; }
+
+        public string HeaderLabelBackground { get; set; }
+
+        public string HeaderLabelForeground { get; set; }
+
+        public string HeaderText { get; set; }
+
+        public bool IsBold { get; set; }
+
+        public bool IsItalic { get; set; }
+
+        public bool ShowBorder { get; set; }
+
+        public bool ShowDescription { get; set; }
+
+        public bool ShowDrillThroughIcon { get; set; }
+
+        public bool ShowHeader { get; set; }
+
+        public bool ShowLinkIcon { get; set; }
+
+        public bool ShowMaximize { get; set; }
+
+        public string SubTitle { get; set; }
+
+        public bool ViewData { get; set; }
     }
 
     /// <summary>A data-bound parameter in a label's text.</summary>
@@ -241,6 +345,16 @@ namespace Syncfusion.Dashboard.Base.Serialization
         }
 
         public List<string> SelectedItems { get; set; }
+
+        public string ColumnName { get; set; }
+
+        public string FilterType { get; set; }
+
+        public bool IsStdDateTime { get; set; }
+
+        public int PointIndex { get; set; }
+
+        public int SeriesIndex { get; set; }
     }
 
     /// <summary>How a conditional format colours a cell.</summary>
@@ -327,12 +441,22 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool IsUnderline { get; set; }
 
         public bool IsStrikethrough { get; set; }
+
+        public string DisplayExpression { get; set; }
+
+        public double MaximumValue { get; set; }
+
+        public double MinimumValue { get; set; }
     }
 
     /// <summary>The data bar a grid column draws.</summary>
     public class BarColumnSettings
     {
         public ColumnDetails BarColumnDetails { get; set; }
+
+        public double MaximumValue { get; set; }
+
+        public double MinimumValue { get; set; }
     }
 
     /// <summary>A KPI template column of a grid: actual against target.</summary>
@@ -364,6 +488,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string DashboardName { get; set; }
 
         public List<LabelParameterInfo> ParameterColumns { get; set; }
+
+        public double BackgroundImageOpacity { get; set; }
+
+        public string DesignerBackground { get; set; }
+
+        public System.Guid Id { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.MasterSlaveFilterAction> MasterSlaveFilterActions { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.MasterSlaveFilterAction>();
     }
 
     /// <summary>A range of a gauge scale.</summary>

@@ -31,6 +31,12 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         public string FilterId { get; set; }
 
         public string FilterName { get; set; }
+
+        public string CanvasLayout { get; set; }
+
+        public bool IsWidget { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.DashboardItem> Layout { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DashboardItem>();
     }
 
     /// <summary>
@@ -46,6 +52,10 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         public string Name { get; set; }
 
         public List<FilterItem> FilterItems { get; set; }
+
+        public System.Guid FilterId { get; set; }
+
+        public string FilterName { get; set; }
     }
 
     /// <summary>
@@ -59,6 +69,10 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         }
 
         public List<DashboardParameter> DashboardParameters { get; set; }
+
+        public string Culture { get; set; }
+
+        public string Version { get; set; }
     }
 
     /// <summary>
@@ -77,6 +91,10 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         public List<Settings> SettingCollection { get; set; }
 
         public List<TitleAndDescription> TitleDescriptionCollection { get; set; }
+
+        public string Culture { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.DataSources.Dashboards> RefreshSettings { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DataSources.Dashboards>();
     }
 
     /// <summary>The title and description of a dashboard of a package.</summary>
@@ -85,5 +103,7 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         public string Title { get; set; }
 
         public string Description { get; set; }
+
+        public string DashboardName { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.ObjectModel;
+using System.Collections.Generic;
 namespace Syncfusion.Dashboard.Base.Serialization.DataSources
 {
     /// <summary>
@@ -6,5 +8,32 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// </summary>
     public class Timer
     {
+
+        public System.Guid Id { get; set; }
+
+        public string Mode { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    /// <summary>
+    /// The refresh settings of one dashboard of a package: whether and when its data is reloaded.
+    /// </summary>
+    public class Dashboards
+    {
+
+        public bool AutoRefresh { get; set; }
+
+        public bool ClientCatching { get; set; }
+
+        public System.Guid ID { get; set; }
+
+        public string Name { get; set; }
+
+        public List<Syncfusion.Dashboard.Base.Serialization.DataSources.Timer> TimerSettings { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DataSources.Timer>();
+
+        public bool TraceData { get; set; }
+
+        public ObservableCollection<string> Widgets { get; set; }
     }
 }

@@ -1,11 +1,16 @@
+using System.Collections.Generic;
+
 namespace Syncfusion.Dashboard.Base.Serialization.HelperClasses
 {
     /// <summary>
     /// The HiveQL statements a Hive data source's tables and columns are read with. Hive takes no
     /// parameters in these statements: the names are quoted as identifiers.
     /// </summary>
-    public static class HiveQueryHelper
+    public class HiveQueryHelper
     {
+        /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
+        public List<DashboardParameter> DashboardParameters { get; set; } = new List<DashboardParameter>();
+
         /// <summary>Lists the tables of the database that the connection string (server,port,server type,database,...) names.</summary>
         public static string TableQuery(string connectionString)
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace Syncfusion.Dashboard.Json.Base.Schema
@@ -30,5 +31,15 @@ namespace Syncfusion.Dashboard.Json.Base.Schema
         public string Name { get; set; }
 
         public string DataType { get; set; }
+
+        public List<Syncfusion.Dashboard.Json.Base.Schema.JsonSchemaInfo> ChildSchemas { get; set; } = new List<Syncfusion.Dashboard.Json.Base.Schema.JsonSchemaInfo>();
+
+        public bool HasChild { get; set; }
+
+        public int InnerArrayCount { get; set; }
+
+        public bool IsAnonymousSchema { get; set; }
+
+        public string SchemaName { get; set; }
     }
 }

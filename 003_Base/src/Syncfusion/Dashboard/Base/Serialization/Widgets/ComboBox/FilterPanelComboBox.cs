@@ -16,6 +16,7 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox
         public bool ShowHeader { get; set; }
 
         public List<string> SelectedValues { get; set; }
+
     }
 
     /// <summary>A check box list in a dashboard's filter panel.</summary>
@@ -28,5 +29,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox
         }
 
         public CheckBoxSettings Properties { get; set; }
+
     }
 }

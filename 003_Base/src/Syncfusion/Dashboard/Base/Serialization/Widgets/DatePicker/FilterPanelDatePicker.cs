@@ -15,5 +15,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets.DatePicker
         public bool ShowCustomDatePicker { get; set; }
 
         public bool ShowRangeView { get; set; }
+
     }
 }

@@ -10,5 +10,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets.ListBox
         }
 
         public ListBoxItemSettings Properties { get; set; }
+
     }
 }

@@ -10,5 +10,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets.RangeControl
         }
 
         public RangeSliderItemSettings Properties { get; set; }
+
     }
 }
