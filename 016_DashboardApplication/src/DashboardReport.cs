@@ -41,6 +41,12 @@ namespace DashboardApplication
         /// </summary>
         public event EventHandler<EngineChangedEventArgs> ActiveColumnsChanged;
 
+        /// <summary>
+        /// Raised after the widgets were told of a report change, so that the field boxes of
+        /// the designers show the report again.
+        /// </summary>
+        public event EventHandler ReportChanged;
+
         public Guid Id { get; set; }
 
         /// <summary>
@@ -193,6 +199,11 @@ namespace DashboardApplication
             {
                 this.ActiveColumnsChanged(this, args);
             }
+
+            if (this.ReportChanged != null)
+            {
+                this.ReportChanged(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>
@@ -274,6 +285,7 @@ namespace DashboardApplication
             }
 
             this.ActiveColumnsChanged = null;
+            this.ReportChanged = null;
             this.PropertyChanged = null;
             this.AddedControls.Clear();
             this.WidgetCollection.Clear();

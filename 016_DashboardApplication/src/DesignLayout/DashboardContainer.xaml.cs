@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
+using DashboardApplication.CustomControls;
 
 namespace DashboardApplication.DesignLayout
 {
@@ -28,9 +30,9 @@ namespace DashboardApplication.DesignLayout
             InitializeComponent();
             this.DashboardCollection = new List<string>();
             // The collection is a plain list: callers set it to null and back to show a change.
-            this.DashboardList.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("DashboardCollection") { Source = this });
-            this.DashboardList.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedDashboard") { Source = this, Mode = BindingMode.TwoWay });
-            this.DashboardList.KeyDown += this.DashboardList_KeyDown;
+            this.AddedDashboardList.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("DashboardCollection") { Source = this });
+            this.AddedDashboardList.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedDashboard") { Source = this, Mode = BindingMode.TwoWay });
+            this.AddedDashboardList.KeyDown += this.AddedDashboardList_KeyDown;
         }
 
         internal delegate void DashboardSelectionEventHandler(object sender, DashboardSelectedEventArgs e);
@@ -76,12 +78,39 @@ namespace DashboardApplication.DesignLayout
             }
         }
 
-        private void DashboardList_KeyDown(object sender, KeyEventArgs e)
+        private void AddedDashboardList_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Enter && !string.IsNullOrEmpty(this.SelectedDashboard))
             {
                 this.OnDashboardSelected(this.SelectedDashboard);
             }
+        }
+
+        /// <summary>
+        /// Ends the inline rename of a dashboard: a new name, unless empty or unchanged, renames
+        /// the dashboard of the selected entry.
+        /// </summary>
+        internal void editBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            var editBox = sender as EditableTextItem;
+            if (editBox == null)
+            {
+                return;
+            }
+
+            editBox.LostFocus -= this.editBox_LostFocus;
+            editBox.IsInEditing = false;
+            var newName = editBox.Text != null ? editBox.Text.Trim() : string.Empty;
+            var mainWindow = Application.Current.MainWindow as MainWindow;
+            var designer = mainWindow != null ? mainWindow.DashboardDesignerCollection.FirstOrDefault(i => i.CurrentDashboardReport != null && i.CurrentDashboardReport.DashboardDisplayName == this.SelectedDashboard) : null;
+            if (designer == null || string.IsNullOrEmpty(newName) || newName == this.SelectedDashboard)
+            {
+                editBox.Text = this.SelectedDashboard;
+                return;
+            }
+
+            this.CurrentDashboardName = this.SelectedDashboard;
+            mainWindow.DashboardDesigner.UpdateDashboardName(newName, designer);
         }
 
         private void OnDashboardSelected(string dashboardName)

@@ -41,7 +41,6 @@ namespace DashboardApplication.Modules.Controls
             this.ShowLegend = true;
             this.EnableLegend = true;
             this.LegendPosition = DockPosition.Bottom;
-            this.Orientation = Syncfusion.Dashboard.JavaScript.Orientation.Horizontal;
             this.LegendMode = LegendMode.Default;
             this.Loaded += this.DashboardEjChoroplethMap_Loaded;
             this.SizeChanged += this.DashboardEjChoroplethMap_SizeChanged;
@@ -83,13 +82,6 @@ namespace DashboardApplication.Modules.Controls
         public ScaleBarColor ScaleColor { get; set; }
 
         /// <summary>
-        /// Colour of shapes without data.
-        /// </summary>
-        public SolidColorBrush ShapeFillColor { get; set; }
-
-        public SolidColorBrush ShapeFillStroke { get; set; }
-
-        /// <summary>
         /// How many shapes the user has selected as a filter.
         /// </summary>
         public int SeriesFilterCount { get; set; }
@@ -100,8 +92,6 @@ namespace DashboardApplication.Modules.Controls
 
         public DockPosition LegendPosition { get; set; }
 
-        public Syncfusion.Dashboard.JavaScript.Orientation Orientation { get; set; }
-
         public LegendMode LegendMode { get; set; }
 
         public string LabelPosition { get; set; }
@@ -110,14 +100,6 @@ namespace DashboardApplication.Modules.Controls
         /// Set when the legend is drawn over the map.
         /// </summary>
         public bool DockOnMap { get; set; }
-
-        /// <summary>
-        /// A copy of the map's data, for the data preview.
-        /// </summary>
-        public DataTable GetBindData(RelationalEngine dataEngine)
-        {
-            return dataEngine != null && this.ItemsSource != null ? this.ItemsSource.Copy() : null;
-        }
 
         /// <summary>
         /// The page body of the map: the shapes, with the report's measure for their colours.

@@ -8,6 +8,8 @@ using System.Linq;
 using System.Text;
 using System.Web.Script.Serialization;
 using System.Windows;
+using System.Windows.Media;
+using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
@@ -120,6 +122,26 @@ namespace DashboardApplication.Modules.Controls
         /// Dimension whose values were cut to the top ones.
         /// </summary>
         public string ColumnWithHighData { get; set; }
+
+        /// <summary>
+        /// Colour of shapes without data.
+        /// </summary>
+        public SolidColorBrush ShapeFillColor { get; set; }
+
+        public SolidColorBrush ShapeFillStroke { get; set; }
+
+        /// <summary>
+        /// Orientation of the map's legend.
+        /// </summary>
+        public Syncfusion.Dashboard.JavaScript.Orientation Orientation { get; set; }
+
+        /// <summary>
+        /// A copy of the map's data, for the data preview.
+        /// </summary>
+        public DataTable GetBindData(RelationalEngine dataEngine)
+        {
+            return dataEngine != null && this.ItemsSource != null ? this.ItemsSource.Copy() : null;
+        }
 
         /// <summary>
         /// Space the map has on the canvas.
