@@ -38,19 +38,20 @@ namespace DashboardConnectionSwitcher.Tests
             this.WritePackage("Stock.sydx", "Items");
             string extractPath = Path.Combine(this.folder, "DashboardDeserialize") + Path.DirectorySeparatorChar;
 
-            // As the main window lists a folder: each package is extracted alone into the shared
-            // folder and its data sources are kept under its file name.
-            var listed = new Dictionary<string, List<string>>();
+            // The steps of the main window's DeserializeDataSourceFromStream, whose extraction folder
+            // (beside the program, from its code base) is a Windows path: each package is extracted
+            // alone into the shared folder and its data sources are kept under its file name.
+            var listed = new Dictionary<string, DataSourceCollection>();
             foreach (var sydx in Directory.GetFiles(this.folder, "*.sydx").OrderBy(i => i))
             {
                 MainwindowDataProvider.DeletePath(extractPath, true);
                 var parameters = new DashboardOrganizer(new DashboardSerializableParameters(), sydx, extractPath).DeserializeAllDataSourceObjects();
-                listed.Add(Path.GetFileNameWithoutExtension(sydx), parameters.DataSources.Select(i => i.Name).ToList());
+                listed.Add(Path.GetFileNameWithoutExtension(sydx), parameters.DataSources);
             }
 
             Assert.Equal(new[] { "Sales", "Stock" }, listed.Keys);
-            Assert.Equal(new[] { "Orders", "Customers" }, listed["Sales"]);
-            Assert.Equal(new[] { "Items" }, listed["Stock"]);
+            Assert.Equal(new[] { "Orders", "Customers" }, listed["Sales"].Select(i => i.Name));
+            Assert.Equal(new[] { "Items" }, listed["Stock"].Select(i => i.Name));
         }
 
         [Fact]
