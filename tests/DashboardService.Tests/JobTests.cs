@@ -74,6 +74,7 @@ namespace DashboardService.Tests
         [InlineData("Label_1", new[] { "Label_1" })]
         [InlineData("Image_1", new[] { "Image_1" })]
         [InlineData("SummaryGrid_1", new[] { "East", "7.5", "West", "10" })]
+        [InlineData("CustomWidget_1", new[] { "East", "15", "West", "30" })]
         [InlineData("MonthChart_1", new[] { "2024-01", "17", "2024-02", "5", "2024-03", "23" })]
         public void WidgetDataIsComputedFromTheDataSource(string widget, string[] expected)
         {

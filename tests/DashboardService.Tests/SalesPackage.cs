@@ -83,6 +83,8 @@ namespace DashboardService.Tests
             var monthChart = new ChartItem();
             monthChart.Properties.ChartType = "Column";
             Add(parameters, layout, monthChart, "MonthChart_1", 72, new[] { byMonth }, new[] { Measure("Sales") });
+            Add(parameters, layout, new CustomWidgetItem(), "CustomWidget_1", 78, new SchemaInfo[0], new SchemaInfo[0]);
+            parameters.RelationalReports.FindReportByName("CustomWidget_1").CustomWidgetElements.Add(new SchemaInfo { UniqueColumnName = "Axis", CustomElements = new List<SchemaInfo> { Dimension("Region"), Measure("Sales") } });
             var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };
             var product = new FilterShellColumn { UniqueColumn = "Product", Caption = "Product" };
             action.FilterActions.Add(new FilterAction { Slaves = { "Chart_1" }, FilterCases = { new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" } } });

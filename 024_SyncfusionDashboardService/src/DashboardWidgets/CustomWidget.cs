@@ -21,13 +21,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
     {
         public CustomWidget(DashboardService dashboardService)
         {
-            this.ReportLocation = dashboardService._reportLocation;
         }
-
-        /// <summary>
-        /// The folder of the loaded dashboard, which holds the widget's files.
-        /// </summary>
-        private string ReportLocation { get; set; }
 
         public DashboardItem DashboardItem { get; set; }
 
@@ -63,7 +57,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             return new Dictionary<string, object>
             {
                 { "Data", this.DashboardDataProcessor.Serializer.Serialize(DashboardDataProcessor.SerializeTable(table)) },
-                { "ConfigInfo", this.DashboardDataProcessor.Serializer.Serialize(new { Id = this.DashboardItem.ReportName, this.DashboardItem.Row, this.DashboardItem.Column, Page = DashboardDataProcessor.GetPageNumber(this.DashboardItem.Row), Columns = report.CustomWidgetElements.SelectMany(i => i.CustomElements).Select(i => new { i.UniqueColumnName, i.Caption }).ToList(), WidgetPath = this.ReportLocation + "Custom Widgets" }) }
+                { "ConfigInfo", this.DashboardDataProcessor.Serializer.Serialize(new { Id = this.DashboardItem.ReportName, this.DashboardItem.Row, this.DashboardItem.Column, Page = DashboardDataProcessor.GetPageNumber(this.DashboardItem.Row), Columns = report.CustomWidgetElements.SelectMany(i => i.CustomElements).Select(i => new { i.UniqueColumnName, i.Caption }).ToList() }) }
             };
         }
 
