@@ -923,4 +923,16 @@ namespace Syncfusion.Dashboard.Base.Data
         dd_mm_yyyy = DDMMYYYY,
         mm_dd_yyyy = MMDDYYYY
     }
+
+    /// <summary>The unit a relative date filter counts in.</summary>
+    public enum RelativeDateFormat
+    {
+        None,
+        Hour,
+        Day,
+        Week,
+        Month,
+        Quarter,
+        Year
+    }
 }

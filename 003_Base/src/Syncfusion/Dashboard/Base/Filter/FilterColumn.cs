@@ -198,6 +198,10 @@ namespace Syncfusion.Dashboard.Base.Filter
         public string UniqueColumnName { get; set; }
 
         public bool UseAnchorDate { get; set; }
+
+        public DateInstance Instance { get; set; }
+
+        public Data.RelativeDateFormat RelativeDateFormatType { get; set; }
     }
 
     /// <summary>
@@ -301,5 +305,35 @@ namespace Syncfusion.Dashboard.Base.Filter
         public string TopMeasureName { get; set; }
 
         public Syncfusion.Dashboard.Base.Data.DateTimeFormat TopNDateFormat { get; set; }
+    }
+
+    /// <summary>Which period a relative date filter keeps, counted from today.</summary>
+    public enum DateInstance
+    {
+        This,
+        Last,
+        Next,
+        Past,
+        Previous,
+        Succeeding,
+        Till,
+        UpCome,
+        Upcoming,
+        ThisAndNext,
+        ThisNextCount,
+        ThisLastCount,
+        NextCount,
+        LastCount,
+        LastPeriodic,
+        LastNDays,
+        LastNWeeks,
+        LastNMonths,
+        LastNYears,
+        XMonthToDate,
+        CustomRange,
+        DateRangeYtd,
+        DateRangeForThis,
+        DateRangeForPast,
+        DateRangeForNext
     }
 }

@@ -567,6 +567,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         }
 
         public List<CardRangeSettings> CardRangeSettings { get; set; }
+
+        public Syncfusion.Dashboard.Base.Serialization.RangeType RangeType { get; set; }
     }
 
     /// <summary>One custom range of a card and the icon it shows.</summary>
@@ -595,6 +597,16 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string RangeLabel { get; set; }
 
         public int RangeTo { get; set; }
+
+        public Syncfusion.Dashboard.Base.Serialization.Conditions RangeCondition { get; set; }
+
+        public Syncfusion.Dashboard.Base.Serialization.RangeValueType RangeValueType { get; set; }
+
+        /// <summary>Returns a copy of the CardRangeSettings.</summary>
+        public CardRangeSettings Clone()
+        {
+            return (CardRangeSettings)this.MemberwiseClone();
+        }
     }
 
     /// <summary>The background of a card: a colour or an image.</summary>

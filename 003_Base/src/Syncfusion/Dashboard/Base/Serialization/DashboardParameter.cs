@@ -134,5 +134,11 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string ValueMember { get; set; }
 
         public Syncfusion.Dashboard.Base.Data.SortDirection ValueMemberSorting { get; set; }
+
+        /// <summary>Returns a copy of the DashboardParameter.</summary>
+        public DashboardParameter Clone()
+        {
+            return (DashboardParameter)this.MemberwiseClone();
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
 
 namespace Syncfusion.Dashboard.Base.Serialization
@@ -50,6 +51,20 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public Syncfusion.Dashboard.Base.Data.OdbcDbmsType TempOdbcDbmsServerType { get; set; }
 
         public string Version { get; set; }
+
+        public ObservableCollection<Syncfusion.Dashboard.Json.Base.Schema.JsonTableInfo> JsonTableInfoCollection { get; set; }
+
+        /// <summary>Gets or sets the live source the data source was extracted from.</summary>
+        public LiveConnectionSettings LiveConnectionProperties { get; set; }
+
+        /// <summary>Returns a copy of the data source with its own connection settings.</summary>
+        public DataSource Clone()
+        {
+            var copy = (DataSource)this.MemberwiseClone();
+            copy.ConnectionProperties = (ConnectionSettings)this.ConnectionProperties?.MemberwiseCopy();
+            copy.TreeViewSchemaInfo = this.TreeViewSchemaInfo?.ToList();
+            return copy;
+        }
     }
 
     /// <summary>
@@ -115,6 +130,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool IsInternalEncrypted { get; set; }
 
         public bool IsLoadAllData { get; set; }
+
+        public ConnectOption ConnectOption { get; set; }
+
+        public string CubeName { get; set; }
+
+        internal object MemberwiseCopy()
+        {
+            return this.MemberwiseClone();
+        }
     }
 
     /// <summary>
@@ -160,6 +184,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string TableKey { get; set; }
 
         public string UniqueColumnName { get; set; }
+
+        public string SchemaName { get; set; }
     }
 
     /// <summary>
@@ -396,5 +422,24 @@ namespace Syncfusion.Dashboard.Base.Serialization
         TABLES = Tables,
         QUERY = Query,
         DataBase = Database
+    }
+
+    /// <summary>When a data source connects: as the dashboard loads, or from the designer's data sources.</summary>
+    public enum ConnectOption
+    {
+        OnLoad,
+        DictionaryBased
+    }
+
+    /// <summary>The live source a published, extracted data source stands for.</summary>
+    public class LiveConnectionSettings
+    {
+        public string LiveConnectionString { get; set; }
+
+        public ConnectionProviderType LiveConnectionType { get; set; }
+
+        public string LiveTableName { get; set; }
+
+        public bool IsPublish { get; set; }
     }
 }

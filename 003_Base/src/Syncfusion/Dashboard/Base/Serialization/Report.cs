@@ -120,6 +120,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool HasErrors { get; set; }
 
         public string ColumnName { get; set; }
+
+        /// <summary>Returns a copy of the GridColumnUrlDetails.</summary>
+        public GridColumnUrlDetails Clone()
+        {
+            return (GridColumnUrlDetails)this.MemberwiseClone();
+        }
     }
 
     /// <summary>A widget filtered by a master widget, and the columns that bind them.</summary>
@@ -133,6 +139,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string TargetControlName { get; set; }
 
         public List<BindingDetail> BindingDetails { get; set; }
+
+        /// <summary>Returns a copy of the MasterWidgetDetail.</summary>
+        public MasterWidgetDetail Clone()
+        {
+            return (MasterWidgetDetail)this.MemberwiseClone();
+        }
     }
 
     /// <summary>A column of the master widget bound to a column of the target widget.</summary>
@@ -227,6 +239,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         {
             this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
         }
+
+        /// <summary>Returns a copy of the CustomLegend.</summary>
+        public CustomLegend Clone()
+        {
+            return (CustomLegend)this.MemberwiseClone();
+        }
     }
 
     /// <summary>The display name given to a column in a widget.</summary>
@@ -239,6 +257,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool IsEdited { get; set; }
 
         public string Caption { get; set; }
+
+        /// <summary>Returns a copy of the ColumnDisplayName.</summary>
+        public ColumnDisplayName Clone()
+        {
+            return (ColumnDisplayName)this.MemberwiseClone();
+        }
     }
 
     /// <summary>A column and the header it is shown under.</summary>
@@ -251,6 +275,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string Alias { get; set; }
 
         public string ColumnType { get; set; }
+
+        /// <summary>Returns a copy of the HeaderAliasPair.</summary>
+        public HeaderAliasPair Clone()
+        {
+            return (HeaderAliasPair)this.MemberwiseClone();
+        }
     }
 
     /// <summary>The title of a widget.</summary>
@@ -388,6 +418,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public BarColumnSettings GridBar { get; set; }
 
         public ColumnTemplateSettings GridTemplateColumn { get; set; }
+
+        /// <summary>Returns a copy of the ConditionalFormatSettings.</summary>
+        public ConditionalFormatSettings Clone()
+        {
+            return (ConditionalFormatSettings)this.MemberwiseClone();
+        }
     }
 
     /// <summary>The rules of a conditional format.</summary>
@@ -399,6 +435,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         }
 
         public ObservableCollection<ColumnConditionalFormat> ColumnConditionalFormats { get; set; }
+
+        /// <summary>Returns a copy of the ConditionalFormat.</summary>
+        public ConditionalFormat Clone()
+        {
+            return (ConditionalFormat)this.MemberwiseClone();
+        }
     }
 
     /// <summary>One conditional format rule and the formatting it applies.</summary>
@@ -447,6 +489,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public double MaximumValue { get; set; }
 
         public double MinimumValue { get; set; }
+
+        /// <summary>Returns a copy of the ColumnConditionalFormat.</summary>
+        public ColumnConditionalFormat Clone()
+        {
+            return (ColumnConditionalFormat)this.MemberwiseClone();
+        }
     }
 
     /// <summary>The data bar a grid column draws.</summary>

@@ -14,4 +14,15 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
             return new NameValuePair { ParameterName = this.ParameterName, ParameterValue = this.ParameterValue };
         }
     }
+
+    /// <summary>How a web data source signs in to its service.</summary>
+    public enum AuthenticationType
+    {
+        Anonymous,
+        BasicAuth,
+        OAuth20Bearer,
+        Windows,
+        SqlServer,
+        SQLServer = SqlServer
+    }
 }

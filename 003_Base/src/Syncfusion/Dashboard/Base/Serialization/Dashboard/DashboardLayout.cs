@@ -106,4 +106,12 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
 
         public string DashboardName { get; set; }
     }
+
+    /// <summary>The kind of a widget a dashboard's layout places.</summary>
+    public enum DashboardItemType
+    {
+        ComparisonChart,
+        FilterComboBox,
+        CustomWidget
+    }
 }

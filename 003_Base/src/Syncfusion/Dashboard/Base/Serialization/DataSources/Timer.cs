@@ -35,5 +35,14 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
         public bool TraceData { get; set; }
 
         public ObservableCollection<string> Widgets { get; set; }
+
+        public RefreshType RefreshType { get; set; }
+    }
+
+    /// <summary>Whether a refresh reloads a whole dashboard or one widget.</summary>
+    public enum RefreshType
+    {
+        Dashboard,
+        Widget
     }
 }

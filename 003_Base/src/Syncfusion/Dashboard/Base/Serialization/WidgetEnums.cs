@@ -1,0 +1,108 @@
+namespace Syncfusion.Dashboard.Base.Serialization
+{
+    /// <summary>The comparison of a conditional format's rule.</summary>
+    public enum Conditions
+    {
+        Equals,
+        NotEquals,
+        GreaterThan,
+        LessThan,
+        InBetween,
+        GreaterThanOrEquials,
+        LesserThanOrEquals
+    }
+
+    /// <summary>Whether a card's range bounds are values or percentages of the target.</summary>
+    public enum RangeValueType
+    {
+        Direct,
+        PercentageofTarget
+    }
+
+    /// <summary>How a card or grid KPI compares the actual value with the target.</summary>
+    public enum DeltaCalculationType
+    {
+        ActualValue,
+        Variation,
+        PercentageVariation,
+        PercentageOfTarget,
+        ValueAndPercentage,
+        ActualVariation,
+        VariationPercent,
+        Combination,
+        AV,
+        AP,
+        AVP,
+        AvT
+    }
+
+    /// <summary>The shape of a gauge.</summary>
+    public enum GaugeFrameType
+    {
+        FullCircle,
+        Normal,
+        Linear,
+        Poly,
+        Quarter,
+        LeftQuarter,
+        RightQuater,
+        LeftCurve,
+        RightCurve,
+        Semicircular,
+        ThreeQuaterCircle,
+        ThreeFourthCircular,
+        QuaterCircularRight,
+        QuaterCircularLeftHorizontal,
+        HalfCircleUp,
+        HalfCircleDown,
+        HalfCircleLeft,
+        HalfCircleRight,
+        HalfCircularUp,
+        HalfCircularDown,
+        HalfCircularClockWise,
+        HalfCircularAntiClockWise
+    }
+
+    /// <summary>Whether a greater or a lower value of a KPI is the good one.</summary>
+    public enum RangeIndicator
+    {
+        GreaterIsGood,
+        LowerIsGood,
+        LessIsGood = LowerIsGood
+    }
+
+    /// <summary>Which end of a date range a parameter's value stands for.</summary>
+    public enum CustomDateMode
+    {
+        From,
+        To,
+        Start,
+        End,
+        StartDate,
+        EndDate,
+        Starting,
+        Ending,
+        DateFrom,
+        DateTo,
+        Min,
+        Max,
+        MinDate,
+        MaxDate
+    }
+
+    /// <summary>Whether a gauge's or card's ranges are values or percentages.</summary>
+    public enum RangeType
+    {
+        Default,
+        Actual,
+        Percent,
+        Percentage
+    }
+
+    /// <summary>The kind of a custom widget's field.</summary>
+    public enum FieldTypes
+    {
+        String,
+        Text
+    }
+}
