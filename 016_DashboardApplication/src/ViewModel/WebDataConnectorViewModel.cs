@@ -11,8 +11,13 @@ namespace DashboardApplication.ViewModel
     using System.Text.RegularExpressions;
     using System.Threading.Tasks;
     using System.Windows;
+    using System.Windows.Input;
     using System.Xml.Serialization;
+    using DashboardApplication.CustomControls;
+    using DashboardApplication.DataConnection;
     using DashboardApplication.DataConnection.ViewModel;
+    using DashboardApplication.Helpers;
+    using DashboardApplication.Localization;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using Syncfusion.Dashboard.Base;
@@ -35,6 +40,8 @@ namespace DashboardApplication.ViewModel
         private static string userClientSecret;
         private static string userOAuthRedirectURL;
         private static string userAccessTokenURL;
+        private static string userAuthorizedURL;
+        private static AuthorizationFlow userGrantType;
 
         private int authenticationType;
         private string azureAccessKey;
@@ -81,6 +88,7 @@ namespace DashboardApplication.ViewModel
 
         public WebDataConnectorViewModel()
         {
+            this.GetAccessClick = new RelayCommand(this.GetAccessExecuted);
             this.WebResourceType = WebResourceTypes.Twitter;
             this.GenerateExistingAppList();
             this.TokenName = this.WebResourceType + " Token";
@@ -99,6 +107,11 @@ namespace DashboardApplication.ViewModel
             this.ParameterQueryVisibility = Visibility.Collapsed;
             this.AccessTokenObtainedText = string.Empty;
         }
+
+        /// <summary>
+        /// Signs in to the chosen web resource with the app details entered.
+        /// </summary>
+        public ICommand GetAccessClick { get; set; }
 
         /// <summary>
         /// The access token of the last sign-in, shared by the sign-in windows.
@@ -621,6 +634,136 @@ namespace DashboardApplication.ViewModel
             this.AuthenticationType = 0;
             this.WebResourceType = WebResourceTypes.Twitter;
             this.AccessTokenObtainedText = string.Empty;
+        }
+
+        /// <summary>
+        /// Opens the sign-in page of the web resource; its window takes the token the resource
+        /// answers with.
+        /// </summary>
+        private static void GetAccess(WebResourceTypes network)
+        {
+            OAuthViewModel.webResource = network;
+            OAuthViewModel.GranType = userGrantType;
+            string destinationUrl;
+            switch (network)
+            {
+                case WebResourceTypes.Twitter:
+                    destinationUrl = "http://twitter.com/oauth/authenticate?oauth_token=" + SyncfusionOAuthUtility.GetRequestToken(userClientID, userClientSecret, userOAuthRedirectURL).Token;
+                    break;
+                case WebResourceTypes.Facebook:
+                    destinationUrl = "https://www.facebook.com/dialog/oauth?client_id=" + userClientID + "&redirect_uri=" + userOAuthRedirectURL + "&scope=public_profile,user_friends,user_likes,email,read_insights,ads_read,ads_management,manage_pages&display=popup&response_type=token&locale=en_US";
+                    break;
+                case WebResourceTypes.LinkedIn:
+                    destinationUrl = "https://www.linkedin.com/oauth/v2/authorization?response_type=code&client_id=" + userClientID + "&redirect_uri=" + userOAuthRedirectURL + "&state=987654321&scope=r_basicprofile,rw_company_admin,r_emailaddress,w_share";
+                    break;
+                case WebResourceTypes.Google:
+                    destinationUrl = "https://accounts.google.com/o/oauth2/auth?access_type=offline&client_id=" + userClientID + "&redirect_uri=" + userOAuthRedirectURL + "&scope=https://www.googleapis.com/auth/adwords+https://www.googleapis.com/auth/analytics.readonly+https://www.googleapis.com/auth/drive.readonly+https://www.googleapis.com/auth/plus.me+https://www.googleapis.com/auth/yt-analytics.readonly+https://www.googleapis.com/auth/youtube.readonly+https://www.googleapis.com/auth/adsense.readonly+https://www.google.com/webmasters/tools/feeds+https://www.googleapis.com/auth/dfareporting+https://www.googleapis.com/auth/doubleclicksearch+https://www.googleapis.com/auth/calendar.readonly+https://www.googleapis.com/auth/bigquery.readonly+https://www.googleapis.com/auth/webmasters.readonly+https://spreadsheets.google.com/feeds+https://www.googleapis.com/auth/gmail.readonly&response_type=code&approval_prompt=force&pageId=none";
+                    break;
+                case WebResourceTypes.Yahoo:
+                    destinationUrl = "https://api.login.yahoo.com/oauth2/request_auth?client_id=" + userClientID + "&redirect_uri=" + userOAuthRedirectURL + "&response_type=code&language=en-us";
+                    break;
+                case WebResourceTypes.Instagram:
+                    destinationUrl = "https://api.instagram.com/oauth/authorize/?client_id=" + userClientID + "&redirect_uri=" + userOAuthRedirectURL + "&response_type=code&scope=basic+public_content+comments+relationships+likes+follower_list";
+                    break;
+                case WebResourceTypes.Dropbox:
+                    destinationUrl = "https://www.dropbox.com/oauth2/authorize?response_type=token&client_id=" + userClientID + "&redirect_uri=" + userOAuthRedirectURL;
+                    break;
+                case WebResourceTypes.GitHub:
+                    GitHubViewModel.webResourceName = network;
+                    var gitHub = new GitHub { Title = network.ToString() };
+                    gitHub.Browser.Navigate("https://github.com/login/oauth/authorize?client_id=" + userClientID + "&redirect_uri=" + userOAuthRedirectURL + "&scope=user,repo,public_repo");
+                    gitHub.ShowDialog();
+                    return;
+                default:
+                    destinationUrl = userAuthorizedURL;
+                    break;
+            }
+
+            var window = new OAuthWindow { Title = network.ToString() };
+            window.Browser.Load(destinationUrl);
+            window.ShowDialog();
+        }
+
+        /// <summary>
+        /// Signs in with the app details entered, under a token name not saved yet; a custom
+        /// OAuth with a password or client credentials grant asks the token address directly.
+        /// </summary>
+        private void GetAccessExecuted(object parameter)
+        {
+            userClientID = this.ClientID;
+            userClientSecret = this.ClientSecret;
+            userOAuthRedirectURL = this.OAuthRedirectURL;
+            userAuthorizedURL = this.AuthorizationUrl;
+            userAccessTokenURL = this.AccessTokenUrl;
+            userGrantType = this.GrantType;
+            if (this.UserTokenCollectionList != null && this.UserTokenCollectionList.Any(token => token.TokenName == this.TokenName && token.WebResourcesTypes == this.WebResourceType))
+            {
+                AlertBox.Show(ResourceWrapper.TokenNameAlreadyExist, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None);
+                return;
+            }
+
+            if (!this.IsValidOAuthFields())
+            {
+                AlertBox.Show(ResourceWrapper.DataConnectionAuthenticationRequired, MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.OK, MessageBoxOptions.None);
+                return;
+            }
+
+            this.IsExistingApp = false;
+            AccessToken = null;
+            try
+            {
+                if (this.WebResourceType == WebResourceTypes.CustomOAuth && (this.GrantType == AuthorizationFlow.Password || this.GrantType == AuthorizationFlow.ClientCredentials))
+                {
+                    string body = "client_id=" + this.ClientID + "&client_secret=" + this.ClientSecret + (this.GrantType == AuthorizationFlow.Password
+                        ? "&grant_type=password&username=" + Uri.EscapeDataString(this.OAuthUserName) + "&password=" + Uri.EscapeDataString(this.OAuthPassword)
+                        : "&grant_type=client_credentials");
+                    RequestToken(this.AccessTokenUrl, body);
+                }
+                else
+                {
+                    GetAccess(this.WebResourceType);
+                }
+            }
+            catch (WebException exception)
+            {
+                ExceptionLog.WriteExceptionLog(exception);
+                AlertBox.Show(ResourceWrapper.CheckInternetConnection, MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.OK, MessageBoxOptions.None);
+                return;
+            }
+
+            if (!string.IsNullOrEmpty(AccessToken))
+            {
+                this.AccessTokenObtainedText = ResourceWrapper.AccessTokenObtainedText;
+                this.IsConnect = true;
+            }
+        }
+
+        /// <summary>
+        /// Whether the fields the chosen sign-in needs are filled.
+        /// </summary>
+        private bool IsValidOAuthFields()
+        {
+            if (string.IsNullOrEmpty(this.ClientID) || string.IsNullOrEmpty(this.Rest))
+            {
+                return false;
+            }
+
+            if (this.WebResourceType != WebResourceTypes.CustomOAuth)
+            {
+                return !string.IsNullOrEmpty(this.ClientSecret) && !string.IsNullOrEmpty(this.OAuthRedirectURL);
+            }
+
+            switch (this.GrantType)
+            {
+                case AuthorizationFlow.AuthorizationCode:
+                    return !string.IsNullOrEmpty(this.ClientSecret) && !string.IsNullOrEmpty(this.OAuthRedirectURL) && !string.IsNullOrEmpty(this.AuthorizationUrl) && !string.IsNullOrEmpty(this.AccessTokenUrl);
+                case AuthorizationFlow.Implicit:
+                    return !string.IsNullOrEmpty(this.ClientSecret) && !string.IsNullOrEmpty(this.OAuthRedirectURL) && !string.IsNullOrEmpty(this.AuthorizationUrl);
+                case AuthorizationFlow.Password:
+                    return !string.IsNullOrEmpty(this.ClientSecret) && !string.IsNullOrEmpty(this.OAuthUserName) && !string.IsNullOrEmpty(this.OAuthPassword) && !string.IsNullOrEmpty(this.AccessTokenUrl);
+                default:
+                    return !string.IsNullOrEmpty(this.ClientSecret) && !string.IsNullOrEmpty(this.AccessTokenUrl);
+            }
         }
 
         private static IEnumerable<string> GetPlaceholderNames(ConnectionParameters parameters)
