@@ -20,6 +20,7 @@ namespace Syncfusion.Dashboard.Base.Data
             this.FormatProperties = new MeasureFormat();
             this.RelativeDateItems = new List<RelativeDateInfo>();
             this.AdvancedDateTimeFormatSettings = new AdvancedDateTimeFormatSettings();
+            this.SchemaInfoCollection = new List<SchemaInfo>();
         }
 
         /// <summary>Gets or sets the key that ties a KPI column to its source column.</summary>

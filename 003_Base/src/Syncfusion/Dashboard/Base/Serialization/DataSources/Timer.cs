@@ -14,6 +14,8 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
         public string Mode { get; set; }
 
         public string Name { get; set; }
+
+        public Syncfusion.Dashboard.Base.Serialization.DataSources.RefreshType Type { get; set; }
     }
 
     /// <summary>
