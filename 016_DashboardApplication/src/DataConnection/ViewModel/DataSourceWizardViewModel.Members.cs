@@ -10,6 +10,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.CustomControls;
     using DashboardApplication.DataConnection.DataProvider;
     using DashboardApplication.DataConnection.Helpers;
+    using DashboardApplication.DataConnection.Model;
     using DashboardApplication.DataConnection.Views;
     using DashboardApplication.Localization;
     using Syncfusion.Dashboard.Base.Data;
@@ -198,6 +199,88 @@ namespace DashboardApplication.DataConnection.ViewModel
             }
 
             this.IsClose = true;
+        }
+
+        /// <summary>
+        /// Checks that the chosen connection has what it needs and tells the user what is
+        /// missing; OK when something is missing (the caller stops), None when the connection can
+        /// be tried. A test connection needs no database name.
+        /// </summary>
+        private void ValidateCredentials(out MessageBoxResult result, bool isTestConnection = false)
+        {
+            string missing = null;
+            switch (this.ConnectionType)
+            {
+                case ConnectionProviderType.Sql:
+                    missing = MissingServerCredential(this.SqlViewModel.Model, this.SqlViewModel.Model.ServerName, this.SqlViewModel.Model.AuthenticationType == 1, isTestConnection);
+                    break;
+                case ConnectionProviderType.PostgreSql:
+                    missing = MissingServerCredential(this.PostgreSqlViewModel.Model, this.PostgreSqlViewModel.Model.ServerName, true, isTestConnection);
+                    break;
+                case ConnectionProviderType.Ssas:
+                    missing = MissingServerCredential(this.SsasViewModel.Model, this.SsasViewModel.Model.CubePath, this.SsasViewModel.Model.AuthenticationType == 1, isTestConnection);
+                    break;
+                case ConnectionProviderType.Hive:
+                    missing = string.IsNullOrEmpty(this.HiveViewModel.Model.ServerName) ? ResourceWrapper.DataConnectionAlertBoxMessageServerNameNotEmpty : null;
+                    break;
+                case ConnectionProviderType.File:
+                    missing = string.IsNullOrEmpty(this.ConnectionString) ? MissingFile(this.FileViewModel.Model) : null;
+                    break;
+                case ConnectionProviderType.Sqlite:
+                    missing = string.IsNullOrEmpty(this.ConnectionString) ? MissingFile(this.SqLiteViewModel.Model) : null;
+                    break;
+                case ConnectionProviderType.Salesforce:
+                    missing = string.IsNullOrEmpty(this.SalesForceViewModel.Model.Url) ? ResourceWrapper.DataConnectionAlertBoxMessageEmpty : MissingUserCredential(this.SalesForceViewModel.Model.UserName, this.SalesForceViewModel.Model.Password);
+                    break;
+                case ConnectionProviderType.AzureTableStorage:
+                    missing = string.IsNullOrEmpty(this.AzureTableStorageViewModel.Model.AccountName) ? ResourceWrapper.AccountNameShouldNotEmpty
+                        : string.IsNullOrEmpty(this.AzureTableStorageViewModel.Model.AccountKey) ? ResourceWrapper.AccountKeyShouldNotEmpty : null;
+                    break;
+                case ConnectionProviderType.WebDataConnector:
+                    var web = this.WebDataConnectorViewModel;
+                    missing = string.IsNullOrEmpty(web.Rest) ? ResourceWrapper.DataConnectionAlertBoxMessageEmpty
+                        : web.AuthenticationType == 0 ? MissingUserCredential(web.UserName, web.Password) : null;
+                    break;
+                case ConnectionProviderType.Odbc:
+                    result = this.OdbcViewModel.ValidateConnectionString(isTestConnection) ? MessageBoxResult.OK : MessageBoxResult.None;
+                    return;
+                case ConnectionProviderType.OdbcAnsiSql:
+                    result = this.OdbcAnsiSqlViewModel.IsInvalidConnectionString(isTestConnection) ? MessageBoxResult.OK : MessageBoxResult.None;
+                    return;
+            }
+
+            result = missing == null ? MessageBoxResult.None : AlertBox.Show(missing, ResourceWrapper.DataConnectionHeaderTextDashboard, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK, MessageBoxOptions.None);
+        }
+
+        private static string MissingServerCredential(ConnectionParameter model, string serverName, bool needsUser, bool isTestConnection)
+        {
+            if (string.IsNullOrEmpty(serverName))
+            {
+                return ResourceWrapper.DataConnectionAlertBoxMessageServerNameNotEmpty;
+            }
+
+            string missingUser = needsUser ? MissingUserCredential(model.UserName, model.Password) : null;
+            return missingUser ?? (!isTestConnection && string.IsNullOrEmpty(model.Database) ? ResourceWrapper.DatabaseNameShouldNotEmpty : null);
+        }
+
+        private static string MissingUserCredential(string userName, string password)
+        {
+            if (string.IsNullOrEmpty(userName))
+            {
+                return string.IsNullOrEmpty(password) ? ResourceWrapper.DataConnectionAlertBoxMessageUserNamePasswordEmpty : ResourceWrapper.DataConnectionAlertBoxMessageUserNameEmpty;
+            }
+
+            return string.IsNullOrEmpty(password) ? ResourceWrapper.DataConnectionAlertBoxMessagePasswordEmpty : null;
+        }
+
+        private static string MissingFile(ConnectionParameter model)
+        {
+            if (!model.IsCloud)
+            {
+                return ResourceWrapper.FilePathShouldNotEmpty;
+            }
+
+            return string.IsNullOrEmpty(model.CloudType) ? ResourceWrapper.SelectCloudTypeAlertMessage : ResourceWrapper.ValidCloudUrlAlertMessage;
         }
     }
 }
