@@ -144,5 +144,32 @@ namespace DashboardApplication.DataConnection.ViewModel
                 return exception.Message;
             }
         }
+
+        /// <summary>
+        /// Adds a new calculated field under the next free name and opens it empty; Add stays
+        /// off until the field has an expression.
+        /// </summary>
+        private void AddNewExpression(object parameter)
+        {
+            var fields = new Collection<string>(this.ExpressionFields != null ? this.ExpressionFields.ToList() : new System.Collections.Generic.List<string>());
+            string name;
+            do
+            {
+                name = "Expression" + this._listItems++;
+            }
+            while (fields.Contains(name));
+
+            fields.Add(name);
+            this.ExpressionFields = fields;
+            this.ClearErrorWithoutValidation();
+            this.SelectedExpression = null;
+            this.Model.SelectedExpressionField = name;
+            this.Model.TextColumnName = name;
+            this.Model.TextExpression = string.Empty;
+            this.UpdateButtonVisibility = Visibility.Collapsed;
+            this.OkButtonVisibility = Visibility.Visible;
+            this.EnableDeleteButton = false;
+            this.EnableAddButton = false;
+        }
     }
 }

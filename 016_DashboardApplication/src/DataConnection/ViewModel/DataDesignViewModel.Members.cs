@@ -418,6 +418,14 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         #endregion Properties
 
+        /// <summary>
+        /// The text of a failed query alert: the error, then the query that failed.
+        /// </summary>
+        private static string GetExceptionString(string query, string errorMessage)
+        {
+            return string.IsNullOrEmpty(query) ? errorMessage : errorMessage + Environment.NewLine + Environment.NewLine + query;
+        }
+
         #region Event raisers
 
         /// <summary>
