@@ -105,5 +105,42 @@ namespace Base.Tests.Core
             Assert.Equal(OdbcDbmsType.MySql, read[1].ConnectionProperties.OdbcDbmsServerType);
             Assert.Equal("Customers", read[1].ConnectionProperties.ConnectionParameters.DsnName);
         }
+
+        [Fact]
+        public void DataSourcePackageHoldsTheDataSourcesAlone()
+        {
+            var parameters = new DashboardSerializableParameters();
+            parameters.DataSources.Add(new DataSource { Name = "Stock" });
+            parameters.DashboardLayouts.Add(new DashboardLayout { Title = "Not stored" });
+            var path = Path.Combine(this.folder, "Stock.syds");
+
+            new DashboardOrganizer(parameters, path).SerializeAllDataSourceObjects();
+
+            using (var archive = ZipFile.OpenRead(path))
+            {
+                Assert.Equal(new[] { "DataSources/000_Stock.xml" }, archive.Entries.Where(e => e.Name.Length > 0).Select(e => e.FullName.Replace('\\', '/')));
+            }
+
+            Assert.Equal("Stock", new DashboardOrganizer(null, path, Path.Combine(this.folder, "stock")).DeserializeAllDataSourceObjects().DataSources.Single().Name);
+        }
+
+        [Fact]
+        public void DesiredDashboardIsReadAloneFromAPackageOfSeveral()
+        {
+            var parameters = new DashboardSerializableParameters();
+            foreach (var name in new[] { "Sales", "Stock" })
+            {
+                var settings = new Settings { DashboardName = name, Id = Guid.NewGuid() };
+                parameters.Settings.SettingCollection.Add(settings);
+                parameters.DashboardLayouts.Add(new DashboardLayout { Title = name, DashboardId = settings.Id.ToString().Replace("-", "_") });
+            }
+
+            var path = Path.Combine(this.folder, "Both.sydx");
+            new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
+            var read = new DashboardOrganizer(null, path, Path.Combine(this.folder, "both")).DeserializeDesiredDashboardPackageObjects("Stock");
+
+            Assert.Equal("Stock", read.Settings.SettingCollection.Single().DashboardName);
+            Assert.Equal("Stock", read.DashboardLayouts.Single().Title);
+        }
     }
 }

@@ -154,7 +154,7 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public string DashboardParameter { get; set; }
 
-        public Syncfusion.Dashboard.Base.Serialization.CurrentUserType CurrentUserValue { get; set; }
+        public Serialization.CurrentUserType CurrentUserValue { get; set; }
 
         public string DefaultValue { get; set; }
 
@@ -185,7 +185,7 @@ namespace Syncfusion.Dashboard.Base.Data
     public class ParameterInfo
     {
 
-        public List<Syncfusion.Dashboard.Base.Data.QueryParameters> ParameterCollection { get; set; } = new List<Syncfusion.Dashboard.Base.Data.QueryParameters>();
+        public List<QueryParameters> ParameterCollection { get; set; } = new List<QueryParameters>();
 
         public string StoredProcedureCaption { get; set; }
 

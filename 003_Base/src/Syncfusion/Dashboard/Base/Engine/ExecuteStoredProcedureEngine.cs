@@ -25,7 +25,7 @@ namespace Syncfusion.Dashboard.Base.Engine
     public class EngineChangedEventArgs : System.EventArgs
     {
 
-        public Syncfusion.Dashboard.Base.Data.SchemaInfo AddedSchemaInfo { get; set; }
+        public Data.SchemaInfo AddedSchemaInfo { get; set; }
 
         public string CurrentReportName { get; set; }
 
@@ -35,6 +35,6 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         public bool IsFiltered { get; set; }
 
-        public Syncfusion.Dashboard.Base.Report.RelationalReport RelationalReport { get; set; }
+        public Report.RelationalReport RelationalReport { get; set; }
     }
 }

@@ -264,7 +264,7 @@ namespace Syncfusion.Dashboard.Base.Filter
 
         public bool IsEdit { get; set; }
 
-        public ObservableCollection<Syncfusion.Dashboard.Base.Serialization.ColumnAliasPair> TargetColumns { get; set; }
+        public ObservableCollection<Serialization.ColumnAliasPair> TargetColumns { get; set; }
 
         public string TempTargetDataSource { get; set; }
     }
@@ -300,11 +300,11 @@ namespace Syncfusion.Dashboard.Base.Filter
 
         public int NoOfRecords { get; set; }
 
-        public Syncfusion.Dashboard.Base.Engine.SummaryType SummaryType { get; set; }
+        public Engine.SummaryType SummaryType { get; set; }
 
         public string TopMeasureName { get; set; }
 
-        public Syncfusion.Dashboard.Base.Data.DateTimeFormat TopNDateFormat { get; set; }
+        public Data.DateTimeFormat TopNDateFormat { get; set; }
     }
 
     /// <summary>Which period a relative date filter keeps, counted from today.</summary>

@@ -54,7 +54,7 @@ namespace Syncfusion.Dashboard.Base.Report
 
         public bool EnableTreeViewFilter { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Data.SchemaInfo> FilterElements { get; set; } = new List<Syncfusion.Dashboard.Base.Data.SchemaInfo>();
+        public List<Data.SchemaInfo> FilterElements { get; set; } = new List<Data.SchemaInfo>();
 
         public bool IsCustomWidget { get; set; }
 
@@ -66,9 +66,9 @@ namespace Syncfusion.Dashboard.Base.Report
 
         public int ReportColumnCount { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Data.SchemaInfo> SummaryElements { get; set; } = new List<Syncfusion.Dashboard.Base.Data.SchemaInfo>();
+        public List<Data.SchemaInfo> SummaryElements { get; set; } = new List<Data.SchemaInfo>();
 
-        public List<Syncfusion.Dashboard.Base.Data.SchemaInfo> TopNFilterElements { get; set; } = new List<Syncfusion.Dashboard.Base.Data.SchemaInfo>();
+        public List<Data.SchemaInfo> TopNFilterElements { get; set; } = new List<Data.SchemaInfo>();
 
         public bool IsBlendingWidget { get; set; }
     }

@@ -181,6 +181,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public char Name { get; set; }
 
-        public Syncfusion.Dashboard.Base.Data.FieldType ValueType { get; set; }
+        public Data.FieldType ValueType { get; set; }
     }
 }

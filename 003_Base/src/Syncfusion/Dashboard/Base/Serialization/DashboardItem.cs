@@ -191,7 +191,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         public int VisibleItemCount { get; set; }
 
-        public Syncfusion.Dashboard.Base.Report.RelationalReport RelationalReport { get; set; }
+        public Base.Report.RelationalReport RelationalReport { get; set; }
 
         public bool IsInFilterPanel { get; set; }
 
@@ -326,7 +326,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public bool EnableAnimation { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.CustomLegend> GroupCustomLegends { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.CustomLegend>();
+        public List<CustomLegend> GroupCustomLegends { get; set; } = new List<CustomLegend>();
 
         public bool HasAdornmentInfo { get; set; }
 
@@ -348,15 +348,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public bool ShowSegmentWiseLabel { get; set; }
 
-        public Syncfusion.Dashboard.Base.Serialization.HeaderAliasPair SortedDimension { get; set; }
+        public HeaderAliasPair SortedDimension { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.HeaderAliasPair> SortingMeasures { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.HeaderAliasPair>();
+        public List<HeaderAliasPair> SortingMeasures { get; set; } = new List<HeaderAliasPair>();
 
         public int SortingSelectedIndex { get; set; }
 
         public bool UseDefaultPalette { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.SeriesColor> SeriesColorPalette { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.SeriesColor>();
+        public List<SeriesColor> SeriesColorPalette { get; set; } = new List<SeriesColor>();
     }
 
     /// <summary>The chart type a measure of a comparison chart is drawn with.</summary>
@@ -568,7 +568,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<CardRangeSettings> CardRangeSettings { get; set; }
 
-        public Syncfusion.Dashboard.Base.Serialization.RangeType RangeType { get; set; }
+        public RangeType RangeType { get; set; }
     }
 
     /// <summary>One custom range of a card and the icon it shows.</summary>
@@ -598,9 +598,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public int RangeTo { get; set; }
 
-        public Syncfusion.Dashboard.Base.Serialization.Conditions RangeCondition { get; set; }
+        public Conditions RangeCondition { get; set; }
 
-        public Syncfusion.Dashboard.Base.Serialization.RangeValueType RangeValueType { get; set; }
+        public RangeValueType RangeValueType { get; set; }
 
         /// <summary>Returns a copy of the CardRangeSettings.</summary>
         public CardRangeSettings Clone()

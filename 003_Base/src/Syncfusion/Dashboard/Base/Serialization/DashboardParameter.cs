@@ -107,7 +107,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string DisplayMember { get; set; }
 
-        public Syncfusion.Dashboard.Base.Data.SortDirection DisplayMemberSorting { get; set; }
+        public Data.SortDirection DisplayMemberSorting { get; set; }
 
         public bool IsAllItemsSelected { get; set; }
 
@@ -127,13 +127,13 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public System.DateTime RangeStartDate { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Filter.RelativeDateInfo> RelativeDateItems { get; set; } = new List<Syncfusion.Dashboard.Base.Filter.RelativeDateInfo>();
+        public List<Filter.RelativeDateInfo> RelativeDateItems { get; set; } = new List<Filter.RelativeDateInfo>();
 
         public string SelectedRelativeDate { get; set; }
 
         public string ValueMember { get; set; }
 
-        public Syncfusion.Dashboard.Base.Data.SortDirection ValueMemberSorting { get; set; }
+        public Data.SortDirection ValueMemberSorting { get; set; }
 
         /// <summary>Returns a copy of the DashboardParameter.</summary>
         public DashboardParameter Clone()

@@ -32,10 +32,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string Culture { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.DataSource> DataSources { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DataSource>();
+        public List<DataSource> DataSources { get; set; } = new List<DataSource>();
 
         public string DesignerBackground { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.DashboardItem> Layout { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DashboardItem>();
+        public List<DashboardItem> Layout { get; set; } = new List<DashboardItem>();
     }
 }

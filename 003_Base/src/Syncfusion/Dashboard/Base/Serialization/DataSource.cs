@@ -32,11 +32,11 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public bool CanWrite { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DashboardParameter>();
+        public List<DashboardParameter> DashboardParameters { get; set; } = new List<DashboardParameter>();
 
         public string Description { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.FilterColumnSettings> InitialFilters { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.FilterColumnSettings>();
+        public List<FilterColumnSettings> InitialFilters { get; set; } = new List<FilterColumnSettings>();
 
         public bool IsAlreadyChecked { get; set; }
 
@@ -44,11 +44,11 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public bool IsEncrypted { get; set; }
 
-        public Syncfusion.Dashboard.Base.Engine.PublishSettings PublishSettings { get; set; }
+        public Engine.PublishSettings PublishSettings { get; set; }
 
-        public Syncfusion.Dashboard.Base.Data.ConnectionProviderType TempConnectionType { get; set; }
+        public Data.ConnectionProviderType TempConnectionType { get; set; }
 
-        public Syncfusion.Dashboard.Base.Data.OdbcDbmsType TempOdbcDbmsServerType { get; set; }
+        public Data.OdbcDbmsType TempOdbcDbmsServerType { get; set; }
 
         public string Version { get; set; }
 
@@ -161,7 +161,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<FieldInfo> Fields { get; set; }
 
-        public Syncfusion.Dashboard.Base.Data.ExpressionColumn Expression { get; set; }
+        public Data.ExpressionColumn Expression { get; set; }
 
         public string ExtractKey { get; set; }
 
@@ -175,7 +175,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string Name { get; set; }
 
-        public Syncfusion.Dashboard.Base.Serialization.NodeType NodeType { get; set; }
+        public NodeType NodeType { get; set; }
 
         public string PrimaryKeyColumn { get; set; }
 

@@ -12,7 +12,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         public DashboardItem DashboardItem { get; set; }
 
-        public Syncfusion.Dashboard.Base.Report.RelationalReport RelationalReport { get; set; }
+        public Base.Report.RelationalReport RelationalReport { get; set; }
     }
 
     /// <summary>
@@ -543,7 +543,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public System.Guid Id { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.MasterSlaveFilterAction> MasterSlaveFilterActions { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.MasterSlaveFilterAction>();
+        public List<MasterSlaveFilterAction> MasterSlaveFilterActions { get; set; } = new List<MasterSlaveFilterAction>();
     }
 
     /// <summary>A range of a gauge scale.</summary>

@@ -36,7 +36,7 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
 
         public bool IsWidget { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.DashboardItem> Layout { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DashboardItem>();
+        public List<Serialization.DashboardItem> Layout { get; set; } = new List<Serialization.DashboardItem>();
     }
 
     /// <summary>
@@ -94,7 +94,7 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
 
         public string Culture { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.DataSources.Dashboards> RefreshSettings { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DataSources.Dashboards>();
+        public List<Serialization.DataSources.Dashboards> RefreshSettings { get; set; } = new List<Serialization.DataSources.Dashboards>();
     }
 
     /// <summary>The title and description of a dashboard of a package.</summary>

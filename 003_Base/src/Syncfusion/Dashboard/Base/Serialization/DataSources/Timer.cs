@@ -15,7 +15,7 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
 
         public string Name { get; set; }
 
-        public Syncfusion.Dashboard.Base.Serialization.DataSources.RefreshType Type { get; set; }
+        public RefreshType Type { get; set; }
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
 
         public string Name { get; set; }
 
-        public List<Syncfusion.Dashboard.Base.Serialization.DataSources.Timer> TimerSettings { get; set; } = new List<Syncfusion.Dashboard.Base.Serialization.DataSources.Timer>();
+        public List<Timer> TimerSettings { get; set; } = new List<Timer>();
 
         public bool TraceData { get; set; }
 

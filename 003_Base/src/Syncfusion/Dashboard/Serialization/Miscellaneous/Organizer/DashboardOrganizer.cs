@@ -131,11 +131,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             Write(Path.Combine(folder, SettingsFile), parameters.Settings);
             Write(Path.Combine(folder, DashboardFile), parameters.DashboardSettings);
             Write(Path.Combine(folder, DashboardParameterFile), parameters.DashboardParameters);
-            for (int i = 0; i < parameters.DataSources.Count; i++)
-            {
-                // The number keeps the data sources in their order when they are read back.
-                Write(Path.Combine(folder, DataSourceFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + FileName(parameters.DataSources[i].Name) + ".xml"), parameters.DataSources[i]);
-            }
+            WriteDataSources(folder, parameters.DataSources);
 
             for (int i = 0; i < parameters.DashboardLayouts.Count; i++)
             {
@@ -181,6 +177,59 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         }
 
         /// <summary>
+        /// Writes a widget package (.sydw): the widget's report, its data sources and the files it
+        /// uses, in the layout of a dashboard package.
+        /// </summary>
+        public void SerializeAllWidgetObjects()
+        {
+            this.SerializeDashboardPackageObject();
+        }
+
+        /// <summary>Reads a widget package (.sydw) written by <see cref="SerializeAllWidgetObjects"/>.</summary>
+        public DashboardSerializableParameters DeserializeDashboardWidgetObjects()
+        {
+            return this.DeserializeDashboardPackageObjects();
+        }
+
+        /// <summary>Writes a data source package (.syds): the data sources alone.</summary>
+        public void SerializeAllDataSourceObjects()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "syds-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(folder, DataSourceFolder));
+                WriteDataSources(folder, this.DashboardSerializableParameter.DataSources);
+                if (File.Exists(this.path))
+                {
+                    File.Delete(this.path);
+                }
+
+                ZipFile.CreateFromDirectory(folder, this.path);
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the package keeping, of its dashboards, only the one named
+        /// <paramref name="dashboardName"/> (its settings and its layout).
+        /// </summary>
+        public DashboardSerializableParameters DeserializeDesiredDashboardPackageObjects(string dashboardName)
+        {
+            var parameters = this.DeserializeDashboardPackageObjects();
+            var settings = parameters.Settings.SettingCollection.Where(s => s.DashboardName == dashboardName).ToList();
+            var ids = settings.Select(s => s.Id.ToString().Replace("-", "_")).ToList();
+            parameters.Settings.SettingCollection = settings;
+            parameters.DashboardLayouts = parameters.DashboardLayouts.Where(l => l.Title == dashboardName || ids.Contains(l.DashboardId)).ToList();
+            return parameters;
+        }
+
+        /// <summary>
         /// Reads only the data sources of the package (extracted as for
         /// <see cref="DeserializeDashboardPackageObjects"/>), in the order the package holds them.
         /// </summary>
@@ -190,6 +239,15 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             this.DashboardSerializableParameter.ResourceDataLocation = folder;
             this.DashboardSerializableParameter.DataSources = ReadDataSources(folder);
             return this.DashboardSerializableParameter;
+        }
+
+        private static void WriteDataSources(string folder, DataSourceCollection dataSources)
+        {
+            for (int i = 0; i < dataSources.Count; i++)
+            {
+                // The number keeps the data sources in their order when they are read back.
+                Write(Path.Combine(folder, DataSourceFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + FileName(dataSources[i].Name) + ".xml"), dataSources[i]);
+            }
         }
 
         private static DataSourceCollection ReadDataSources(string folder)
