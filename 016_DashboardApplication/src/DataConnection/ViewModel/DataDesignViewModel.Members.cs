@@ -15,6 +15,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.DataConnection.DataProvider.DataAccess;
     using DashboardApplication.DataConnection.Views;
     using DashboardApplication.Helpers;
+    using DashboardApplication.Model.DashboardCommandManager;
     using DashboardApplication.Modules;
     using DashboardApplication.ViewModel;
     using Prism.Events;
@@ -55,6 +56,9 @@ namespace DashboardApplication.DataConnection.ViewModel
         private DataTable _dataTableRelations;
         private OdbcDbmsType _odbcDbmsServerType;
         private Timer _errorTimer;
+
+        // Runs the undoable command that was last registered.
+        private DashboardCommandManagerInformation command = new DashboardCommandManagerInformation();
         private string timeStamp;
         private SubscriptionToken editJsonSchemaToken;
         internal bool isTabSwitched;
@@ -417,6 +421,29 @@ namespace DashboardApplication.DataConnection.ViewModel
         public ICommand LoadDataGrid { get; set; }
 
         #endregion Properties
+
+        /// <summary>
+        /// Marks the design as changed (schema or filters, or a column's data type) so it can be
+        /// finished and the widgets refresh, and reloads the preview.
+        /// </summary>
+        internal void OnDataDesignModified(bool isSchemaChanged, bool isDataTypeChanged = false)
+        {
+            this.isSchemaModified |= isSchemaChanged;
+            this.isDataTypeChanged |= isDataTypeChanged;
+            this.EnableFinish = true;
+            this.UpdateDataGridData();
+        }
+
+        /// <summary>
+        /// Marks the design as changed by a fiscal year start, and reloads the preview.
+        /// </summary>
+        internal void OnDataDesignFiscalModified(bool isSchemaChanged, bool isFiscalDateChanged)
+        {
+            this.isSchemaModified |= isSchemaChanged;
+            this.isFiscalDateChanged |= isFiscalDateChanged;
+            this.EnableFinish = true;
+            this.UpdateDataGridData();
+        }
 
         /// <summary>
         /// The text of a failed query alert: the error, then the query that failed.
