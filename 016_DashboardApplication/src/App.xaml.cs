@@ -135,7 +135,7 @@ namespace DashboardApplication
             if (File.Exists(application_settings))
             {
                 CultureSerializer cultureSerializer = new CultureSerializer();
-                CultureData data = cultureSerializer.Deserialize(application_settings);
+                CultureSettings data = cultureSerializer.Deserialize(application_settings);
                 cultureName = data.CultureName;
             }
 
