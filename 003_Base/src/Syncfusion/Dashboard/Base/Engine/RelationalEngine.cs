@@ -1,3 +1,4 @@
+using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -663,6 +664,12 @@ namespace Syncfusion.Dashboard.Base.Engine
             MySql,
             SqlServer
         }
+
+        /// <summary>Gets or sets the joins between the tables of the data source.</summary>
+        public List<TableRelation> TableRelations { get; set; } = new List<TableRelation>();
+
+        /// <summary>Gets or sets the joins between the data sources a widget blends.</summary>
+        public List<MultiDataSourceJoinRelation> MultiDataSourceJoinRelations { get; set; } = new List<MultiDataSourceJoinRelation>();
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
@@ -71,6 +72,9 @@ namespace Syncfusion.Dashboard.Base.Report
         public List<Data.SchemaInfo> TopNFilterElements { get; set; } = new List<Data.SchemaInfo>();
 
         public bool IsBlendingWidget { get; set; }
+
+        /// <summary>Gets or sets the joins between the data sources the widget blends.</summary>
+        public List<MultiDataSourceJoinRelation> MultiDataSourceJoinRelations { get; set; } = new List<MultiDataSourceJoinRelation>();
     }
 
     /// <summary>

@@ -422,6 +422,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool FitToPage { get; set; }
 
         public bool ShowRowSummary { get; set; }
+
+        public double Height { get; set; }
+
+        public double Width { get; set; }
     }
 
     /// <summary>A pivot grid widget.</summary>

@@ -1,3 +1,4 @@
+using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -65,6 +66,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
             copy.TreeViewSchemaInfo = this.TreeViewSchemaInfo?.ToList();
             return copy;
         }
+
+        /// <summary>Gets or sets the joins between the tables of the data source.</summary>
+        public List<TableRelation> TableRelationshipInformation { get; set; } = new List<TableRelation>();
+
+        /// <summary>Gets or sets the joins with the other data sources widgets blend it with.</summary>
+        public List<MultiDataSourceJoinRelation> MultiDataSourceJoinRelations { get; set; } = new List<MultiDataSourceJoinRelation>();
+
+        /// <summary>Gets or sets the filters the data source applies for the signed-in user.</summary>
+        public List<UserFilter> UserFilters { get; set; } = new List<UserFilter>();
     }
 
     /// <summary>

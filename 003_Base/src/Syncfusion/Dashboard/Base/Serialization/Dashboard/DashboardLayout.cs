@@ -73,6 +73,8 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         public string Culture { get; set; }
 
         public string Version { get; set; }
+
+        public List<DashboardParameterUserFilter> DashboardParameterUserFilters { get; set; } = new List<DashboardParameterUserFilter>();
     }
 
     /// <summary>
