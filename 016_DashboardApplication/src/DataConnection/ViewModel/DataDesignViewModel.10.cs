@@ -228,8 +228,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 _addedTableSchema.Add(item.Clone() as SchemaInfo);
             }
 
-            var backGroundWorker = new System.ComponentModel.BackgroundWorker();
-            var alertBox = new AlertBox()
+            this.backGroundWorker = new System.ComponentModel.BackgroundWorker();
+            this.alertBox = new AlertBox()
             {
                 WaitingText = ResourceWrapper.WaitingIndicatorSubtitleDataSourceConnect,
                 WaitingHeaderText = ResourceWrapper.WaitingIndicatorTitleDataSourceConnect,

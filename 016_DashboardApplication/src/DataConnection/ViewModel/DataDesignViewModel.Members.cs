@@ -3,18 +3,21 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
+    using System.ComponentModel;
     using System.Data;
     using System.Data.Common;
     using System.Timers;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using System.Windows.Threading;
     using DashboardApplication.CustomControls;
     using DashboardApplication.CustomControls.AlertWindows;
     using DashboardApplication.DataConnection.DataProvider;
     using DashboardApplication.DataConnection.DataProvider.DataAccess;
     using DashboardApplication.DataConnection.Views;
     using DashboardApplication.Helpers;
+    using DashboardApplication.Localization;
     using DashboardApplication.Model.DashboardCommandManager;
     using DashboardApplication.Modules;
     using DashboardApplication.ViewModel;
@@ -56,6 +59,10 @@ namespace DashboardApplication.DataConnection.ViewModel
         private DataTable _dataTableRelations;
         private OdbcDbmsType _odbcDbmsServerType;
         private Timer _errorTimer;
+
+        // The background load of a refresh and the waiting box that can abort it.
+        private BackgroundWorker backGroundWorker;
+        private AlertBox alertBox;
 
         // Runs the undoable command that was last registered.
         private DashboardCommandManagerInformation command = new DashboardCommandManagerInformation();
@@ -444,6 +451,90 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.EnableFinish = true;
             this.UpdateDataGridData();
         }
+
+        #region Refresh
+
+        private void OnSqlRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnPostgreSqlRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnOdbcRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnHiveRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnMySqlRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnEfsqlRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnRefreshOdbcDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnSqliteRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnOracleRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnTabularTabularRefreshDoWork(object sender, DoWorkEventArgs e) { this.LoadRefreshedSchema(e); }
+
+        private void OnOlapRefreshDoWork(object sender, DoWorkEventArgs e) { this.backGroundWorker_DoWorkRefreshCubes(sender, e); }
+
+        private void OnSqlRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnPostgreSqlRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnOdbcRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnHiveRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnMySqlRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnEfsqlRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnRefreshOdbcCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnSqliteRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnOracleRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnTabularRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        private void OnOlapRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        /// <summary>
+        /// The abort button of the refresh's waiting box stops the background load.
+        /// </summary>
+        private void RefreshAbortButton_Click(object sender, RoutedEventArgs e)
+        {
+            this.alertBox_CancelClick(sender, e);
+        }
+
+        /// <summary>
+        /// Reads the schema of the connection string the refresh was given and keeps it in the
+        /// design; a failure is shown and ends the refresh as cancelled.
+        /// </summary>
+        private void LoadRefreshedSchema(DoWorkEventArgs e)
+        {
+            try
+            {
+                List<SchemaInfo> schema;
+                using (var schemaHelper = new SchemaInfoHelper((string)e.Argument, this.ConnectionType, this.OdbcDbmsServerType, false, this.mainWindowViewModel.User))
+                {
+                    schema = schemaHelper.ListOfSchema;
+                }
+
+                e.Result = schema;
+                Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => this.RetainTableSchema(schema)));
+                e.Cancel = this.backGroundWorker.CancellationPending;
+            }
+            catch (Exception exception)
+            {
+                this.WireEventsEnabled();
+                this.Dispatcher.Invoke(new Action(() => this.alertBox.IsBusy = false), DispatcherPriority.Background);
+                this.iAlertBoxService.Show(exception.Message, ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.None);
+                ExceptionLog.WriteExceptionLog(exception);
+                e.Cancel = true;
+            }
+        }
+
+        #endregion Refresh
 
         /// <summary>
         /// The text of a failed query alert: the error, then the query that failed.
