@@ -317,6 +317,8 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         public bool IsQueryChanged { get; set; }
 
+        public bool IsQueryExecuted { get; set; }
+
         public bool IsTableDeserialized { get; set; }
 
         public bool IsExtractMode { get; set; }
