@@ -935,4 +935,55 @@ namespace Syncfusion.Dashboard.Base.Data
         Quarter,
         Year
     }
+
+    /// <summary>How the year of a date column is shown.</summary>
+    public enum YearCustomDisplayFormat
+    {
+        YearOnly,
+        ShortYear,
+        YearOnlyWithCustomPrefix,
+        CustomDisplayFormat
+    }
+
+    /// <summary>How the month of a date column is shown.</summary>
+    public enum MonthCustomDisplayFormat
+    {
+        FullMonthName,
+        ShortMonthName,
+        MonthNumber,
+        FullMonthNameWithCustomPrefix,
+        MonthNumberWithCustomPrefix,
+        CustomDisplayFormat
+    }
+
+    /// <summary>How the hour of a date column is shown.</summary>
+    public enum HourCustomDisplayFormat
+    {
+        TwelveHourFormat,
+        TwentyFourHourFormat,
+        TwentyFourHourFormatwithPrefix,
+        CustomDisplayFormat
+    }
+
+    /// <summary>How the day of a date column is shown.</summary>
+    public enum DayOfWeekCustomDisplayFormat
+    {
+        FullDayName,
+        ShortDayName,
+        DayNumberOfMonth,
+        FullDayNameWithCustomPrefix,
+        CustomDisplayFormat
+    }
+
+    /// <summary>How the date and hour of a date column is shown.</summary>
+    public enum DateHourCustomDisplayFormat
+    {
+        CustomDisplayFormat
+    }
+
+    /// <summary>How the month and year of a date column is shown.</summary>
+    public enum MonthYearCustomDisplayFormat
+    {
+        CustomDisplayFormat
+    }
 }

@@ -418,6 +418,18 @@ namespace Syncfusion.Dashboard.Base.Data
 
         /// <summary>Gets or sets a .NET date format written by the user.</summary>
         public string CustomizeDisplayFormat { get; set; }
+
+        public YearCustomDisplayFormat YearDisplayFormats { get; set; }
+
+        public MonthCustomDisplayFormat MonthDisplayFormats { get; set; }
+
+        public HourCustomDisplayFormat HourDisplayFormats { get; set; }
+
+        public DayOfWeekCustomDisplayFormat DayOfWeekDisplayFormats { get; set; }
+
+        public DateHourCustomDisplayFormat DateHourDisplayFormats { get; set; }
+
+        public MonthYearCustomDisplayFormat MonthYearDisplayFormats { get; set; }
     }
 
     /// <summary>

@@ -16,6 +16,16 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
         public string Name { get; set; }
 
         public RefreshType Type { get; set; }
+
+        public HourlySchedule HourlySchedule { get; set; }
+
+        public DailySchedule DailySchedule { get; set; }
+
+        public WeeklySchedule WeeklySchedule { get; set; }
+
+        public MonthlySchedule MonthlySchedule { get; set; }
+
+        public YearlySchedule YearlySchedule { get; set; }
     }
 
     /// <summary>
@@ -46,5 +56,56 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     {
         Dashboard,
         Widget
+    }
+
+    /// <summary>A refresh every few hours, minutes and seconds.</summary>
+    public class HourlySchedule
+    {
+
+        public int Hours { get; set; }
+
+        public int Minutes { get; set; }
+
+        public int Seconds { get; set; }
+
+        public string SelectedHourMode { get; set; }
+
+        public double SelectedHourValue { get; set; }
+    }
+
+    /// <summary>A refresh every few days.</summary>
+    public class DailySchedule
+    {
+
+        public int Days { get; set; }
+    }
+
+    /// <summary>A refresh on chosen days of every few weeks.</summary>
+    public class WeeklySchedule
+    {
+
+        public int Week { get; set; }
+
+        public string WeekDays { get; set; }
+    }
+
+    /// <summary>A refresh on a day of every few months.</summary>
+    public class MonthlySchedule
+    {
+
+        public int Day { get; set; }
+
+        public int Month { get; set; }
+    }
+
+    /// <summary>A refresh on a day of a month every few years.</summary>
+    public class YearlySchedule
+    {
+
+        public int Day { get; set; }
+
+        public int Month { get; set; }
+
+        public int Year { get; set; }
     }
 }
