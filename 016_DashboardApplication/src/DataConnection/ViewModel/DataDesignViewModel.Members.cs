@@ -6,6 +6,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using System.ComponentModel;
     using System.Data;
     using System.Data.Common;
+    using System.Linq;
     using System.Timers;
     using System.Windows;
     using System.Windows.Controls;
@@ -452,6 +453,27 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.isFiscalDateChanged |= isFiscalDateChanged;
             this.EnableFinish = true;
             this.UpdateDataGridData();
+        }
+
+        /// <summary>
+        /// Lays out again the tables of the data source being edited, each where it was saved,
+        /// with its calculated fields.
+        /// </summary>
+        internal void ResetTableInformationWhileEditDataSource()
+        {
+            RelationalConnectionProperties properties;
+            if (string.IsNullOrEmpty(this.DataSourceName) || !DataSourceWizardViewModel.RdbDictionary.TryGetValue(this.DataSourceName, out properties))
+            {
+                return;
+            }
+
+            this.TableSchemaViews.Clear();
+            SchemaInfo expression = properties.SchemaDetails.FirstOrDefault(schema => schema.Key == this.ExpressionKey);
+            foreach (SchemaInfo table in properties.SchemaDetails.Where(schema => schema.Key != this.ExpressionKey).ToList())
+            {
+                TablePosition position = properties.TablePositions.FirstOrDefault(saved => saved.Name == table.UniqueColumnName);
+                this.DeserializeDataSources(table, position != null ? position.Left : 0, position != null ? position.Top : 0, expression);
+            }
         }
 
         #region Refresh
