@@ -9,6 +9,7 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
 using Xunit;
 
 namespace Base.Tests.Core
@@ -174,6 +175,24 @@ namespace Base.Tests.Core
             }
 
             return connectionString;
+        }
+
+        [Fact]
+        public void ClonedEngineIsEditedWithoutChangingTheEngineItCameFrom()
+        {
+            var dataSource = new DataSource { Name = "Sales" };
+            dataSource.ConnectionProperties.TableName = "Sales";
+            dataSource.ConnectionProperties.SchemaDetails.Add(new SchemaInfo { ColumnName = "Sales", SchemaInfoCollection = new List<SchemaInfo> { new SchemaInfo { ColumnName = "Amount", Caption = "Amount" } } });
+            var engine = new RelationalEngine(dataSource);
+
+            // As the designer edits the expressions of every data source on copies of their engines.
+            var copy = (RelationalEngine)engine.Clone();
+            copy.TableName = "Orders";
+            copy.OriginalSchemaInfoCollection[0].SchemaInfoCollection[0].Caption = "Total";
+
+            Assert.Equal("Sales", engine.TableName);
+            Assert.Equal("Amount", engine.OriginalSchemaInfoCollection[0].SchemaInfoCollection[0].Caption);
+            Assert.Equal("Orders", copy.TableName);
         }
     }
 }

@@ -24,9 +24,9 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// the sorting of the columns, and returns the rows under the columns' unique names. Filter
     /// values always go to the server as parameters.
     /// </summary>
-    public class RelationalEngine : IDisposable
+    public class RelationalEngine : IDisposable, ICloneable
     {
-        private readonly ConnectionSettings connectionProperties;
+        private ConnectionSettings connectionProperties;
 
         private SqliteConnection csvConnection;
 
@@ -205,6 +205,34 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             return (string.IsNullOrEmpty(tableName) ? string.Empty : open + tableName + close + ".") + open + columnName + close;
+        }
+
+        /// <summary>Returns the first day (Sunday) of a week of a year; the first week starts on the year's first day.</summary>
+        public static DateTime GetDateFromWeek(int week, int year)
+        {
+            var first = new DateTime(year, 1, 1);
+            var date = first.AddDays(((week - 1) * 7) - (int)first.DayOfWeek);
+            return date < first ? first : date;
+        }
+
+        /// <summary>Returns the table's column names quoted as the ODBC source's database quotes them, separated by commas.</summary>
+        public static string ConcatAllColumns(DataTable table, OdbcDbmsType odbcDbmsType)
+        {
+            return string.Join(", ", table.Columns.Cast<DataColumn>().Select(c => GetKey(ConnectionProviderType.Odbc, odbcDbmsType, null, c.ColumnName, null)));
+        }
+
+        /// <summary>
+        /// Returns a copy of the engine with its own connection settings and its own copies of
+        /// the source's tables and columns, so that editing the copy leaves this engine as it is.
+        /// </summary>
+        public object Clone()
+        {
+            var copy = (RelationalEngine)this.MemberwiseClone();
+            copy.connectionProperties = (ConnectionSettings)this.connectionProperties.MemberwiseCopy();
+            copy.OriginalSchemaInfoCollection = this.OriginalSchemaInfoCollection?.Select(schema => schema.Clone()).ToList();
+            copy.MaxAndMinValues = new Dictionary<string, object>(this.MaxAndMinValues);
+            copy.csvConnection = null;
+            return copy;
         }
 
         /// <summary>
