@@ -85,7 +85,7 @@ namespace DashboardApplication
         /// generates serialization code for its type.
         /// </summary>
         internal static readonly XmlSerializer xmlDashboardSerializer =
-            new XmlSerializer(typeof(Syncfusion.Dashboard.Base.Serialization.DashboardLayout));
+            new XmlSerializer(typeof(Syncfusion.Dashboard.Base.Serialization.Dashboard.DashboardLayout));
 
         internal static readonly XmlSerializer xmlSettingsSerializer =
            new XmlSerializer(typeof(SettingsWithTitle));

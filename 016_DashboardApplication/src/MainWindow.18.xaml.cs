@@ -541,8 +541,10 @@ namespace DashboardApplication
             this.FileMenu.Items.Add(closeTabMenuItem);
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemQuit, DashboardApplication.Commands.DashboardCommands.Quit));
             MenuItem editMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemEdit };
-            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemUndo, DashboardApplication.Commands.DashboardCommands.Undo));
-            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemRedo, DashboardApplication.Commands.DashboardCommands.Redo));
+            this.UndoMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemUndo, DashboardApplication.Commands.DashboardCommands.Undo);
+            this.RedoMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemRedo, DashboardApplication.Commands.DashboardCommands.Redo);
+            editMenu.Items.Add(this.UndoMenu);
+            editMenu.Items.Add(this.RedoMenu);
             editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCut, DashboardApplication.Commands.DashboardCommands.Cut));
             editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCopy, DashboardApplication.Commands.DashboardCommands.Copy));
             editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPaste, DashboardApplication.Commands.DashboardCommands.Paste));
@@ -593,6 +595,10 @@ namespace DashboardApplication
         internal MenuItem FileMenu;
 
         internal MenuItem SaveMenu;
+
+        internal MenuItem UndoMenu;
+
+        internal MenuItem RedoMenu;
 
         internal MenuItem RecentReportMenuItem;
 

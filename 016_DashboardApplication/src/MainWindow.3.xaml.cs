@@ -29,7 +29,7 @@ namespace DashboardApplication
         /// <param name="dashboardLayout">selected dashboard layout</param>
         /// <param name="dashboardSettings">dashboard settings</param>
         /// <param name="token">cancellation token</param>
-        internal void OpenDashboardFromComputer(string zipFilePath, string extension, Syncfusion.Dashboard.Base.Serialization.DashboardLayout dashboardLayout, DashboardSettings dashboardSettings, CancellationToken token)
+        internal void OpenDashboardFromComputer(string zipFilePath, string extension, Syncfusion.Dashboard.Base.Serialization.Dashboard.DashboardLayout dashboardLayout, DashboardSettings dashboardSettings, CancellationToken token)
         {
             EventLogger.ParameterDictionary.Add("Filepath", zipFilePath);
             EventLogger.LogEvent("Opening a dashboard from computer", EventLogger.Module.MainWindow);

@@ -40,7 +40,7 @@ namespace DashboardApplication
         /// <summary>
         /// Load Dashboard Layout From Stream
         /// </summary>
-        public void LoadDashboardLayoutFromStream(Settings setting, DashboardSerializableParameters serializableParameter, Syncfusion.Dashboard.Base.Serialization.DashboardLayout dashboardLayout, CancellationToken token = default(CancellationToken))
+        public void LoadDashboardLayoutFromStream(Settings setting, DashboardSerializableParameters serializableParameter, Syncfusion.Dashboard.Base.Serialization.Dashboard.DashboardLayout dashboardLayout, CancellationToken token = default(CancellationToken))
         {
             if (dashboardLayout != null)
             {

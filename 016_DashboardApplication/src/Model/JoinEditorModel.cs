@@ -24,7 +24,7 @@ namespace DashboardApplication.Model
             this.JoinEditorCondition = new ObservableCollection<DataConnection.Model.JoinEditorConditions>();
             // There are only two join types, with inner join at index 0 and left outer join at
             // index 1. The strings are localized, so compare by index, not by text.
-            this.JoinRelationItemSource = new List<string>() { Localization.ResourceWrapper.JoinRelationshipInnerJoin, Localization.ResourceWrapper.JoinRelationshipLeftOuterJoin };
+            this.JoinRelationItemSource = new List<string>() { DashboardApplication.Localization.ResourceWrapper.JoinRelationshipInnerJoin, DashboardApplication.Localization.ResourceWrapper.JoinRelationshipLeftOuterJoin };
         }
 
         #endregion

@@ -555,13 +555,13 @@ namespace DashboardApplication.PublishHelpers
                     {
                         // Shown with the fixed code DD005 and localized text instead of the server
                         // wording.
-                        AlertBox.Show(id: "DD005", errorMessage: ResourceWrapper.PublishDashboardWarningMessage, errorDetail: ResourceWrapper.PublishDashboardWarningDetail, messageIcon: MessageBoxImage.Hand);
+                        AlertBox.Show("DD005", ResourceWrapper.PublishDashboardWarningMessage, ResourceWrapper.PublishDashboardWarningDetail, null, MessageBoxImage.Hand);
                     }
                     else if (_manager._errorMessage == "Access denied to add item.")
                     {
                         // Shares the code DD011 with the null result in UpdateItem, so both report
                         // the same access-denied message.
-                        AlertBox.Show(id: "DD011", errorMessage: ResourceWrapper.PublishWindowAccessDeniedMessage, errorDetail: ResourceWrapper.PublishWindowAccessDeniedDetail, messageIcon: MessageBoxImage.Hand);
+                        AlertBox.Show("DD011", ResourceWrapper.PublishWindowAccessDeniedMessage, ResourceWrapper.PublishWindowAccessDeniedDetail, null, MessageBoxImage.Hand);
                     }
                     else
                     {
@@ -681,7 +681,7 @@ namespace DashboardApplication.PublishHelpers
                     // other causes of null are possible.
                     if (output == null)
                     {
-                        AlertBox.Show(id: "DD011", errorMessage: ResourceWrapper.PublishWindowAccessDeniedMessage, errorDetail: ResourceWrapper.PublishWindowAccessDeniedDetail, messageIcon: MessageBoxImage.Hand);
+                        AlertBox.Show("DD011", ResourceWrapper.PublishWindowAccessDeniedMessage, ResourceWrapper.PublishWindowAccessDeniedDetail, null, MessageBoxImage.Hand);
                     }
                     else
                     {

@@ -546,7 +546,7 @@ namespace DashboardApplication.Serialization
                     // Diagram position comes from the table layout whose Schema equals the table
                     // name. A table with no stored layout is placed at 0,0.
                     var primaryTableInfo = connectionProperties.TablePositions.FirstOrDefault(selectedTable => selectedTable.Schema == connectionProperties.SchemaDetails[i].ColumnName);
-                    var tableInfo = new Table
+                    var table = new Table
                     {
                         Header = (fromPublish && publishModel != null && publishModel.ModifiedConnectionType == ConnectionProviderType.ODBC && (publishModel.ModifiedOdbcType == OdbcDbmsType.Hive || publishModel.ModifiedOdbcType == OdbcDbmsType.Impala || publishModel.ModifiedOdbcType == OdbcDbmsType.SparkSql)) ? connectionProperties.SchemaDetails[i].UniqueColumnName + timeStamp : connectionProperties.SchemaDetails[i].ColumnName,
                         SchemaName = ((connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.ODBC && connectionProperties.DataEngine.OdbcDbmsServerType == OdbcDbmsType.Hive) || connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.EXCEL || connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.CUBE) ?
@@ -566,10 +566,10 @@ namespace DashboardApplication.Serialization
 
                     if (fieldInfos != null)
                     {
-                        tableInfo.Fields.AddRange(fieldInfos);
+                        table.Fields.AddRange(fieldInfos);
                     }
 
-                    tableInfos.Add(tableInfo);
+                    tableInfos.Add(table);
                 }
             }
 

@@ -41,8 +41,8 @@ namespace DashboardApplication.Serialization
 
                 // Parameters used in the title and in the description are gathered together. A
                 // null description is treated as empty so the lookup still runs.
-                List<ParameterColumn> paramList = this.GetDashboardTitleParameters(designPanel.DashboardTitle);
-                paramList.AddRange(this.GetDashboardTitleParameters(designPanel.DashboardDescription != null ? designPanel.DashboardDescription : string.Empty));
+                List<ParameterColumn> paramList = GetDashboardTitleParameters(designPanel.DashboardTitle);
+                paramList.AddRange(GetDashboardTitleParameters(designPanel.DashboardDescription != null ? designPanel.DashboardDescription : string.Empty));
                 // The lists are cleared before refilling so that repeated saves on the same
                 // Settings object do not duplicate entries.
                 this.Settings.TitleProperties.LabelParameters.Clear();
@@ -93,7 +93,7 @@ namespace DashboardApplication.Serialization
                 // Autosave keeps whatever ParameterColumns Settings already holds.
                 if (!isAutoSave)
                 {
-                    this.RefreshParameterColumnsCollection(designPanel.DesignCanvas.Children);
+                    RefreshParameterColumnsCollection(designPanel.DesignCanvas.Children);
                     this.Settings.ParameterColumns.Clear();
                     if (dashboardDesigner.ParameterColumns != null)
                         this.Settings.ParameterColumns.AddRange(dashboardDesigner.ParameterColumns);

@@ -2561,7 +2561,7 @@ namespace DashboardApplication.Serialization
                                 // FieldName when rows exist.
                                 if (rangeNavigator.DataEngine != null)
                                 {
-                                    var RangeNavigatorSettings = new RangeNavigatorSettings
+                                    var rangeNavigatorSettings = new RangeNavigatorSettings
                                     {
                                         IsMasterFilter = rangeNavigator.IsMasterFilter
                                     };
@@ -2572,7 +2572,7 @@ namespace DashboardApplication.Serialization
                                             rangeNavigator.CurrentDashboardReport.Reports[rangeNavigator.Name];
 
                                         if (relationalReport.RowElements.Count != 0)
-                                            RangeNavigatorSettings.FieldName = relationalReport.RowElements[0].Caption;
+                                            rangeNavigatorSettings.FieldName = relationalReport.RowElements[0].Caption;
                                     }
                                 }
                             }

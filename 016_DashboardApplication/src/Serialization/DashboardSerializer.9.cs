@@ -87,7 +87,7 @@ namespace DashboardApplication.Serialization
                                     // timestamp appended. For example, "Orders_1" with "638"
                                     // becomes "Orders_1638".
                                     string key = rdbConnectionProp.Value.SchemaDetails[j].UniqueColumnName + timeStamp;
-                                    oldSchemaInfoCollection.Add(this.GetSchemaInfoList(publishInfoModel, key, rdbConnectionProp.Value.SchemaDetails[j].UniqueColumnName));
+                                    oldSchemaInfoCollection.Add(GetSchemaInfoList(publishInfoModel, key, rdbConnectionProp.Value.SchemaDetails[j].UniqueColumnName));
                                 }
                             }
                         }
@@ -103,7 +103,7 @@ namespace DashboardApplication.Serialization
                         // strings below, go through EncryptConnectionString before they are
                         // stored.
                         rdbSource.IsEncrypted = true;
-                        rdbSource.TempConnectionString = this.EncryptConnectionString(rdbConnectionProp.Value.TempConnectionString);
+                        rdbSource.TempConnectionString = EncryptConnectionString(rdbConnectionProp.Value.TempConnectionString);
                         rdbSource.TempConnectionType = rdbConnectionProp.Value.TempConnectionType;
                         rdbSource.TempOdbcDbmsServerType = rdbConnectionProp.Value.DataEngine.OdbcDbmsServerType;
                         rdbSource.CanWrite = rdbConnectionProp.Value.CanWrite;
@@ -117,7 +117,7 @@ namespace DashboardApplication.Serialization
                         {
                             rdbSource.LiveConnectionProperties = new LiveConnectionSettings
                             {
-                                LiveConnectionString = this.EncryptConnectionString(rdbConnectionProp.Value.DataEngine.ConnectionString),
+                                LiveConnectionString = EncryptConnectionString(rdbConnectionProp.Value.DataEngine.ConnectionString),
                                 LiveConnectionType = rdbConnectionProp.Value.DataEngine.ConnectionType,
                                 IsPublish = fromPublish,
                                 LiveTableName = oldSchemaInfoCollection.Count > 0 ? oldSchemaInfoCollection[0].TableName : null
@@ -142,8 +142,8 @@ namespace DashboardApplication.Serialization
                         rdbSource.ConnectionProperties = new ConnectionSettings
                         {
                             ConnectOption = ConnectOption.DictionaryBased,
-                            ConnectionString = this.EncryptConnectionString(isOffline && fromPublish ? publishInfoModel.ModifiedConnectionString : rdbConnectionProp.Value.DataEngine.ConnectionString),
-                            InternalConnectionString = fromPreview ? this.EncryptConnectionString(rdbConnectionProp.Value.DataEngine.InternalConnectionString) : null,
+                            ConnectionString = EncryptConnectionString(isOffline && fromPublish ? publishInfoModel.ModifiedConnectionString : rdbConnectionProp.Value.DataEngine.ConnectionString),
+                            InternalConnectionString = fromPreview ? EncryptConnectionString(rdbConnectionProp.Value.DataEngine.InternalConnectionString) : null,
                             IsEncrypted = true,
                             ConnectionType = isOffline && fromPublish ? publishInfoModel.ModifiedConnectionType : rdbConnectionProp.Value.DataEngine.ConnectionType,
                             OdbcDbmsServerType = isOffline && fromPublish ? publishInfoModel.ModifiedOdbcType : rdbConnectionProp.Value.DataEngine.OdbcDbmsServerType,
@@ -179,7 +179,7 @@ namespace DashboardApplication.Serialization
 
                         // Connection parameters are encrypted separately and receive the publish
                         // model, so offline publishes can swap them too.
-                        rdbSource.ConnectionProperties.ConnectionParameters = this.EncryptConnectionParameters(fromPublish, rdbConnectionProp.Value, dataSourceName, publishInfoModel);
+                        rdbSource.ConnectionProperties.ConnectionParameters = EncryptConnectionParameters(fromPublish, rdbConnectionProp.Value, dataSourceName, publishInfoModel);
                         // A parameterized MySql connection also carries the window's dynamic query
                         // parameters. This check uses the connection type after remapping.
                         if (rdbSource.ConnectionProperties.ConnectionType == ConnectionProviderType.MySql && rdbSource.ConnectionProperties.ConnectionParameters.IsParameterized)
@@ -233,7 +233,7 @@ namespace DashboardApplication.Serialization
                                         IsTop = filterColumn.ColumnInfo.IsTop,
                                         IsTopNDateFormat = filterColumn.ColumnInfo.IsTopNDateFormat,
                                         IsFilter = filterColumn.ColumnInfo.IsFilter,
-                                        Key = isOffline && fromPublish ? this.GetPublishDashboardSerializedkey(oldSchemaInfoCollection, filterColumn.ColumnInfo.Parent.UniqueColumnName + timeStamp, filterColumn.ColumnInfo.ColumnName) : filterColumn.ColumnInfo.Key,
+                                        Key = isOffline && fromPublish ? GetPublishDashboardSerializedkey(oldSchemaInfoCollection, filterColumn.ColumnInfo.Parent.UniqueColumnName + timeStamp, filterColumn.ColumnInfo.ColumnName) : filterColumn.ColumnInfo.Key,
                                         TopNSummaryType = filterColumn.ColumnInfo.TopNSummaryType,
                                         TopNDateFormat = filterColumn.ColumnInfo.TopNDateFormat,
                                         SortingOrder = filterColumn.ColumnInfo.SortingOrder,
@@ -247,7 +247,7 @@ namespace DashboardApplication.Serialization
                                         DefaultHierarchyName = filterColumn.ColumnInfo.DefaultHierarchyName,
                                         DefaultLevelName = filterColumn.ColumnInfo.DefaultLevelName,
                                         LevelDepth = filterColumn.ColumnInfo.LevelDepth,
-                                        Parent = this.FieldInfoSerialization(filterColumn.ColumnInfo.Parent),
+                                        Parent = FieldInfoSerialization(filterColumn.ColumnInfo.Parent),
                                         ParentKey = filterColumn.ColumnInfo.Parent != null ? filterColumn.ColumnInfo.Parent.Key : filterColumn.ColumnInfo.ParentKey,
                                         TreeNodeType = filterColumn.ColumnInfo.TreeNodeType,
                                         DefaultMeasure = filterColumn.ColumnInfo.DefaultMeasure,
@@ -393,7 +393,7 @@ namespace DashboardApplication.Serialization
                                         LevelDepth = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].LevelDepth,
                                         DefaultMeasure = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].DefaultMeasure,
                                         MeasureValue = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].MeasureValue,
-                                        Parent = this.FieldInfoSerialization(rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].Parent),
+                                        Parent = FieldInfoSerialization(rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].Parent),
                                         IsBin = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].IsBin,
                                         BinProperties = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].BinProperties
                                     };
@@ -461,7 +461,7 @@ namespace DashboardApplication.Serialization
                                             TreeNodeType = rdbConnectionProp.Value.SchemaDetails[i + 1].SchemaInfoCollection[j].TreeNodeType,
                                             DefaultMeasure = rdbConnectionProp.Value.SchemaDetails[i + 1].SchemaInfoCollection[j].DefaultMeasure,
                                             MeasureValue = rdbConnectionProp.Value.SchemaDetails[i + 1].SchemaInfoCollection[j].MeasureValue,
-                                            Parent = this.FieldInfoSerialization(rdbConnectionProp.Value.SchemaDetails[i + 1].SchemaInfoCollection[j].Parent)
+                                            Parent = FieldInfoSerialization(rdbConnectionProp.Value.SchemaDetails[i + 1].SchemaInfoCollection[j].Parent)
                                         };
 
                                         var fields = rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.Olap ? mainWindow.ViewModel.FieldInfoCollectionSerialization(rdbConnectionProp.Value.SchemaDetails[i + 1].SchemaInfoCollection[j].SchemaInfoCollection) : null;
@@ -605,7 +605,7 @@ namespace DashboardApplication.Serialization
                         rdbSource.Description = rdbConnectionProp.Value.DataSourceDescription;
                         rdbSource.IsEncrypted = true;
                         rdbSource.CanWrite = true;
-                        rdbSource.TempConnectionString = this.EncryptConnectionString(rdbConnectionProp.Value.TempConnectionString);
+                        rdbSource.TempConnectionString = EncryptConnectionString(rdbConnectionProp.Value.TempConnectionString);
                         rdbSource.TempConnectionType = rdbConnectionProp.Value.TempConnectionType;
                         rdbSource.TempOdbcDbmsServerType = rdbConnectionProp.Value.TempOdbcDbmsServerType;
 
@@ -618,7 +618,7 @@ namespace DashboardApplication.Serialization
                         {
                             rdbSource.LiveConnectionProperties = new LiveConnectionSettings
                             {
-                                LiveConnectionString = this.EncryptConnectionString(rdbConnectionProp.Value.DataEngine.ConnectionString),
+                                LiveConnectionString = EncryptConnectionString(rdbConnectionProp.Value.DataEngine.ConnectionString),
                                 LiveConnectionType = rdbConnectionProp.Value.DataEngine.ConnectionType,
                                 IsPublish = fromPublish,
                                 LiveTableName = string.Empty
@@ -638,8 +638,8 @@ namespace DashboardApplication.Serialization
                         rdbSource.ConnectionProperties = new ConnectionSettings
                         {
                             ConnectOption = ConnectOption.DictionaryBased,
-                            ConnectionString = this.EncryptConnectionString(isOffline && fromPublish ? publishInfoModel.ModifiedConnectionString : rdbConnectionProp.Value.DataEngine.ConnectionString),
-                            InternalConnectionString = fromPreview ? this.EncryptConnectionString(rdbConnectionProp.Value.DataEngine.InternalConnectionString) : null,
+                            ConnectionString = EncryptConnectionString(isOffline && fromPublish ? publishInfoModel.ModifiedConnectionString : rdbConnectionProp.Value.DataEngine.ConnectionString),
+                            InternalConnectionString = fromPreview ? EncryptConnectionString(rdbConnectionProp.Value.DataEngine.InternalConnectionString) : null,
                             IsEncrypted = true,
                             ConnectionType = isOffline && fromPublish ? publishInfoModel.ModifiedConnectionType : rdbConnectionProp.Value.DataEngine.ConnectionType,
                             OdbcDbmsServerType = isOffline && fromPublish ? publishInfoModel.ModifiedOdbcType : rdbConnectionProp.Value.DataEngine.OdbcDbmsServerType,
@@ -667,7 +667,7 @@ namespace DashboardApplication.Serialization
                             UserId = rdbConnectionProp.Value.DataEngine.PublishSettings.UserId,
                             Password = rdbConnectionProp.Value.DataEngine.PublishSettings.Password
                         };
-                        rdbSource.ConnectionProperties.ConnectionParameters = this.EncryptConnectionParameters(fromPublish, rdbConnectionProp.Value, dataSourceName, publishInfoModel);
+                        rdbSource.ConnectionProperties.ConnectionParameters = EncryptConnectionParameters(fromPublish, rdbConnectionProp.Value, dataSourceName, publishInfoModel);
                         if (rdbSource.ConnectionProperties.DashboardParameters.Count > 0 && !this.mainWindow.IsSaveMenuItemClick)
                         {
                             foreach (DashboardParameter dashboardParameter in mainWindow.ViewModel.DynamicQueryParameters)
