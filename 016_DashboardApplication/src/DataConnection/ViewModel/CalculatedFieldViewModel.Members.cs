@@ -171,5 +171,21 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.EnableDeleteButton = false;
             this.EnableAddButton = false;
         }
+
+        /// <summary>
+        /// Gives the calculated field the data type its expression evaluates to; a number makes it
+        /// a measure, anything else a dimension.
+        /// </summary>
+        private void SetDataTypeAndColumnTypeInSchema(SchemaInfo schema)
+        {
+            if (this.TypeOfExpression == null)
+            {
+                return;
+            }
+
+            TypeCode typeCode = Type.GetTypeCode(this.TypeOfExpression);
+            schema.DataType = this.TypeOfExpression.Name;
+            schema.ColumnType = typeCode >= TypeCode.SByte && typeCode <= TypeCode.Decimal ? FieldType.Measure : FieldType.Dimension;
+        }
     }
 }
