@@ -738,7 +738,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
                         MessageBoxResult.OK, options);
         }
 
-        public static MessageBoxResult ShowQuestion(string message, string details, bool showCancel, MessageBoxOptions options)
+        public static MessageBoxResult ShowQuestion(string message, string details = "", bool showCancel = false, MessageBoxOptions options = MessageBoxOptions.None)
         {
             return ShowQuestion(null, message, details, showCancel, options);
         }
@@ -765,7 +765,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
             return ShowError(null, exception, message, options);
         }
 
-        public static MessageBoxResult ShowError(string message, string details, bool showCancel, MessageBoxOptions options)
+        public static MessageBoxResult ShowError(string message, string details, bool showCancel = false, MessageBoxOptions options = MessageBoxOptions.None)
         {
             return ShowError(null, message, details, showCancel, options);
         }
@@ -784,7 +784,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
         }
 
         public static MessageBoxResult Show(string message, string details, MessageBoxButton button, MessageBoxImage icon,
-                                        MessageBoxResult defaultResult, MessageBoxOptions options)
+                                        MessageBoxResult defaultResult = MessageBoxResult.None, MessageBoxOptions options = MessageBoxOptions.None)
         {
             return Show(null, message, details, button, icon, defaultResult, options);
         }
@@ -800,8 +800,8 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
             return result;
         }
 
-        public static MessageBoxResult Show(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult,
-                                            MessageBoxOptions options)
+        public static MessageBoxResult Show(string message, MessageBoxButton button = MessageBoxButton.OK, MessageBoxImage icon = MessageBoxImage.None, MessageBoxResult defaultResult = MessageBoxResult.None,
+                                            MessageBoxOptions options = MessageBoxOptions.None)
         {
             return Show(message, string.Empty, button, icon, defaultResult, options);
         }

@@ -33,5 +33,28 @@ namespace DashboardApplication.DataConnection.Views
 
         #endregion contructor
         #endregion
+
+        /// <summary>
+        /// Shows the sign-in fields of the chosen authentication and tells the connection.
+        /// </summary>
+        private void AuthenticationTypeCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var viewModel = DataContext as WebDataConnectorViewModel;
+            int index = ((ComboBox)sender).SelectedIndex;
+            if (viewModel != null)
+                viewModel.AuthenticationTypeValueSelection(index);
+            if (BasicPanel == null)
+                return;
+            BasicPanel.Visibility = index == 0 ? Visibility.Visible : Visibility.Collapsed;
+            AzurePanel.Visibility = index == 1 ? Visibility.Visible : Visibility.Collapsed;
+            OAuthPanel.Visibility = index == 2 ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        private void BasicPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var viewModel = DataContext as WebDataConnectorViewModel;
+            if (viewModel != null)
+                viewModel.Password = ((PasswordBox)sender).Password;
+        }
     }
 }

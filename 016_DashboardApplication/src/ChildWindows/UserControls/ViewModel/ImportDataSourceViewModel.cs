@@ -3,6 +3,7 @@ using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.Helpers;
 using DashboardApplication.Helpers;
 using DashboardApplication.Localization;
+using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.PublishHelpers;
 using DashboardApplication.ViewModel;
 using Microsoft.Win32;
@@ -23,6 +24,7 @@ using System.ServiceModel;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using RelayCommand = DashboardApplication.Helpers.RelayCommand;
 
 namespace DashboardApplication.ChildWindows.UserControls.ViewModel
 {
@@ -63,6 +65,7 @@ namespace DashboardApplication.ChildWindows.UserControls.ViewModel
             this.CloseCommand = new RelayCommand(this.CloseCommandExecuted);
             this.BrowseCommand = new RelayCommand(this.BrowseCommandExecuted);
             this.LogOnCommand = new RelayCommand(this.LogOnCommandExecuted);
+            this.ImportCommand = new RelayCommand(this.ImportCommandExecuted);
             this.DataCollection = new Collection<DataCollection>();
             this.SelectedDataSources = new List<DataSource>();
             ServerDataSource = new List<ApiItemDetail>();
@@ -374,6 +377,56 @@ namespace DashboardApplication.ChildWindows.UserControls.ViewModel
                 ExceptionLog.WriteExceptionLog(ex, null, "ImportDataSourceFromSYDS");
                 AlertBox.Show(ResourceWrapper.XmlFileFriendlyAlertMessage, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None);
             }
+        }
+
+        /// <summary>
+        /// Imports the checked data sources of the opened file, of the recent list and of the
+        /// server into the designer as one undoable command, then closes the window.
+        /// </summary>
+        private void ImportCommandExecuted(object obj)
+        {
+            List<DataSource> dataSources = new List<DataSource>();
+            string filePath = null;
+            // DataCollection lists SelectedDataSources in the same order.
+            for (int index = 0; index < this.DataCollection.Count && index < this.SelectedDataSources.Count; index++)
+            {
+                if (this.DataCollection[index].IsChecked)
+                {
+                    dataSources.Add(this.SelectedDataSources[index]);
+                    filePath = this.FilePath;
+                }
+            }
+
+            if (this.RecentDataSources != null)
+            {
+                foreach (DataCollection recent in this.RecentDataSources.Where(i => i.IsChecked && File.Exists(i.DataSourcePath)))
+                {
+                    dataSources.AddRange(new DashboardOrganizer(new DashboardSerializableParameters(), recent.DataSourcePath).DeserializeAllDataSourceObjects().DataSources);
+                }
+            }
+
+            foreach (ApiItemDetail item in this.ServerDataSource.Where(i => i.IsChecked))
+            {
+                ItemResponse response = DashboardServerUtilities.DownloadItem(item.Id, PublishType.DataSource);
+                if (response == null || response.FileContent == null)
+                {
+                    continue;
+                }
+
+                string downloadedPath = this._environmentFolder + item.Id + (string.IsNullOrEmpty(item.Extension) ? ".syds" : item.Extension);
+                File.WriteAllBytes(downloadedPath, response.FileContent);
+                dataSources.AddRange(new DashboardOrganizer(new DashboardSerializableParameters(), downloadedPath).DeserializeAllDataSourceObjects().DataSources);
+            }
+
+            if (dataSources.Count == 0)
+            {
+                return;
+            }
+
+            DashboardCommandManagerInformation.SetCommand(new ImportDataSourceCommand(this.MainWindow.DashboardDesigner, dataSources, filePath));
+            new DashboardCommandManagerInformation().Execute();
+            DashboardCommandManagerInformation.EndTransaction();
+            this.IsClose = true;
         }
 
         /// <summary>
