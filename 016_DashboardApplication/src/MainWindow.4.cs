@@ -703,7 +703,7 @@ namespace DashboardApplication
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1308:NormalizeStringsToUppercase")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2202:Do not dispose objects multiple times")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2201:DoNotRaiseReservedExceptionTypes")]
-        public void LoadDataSources(IEnumerable<DataSource> dataSources, bool isPackageMode, bool fromImport, string filePath, CancellationToken token = default(CancellationToken))
+        public void LoadDataSources(IEnumerable<DataSource> dataSources, bool isPackageMode, bool fromImport = false, string filePath = null, CancellationToken token = default(CancellationToken))
         {
             // A null is passed for the extra argument the overload takes.
             this.LoadDataSources(dataSources, isPackageMode, fromImport, null, filePath, token);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -6,7 +7,9 @@ using System.Windows;
 using System.Windows.Threading;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Model.DashboardCommandManager;
+using DashboardApplication.Modules;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
@@ -235,6 +238,197 @@ namespace DashboardApplication
 
                 dashboardReport.Reports.Add(relationalReport);
             }
+        }
+
+        /// <summary>
+        /// Loads data sources read from a package or a data source file: each gets its engine,
+        /// its connection in the data source wizard's list and the reports of its widgets, under
+        /// its name. The schema is the given one, or for null the tables and fields that the
+        /// data source stores. A cancelled token stops before the next data source.
+        /// </summary>
+        public void LoadDataSources(IEnumerable<DataSource> dataSources, bool isPackageMode, bool fromImport, List<SchemaInfo> schemaInfos, string filePath, CancellationToken token)
+        {
+            if (dataSources == null)
+            {
+                return;
+            }
+
+            if (this.ViewModel.RelationalDataManagerList == null)
+            {
+                this.ViewModel.RelationalDataManagerList = new Dictionary<string, RelationalEngine>();
+            }
+
+            if (this.ViewModel.RelationalDashboardReportList == null)
+            {
+                this.ViewModel.RelationalDashboardReportList = new Dictionary<string, DashboardReport>();
+            }
+
+            foreach (DataSource dataSource in dataSources.ToList())
+            {
+                if (token.IsCancellationRequested)
+                {
+                    return;
+                }
+
+                ConnectionSettings settings = dataSource.ConnectionProperties ?? new ConnectionSettings();
+                string connectionString = dataSource.IsEncrypted || settings.IsEncrypted ? RelationalEngine.DecryptConnectionString(settings.ConnectionString) : settings.ConnectionString;
+                List<SchemaInfo> schema = schemaInfos ?? GetSchemaInfos(dataSource);
+
+                RelationalEngine dataEngine = new RelationalEngine() { User = this.ViewModel.User };
+                dataEngine.ConnectionString = connectionString;
+                dataEngine.DataSourceName = dataSource.Name;
+                dataEngine.ConnectionType = settings.ConnectionType;
+                dataEngine.OdbcDbmsServerType = settings.OdbcDbmsServerType;
+                dataEngine.IsQueryMode = settings.IsQueryMode;
+                dataEngine.QueryText = settings.QueryText;
+                dataEngine.TableName = settings.TableName;
+                dataEngine.ConnectionOption = settings.ConnectionOption;
+                dataEngine.IsExtractMode = settings.IsExtractMode;
+                if (settings.QueryParameters != null && settings.QueryParameters.Count > 0)
+                {
+                    dataEngine.Parameters = settings.QueryParameters;
+                }
+
+                dataEngine.OriginalSchemaInfoCollection.AddRange(schema);
+                dataEngine.TableRelations.AddRange(dataSource.TableRelationshipInformation);
+                dataEngine.MultiDataSourceJoinRelations = dataSource.MultiDataSourceJoinRelations;
+                if (dataSource.PublishSettings != null)
+                {
+                    dataEngine.PublishSettings = dataSource.PublishSettings;
+                }
+
+                if (settings.ConnectionType != ConnectionProviderType.Internal)
+                {
+                    dataEngine.ServerModeDataProvider = new ServerDataProvider(connectionString, settings.ConnectionType, settings.OdbcDbmsServerType);
+                }
+
+                RelationalConnectionProperties connectionProperties = new RelationalConnectionProperties();
+                connectionProperties.ConnectionString = connectionString;
+                connectionProperties.DataEngine = dataEngine;
+                connectionProperties.DataSourceName = dataSource.Name;
+                connectionProperties.DataSourceDescription = dataSource.Description;
+                connectionProperties.DataSourceId = dataSource.Id;
+                connectionProperties.CanWrite = dataSource.CanWrite;
+                connectionProperties.IsDipMode = dataSource.IsDipMode;
+                connectionProperties.ExtractedDataFilePath = settings.ExtractedDataFilePath;
+                connectionProperties.ConnectionParameters = settings.ConnectionParameters ?? new ConnectionParameters();
+                connectionProperties.SchemaDetails = schema;
+                foreach (Table table in dataSource.TreeViewSchemaInfo)
+                {
+                    connectionProperties.TablePositions.Add(new TablePosition() { Left = table.LocationX, Top = table.LocationY, Name = table.UniqueColumnName });
+                }
+
+                if (settings.ConnectionType == ConnectionProviderType.Internal)
+                {
+                    connectionProperties.ConnectionParameters.FilePath = connectionString;
+                }
+
+                DataSourceWizardViewModel.RdbDictionary.Remove(dataSource.Name);
+                DataSourceWizardViewModel.RdbDictionary.Add(dataSource.Name, connectionProperties);
+                this.ViewModel.RelationalDataManagerList.Remove(dataSource.Name);
+                this.ViewModel.RelationalDataManagerList.Add(dataSource.Name, dataEngine);
+                this.ViewModel.RelationalDashboardReportList.Remove(dataSource.Name);
+                this.ViewModel.RelationalDashboardReportList.Add(dataSource.Name, new DashboardReport() { Reports = connectionProperties.Reports });
+
+                if (settings.RelationalReports != null)
+                {
+                    foreach (RelationalReport report in settings.RelationalReports)
+                    {
+                        this.LoadRelationalReport(dataSource, schema, report, token);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The schema a data source stores: each table with its fields, as the designer's schema
+        /// tree holds them.
+        /// </summary>
+        private static List<SchemaInfo> GetSchemaInfos(DataSource dataSource)
+        {
+            List<SchemaInfo> schemaInfos = new List<SchemaInfo>();
+            foreach (Table table in dataSource.TreeViewSchemaInfo)
+            {
+                SchemaInfo tableInfo = new SchemaInfo()
+                {
+                    Key = table.TableKey,
+                    ColumnName = table.Header,
+                    Caption = table.Caption,
+                    UniqueColumnName = table.UniqueColumnName,
+                    TreeNodeType = table.NodeType,
+                    PrimaryKeyColumn = table.PrimaryKeyColumn,
+                    ExtractKey = table.ExtractKey,
+                    IsExpression = table.IsExpression,
+                    Expression = table.Expression,
+                    DataSourceName = dataSource.Name
+                };
+                foreach (FieldInfo field in table.Fields)
+                {
+                    SchemaInfo column = GetSchemaInfo(field);
+                    column.Parent = tableInfo;
+                    column.ParentKey = tableInfo.Key;
+                    tableInfo.SchemaInfoCollection.Add(column);
+                }
+
+                schemaInfos.Add(tableInfo);
+            }
+
+            return schemaInfos;
+        }
+
+        /// <summary>
+        /// A column of the schema tree from the field that DashboardSerializer.FieldInfoSerialization
+        /// stored for it.
+        /// </summary>
+        private static SchemaInfo GetSchemaInfo(FieldInfo field)
+        {
+            SchemaInfo schemaInfo = new SchemaInfo()
+            {
+                Key = field.Key,
+                ColumnName = field.ColumnName,
+                UniqueColumnName = field.UniqueColumnName,
+                ActualDataType = field.ActualDataType,
+                DataType = field.DataType,
+                DefaultDataType = field.DefaultDataType,
+                IsDataTypeChanged = field.IsDataTypeChanged,
+                IsCustomSortApplied = field.IsCustomSortApplied,
+                Caption = field.Caption,
+                SortDirection = field.SortDirection,
+                Expression = field.Expression,
+                DataSourceName = field.DataSourceName,
+                DisplaySeries = field.DisplaySeries,
+                IsExpression = field.IsExpression,
+                IsAllowDbNull = field.IsAllowDbNull,
+                IsAggregation = field.IsAggregation,
+                IsInclude = field.IsInclude,
+                TableName = field.TableName,
+                IsPrimaryKey = field.IsPrimaryKey,
+                IsForeignKey = field.IsForeignKey,
+                PrimaryKeyColumn = field.PrimaryKeyColumn,
+                Format = field.Format,
+                FormatProperties = field.FormatProperties,
+                IsSelected = field.IsSelected,
+                SortMeasureName = field.SortMeasureName,
+                TreeNodeType = field.TreeNodeType,
+                DefaultHierarchyName = field.DefaultHierarchyName,
+                DefaultLevelName = field.DefaultLevelName,
+                LevelDepth = field.LevelDepth,
+                DefaultMeasure = field.DefaultMeasure,
+                IsFiscalYearStartChanged = field.IsFiscalYearStartChanged,
+                FiscalYearFormat = field.FiscalYearFormat,
+                FiscalYearStart = field.FiscalYearStart
+            };
+            schemaInfo.SummaryType = ParseSummaryType(field.SummaryType, schemaInfo.SummaryType);
+            return schemaInfo;
+        }
+
+        /// <summary>
+        /// The summary type that a field stores by name; an unknown name keeps the given one.
+        /// </summary>
+        private static T ParseSummaryType<T>(string name, T summaryType) where T : struct
+        {
+            T parsed;
+            return Enum.TryParse(name, out parsed) ? parsed : summaryType;
         }
     }
 }
