@@ -135,8 +135,13 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.TableSchemaViews.CollectionChanged += this.TableSchemaViews_CollectionChanged;
             this.QueryParameters = new ObservableCollection<QueryParameters>();
             this.PreviewRowsCount = 100;
+
+            // The wizard's connection reaches the data design view that is open; the designer
+            // releases this subscription when another view opens its wizard.
+            this.DataConnectionToken = eventAggregator.GetEvent<PubSubDataConnectionEvent>().Subscribe(this.EstablishDataConnection);
             this.RefreshCommand = new RelayCommand(this.RefreshConnection);
             this.DropCommand = new RelayCommand(this.DropTableSchema);
+            this.EditConnectionCommand = new RelayCommand(this.EditDataConnection);
             this.EditJsonSchemaCommand = new RelayCommand(this.EditJsonSchema);
             this.AddFilterCommand = new RelayCommand(this.AddInitialFilter);
             this.ExportAllCommand = new RelayCommand(this.ExportAll);
