@@ -877,7 +877,6 @@ namespace Syncfusion.Dashboard.Base.Data
         DefaultHierarchy,
         MYear,
         DD_MM_YYYY_HH,
-        LongTimePattern,
         MMM,
         DDD,
         LongDatePattern,

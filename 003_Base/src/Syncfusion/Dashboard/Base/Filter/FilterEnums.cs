@@ -127,7 +127,11 @@ namespace Syncfusion.Dashboard.Base.Filter
     public enum OperatorType
     {
         None,
-        Range
+        Range,
+        LogicalAnd,
+        LogicalEquals,
+        LogicalGreater,
+        LogicalGreaterOrEqual
     }
 
     /// <summary>
@@ -145,6 +149,24 @@ namespace Syncfusion.Dashboard.Base.Filter
         IsContaining,
         IsNotContaining,
         IsStartingWith,
-        IsEndingWith
+        IsEndingWith,
+        Contains,
+        NotContains,
+        EndsWith,
+        LessThan,
+        LessThanOrEqual,
+        GreaterThanOrEqual,
+        GreaterThan,
+        Between,
+        StartsWith,
+        Equal,
+        NotEqual,
+        NotEquals,
+        StartWith,
+        Greater,
+        GreaterThanEqual,
+        Less,
+        LessThanEqual,
+        BetWeen = Between
     }
 }

@@ -9,7 +9,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         LessThan,
         InBetween,
         GreaterThanOrEquials,
-        LesserThanOrEquals
+        LesserThanOrEquals,
+        LesserThan
     }
 
     /// <summary>Whether a card's range bounds are values or percentages of the target.</summary>
@@ -96,7 +97,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Default,
         Actual,
         Percent,
-        Percentage
+        Percentage,
+        ToUpperInvariant
     }
 
     /// <summary>The kind of a custom widget's field.</summary>

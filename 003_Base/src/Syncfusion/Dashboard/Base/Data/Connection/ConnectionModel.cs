@@ -20,9 +20,12 @@ namespace Syncfusion.Dashboard.Base.Data.Connection
             XML,
             Access,
             XER,
+            TextFile,
+            MsAccess,
             CSV = Csv,
             JSON = Json,
-            Xls = Excel
+            Xls = Excel,
+            Xml = XML
         }
 
         /// <summary>
