@@ -75,6 +75,14 @@ namespace Syncfusion.Dashboard.Base.Report
 
         /// <summary>Gets or sets the joins between the data sources the widget blends.</summary>
         public List<MultiDataSourceJoinRelation> MultiDataSourceJoinRelations { get; set; } = new List<MultiDataSourceJoinRelation>();
+
+        /// <summary>Gets or sets the rows the widget shows now (not stored in the package).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Data.DataTable ActiveControlTable { get; set; }
+
+        /// <summary>Gets or sets the rows of the widget's top N filter (not stored in the package).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Data.DataTable TopNRecordsTable { get; set; }
     }
 
     /// <summary>
