@@ -549,10 +549,10 @@ namespace DashboardApplication.DataConnection.ViewModel
             // and then returns focus to the editor.
             if (keyEvents.Key == Key.Return)
             {
+                this.Model.SelectedItem = (keyEvents.Source as ListBox).SelectedItem;
                 ExpressionEditorColumnListDrop(
                     (keyEvents.Source as ListBox).SelectedItem is SchemaInfo,
                     this.Model.TextArea.Caret.Offset);
-                this.Model.SelectedItem = (keyEvents.Source as ListBox).SelectedItem;
                 this.Model.IsTextExpressionFocused = true;
             }
         }

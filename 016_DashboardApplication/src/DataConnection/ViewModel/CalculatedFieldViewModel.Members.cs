@@ -187,5 +187,24 @@ namespace DashboardApplication.DataConnection.ViewModel
             schema.DataType = this.TypeOfExpression.Name;
             schema.ColumnType = typeCode >= TypeCode.SByte && typeCode <= TypeCode.Decimal ? FieldType.Measure : FieldType.Dimension;
         }
+
+        /// <summary>
+        /// Puts the chosen column ("[Caption] ") or function ("NAME()", or the bare operator AND,
+        /// OR or NOT) into the expression at the given place, the caret after it.
+        /// </summary>
+        internal void ExpressionEditorColumnListDrop(bool isColumn, int offset)
+        {
+            var column = this.Model.SelectedItem as SchemaInfo;
+            string text = column != null ? column.Caption : Convert.ToString(this.Model.SelectedItem, System.Globalization.CultureInfo.InvariantCulture);
+            if (string.IsNullOrEmpty(text))
+            {
+                return;
+            }
+
+            string inserted = isColumn ? "[" + text + "] " : text == "AND" || text == "OR" || text == "NOT" ? text + " " : text + "()";
+            this.Model.TextArea.Document.Replace(offset, 0, inserted);
+            this.Model.TextArea.Caret.Offset = offset + inserted.Length;
+            this.Model.CaretIndex = this.Model.TextArea.Caret.Offset;
+        }
     }
 }

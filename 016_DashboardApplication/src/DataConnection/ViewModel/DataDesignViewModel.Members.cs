@@ -59,6 +59,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         private List<SchemaInfo> _originalSourceSchema = new List<SchemaInfo>();
         private DataTable _dataTableRelations;
         private OdbcDbmsType _odbcDbmsServerType;
+        private ConnectionProviderType _connectionType;
         private Timer _errorTimer;
 
         // The background load of a refresh and the waiting box that can abort it.
@@ -201,7 +202,11 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         public ConnectionParameters ConnectionParameters { get; set; }
 
-        public ConnectionProviderType ConnectionType { get; set; }
+        public ConnectionProviderType ConnectionType
+        {
+            get { return this._connectionType; }
+            set { this._connectionType = value; }
+        }
 
         public ConnectionOption ConnectionOption { get; set; }
 

@@ -297,8 +297,8 @@ namespace DashboardApplication.DataConnection.Views
             {
                 // Whether the item is a schema column decides how the text is inserted at the
                 // current caret.
-                this.ViewModel.ExpressionEditorColumnListDrop((e.Source as ListBox).SelectedItem is SchemaInfo, this.ViewModel.Model.TextArea.Caret.Offset);
                 this.ViewModel.Model.SelectedItem = (e.Source as ListBox).SelectedItem;
+                this.ViewModel.ExpressionEditorColumnListDrop((e.Source as ListBox).SelectedItem is SchemaInfo, this.ViewModel.Model.TextArea.Caret.Offset);
                 this.ViewModel.Model.CaretIndex = this.ViewModel.Model.TextArea.Caret.Offset;
                 // Setting this flag runs the FocusTextExpression callback, which adjusts the caret
                 // and draws or clears the error marking.
