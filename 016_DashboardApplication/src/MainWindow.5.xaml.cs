@@ -66,6 +66,7 @@ namespace DashboardApplication
         [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "settingsWithTitle")]
         internal void ImportDashboardFromComputer(string tempExtractPath, string extension, string fileName, DashboardLayout dashboardLayout, DashboardSettings dashboardSettings, CancellationTokenSource source)
         {
+            this.zipFilePath = fileName;
             var serializableParameter = new DashboardSerializableParameters();
             var dashboardOrganizer = new DashboardOrganizer(serializableParameter, tempExtractPath);
             serializableParameter = dashboardOrganizer.DeserializeDashboardPackageObjects();

@@ -5,7 +5,9 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
+using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.ViewModel;
+using DashboardApplication.Localization;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules;
 using Syncfusion.Dashboard.Base.Data;
@@ -117,6 +119,28 @@ namespace DashboardApplication
         internal DashboardSerializableParameters serializableParameter;
 
         /// <summary>
+        /// The package file a dashboard is being imported from.
+        /// </summary>
+        internal string zipFilePath;
+
+        /// <summary>
+        /// The schema of the data source whose widgets are being opened.
+        /// </summary>
+        internal List<SchemaInfo> SchemaInfoCollection;
+
+        internal FileStream _filterStream;
+
+        internal FileStream _relationalReportFileStream;
+
+        private DashboardReport globalFilterDashboardReport;
+
+        /// <summary>
+        /// How many dashboards the recent list keeps; also the length of the "Dashboard_" prefix
+        /// that the names of new dashboards carry.
+        /// </summary>
+        private const int recentDashboardMaximum = 10;
+
+        /// <summary>
         /// The dashboard files of the package whose dashboards are being opened.
         /// </summary>
         private List<string> dashboardFiles;
@@ -161,6 +185,22 @@ namespace DashboardApplication
 
             this.OverAllFilePath = fileName;
             this.OpenDashboardFromComputer(fileName, extension, new DashboardLayout(), new DashboardSettings(), this.source.Token);
+        }
+
+        /// <summary>
+        /// Whether this designer can open a package: one saved by a later version is refused
+        /// with a message.
+        /// </summary>
+        internal bool IsCompatibleVersion(SettingsWithTitle settingsWithTitle)
+        {
+            Version packageVersion;
+            if (settingsWithTitle == null || !Version.TryParse(settingsWithTitle.Version, out packageVersion) || packageVersion <= System.Reflection.Assembly.GetExecutingAssembly().GetName().Version)
+            {
+                return true;
+            }
+
+            CustomControls.AlertBox.Show("DD001", ResourceWrapper.AlertBoxOnOpeningHigherVersion, ResourceWrapper.NewerVersionDetail, null, MessageBoxImage.Warning);
+            return false;
         }
 
         /// <summary>
