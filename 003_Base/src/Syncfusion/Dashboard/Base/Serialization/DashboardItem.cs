@@ -357,6 +357,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool UseDefaultPalette { get; set; }
 
         public List<SeriesColor> SeriesColorPalette { get; set; } = new List<SeriesColor>();
+
+        public bool EnableTreeViewFilter { get; set; }
+
+        public bool ShowHorizontalLine { get; set; }
+
+        public bool ShowMarker { get; set; }
+
+        public bool ShowVerticalLine { get; set; }
     }
 
     /// <summary>The chart type a measure of a comparison chart is drawn with.</summary>
@@ -426,6 +434,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public double Height { get; set; }
 
         public double Width { get; set; }
+
+        public bool EnableTreeViewFilter { get; set; }
     }
 
     /// <summary>A pivot grid widget.</summary>
@@ -691,6 +701,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool ShowLabel { get; set; }
 
         public string ValueDirection { get; set; }
+
+        public string LabelPosition { get; set; }
     }
 
     /// <summary>The scale range of a gauge: fixed values or bound to columns.</summary>
@@ -768,6 +780,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
     public class BubbleMapItemSettings : MapItemSettings
     {
         public string BubbleColor { get; set; }
+
+        public string Orientation { get; set; }
     }
 
     /// <summary>A choropleth map widget.</summary>
@@ -821,6 +835,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool EnableTreeViewFilter { get; set; }
 
         public string MidColor { get; set; }
+
+        public string Orientation { get; set; }
     }
 
     /// <summary>A text widget.</summary>
@@ -906,6 +922,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string Stretch { get; set; }
 
         public string ImageName { get; set; }
+
+        public bool IsInPackage { get; set; }
     }
 
     /// <summary>A date picker widget.</summary>
@@ -956,6 +974,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<string> SelectedRanges { get; set; }
 
         public string End { get; set; }
+
+        public string StartValue { get; set; }
     }
 
     /// <summary>A range navigator widget.</summary>

@@ -149,6 +149,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         {
             return this.MemberwiseClone();
         }
+
+        public List<Base.Report.RelationalReport> RelationalReports { get; set; } = new List<Base.Report.RelationalReport>();
     }
 
     /// <summary>

@@ -42,5 +42,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string ParameterName { get; set; }
 
         public string UserFilterName { get; set; }
+
+        public bool IsSelected { get; set; }
     }
 }
