@@ -33,6 +33,15 @@ namespace DashboardApplication.DataConnection.ViewModel
         private object sender;
 
         /// <summary>
+        /// Releases the view models of every connection type.
+        /// </summary>
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
         /// The engines of every data source the designer holds.
         /// </summary>
         internal static List<RelationalEngine> GetRelationalEngines()
