@@ -21,7 +21,7 @@ namespace DashboardApplication.Actions
             // A selection change finds the explorer above the list box; any other routed event
             // must come from the explorer itself, or the cast throws.
             DashboardServerExplorer dashboardServerExplorer = args != null ? ResizingAdorner.FindParent<DashboardServerExplorer>(args.OriginalSource as ListBox) : ((RoutedEventArgs)parameter).OriginalSource as DashboardServerExplorer;
-            var CategoryName = dashboardServerExplorer.listofDashboards.SelectedItem != null ? (dashboardServerExplorer.listofDashboards.SelectedItem as DataConnection.ViewModel.ItemDetails).Categories : string.Empty;
+            var CategoryName = dashboardServerExplorer.listofDashboards.SelectedItem != null ? (dashboardServerExplorer.listofDashboards.SelectedItem as DashboardApplication.DataConnection.ViewModel.ItemDetails).Categories : string.Empty;
             dashboardServerExplorer.ViewModel.SelectedDashboards.Clear();
             // "All" is the only branch that skips dashboards with CanDownload false; the favorites
             // and named-category branches keep them.

@@ -21,7 +21,7 @@ namespace DashboardApplication.Actions
                 // The main window is used before its null check below, so a null main window
                 // throws here.
                 MainWindow mwind = Application.Current.MainWindow as MainWindow;
-                DataConnection.ViewModel.DataDesignViewModel designViewModel = mwind.DashboardDesigner.DataDesignView.ViewModel;
+                DashboardApplication.DataConnection.ViewModel.DataDesignViewModel designViewModel = mwind.DashboardDesigner.DataDesignView.ViewModel;
                 if (designViewModel.InitialFilterList != null && designViewModel.InitialFilterList.Count > 0)
                 {
                     // Hit testing is turned off so the window takes no input until the worker
@@ -75,7 +75,7 @@ namespace DashboardApplication.Actions
             if (Target != null && Target.SsasViewModel != null)
             {
                 MainWindow mwind = Application.Current.MainWindow as MainWindow;
-                DataConnection.ViewModel.DataDesignViewModel designViewModel = mwind.DashboardDesigner.DataDesignView.ViewModel;
+                DashboardApplication.DataConnection.ViewModel.DataDesignViewModel designViewModel = mwind.DashboardDesigner.DataDesignView.ViewModel;
                 if (designViewModel.InitialFilterList != null && designViewModel.InitialFilterList.Count > 0)
                 {
                     Target.IsHitTestVisible = false;

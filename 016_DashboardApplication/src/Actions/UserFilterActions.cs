@@ -72,7 +72,7 @@ namespace DashboardApplication.Actions
                     // Input is blocked while the worker runs. Every exit path (completion or
                     // abort) must turn hit testing back on.
                     Target.IsHitTestVisible = false;
-                    var worker = new DataConnection.Helpers.CancelSupportedBackgroundWorker { WorkerSupportsCancellation = true };
+                    var worker = new DashboardApplication.DataConnection.Helpers.CancelSupportedBackgroundWorker { WorkerSupportsCancellation = true };
                     var alertBox = new AlertBox()
                     {
                         Owner = Target,
@@ -344,7 +344,7 @@ namespace DashboardApplication.Actions
                         {
                             Target.IsHitTestVisible = false;
                             int prevUserFilterCount = Target.ViewModel.UserFilters != null ? Target.ViewModel.UserFilters.Count : 0;
-                            var worker = new DataConnection.Helpers.CancelSupportedBackgroundWorker { WorkerSupportsCancellation = true };
+                            var worker = new DashboardApplication.DataConnection.Helpers.CancelSupportedBackgroundWorker { WorkerSupportsCancellation = true };
                             var alertBox = new AlertBox()
                             {
                                 Owner = Target,
@@ -469,7 +469,7 @@ namespace DashboardApplication.Actions
         {
             EventLogger.LogEvent("value list is refreshed", EventLogger.Module.UserFilter);
             Target.IsHitTestVisible = false;
-            var worker = new DataConnection.Helpers.CancelSupportedBackgroundWorker { WorkerSupportsCancellation = true };
+            var worker = new DashboardApplication.DataConnection.Helpers.CancelSupportedBackgroundWorker { WorkerSupportsCancellation = true };
             var alertBox = new AlertBox()
             {
                 Owner = Target,

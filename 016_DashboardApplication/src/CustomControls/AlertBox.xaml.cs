@@ -727,7 +727,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
             SizeToContent = SizeToContent.Height;
         }
 
-        public static MessageBoxResult ShowInformation(string message, string details, bool showCancel, MessageBoxOptions options)
+        public static MessageBoxResult ShowInformation(string message, string details, bool showCancel = false, MessageBoxOptions options = MessageBoxOptions.None)
         {
             return ShowInformation(null, message, details, showCancel, options);
         }

@@ -199,10 +199,10 @@ namespace DashboardApplication.CustomControls
                     ((QueryParameterWindow)e.Parameter).ViewModel.IsClose = true;
                     ((QueryParameterWindow)e.Parameter).IsClose = true;
                 }
-                else if (e.Parameter is Views.UserControls.WeightedAverage)
+                else if (e.Parameter is DashboardApplication.Views.UserControls.WeightedAverage)
                 {
-                    ((Views.UserControls.WeightedAverage)e.Parameter).ViewModel.IsClose = true;
-                    ((Views.UserControls.WeightedAverage)e.Parameter).IsClose = true;
+                    ((DashboardApplication.Views.UserControls.WeightedAverage)e.Parameter).ViewModel.IsClose = true;
+                    ((DashboardApplication.Views.UserControls.WeightedAverage)e.Parameter).IsClose = true;
                 }
                 else if (e.Parameter is DynamicParameterWindow)
                 {

@@ -50,7 +50,7 @@ namespace DashboardApplication.ViewModel
             else
             {
                 int i = 1;
-                while (DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.Keys.Any(x => x == DataSourceName + Name + i))
+                while (DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.Keys.Any(x => x == DataSourceName + Name + i))
                 {
                     i++;
                 }

@@ -289,7 +289,7 @@ namespace DashboardApplication.Views
             calculatedSchemaInfo.AddRange(relationReport.Calculations.Where(i => i.IsExpression));
 
             //clone SchemaInfo collection with IsSelected property
-            var tempMainSchemaCollection = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[
+            var tempMainSchemaCollection = DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[
                                 dataEngine.DataSourceName].SchemaDetails;
             List<SchemaInfo> tempSchema = new List<SchemaInfo>();
             newSchemaInfos.ForEach(i => tempSchema.AddRange(i.SchemaInfoCollection));

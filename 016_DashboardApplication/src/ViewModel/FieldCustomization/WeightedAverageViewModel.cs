@@ -45,7 +45,7 @@ namespace DashboardApplication.ViewModel.FieldCustomization
                 _dataEngine = value;
                 // SchemaNode must be set before DataEngine, because rebuilding the list reads it.
                 // An unknown DataSourceName throws KeyNotFoundException.
-                SchemaDetails = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[DataEngine.DataSourceName].SchemaDetails;
+                SchemaDetails = DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[DataEngine.DataSourceName].SchemaDetails;
                 GenerateMeasure(SchemaDetails);
             }
         }

@@ -16,7 +16,7 @@ namespace DashboardApplication.Views.UserControls
         internal delegate void ExpressionEditEventHandler(object sender, EventArgs args);
         internal event ExpressionEditEventHandler ExpressionEdited;
 
-        internal List<DataConnection.ViewModel.MathFunction> MathFunctions { get; set; }
+        internal List<DashboardApplication.DataConnection.ViewModel.MathFunction> MathFunctions { get; set; }
         /// <summary>
         /// Every handler wired here has a matching removal in UnWireEvents. Keep the two in step
         /// when adding handlers.
@@ -33,36 +33,36 @@ namespace DashboardApplication.Views.UserControls
             this.menuButton.Click +=new RoutedEventHandler(menuButton_Click);
             // The order of this list sets the order of every submenu built from it. Fiscal-year
             // names are localized strings and are compared later against the stored start month.
-            this.MathFunctions = new List<DataConnection.ViewModel.MathFunction>()
+            this.MathFunctions = new List<DashboardApplication.DataConnection.ViewModel.MathFunction>()
             {
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="AVG"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="COUNT"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="COUNTD"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="MAX"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="MIN"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="SUM"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="STDEV"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="VAR"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Date, FunctionName="YEAR"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Date, FunctionName="MONTH"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Date, FunctionName="DAY"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Add"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Subtract"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Multiply"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Division"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Modulo"},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthJanuary},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthFebuary},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthMarch},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthApril},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthMay},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthJune},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthJuly},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthAugust},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthSeptember},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthOctober},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthNovember},
-                new DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthDecember},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="AVG"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="COUNT"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="COUNTD"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="MAX"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="MIN"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="SUM"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="STDEV"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Aggregation, FunctionName="VAR"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Date, FunctionName="YEAR"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Date, FunctionName="MONTH"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Date, FunctionName="DAY"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Add"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Subtract"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Multiply"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Division"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.Arithmetic, FunctionName="Modulo"},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthJanuary},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthFebuary},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthMarch},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthApril},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthMay},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthJune},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthJuly},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthAugust},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthSeptember},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthOctober},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthNovember},
+                new DashboardApplication.DataConnection.ViewModel.MathFunction(){FunctionType=FunctionType.FiscalYear, FunctionName=Localization.ResourceWrapper.RelationalSplitButtonHeaderTextMonthDecember},
             };
         }
         private void arithmetci_Click(object sender, RoutedEventArgs e)
@@ -417,7 +417,7 @@ namespace DashboardApplication.Views.UserControls
 
         void TableSchemaList_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            DataConnection.Views.DataDesignView parent = DesignLayout.ResizingAdorner.FindParent<DataConnection.Views.DataDesignView>(this);
+            DashboardApplication.DataConnection.Views.DataDesignView parent = DesignLayout.ResizingAdorner.FindParent<DashboardApplication.DataConnection.Views.DataDesignView>(this);
             TableSchemaList list = sender as TableSchemaList;
             // The grid's IsHitTestVisible acts as the gate for selection. When it is off, the
             // selected column is cleared.
