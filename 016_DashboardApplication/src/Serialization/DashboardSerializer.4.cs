@@ -38,6 +38,7 @@ using GridColumn = Syncfusion.Dashboard.Base.Serialization.GridColumn;
 using GridCommon = Syncfusion.Dashboard.Base.Serialization.GridCommon;
 using GridSortSetting = Syncfusion.Dashboard.Base.Serialization.GridSortSetting;
 using ImageItem = Syncfusion.Dashboard.Base.Serialization.ImageItem;
+using DashboardLink = Syncfusion.Dashboard.Base.Serialization.DashboardLink;
 using Window = System.Windows.Window;
 using System.Windows.Shapes;
 using System.Security;

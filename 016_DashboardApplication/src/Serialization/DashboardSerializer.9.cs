@@ -8,6 +8,7 @@ using DashboardApplication.DataConnection;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Helpers;
 using DashboardApplication.Modules;
+using DashboardApplication.Startup.Properties;
 using log4net;
 
 using Syncfusion.Dashboard.Base.Data;
