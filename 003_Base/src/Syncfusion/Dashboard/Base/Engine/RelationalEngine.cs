@@ -698,6 +698,16 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>Gets or sets the joins between the data sources a widget blends.</summary>
         public List<MultiDataSourceJoinRelation> MultiDataSourceJoinRelations { get; set; } = new List<MultiDataSourceJoinRelation>();
+
+        public string BlendingDataSources { get; set; }
+
+        public bool IsPublish { get; set; }
+
+        public string LiveConnectionString { get; set; }
+
+        public Data.ConnectionProviderType LiveConnectionType { get; set; }
+
+        public string LiveTableName { get; set; }
     }
 
     /// <summary>

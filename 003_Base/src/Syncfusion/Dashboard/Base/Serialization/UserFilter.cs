@@ -31,6 +31,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
             copy.SelectedItemsList = this.SelectedItemsList?.ToList();
             return copy;
         }
+
+        public string UserValueMappings { get; set; }
     }
 
     /// <summary>
