@@ -30,6 +30,7 @@ using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.DashboardDesigner.Security.Model;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 namespace DashboardApplication
 {

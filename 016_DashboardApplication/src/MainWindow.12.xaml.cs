@@ -25,6 +25,7 @@ using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 
 namespace DashboardApplication

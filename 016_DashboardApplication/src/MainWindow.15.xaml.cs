@@ -51,6 +51,7 @@ using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Common;
 using Syncfusion.DashboardDesigner.Security;
+using ItemType = Syncfusion.DashboardDesigner.Security.Model.ItemType;
 #endregion
 
 namespace DashboardApplication

@@ -43,6 +43,7 @@ using DashboardWindow = DashboardApplication.Views.DashboardWindow;
 using System.Diagnostics.CodeAnalysis;
 using DashboardApplication.DesignerLogManager;
 using Syncfusion.Windows.Shared;
+using FormattedText = System.Windows.Media.FormattedText;
 namespace DashboardApplication
 {
     /// <summary>

@@ -24,6 +24,7 @@ using DashboardApplication.Model.DashboardCommandManager;
 using System.Windows.Input;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Localization;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 namespace DashboardApplication.CustomControls
 {

@@ -36,6 +36,7 @@ namespace DashboardApplication.DataSets
     using DashboardApplication.Views;
     using DesignerLogManager;
     using Modules.Controls;
+    using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
     #endregion
     /// <summary>

@@ -24,6 +24,7 @@ using Microsoft.Win32;
 using System.Drawing.Imaging;
 using System.Windows.Threading;
 using System.Diagnostics.CodeAnalysis;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 namespace DashboardApplication.DesignLayout
 {

@@ -11,6 +11,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using System.Windows.Interactivity;
+using DashboardLink = DashboardApplication.Modules.Controls.DashboardLink;
 
 namespace DashboardApplication.ChildWindows.Actions
 {

@@ -15,6 +15,7 @@ using DashboardApplication.ViewModel;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Syncfusion.Dashboard.Base.Serialization;
+using CustomRangeSettings = DashboardApplication.ChildWindows.Views.CustomRangeSettings;
 
 namespace DashboardApplication.ChildWindows.ViewModel
 {

@@ -18,6 +18,7 @@ using System.ServiceModel;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
+using ItemType = Syncfusion.DashboardDesigner.Security.Model.ItemType;
 
 namespace DashboardApplication.DesignLayout.ViewModel
 {

@@ -12,6 +12,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
     using DashboardApplication.PublishHelpers;
     using DashboardApplication.Localization;
     using Syncfusion.DashboardDesigner.Security;
+    using ItemType = Syncfusion.DashboardDesigner.Security.Model.ItemType;
 
     public partial class ServerExplorerWindowViewModel : ViewModelBase
     {

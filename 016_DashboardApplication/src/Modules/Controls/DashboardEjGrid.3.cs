@@ -20,6 +20,7 @@ using Syncfusion.Dashboard.Base.Report;
 using static Syncfusion.Dashboard.JavaScript.Models.Column;
 using Syncfusion.Dashboard.JavaScript.Shared;
 using Syncfusion.Dashboard.JavaScript.Shared.Serializer;
+using ConditionalFormatSettings = Syncfusion.Dashboard.Base.Serialization.ConditionalFormatSettings;
 using SummaryType = Syncfusion.Dashboard.Base.Engine.SummaryType;
 
 namespace DashboardApplication.Modules.Controls

@@ -25,6 +25,7 @@ using DashboardApplication.DesignLayout;
 using CefSharp;
 using DashboardApplication.Localization;
 using System.Diagnostics.CodeAnalysis;
+using NumberFormat = Syncfusion.Dashboard.Base.Data.NumberFormat;
 #endregion
 
 namespace DashboardApplication.Modules.Controls

@@ -26,6 +26,7 @@ namespace DashboardApplication.Modules.Controls
     using DashboardApplication.DesignLayout;
     using DashboardApplication.Localization;
     using DashboardApplication.Views;
+    using SummaryType = Syncfusion.Dashboard.Base.Engine.SummaryType;
 
     /// <summary>
     /// View Model code for the Pivot Grid control

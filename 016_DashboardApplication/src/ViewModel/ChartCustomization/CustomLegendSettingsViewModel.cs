@@ -4,6 +4,7 @@ using Syncfusion.Dashboard.Base.Serialization;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 namespace DashboardApplication.ViewModel.ChartCustomization
 {

@@ -19,6 +19,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
+using RelayCommand = DashboardApplication.Helpers.RelayCommand;
 
 namespace DashboardApplication.ViewModel.DataConnection
 {

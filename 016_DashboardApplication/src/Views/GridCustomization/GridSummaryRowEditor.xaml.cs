@@ -17,6 +17,7 @@ namespace DashboardApplication.Views.GridCustomization
     using Syncfusion.Dashboard.Base.Engine;
     using System.ComponentModel;
     using Syncfusion.Dashboard.Base.Serialization;
+    using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
     /// <summary>
     /// Interaction logic for GridSummaryRowEditor.xaml

@@ -38,6 +38,7 @@ using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Enums;
 using Syncfusion.Dashboard.Base.Common;
 using Syncfusion.DashboardDesigner.Security.Model;
+using DashboardLink = DashboardApplication.Modules.Controls.DashboardLink;
 
 namespace DashboardApplication.DashboardControls.PropertyWindow.ViewModel
 {
