@@ -190,7 +190,7 @@ namespace DashboardApplication
             // WPF makes the first window created on this thread the application's MainWindow, so
             // this is the window built above.
             ResourceHandler resource = (Application.Current.MainWindow as MainWindow).ResourceHandler;
-            mainWindow.ViewModel.EventAggregator = Helpers.PrismEvent.EventInstance.EventAggregator;
+            mainWindow.ViewModel.EventAggregator = Model.Common.PrismEvent.EventInstance.EventAggregator;
             if (e.Args.Length != 0)
             {
                 // Arguments arriving through a URL launch may be percent-encoded.

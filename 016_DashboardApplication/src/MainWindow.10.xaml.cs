@@ -31,7 +31,6 @@ using Newtonsoft.Json.Linq;
 using Prism.Commands;
 using Newtonsoft.Json;
 using Syncfusion.Windows;
-using Trial = DashboardApplication.Model.WidgetCommandManager.Trial;
 using Syncfusion.Windows.Shared;
 using System.Windows.Interactivity;
 using Kent.Boogaart.KBCsv;
