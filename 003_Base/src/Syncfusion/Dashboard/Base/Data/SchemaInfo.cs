@@ -371,6 +371,9 @@ namespace Syncfusion.Dashboard.Base.Data
                 IsSelected = true
             }).ToList();
         }
+
+        /// <summary>Gets or sets the bins of a binned column.</summary>
+        public Common.BinProperties BinProperties { get; set; }
     }
 
     /// <summary>

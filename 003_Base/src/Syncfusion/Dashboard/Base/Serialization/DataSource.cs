@@ -366,6 +366,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool SchemaFromCustomWidget { get; set; }
 
         public string FilterExpression { get; set; }
+
+        public Data.Common.BinProperties BinProperties { get; set; }
     }
 
     /// <summary>

@@ -84,15 +84,15 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
     {
         public SettingsWithTitle()
         {
-            this.SettingCollection = new List<Settings>();
-            this.TitleDescriptionCollection = new List<TitleAndDescription>();
+            this.SettingCollection = new SettingsCollection();
+            this.TitleDescriptionCollection = new TitleAndDescriptionCollection();
         }
 
         public string Version { get; set; }
 
-        public List<Settings> SettingCollection { get; set; }
+        public SettingsCollection SettingCollection { get; set; }
 
-        public List<TitleAndDescription> TitleDescriptionCollection { get; set; }
+        public TitleAndDescriptionCollection TitleDescriptionCollection { get; set; }
 
         public string Culture { get; set; }
 
@@ -115,5 +115,15 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         ComparisonChart,
         FilterComboBox,
         CustomWidget
+    }
+
+    /// <summary>The settings of the dashboards of a package, one a dashboard.</summary>
+    public class SettingsCollection : List<Settings>
+    {
+    }
+
+    /// <summary>The titles and descriptions of the dashboards of a package.</summary>
+    public class TitleAndDescriptionCollection : List<TitleAndDescription>
+    {
     }
 }

@@ -222,7 +222,8 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         public DashboardSerializableParameters DeserializeDesiredDashboardPackageObjects(string dashboardName)
         {
             var parameters = this.DeserializeDashboardPackageObjects();
-            var settings = parameters.Settings.SettingCollection.Where(s => s.DashboardName == dashboardName).ToList();
+            var settings = new SettingsCollection();
+            settings.AddRange(parameters.Settings.SettingCollection.Where(s => s.DashboardName == dashboardName));
             var ids = settings.Select(s => s.Id.ToString().Replace("-", "_")).ToList();
             parameters.Settings.SettingCollection = settings;
             parameters.DashboardLayouts = parameters.DashboardLayouts.Where(l => l.Title == dashboardName || ids.Contains(l.DashboardId)).ToList();
