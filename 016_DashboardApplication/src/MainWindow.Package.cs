@@ -70,7 +70,7 @@ namespace DashboardApplication
 
         private bool _isReportLoaded;
 
-        private bool _isDashboardReportOpened;
+        private bool? _isDashboardReportOpened;
 
         /// <summary>
         /// The name of the open package file, without its extension; null for a new package.
@@ -139,6 +139,13 @@ namespace DashboardApplication
         /// that the names of new dashboards carry.
         /// </summary>
         private const int recentDashboardMaximum = 10;
+
+        /// <summary>
+        /// The recent data sources and dashboards that the designer lists.
+        /// </summary>
+        private List<ChildWindows.UserControls.ViewModel.DataCollection> _recentDataSourceList;
+
+        private List<ChildWindows.ViewModel.RecentDashboard> _recentDashboardList;
 
         /// <summary>
         /// The dashboard files of the package whose dashboards are being opened.
