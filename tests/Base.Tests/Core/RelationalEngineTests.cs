@@ -194,5 +194,14 @@ namespace Base.Tests.Core
             Assert.Equal("Amount", engine.OriginalSchemaInfoCollection[0].SchemaInfoCollection[0].Caption);
             Assert.Equal("Orders", copy.TableName);
         }
+
+        [Fact]
+        public void MeasureFilterOptionsBecomeTheComparisonsOfADataViewFilter()
+        {
+            Assert.Equal("Is not between", RelationalEngine.GetSelectedCondition(NumberFilterOption.Is_Not_Between));
+            Assert.Equal(">=", RelationalEngine.GetSelectedCondition(NumberFilterOption.GreaterThanOrEqualTo));
+            Assert.Equal("<>", RelationalEngine.GetSelectedCondition(NumberFilterOption.Not_Equal_To));
+            Assert.Equal("=", RelationalEngine.GetSelectedCondition(NumberFilterOption.IsEqualTo));
+        }
     }
 }

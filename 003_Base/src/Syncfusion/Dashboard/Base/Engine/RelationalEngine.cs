@@ -215,6 +215,47 @@ namespace Syncfusion.Dashboard.Base.Engine
             return date < first ? first : date;
         }
 
+        /// <summary>
+        /// Returns the comparison a measure filter option makes, as a data view's filter writes it
+        /// ("=", "&lt;&gt;", "&gt;", "&gt;=", "&lt;", "&lt;="), or "Is between" / "Is not between" for a range.
+        /// </summary>
+        public static string GetSelectedCondition(NumberFilterOption option)
+        {
+            var name = option.ToString().Replace("_", string.Empty).ToLowerInvariant();
+            if (name.Contains("notbetween") || name.Contains("notinrange"))
+            {
+                return "Is not between";
+            }
+
+            if (name.Contains("between") || name.Contains("inrange"))
+            {
+                return "Is between";
+            }
+
+            if (name.StartsWith("not", StringComparison.Ordinal))
+            {
+                return "<>";
+            }
+
+            var orEqual = name.Contains("equal") && (name.Contains("greater") || name.Contains("less")) ? "=" : string.Empty;
+            return name.Contains("greater") ? ">" + orEqual : name.Contains("less") ? "<" + orEqual : "=";
+        }
+
+        /// <summary>Sets the caption of each column of the table to the caption of the column schema of the same unique name.</summary>
+        public void SetColumnCaption(DataTable table, List<SchemaInfo> schemas)
+        {
+            foreach (var schema in (schemas ?? new List<SchemaInfo>()).Where(s => s.UniqueColumnName != null && table.Columns.Contains(s.UniqueColumnName) && !string.IsNullOrEmpty(s.Caption)))
+            {
+                table.Columns[schema.UniqueColumnName].Caption = schema.Caption;
+            }
+        }
+
+        /// <summary>Returns rows <paramref name="start"/> to <paramref name="end"/> of the given columns, with no filter applied.</summary>
+        public DataTable GetDataWithoutAnyFilters(List<SchemaInfo> schemas, int start, int end)
+        {
+            return this.GetDataFromMainSource(null, schemas, null, start, end);
+        }
+
         /// <summary>Returns the table's column names quoted as the ODBC source's database quotes them, separated by commas.</summary>
         public static string ConcatAllColumns(DataTable table, OdbcDbmsType odbcDbmsType)
         {
