@@ -14,12 +14,17 @@ namespace DashboardApplication
         private static readonly ILog Log = LogManager.GetLogger(typeof(ExceptionLog));
 
         /// <summary>
-        /// Logs the exception, with the query that failed and the method it came from when the
-        /// caller names them.
+        /// Logs the exception, with the query that failed and the method, source file and line
+        /// it came from when the caller names them.
         /// </summary>
-        public static void WriteExceptionLog(this Exception exception, string query = null, string methodName = null)
+        public static void WriteExceptionLog(this Exception exception, string query = null, string methodName = null, string fileName = null, int lineNumber = 0)
         {
             string line = BuildLogLine(exception, query);
+            if (!string.IsNullOrEmpty(fileName))
+            {
+                line = "File : " + fileName + " (" + lineNumber.ToString(CultureInfo.InvariantCulture) + ")" + Environment.NewLine + line;
+            }
+
             if (!string.IsNullOrEmpty(methodName))
             {
                 line = "Method : " + methodName + Environment.NewLine + line;

@@ -65,7 +65,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
             // own name.
             if (!isTopNFilterRequired)
             {
-                schemaInfo.UniqueColumnName = this.GetModifiedUniqeColumnName(this.CurrentDashboardReprt.ActiveReport.ReportColumnCount, ControlType);
+                schemaInfo.UniqueColumnName = GetModifiedUniqeColumnName(this.CurrentDashboardReprt.ActiveReport.ReportColumnCount, ControlType);
             }
             if (schemaInfo != null)
             {
@@ -300,7 +300,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                     {
                         if (ChangeUniqueColumnName(schemaInfo))
                         {
-                            customSchemaInfo.UniqueColumnName = this.GetModifiedUniqeColumnName(this.CurrentDashboardReprt.ActiveReport.ReportColumnCount, ControlType);
+                            customSchemaInfo.UniqueColumnName = GetModifiedUniqeColumnName(this.CurrentDashboardReprt.ActiveReport.ReportColumnCount, ControlType);
                             if (ControlType != RelationalControlType.DatePicker)
                             {
                                 schemaInfo.DateTimeFormat = schemaInfo.DataType.Equals("DateTime") ?

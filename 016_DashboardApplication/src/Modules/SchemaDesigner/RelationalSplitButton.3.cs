@@ -112,7 +112,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
         /// The separator sits in a disabled, 1-pixel-high MenuItem so it keeps the drop menu's item
         /// layout but cannot be clicked.
         /// </summary>
-        private static MenuItem GetSeparatorMenuItem()
+        private MenuItem GetSeparatorMenuItem()
         {
             var seperator = new System.Windows.Controls.Separator();
             return new MenuItem
