@@ -195,6 +195,14 @@ namespace DashboardApplication
         }
 
         /// <summary>
+        /// The message the designer's alerts show for an exception (the application's own).
+        /// </summary>
+        internal static string GetExceptionMessage(Exception exception)
+        {
+            return App.GetExceptionMessage(exception);
+        }
+
+        /// <summary>
         /// Whether this designer can open a package: one saved by a later version is refused
         /// with a message.
         /// </summary>
