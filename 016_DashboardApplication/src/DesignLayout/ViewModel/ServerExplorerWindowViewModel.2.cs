@@ -19,6 +19,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using ItemType = Syncfusion.DashboardDesigner.Security.Model.ItemType;
+using DashboardLayout = Syncfusion.Dashboard.Base.Serialization.Dashboard.DashboardLayout;
 
 namespace DashboardApplication.DesignLayout.ViewModel
 {

@@ -22,6 +22,7 @@ using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Localization;
 using DashboardApplication.Modules;
 using DashboardApplication.Views;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using DataSource = Syncfusion.Dashboard.Base.Serialization.DataSource;
 
 namespace DashboardApplication.DesignLayout.ViewModel
