@@ -219,6 +219,48 @@ namespace DashboardApplication
         }
 
         /// <summary>
+        /// Puts a dashboard of a package on the designer open in the current tab: its canvas, culture,
+        /// size, title and settings, then its widgets with their reports from the package.
+        /// </summary>
+        private void LoadDashboardLayout(Settings setting, DashboardSerializableParameters serializableParameter, DashboardLayout dashboardLayout, CancellationToken token)
+        {
+            Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new System.Action(() =>
+            {
+                DashboardDesigner designer = this.DashboardDesigner;
+                designer.CurrentDashboardReport.FilePath = this.OverAllFilePath;
+                if (dashboardLayout.CanvasLayout != null)
+                {
+                    designer.DesignCanvas.FromDeserializedLayoutChange = true;
+                    designer.DesignCanvas.CanvasLayout = (DesignLayout.CanvasLayout)Enum.Parse(typeof(DesignLayout.CanvasLayout), dashboardLayout.CanvasLayout);
+                }
+                else
+                {
+                    designer.DesignCanvas.CanvasLayout = DesignLayout.CanvasLayout.DesktopFreeform;
+                }
+
+                if (serializableParameter.Settings != null)
+                {
+                    designer.CurrentDashboardReport.Culture = serializableParameter.Settings.Culture;
+                }
+
+                this.LoadSlider(dashboardLayout.SliderValues);
+                designer.DesignCanvas.DeserializedHeight = dashboardLayout.RowCount * (designer.DesignCanvas.FreeformSize == 0 ? 55 : 110);
+                designer.DesignCanvas.RowCount = 12;
+                designer.DesignCanvas.ColumnCount = 24;
+
+                string title = setting.TitleProperties != null && !string.IsNullOrEmpty(setting.TitleProperties.Title) ? setting.TitleProperties.Title : dashboardLayout.Title;
+                designer.DesignPanel.DashboardTitle = title;
+                designer.CurrentDashboardReport.DashboardDisplayName = title;
+                designer.DesignPanel.DashboardDescription = setting.TitleProperties != null ? setting.TitleProperties.Description : dashboardLayout.Description;
+                this.DeserializeDashboardDataSettings(designer, setting.TitleProperties, setting.DashboardProperties);
+                this.ViewModel.AutoRefreshSetting = setting.RefreshSetting;
+                this.ViewModel.PublishProperties = setting.PublishProperties;
+
+                designer.DeserializeLayout(dashboardLayout.Layout, serializableParameter, false, false, false, false, token);
+            }));
+        }
+
+        /// <summary>
         /// Opens each dashboard of an extracted package, in the order of its settings, with the
         /// package's objects; the source cancels the loading.
         /// </summary>
