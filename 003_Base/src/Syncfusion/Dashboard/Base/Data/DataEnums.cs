@@ -291,32 +291,6 @@ namespace Syncfusion.Dashboard.Base.Data
         ValueAndPercentage,
         Path
     }
-
-    /// <summary>
-    /// The sort order of a bar chart or a grid by measure.
-    /// </summary>
-    public enum BarChartSortType
-    {
-        User,
-        Ascending,
-        Descending,
-        None,
-        NotSorted,
-        Natural,
-        IncreasingOrder,
-        Unsorted,
-        Custom,
-        Normal,
-        SortedOnX,
-        Alphabetical,
-        ValuesZA,
-        Measure,
-        TopN,
-        BottomN,
-        NoSorting,
-        ByMeasure
-    }
-
     /// <summary>
     /// How a null value is displayed.
     /// </summary>

@@ -107,4 +107,29 @@ namespace Syncfusion.Dashboard.Base.Serialization
         String,
         Text
     }
+
+    /// <summary>
+    /// The sort order of a bar chart or a grid by measure.
+    /// </summary>
+    public enum BarChartSortType
+    {
+        User,
+        Ascending,
+        Descending,
+        None,
+        NotSorted,
+        Natural,
+        IncreasingOrder,
+        Unsorted,
+        Custom,
+        Normal,
+        SortedOnX,
+        Alphabetical,
+        ValuesZA,
+        Measure,
+        TopN,
+        BottomN,
+        NoSorting,
+        ByMeasure
+    }
 }
