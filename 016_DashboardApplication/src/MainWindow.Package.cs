@@ -261,6 +261,25 @@ namespace DashboardApplication
         }
 
         /// <summary>
+        /// Renders the widgets of the dashboards of a package that were opened without them: each
+        /// designer tab still marked for refresh.
+        /// </summary>
+        internal void LoadUnloadedDashboard()
+        {
+            foreach (DesignerTabItem tabItem in this.DesignerTab.Items.Cast<DesignerTabItem>().Where(i => i.ContentType == DesignerTabItemType.DashboardDesigner && i.isNeedRefresh).ToList())
+            {
+                DashboardDesigner designer = this.DashboardDesignerCollection.FirstOrDefault(i => i.CurrentDashboardReport.DashboardDisplayName.Equals(tabItem.Header.ToString()));
+                if (designer != null && designer.isPartiallyLoaded)
+                {
+                    designer.RenderingWidgets(designer);
+                    designer.isPartiallyLoaded = false;
+                }
+
+                tabItem.isNeedRefresh = false;
+            }
+        }
+
+        /// <summary>
         /// Opens each dashboard of an extracted package, in the order of its settings, with the
         /// package's objects; the source cancels the loading.
         /// </summary>
