@@ -261,6 +261,27 @@ namespace DashboardApplication
         }
 
         /// <summary>
+        /// Whether the data sources of a package can be opened: those with user filters need the
+        /// user signed in to the server the filters map users of, through the saved sign-in when
+        /// not yet signed in; otherwise the user is told and the open stops.
+        /// </summary>
+        internal bool CheckUserFilterWithLogin(List<DataSource> dataSources)
+        {
+            if (dataSources == null || !dataSources.Any(dataSource => dataSource.UserFilters != null && dataSource.UserFilters.Count > 0))
+            {
+                return true;
+            }
+
+            if ((this.UserManager != null && this.UserManager.CurrentUser != null) || this.DeserializeLogOnDetails())
+            {
+                return true;
+            }
+
+            CustomControls.AlertBox.Show(ResourceWrapper.MismatchUserFilterinLoginWindow, MessageBoxButton.OK, MessageBoxImage.Warning);
+            return false;
+        }
+
+        /// <summary>
         /// Renders the widgets of the dashboards of a package that were opened without them: each
         /// designer tab still marked for refresh.
         /// </summary>
