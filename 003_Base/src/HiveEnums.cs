@@ -13,11 +13,6 @@ internal enum CompactionType
     MAJOR = 2
 }
 
-internal enum FunctionType
-{
-    JAVA = 1
-}
-
 internal enum HiveObjectType
 {
     GLOBAL = 1,
@@ -53,37 +48,6 @@ internal enum LockType
     SHARED_READ = 1,
     SHARED_WRITE = 2,
     EXCLUSIVE = 3
-}
-
-internal enum NodeType
-{
-    OPERATOR = 0,
-    STAGE = 1
-}
-
-internal enum OperatorType
-{
-    JOIN = 0,
-    MAPJOIN = 1,
-    EXTRACT = 2,
-    FILTER = 3,
-    FORWARD = 4,
-    GROUPBY = 5,
-    LIMIT = 6,
-    SCRIPT = 7,
-    SELECT = 8,
-    TABLESCAN = 9,
-    FILESINK = 10,
-    REDUCESINK = 11,
-    UNION = 12,
-    UDTF = 13,
-    LATERALVIEWJOIN = 14,
-    LATERALVIEWFORWARD = 15,
-    HASHTABLESINK = 16,
-    HASHTABLEDUMMY = 17,
-    PTF = 18,
-    MUX = 19,
-    DEMUX = 20
 }
 
 internal enum PartitionEventType
@@ -242,4 +206,45 @@ internal enum fb_status
     STOPPING = 3,
     STOPPED = 4,
     WARNING = 5
+}
+
+// These names are also the dashboard's own (Base.Serialization.NodeType, Base.Filter.OperatorType, the designer's
+// FunctionType): in the Hive client's namespace they do not hide those where both are in reach.
+namespace Syncfusion.ThriftHive.Base
+{
+    internal enum FunctionType
+    {
+        JAVA = 1
+    }
+
+    internal enum NodeType
+    {
+        OPERATOR = 0,
+        STAGE = 1
+    }
+
+    internal enum OperatorType
+    {
+        JOIN = 0,
+        MAPJOIN = 1,
+        EXTRACT = 2,
+        FILTER = 3,
+        FORWARD = 4,
+        GROUPBY = 5,
+        LIMIT = 6,
+        SCRIPT = 7,
+        SELECT = 8,
+        TABLESCAN = 9,
+        FILESINK = 10,
+        REDUCESINK = 11,
+        UNION = 12,
+        UDTF = 13,
+        LATERALVIEWJOIN = 14,
+        LATERALVIEWFORWARD = 15,
+        HASHTABLESINK = 16,
+        HASHTABLEDUMMY = 17,
+        PTF = 18,
+        MUX = 19,
+        DEMUX = 20
+    }
 }
