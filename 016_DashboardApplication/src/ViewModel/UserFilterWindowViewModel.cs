@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using System.Xml.Serialization;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.Helpers;
 using DashboardApplication.PublishHelpers;
@@ -375,10 +376,13 @@ namespace DashboardApplication.ViewModel
             return result;
         }
 
-        /// <summary>Adds the user filters of a user filter file.</summary>
+        /// <summary>
+        /// Reads a user filter file and adds the filters chosen in the import dialog; filters of
+        /// a data source this dashboard lacks are reported and skipped.
+        /// </summary>
         public void BrowseImportHandler()
         {
-            var dialog = new OpenFileDialog { Filter = "User filter (*.json)|*.json" };
+            var dialog = new OpenFileDialog { Filter = Localization.ResourceWrapper.UserFilterImport + " (*.xml)|*.xml" };
             if (dialog.ShowDialog() != true)
             {
                 return;
@@ -387,15 +391,48 @@ namespace DashboardApplication.ViewModel
             List<UserFilter> imported;
             try
             {
-                imported = JsonConvert.DeserializeObject<List<UserFilter>>(File.ReadAllText(dialog.FileName));
+                using (var stream = File.OpenRead(dialog.FileName))
+                    imported = (List<UserFilter>)new XmlSerializer(typeof(List<UserFilter>)).Deserialize(stream);
             }
-            catch (JsonException ex)
+            catch (InvalidOperationException ex)
             {
                 ExceptionLog.WriteExceptionLog(ex);
                 CustomControls.AlertBox.Show(Localization.ResourceWrapper.XmlFileFriendlyAlertMessage, MessageBoxButton.OK, MessageBoxImage.Error);
                 return;
             }
 
+            imported.ForEach(i => i.IsSelected = false);
+            var importWindow = new Views.UserFilterWindowDialog();
+            importWindow.ViewModel.DialogMenuType = DialogMenu.Import;
+            importWindow.ViewModel.WindowTitle = Localization.ResourceWrapper.UserFilterImport;
+            importWindow.ViewModel.XmlElementObj = imported;
+            importWindow.ViewModel.ConditionExecuted += (sender, args) => ImportUserFilters(importWindow.ViewModel.ImportSelectedUserFilterList);
+            importWindow.ShowDialog();
+        }
+
+        /// <summary>Writes the user filters chosen in the export dialog to a user filter file.</summary>
+        public void UserFilterExportCommandHandler()
+        {
+            foreach (UserFilterInformation userFilter in UserFilters)
+                userFilter.IsSelected = false;
+            var exportWindow = new Views.UserFilterWindowDialog();
+            exportWindow.ViewModel.DialogMenuType = DialogMenu.Export;
+            exportWindow.ViewModel.WindowTitle = Localization.ResourceWrapper.UserFilterExport;
+            exportWindow.ViewModel.UserFilters = UserFilters;
+            exportWindow.ViewModel.ConditionExecuted += (sender, args) =>
+            {
+                var dialog = new SaveFileDialog { FileName = Localization.ResourceWrapper.UserFilterSaveFileName, Filter = Localization.ResourceWrapper.UserFilterExport + " (*.xml)|*.xml" };
+                if (dialog.ShowDialog() == true)
+                {
+                    using (var stream = File.Create(dialog.FileName))
+                        new XmlSerializer(typeof(List<UserFilter>)).Serialize(stream, exportWindow.ViewModel.SelectedUserFilterList.Select(ToUserFilter).ToList());
+                }
+            };
+            exportWindow.ShowDialog();
+        }
+
+        private void ImportUserFilters(List<UserFilter> imported)
+        {
             foreach (UserFilter userFilter in imported.Where(i => !DataSourceWizardViewModel.RdbDictionary.ContainsKey(i.DataSource ?? string.Empty)))
                 CustomControls.AlertBox.Show(Localization.ResourceWrapper.UserFilterDataSourceNotExist + " " + userFilter.DataSource, MessageBoxButton.OK, MessageBoxImage.Information);
             foreach (UserFilter userFilter in imported.Where(i => DataSourceWizardViewModel.RdbDictionary.ContainsKey(i.DataSource ?? string.Empty)))
@@ -414,14 +451,6 @@ namespace DashboardApplication.ViewModel
                 SetUserList(ActiveUserFilter);
                 OnUserGroupSelectionChange();
             }
-        }
-
-        /// <summary>Writes the user filters to a user filter file.</summary>
-        public void UserFilterExportCommandHandler()
-        {
-            var dialog = new SaveFileDialog { Filter = "User filter (*.json)|*.json" };
-            if (dialog.ShowDialog() == true)
-                File.WriteAllText(dialog.FileName, JsonConvert.SerializeObject(UserFilters.Select(ToUserFilter).ToList(), Formatting.Indented));
         }
 
         /// <summary>Stores the filters on the main window and closes.</summary>
