@@ -421,6 +421,10 @@ namespace DashboardApplication
                 dataEngine.TableName = settings.TableName;
                 dataEngine.ConnectionOption = settings.ConnectionOption;
                 dataEngine.IsExtractMode = settings.IsExtractMode;
+                dataEngine.InternalConnectionString = settings.IsInternalEncrypted ? RelationalEngine.DecryptConnectionString(settings.InternalConnectionString) : settings.InternalConnectionString;
+                dataEngine.StoredProcedureName = settings.StoredProcedureName;
+                dataEngine.StoredProcedureCaption = settings.StoredProcedureCaption;
+                dataEngine.OdbcServerSupportedKeywords = settings.OdbcServerSupportedKeywords;
                 if (settings.QueryParameters != null && settings.QueryParameters.Count > 0)
                 {
                     dataEngine.Parameters = settings.QueryParameters;
