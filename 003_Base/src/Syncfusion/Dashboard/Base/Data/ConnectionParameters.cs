@@ -177,6 +177,9 @@ namespace Syncfusion.Dashboard.Base.Data
         public int SelectedParameterIndex { get; set; }
 
         public string SelectedValueType { get; set; }
+
+        /// <summary>Gets or sets the value of a date parameter.</summary>
+        public System.DateTime DateTime { get; set; }
     }
 
     /// <summary>

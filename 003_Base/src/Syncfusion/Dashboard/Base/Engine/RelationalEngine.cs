@@ -759,5 +759,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         public CredentialRetrievalType CredentialRetrievalType { get; set; }
 
         public string ImpersonateUserName { get; set; }
+
+        public string UserId { get; set; }
+
+        public string Password { get; set; }
     }
 }

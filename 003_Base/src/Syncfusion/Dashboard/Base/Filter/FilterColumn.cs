@@ -273,6 +273,14 @@ namespace Syncfusion.Dashboard.Base.Filter
         public string TopMeasureName { get; set; }
 
         public Data.DateTimeFormat TopNDateFormat { get; set; }
+
+        public bool IsTopNDateFormat { get; set; }
+
+        /// <summary>Gets or sets the index of the chosen top or bottom mode in the designer's list.</summary>
+        public int TopModeIndex { get; set; }
+
+        /// <summary>Gets or sets the index of the chosen summary in the designer's list.</summary>
+        public int TopSummaryIndex { get; set; }
     }
 
     /// <summary>Which period a relative date filter keeps, counted from today.</summary>

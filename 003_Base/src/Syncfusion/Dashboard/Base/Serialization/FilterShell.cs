@@ -21,6 +21,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public ObservableCollection<ColumnAliasPair> TargetColumns { get; set; }
 
         public string TempTargetDataSource { get; set; }
+
+        /// <summary>Gets or sets the source column while the filter is being edited.</summary>
+        public FilterShellColumn TempSourceColumn { get; set; }
+
+        /// <summary>Gets or sets the target column while the filter is being edited.</summary>
+        public FilterShellColumn TempTargetColumn { get; set; }
     }
 
     /// <summary>
@@ -31,5 +37,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string UniqueColumn { get; set; }
 
         public string Caption { get; set; }
+
+        public FilterShellColumn Clone()
+        {
+            return (FilterShellColumn)this.MemberwiseClone();
+        }
     }
 }
