@@ -11,7 +11,6 @@ using System.Windows.Controls;
 using Prism.Events;
 using DashboardApplication.Helpers;
 using System.Reflection;
-using ThriftHive.Thrift;
 
 namespace DashboardApplication.Modules.Controls
 {

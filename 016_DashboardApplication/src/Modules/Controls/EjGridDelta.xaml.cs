@@ -10,7 +10,6 @@ using System.Linq.Expressions;
 using System.Windows.Controls;
 using DashboardApplication.Helpers;
 using System.Reflection;
-using ThriftHive.Thrift;
 
 namespace DashboardApplication.Modules.Controls
 {
