@@ -431,6 +431,11 @@ namespace DashboardApplication
                 }
 
                 dataEngine.OriginalSchemaInfoCollection.AddRange(schema);
+                foreach (FilterColumnSettings filterSettings in dataSource.InitialFilters)
+                {
+                    dataEngine.InitialFilterList.Add(GetInitialFilter(filterSettings, schema));
+                }
+
                 dataEngine.TableRelations.AddRange(dataSource.TableRelationshipInformation);
                 dataEngine.MultiDataSourceJoinRelations = dataSource.MultiDataSourceJoinRelations;
                 if (dataSource.PublishSettings != null)
@@ -515,6 +520,38 @@ namespace DashboardApplication
             }
 
             return schemaInfos;
+        }
+
+        /// <summary>
+        /// An initial filter of a data source from the settings that the serializer stored for it,
+        /// on the column of the schema with the same key.
+        /// </summary>
+        private static Syncfusion.Dashboard.Base.Filter.FilterColumn GetInitialFilter(FilterColumnSettings filterSettings, List<SchemaInfo> schemaInfos)
+        {
+            SchemaInfo column = filterSettings.ColumnInfo == null ? null : schemaInfos.Where(table => table.SchemaInfoCollection != null).SelectMany(table => table.SchemaInfoCollection).FirstOrDefault(schema => schema.Key == filterSettings.ColumnInfo.Key);
+            Syncfusion.Dashboard.Base.Filter.FilterColumn filterColumn = new Syncfusion.Dashboard.Base.Filter.FilterColumn()
+            {
+                SelectedIndex = filterSettings.SelectedIndex,
+                ColumnInfo = column ?? (filterSettings.ColumnInfo == null ? null : GetSchemaInfo(filterSettings.ColumnInfo)),
+                RelativeDateFilter = filterSettings.RelativeDateFilter,
+                HasNull = filterSettings.HasNull,
+                HasEmpty = filterSettings.HasEmpty,
+                IsTop = filterSettings.IsTop,
+                StartSequence = filterSettings.StartSequence,
+                EndSequence = filterSettings.EndSequence,
+                IsSequence = filterSettings.IsSequence,
+                IsExcept = filterSettings.IsExcept,
+                IsMultipleSequence = filterSettings.IsMultipleSequence,
+                SelectedOperator = filterSettings.SelectedOperator,
+                IsSelectedItemsSerialized = filterSettings.IsSelectedItemsSerialized,
+                MeasureFilterInfo = filterSettings.MeasureFilterInfo,
+                DimensionFilterInfo = filterSettings.DimensionFilterInfo,
+                DateFilterInfo = filterSettings.DateFilterInfo,
+                TopProperties = filterSettings.TopProperties
+            };
+            filterColumn.MultipleSequenceList.AddRange(filterSettings.MultipleSequence);
+            filterColumn.ExceptedValues.AddRange(filterSettings.ExceptedValues);
+            return filterColumn;
         }
 
         /// <summary>
