@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+
+namespace DashboardApplication.Views.UserControls
+{
+    /// <summary>
+    /// A combo box whose items are check boxes: the checked items are its selected items, and
+    /// its text lists them.
+    /// </summary>
+    public class MultipleSelectionComboBox : ComboBox
+    {
+        public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register("SelectedItems", typeof(List<string>), typeof(MultipleSelectionComboBox),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (obj, args) => ((MultipleSelectionComboBox)obj).UpdateText()));
+
+        private bool isCheckAll;
+
+        private bool showLoadingIndicator;
+
+        public MultipleSelectionComboBox()
+        {
+            this.IsEditable = true;
+            this.IsReadOnly = true;
+            this.SelectedItems = new List<string>();
+            var checkBox = new FrameworkElementFactory(typeof(CheckBox));
+            checkBox.SetBinding(ContentControl.ContentProperty, new Binding());
+            checkBox.AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(this.Item_Loaded));
+            checkBox.AddHandler(ToggleButton.CheckedEvent, new RoutedEventHandler(this.Item_CheckChanged));
+            checkBox.AddHandler(ToggleButton.UncheckedEvent, new RoutedEventHandler(this.Item_CheckChanged));
+            this.ItemTemplate = new DataTemplate { VisualTree = checkBox };
+        }
+
+        /// <summary>The items that are checked.</summary>
+        public List<string> SelectedItems
+        {
+            get { return (List<string>)this.GetValue(SelectedItemsProperty); }
+            set { this.SetValue(SelectedItemsProperty, value); }
+        }
+
+        /// <summary>Checks every item when set.</summary>
+        public bool IsCheckAll
+        {
+            get
+            {
+                return this.isCheckAll;
+            }
+
+            set
+            {
+                this.isCheckAll = value;
+                if (value && this.ItemsSource != null)
+                {
+                    this.SelectedItems = this.ItemsSource.Cast<object>().Select(i => i == null ? string.Empty : i.ToString()).ToList();
+                }
+            }
+        }
+
+        /// <summary>Whether the item check boxes have a third, undetermined state.</summary>
+        public bool IsThreeStateEnabled { get; set; }
+
+        /// <summary>Whether the checked items are the ones a filter keeps, rather than drops.</summary>
+        public bool IsIncludeItems { get; set; }
+
+        /// <summary>The list cannot be used while its items load.</summary>
+        public bool ShowLoadingIndicator
+        {
+            get
+            {
+                return this.showLoadingIndicator;
+            }
+
+            set
+            {
+                this.showLoadingIndicator = value;
+                this.IsEnabled = !value;
+            }
+        }
+
+        private void Item_Loaded(object sender, RoutedEventArgs e)
+        {
+            var checkBox = (CheckBox)sender;
+            checkBox.IsThreeState = this.IsThreeStateEnabled;
+            checkBox.IsChecked = this.SelectedItems != null && this.SelectedItems.Contains(ItemText(checkBox.DataContext));
+        }
+
+        private void Item_CheckChanged(object sender, RoutedEventArgs e)
+        {
+            var checkBox = (CheckBox)sender;
+            string item = ItemText(checkBox.DataContext);
+            var selectedItems = this.SelectedItems == null ? new List<string>() : new List<string>(this.SelectedItems);
+            selectedItems.Remove(item);
+            if (checkBox.IsChecked == true)
+            {
+                selectedItems.Add(item);
+            }
+
+            if (this.ItemsSource != null)
+            {
+                this.isCheckAll = this.ItemsSource.Cast<object>().All(i => selectedItems.Contains(ItemText(i)));
+            }
+
+            this.SelectedItems = selectedItems;
+        }
+
+        private void UpdateText()
+        {
+            if (this.SelectedItems != null && this.SelectedItems.Count > 0)
+            {
+                this.Text = string.Join(", ", this.SelectedItems);
+            }
+        }
+
+        private static string ItemText(object item)
+        {
+            return item == null ? string.Empty : item.ToString();
+        }
+    }
+}
