@@ -476,6 +476,12 @@ namespace DashboardApplication
                 this.ViewModel.RelationalDashboardReportList.Remove(dataSource.Name);
                 this.ViewModel.RelationalDashboardReportList.Add(dataSource.Name, new DashboardReport() { Reports = connectionProperties.Reports });
 
+                // Each data source of a package carries the designer's user filters; each is kept once.
+                if (this.UserFilters != null && dataSource.UserFilters != null)
+                {
+                    this.UserFilters.AddRange(dataSource.UserFilters.Where(userFilter => !this.UserFilters.Any(existing => existing.Name == userFilter.Name && existing.DataSource == userFilter.DataSource)).ToList());
+                }
+
                 if (settings.RelationalReports != null)
                 {
                     foreach (RelationalReport report in settings.RelationalReports)
