@@ -11,6 +11,7 @@ using System.Windows.Media;
 using DashboardApplication.DataConnection.Helpers;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.DataConnection.Views;
+using DashboardApplication.Themes;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;

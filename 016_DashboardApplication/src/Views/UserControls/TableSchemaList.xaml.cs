@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using FunctionType = DashboardApplication.DataConnection.ViewModel.FunctionType;
 namespace DashboardApplication.Views.UserControls
 {
     /// <summary>
