@@ -183,4 +183,96 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public Data.FieldType ValueType { get; set; }
     }
+
+    /// <summary>The range a chart axis shows: its bounds and interval.</summary>
+    public class AxisRange
+    {
+        public string MinValue { get; set; }
+
+        public string MaxValue { get; set; }
+
+        public string Interval { get; set; }
+    }
+
+    /// <summary>The font of a part of a widget (labels, axes, data labels).</summary>
+    public class WidgetFontSettings
+    {
+        public string FontSize { get; set; }
+    }
+
+    /// <summary>A trend line drawn over a chart series.</summary>
+    public class TrendLine : System.ComponentModel.INotifyPropertyChanged
+    {
+        private string name;
+
+        private string customName;
+
+        private string uniqueName;
+
+        private string lineColor;
+
+        private string lineType;
+
+        private string lineStyle;
+
+        private int order;
+
+        private bool lineVisible;
+
+        /// <summary>Tells the chart that the trend line has changed.</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public string Name
+        {
+            get { return this.name; }
+            set { this.name = value; this.OnPropertyChanged(nameof(Name)); }
+        }
+
+        public string CustomName
+        {
+            get { return this.customName; }
+            set { this.customName = value; this.OnPropertyChanged(nameof(CustomName)); }
+        }
+
+        public string UniqueName
+        {
+            get { return this.uniqueName; }
+            set { this.uniqueName = value; this.OnPropertyChanged(nameof(UniqueName)); }
+        }
+
+        public string LineColor
+        {
+            get { return this.lineColor; }
+            set { this.lineColor = value; this.OnPropertyChanged(nameof(LineColor)); }
+        }
+
+        public string LineType
+        {
+            get { return this.lineType; }
+            set { this.lineType = value; this.OnPropertyChanged(nameof(LineType)); }
+        }
+
+        public string LineStyle
+        {
+            get { return this.lineStyle; }
+            set { this.lineStyle = value; this.OnPropertyChanged(nameof(LineStyle)); }
+        }
+
+        public int Order
+        {
+            get { return this.order; }
+            set { this.order = value; this.OnPropertyChanged(nameof(Order)); }
+        }
+
+        public bool LineVisible
+        {
+            get { return this.lineVisible; }
+            set { this.lineVisible = value; this.OnPropertyChanged(nameof(LineVisible)); }
+        }
+
+        private void OnPropertyChanged(string name)
+        {
+            this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
+    }
 }

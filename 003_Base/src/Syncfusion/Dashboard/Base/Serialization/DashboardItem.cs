@@ -365,6 +365,32 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool ShowMarker { get; set; }
 
         public bool ShowVerticalLine { get; set; }
+
+        public string LegendPosition { get; set; }
+
+        public string LabelOverflowMode { get; set; }
+
+        public AxisLabelRotation AngleValue { get; set; }
+
+        public AxisLabelRotation ValueLabelAngle { get; set; }
+
+        public bool? ShowPrimaryXAxisTitle { get; set; }
+
+        public bool? ShowPrimaryYAxisTitle { get; set; }
+
+        public AxisRange PrimaryAxisRange { get; set; }
+
+        public AxisRange SecondaryAxisRange { get; set; }
+
+        public WidgetFontSettings DataLabelFontSettings { get; set; }
+
+        public WidgetFontSettings PrimaryAxisFontSettings { get; set; }
+
+        public WidgetFontSettings SecondaryAxisFontSettings { get; set; }
+
+        public WidgetFontSettings XAxisFontSettings { get; set; }
+
+        public List<TrendLine> TrendLines { get; set; } = new List<TrendLine>();
     }
 
     /// <summary>The chart type a measure of a comparison chart is drawn with.</summary>
@@ -436,6 +462,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public double Width { get; set; }
 
         public bool EnableTreeViewFilter { get; set; }
+
+        public List<Widgets.Grid.ColumnAlignment> ColumnAlignments { get; set; } = new List<Widgets.Grid.ColumnAlignment>();
     }
 
     /// <summary>A pivot grid widget.</summary>

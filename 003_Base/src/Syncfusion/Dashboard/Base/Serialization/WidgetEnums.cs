@@ -132,4 +132,25 @@ namespace Syncfusion.Dashboard.Base.Serialization
         NoSorting,
         ByMeasure
     }
+
+    /// <summary>How far a chart's axis labels are turned.</summary>
+    public enum AxisLabelRotation
+    {
+        Normal,
+        Zero,
+        AutoAngles,
+        Clockwise,
+        Clockwise45,
+        AntiClockwise,
+        Anticlockwise45,
+        PlusFortyFive,
+        PlusNinety,
+        MinusFortyFive,
+        MinusNinety,
+        Angle45,
+        Angle90,
+        AngleNeg45,
+        AngleNeg90,
+        LabelRotation270
+    }
 }
