@@ -123,7 +123,7 @@ namespace DashboardApplication.CustomControls
                 // it was.
                 this.FilePath = fileName;
                 // To store the file path in application,for browsing that path if needed duirng reload
-                Application.Current.Properties[Localization.ResourceWrapper.CustomAlertBoxFilePath] = fileName;
+                Application.Current.Properties[DashboardApplication.Localization.ResourceWrapper.CustomAlertBoxFilePath] = fileName;
                 // Setting DialogResult to true closes the modal window, and ShowDialog returns
                 // true to the caller. A cancelled browse leaves the alert open.
                 this.DialogResult = true;

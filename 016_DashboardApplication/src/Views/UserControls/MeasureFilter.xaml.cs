@@ -31,14 +31,14 @@ namespace DashboardApplication.Views.UserControls
             // This must run first, because cmbMeasureOperations and the other named elements are
             // null until the XAML is loaded.
             this.InitializeComponent();
-            this.measureItem = new List<string>() { Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesEquals,
-            Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesNotEquals,
-            Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesLessThan,
-            Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesGreaterThan,
-            Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesLessThanOrEqual,
-            Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesGreaterThanOrEqual,
-            Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsBetween,
-            Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsNotBetween};
+            this.measureItem = new List<string>() { DashboardApplication.Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesEquals,
+            DashboardApplication.Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesNotEquals,
+            DashboardApplication.Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesLessThan,
+            DashboardApplication.Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesGreaterThan,
+            DashboardApplication.Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesLessThanOrEqual,
+            DashboardApplication.Localization.ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesGreaterThanOrEqual,
+            DashboardApplication.Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsBetween,
+            DashboardApplication.Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsNotBetween};
             // The combo box lists localized display text, so the selected item is a localized
             // string.
             this.cmbMeasureOperations.ItemsSource = this.measureItem;
