@@ -1,5 +1,6 @@
 namespace DashboardApplication
 {
+    using DashboardApplication.CustomControls;
     using Microsoft.Win32;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Engine;

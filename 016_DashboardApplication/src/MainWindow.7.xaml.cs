@@ -1,3 +1,4 @@
+using DashboardApplication.CustomControls;
 using System;
 using System.IO;
 using System.Linq;

@@ -8,35 +8,35 @@ namespace DashboardApplication.Modules.Controls
     /// </summary>
     internal static class ControlTypeConstants
     {
-        internal static string EjBubbleMap = "BubbleMap";
-        internal static string EjCard = "Card";
-        internal static string EjChart = "Chart";
-        internal static string EjCheckBox = "CheckBox";
-        internal static string EjChoroplethMap = "ChoroplethMap";
+        internal const string EjBubbleMap = "BubbleMap";
+        internal const string EjCard = "Card";
+        internal const string EjChart = "Chart";
+        internal const string EjCheckBox = "CheckBox";
+        internal const string EjChoroplethMap = "ChoroplethMap";
         /// <summary>
         /// The label is "ComboChart", not "ComparisonChart", so anything keyed on the stored string
         /// must use this value.
         /// </summary>
-        internal static string EjComparisonChart = "ComboChart";
-        internal static string EjDatePicker = "DatePicker";
-        internal static string EjDrillChart = "DrillChart";
+        internal const string EjComparisonChart = "ComboChart";
+        internal const string EjDatePicker = "DatePicker";
+        internal const string EjDrillChart = "DrillChart";
         /// <summary>
         /// A filter combo box maps to the generic "ComboBox" label.
         /// </summary>
-        internal static string EjFilterCombo = "ComboBox";
-        internal static string EjGauge = "Gauge";
-        internal static string EjGrid = "Grid";
-        internal static string EjListBox = "ListBox";
-        internal static string EjProportionChart = "ProportionChart";
-        internal static string EjRadioButton = "RadioButton";
-        internal static string EjRangeNavigator = "RangeNavigator";
-        internal static string EjRangeSlider = "RangeSlider";
-        internal static string EjTreeMap = "TreeMap";
-        internal static string Image = "Image";
-        internal static string Label = "Label";
-        internal static string PivotGrid = "PivotGrid";
-        internal static string FilterArea = "Filter";
-        internal static string CustomWidget = "CustomWidget";
+        internal const string EjFilterCombo = "ComboBox";
+        internal const string EjGauge = "Gauge";
+        internal const string EjGrid = "Grid";
+        internal const string EjListBox = "ListBox";
+        internal const string EjProportionChart = "ProportionChart";
+        internal const string EjRadioButton = "RadioButton";
+        internal const string EjRangeNavigator = "RangeNavigator";
+        internal const string EjRangeSlider = "RangeSlider";
+        internal const string EjTreeMap = "TreeMap";
+        internal const string Image = "Image";
+        internal const string Label = "Label";
+        internal const string PivotGrid = "PivotGrid";
+        internal const string FilterArea = "Filter";
+        internal const string CustomWidget = "CustomWidget";
         public static string GetControlType(FrameworkElement uiElement)
         {
             // Matching is on the runtime type's simple name, so renaming a widget class or
