@@ -275,4 +275,63 @@ namespace Syncfusion.Dashboard.Base.Serialization
             this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
         }
     }
+
+    /// <summary>
+    /// The report of a widget as a data source of the package stores it: its columns in their
+    /// package form (<see cref="FieldInfo"/>).
+    /// </summary>
+    public class RelationalReportSettings
+    {
+
+        public List<FieldInfo> Calculations { get; set; } = new List<FieldInfo>();
+
+        public List<FieldInfo> ColumnElements { get; set; } = new List<FieldInfo>();
+
+        public bool EnableTreeViewFilter { get; set; }
+
+        public List<FieldInfo> FilterElements { get; set; } = new List<FieldInfo>();
+
+        public bool IsRawData { get; set; }
+
+        public List<FieldInfo> KpiElements { get; set; } = new List<FieldInfo>();
+
+        public List<string> Listeners { get; set; } = new List<string>();
+
+        public int ReportColumnCount { get; set; }
+
+        public string ReportName { get; set; }
+
+        public List<FieldInfo> RowElements { get; set; } = new List<FieldInfo>();
+
+        public List<FieldInfo> TopNFilterElements { get; set; } = new List<FieldInfo>();
+    }
+
+    /// <summary>
+    /// A widget of a dashboard's filter panel as the package stores it.
+    /// </summary>
+    public class FilterItemSerializer
+    {
+
+        public string DatasourceName { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public System.Guid Id { get; set; }
+
+        public bool IgnoreMasterFilter { get; set; }
+
+        public bool IsControlConfigured { get; set; }
+
+        public bool IsMasterFilter { get; set; }
+
+        public bool IsNotInCanvas { get; set; }
+
+        public string Name { get; set; }
+
+        public Base.Report.RelationalReport RelationalReport { get; set; }
+
+        public int VisibleItemCount { get; set; }
+
+        public ItemType WidgetType { get; set; }
+    }
 }

@@ -150,7 +150,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
             return this.MemberwiseClone();
         }
 
-        public List<Base.Report.RelationalReport> RelationalReports { get; set; } = new List<Base.Report.RelationalReport>();
+        /// <summary>Gets or sets the reports of the widgets that read the data source, as the package stores them.</summary>
+        public List<RelationalReportSettings> RelationalReports { get; set; } = new List<RelationalReportSettings>();
     }
 
     /// <summary>
