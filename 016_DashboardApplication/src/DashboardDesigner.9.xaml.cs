@@ -255,7 +255,7 @@ namespace DashboardApplication
                 dashboardEjTreeMapClone.SetBinding(DashboardApplication.Modules.Controls.DashboardControl.DisplayNameProperty, new System.Windows.Data.Binding("DisplayName") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                 dashboardEjTreeMapClone.SetBinding(DashboardApplication.Modules.Controls.DashboardControl.IsControlConfiguredProperty, new System.Windows.Data.Binding("IsControlConfigured") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                 dashboardControlsContainer.ControlName = dashboardItemName;
-                this.BindContainerPropertiesWithContainerItem(dashboardControlsContainer, containerItem);
+                BindContainerPropertiesWithContainerItem(dashboardControlsContainer, containerItem);
                 // If the canvas refuses the container, for example because the tile is occupied,
                 // the name and the registration are undone. The container is still returned.
                 if (!isNotInCanvas && !this.DesignCanvas.AddChildren(dashboardControlsContainer, tileInformation))
@@ -266,7 +266,7 @@ namespace DashboardApplication
 
                 // Logging happens only for a widget that was registered. The proportion-chart
                 // method logs even when nothing was added.
-                this.LogAddWidgetEventParamaters(controlOrigin, dashboardEjTreeMapClone, rowSpan, columnSpan, label, tileInformation);
+                LogAddWidgetEventParamaters(controlOrigin, dashboardEjTreeMapClone, rowSpan, columnSpan, label, tileInformation);
             }
 
             return dashboardControlsContainer;
@@ -470,7 +470,7 @@ namespace DashboardApplication
                 dashboardEjProportionChartClone.SetBinding(DashboardApplication.Modules.Controls.DashboardEjCommonChart.SeriesTypeProperty, new System.Windows.Data.Binding("SubControlType") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                 dashboardEjProportionChartClone.SetBinding(DashboardApplication.Modules.Controls.DashboardControl.IsControlConfiguredProperty, new System.Windows.Data.Binding("IsControlConfigured") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                 dashboardControlsContainer.ControlName = dashboardItemName;
-                this.BindContainerPropertiesWithContainerItem(dashboardControlsContainer, containerItem);
+                BindContainerPropertiesWithContainerItem(dashboardControlsContainer, containerItem);
                 // If AddChildren fails, the name and the control registration are rolled back. The
                 // container is still returned.
                 if (!isNotInCanvas && !this.DesignCanvas.AddChildren(dashboardControlsContainer, tileInformation))
@@ -481,7 +481,7 @@ namespace DashboardApplication
             }
 
             // This runs even when no widget was created, in which case a null widget is logged.
-            this.LogAddWidgetEventParamaters(controlOrigin, dashboardEjProportionChartClone, rowSpan, columnSpan, label, tileInformation);
+            LogAddWidgetEventParamaters(controlOrigin, dashboardEjProportionChartClone, rowSpan, columnSpan, label, tileInformation);
             return dashboardControlsContainer;
         }
     }

@@ -426,7 +426,7 @@ namespace DashboardApplication
                     selectedvisual.SetBinding(Modules.Controls.DashboardControl.DisplayNameProperty, new System.Windows.Data.Binding("DisplayName") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                     selectedvisual.SetBinding(Modules.Controls.DashboardControl.IsControlConfiguredProperty, new System.Windows.Data.Binding("IsControlConfigured") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                     dashboardControlContainer.ControlName = dashboardItemName;
-                    this.BindContainerPropertiesWithContainerItem(dashboardControlContainer, containerItem);
+                    BindContainerPropertiesWithContainerItem(dashboardControlContainer, containerItem);
 
                     // If the canvas rejects the container, for example when there is no room at
                     // the tile, the name and control registrations are rolled back so that no
@@ -438,7 +438,7 @@ namespace DashboardApplication
                     }
                 }
 
-                this.LogAddWidgetEventParamaters(controlOrigin, selectedvisual, rowSpan, colSpan, label, tileInfo);
+                LogAddWidgetEventParamaters(controlOrigin, selectedvisual, rowSpan, colSpan, label, tileInfo);
             }
             return dashboardControlContainer;
         }
@@ -638,7 +638,7 @@ namespace DashboardApplication
                     selectedvisual.SetBinding(Modules.Controls.DashboardControl.DisplayNameProperty, new System.Windows.Data.Binding("DisplayName") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                     selectedvisual.SetBinding(Modules.Controls.DashboardControl.IsControlConfiguredProperty, new System.Windows.Data.Binding("IsControlConfigured") { Source = containerItem, Mode = System.Windows.Data.BindingMode.TwoWay });
                     dashboardControlContainer.ControlName = dashboardItemName;
-                    this.BindContainerPropertiesWithContainerItem(dashboardControlContainer, containerItem);
+                    BindContainerPropertiesWithContainerItem(dashboardControlContainer, containerItem);
 
                     // A failed canvas insertion rolls back the name and control registrations.
                     if (!isNotInCanvas && !DesignCanvas.AddChildren(dashboardControlContainer, tileInfo))
@@ -648,7 +648,7 @@ namespace DashboardApplication
                     }
                 }
 
-                this.LogAddWidgetEventParamaters(controlOrigin, selectedvisual, rowSpan, colSpan, label, tileInfo);
+                LogAddWidgetEventParamaters(controlOrigin, selectedvisual, rowSpan, colSpan, label, tileInfo);
             }
             return dashboardControlContainer;
         }

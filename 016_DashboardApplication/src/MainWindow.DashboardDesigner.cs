@@ -386,7 +386,7 @@ namespace DashboardApplication
                     // The container name must match the widget name, because later lookups and
                     // removals use this key.
                     container.ControlName = dashboardImageName;
-                    this.BindContainerPropertiesWithContainerItem(container, containerItem);
+                    BindContainerPropertiesWithContainerItem(container, containerItem);
                     if (!isNotInCanvas)
                     {
                         // If canvas placement fails, the reserved name and the report entry are
@@ -648,7 +648,7 @@ namespace DashboardApplication
                         }
                     }
 
-                    this.BindContainerPropertiesWithContainerItem(container, containerItem);
+                    BindContainerPropertiesWithContainerItem(container, containerItem);
 
                     // The visibility of the master-filter options follows the definition. They are
                     // hidden when it has no filter settings.

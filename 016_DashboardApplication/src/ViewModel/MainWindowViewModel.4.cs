@@ -49,12 +49,12 @@ using System.ServiceModel;
             // blending report handled above is skipped with continue.
             foreach (RelationalReport relationalData in currentDashboardReport.Reports)
             {
-                if (this.IsBlendingControl(relationalData))
+                if (IsBlendingControl(relationalData))
                 {
                     // A blending widget with no join relations, or with a relationship that is not
                     // valid, has all its element lists cleared. It is still added to the result,
                     // so the widget stays but is empty.
-                    if (this.NotValidRelationship(relationalData, relationalDataEngine.MultiDataSourceJoinRelations) || relationalDataEngine.MultiDataSourceJoinRelations.Count == 0)
+                    if (NotValidRelationship(relationalData, relationalDataEngine.MultiDataSourceJoinRelations) || relationalDataEngine.MultiDataSourceJoinRelations.Count == 0)
                     {
                         relationalData.ColumnElements.Clear();
                         relationalData.RowElements.Clear();

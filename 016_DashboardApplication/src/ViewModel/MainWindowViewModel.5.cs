@@ -685,7 +685,7 @@ namespace DashboardApplication.ViewModel
                         paramQuery.Append(", ");
                     }
 
-                    paramQuery.Append("@" + item.Name.TrimStart('@') + " " + this.GetSqlDataType(item.DataType));
+                    paramQuery.Append("@" + item.Name.TrimStart('@') + " " + GetSqlDataType(item.DataType));
                     count++;
                 }
             }
@@ -705,13 +705,13 @@ namespace DashboardApplication.ViewModel
                     }
 
                     paramQuery.Append("@" + item.Name.TrimStart('@') + " = ");
-                    if (this.GetSqlDataType(item.DataType) == "String" || item.DataType == "Guid")
+                    if (GetSqlDataType(item.DataType) == "String" || item.DataType == "Guid")
                     {
                         // Text and Guid values are sent as N'...' with quotes doubled. A null
                         // value becomes N''.
                         paramQuery.Append("N'" + (Convert.ToString(item.Value) ?? string.Empty).Replace("'", "''") + "'");
                     }
-                    else if (this.GetSqlDataType(item.DataType) == "DATE")
+                    else if (GetSqlDataType(item.DataType) == "DATE")
                     {
                         // Dates use the DateTime property rather than Value, and they are not
                         // escaped.

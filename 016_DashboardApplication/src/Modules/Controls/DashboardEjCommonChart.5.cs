@@ -119,7 +119,7 @@ namespace DashboardApplication.Modules.Controls
                             serie.Type = sertype.Equals(2) ? SeriesType.Line : this.ChartType;
                         }
 
-                        this.GetInitialChartSeriesPoints(sertype, serie, this.ChartType, chart);
+                        GetInitialChartSeriesPoints(sertype, serie, this.ChartType, chart);
                     }
                     else if (this.ChartType == SeriesType.StackingColumn100 || this.ChartType == SeriesType.StackingBar100
                         || this.ChartType == SeriesType.StackingArea100)
@@ -134,7 +134,7 @@ namespace DashboardApplication.Modules.Controls
                             break;
                         }
 
-                        this.GetInitialChartSeriesPoints(sertype, serie, this.ChartType, chart);
+                        GetInitialChartSeriesPoints(sertype, serie, this.ChartType, chart);
                         // Tooltips for 100% stacked series show the point's text instead of its
                         // raw Y value.
                         serie.Tooltip.Format = "#point.x# : #point.text#";
@@ -172,7 +172,7 @@ namespace DashboardApplication.Modules.Controls
 
                         // Passes serie.Type rather than ChartType, so the line series gets points
                         // built for a line.
-                        this.GetInitialChartSeriesPoints(sertype, serie, serie.Type, chart);
+                        GetInitialChartSeriesPoints(sertype, serie, serie.Type, chart);
                     }
 
                     //// Set data label norms for different chart type.

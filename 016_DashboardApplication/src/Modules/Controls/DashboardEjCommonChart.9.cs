@@ -340,7 +340,7 @@ namespace DashboardApplication.Modules.Controls
             var value123 = ApplyFormatUnit(value, format, false);
             // With a unit, the scaled value from ApplyFormatUnit is used and its abbreviation is
             // appended. Without a unit, the value goes through AdjustZeros.
-            value = format.Unit != NumberFormat.None ? value123.Item2 : Convert.ToDouble(this.AdjustZeros(value123.Item2.ToString()));
+            value = format.Unit != NumberFormat.None ? value123.Item2 : Convert.ToDouble(AdjustZeros(value123.Item2.ToString()));
             this.AbbreviatedString = value123.Item1;
             var culture = string.IsNullOrEmpty(format.Culture) ? CultureInfo.CreateSpecificCulture(Thread.CurrentThread.CurrentCulture.Name) : CultureInfo.CreateSpecificCulture(format.Culture);
             string finalString = this.GetStringFormat(formattype, format);
@@ -357,7 +357,7 @@ namespace DashboardApplication.Modules.Controls
                 var valuesArr = formattedstring.Split(format.DecimalSeparator.CurrentValue.ToCharArray());
                 valuesArr[0] = valuesArr[0].Replace(format.GroupSeparator.CurrentValue, format.GroupSeparator.AliasValue);
                 formattedstring = valuesArr.Length > 1 ? valuesArr[0] + format.DecimalSeparator.AliasValue + valuesArr[1] : valuesArr[0];
-                formattedstring = this.ApplyNegativeFormatting(formattedstring, format);
+                formattedstring = ApplyNegativeFormatting(formattedstring, format);
             }
             else
             {

@@ -285,7 +285,7 @@ namespace DashboardApplication.Modules.Controls
                                                 // When every value is zero or negative, the share is
                                                 // flipped. With min -40 and val -10, 0.25 becomes
                                                 // 0.75, so values closer to zero get the darker end.
-                                                colorcode = this.GetGradColor(condition.GradLightColor, condition.GradDarkColor, (maximumValue == 0 && minimumValue < 0) ? 1 - percent : percent);
+                                                colorcode = GetGradColor(condition.GradLightColor, condition.GradDarkColor, (maximumValue == 0 && minimumValue < 0) ? 1 - percent : percent);
                                                 row[templateColumn.Value.MappingColumnDetails.UniqueColumnName + "color"] = condition.Name + splitString + colorcode + splitString + data + splitString + isGridContainDimension.ToString();
                                             }
                                             else
@@ -421,7 +421,7 @@ namespace DashboardApplication.Modules.Controls
                                     // max 80 and val 20, it is 0.25.
                                     double percent = maxvalue != 0 ? val / maxvalue : (minValue < 0) ? val / minValue : 1;
 
-                                    string colorcode = this.GetGradColor(condition.GradLightColor, condition.GradDarkColor, (maxvalue == 0 && minValue < 0) ? 1 - percent : percent);
+                                    string colorcode = GetGradColor(condition.GradLightColor, condition.GradDarkColor, (maxvalue == 0 && minValue < 0) ? 1 - percent : percent);
                                     // The cell gets an HTML circle 15 pixels wide, filled with the
                                     // gradient colour.
                                     row[colName] = "<div  style=\"margin: 0 auto; width:15px; height:15px;border-radius:10px;background-color:" + colorcode + "; \"></div>";
@@ -433,7 +433,7 @@ namespace DashboardApplication.Modules.Controls
                 }
 
                 ////card filter
-                this.ItemsSource = this.GetKpiMeasureFilteredTable(this.ItemsSource, this.TemplateColumns);
+                this.ItemsSource = GetKpiMeasureFilteredTable(this.ItemsSource, this.TemplateColumns);
             }
 
             // This redraws the grid with the final ItemsSource and updated ranges.
