@@ -505,6 +505,18 @@ namespace DashboardApplication
         #endregion
 
         /// <summary>
+        /// The window has no markup (its layout is built in code), so no element or style is
+        /// connected from XAML.
+        /// </summary>
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
+        {
+        }
+
+        void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target)
+        {
+        }
+
+        /// <summary>
         /// Builds the window layout.
         /// </summary>
         public void InitializeComponent()
