@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using Syncfusion.Dashboard.Base.Data;
 
@@ -333,5 +334,108 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public int VisibleItemCount { get; set; }
 
         public ItemType WidgetType { get; set; }
+    }
+
+    /// <summary>
+    /// A value a widget's header or card text shows in place of a placeholder (such as
+    /// {{:UpdatedTime}}): which column or measure, summarised and formatted how.
+    /// </summary>
+    public class ParameterColumnItem
+    {
+
+        public string ColumnName { get; set; }
+
+        public Data.FieldType ColumnType { get; set; }
+
+        public Data.DateTimeFormat DateFormat { get; set; }
+
+        public string MatchText { get; set; }
+
+        public Engine.SummaryType MeasureSummaryType { get; set; }
+
+        public ParameterColumnItem Clone()
+        {
+            return (ParameterColumnItem)this.MemberwiseClone();
+        }
+    }
+
+    /// <summary>
+    /// The placeholders a widget's header text holds, with the values they stand for.
+    /// </summary>
+    public class ParameterColumn
+    {
+
+        public List<ParameterColumnItem> Columns { get; set; } = new List<ParameterColumnItem>();
+
+        public string DataSource { get; set; }
+
+        public string UniqueDataSourceName { get; set; }
+
+        /// <summary>Returns a copy of the placeholders with their own list of values.</summary>
+        public ParameterColumn Clone()
+        {
+            var copy = (ParameterColumn)this.MemberwiseClone();
+            copy.Columns = this.Columns?.Select(c => c.Clone()).ToList();
+            return copy;
+        }
+    }
+
+    /// <summary>
+    /// A custom widget's definition, as its package (.sycw) describes it.
+    /// </summary>
+    public class CustomWidgetProperties
+    {
+
+        public string Category { get; set; }
+
+        public List<DataFields> DataFields { get; set; } = new List<DataFields>();
+
+        public string Description { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string EditedCategoryName { get; set; }
+
+        public string EditedDisplayName { get; set; }
+
+        public System.Guid Guid { get; set; }
+
+        public bool IsChecked { get; set; }
+
+        public bool IsEditMode { get; set; }
+
+        public string ProgramDataCustomWidgets { get; set; }
+
+        public string SrcFile { get; set; }
+
+        public string WidgetName { get; set; }
+
+    }
+
+    /// <summary>
+    /// A property a custom widget exposes to the designer.
+    /// </summary>
+    public class CustomProperty
+    {
+
+        public string PropertyName { get; set; }
+
+        public object PropertyValue { get; set; }
+
+        public CustomProperty Clone()
+        {
+            return (CustomProperty)this.MemberwiseClone();
+        }
+    }
+
+    /// <summary>
+    /// A data field of a custom widget and the columns placed in it.
+    /// </summary>
+    public class CustomWidgetElements
+    {
+
+        public List<Data.SchemaInfo> CustomElements { get; set; } = new List<Data.SchemaInfo>();
+
+        public string ElementName { get; set; }
     }
 }
