@@ -187,7 +187,6 @@ namespace Syncfusion.Dashboard.Base.Data
     /// </summary>
     public class ParameterInfo
     {
-
         public List<QueryParameters> ParameterCollection { get; set; } = new List<QueryParameters>();
 
         public string StoredProcedureCaption { get; set; }

@@ -11,7 +11,6 @@ namespace Syncfusion.Dashboard.Base.Data
     [XmlInclude(typeof(MeasureExpression))]
     public class ExpressionColumn
     {
-
         public List<string> BlendingDataSources { get; set; } = new List<string>();
 
         public List<string> ColumnNames { get; set; } = new List<string>();
@@ -58,7 +57,6 @@ namespace Syncfusion.Dashboard.Base.Data
     /// </summary>
     public class MeasureExpression : ExpressionColumn
     {
-
         public string ColumnName { get; set; }
 
         public bool IsFormattedExpression { get; set; }

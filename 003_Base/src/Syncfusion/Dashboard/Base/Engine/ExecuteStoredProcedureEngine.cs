@@ -24,7 +24,6 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// </summary>
     public class EngineChangedEventArgs : System.EventArgs
     {
-
         public Data.SchemaInfo AddedSchemaInfo { get; set; }
 
         public string CurrentReportName { get; set; }

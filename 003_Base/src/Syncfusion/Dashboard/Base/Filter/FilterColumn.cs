@@ -252,7 +252,6 @@ namespace Syncfusion.Dashboard.Base.Filter
     /// </summary>
     public class FilterSequence
     {
-
         public List<string> AddedValues { get; set; } = new List<string>();
 
         public string EndValue { get; set; }
@@ -265,7 +264,6 @@ namespace Syncfusion.Dashboard.Base.Filter
     /// </summary>
     public class TopNFilterProperties
     {
-
         public int NoOfRecords { get; set; }
 
         public Engine.SummaryType SummaryType { get; set; }

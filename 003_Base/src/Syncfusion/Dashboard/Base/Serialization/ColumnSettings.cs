@@ -9,7 +9,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class FilterColumnSettings
     {
-
         public FieldInfo ColumnInfo { get; set; }
 
         public Filter.DateFilter DateFilterInfo { get; set; }
@@ -56,7 +55,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class SortColumnSettings
     {
-
         public FieldInfo ColumnInfo { get; set; }
 
         public string FieldMeasureName { get; set; }
@@ -77,7 +75,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class DisplayCustomDateTimeFormat
     {
-
         public List<DisplayCustomDateTimeFormat> DisplayValueForCustomDateFormat { get; set; } = new List<DisplayCustomDateTimeFormat>();
 
         public string Key { get; set; }
@@ -90,7 +87,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class CustomSorting
     {
-
         public Data.SchemaInfo ColumnInfo { get; set; }
 
         public string FieldMeasureName { get; set; }
@@ -173,7 +169,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class DataFields
     {
-
         public string DisplayName { get; set; }
 
         public int Max { get; set; }
@@ -283,7 +278,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class RelationalReportSettings
     {
-
         public List<FieldInfo> Calculations { get; set; } = new List<FieldInfo>();
 
         public List<FieldInfo> ColumnElements { get; set; } = new List<FieldInfo>();
@@ -312,7 +306,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class FilterItemSerializer
     {
-
         public string DatasourceName { get; set; }
 
         public string DisplayName { get; set; }
@@ -342,7 +335,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class ParameterColumnItem
     {
-
         public string ColumnName { get; set; }
 
         public Data.FieldType ColumnType { get; set; }
@@ -364,7 +356,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class ParameterColumn
     {
-
         public List<ParameterColumnItem> Columns { get; set; } = new List<ParameterColumnItem>();
 
         public string DataSource { get; set; }
@@ -385,7 +376,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class CustomWidgetProperties
     {
-
         public string Category { get; set; }
 
         public List<DataFields> DataFields { get; set; } = new List<DataFields>();
@@ -417,7 +407,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class CustomProperty
     {
-
         public string PropertyName { get; set; }
 
         public object PropertyValue { get; set; }
@@ -433,7 +422,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class CustomWidgetElements
     {
-
         public List<Data.SchemaInfo> CustomElements { get; set; } = new List<Data.SchemaInfo>();
 
         public string ElementName { get; set; }

@@ -6,7 +6,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class UserFilter
     {
-
         public string Column { get; set; }
 
         public bool IsDashboardParameter { get; set; }
@@ -40,7 +39,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class DashboardParameterUserFilter
     {
-
         public string ParameterName { get; set; }
 
         public string UserFilterName { get; set; }

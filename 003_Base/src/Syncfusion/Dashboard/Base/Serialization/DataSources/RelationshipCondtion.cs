@@ -5,7 +5,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// </summary>
     public class RelationshipCondtion
     {
-
         public string Condition { get; set; }
 
         public string ConditionRelationShip { get; set; }

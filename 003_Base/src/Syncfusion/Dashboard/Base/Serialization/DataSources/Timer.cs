@@ -8,7 +8,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// </summary>
     public class Timer
     {
-
         public System.Guid Id { get; set; }
 
         public string Mode { get; set; }
@@ -33,7 +32,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// </summary>
     public class Dashboards
     {
-
         public bool AutoRefresh { get; set; }
 
         public bool ClientCatching { get; set; }
@@ -61,7 +59,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// <summary>A refresh every few hours, minutes and seconds.</summary>
     public class HourlySchedule
     {
-
         public int Hours { get; set; }
 
         public int Minutes { get; set; }
@@ -76,14 +73,12 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// <summary>A refresh every few days.</summary>
     public class DailySchedule
     {
-
         public int Days { get; set; }
     }
 
     /// <summary>A refresh on chosen days of every few weeks.</summary>
     public class WeeklySchedule
     {
-
         public int Week { get; set; }
 
         public string WeekDays { get; set; }
@@ -92,7 +87,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// <summary>A refresh on a day of every few months.</summary>
     public class MonthlySchedule
     {
-
         public int Day { get; set; }
 
         public int Month { get; set; }
@@ -101,7 +95,6 @@ namespace Syncfusion.Dashboard.Base.Serialization.DataSources
     /// <summary>A refresh on a day of a month every few years.</summary>
     public class YearlySchedule
     {
-
         public int Day { get; set; }
 
         public int Month { get; set; }

@@ -5,7 +5,6 @@ namespace Syncfusion.Dashboard.Serialization.Serialization.DataSources
     /// </summary>
     public class MultiDataSourceJoinRelation
     {
-
         public string LeftDataSource { get; set; }
 
         public string LeftDataSourceColumn { get; set; }
