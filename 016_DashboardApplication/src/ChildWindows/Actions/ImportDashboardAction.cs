@@ -21,6 +21,7 @@ namespace DashboardApplication.ChildWindows.Actions
     using Newtonsoft.Json;
     using Syncfusion.DashboardDesigner.Security.Model;
     using Syncfusion.Dashboard.Base.Serialization;
+    using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 
     /// <summary>
     /// Trigger action for the import dialog that imports the checked dashboards from the tab that
