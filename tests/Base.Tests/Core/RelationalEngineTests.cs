@@ -203,5 +203,21 @@ namespace Base.Tests.Core
             Assert.Equal("<>", RelationalEngine.GetSelectedCondition(NumberFilterOption.Not_Equal_To));
             Assert.Equal("=", RelationalEngine.GetSelectedCondition(NumberFilterOption.IsEqualTo));
         }
+
+        [Fact]
+        public void RelativeDatesCountWholePeriodsFromTheAnchorDate()
+        {
+            var filtration = new RelativeDateFiltration();
+            var lastTwoMonths = new RelativeDateFilter { Instance = DateInstance.Last, Range = 2, UseAnchorDate = true, AnchorDate = "2024-05-15" };
+            var nextQuarter = new RelativeDateFilter { Instance = DateInstance.Next, Range = 1, UseAnchorDate = true, AnchorDate = "2024-05-15" };
+
+            var months = filtration.FilterRelativeDateByMonth(lastTwoMonths, ConnectionProviderType.SQLite);
+            var quarter = filtration.FilterRelativeDateByQuarter(nextQuarter, ConnectionProviderType.Csv);
+
+            Assert.Equal("2024-03-01 00:00:00.000", months.Start);
+            Assert.Equal("2024-04-30 23:59:59.999", months.End);
+            Assert.Equal("2024-07-01 00:00:00", quarter.Start);
+            Assert.Equal("2024-09-30 23:59:59", quarter.End);
+        }
     }
 }

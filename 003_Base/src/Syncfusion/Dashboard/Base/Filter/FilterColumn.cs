@@ -239,6 +239,117 @@ namespace Syncfusion.Dashboard.Base.Filter
                 return null;
             }
 
+            return Range(start, end, connectionType);
+        }
+
+        public DateRange FilterRelativeDateByYear(RelativeDateFilter filter, ConnectionProviderType connectionType)
+        {
+            return ByUnit(filter, connectionType, d => new DateTime(d.Year, 1, 1), (d, n) => d.AddYears(n));
+        }
+
+        public DateRange FilterRelativeDateByQuarter(RelativeDateFilter filter, ConnectionProviderType connectionType)
+        {
+            return ByUnit(filter, connectionType, d => new DateTime(d.Year, (((d.Month - 1) / 3) * 3) + 1, 1), (d, n) => d.AddMonths(3 * n));
+        }
+
+        public DateRange FilterRelativeDateByMonth(RelativeDateFilter filter, ConnectionProviderType connectionType)
+        {
+            return ByUnit(filter, connectionType, d => new DateTime(d.Year, d.Month, 1), (d, n) => d.AddMonths(n));
+        }
+
+        /// <summary>Weeks start on Sunday.</summary>
+        public DateRange FilterRelativeDateByWeek(RelativeDateFilter filter, ConnectionProviderType connectionType)
+        {
+            return ByUnit(filter, connectionType, d => d.Date.AddDays(-(int)d.DayOfWeek), (d, n) => d.AddDays(7 * n));
+        }
+
+        public DateRange FilterRelativeDateByDay(RelativeDateFilter filter, ConnectionProviderType connectionType)
+        {
+            return ByUnit(filter, connectionType, d => d.Date, (d, n) => d.AddDays(n));
+        }
+
+        public static DateRange FilterRelativeDateByHour(RelativeDateFilter filter, ConnectionProviderType connectionType)
+        {
+            return ByUnit(filter, connectionType, d => d.Date.AddHours(d.Hour), (d, n) => d.AddHours(n));
+        }
+
+        /// <summary>
+        /// The range a relative date filter keeps in units of a calendar period, counted from its
+        /// anchor date (today unless the filter sets one): this period; the N periods before it (last,
+        /// previous, past); the N after it (next, upcoming); this period up to the anchor (till, to date);
+        /// this period and the N after or before it; or the N periods ending at the anchor.
+        /// </summary>
+        private static DateRange ByUnit(RelativeDateFilter filter, ConnectionProviderType connectionType, Func<DateTime, DateTime> startOf, Func<DateTime, int, DateTime> add)
+        {
+            if (filter == null)
+            {
+                return null;
+            }
+
+            DateTime anchor;
+            if (!filter.UseAnchorDate || !DateTime.TryParse(filter.AnchorDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out anchor))
+            {
+                anchor = DateTime.Now;
+            }
+
+            var count = Math.Max(filter.Range, 1);
+            var current = startOf(anchor);
+            DateTime start, end;
+            switch (filter.Instance)
+            {
+                case DateInstance.Last:
+                case DateInstance.Previous:
+                case DateInstance.Past:
+                case DateInstance.LastCount:
+                case DateInstance.DateRangeForPast:
+                    start = add(current, -count);
+                    end = current;
+                    break;
+                case DateInstance.Next:
+                case DateInstance.Succeeding:
+                case DateInstance.UpCome:
+                case DateInstance.Upcoming:
+                case DateInstance.NextCount:
+                case DateInstance.DateRangeForNext:
+                    start = add(current, 1);
+                    end = add(current, count + 1);
+                    break;
+                case DateInstance.Till:
+                case DateInstance.XMonthToDate:
+                case DateInstance.DateRangeYtd:
+                    start = current;
+                    end = anchor.AddTicks(1);
+                    break;
+                case DateInstance.ThisAndNext:
+                case DateInstance.ThisNextCount:
+                    start = current;
+                    end = add(current, count + 1);
+                    break;
+                case DateInstance.ThisLastCount:
+                    start = add(current, -count);
+                    end = add(current, 1);
+                    break;
+                case DateInstance.LastPeriodic:
+                case DateInstance.LastNDays:
+                case DateInstance.LastNWeeks:
+                case DateInstance.LastNMonths:
+                case DateInstance.LastNYears:
+                    start = add(anchor, -count);
+                    end = anchor.AddTicks(1);
+                    break;
+                default:
+                    start = current;
+                    end = add(current, 1);
+                    break;
+            }
+
+            filter.StartDate = start.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+            filter.EndDate = end.AddMilliseconds(-1).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+            return Range(start, end.AddMilliseconds(-1), connectionType);
+        }
+
+        private static DateRange Range(DateTime start, DateTime end, ConnectionProviderType connectionType)
+        {
             var format = connectionType == ConnectionProviderType.Csv ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd HH:mm:ss.fff";
             return new DateRange
             {
@@ -247,6 +358,7 @@ namespace Syncfusion.Dashboard.Base.Filter
             };
         }
     }
+
     /// <summary>
     /// One range of a sequence filter (values from a start to an end).
     /// </summary>
