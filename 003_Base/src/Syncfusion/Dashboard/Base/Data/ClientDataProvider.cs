@@ -134,5 +134,11 @@ namespace Syncfusion.Dashboard.Base.Data
                 }
             }
         }
+
+        /// <summary>Runs a HiveQL query on the Hive connection without blocking the caller.</summary>
+        public static System.Threading.Tasks.Task<DataTable> GetHiveSchemasAsync(string query, HqlConnection connection)
+        {
+            return System.Threading.Tasks.Task.Run(() => GetHiveSchemas(query, connection));
+        }
     }
 }

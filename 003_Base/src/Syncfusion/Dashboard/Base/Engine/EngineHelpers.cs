@@ -194,6 +194,19 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             return "Q" + quarter.ToString(CultureInfo.InvariantCulture);
         }
+
+        /// <summary>Returns the name of a month (1 to 12) in the current culture.</summary>
+        public static string GetMonthName(int month)
+        {
+            return System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(month);
+        }
+
+        /// <summary>Returns the number (1 to 12) of a month from its abbreviated name in the current culture; 0 when no month has that name.</summary>
+        public static int GetMonthNumber(string abbreviatedName)
+        {
+            var names = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.AbbreviatedMonthNames;
+            return Array.FindIndex(names, n => string.Equals(n, abbreviatedName, StringComparison.CurrentCultureIgnoreCase)) + 1;
+        }
     }
 
     /// <summary>

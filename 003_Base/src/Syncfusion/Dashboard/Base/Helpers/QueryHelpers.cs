@@ -31,6 +31,18 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             return "SELECT c.TABLE_SCHEMA, c.TABLE_NAME, c.COLUMN_NAME, c.DATA_TYPE FROM INFORMATION_SCHEMA.COLUMNS c JOIN INFORMATION_SCHEMA.VIEWS v ON v.TABLE_SCHEMA = c.TABLE_SCHEMA AND v.TABLE_NAME = c.TABLE_NAME ORDER BY c.TABLE_NAME, c.ORDINAL_POSITION";
         }
+
+        /// <summary>Returns the query limited to its first <paramref name="count"/> rows, as the data preview shows them.</summary>
+        public static string SelectTopQuery(string query, int count)
+        {
+            return "SELECT TOP " + count.ToString(System.Globalization.CultureInfo.InvariantCulture) + " * FROM (" + query + ") AS PreviewTable";
+        }
+
+        /// <summary>Quotes a name as SQL Server quotes identifiers.</summary>
+        public static string QuoteIdentifier(string name)
+        {
+            return "[" + name.Replace("]", "]]") + "]";
+        }
     }
 
     /// <summary>Catalog queries of PostgreSQL.</summary>
@@ -63,6 +75,12 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             return "SELECT c.table_schema AS \"TABLE_SCHEMA\", c.table_name AS \"TABLE_NAME\", c.column_name AS \"COLUMN_NAME\", c.data_type AS \"DATA_TYPE\" FROM information_schema.columns c JOIN " + join + " t.table_schema = c.table_schema AND t.table_name = c.table_name ORDER BY c.table_name, c.ordinal_position";
         }
+
+        /// <summary>Returns the query limited to its first <paramref name="count"/> rows, as the data preview shows them.</summary>
+        public static string SelectTopQuery(string query, int count)
+        {
+            return "SELECT * FROM (" + query + ") AS PreviewTable LIMIT " + count.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 
     /// <summary>Catalog queries of MySQL (through ODBC).</summary>
@@ -92,6 +110,12 @@ namespace Syncfusion.Dashboard.Base.Helpers
         public static string GetReconnectedViewQuery(string schema, List<string> tableNames)
         {
             return "SELECT c.TABLE_SCHEMA, c.TABLE_NAME, c.COLUMN_NAME, c.DATA_TYPE FROM INFORMATION_SCHEMA.COLUMNS c JOIN INFORMATION_SCHEMA.VIEWS v ON v.TABLE_SCHEMA = c.TABLE_SCHEMA AND v.TABLE_NAME = c.TABLE_NAME ORDER BY c.TABLE_NAME, c.ORDINAL_POSITION";
+        }
+
+        /// <summary>Returns the query limited to its first <paramref name="count"/> rows, as the data preview shows them.</summary>
+        public static string SelectTopQuery(string query, int count)
+        {
+            return "SELECT * FROM (" + query + ") AS PreviewTable LIMIT " + count.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 

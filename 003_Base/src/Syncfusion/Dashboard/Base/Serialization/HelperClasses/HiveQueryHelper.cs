@@ -29,5 +29,11 @@ namespace Syncfusion.Dashboard.Base.Serialization.HelperClasses
         {
             return "`" + name.Replace("`", "``") + "`";
         }
+
+        /// <summary>Returns the query limited to its first <paramref name="count"/> rows, as the data preview shows them.</summary>
+        public static string SelectTopQuery(string query, int count)
+        {
+            return "SELECT * FROM (" + query + ") PreviewTable LIMIT " + count.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }
