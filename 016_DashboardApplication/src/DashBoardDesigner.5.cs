@@ -54,7 +54,7 @@ namespace DashboardApplication
         /// <param name="publishServerModel">File path in the server in which file should be saved</param>
         
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals")]
-        public void SaveDashboardReport(string fileName, DashboardReport dashboardReport, bool fromPublish, bool isBookmark, List<PublishServerModel> publishServerModel)
+        public void SaveDashboardReport(string fileName, DashboardReport dashboardReport, bool fromPublish = false, bool isBookmark = false, List<PublishServerModel> publishServerModel = null)
         {
             // In copy mode this whole pass is skipped, so partially loaded dashboards are not
             // completed before the unpackaged copy is written.

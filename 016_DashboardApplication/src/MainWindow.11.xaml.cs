@@ -446,7 +446,7 @@ namespace DashboardApplication
         /// <param name="isLogOff">
         /// The is log off.
         /// </param>
-        public void UpdateUserData(bool isLogOff)
+        public void UpdateUserData(bool isLogOff = false)
         {
             if (isLogOff)
             {

@@ -760,7 +760,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
                         MessageBoxResult.OK, options);
         }
 
-        public static MessageBoxResult ShowError(Exception exception, string message, MessageBoxOptions options)
+        public static MessageBoxResult ShowError(Exception exception, string message = "", MessageBoxOptions options = MessageBoxOptions.None)
         {
             return ShowError(null, exception, message, options);
         }
@@ -817,7 +817,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
             return Show(null, ex, icon);
         }
 
-        public static MessageBoxResult Show(Exception ex, string issueType, MessageBoxImage icon)
+        public static MessageBoxResult Show(Exception ex, string issueType, MessageBoxImage icon = MessageBoxImage.Error)
         {
             return Show(null, issueType, ex, icon);
         }

@@ -214,7 +214,7 @@ namespace DashboardApplication.DesignLayout
         /// <param name="_selectedThump">
         /// The selected thump.
         /// </param>
-        internal void CollapseResizingRectangles(Visibility _visiblity, Thumb _selectedThump)
+        internal void CollapseResizingRectangles(Visibility _visiblity, Thumb _selectedThump = null)
         {
             if (_settingsButton != null)
             {
