@@ -1,4 +1,5 @@
 using DashboardApplication.DesignLayout;
+using DashboardApplication.Helpers;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.ViewModel.ChartCustomization;
 using DashboardApplication.ViewModel.GridCustomization;
