@@ -219,5 +219,28 @@ namespace Base.Tests.Core
             Assert.Equal("2024-07-01 00:00:00", quarter.Start);
             Assert.Equal("2024-09-30 23:59:59", quarter.End);
         }
+
+        [Fact]
+        public void DashboardParametersAQueryNamesAreBoundAsParameters()
+        {
+            using (var connection = new SqliteConnection("Data Source=:memory:"))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "CREATE TABLE Sales (Region TEXT); INSERT INTO Sales VALUES ('East'), ('West'), ('East');";
+                command.ExecuteNonQuery();
+                command.CommandText = "SELECT COUNT(*) FROM Sales WHERE Region = @{{:region}}";
+                var region = new DashboardParameter { ParameterName = "Region", DefaultValue = "East' OR '1'='1" };
+
+                RelationalEngine.ExecuteDashboardParameterCommandparamter(command, new List<DashboardParameter> { region }, ConnectionProviderType.SQLite);
+                Assert.Equal(0L, command.ExecuteScalar());
+
+                region.DefaultValue = "East";
+                command.Parameters.Clear();
+                command.CommandText = "SELECT COUNT(*) FROM Sales WHERE Region = @{{:Region}}";
+                RelationalEngine.ExecuteDashboardParameterCommandparamter(command, new List<DashboardParameter> { region }, ConnectionProviderType.SQLite);
+                Assert.Equal(2L, command.ExecuteScalar());
+            }
+        }
     }
 }

@@ -216,6 +216,33 @@ namespace Syncfusion.Dashboard.Base.Engine
         }
 
         /// <summary>
+        /// Binds the dashboard parameters a query names (as @{{:name}}) to the command: each place
+        /// becomes a parameter of the command (a ? for ODBC, in the order they appear) holding the
+        /// parameter's default value, or its first listed value.
+        /// </summary>
+        public static DbCommand ExecuteDashboardParameterCommandparamter(DbCommand command, List<DashboardParameter> dashboardParameters, ConnectionProviderType connectionType)
+        {
+            var odbc = connectionType == ConnectionProviderType.Odbc || connectionType == ConnectionProviderType.OdbcAnsiSqlExternalData;
+            var index = 0;
+            command.CommandText = System.Text.RegularExpressions.Regex.Replace(command.CommandText, "@\\{\\{:(.*?)\\}\\}", match =>
+            {
+                var parameter = dashboardParameters?.FirstOrDefault(p => string.Equals(p.ParameterName, match.Groups[1].Value, StringComparison.OrdinalIgnoreCase));
+                if (parameter == null)
+                {
+                    return match.Value;
+                }
+
+                var value = !string.IsNullOrEmpty(parameter.DefaultValue) ? parameter.DefaultValue : parameter.DisplayValueMember.Select(m => m.ValueMember).FirstOrDefault();
+                var dbParameter = command.CreateParameter();
+                dbParameter.ParameterName = "@DashboardParameter" + (index++).ToString(CultureInfo.InvariantCulture);
+                dbParameter.Value = (object)value ?? DBNull.Value;
+                command.Parameters.Add(dbParameter);
+                return odbc ? "?" : dbParameter.ParameterName;
+            });
+            return command;
+        }
+
+        /// <summary>
         /// Returns the comparison a measure filter option makes, as a data view's filter writes it
         /// ("=", "&lt;&gt;", "&gt;", "&gt;=", "&lt;", "&lt;="), or "Is between" / "Is not between" for a range.
         /// </summary>
