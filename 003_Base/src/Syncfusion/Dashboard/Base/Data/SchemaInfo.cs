@@ -163,6 +163,24 @@ namespace Syncfusion.Dashboard.Base.Data
         }
 
         /// <summary>
+        /// Adds to <paramref name="parent"/> (a Stored Procedures folder) a node for each stored
+        /// procedure of <paramref name="table"/> (rows of ROUTINE_SCHEMA and ROUTINE_NAME) that lies
+        /// in the parent's schema.
+        /// </summary>
+        public static void GenerateStoredProcedureInfo(DataTable table, SchemaInfo parent, Serialization.NodeType nodeType, ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType)
+        {
+            var procedures = new DataTable { Locale = System.Globalization.CultureInfo.InvariantCulture };
+            procedures.Columns.Add("TABLE_SCHEMA");
+            procedures.Columns.Add("TABLE_NAME");
+            foreach (DataRow row in table.Rows)
+            {
+                procedures.Rows.Add(row[ColumnOf(table, 0, "ROUTINE_SCHEMA", "SPECIFIC_SCHEMA")], row[ColumnOf(table, table.Columns.Count - 1, "ROUTINE_NAME", "SPECIFIC_NAME")]);
+            }
+
+            GenerateTableInfo(procedures, parent, nodeType, connectionType, odbcDbmsType, null);
+        }
+
+        /// <summary>
         /// Adds to <paramref name="parent"/> (a table) a node for each of its columns in
         /// <paramref name="table"/> (rows of COLUMN_NAME and DATA_TYPE, with TABLE_NAME when the rows
         /// hold the columns of several tables, and TABLE_SCHEMA when of several schemas). The data type is the .NET type the source type reads as.
