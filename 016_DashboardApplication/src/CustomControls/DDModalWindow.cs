@@ -223,9 +223,9 @@ namespace DashboardApplication.CustomControls
                     }
                 }
                 //Close Import Global Filter window
-                else if (e.Parameter is ImportGlobalFilter)
+                else if (e.Parameter is DashboardApplication.Views.ImportGlobalFilter)
                 {
-                    ImportGlobalFilterViewModel model = ((ImportGlobalFilter)e.Parameter).ViewModel;
+                    ImportGlobalFilterViewModel model = ((DashboardApplication.Views.ImportGlobalFilter)e.Parameter).ViewModel;
                     if (model != null)
                     {
                         // Closing the import window is treated as a cancel. The null argument is
