@@ -10,6 +10,7 @@ using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using Xunit;
 
 namespace Base.Tests.Core
@@ -241,6 +242,23 @@ namespace Base.Tests.Core
                 RelationalEngine.ExecuteDashboardParameterCommandparamter(command, new List<DashboardParameter> { region }, ConnectionProviderType.SQLite);
                 Assert.Equal(2L, command.ExecuteScalar());
             }
+        }
+
+        [Fact]
+        public void BlendedDataSourcesAreOrderedAlongTheirJoins()
+        {
+            var joins = new List<MultiDataSourceJoinRelation>
+            {
+                new MultiDataSourceJoinRelation { LeftDataSource = "Orders", RightDataSource = "Customers" },
+                new MultiDataSourceJoinRelation { LeftDataSource = "Items", RightDataSource = "Orders" }
+            };
+
+            var order = RelationalEngine.GetDatasourceOrder(new List<string> { "Customers", "Items", "Stock", "Orders" }, joins);
+            var required = RelationalEngine.GetRequiredRelationship(order, joins);
+
+            Assert.Equal(new[] { "Customers", "Orders", "Items", "Stock" }, order);
+            Assert.Single(required["Items"]);
+            Assert.Empty(required["Stock"]);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,6 +13,7 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 
 namespace Syncfusion.Dashboard.Base.Engine
 {
@@ -213,6 +213,52 @@ namespace Syncfusion.Dashboard.Base.Engine
             var first = new DateTime(year, 1, 1);
             var date = first.AddDays(((week - 1) * 7) - (int)first.DayOfWeek);
             return date < first ? first : date;
+        }
+
+        /// <summary>
+        /// Orders the data sources a widget blends so that each one after the first joins one
+        /// before it; sources that join none come last, in their order.
+        /// </summary>
+        public static List<string> GetDatasourceOrder(List<string> dataSources, List<MultiDataSourceJoinRelation> relations)
+        {
+            var ordered = dataSources.Take(1).ToList();
+            var rest = dataSources.Skip(1).ToList();
+            var next = rest.FirstOrDefault(d => Joins(d, ordered, relations));
+            while (next != null)
+            {
+                ordered.Add(next);
+                rest.Remove(next);
+                next = rest.FirstOrDefault(d => Joins(d, ordered, relations));
+            }
+
+            ordered.AddRange(rest);
+            return ordered;
+        }
+
+        /// <summary>
+        /// Returns, for each data source after the first, the joins that tie it to the sources
+        /// before it; an empty list means it is not joined to them.
+        /// </summary>
+        public static Dictionary<string, List<MultiDataSourceJoinRelation>> GetRequiredRelationship(List<string> dataSources, List<MultiDataSourceJoinRelation> relations)
+        {
+            var required = new Dictionary<string, List<MultiDataSourceJoinRelation>>();
+            for (int i = 1; i < dataSources.Count; i++)
+            {
+                var earlier = dataSources.Take(i).ToList();
+                required[dataSources[i]] = (relations ?? new List<MultiDataSourceJoinRelation>()).Where(r => Joins(r, dataSources[i], earlier)).ToList();
+            }
+
+            return required;
+        }
+
+        private static bool Joins(string dataSource, List<string> others, List<MultiDataSourceJoinRelation> relations)
+        {
+            return relations != null && relations.Any(r => Joins(r, dataSource, others));
+        }
+
+        private static bool Joins(MultiDataSourceJoinRelation relation, string dataSource, List<string> others)
+        {
+            return (relation.LeftDataSource == dataSource && others.Contains(relation.RightDataSource)) || (relation.RightDataSource == dataSource && others.Contains(relation.LeftDataSource));
         }
 
         /// <summary>

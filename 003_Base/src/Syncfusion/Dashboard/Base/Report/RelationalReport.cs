@@ -1,7 +1,7 @@
-using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 
 namespace Syncfusion.Dashboard.Base.Report
 {

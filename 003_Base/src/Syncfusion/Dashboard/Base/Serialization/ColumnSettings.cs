@@ -1,5 +1,5 @@
-using System.Linq;
 using System.Collections.Generic;
+using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
 
 namespace Syncfusion.Dashboard.Base.Serialization

@@ -1,9 +1,9 @@
-using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 
 namespace Syncfusion.Dashboard.Base.Serialization
 {
