@@ -153,5 +153,18 @@ namespace Syncfusion.Dashboard.Json.Base
                 : Uri.TryCreate(path, UriKind.Absolute, out uri) ? uri.Segments.Last().Trim('/') : path;
             return string.IsNullOrEmpty(name) ? "JsonTable" : name.Replace(".", string.Empty);
         }
+
+        /// <summary>
+        /// Brings each table's chosen fields up to date with the JSON as it is now: fields that are
+        /// gone are dropped, the others take the type their values now read as.
+        /// </summary>
+        public static void RefreshJsonSchemaInformation(JsonConnectionDetails details, ObservableCollection<JsonTableInfo> tables)
+        {
+            var current = GetJsonSourceTableWithAllSchemaInfos(details).SelectedJsonSchemas.ToDictionary(s => s.Name);
+            foreach (var table in tables)
+            {
+                table.SelectedJsonSchemas = new ObservableCollection<JsonSchemaInfo>(table.SelectedJsonSchemas.Where(s => current.ContainsKey(s.Name)).Select(s => current[s.Name]));
+            }
+        }
     }
 }

@@ -27,5 +27,15 @@ namespace Syncfusion.Dashboard.Base.Data.Json
         {
             return tables.Select(table => SchemaNodes.Table(table.TableName, table)).ToList();
         }
+
+        /// <summary>Returns a copy with copies of the table descriptions and the same rows.</summary>
+        public JsonDataInfo Clone()
+        {
+            return new JsonDataInfo
+            {
+                JsonTableInfoCollection = new ObservableCollection<JsonTableInfo>(this.JsonTableInfoCollection.Select(t => t.Clone())),
+                ResultantJsonTables = new ObservableCollection<DataTable>(this.ResultantJsonTables)
+            };
+        }
     }
 }

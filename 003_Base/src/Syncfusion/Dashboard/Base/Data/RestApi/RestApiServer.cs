@@ -14,6 +14,8 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
     /// </summary>
     public class RestApiServer
     {
+        private readonly System.Collections.Generic.Dictionary<string, string> headers = new System.Collections.Generic.Dictionary<string, string>();
+
         /// <summary>Gets whether the last request failed.</summary>
         public bool HasError { get; private set; }
 
@@ -49,6 +51,11 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
                 {
                     request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     request.Headers.Authorization = authorization;
+                    foreach (var header in this.headers)
+                    {
+                        request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                    }
+
                     foreach (var header in parameters.Headers.Where(h => !string.IsNullOrEmpty(h.ParameterName)))
                     {
                         request.Headers.TryAddWithoutValidation(header.ParameterName, header.ParameterValue);
@@ -74,6 +81,12 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
                 this.HasError = true;
                 return (exception.InnerException ?? exception).Message;
             }
+        }
+
+        /// <summary>Adds a header every request of this server sends (such as an API key).</summary>
+        public void AddHeader(string name, string value)
+        {
+            this.headers[name] = value;
         }
     }
 }

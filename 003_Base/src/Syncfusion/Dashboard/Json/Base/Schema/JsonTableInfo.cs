@@ -20,6 +20,14 @@ namespace Syncfusion.Dashboard.Json.Base.Schema
         public string RecordPath { get; set; }
 
         public ObservableCollection<JsonSchemaInfo> SelectedJsonSchemas { get; set; }
+
+        /// <summary>Returns a copy of the table with its own list of chosen fields.</summary>
+        public JsonTableInfo Clone()
+        {
+            var copy = (JsonTableInfo)this.MemberwiseClone();
+            copy.SelectedJsonSchemas = new ObservableCollection<JsonSchemaInfo>(this.SelectedJsonSchemas);
+            return copy;
+        }
     }
 
     /// <summary>
