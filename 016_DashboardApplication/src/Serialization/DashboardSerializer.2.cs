@@ -543,9 +543,9 @@ namespace DashboardApplication.Serialization
                             }
                         }
                     }
-                    // Diagram position comes from the table layout whose Schema equals the table
+                    // Diagram position comes from the table layout saved under the table's unique
                     // name. A table with no stored layout is placed at 0,0.
-                    var primaryTableInfo = connectionProperties.TablePositions.FirstOrDefault(selectedTable => selectedTable.Schema == connectionProperties.SchemaDetails[i].ColumnName);
+                    var primaryTableInfo = connectionProperties.TablePositions.FirstOrDefault(selectedTable => selectedTable.Name == connectionProperties.SchemaDetails[i].UniqueColumnName);
                     var table = new Table
                     {
                         Header = (fromPublish && publishModel != null && publishModel.ModifiedConnectionType == ConnectionProviderType.ODBC && (publishModel.ModifiedOdbcType == OdbcDbmsType.Hive || publishModel.ModifiedOdbcType == OdbcDbmsType.Impala || publishModel.ModifiedOdbcType == OdbcDbmsType.SparkSql)) ? connectionProperties.SchemaDetails[i].UniqueColumnName + timeStamp : connectionProperties.SchemaDetails[i].ColumnName,

@@ -539,10 +539,10 @@ namespace DashboardApplication.Serialization
                                 }
 
                                 // FunctionBased connections keep a single position entry. All
-                                // other options look up the position by the table caption, and a
-                                // missing match places the table at 0,0.
+                                // other options look up the position by the table's unique name, and
+                                // a missing match places the table at 0,0.
                                 var selectedDataEngine = rdbConnectionProp.Value.DataEngine.ConnectionOption != ConnectionOption.FunctionBased ?
-                                     rdbConnectionProp.Value.TablePositions.FirstOrDefault(tablePosition => tablePosition.TableName.Equals(rdbConnectionProp.Value.SchemaDetails[i].Caption)) :
+                                     rdbConnectionProp.Value.TablePositions.FirstOrDefault(tablePosition => tablePosition.Name == rdbConnectionProp.Value.SchemaDetails[i].UniqueColumnName) :
                                      rdbConnectionProp.Value.TablePositions.FirstOrDefault();
 
                                 Table schemaTable = new Table

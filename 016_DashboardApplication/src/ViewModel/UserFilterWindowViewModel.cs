@@ -477,6 +477,7 @@ namespace DashboardApplication.ViewModel
             {
                 Name = userFilter.UserFilterName,
                 DataSource = userFilter.DataSource,
+                ModuleName = DashboardApplication.Startup.Properties.Resources.DashboardDesigner,
                 Column = userFilter.SelectedColumn != null ? userFilter.SelectedColumn.ColumnName : null,
                 UniqueColumnName = userFilter.SelectedColumn != null ? userFilter.SelectedColumn.UniqueColumnName : null,
                 IsDashboardParameter = userFilter.IsDashboardParameter,

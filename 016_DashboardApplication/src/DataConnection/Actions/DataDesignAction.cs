@@ -24,6 +24,7 @@ using System.Windows.Media;
 using MessageBox = System.Windows.MessageBox;
 using TreeView = System.Windows.Controls.TreeView;
 using TreeViewItem = System.Windows.Controls.TreeViewItem;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 namespace DashboardApplication.DataConnection.Actions
 {

@@ -26,6 +26,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
 using DashboardApplication.DesignerLogManager;
+using RelayCommand = DashboardApplication.Helpers.RelayCommand;
 
 #endregion
 

@@ -22,6 +22,7 @@ using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Windows;
 using System.Windows.Controls;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 namespace DashboardApplication.DataConnection.ViewModel
 {
     public partial class DynamicParameterViewModel : ViewModelBase

@@ -15,6 +15,7 @@ using Syncfusion.Dashboard.Base.Data.Json;
 using Syncfusion.Dashboard.Json.Base;
 using Syncfusion.Dashboard.Json.Base.Connection;
 using Syncfusion.Dashboard.Json.Base.Schema;
+using RelayCommand = DashboardApplication.Helpers.RelayCommand;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

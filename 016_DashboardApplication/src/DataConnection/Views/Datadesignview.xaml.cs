@@ -16,6 +16,7 @@ using DashboardApplication.Localization;
 using System.Windows.Documents;
 using System.Windows.Media;
 using DashboardApplication.DesignLayout;
+using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 namespace DashboardApplication.DataConnection.Views
 {
