@@ -666,7 +666,7 @@ namespace DashboardApplication.Modules.Controls
                                     MappingName = Regex.Replace(
                                    info.UniqueColumnName.ToLowerInvariant().Replace(" ", ""),
                                    "[^a-zA-Z0-9_#]+", ""),
-                                    StringFormat = GetStringFormat(info.Format, info.FormatProperties),
+                                    StringFormat = DashboardEjRangeSlider.GetStringFormat(info.Format, info.FormatProperties),
                                     Culture = GetCustomCulture(info.Format, info.FormatProperties),
                                     Unit = info.FormatProperties.Unit,
                                     NegativeValueFormat = info.FormatProperties.NegativeValueFormat,
@@ -702,7 +702,7 @@ namespace DashboardApplication.Modules.Controls
                                     MappingName = Regex.Replace(
                                    info.UniqueColumnName.ToLowerInvariant().Replace(" ", ""),
                                    "[^a-zA-Z0-9_#]+", ""),
-                                    StringFormat = GetStringFormat(info.Format, info.FormatProperties),
+                                    StringFormat = DashboardEjRangeSlider.GetStringFormat(info.Format, info.FormatProperties),
                                     Culture = GetCustomCulture(info.Format, info.FormatProperties),
                                     Unit = info.FormatProperties.Unit,
                                     NegativeValueFormat = info.FormatProperties.NegativeValueFormat,
@@ -731,7 +731,7 @@ namespace DashboardApplication.Modules.Controls
                                     MappingName = Regex.Replace(
                                    info.UniqueColumnName.ToLowerInvariant().Replace(" ", ""),
                                    "[^a-zA-Z0-9_#]+", ""),
-                                    StringFormat = GetStringFormat(info.Format, info.FormatProperties),
+                                    StringFormat = DashboardEjRangeSlider.GetStringFormat(info.Format, info.FormatProperties),
                                     Culture = GetCustomCulture(info.Format, info.FormatProperties),
                                     Unit = info.FormatProperties.Unit,
                                     NegativeValueFormat = info.FormatProperties.NegativeValueFormat,

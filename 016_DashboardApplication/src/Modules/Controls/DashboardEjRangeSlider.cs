@@ -1129,7 +1129,7 @@ namespace DashboardApplication.Modules.Controls
             return html;
         }
 
-        private static string GetStringFormat(DataValueFormat format, MeasureFormat properties)
+        internal static string GetStringFormat(DataValueFormat format, MeasureFormat properties)
         {
             StringBuilder stringFormat = new StringBuilder();
             if (properties != null)
