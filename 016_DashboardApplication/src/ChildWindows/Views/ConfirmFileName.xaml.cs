@@ -68,5 +68,29 @@ namespace DashboardApplication.ChildWindows.Views
         }
 
         #endregion Constructor
+
+        /// <summary>
+        /// A typed new name is checked through the rename command, with the edited entry as its
+        /// parameter and the text box as its source.
+        /// </summary>
+        private void RenameText_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            var textBox = (TextBox)sender;
+            DashboardCommands.RenameFileExistCommand.Execute(textBox.DataContext, textBox);
+        }
+
+        /// <summary>
+        /// A chosen upload mode is checked through the selection command, with the chosen item as
+        /// its source.
+        /// </summary>
+        private void UploadMode_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var comboBox = (ComboBox)sender;
+            var item = comboBox.ItemContainerGenerator.ContainerFromItem(comboBox.SelectedItem) as ComboBoxItem;
+            if (item != null)
+            {
+                DashboardCommands.RenameFileSelectionCommand.Execute(comboBox.DataContext, item);
+            }
+        }
     }
 }
