@@ -92,6 +92,12 @@ namespace DashboardApplication.DesignLayout
         public FrameworkElement SelectedControl { get; private set; }
 
         /// <summary>
+        /// Set while the frame holds a filter widget in its design tab, which shows the header
+        /// text alone.
+        /// </summary>
+        public bool IsFilterControl { get; set; }
+
+        /// <summary>
         /// Control type of the widget, as the widgets container names it.
         /// </summary>
         public string ControlName { get; set; }

@@ -42,6 +42,10 @@ namespace DashboardApplication.Views
 
             this.ControlsContainer = (FrameworkElement)this.GetDashboardControlsContainer(control, selectedContainer) ?? control;
             this.ControlPlaceHolder.Content = this.ControlsContainer;
+            if (this.ControlsContainer is DashboardControlsContainer)
+            {
+                this.ContainerHeaderHolder.Content = new ContainerHeaderWindow((DashboardControlsContainer)this.ControlsContainer);
+            }
 
             var dataControl = control as DashboardDataControl;
             this.DataEngine = dataControl != null ? dataControl.DataEngine : null;
