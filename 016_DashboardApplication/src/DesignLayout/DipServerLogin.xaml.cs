@@ -112,6 +112,14 @@ namespace DashboardApplication.DesignLayout
         /// </summary>
         /// <param name="sender">Sender object</param>
         /// <param name="e">Selection Changed Argument</param>
+        /// <summary>
+        /// The password box cannot be bound, so its text reaches the view model here.
+        /// </summary>
+        private void Password_PasswordChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            this.ViewModel.Password = this.password.Password;
+        }
+
         private void cmbAuthType_SelectionChanged_1(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             var Combo = (sender as System.Windows.Controls.ComboBox);
