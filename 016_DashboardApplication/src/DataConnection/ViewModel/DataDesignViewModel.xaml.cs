@@ -31,6 +31,7 @@ using Syncfusion.ThriftHive.Base;
 using Action = System.Action;
 using FromBase = Syncfusion.Dashboard.Base.Serialization.FromBase;
 using Table = Syncfusion.Dashboard.Base.Serialization.Table;
+using NodeType = Syncfusion.Dashboard.Base.Serialization.NodeType;
 
 #endregion
 
