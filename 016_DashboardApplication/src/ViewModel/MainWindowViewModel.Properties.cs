@@ -149,5 +149,11 @@ namespace DashboardApplication.ViewModel
             get { return this.usersGroupsList; }
             set { this.usersGroupsList = value; this.OnPropertyChanged("UsersGroupsList"); }
         }
+
+        /// <summary>The main window's working folder of this instance (temporary databases and files).</summary>
+        internal string EnvironmentFolder
+        {
+            get { return ((MainWindow)System.Windows.Application.Current.MainWindow).EnvironmentFolder; }
+        }
     }
 }
