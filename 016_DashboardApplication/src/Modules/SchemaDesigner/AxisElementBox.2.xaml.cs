@@ -358,7 +358,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
 
                 object dragSource = e.Data.GetData("DragSource");
                 ListBox listSource = dragSource as ListBox;
-                DashboardControl selectedControl = (Application.Current.MainWindow as MainWindow).DashboardDesigner.SelectedControl;
+                DashboardControl selectedControl = (Application.Current.MainWindow as MainWindow).DashboardDesigner.SelectedControl as DashboardControl;
                 // Only charts and proportion charts take part in the drill-down alert further on.
                 bool enableDrill = ControlType == RelationalControlType.Chart || ControlType == RelationalControlType.ProportionChart;
                 SchemaInfo draggedSchema = SchemaInfos.FirstOrDefault(i => i.UniqueColumnName == "BlueDottedSchema");
