@@ -142,5 +142,42 @@ namespace Base.Tests.Core
             Assert.Equal("Stock", read.Settings.SettingCollection.Single().DashboardName);
             Assert.Equal("Stock", read.DashboardLayouts.Single().Title);
         }
+
+        [Fact]
+        public void PackageLaidOutTheDesignersWayIsReadWithItsReportsAsTheServiceQueriesThem()
+        {
+            var extracted = Path.Combine(this.folder, "designer");
+            var dataSource = new DataSource { Name = "Sales" };
+            var table = new Table { Header = "Sales", UniqueColumnName = "Sales" };
+            table.Fields.Add(new FieldInfo { ColumnName = "Region", UniqueColumnName = "Region", DataType = "String" });
+            dataSource.TreeViewSchemaInfo.Add(table);
+            var layout = new DashboardLayout { Title = "Sales overview" };
+            layout.Layout.Add(new ChartItem { Name = "Chart1", ReportName = "Chart1", DataSource = "Sales" });
+            var widget = new Report { DashboardItem = layout.Layout[0] };
+            widget.RelationalReport.ReportName = "Chart1";
+            widget.RelationalReport.RowElements.Add(new FieldInfo { ColumnName = "Region", UniqueColumnName = "Region", ColumnType = FieldType.Dimension, Parent = new FieldInfo { ColumnName = "Sales" } });
+            widget.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Amount", UniqueColumnName = "Amount", ColumnType = FieldType.Measure, SummaryType = "Average", FilterFieldInfo = new FilterColumnSettings { HasNull = true } });
+            Action<string, object> save = (name, value) =>
+            {
+                var path = Path.Combine(extracted, name);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (var stream = File.Create(path))
+                {
+                    new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(stream, value);
+                }
+            };
+            save("Settings.xml", new SettingsWithTitle());
+            save("DataSources/Sales.xml", dataSource);
+            save("Dashboards/Dashboard1.xml", layout);
+            save("Widgets/Chart1.xml", widget);
+
+            var read = new DashboardOrganizer(null, extracted).DeserializeDashboardPackageObjects();
+
+            Assert.Equal("Chart1", Assert.IsType<ChartItem>(read.Reports.Single().DashboardItem).Name);
+            Assert.Equal(new[] { "Chart1" }, read.DashboardLayouts.Single().Widgets);
+            var report = read.RelationalReports.FindReportByName("Chart1");
+            Assert.Equal(new object[] { "Sales", "Region", "Sales", "Amount", SummaryType.Average, true }, new object[] { report.DataSourceName, report.RowElements.Single().UniqueColumnName, report.RowElements.Single().TableName, report.ColumnElements.Single().UniqueColumnName, report.ColumnElements.Single().SummaryType, report.ColumnElements.Single().FilterInfo.HasNull });
+            Assert.Equal("Sales", read.DataSources.Single().ConnectionProperties.SchemaDetails.Single().SchemaInfoCollection.Single().TableName);
+        }
     }
 }

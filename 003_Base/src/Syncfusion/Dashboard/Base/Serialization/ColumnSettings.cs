@@ -299,6 +299,41 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<FieldInfo> RowElements { get; set; } = new List<FieldInfo>();
 
         public List<FieldInfo> TopNFilterElements { get; set; } = new List<FieldInfo>();
+
+        public List<FieldInfo> SummaryElements { get; set; } = new List<FieldInfo>();
+
+        public bool IsBlendingWidget { get; set; }
+
+        /// <summary>Gets or sets the data fields of a custom widget with the columns placed in each.</summary>
+        public List<CustomElements> CustomWidgetElements { get; set; } = new List<CustomElements>();
+
+        /// <summary>
+        /// The report as the engines query it: each stored column made a <see cref="SchemaInfo"/>
+        /// of the data source <paramref name="dataSourceName"/>.
+        /// </summary>
+        public Base.Report.RelationalReport ToRelationalReport(string dataSourceName)
+        {
+            System.Func<List<FieldInfo>, List<SchemaInfo>> columns = fields => (fields ?? new List<FieldInfo>()).Select(f => f.ToSchemaInfo(dataSourceName)).ToList();
+            var report = new Base.Report.RelationalReport
+            {
+                ReportName = this.ReportName,
+                DataSourceName = dataSourceName,
+                ColumnElements = columns(this.ColumnElements),
+                RowElements = columns(this.RowElements),
+                Calculations = columns(this.Calculations),
+                KpiElements = columns(this.KpiElements),
+                FilterElements = columns(this.FilterElements),
+                SummaryElements = columns(this.SummaryElements),
+                TopNFilterElements = columns(this.TopNFilterElements),
+                EnableTreeViewFilter = this.EnableTreeViewFilter,
+                IsRawData = this.IsRawData,
+                IsBlendingWidget = this.IsBlendingWidget,
+                ReportColumnCount = this.ReportColumnCount
+            };
+            report.CustomWidgetElements = (this.CustomWidgetElements ?? new List<CustomElements>()).Select(e => new SchemaInfo { ColumnName = e.ElementName, UniqueColumnName = e.ElementName, CustomElements = columns(e.CustomElement) }).ToList();
+            report.Listeners.AddRange(this.Listeners ?? new List<string>());
+            return report;
+        }
     }
 
     /// <summary>
@@ -415,6 +450,16 @@ namespace Syncfusion.Dashboard.Base.Serialization
         {
             return (CustomProperty)this.MemberwiseClone();
         }
+    }
+
+    /// <summary>
+    /// A data field of a custom widget and the columns placed in it, as the package stores them.
+    /// </summary>
+    public class CustomElements
+    {
+        public List<FieldInfo> CustomElement { get; set; } = new List<FieldInfo>();
+
+        public string ElementName { get; set; }
     }
 
     /// <summary>

@@ -191,7 +191,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         public int VisibleItemCount { get; set; }
 
-        public Base.Report.RelationalReport RelationalReport { get; set; }
+        /// <summary>Gets or sets the filter's report, its columns in their package form.</summary>
+        public RelationalReportSettings RelationalReport { get; set; }
 
         public bool IsInFilterPanel { get; set; }
 

@@ -369,6 +369,47 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string FilterExpression { get; set; }
 
         public Data.Common.BinProperties BinProperties { get; set; }
+
+        /// <summary>
+        /// The column as the engines read it, in the data source <paramref name="dataSourceName"/>
+        /// unless it names its own: the members both forms hold are copied, the summary is parsed,
+        /// the table is the stored parent's and the stored filter becomes the column's filter.
+        /// </summary>
+        public SchemaInfo ToSchemaInfo(string dataSourceName)
+        {
+            var schema = Copy(this, new SchemaInfo());
+            Engine.SummaryType summaryType;
+            if (System.Enum.TryParse(this.SummaryType, out summaryType))
+            {
+                schema.SummaryType = summaryType;
+            }
+
+            schema.DataSourceName = string.IsNullOrEmpty(this.DataSourceName) ? dataSourceName : this.DataSourceName;
+            schema.TableName = string.IsNullOrEmpty(this.TableName) && this.Parent != null ? this.Parent.ColumnName : this.TableName;
+            schema.WeightColumn = this.WeightColumn?.ToSchemaInfo(dataSourceName);
+            if (this.FilterFieldInfo != null)
+            {
+                schema.FilterInfo = Copy(this.FilterFieldInfo, new Filter.FilterColumn());
+                schema.FilterInfo.ColumnInfo = schema;
+            }
+
+            return schema;
+        }
+
+        /// <summary>Copies the public members that <paramref name="target"/> has under the same name and type.</summary>
+        private static T Copy<T>(object source, T target)
+        {
+            foreach (var property in source.GetType().GetProperties())
+            {
+                var targetProperty = typeof(T).GetProperty(property.Name);
+                if (targetProperty != null && targetProperty.CanWrite && targetProperty.PropertyType == property.PropertyType && property.GetIndexParameters().Length == 0)
+                {
+                    targetProperty.SetValue(target, property.GetValue(source));
+                }
+            }
+
+            return target;
+        }
     }
 
     /// <summary>

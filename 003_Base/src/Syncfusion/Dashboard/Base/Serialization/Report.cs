@@ -10,9 +10,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class Report
     {
+        public Report()
+        {
+            this.RelationalReport = new RelationalReportSettings();
+        }
+
         public DashboardItem DashboardItem { get; set; }
 
-        public Base.Report.RelationalReport RelationalReport { get; set; }
+        /// <summary>Gets or sets the widget's report, its columns in their package form.</summary>
+        public RelationalReportSettings RelationalReport { get; set; }
     }
 
     /// <summary>

@@ -76,6 +76,12 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
         public const string DashboardFolder = "Dashboards";
 
+        /// <summary>The folder the designer keeps each widget's report in, one file each.</summary>
+        public const string WidgetFolder = "Widgets";
+
+        /// <summary>The folder the designer keeps each filter panel in, one file each.</summary>
+        public const string FilterFolder = "Filters";
+
         private readonly string path;
 
         private readonly string extractPath;
@@ -165,6 +171,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             parameters.DashboardLayouts = Directory.Exists(dashboardFolder)
                 ? Directory.GetFiles(dashboardFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DashboardLayout>).ToList()
                 : new List<DashboardLayout>();
+            ReadDesignerLayout(folder, parameters);
             if (parameters.DashboardLayouts.Count == 0 && parameters.Reports.Count > 0)
             {
                 // A package of the earlier layout is one dashboard of all its widgets.
@@ -240,6 +247,56 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             this.DashboardSerializableParameter.ResourceDataLocation = folder;
             this.DashboardSerializableParameter.DataSources = ReadDataSources(folder);
             return this.DashboardSerializableParameter;
+        }
+
+        /// <summary>
+        /// Brings what the designer stores its own way into the form the engines read: the widgets
+        /// of Widgets\ (one report each) and the filter panels of Filters\, each dashboard's
+        /// widget names taken from its layout, each data source's schema from its tree, and each
+        /// report stored with its name and its columns in their package form added to the relational reports.
+        /// </summary>
+        private static void ReadDesignerLayout(string folder, DashboardSerializableParameters parameters)
+        {
+            parameters.Reports.AddRange(ReadFolder<Report>(Path.Combine(folder, WidgetFolder)));
+            parameters.FilterLayouts.AddRange(ReadFolder<FilterLayoutSerializer>(Path.Combine(folder, FilterFolder)));
+            foreach (var layout in parameters.DashboardLayouts.Where(l => l.Widgets.Count == 0 && l.Layout != null))
+            {
+                layout.Widgets.AddRange(layout.Layout.Select(i => i.ReportName).Where(name => !string.IsNullOrEmpty(name)));
+            }
+
+            foreach (var dataSource in parameters.DataSources.Where(d => d.ConnectionProperties != null && d.ConnectionProperties.SchemaDetails.Count == 0 && d.TreeViewSchemaInfo != null))
+            {
+                dataSource.ConnectionProperties.SchemaDetails.AddRange(dataSource.TreeViewSchemaInfo.Select(table => new Base.Data.SchemaInfo
+                {
+                    ColumnName = table.Header,
+                    Caption = table.Caption,
+                    UniqueColumnName = table.UniqueColumnName,
+                    Key = table.TableKey,
+                    TreeNodeType = table.NodeType,
+                    DataSourceName = dataSource.Name,
+                    SchemaInfoCollection = table.Fields.Select(field => field.ToSchemaInfo(dataSource.Name)).Select(column => { column.TableName = column.TableName ?? table.Header; return column; }).ToList()
+                }));
+            }
+
+            var stored = parameters.Reports.Where(r => r.DashboardItem != null && r.RelationalReport != null)
+                .Select(r => new { r.RelationalReport, Name = r.RelationalReport.ReportName, DataSource = r.DashboardItem.DataSource })
+                .Concat(parameters.FilterLayouts.Where(l => l.FilterItems != null).SelectMany(l => l.FilterItems).Where(i => i.RelationalReport != null)
+                .Select(i => new { i.RelationalReport, Name = i.RelationalReport.ReportName, DataSource = i.DatasourceName ?? i.DataSource }));
+            foreach (var item in stored.Where(i => !string.IsNullOrEmpty(i.Name)).ToList())
+            {
+                if (parameters.RelationalReports.FindReportByName(item.Name) == null)
+                {
+                    parameters.RelationalReports.Add(item.RelationalReport.ToRelationalReport(item.DataSource));
+                }
+            }
+        }
+
+        private static IEnumerable<T> ReadFolder<T>(string folder)
+            where T : class
+        {
+            return Directory.Exists(folder)
+                ? Directory.GetFiles(folder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<T>).Where(i => i != null).ToList()
+                : new List<T>();
         }
 
         private static void WriteDataSources(string folder, DataSourceCollection dataSources)
