@@ -96,7 +96,7 @@ namespace DashboardApplication.Modules.Controls
             this.GridDataSource = this.ItemsSource.Copy();
 
             this.ItemsSource = this.ChangeDateTimeFormat(this.ItemsSource, hierarchyColumns);
-            this.ItemsSource = this.GetNullandEmptyCustomizedData(this.ItemsSource, hierarchyColumns);
+            this.ItemsSource = DashboardEjTreeMap.GetNullandEmptyCustomizedData(this.ItemsSource, hierarchyColumns);
 
             if (this.TemplateColumns != null)
             {

@@ -2242,7 +2242,7 @@ namespace DashboardApplication.Modules.Controls
         /// <param name="table">The table.</param>
         /// <param name="columnInfo">The column info.</param>
         /// <returns>return the null or empty customized table data</returns>
-        private static DataTable GetNullandEmptyCustomizedData(DataTable table, List<SchemaInfo> columnInfo)
+        internal static DataTable GetNullandEmptyCustomizedData(DataTable table, List<SchemaInfo> columnInfo)
         {
             foreach (var columnName in columnInfo)
             {
