@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows;
 using DashboardApplication.DataConnection.DataProvider;
 using DashboardApplication.DataConnection.ViewModel;
+using DashboardApplication.DataConnection.ViewModel.Odbc;
 using DashboardApplication.Localization;
 using Microsoft.Win32;
 using Syncfusion.DashboardDesigner.Security.Model;
