@@ -18,6 +18,7 @@ namespace DashboardApplication.DataConnection.DataProvider
     using CustomControls.AlertWindows;
     using Localization;
     using DataConnection.Model;
+    using DashboardApplication.ViewModel.DataConnection;
     using System.Windows;
     using Syncfusion.Dashboard.Serialization;
     using Syncfusion.Dashboard.Base;

@@ -7,6 +7,7 @@ using System.Windows.Data;
 
 namespace DashboardApplication.DataConnection.Views
 {
+    using DataConnection.ViewModel;
     using CustomControls;
 
     /// <summary>
