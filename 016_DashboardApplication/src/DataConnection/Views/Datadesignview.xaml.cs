@@ -93,7 +93,7 @@ namespace DashboardApplication.DataConnection.Views
             this.DataContext = this.ViewModel = new DataDesignViewModel(
                 mainWindowViewModel.EventAggregator,
                 mainWindowViewModel,
-                new DataProvider.DataDesignViewDataProvider(),
+                new DataProvider.DataAccess.DataDesignViewDataProvider(),
                 new AlertBoxDialogService());
            this.TableCanvas.MouseDown += this.TableCanvas_MouseDown;
            this.QueryText.PreviewMouseLeftButtonDown += this.QueryText_PreviewMouseLeftButtonDown;  
