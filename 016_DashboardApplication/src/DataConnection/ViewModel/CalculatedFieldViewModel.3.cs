@@ -124,7 +124,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // A manual call has no segment from the completion window, so the word under the
                 // caret is located again from the document text and caret offset.
                 completionSegment =
-                    this.FindReplaceOffset(
+                    FindReplaceOffset(
                     textArea.Document.Text,
                     textArea.Caret.Offset);
             }

@@ -79,7 +79,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         string function = Regex.Replace(removedExpression.Substring(previousIndex, index - previousIndex), "[^0-9a-zA-Z]+", "");
                         // A result of 0 is taken as "no closing bracket found", and the argument
                         // text is then left empty, just as for "()".
-                        int functionClosingIndex = this.FindCloseParenthesis(removedExpression.ToCharArray(), index, '(');
+                        int functionClosingIndex = FindCloseParenthesis(removedExpression.ToCharArray(), index, '(');
                         string parameterTypes = (functionClosingIndex - index) == 1 || functionClosingIndex == 0 ?
                             string.Empty :
                             removedExpression.Substring(index + 1, functionClosingIndex - index - 1);

@@ -739,7 +739,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // other roots remain after the removal above.
                 this._expressionSchemaInfo.Expression.RootParentName = this._schemaInfoCollection.First().Key;
 
-                this._expressionSchemaInfo.IsAggregation = this.FindIsAggregation(tempSchemaInfo, this.Model.TextExpression, this._expressionSchemaInfo.IsAggregation);
+                this._expressionSchemaInfo.IsAggregation = FindIsAggregation(tempSchemaInfo, this.Model.TextExpression, this._expressionSchemaInfo.IsAggregation);
 
                 if (this._expressionSchemaInfo.IsAggregation)
                     this._expressionSchemaInfo.SummaryType = SummaryType.Sum;

@@ -129,7 +129,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     if (!string.IsNullOrEmpty(schemaInfo.ColumnName))
                     {
-                        this.regexString = this.regexString.Length == 0 ? this.GetModifedRegexString(schemaInfo.Caption) : this.regexString + "|" + this.GetModifedRegexString(schemaInfo.Caption);
+                        this.regexString = this.regexString.Length == 0 ? GetModifedRegexString(schemaInfo.Caption) : this.regexString + "|" + GetModifedRegexString(schemaInfo.Caption);
                     }
                 }
 

@@ -87,7 +87,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             if (!DashboardDesigner.ConnectionStringDiffered(blendingSources))
                                 RefreshRelationalReportForBlending(dashboardItem as DashboardDataControl, isEditedConnection, isSchemaModified, isDataTypeChanged, false, isFiscalDateChanged, blendingSources);
                             else
-                                DashboardDesigner.RefreshWidgetForBlending(dashboardItem.DataEngine.DataSourceName);
+                                mainWindow.DashboardDesigner.RefreshWidgetForBlending(dashboardItem.DataEngine.DataSourceName);
                         }
                         else
                             RefreshReltionalReport(dashboardItem as DashboardDataControl, isEditedConnection, isSchemaModified, isDataTypeChanged, isFromPreviewClick, isFiscalDateChanged, currentDashboardReport);

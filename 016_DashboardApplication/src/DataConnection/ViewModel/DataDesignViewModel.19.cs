@@ -401,7 +401,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 foreach (var relationalReport in CurrentDashboardReport.Reports)
                 {
-                    this.ClearRelationalReport(relationalReport);
+                    ClearRelationalReport(relationalReport);
                 }
             }
             foreach (FrameworkElement addedControl in Window.DashboardDesigner.CurrentDashboardReport.WidgetCollection.Values)

@@ -183,7 +183,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         {
             // With a single data source, the whole SchemaInfoCollectionDetails is used instead of
             // the blending schemas.
-            var blendingTablesInfo = this.GetBlendingDataSourcesAndSchemas(relationalReport);
+            var blendingTablesInfo = GetBlendingDataSourcesAndSchemas(relationalReport);
             var blendingDataSourceNames = blendingTablesInfo.Item1;
             var blendingSchemaInfos = blendingTablesInfo.Item2;
             if (blendingDataSourceNames.Count == 1) { blendingSchemaInfos = this.SchemaInfoCollectionDetails; }

@@ -441,7 +441,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                         previewData = previewTuple.Item1;
                                         // Oracle result columns are renamed from the schema before
                                         // the table is stored.
-                                        previewData = this.SetTableColumnName(previewData, schemaInfoCollections);
+                                        previewData = SetTableColumnName(previewData, schemaInfoCollections);
                                         previewData.Locale = CultureInfo.InvariantCulture;
                                         this.ExportQuery = selectQuery;
                                         break;

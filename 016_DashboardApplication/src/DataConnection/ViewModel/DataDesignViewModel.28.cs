@@ -130,7 +130,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         DispatcherPriority.ApplicationIdle,
                         new Action(() =>
                         {
-                            clonedTable = this.UpdateTableData(clonedTable);
+                            clonedTable = UpdateTableData(clonedTable);
                             // Writes the column names as a header row starting at cell A1, with
                             // the data rows below it.
                             work.ImportDataTable(clonedTable, true, 1, 1, true);

@@ -245,7 +245,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // Snowflake skips the default-child update. Every other relational type has its
                 // schema children prepared before the old node types are mapped back.
                 if (newConnectionType != ConnectionProviderType.Snowflake)
-                    this.UpdateSchemaDefaultChildforReconnect(newSchemaCollections, newConnectionType, newSelectedDbmsType);
+                    UpdateSchemaDefaultChildforReconnect(newSchemaCollections, newConnectionType, newSelectedDbmsType);
                 // The false argument selects the relational path of the mapping. The file and web
                 // branch below uses the default argument instead.
                 oldDatasource.TreeViewSchemaInfo.ForEach(old => ChangeTreeNodeTypeToOldNodeType(old, newSchemaCollections, false));

@@ -94,7 +94,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     ColumnName = uniqueTableName,
                     UniqueColumnName = uniqueTableName,
                     Key = dataSourceName,
-                    Parent = this.SetParentSchemaInfo(),
+                    Parent = SetParentSchemaInfo(),
                     IsSelected = true
                 });
 
@@ -248,7 +248,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     ColumnName = uniqueTableName,
                     UniqueColumnName = uniqueTableName,
                     Key = dataSourceName,
-                    Parent = this.SetParentSchemaInfo(),
+                    Parent = SetParentSchemaInfo(),
                     TreeNodeType = NodeType.RelationalTable,
                     IsSelected = true
                 });

@@ -557,7 +557,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         ColumnName = this.TemporaryTableName,
                         UniqueColumnName = this.TemporaryTableName,
                         Key = this.TemporaryTableName,
-                        Parent = this.SetParentSchemaInfo(),
+                        Parent = SetParentSchemaInfo(),
                         TreeNodeType = this.DataEngine.ConnectionOption == ConnectionOption.StoredProcedure ? NodeType.StoredProcedure : NodeType.Table,
                         IsSelected = true
                     };
@@ -572,7 +572,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         ColumnName = DataEngine.DataSourceName,
                         UniqueColumnName = DataEngine.DataSourceName,
                         Key = DataEngine.DataSourceName,
-                        Parent = this.SetParentSchemaInfo(),
+                        Parent = SetParentSchemaInfo(),
                         TreeNodeType = NodeType.Table,
                         DataSourceName = DataEngine.DataSourceName
                     };

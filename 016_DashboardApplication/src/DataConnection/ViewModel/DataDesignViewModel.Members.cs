@@ -44,7 +44,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         private MainWindowViewModel mainWindowViewModel;
         private MainWindow mainWindow;
-        private IAlertBoxService iAlertBoxService;
+        internal IAlertBoxService iAlertBoxService;
         private OdbcAnsiSqlHelper odbcAnsiSqlHelper;
         private SqlQueryHelper _sqlQueryHelper;
         private SqliteQueryHelper _SqliteQueryHelper;

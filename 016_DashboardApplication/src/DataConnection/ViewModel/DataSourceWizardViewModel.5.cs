@@ -94,7 +94,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 case ConnectionProviderType.BiDirectional:
                 case ConnectionProviderType.Cube:
                     // BiDirectional and Cube sources share the cube schema builder.
-                    schemaInfo = this.GenerateCubeSchema();
+                    schemaInfo = GenerateCubeSchema();
                     break;
                 case ConnectionProviderType.Rest:
                     ConnectionParameters parameter = new ConnectionParameters();
