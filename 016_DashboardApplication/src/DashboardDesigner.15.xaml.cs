@@ -41,7 +41,6 @@ namespace DashboardApplication
 	using GridControlColumnsLibrary = DashboardApplication.Modules.Controls.Grid.ExtendedGridColumnsLibrary;
     using TrackingListItem = DashboardApplication.Models.TrackingListItem;
 
-    using WindowExt = DashboardApplication.Parameters.WindowExt;
 
     /// <summary>
     /// designer viewer class
