@@ -783,7 +783,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
                         MessageBoxResult.OK, options);
         }
 
-        public static MessageBoxResult Show(string message, string details, MessageBoxButton button, MessageBoxImage icon,
+        public static MessageBoxResult Show(string message, string details, MessageBoxButton button = MessageBoxButton.OK, MessageBoxImage icon = MessageBoxImage.None,
                                         MessageBoxResult defaultResult = MessageBoxResult.None, MessageBoxOptions options = MessageBoxOptions.None)
         {
             return Show(null, message, details, button, icon, defaultResult, options);
@@ -884,7 +884,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
         }
 
         public static MessageBoxResult Show(string message, MessageBoxButton button, MessageBoxResult defaultResults, MessageBoxImage icon,
-                                            MessageBoxOptions options)
+                                            MessageBoxOptions options = MessageBoxOptions.None)
         {
             return (Application.Current.Dispatcher.Invoke(
                                                     new Func<MessageBoxResult>(() =>

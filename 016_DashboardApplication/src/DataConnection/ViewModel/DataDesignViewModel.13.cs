@@ -32,7 +32,7 @@ namespace DashboardApplication.DataConnection.ViewModel
       /// <param name="isUndoCheck">Specify whether the AddTableIntoCanvas is executed for Undo or not</param>
       /// <param name="oldSchema">Specify the old SchemaInfo for Undo</param>
       [SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals")]
-        internal void AddTableIntoCanvas(SchemaInfo droppedData,int index, double left, double top,bool isUndoCheck,SchemaInfo oldSchema)
+        internal void AddTableIntoCanvas(SchemaInfo droppedData,int index, double left, double top,bool isUndoCheck = false,SchemaInfo oldSchema = null)
         {
             // Toggling IsExpanded on and back off leaves a collapsed node collapsed while running
             // whatever the setter does on expansion, so its child columns are available to the

@@ -65,7 +65,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         /// <param name="isClose">whether the wizard window is being closed</param>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        public void CompleteDataDesignFinish(bool isClose)
+        public void CompleteDataDesignFinish(bool isClose = false)
         {
             MainWindow mainWindow = Window;
             if (IsEditedInitialFilter && DataEngine != null)
