@@ -10,6 +10,12 @@ namespace DashboardApplication
 {
     public partial class DashboardDesigner : UserControl
     {
+        /// <summary>The designer itself, as code that walks the open dashboards refers to it.</summary>
+        internal DashboardDesigner Designer
+        {
+            get { return this; }
+        }
+
         /// <summary>Closes the design tab of a widget.</summary>
         internal void RemoveTabItem(DesignerTabItem tabItem)
         {
