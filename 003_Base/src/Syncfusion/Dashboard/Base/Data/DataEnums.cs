@@ -358,7 +358,21 @@ namespace Syncfusion.Dashboard.Base.Data
         DayOfWeek,
         Date,
         DateHour,
-        FromAndTo
+        FromAndTo,
+        CustomDateFiscalMonthDisplayMode,
+        CustomDateFiscalMonthWithMonthNameDisplayMode,
+        CustomDateFiscalQuarterFormat,
+        CustomDateHourDisplayMode,
+        CustomDateMinuteDisplayMode,
+        CustomDateMonthDisplayMode,
+        CustomDateMonthNameDisplayMode,
+        CustomDateNoDateFormat,
+        CustomDateSecondsDisplayMode,
+        CustomDateWeekDisplayMode,
+        CustomDateWeekWithMonthDisplayMode,
+        CustomDateYearDisplayMode,
+        CustomDateYearMonthDisplayMode,
+        CustomDateYearQuarterDisplayMode
     }
 
     /// <summary>
@@ -691,6 +705,40 @@ namespace Syncfusion.Dashboard.Base.Data
         HiveServer2 = Hive,
         xmlFile = XMLFile,
         SharePoint = Sharepoint
+    }
+
+    /// <summary>
+    /// The fiscal date parts a date column is grouped by (CY calendar year, FY fiscal year, H half, Q quarter,
+    /// M month, W week), and the month names the fiscal year can start with.
+    /// </summary>
+    public enum FiscalFormat
+    {
+        Calendar,
+        CY,
+        FY,
+        FYQ,
+        FYQM,
+        FYQMW,
+        FH,
+        FHQ,
+        FHQM,
+        FHQMW,
+        FQ,
+        FQM,
+        FQMW,
+        January,
+        Jan,
+        Feb,
+        Mar,
+        Apr,
+        May,
+        Jun,
+        Jul,
+        Aug,
+        Sep,
+        Oct,
+        Nov,
+        Dec
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ namespace Syncfusion.Dashboard.Base.Data
         {
             this.FormatProperties = new MeasureFormat();
             this.RelativeDateItems = new List<RelativeDateInfo>();
-            this.AdvancedDateTimeFormatSettings = new AdvancedDateTimeFormatSettings();
+            this.AdvancedDateTimeFormatSettings = new AdvancedCustomDateTimeFormat();
             this.SchemaInfoCollection = new List<SchemaInfo>();
         }
 
@@ -90,7 +90,7 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public string FiscalYearStart { get; set; }
 
-        public string FiscalYearFormat { get; set; }
+        public FiscalFormat FiscalYearFormat { get; set; }
 
         public KpiInformation KpiInfo { get; set; }
 
@@ -100,7 +100,7 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public List<RelativeDateInfo> RelativeDateItems { get; set; }
 
-        public AdvancedDateTimeFormatSettings AdvancedDateTimeFormatSettings { get; set; }
+        public AdvancedCustomDateTimeFormat AdvancedDateTimeFormatSettings { get; set; }
 
         /// <summary>Gets or sets the table of the data source the column is in.</summary>
         public string TableName { get; set; }
@@ -402,7 +402,8 @@ namespace Syncfusion.Dashboard.Base.Data
         All,
         TopN,
         Measure,
-        RowAndColumn
+        RowAndColumn,
+        Custom
     }
 
     /// <summary>
@@ -411,14 +412,17 @@ namespace Syncfusion.Dashboard.Base.Data
     public class CustomDate
     {
         public string CustomDateFormat { get; set; }
+
+        /// <summary>Gets or sets the sample of the chosen custom format the window shows.</summary>
+        public string SelectedCustomTypeDisplayTextInfo { get; set; }
     }
 
     /// <summary>
     /// The custom display of a date column.
     /// </summary>
-    public class AdvancedDateTimeFormatSettings
+    public class AdvancedCustomDateTimeFormat
     {
-        public AdvancedDateTimeFormatSettings()
+        public AdvancedCustomDateTimeFormat()
         {
             this.DisplayFormat = new CustomDateTimeDisplayFormat();
         }

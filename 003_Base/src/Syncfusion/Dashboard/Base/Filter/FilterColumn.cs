@@ -102,6 +102,18 @@ namespace Syncfusion.Dashboard.Base.Filter
     }
 
     /// <summary>
+    /// The measure filter a widget keeps for one of its measures, named by the measure's caption.
+    /// </summary>
+    public class RangeSettings
+    {
+        public NumberFilterOption Conditions { get; set; }
+
+        public string HeaderName { get; set; }
+
+        public List<double> Value { get; set; } = new List<double>();
+    }
+
+    /// <summary>
     /// The values of a measure filter and how they are compared.
     /// </summary>
     public class MeasureFilters : ICloneable

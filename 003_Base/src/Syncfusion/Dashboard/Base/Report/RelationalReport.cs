@@ -65,6 +65,9 @@ namespace Syncfusion.Dashboard.Base.Report
 
         public List<string> Listeners { get; set; } = new List<string>();
 
+        /// <summary>Gets or sets the measure filters of the widget, one per measure caption.</summary>
+        public List<Filter.RangeSettings> MeasureFilterForControl { get; set; } = new List<Filter.RangeSettings>();
+
         public int ReportColumnCount { get; set; }
 
         public List<Data.SchemaInfo> SummaryElements { get; set; } = new List<Data.SchemaInfo>();
@@ -90,6 +93,12 @@ namespace Syncfusion.Dashboard.Base.Report
     /// </summary>
     public class RelationalReportCollection : List<RelationalReport>
     {
+        /// <summary>Gets the report of the named widget, or null.</summary>
+        public RelationalReport this[string reportName]
+        {
+            get { return this.FindReportByName(reportName); }
+        }
+
         /// <summary>Returns the report of the named widget, or null.</summary>
         public RelationalReport FindReportByName(string reportName)
         {

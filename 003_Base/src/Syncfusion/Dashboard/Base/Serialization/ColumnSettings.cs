@@ -292,6 +292,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<string> Listeners { get; set; } = new List<string>();
 
+        /// <summary>Gets or sets the measure filters of the widget, one per measure caption.</summary>
+        public List<Filter.RangeSettings> MeasureFilterForControl { get; set; } = new List<Filter.RangeSettings>();
+
         public int ReportColumnCount { get; set; }
 
         public string ReportName { get; set; }
@@ -332,6 +335,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
             };
             report.CustomWidgetElements = (this.CustomWidgetElements ?? new List<CustomElements>()).Select(e => new SchemaInfo { ColumnName = e.ElementName, UniqueColumnName = e.ElementName, CustomElements = columns(e.CustomElement) }).ToList();
             report.Listeners.AddRange(this.Listeners ?? new List<string>());
+            report.MeasureFilterForControl.AddRange(this.MeasureFilterForControl ?? new List<Filter.RangeSettings>());
             return report;
         }
     }

@@ -26,6 +26,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<MasterSlaveFilterAction> MasterSlaveFilterActions { get; set; }
 
+        /// <summary>Gets or sets the user filters of the dashboard's data sources.</summary>
+        public List<UserFilter> UserFilters { get; set; } = new List<UserFilter>();
+
         public double BackgroundImageOpacity { get; set; }
 
         public string CanvasLayout { get; set; }

@@ -225,14 +225,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string FiscalYearStart { get; set; }
 
-        public string FiscalYearFormat { get; set; }
+        public Data.FiscalFormat FiscalYearFormat { get; set; }
 
         /// <summary>Gets or sets the table the column is in.</summary>
         public FieldInfo Parent { get; set; }
 
         public string ActualDataType { get; set; }
 
-        public Data.AdvancedDateTimeFormatSettings AdvancedDateTimeFormatSettings { get; set; }
+        public Data.AdvancedCustomDateTimeFormat AdvancedDateTimeFormatSettings { get; set; }
 
         public Data.AxisType AxisType { get; set; }
 

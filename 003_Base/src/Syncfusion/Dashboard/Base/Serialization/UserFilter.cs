@@ -31,7 +31,14 @@ namespace Syncfusion.Dashboard.Base.Serialization
             return copy;
         }
 
+        /// <summary>Gets or sets the JSON of the map from each user or group to the column values it may see.</summary>
         public string UserValueMappings { get; set; }
+
+        /// <summary>Gets or sets the user property an automatic mapping compares with the column's values.</summary>
+        public UserFilterBasedOn BasedOn { get; set; }
+
+        /// <summary>Gets or sets whether the values were mapped by hand or automatically.</summary>
+        public UserFilterMode Mode { get; set; }
     }
 
     /// <summary>
@@ -44,5 +51,26 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string UserFilterName { get; set; }
 
         public bool IsSelected { get; set; }
+
+        public UserFilterBasedOn UserFilterMappingBasedOn { get; set; }
+
+        public UserFilterMode UserFilterModeAction { get; set; }
+
+        public string UserFilterValueMappings { get; set; }
+    }
+
+    /// <summary>The user property an automatic user filter mapping compares with a column's values.</summary>
+    public enum UserFilterBasedOn
+    {
+        UserName,
+        FullName,
+        Email
+    }
+
+    /// <summary>Whether a user filter's values were mapped by hand or automatically.</summary>
+    public enum UserFilterMode
+    {
+        Manual,
+        Automatic
     }
 }
