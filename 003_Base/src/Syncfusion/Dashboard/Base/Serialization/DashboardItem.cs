@@ -448,6 +448,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<ColumnDisplayName> DisplayNames { get; set; }
 
+        /// <summary>Gets or sets the summary rows of the grid's columns.</summary>
+        public List<SummaryRow> SummaryRows { get; set; }
+
         public List<ConditionalFormatSettings> ConditionalFormatValues { get; set; }
 
         public bool AllowTextWrap { get; set; }
@@ -614,6 +617,44 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public RangeType RangeType { get; set; }
     }
 
+    /// <summary>The summaries a grid shows under one of its columns.</summary>
+    public class SummaryRow : ICloneable
+    {
+        public string UniqueColumnName { get; set; }
+
+        public List<SummaryRowInfo> SummaryRowInfos { get; set; } = new List<SummaryRowInfo>();
+
+        /// <summary>Returns a copy of the row with copies of its summaries.</summary>
+        public object Clone()
+        {
+            var copy = (SummaryRow)this.MemberwiseClone();
+            copy.SummaryRowInfos = this.SummaryRowInfos?.ConvertAll(i => i.Clone());
+            return copy;
+        }
+    }
+
+    /// <summary>One summary of a grid's summary row: its type, the value it names and how it shows.</summary>
+    public class SummaryRowInfo
+    {
+        public string SummaryType { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public bool IsDisplayNameEdited { get; set; }
+
+        public string UniqueColumnName { get; set; }
+
+        public bool ShowValue { get; set; }
+
+        public string Color { get; set; }
+
+        /// <summary>Returns a copy of the summary.</summary>
+        public SummaryRowInfo Clone()
+        {
+            return (SummaryRowInfo)this.MemberwiseClone();
+        }
+    }
+
     /// <summary>One custom range of a card and the icon it shows.</summary>
     public class CardRangeSettings
     {
@@ -633,13 +674,13 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string RangeColor { get; set; }
 
-        public int RangeConditionValue { get; set; }
+        public double RangeConditionValue { get; set; }
 
-        public int RangeFrom { get; set; }
+        public double RangeFrom { get; set; }
 
         public string RangeLabel { get; set; }
 
-        public int RangeTo { get; set; }
+        public double RangeTo { get; set; }
 
         public Conditions RangeCondition { get; set; }
 

@@ -212,7 +212,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         private string customName;
 
-        private bool isEdited;
+        private bool? isEdited;
 
         /// <summary>Tells the chart that a legend text has changed.</summary>
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
@@ -235,7 +235,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
             set { this.customName = value; this.OnPropertyChanged(nameof(CustomName)); }
         }
 
-        public bool IsEdited
+        public bool? IsEdited
         {
             get { return this.isEdited; }
             set { this.isEdited = value; this.OnPropertyChanged(nameof(IsEdited)); }
