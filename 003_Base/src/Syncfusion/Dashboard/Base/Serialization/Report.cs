@@ -156,9 +156,19 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// <summary>A column of the master widget bound to a column of the target widget.</summary>
     public class BindingDetail
     {
-        public ColumnDetails SourceDetail { get; set; }
+        public Source SourceDetail { get; set; }
 
-        public ColumnDetails TargetDetail { get; set; }
+        public Target TargetDetail { get; set; }
+    }
+
+    /// <summary>The column of the master widget a binding takes its value from.</summary>
+    public class Source : ColumnDetails
+    {
+    }
+
+    /// <summary>The column of the linked widget a binding sets.</summary>
+    public class Target : ColumnDetails
+    {
     }
 
     /// <summary>A column named in a setting: its unique name, caption, role and the widget it is in.</summary>
