@@ -90,6 +90,9 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public string FiscalYearStart { get; set; }
 
+        /// <summary>Gets or sets what the designer keeps of the database object the column comes from.</summary>
+        public string ObjectInfo { get; set; }
+
         public FiscalFormat FiscalYearFormat { get; set; }
 
         public KpiInformation KpiInfo { get; set; }
@@ -491,6 +494,9 @@ namespace Syncfusion.Dashboard.Base.Data
         public KpiColumnInfo TargetColumn { get; set; }
 
         public DeltaColumnType ColumnType { get; set; }
+
+        /// <summary>Gets or sets the name of the KPI's column in the widget's rows.</summary>
+        public string MappingName { get; set; }
 
         public string KpiCalculationType { get; set; }
 

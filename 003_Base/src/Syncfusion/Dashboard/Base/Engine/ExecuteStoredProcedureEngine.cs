@@ -35,5 +35,11 @@ namespace Syncfusion.Dashboard.Base.Engine
         public bool IsFiltered { get; set; }
 
         public Report.RelationalReport RelationalReport { get; set; }
+
+        /// <summary>Gets or sets the rows the widget shows (a DataTable).</summary>
+        public object ItemsSource { get; set; }
+
+        /// <summary>Gets or sets the element a field was dropped from, when the change is a drop.</summary>
+        public object DroppedFieldSource { get; set; }
     }
 }

@@ -162,6 +162,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// <summary>Gets or sets the widget's own id.</summary>
         public Guid WidgetGuid { get; set; }
 
+        /// <summary>Gets or sets the name of a custom widget's kind; with the widget's id it names its folder.</summary>
+        public string WidgetName { get; set; }
+
         /// <summary>Gets or sets the name that tells the widget apart among the reports of every dashboard.</summary>
         public string UniqueReportName { get; set; }
 

@@ -225,6 +225,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string FiscalYearStart { get; set; }
 
+        /// <summary>Gets or sets what the designer keeps of the database object the column comes from.</summary>
+        public string ObjectInfo { get; set; }
+
         public Data.FiscalFormat FiscalYearFormat { get; set; }
 
         /// <summary>Gets or sets the table the column is in.</summary>
