@@ -20,7 +20,8 @@ namespace IISExpress
             {
                 if (arg.StartsWith("/path:", StringComparison.OrdinalIgnoreCase))
                 {
-                    path = Path.GetFullPath(arg.Substring(6).Trim('"'));
+                    // The site's base folder ends in a separator, as the hosted code joins names to it.
+                    path = Path.GetFullPath(arg.Substring(6).Trim('"')).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 }
                 else if (arg.StartsWith("/port:", StringComparison.OrdinalIgnoreCase))
                 {
