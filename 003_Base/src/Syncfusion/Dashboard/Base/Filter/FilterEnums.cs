@@ -1,6 +1,18 @@
 namespace Syncfusion.Dashboard.Base.Filter
 {
     /// <summary>
+    /// Which rows of a master widget a filter action's cases are made from: the row the user picks
+    /// or all rows (the filter action window's names), or the selected or all fields.
+    /// </summary>
+    public enum FilterActionScheme
+    {
+        MasterRowSchema,
+        MasterAllRowSchema,
+        Selected,
+        All
+    }
+
+    /// <summary>
     /// The condition of a dimension (text) filter. Include, In and Equals keep the listed values;
     /// Exclude and NotEquals drop them; Contains, StartsWith and EndsWith match a part of the text.
     /// </summary>

@@ -29,6 +29,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// <summary>Gets or sets the user filters of the dashboard's data sources.</summary>
         public List<UserFilter> UserFilters { get; set; } = new List<UserFilter>();
 
+        /// <summary>Gets or sets the dashboard's title and description.</summary>
+        public DashboardItemHeaderSettings TitleProperties { get; set; } = new DashboardItemHeaderSettings();
+
         public double BackgroundImageOpacity { get; set; }
 
         public string CanvasLayout { get; set; }

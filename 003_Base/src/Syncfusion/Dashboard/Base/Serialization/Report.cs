@@ -211,6 +211,18 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<string> Slaves { get; set; }
 
         public List<FilterShell> FilterCases { get; set; }
+
+        /// <summary>Gets or sets the name the action is listed under.</summary>
+        public string FilterActionName { get; set; }
+
+        /// <summary>Gets or sets whether the user edited the cases, so a change of scheme asks before rebuilding them.</summary>
+        public bool IsFilterCasesCustomized { get; set; }
+
+        /// <summary>Gets or sets whether the user chose the filtered widgets.</summary>
+        public bool IsSlavesCustomized { get; set; }
+
+        /// <summary>Gets or sets which of the master's rows the cases are made from.</summary>
+        public FilterActionScheme FilterScheme { get; set; }
     }
 
     /// <summary>The legend text a chart shows for a series.</summary>
@@ -560,6 +572,24 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public System.Guid Id { get; set; }
 
         public List<MasterSlaveFilterAction> MasterSlaveFilterActions { get; set; } = new List<MasterSlaveFilterAction>();
+
+        /// <summary>Gets or sets the dashboard's title and description, with the parameters they name.</summary>
+        public DashboardItemHeaderSettings TitleProperties { get; set; } = new DashboardItemHeaderSettings();
+
+        /// <summary>Gets or sets the exports and the global filter setting of the dashboard.</summary>
+        public Syncfusion.Dashboard.Serialization.Serialization.Dashboard.DashboardSettingProperties DashboardProperties { get; set; } = new Syncfusion.Dashboard.Serialization.Serialization.Dashboard.DashboardSettingProperties();
+    }
+
+    /// <summary>The title of a dashboard: its text, its description, the parameters they name and whether viewers may comment.</summary>
+    public class DashboardItemHeaderSettings
+    {
+        public string Title { get; set; }
+
+        public string Description { get; set; }
+
+        public bool EnableComment { get; set; } = true;
+
+        public List<ParameterColumn> LabelParameters { get; set; } = new List<ParameterColumn>();
     }
 
     /// <summary>A range of a gauge scale.</summary>
