@@ -1,6 +1,7 @@
 // Stand-in for the Analysis Services management library's Server and Database (AMO is not served on
 // any registry). Written from the connection switcher's calls: Connect opens the server through the
-// served ADOMD.NET client and reads its databases (catalogs).
+// served ADOMD.NET client and reads its databases (catalogs). Core.Server is the base type that the
+// designer's connection test declares.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,7 +10,7 @@ using Microsoft.AnalysisServices.AdomdClient;
 namespace Microsoft.AnalysisServices
 {
     /// <summary>An Analysis Services server.</summary>
-    public class Server : IDisposable
+    public class Server : Core.Server, IDisposable
     {
         private AdomdConnection connection;
 
@@ -21,7 +22,7 @@ namespace Microsoft.AnalysisServices
 
         /// <summary>Connects to the server that the connection string names.</summary>
         /// <param name="connectionString">The connection string.</param>
-        public void Connect(string connectionString)
+        public override void Connect(string connectionString)
         {
             this.Disconnect();
             this.connection = new AdomdConnection(connectionString);
@@ -52,5 +53,16 @@ namespace Microsoft.AnalysisServices
 
         /// <inheritdoc />
         public override string ToString() => this.Name;
+    }
+}
+
+namespace Microsoft.AnalysisServices.Core
+{
+    /// <summary>The base of an Analysis Services server.</summary>
+    public abstract class Server
+    {
+        /// <summary>Connects to the server that the connection string names.</summary>
+        /// <param name="connectionString">The connection string.</param>
+        public abstract void Connect(string connectionString);
     }
 }

@@ -89,6 +89,14 @@ namespace DashboardApplication.Localization
             get
             { return SR.GetString("GaugePropertiesWindowHorseShaped", System.Globalization.CultureInfo.CurrentUICulture); }
         }
+        /// <summary>
+        /// Query syntax helper
+        /// </summary>
+        public static System.String QuerySyntaxHelperWindowTitle
+        {
+            get
+            { return SR.GetString("QuerySyntaxHelperWindowTitle", System.Globalization.CultureInfo.CurrentUICulture); }
+        }
        
     }
 }

@@ -11,6 +11,7 @@ using System.Windows.Data;
 using System.Windows.Threading;
 using DashboardApplication.DataConnection.ViewModel;
 using Microsoft.WindowsAzure.Storage;
+using Microsoft.AnalysisServices.Core;
 using Npgsql;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Helpers;

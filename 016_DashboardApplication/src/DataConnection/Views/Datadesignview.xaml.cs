@@ -13,6 +13,7 @@ using DashboardApplication.Views.UserControls;
 using Syncfusion.Dashboard.Base.Serialization;
 using DashboardApplication.DataConnection.Model;
 using DashboardApplication.Localization;
+using Syncfusion.Windows.Edit;
 using System.Windows.Documents;
 using System.Windows.Media;
 using DashboardApplication.DesignLayout;
