@@ -97,6 +97,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<DisplayValueMember> DisplayValueMember { get; set; }
 
+        /// <summary>Gets or sets the values of a list parameter.</summary>
+        public ValueItem Values { get; set; }
+
+        /// <summary>Gets or sets the values and display texts of a parameter bound to a data source.</summary>
+        public DataSourceValueItem DisplayAndValueMembers { get; set; }
+
         public CurrentUserType CurrentUserDetail { get; set; }
 
         public string DataSource { get; set; }
