@@ -92,7 +92,7 @@ namespace DashboardApplication.ViewModel
         public ObservableCollection<MasterInformation> ControlPropertiesCollection { get; private set; }
 
         /// <summary>Gets the widgets that are not masters yet, offered by the add master window.</summary>
-        public ObservableCollection<MasterInformation> PendingMasters { get; private set; }
+        public ObservableCollection<PendingMaster> PendingMasters { get; private set; }
 
         public ObservableCollection<MasterInformation> MasterCollectionList
         {
@@ -293,17 +293,18 @@ namespace DashboardApplication.ViewModel
         /// <summary>The widgets not yet masters, for the add master window.</summary>
         internal void GeneratePendingMasters()
         {
-            this.PendingMasters = new ObservableCollection<MasterInformation>(this.ControlPropertiesCollection
+            this.PendingMasters = new ObservableCollection<PendingMaster>(this.ControlPropertiesCollection
                 .Where(i => this.MasterCollectionList.All(m => m.ReportName != i.ReportName))
-                .Select(i => new MasterInformation { ReportName = i.ReportName, DisplayName = i.DisplayName, ControlType = i.ControlType, ControlSubtype = i.ControlSubtype }));
+                .Select(i => new PendingMaster { ReportName = i.ReportName, DisplayName = i.DisplayName }));
         }
 
         /// <summary>The widgets checked in the add master window become masters.</summary>
         internal void SetSelectedControlsAsMaster()
         {
-            foreach (var master in this.PendingMasters.Where(i => i.IsSelected))
+            foreach (var pending in this.PendingMasters.Where(i => i.IsSelected))
             {
-                master.IsSelected = false;
+                var control = this.ControlPropertiesCollection.First(i => i.ReportName == pending.ReportName);
+                var master = new MasterInformation { ReportName = control.ReportName, DisplayName = control.DisplayName, ControlType = control.ControlType, ControlSubtype = control.ControlSubtype };
                 this.MasterCollectionList.Add(master);
                 this.actions.Add(new MasterSlaveFilterAction { MasterControlName = master.ReportName });
             }
