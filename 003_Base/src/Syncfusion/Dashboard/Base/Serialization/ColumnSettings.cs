@@ -112,10 +112,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
     }
 
     /// <summary>
-    /// A column of a filter's target data source and the column of the source it stands for.
+    /// A column of a filter's target data source, as the filter action window lists it, with the
+    /// columns under it; a <see cref="FilterShell"/> keeps the chosen one.
     /// </summary>
-    public class ColumnAliasPair
+    public class ColumnAliasPair : FilterShellColumn
     {
+        public List<ColumnAliasPair> Children { get; set; }
     }
 
     /// <summary>

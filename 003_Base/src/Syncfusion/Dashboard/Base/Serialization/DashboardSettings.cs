@@ -44,4 +44,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<DashboardItem> Layout { get; set; } = new List<DashboardItem>();
     }
+
+    /// <summary>The appearance of a dashboard's canvas.</summary>
+    public class CanvasSettings
+    {
+        public bool ShowGridLines { get; set; }
+    }
 }

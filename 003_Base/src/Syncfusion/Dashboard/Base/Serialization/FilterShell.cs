@@ -32,6 +32,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// <summary>
     /// A column named in a <see cref="FilterShell"/>.
     /// </summary>
+    [System.Xml.Serialization.XmlInclude(typeof(ColumnAliasPair))]
     public class FilterShellColumn
     {
         public string UniqueColumn { get; set; }

@@ -28,7 +28,8 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
 
         public int ColumnCount { get; set; }
 
-        public string FilterId { get; set; }
+        /// <summary>Gets or sets the id of the dashboard's filter panel (its FilterLayoutSerializer).</summary>
+        public Guid FilterId { get; set; }
 
         public string FilterName { get; set; }
 
@@ -37,6 +38,9 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         public bool IsWidget { get; set; }
 
         public List<Serialization.DashboardItem> Layout { get; set; } = new List<Serialization.DashboardItem>();
+
+        /// <summary>Gets or sets the appearance settings of the dashboard's canvas.</summary>
+        public List<CanvasSettings> SliderValues { get; set; } = new List<CanvasSettings>();
     }
 
     /// <summary>
@@ -54,6 +58,8 @@ namespace Syncfusion.Dashboard.Base.Serialization.Dashboard
         public List<FilterItem> FilterItems { get; set; }
 
         public System.Guid FilterId { get; set; }
+
+        public string Description { get; set; }
 
         public string FilterName { get; set; }
     }
