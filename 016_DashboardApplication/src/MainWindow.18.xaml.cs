@@ -545,6 +545,8 @@ namespace DashboardApplication
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemNew, DashboardApplication.Commands.DashboardCommands.New));
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemOpen, DashboardApplication.Commands.DashboardCommands.Open));
             this.FileMenu.Items.Add(this.SaveMenu);
+            this.SaveAllMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemSaveAll, DashboardApplication.Commands.DashboardCommands.SaveAll);
+            this.FileMenu.Items.Add(this.SaveAllMenu);
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemSaveAs, DashboardApplication.Commands.DashboardCommands.SaveAs));
             this.FileMenu.Items.Add(this.RecentReportMenuItem);
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemImportDashboard, DashboardApplication.Commands.DashboardCommands.ImportDashboard));
@@ -558,18 +560,33 @@ namespace DashboardApplication
             editMenu.Items.Add(this.UndoMenu);
             editMenu.Items.Add(this.RedoMenu);
             editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCut, DashboardApplication.Commands.DashboardCommands.Cut));
-            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCopy, DashboardApplication.Commands.DashboardCommands.Copy));
-            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPaste, DashboardApplication.Commands.DashboardCommands.Paste));
-            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDelete, DashboardApplication.Commands.DashboardCommands.Delete));
+            this.CopyMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCopy, DashboardApplication.Commands.DashboardCommands.Copy);
+            this.PasteMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPaste, DashboardApplication.Commands.DashboardCommands.Paste);
+            this.DeleteMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDelete, DashboardApplication.Commands.DashboardCommands.Delete);
+            editMenu.Items.Add(this.CopyMenu);
+            editMenu.Items.Add(this.PasteMenu);
+            editMenu.Items.Add(this.DeleteMenu);
             this.WidgetMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemWidget };
             this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemAddDataSource, DashboardApplication.Commands.DashboardCommands.CreateNewDataSource));
             this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemImportCustomWidget, DashboardApplication.Commands.DashboardCommands.ManageCustomWidget));
             this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDynamicParameter, DashboardApplication.Commands.DashboardCommands.DynamicParameter));
             this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemFilterAction, DashboardApplication.Commands.DashboardCommands.FilterAction));
+            this.MasterMenu = MenuItemFor(ResourceWrapper.ToolBarHeaderTextMasterFilter, DashboardApplication.Commands.DashboardCommands.EnableMasterFilter);
+            this.GlobalFilterMenuItem = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemGlobalFilter, DashboardApplication.Commands.DashboardCommands.ConfiguredGlobalFilter);
+            this.ExportDataSourceMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemExportDataSource, DashboardApplication.Commands.DashboardCommands.ExportDataSource);
+            // Headed by their commands' text.
+            this.CreateBinMenuItem = new MenuItem { Command = DashboardApplication.Commands.DashboardCommands.CreateBin };
+            this.PublishWidgetMenu = new MenuItem { Command = DashboardApplication.Commands.DashboardCommands.PublishWidget };
+            this.WidgetMenu.Items.Add(this.MasterMenu);
+            this.WidgetMenu.Items.Add(this.GlobalFilterMenuItem);
+            this.WidgetMenu.Items.Add(this.ExportDataSourceMenu);
+            this.WidgetMenu.Items.Add(this.CreateBinMenuItem);
+            this.WidgetMenu.Items.Add(this.PublishWidgetMenu);
             this.SettingsMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemSettings };
             this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDashboardSettings, DashboardApplication.Commands.DashboardCommands.DashboardSettingsCommand));
             this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPreviewSettings, DashboardApplication.Commands.DashboardCommands.PreviewSetings));
-            this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemRefreshSetting, DashboardApplication.Commands.DashboardCommands.RefreshSetting));
+            this.RefreshSettingMenuItem = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemRefreshSetting, DashboardApplication.Commands.DashboardCommands.RefreshSetting);
+            this.SettingsMenu.Items.Add(this.RefreshSettingMenuItem);
             this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.PreferencesMenu, DashboardApplication.Commands.DashboardCommands.PreferencesCommand));
             this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemOnlineHelp, DashboardApplication.Commands.DashboardCommands.ViewOnlineHelp));
             Menu mainMenu = new Menu();
@@ -617,6 +634,29 @@ namespace DashboardApplication
         internal MenuItem WidgetMenu;
 
         internal MenuItem SettingsMenu;
+
+        /// <summary>
+        /// The menu items whose state the designer sets as the selection changes.
+        /// </summary>
+        internal MenuItem SaveAllMenu;
+
+        internal MenuItem CopyMenu;
+
+        internal MenuItem PasteMenu;
+
+        internal MenuItem DeleteMenu;
+
+        internal MenuItem MasterMenu;
+
+        internal MenuItem GlobalFilterMenuItem;
+
+        internal MenuItem ExportDataSourceMenu;
+
+        internal MenuItem CreateBinMenuItem;
+
+        internal MenuItem PublishWidgetMenu;
+
+        internal MenuItem RefreshSettingMenuItem;
 
         internal TextBlock TitleTextBlock;
 

@@ -17,7 +17,6 @@ using SchemaInfo = Syncfusion.Dashboard.Base.Data.SchemaInfo;
 using DataFields = Syncfusion.Dashboard.Base.Serialization.DataFields;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using DashboardApplication.DataConnection.ViewModel;
-using DataSourceOperations= DashboardApplication.DataConnection.Operations.DataSourceOperations;
 using System.Windows.Media.Animation;
 using System;
 using System.Windows.Interactivity;
