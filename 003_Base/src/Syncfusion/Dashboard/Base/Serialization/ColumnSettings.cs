@@ -441,6 +441,33 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string WidgetName { get; set; }
 
+        /// <summary>Gets or sets whether the widget offers the master filter options, and their defaults.</summary>
+        public CustomWidgetFilterSettings FilterSettings { get; set; }
+
+        /// <summary>Gets or sets how the widget links to URLs.</summary>
+        public CustomWidgetLinkSettings LinkSettings { get; set; }
+    }
+
+    /// <summary>The master filter options a custom widget offers.</summary>
+    public class CustomWidgetFilterSettings
+    {
+        public CustomWidgetFilterOption MasterFilter { get; set; } = new CustomWidgetFilterOption();
+
+        public CustomWidgetFilterOption IgnoreMasterFilter { get; set; } = new CustomWidgetFilterOption();
+    }
+
+    /// <summary>One filter option of a custom widget: whether the designer shows it and its default.</summary>
+    public class CustomWidgetFilterOption
+    {
+        public bool Visible { get; set; }
+
+        public bool DefaultValue { get; set; }
+    }
+
+    /// <summary>The URL linking a custom widget offers.</summary>
+    public class CustomWidgetLinkSettings
+    {
+        public bool EnableTabularUrlLinking { get; set; }
     }
 
     /// <summary>
