@@ -446,6 +446,40 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         /// <summary>Gets or sets how the widget links to URLs.</summary>
         public CustomWidgetLinkSettings LinkSettings { get; set; }
+
+        /// <summary>Gets or sets the groups of properties the widget exposes to the designer.</summary>
+        public List<Functionalities> Functionalities { get; set; }
+    }
+
+    /// <summary>A group of the properties a custom widget exposes.</summary>
+    public class Functionalities
+    {
+        public List<Property> Properties { get; set; } = new List<Property>();
+    }
+
+    /// <summary>
+    /// A property a custom widget's definition declares: the control the designer edits it with
+    /// (checkbox, textbox, combobox, updown…), its default value and the limits or choices of that control.
+    /// </summary>
+    public class Property
+    {
+        public string Name { get; set; }
+
+        public string ControlType { get; set; }
+
+        public object DefaultValue { get; set; }
+
+        public string WaterMark { get; set; }
+
+        public bool EnableMultiSelection { get; set; }
+
+        public List<string> ListItems { get; set; } = new List<string>();
+
+        public double Min { get; set; }
+
+        public double Max { get; set; }
+
+        public int DecimalCount { get; set; }
     }
 
     /// <summary>The master filter options a custom widget offers.</summary>
