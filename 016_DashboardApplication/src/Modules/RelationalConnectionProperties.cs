@@ -119,6 +119,11 @@ namespace DashboardApplication.Modules
         public string ExtractedDataFilePath { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the data source is saved as it stands.
+        /// </summary>
+        public bool IsPersisted { get; set; }
+
+        /// <summary>
         /// Gets or sets TableRelation.
         /// </summary>
         public DataTable TableRelation { get; set; }

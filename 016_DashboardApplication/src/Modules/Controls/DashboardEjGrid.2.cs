@@ -27,8 +27,6 @@ namespace DashboardApplication.Modules.Controls
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.Widgets.Grid;
 
-    using ControlConstant = DashboardApplication.ControlConstants;
-    using DisplayNames = DashboardApplication.DisplayNames;
     using EnumType = Syncfusion.Dashboard.Base.Serialization.EnumType;
     #endregion
 
