@@ -597,11 +597,22 @@ namespace DashboardApplication
             mainMenu.Items.Add(this.SettingsMenu);
             this.TitleTextBlock = new TextBlock { HorizontalAlignment = HorizontalAlignment.Center };
 
+            // The title bar: the menu on the left, the log-on icon on the right (added once the
+            // window has its user view model), the title between them.
+            this.MenuPanel = new StackPanel { Orientation = Orientation.Horizontal };
+            this.MenuPanel.Children.Add(mainMenu);
+            this.RestorePanel = new StackPanel { Orientation = Orientation.Horizontal };
+            this.Loaded += (sender, e) => this.RestorePanel.Children.Add(this.LogOnIcon);
+            DockPanel titleBar = new DockPanel();
+            DockPanel.SetDock(this.MenuPanel, Dock.Left);
+            DockPanel.SetDock(this.RestorePanel, Dock.Right);
+            titleBar.Children.Add(this.MenuPanel);
+            titleBar.Children.Add(this.RestorePanel);
+            titleBar.Children.Add(this.TitleTextBlock);
+
             DockPanel mainPanel = new DockPanel();
-            DockPanel.SetDock(mainMenu, Dock.Top);
-            DockPanel.SetDock(this.TitleTextBlock, Dock.Top);
-            mainPanel.Children.Add(mainMenu);
-            mainPanel.Children.Add(this.TitleTextBlock);
+            DockPanel.SetDock(titleBar, Dock.Top);
+            mainPanel.Children.Add(titleBar);
             mainPanel.Children.Add(this.DesignerTab);
 
             Grid layoutRoot = new Grid();
@@ -659,6 +670,34 @@ namespace DashboardApplication
         internal MenuItem RefreshSettingMenuItem;
 
         internal TextBlock TitleTextBlock;
+
+        /// <summary>
+        /// The title bar's menu and right-hand panels, and the title's measured width, which decide
+        /// whether the title fits.
+        /// </summary>
+        internal StackPanel MenuPanel;
+
+        internal StackPanel RestorePanel;
+
+        internal double TitleBlockActualWidth;
+
+        /// <summary>
+        /// The log-on icon of the title bar and the log-off menu, whose account lists follow a log-on.
+        /// Built on first use, once the window has its user view model.
+        /// </summary>
+        internal ChildWindows.Views.LogOnIcon LogOnIcon
+        {
+            get { return this.logOnIcon ?? (this.logOnIcon = new ChildWindows.Views.LogOnIcon()); }
+        }
+
+        internal ChildWindows.Views.LogOff LogOff
+        {
+            get { return this.logOff ?? (this.logOff = new ChildWindows.Views.LogOff()); }
+        }
+
+        private ChildWindows.Views.LogOnIcon logOnIcon;
+
+        private ChildWindows.Views.LogOff logOff;
 
         /// <summary>
         /// The window itself, the overlay that dims it behind modal windows, and whether the layout

@@ -154,7 +154,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                                 // RowValues stays RowValues, and every other
                                                 // value-like axis, including plain Column, ends at
                                                 // Column.
-                                                schemaInfo.AxisType = this.mrq.AxisType == AxisElementType.SecondaryValues ? AxisType.ColumnValues : this.mrq.AxisType == AxisElementType.RowValues ? AxisType.RowValues : this.mrq.AxisType == AxisElementType.PrimaryValues ? AxisType.PrimaryValues : this.mrq.AxisType == AxisElementType.HighValue ? AxisType.HighValue : this.mrq.AxisType == AxisElementType.LowValue ? AxisType.LowValue : this.mrq.AxisType == AxisElementType.V4 ? AxisType.V4 : AxisType.Column;
+                                                schemaInfo.AxisType = this.mrq.AxisType == AxisElementType.SecondaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.ColumnValues : this.mrq.AxisType == AxisElementType.RowValues ? Syncfusion.Dashboard.Base.Data.AxisType.RowValues : this.mrq.AxisType == AxisElementType.PrimaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.PrimaryValues : this.mrq.AxisType == AxisElementType.HighValue ? Syncfusion.Dashboard.Base.Data.AxisType.HighValue : this.mrq.AxisType == AxisElementType.LowValue ? Syncfusion.Dashboard.Base.Data.AxisType.LowValue : this.mrq.AxisType == AxisElementType.V4 ? Syncfusion.Dashboard.Base.Data.AxisType.V4 : Syncfusion.Dashboard.Base.Data.AxisType.Column;
                                                 this.isAdd = true;
                                             }
                                             else if (this.mrq.AxisType == AxisElementType.Row)
@@ -429,7 +429,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                             // Maps to the report axis the same way as the drop
                                             // handler, except that the fallback is Value rather
                                             // than Column.
-                                            schemaInfo.AxisType = this.mrq.AxisType == AxisElementType.SecondaryValues ? AxisType.ColumnValues : this.mrq.AxisType == AxisElementType.RowValues ? AxisType.RowValues : this.mrq.AxisType == AxisElementType.PrimaryValues ? AxisType.PrimaryValues : this.mrq.AxisType == AxisElementType.LowValue ? AxisType.LowValue : this.mrq.AxisType == AxisElementType.HighValue ? AxisType.HighValue : this.mrq.AxisType == AxisElementType.V4 ? AxisType.V4 : AxisType.Value;
+                                            schemaInfo.AxisType = this.mrq.AxisType == AxisElementType.SecondaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.ColumnValues : this.mrq.AxisType == AxisElementType.RowValues ? Syncfusion.Dashboard.Base.Data.AxisType.RowValues : this.mrq.AxisType == AxisElementType.PrimaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.PrimaryValues : this.mrq.AxisType == AxisElementType.LowValue ? Syncfusion.Dashboard.Base.Data.AxisType.LowValue : this.mrq.AxisType == AxisElementType.HighValue ? Syncfusion.Dashboard.Base.Data.AxisType.HighValue : this.mrq.AxisType == AxisElementType.V4 ? Syncfusion.Dashboard.Base.Data.AxisType.V4 : Syncfusion.Dashboard.Base.Data.AxisType.Value;
                                             this.isAdd = true;
 
                                         }
