@@ -124,7 +124,7 @@ namespace DashboardApplication.ViewModel
         /// <summary>
         /// AlertBoxDialogService instance
         /// </summary>
-        private AlertBoxDialogService alertboxService;
+        private IAlertBoxService alertboxService;
 
         /// <summary>
         /// Regular expression for non-alphanumeric Input

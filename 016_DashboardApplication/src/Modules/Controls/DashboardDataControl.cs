@@ -46,7 +46,7 @@ namespace DashboardApplication.Modules.Controls
         /// <summary>
         /// The _mainWindow is delcared to get the instance of main window.
         /// </summary>
-        private MainWindow _mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
+        protected MainWindow _mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
 
         /// <summary>
         /// The _web browser
@@ -972,7 +972,7 @@ namespace DashboardApplication.Modules.Controls
                     
                     // The tooltip may be null or not a UIElement, in which case the cast yields
                     // null.
-                    EventHelper.RemoveRoutedEventHandlers(WebBrowser.ToolTip as UIElement, ToolTip.ClosedEvent);
+                    EventHelper.RemoveRoutedEventHandlers(WebBrowser.ToolTip as UIElement, System.Windows.Controls.ToolTip.ClosedEvent);
 
                     WebBrowser.ToolTip = null;
                     if (WebBrowser.Content is System.Windows.Controls.Image)
