@@ -1,6 +1,10 @@
+using System;
+using System.Globalization;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using DashboardApplication.CustomControls;
+using DashboardApplication.Localization;
 
 namespace DashboardApplication
 {
@@ -10,6 +14,33 @@ namespace DashboardApplication
         internal DesignerTabItem DesignPanelItem
         {
             get { return this.MainWindow.DesignerTab.Items.OfType<DesignerTabItem>().FirstOrDefault(i => i.Content != null && i.Content == this.DesignPanel); }
+        }
+
+        /// <summary>
+        /// Deletes the data source selected in the data sources list, after the delete alert when
+        /// it is on, with its data source tab (or its name alone when no tab is open).
+        /// </summary>
+        internal void DeleteDataSource()
+        {
+            var dataSourceContainer = this.MainWindow.DesignerTab.DataSourceContainer;
+            if (dataSourceContainer == null || dataSourceContainer.AddedDataSourceList.SelectedItem == null)
+            {
+                return;
+            }
+
+            string selectedDataSource = Convert.ToString(dataSourceContainer.AddedDataSourceList.SelectedItem, CultureInfo.InvariantCulture);
+            MessageBoxResult result = MessageBoxResult.Yes;
+            if (this.MainWindow.ShowDeleteAlert)
+            {
+                result = AlertBox.Show(ResourceWrapper.CustomDeleteBoxAlertMessageConfirmation + " " + selectedDataSource + " ?",
+                    MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.None, MessageBoxOptions.None);
+            }
+
+            if (result == MessageBoxResult.Yes)
+            {
+                this.RemoveDataSource(this.MainWindow.DesignerTab.Items.OfType<DesignerTabItem>().FirstOrDefault(i => i.ContentType == DesignerTabItemType.DataSource
+                    && selectedDataSource.Equals(Convert.ToString(i.Header, CultureInfo.InvariantCulture))) ?? new DesignerTabItem { Header = selectedDataSource });
+            }
         }
     }
 }
