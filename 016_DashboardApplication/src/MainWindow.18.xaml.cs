@@ -695,6 +695,9 @@ namespace DashboardApplication
             get { return this.logOff ?? (this.logOff = new ChildWindows.Views.LogOff()); }
         }
 
+        /// <summary>The user signed in before the last account switch.</summary>
+        internal Syncfusion.DashboardDesigner.Security.Model.UserInformation CurrentUserDetails { get; set; }
+
         private ChildWindows.Views.LogOnIcon logOnIcon;
 
         private ChildWindows.Views.LogOff logOff;
