@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using DashboardApplication.CustomControls;
+using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DataConnection.Views;
 
 namespace DashboardApplication.ViewModel
@@ -15,6 +16,17 @@ namespace DashboardApplication.ViewModel
         /// Gets or sets the dashboard parameter dialog last opened.
         /// </summary>
         public DynamicParameterWindow DashboardParameterWindow { get; set; }
+
+        private DynamicParameterViewModel dynamicParameterViewModel;
+
+        /// <summary>
+        /// Gets the parameter view model that updates the dashboard's parameters when a current
+        /// user detail changes; it works on this view model's parameters.
+        /// </summary>
+        private DynamicParameterViewModel dynamicparam
+        {
+            get { return dynamicParameterViewModel ?? (dynamicParameterViewModel = new DynamicParameterViewModel(this)); }
+        }
 
         /// <summary>
         /// Shows an error about a data source; callable from a worker thread.

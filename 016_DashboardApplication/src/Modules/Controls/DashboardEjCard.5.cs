@@ -14,6 +14,7 @@ namespace DashboardApplication.Modules.Controls
     using System.Windows.Threading;
     using System.Web.Script.Serialization;
     using CustomControls;
+    using DataModel;
     using DesignLayout;
     using Html.ModelClasses;
 
