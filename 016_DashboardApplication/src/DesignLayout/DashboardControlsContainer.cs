@@ -38,7 +38,7 @@ namespace DashboardApplication.DesignLayout
         public static readonly DependencyProperty EnableCommentProperty = Register("EnableComment", typeof(bool), false);
         public static readonly DependencyProperty LabelAlignmentProperty = Register("LabelAlignment", typeof(HorizontalAlignment), HorizontalAlignment.Left);
         public static readonly DependencyProperty HeaderHeightProperty = Register("HeaderHeight", typeof(double), 0d);
-        public static readonly DependencyProperty HeaderLabelForegroundProperty = Register("HeaderLabelForeground", typeof(Brush), Brushes.Black);
+        public static readonly DependencyProperty HeaderLabelForegroundProperty = Register("HeaderLabelForeground", typeof(SolidColorBrush), Brushes.Black);
         public static readonly DependencyProperty HeaderLabelBackgroundProperty = Register("HeaderLabelBackground", typeof(Color), Colors.Transparent);
         public static readonly DependencyProperty HeaderFontStyleProperty = Register("HeaderFontStyle", typeof(FontStyle), FontStyles.Normal);
         public static readonly DependencyProperty HeaderFontWeightProperty = Register("HeaderFontWeight", typeof(FontWeight), FontWeights.Normal);
@@ -173,7 +173,7 @@ namespace DashboardApplication.DesignLayout
 
         public double HeaderHeight { get { return (double)GetValue(HeaderHeightProperty); } set { SetValue(HeaderHeightProperty, value); } }
 
-        public Brush HeaderLabelForeground { get { return (Brush)GetValue(HeaderLabelForegroundProperty); } set { SetValue(HeaderLabelForegroundProperty, value); } }
+        public SolidColorBrush HeaderLabelForeground { get { return (SolidColorBrush)GetValue(HeaderLabelForegroundProperty); } set { SetValue(HeaderLabelForegroundProperty, value); } }
 
         public Color HeaderLabelBackground { get { return (Color)GetValue(HeaderLabelBackgroundProperty); } set { SetValue(HeaderLabelBackgroundProperty, value); } }
 

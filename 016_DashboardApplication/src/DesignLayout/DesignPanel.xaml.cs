@@ -15,7 +15,7 @@ using System.Windows.Media;
 using DashboardApplication.Converter;
 using DashboardApplication.ChildWindows.Views;
 using DashboardApplication.CustomControls;
-using ExpanderToolbox = DashboardApplication.ChildWindows.Views.ExpanderToolbox;
+using ExpanderToolbox = DashboardApplication.DesignLayout.ExpanderToolbox;
 using IScrollInfo = System.Windows.Controls.Primitives.IScrollInfo;
 using Point = System.Windows.Point;
 using TranslateTransform = System.Windows.Media.TranslateTransform;

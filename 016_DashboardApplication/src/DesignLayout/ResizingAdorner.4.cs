@@ -293,7 +293,7 @@ namespace DashboardApplication.DesignLayout
             {
                 // Rows are removed only while in the Design zone and only when the item's bottom
                 // lies above _maxHeight.
-                if (ElementTop < _maxHeight && (FindParent<DesignPanel>(_designCanvas).SelectedZone == TabSelected.Design))
+                if (ElementTop < _maxHeight && (FindParent<DesignPanel>(_designCanvas).SelectedZone == DashboardZone.DesignerZone))
                 {
                     // The number of rows to remove is (_maxHeight - ElementTop) / tile height,
                     // rounded. For example, (900 - 660) / 60 gives 4. Math.Round on a decimal
