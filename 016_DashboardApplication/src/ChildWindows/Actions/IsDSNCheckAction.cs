@@ -8,7 +8,6 @@ using DashboardApplication.ChildWindows.Views;
 using log4net;
 using System.Windows.Media.Animation;
 using Syncfusion.DashboardDesigner.Security.Model;
-using Syncfusion.DashboardDesigner.Security.Utility;
 
 namespace DashboardApplication.ChildWindows.Actions
 {

@@ -7,7 +7,6 @@ using log4net;
 using System.Windows.Media.Animation;
 using Syncfusion.DashboardDesigner.Security.Model;
 using DashboardApplication.Localization;
-using Syncfusion.DashboardDesigner.Security.Utility;
 
 namespace DashboardApplication.ChildWindows.Actions
 {

@@ -16,7 +16,6 @@ using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using System.IO;
 using System.Data;
-using Syncfusion.Dashboard.Base.Utility;
 using DashboardApplication.CustomControls.AlertWindows;
 using DashboardApplication.ViewModel;
 

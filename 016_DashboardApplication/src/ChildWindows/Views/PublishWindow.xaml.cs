@@ -79,7 +79,7 @@ namespace DashboardApplication.ChildWindows.Views
             // its source. It is also the DataContext, so the XAML bindings resolve against the
             // same instance.
             this.DataContext = this.PublishViewModel = new PublishViewModel(publishType);
-            if (publishType == PublishType.Widget)
+            if (this.PublishViewModel.PublishType == PublishType.Widget)
             {
                 // Only widget publishing swaps the header text; every other publish type keeps the
                 // header set in XAML.
