@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Windows.Controls;
 using System.Diagnostics.CodeAnalysis;
 using Syncfusion.Dashboard.Base.Data;
-using DashboardDesigner = member.presentation.DashboardDesigner;
 using Localization = DashboardApplication.Localization;
 using System.Windows.Media.Animation;
 using Syncfusion.Dashboard.Base.Widget;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Engine;
@@ -16,14 +17,14 @@ namespace DashboardApplication.DashboardControls
 
         public DashboardFilterArea()
         {
-            this.FilterItems = new List<FilterItemSerializer>();
+            this.FilterItems = new ObservableCollection<FilterItemSerializer>();
             this.DroppedFieldTableInfo = new Dictionary<string, DataTable>();
         }
 
         /// <summary>
         /// The filter widgets of the area.
         /// </summary>
-        public List<FilterItemSerializer> FilterItems { get; set; }
+        public ObservableCollection<FilterItemSerializer> FilterItems { get; set; }
 
         /// <summary>
         /// The filter widget selected in the area.
@@ -114,7 +115,7 @@ namespace DashboardApplication.DashboardControls
                 EnableMultiSelection = this.EnableMultiSelection,
                 EnableDateRange = this.EnableDateRange,
                 DefaultSelectedIndices = this.DefaultSelectedIndices,
-                FilterItems = new List<FilterItemSerializer>(this.FilterItems)
+                FilterItems = new ObservableCollection<FilterItemSerializer>(this.FilterItems)
             };
         }
     }

@@ -138,5 +138,15 @@ namespace DashboardApplication.Modules.Controls
             object parameterColumns = designer != null && designer.ParameterColumns != null ? (object)designer.ParameterColumns : new object[0];
             this.InjectPropertyToBrowser("ParaColumns", JsonConvert.SerializeObject(parameterColumns));
         }
+
+        /// <summary>
+        /// A size change from the layout ends the control design mode: the page drops its
+        /// responsive layout, as the tree map does.
+        /// </summary>
+        internal void DashboardEjCard_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
+        {
+            this.IsInControlDesign = false;
+            this.InjectPropertyToBrowser("Responsive", this.IsInControlDesign.ToString().ToLowerInvariant());
+        }
     }
 }
