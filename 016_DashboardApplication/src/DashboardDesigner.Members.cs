@@ -1,6 +1,15 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Media;
+using DashboardApplication.DesignLayout;
+using DashboardApplication.Modules.Controls;
 using DashboardApplication.Serialization;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 
 namespace DashboardApplication
 {
@@ -25,6 +34,121 @@ namespace DashboardApplication
             if (dashboardServicePreviewSettings.DashboardServiceInstances.Remove(designerGuid))
             {
                 DashboardServiceSerialization.Serialize(dashboardServicePreviewSettings, dashboardServiceSettingPath);
+            }
+        }
+
+        /// <summary>
+        /// The items of a partly loaded designer's dashboard that its canvas does not show yet:
+        /// those of its layout in the opened package (the last opened layout when the package has
+        /// none under its id) whose row lies between prevCanvasRowCount and TempCanvasRowCount.
+        /// </summary>
+        internal DashboardLayout LoadDashboardItemsCollection(DashboardDesigner designer)
+        {
+            string dashboardId = designer.CurrentDashboardReport.Id.ToString().Replace('-', '_');
+            DashboardLayout layout = (this.MainWindow.serializableParameter != null ? this.MainWindow.serializableParameter.DashboardLayouts.FirstOrDefault(i => i.DashboardId == dashboardId) : null) ?? this.MainWindow.dashboardLayout;
+            DashboardLayout dashboardItems = new DashboardLayout { DashboardId = dashboardId };
+            if (layout != null)
+            {
+                dashboardItems.Layout.AddRange(layout.Layout.Where(i => i.Row >= designer.prevCanvasRowCount && i.Row < designer.TempCanvasRowCount));
+            }
+
+            return dashboardItems;
+        }
+
+        /// <summary>
+        /// Adds the given items to their dashboard's designer, beside the widgets it already shows.
+        /// </summary>
+        internal void LoadSameReport(DashboardLayout dashboardLayout)
+        {
+            DashboardDesigner designer = this.MainWindow.DashboardDesignerCollection.FirstOrDefault(i => i.CurrentDashboardReport.Id.ToString().Replace('-', '_') == dashboardLayout.DashboardId) ?? this.MainWindow.DashboardDesigner;
+            designer.DeserializeLayout(dashboardLayout.Layout, this.MainWindow.serializableParameter, false, false, false, true);
+        }
+
+        /// <summary>
+        /// Puts a saved widget on the canvas, built from the DashboardItem that the package stores
+        /// for it. Labels (their formatted text, title, highlight and alignment) and images (path,
+        /// URL pattern, stretch, link and data binding) are built; the caller has copied the drop
+        /// position into the item already.
+        /// </summary>
+        public void LoadPropertiesOfWidget(LinkedReportContainer container, DashboardItem dashboardItem, DashboardItem droppedItem = null, CancellationToken token = default)
+        {
+            if (dashboardItem == null || token.IsCancellationRequested)
+            {
+                return;
+            }
+
+            TileInformation tileInformation = this.DesignCanvas.GetTileInformation(dashboardItem.Row, dashboardItem.Column);
+            LabelItem labelItem = dashboardItem as LabelItem;
+            if (labelItem != null)
+            {
+                DashboardLabel label = new DashboardLabel
+                {
+                    DisplayName = labelItem.DisplayName,
+                    Version = labelItem.Version,
+                    IsControlConfigured = labelItem.IsControlConfigured,
+                    IgnoreMasterFilter = labelItem.IgnoreMasterFilter,
+                    HighlightColor = labelItem.HighlightedColor,
+                    VerticalTextAlignment = labelItem.VerticalTextAlignment,
+                    IsTitle = labelItem.IsTitle,
+                    Document = DeserializeLabel(labelItem.FormatText)
+                };
+                this.AddLabel(tileInformation, labelItem.Name, labelItem.Name, labelItem.DisplayName, labelItem.Id, labelItem.RowSpan, labelItem.ColumnSpan, label, labelItem.IsNotInCanvas);
+                return;
+            }
+
+            ImageItem imageItem = dashboardItem as ImageItem;
+            if (imageItem != null)
+            {
+                DashboardImage image = new DashboardImage
+                {
+                    Name = imageItem.Name,
+                    Tag = string.IsNullOrEmpty(imageItem.ReportName) ? imageItem.Name : imageItem.ReportName,
+                    Id = imageItem.Id,
+                    DisplayName = imageItem.DisplayName,
+                    Version = imageItem.Version,
+                    Path = imageItem.ImagePath,
+                    IsURL = imageItem.IsURL,
+                    URLPattern = imageItem.URLPattern,
+                    BindDataIsChecked = imageItem.BindDataIsChecked,
+                    IsControlConfigured = imageItem.IsControlConfigured,
+                    IgnoreMasterFilter = imageItem.IgnoreMasterFilter,
+                    IsLinked = imageItem.IsLinked
+                };
+                Stretch stretch;
+                if (Enum.TryParse(imageItem.Stretch, out stretch))
+                {
+                    image.Stretch = stretch;
+                }
+
+                if (imageItem.DashboardLinks != null && image.DashboardLinks != null)
+                {
+                    image.DashboardLinks.ReportUrlPath = imageItem.DashboardLinks.ReportUrlPath;
+                    image.DashboardLinks.ReportDisplayName = imageItem.DashboardLinks.ReportDisplayName;
+                    image.DashboardLinks.IsReportLinked = imageItem.DashboardLinks.IsReportLinked;
+                    image.DashboardLinks.HasErrors = imageItem.DashboardLinks.HasErrors;
+                    image.DashboardLinks.LinkType = imageItem.DashboardLinks.LinkType;
+                    image.DashboardLinks.ReportUniqueName = imageItem.DashboardLinks.ReportUniqueName;
+                    image.DashboardLinks.PassingParameters.AddRange(imageItem.DashboardLinks.PassingParameters);
+                }
+
+                // A bound image reads its report, loaded under its data source, through that
+                // source's engine.
+                RelationalEngine engine = null;
+                DashboardReport sourceReports = null;
+                if (!string.IsNullOrEmpty(imageItem.DataSource) && this.MainWindow.ViewModel.RelationalDataManagerList != null && this.MainWindow.ViewModel.RelationalDataManagerList.TryGetValue(imageItem.DataSource, out engine)
+                    && this.MainWindow.ViewModel.RelationalDashboardReportList != null && this.MainWindow.ViewModel.RelationalDashboardReportList.TryGetValue(imageItem.DataSource, out sourceReports))
+                {
+                    RelationalReport report = sourceReports.Reports.FindReportByName(Convert.ToString(image.Tag));
+                    if (report != null)
+                    {
+                        image.DataEngine = engine;
+                        image.CurrentDashboardReport = new DashboardReport();
+                        image.CurrentDashboardReport.Reports.Add(report);
+                        image.CurrentDashboardReport.SetActiveReport(report.ReportName);
+                    }
+                }
+
+                this.AddDashboardImage(tileInformation, imageItem.Name, imageItem.Name, imageItem.DisplayName, imageItem.Id, imageItem.RowSpan, imageItem.ColumnSpan, imageItem.Label, image, null, ControlOrigin.Saved, imageItem.IsNotInCanvas);
             }
         }
     }
