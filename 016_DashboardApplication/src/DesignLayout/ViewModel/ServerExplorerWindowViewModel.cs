@@ -97,7 +97,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
             {
                 // ToList copies the matches first, because removing from a collection while
                 // enumerating it throws.
-                foreach (var item in mainWindow.DashboardServerInformation.Where(i => ((i.DSServer.ServerName == currentUser.ServerName) && (i.DSServer.UserName == currentUser.UserName) && (i.DSServer.Password == currentUser.Password))).ToList())
+                foreach (var item in mainWindow.DashboardServerInformation.Where(i => ((i.ServerName == currentUser.Server) && (i.UserName == currentUser.UserName) && (i.Password == currentUser.Password))).ToList())
                 {
                     mainWindow.DashboardServerInformation.Remove(item);
                 }
@@ -108,7 +108,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
                 {
                     // ToList here is needed for the same reason, since matching children are
                     // removed from server.Servers inside the loop.
-                    foreach (var chM in server.Servers.Where(m => m.ServerNodeType == ServerNode.DsServer && m.Sname == currentUser.ServerName).ToList())
+                    foreach (var chM in server.Servers.Where(m => m.ServerNodeType == ServerNode.DsServer && m.Sname == currentUser.Server).ToList())
                     {
                         server.Servers.Remove(chM);
                     }
