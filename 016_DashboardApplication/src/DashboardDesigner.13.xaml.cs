@@ -194,7 +194,7 @@ namespace DashboardApplication
         /// </summary>
         [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
         [SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals")]
-        public void DeleteControl(bool fromWidgetsContainer)
+        public void DeleteControl(bool fromWidgetsContainer = false)
         {
             // With nothing selected on the canvas, the method only goes on when called from the
             // widget container with a list item selected; otherwise there is nothing to delete.

@@ -9,6 +9,7 @@ namespace DashboardApplication
     using DashboardApplication.Converter;
     using DashboardApplication.Localization;
     using DashboardApplication.Model;
+    using DashboardCommandManager = DashboardApplication.Model.DashboardCommandManager;
     using DashboardApplication.Modules.Controls;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows;
+using System.Windows.Threading;
 using System.Windows.Media;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls;
@@ -150,6 +152,24 @@ namespace DashboardApplication
 
                 this.AddDashboardImage(tileInformation, imageItem.Name, imageItem.Name, imageItem.DisplayName, imageItem.Id, imageItem.RowSpan, imageItem.ColumnSpan, imageItem.Label, image, null, ControlOrigin.Saved, imageItem.IsNotInCanvas);
             }
+        }
+
+        /// <summary>
+        /// Opens the connection wizard in edit mode for a saved data source whose connection
+        /// failed, on the UI thread; leaving it without an update marks the edit as closed, as
+        /// the on-demand connection's window does.
+        /// </summary>
+        private void GetChangeConnectionStringWindow(DataSource dataSourceItem)
+        {
+            Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() =>
+            {
+                DataConnection.Views.DataDesignView dataDesignView = new DataConnection.Views.DataDesignView(this.MainWindow.ViewModel);
+                this.DataSourceChangeConnectionStringWizard(dataSourceItem, dataDesignView);
+                if (dataDesignView.ViewModel.DataSourceWizardViewModel.IsUpdate == false)
+                {
+                    _isClose = true;
+                }
+            }));
         }
     }
 }

@@ -20,6 +20,7 @@ using DashboardApplication.DashboardControls;
 using DashboardApplication.DataConnection.Views;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Model;
+using DashboardCommandManager = DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Views;
 

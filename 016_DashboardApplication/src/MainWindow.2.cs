@@ -23,6 +23,7 @@ using DashboardApplication.DesignLayout;
 using DashboardApplication.DesignLayout.ViewModel;
 using DashboardApplication.Localization;
 using DashboardApplication.Model;
+using DashboardCommandManager = DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Views;
 using Syncfusion.Dashboard.Base.Data;

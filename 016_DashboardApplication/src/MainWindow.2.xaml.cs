@@ -39,6 +39,7 @@ using System.Net.Http;
 using DashboardApplication.Views;
 using System.Web.UI;
 using DashboardApplication.Model;
+using DashboardCommandManager = DashboardApplication.Model.DashboardCommandManager;
 using Newtonsoft.Json;
 using System.Diagnostics.Eventing.Reader;
 using CefSharp;

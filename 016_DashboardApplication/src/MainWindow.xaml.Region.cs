@@ -51,7 +51,7 @@ namespace DashboardApplication
             }
             // Only widgets above TempCanvasRowCount, or imported widgets, load now. The rest mark
             // the designer as partially loaded so they load later.
-            if (dashboardItem.Row < _dashboardDesigner.TempCanvasRowCount || IsImportedWidget)
+            if (dashboardItem.Row < DashboardDesigner.TempCanvasRowCount || IsImportedWidget)
             {
                 DesignerLogManager.EventLogger.LogRecentWidgetInformation(xmlElementObj);
                 Syncfusion.Dashboard.Base.Serialization.DataSource dataSource = null;
