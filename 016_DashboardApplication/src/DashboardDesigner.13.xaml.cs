@@ -581,8 +581,8 @@ namespace DashboardApplication
                     DesignerLogManager.EventLogger.LogEvent("Selected widget is deleted using delete key", DesignerLogManager.EventLogger.Module.DashboardDesign, DesignerLogManager.EventLogger.LogLevel.Debug);
                 }
             }
-            ((Application.Current.MainWindow as MainWindow).RefreshSettingMenuItem.IsEnabled
-                = (Application.Current.MainWindow as MainWindow).DashboardDesigner.CurrentDashboardReport.WidgetCollection.Count != 0) ? true : false;
+            (Application.Current.MainWindow as MainWindow).RefreshSettingMenuItem.IsEnabled
+                = (Application.Current.MainWindow as MainWindow).DashboardDesigner.CurrentDashboardReport.WidgetCollection.Count != 0;
         }
         #endregion
 
