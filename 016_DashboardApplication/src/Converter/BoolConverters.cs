@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using Syncfusion.Dashboard.Base.Data;
 using Localization = DashboardApplication.Localization;
 using System.Windows.Media.Animation;
-using Syncfusion.Dashboard.Base.Widget;
 using Syncfusion.Dashboard.Base.Filter;
 using DashboardApplication.ViewModel;
 using Syncfusion.Dashboard.Serialization;

@@ -3,14 +3,12 @@ using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.Enums;
 using Syncfusion.Dashboard.Base.Filter;
 using System;
 using System.Windows;
 using Syncfusion.Dashboard.Base.Engine;
 using DashboardApplication;
 using System.Security.Permissions;
-using Syncfusion.Dashboard.Base.Interface;
 using DashboardApplication.ViewModel.DataConnection;
 
 namespace DashboardApplication.DesignLayout.ViewModel

@@ -9,7 +9,6 @@ using System.Windows;
 using DashboardApplication.DataConnection.Views;
 using log4net;
 using Syncfusion.Dashboard.Base.Data;
-using Syncfusion.Dashboard.Base.DataEngine;
 using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.Dashboard.Base.Serialization;
 using System.Data.Common;

@@ -35,8 +35,7 @@ using Prism.Events;
 using Syncfusion.Dashboard.Base;
 using System.Collections.ObjectModel;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Enums;
-using Syncfusion.Dashboard.Base.Common;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.DashboardDesigner.Security.Model;
 using DashboardLink = DashboardApplication.Modules.Controls.DashboardLink;
 
