@@ -41,13 +41,13 @@ namespace DashboardApplication
 
         /// <summary>
         /// The items of a partly loaded designer's dashboard that its canvas does not show yet:
-        /// those of its layout in the opened package (the last opened layout when the package has
-        /// none under its id) whose row lies between prevCanvasRowCount and TempCanvasRowCount.
+        /// those of its layout in the opened package whose row lies between prevCanvasRowCount and
+        /// TempCanvasRowCount.
         /// </summary>
         internal DashboardLayout LoadDashboardItemsCollection(DashboardDesigner designer)
         {
             string dashboardId = designer.CurrentDashboardReport.Id.ToString().Replace('-', '_');
-            DashboardLayout layout = (this.MainWindow.serializableParameter != null ? this.MainWindow.serializableParameter.DashboardLayouts.FirstOrDefault(i => i.DashboardId == dashboardId) : null) ?? this.MainWindow.dashboardLayout;
+            DashboardLayout layout = this.MainWindow.serializableParameter != null ? this.MainWindow.serializableParameter.DashboardLayouts.FirstOrDefault(i => i.DashboardId == dashboardId) : null;
             DashboardLayout dashboardItems = new DashboardLayout { DashboardId = dashboardId };
             if (layout != null)
             {
