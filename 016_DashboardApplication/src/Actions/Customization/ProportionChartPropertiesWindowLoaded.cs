@@ -9,7 +9,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 
-using SeriesOptions = DashboardApplication.Modules.SerializationAdapters.SeriesOptions;
 
 namespace DashboardApplication.Actions.Customization
 {

@@ -1,7 +1,7 @@
 namespace DashboardApplication.ChildWindows.Views
 {
     using DashboardApplication.ChildWindows.ViewModel;
-    using System;using DashboardApplication.Dashboard.Helpers;
+    using System;
     using System.Windows;
     using ViewModel;
     using System.Diagnostics.CodeAnalysis;using DashboardApplication.Localization;
