@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -69,7 +70,8 @@ namespace DashboardApplication
         /// <summary>
         /// Puts a saved widget on the canvas, built from the DashboardItem that the package stores
         /// for it. Labels (their formatted text, title, highlight and alignment) and images (path,
-        /// URL pattern, stretch, link and data binding) are built; the caller has copied the drop
+        /// URL pattern, stretch, link and data binding) and grids (their settings, column names,
+        /// summary rows, alignments, conditional formats, links and selection) are built; the caller has copied the drop
         /// position into the item already.
         /// </summary>
         public void LoadPropertiesOfWidget(LinkedReportContainer container, DashboardItem dashboardItem, DashboardItem droppedItem = null, CancellationToken token = default)
@@ -133,24 +135,115 @@ namespace DashboardApplication
                     image.DashboardLinks.PassingParameters.AddRange(imageItem.DashboardLinks.PassingParameters);
                 }
 
-                // A bound image reads its report, loaded under its data source, through that
-                // source's engine.
-                RelationalEngine engine = null;
-                DashboardReport sourceReports = null;
-                if (!string.IsNullOrEmpty(imageItem.DataSource) && this.MainWindow.ViewModel.RelationalDataManagerList != null && this.MainWindow.ViewModel.RelationalDataManagerList.TryGetValue(imageItem.DataSource, out engine)
-                    && this.MainWindow.ViewModel.RelationalDashboardReportList != null && this.MainWindow.ViewModel.RelationalDashboardReportList.TryGetValue(imageItem.DataSource, out sourceReports))
+                this.SetSavedReport(image, imageItem);
+                this.AddDashboardImage(tileInformation, imageItem.Name, imageItem.Name, imageItem.DisplayName, imageItem.Id, imageItem.RowSpan, imageItem.ColumnSpan, imageItem.Label, image, null, ControlOrigin.Saved, imageItem.IsNotInCanvas);
+                return;
+            }
+
+            GridItem gridItem = dashboardItem as GridItem;
+            if (gridItem != null)
+            {
+                DashboardEjGrid grid = new DashboardEjGrid
                 {
-                    RelationalReport report = sourceReports.Reports.FindReportByName(Convert.ToString(image.Tag));
-                    if (report != null)
+                    Name = gridItem.Name,
+                    Tag = string.IsNullOrEmpty(gridItem.ReportName) ? gridItem.Name : gridItem.ReportName,
+                    Id = gridItem.Id,
+                    DisplayName = gridItem.DisplayName,
+                    Version = gridItem.Version,
+                    IsMasterFilter = gridItem.IsMasterFilter,
+                    IgnoreMasterFilter = gridItem.IgnoreMasterFilter,
+                    IsCrossDataSourceFilter = gridItem.IsCrossDataSourceFilter,
+                    IsSharedWidget = gridItem.IsSharedWidget,
+                    IsLinked = gridItem.IsLinked,
+                    IsControlConfigured = gridItem.IsControlConfigured
+                };
+                GridItemSettings settings = gridItem.Properties;
+                if (settings != null)
+                {
+                    grid.AllowFilter = settings.AllowFiltering;
+                    grid.AllowSorting = settings.AllowSorting;
+                    grid.ShowRowSummary = settings.ShowRowSummary;
+                    grid.AllowPaging = settings.AllowPaging;
+                    grid.FitToDataColumnWidth = settings.IsFitToWidth;
+                    grid.AllowTextWrap = settings.AllowTextWrap;
+                    grid.MultipleSelection = settings.AllowMultipleSelection;
+                    grid.ControlHeight = settings.Height;
+                    grid.ControlWidth = settings.Width;
+                    grid.ShowHorizontalLine = settings.ShowHorizontalLine;
+                    grid.ShowVerticalLine = settings.ShowVerticalLine;
+                    grid.GridSortingMeasureName = settings.MeasureName;
+                    BarChartSortType sortType;
+                    if (Enum.TryParse(settings.SortType, out sortType))
                     {
-                        image.DataEngine = engine;
-                        image.CurrentDashboardReport = new DashboardReport();
-                        image.CurrentDashboardReport.Reports.Add(report);
-                        image.CurrentDashboardReport.SetActiveReport(report.ReportName);
+                        grid.SortType = sortType;
+                    }
+
+                    grid.EnableTreeViewFilter = settings.EnableTreeViewFilter;
+                    grid.FitToPage = settings.FitToPage;
+                    if (settings.DisplayNames != null)
+                    {
+                        settings.DisplayNames.ForEach(grid.DisplayNames.Add);
+                    }
+
+                    if (settings.SummaryRows != null && settings.SummaryRows.Count > 0)
+                    {
+                        grid.SummaryRows = new List<SummaryRow>(settings.SummaryRows);
+                    }
+
+                    settings.ColumnAlignments.ForEach(grid.ColumnAlignments.Add);
+                    if (settings.ConditionalFormatKeys.Count > 0 && grid.TemplateColumns == null)
+                    {
+                        grid.TemplateColumns = new Dictionary<string, ConditionalFormatSettings>();
+                    }
+
+                    for (int index = 0; index < settings.ConditionalFormatKeys.Count && settings.ConditionalFormatValues != null && index < settings.ConditionalFormatValues.Count; index++)
+                    {
+                        grid.TemplateColumns[settings.ConditionalFormatKeys[index]] = settings.ConditionalFormatValues[index];
                     }
                 }
 
-                this.AddDashboardImage(tileInformation, imageItem.Name, imageItem.Name, imageItem.DisplayName, imageItem.Id, imageItem.RowSpan, imageItem.ColumnSpan, imageItem.Label, image, null, ControlOrigin.Saved, imageItem.IsNotInCanvas);
+                if (gridItem.DashboardLinks != null && grid.DashboardLinks != null)
+                {
+                    grid.DashboardLinks.ReportUrlPath = gridItem.DashboardLinks.ReportUrlPath;
+                    grid.DashboardLinks.ReportDisplayName = gridItem.DashboardLinks.ReportDisplayName;
+                    grid.DashboardLinks.IsReportLinked = gridItem.DashboardLinks.IsReportLinked;
+                    grid.DashboardLinks.GridUrlType = gridItem.DashboardLinks.GridUrlType;
+                    grid.DashboardLinks.HasErrors = gridItem.DashboardLinks.HasErrors;
+                    grid.DashboardLinks.LinkType = gridItem.DashboardLinks.LinkType;
+                    grid.DashboardLinks.ReportUniqueName = gridItem.DashboardLinks.ReportUniqueName;
+                    grid.DashboardLinks.PassingParameters.AddRange(gridItem.DashboardLinks.PassingParameters);
+                    gridItem.DashboardLinks.ColumnUrlDetailsList.ForEach(grid.DashboardLinks.ColumnUrlDetailsList.Add);
+                }
+
+                if (gridItem.SelectedFilterValues != null && gridItem.SelectedFilterValues.Count > 0)
+                {
+                    grid.SelectedFilterInfo = new List<SelectedFilterValue>(gridItem.SelectedFilterValues);
+                }
+
+                this.SetSavedReport(grid, gridItem);
+                this.AddEjGridControl(tileInformation, gridItem.Name, gridItem.Name, gridItem.DisplayName, gridItem.Id, gridItem.RowSpan, gridItem.ColumnSpan, gridItem.Label, grid, null, ControlOrigin.Saved, gridItem.IsNotInCanvas);
+            }
+        }
+
+        /// <summary>
+        /// Gives a saved data widget its report, loaded from the package under its data source,
+        /// and that source's engine.
+        /// </summary>
+        private void SetSavedReport(DashboardDataControl widget, DashboardItem dashboardItem)
+        {
+            RelationalEngine engine = null;
+            DashboardReport sourceReports = null;
+            if (!string.IsNullOrEmpty(dashboardItem.DataSource) && this.MainWindow.ViewModel.RelationalDataManagerList != null && this.MainWindow.ViewModel.RelationalDataManagerList.TryGetValue(dashboardItem.DataSource, out engine)
+                && this.MainWindow.ViewModel.RelationalDashboardReportList != null && this.MainWindow.ViewModel.RelationalDashboardReportList.TryGetValue(dashboardItem.DataSource, out sourceReports))
+            {
+                RelationalReport report = sourceReports.Reports.FindReportByName(Convert.ToString(widget.Tag));
+                if (report != null)
+                {
+                    widget.DataEngine = engine;
+                    widget.CurrentDashboardReport = new DashboardReport();
+                    widget.CurrentDashboardReport.Reports.Add(report);
+                    widget.CurrentDashboardReport.SetActiveReport(report.ReportName);
+                }
             }
         }
 
