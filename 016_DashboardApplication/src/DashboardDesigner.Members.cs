@@ -217,6 +217,8 @@ namespace DashboardApplication
 
                 if (gridItem.SelectedFilterValues != null && gridItem.SelectedFilterValues.Count > 0)
                 {
+                    // Dates were saved in the invariant layout; the grid shows them in the user's culture.
+                    SetCurrentCultureDateFormatforStdDateFormat(gridItem.SelectedFilterValues);
                     grid.SelectedFilterInfo = new List<SelectedFilterValue>(gridItem.SelectedFilterValues);
                 }
 
