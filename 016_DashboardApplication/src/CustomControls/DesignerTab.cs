@@ -13,7 +13,7 @@ namespace DashboardApplication.CustomControls
     /// and linked dashboards on the left, the tabs (dashboards, data sources, widget designers)
     /// on the right, with the user or group that previews the dashboard and a loading indicator.
     /// </summary>
-    public class DesignerTab : TabControl
+    public class DesignerTab : ScrollableTabControl
     {
         public static readonly DependencyProperty SelectedControlProperty = DependencyProperty.Register("SelectedControl", typeof(FrameworkElement), typeof(DesignerTab),
             new PropertyMetadata(null));
