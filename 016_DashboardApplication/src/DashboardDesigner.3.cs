@@ -37,7 +37,7 @@ namespace DashboardApplication
         /// <returns>The dashboard controls container.</returns>
         public DashboardControlsContainer AddEjListBoxControl(TileInformation tileInformation, string oldName,
             string controlName, string displayName, Guid id, int rowSpan, int columnSpan, LabelSettings label, DashboardEjListBox dashboardEjListBox,
-            RelationalReport clonedRelationalReport, ControlOrigin controlOrigin, bool isNotInCanvas)
+            RelationalReport clonedRelationalReport, ControlOrigin controlOrigin, bool isNotInCanvas, string controlType = ControlTypeConstants.EjListBox)
         {
             var dashboardItemName = string.Empty;
 
@@ -45,7 +45,7 @@ namespace DashboardApplication
             // do not collide with it.
             if (string.IsNullOrEmpty(oldName))
                 dashboardItemName = string.IsNullOrEmpty(controlName)
-                    ? GetDashboardItemName(ControlTypeConstants.EjListBox)
+                    ? GetDashboardItemName(controlType)
                     : controlName;
             else
             {
@@ -55,7 +55,7 @@ namespace DashboardApplication
 
             DashboardEjListBox ejListBoxControl = null;
             DashboardControlsContainer dashBoardContainer = null;
-            string widgetname = ControlTypeConstants.EjListBox;
+            string widgetname = controlType;
             // An undo/redo widget with no data engine has nothing to restore, so it is rebuilt
             // from scratch as a new widget.
             if (controlOrigin == ControlOrigin.UndoRedo && dashboardEjListBox.DataEngine == null)
@@ -63,7 +63,7 @@ namespace DashboardApplication
             switch (controlOrigin)
             {
                 case ControlOrigin.New:
-                    ejListBoxControl = new DashboardEjListBox();
+                    ejListBoxControl = controlType == ControlTypeConstants.EjFilterCombo ? new DashboardEjFilterComboBox() : new DashboardEjListBox();
                     ejListBoxControl.Name = dashboardItemName;
                     ejListBoxControl.Tag = dashboardItemName;
                     ejListBoxControl.Id = id != Guid.Empty ? id : Guid.NewGuid();
@@ -209,11 +209,11 @@ namespace DashboardApplication
 
                 if (!CurrentDashboardReport.Controls.Any(i => i.Name == dashboardItemName))
                 {
-                    containerItem.ControlType = ControlTypeConstants.EjListBox;
+                    containerItem.ControlType = controlType;
                     containerItem.LabelSettings = label;
 
                     containerItem.IsControlConfigured = ejListBoxControl.IsControlConfigured;
-                    containerItem.SubControlType = ControlTypeConstants.EjListBox;
+                    containerItem.SubControlType = controlType;
                     CurrentDashboardReport.Controls.Add(containerItem);
 
                     // TotalControls is rebuilt sorted by DisplayName and refilled in place rather
