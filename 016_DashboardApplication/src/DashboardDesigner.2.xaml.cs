@@ -12,6 +12,7 @@ namespace DashboardApplication
     using ChildWindows.ViewModel;
     using ChildWindows.Views;
     using CustomControls;
+    using DashboardApplication.DataConnection.ViewModel;
     using DashboardApplication.Localization;
     using Modules;
     using Syncfusion.Dashboard.Base;

@@ -23,10 +23,14 @@ namespace DashboardApplication
             this.MainWindow.DesignerTab.Items.Remove(tabItem);
         }
 
-        /// <summary>Closes the design tabs of this dashboard's widgets, as the dashboard closes.</summary>
-        internal void ClearDesignerTab()
+        /// <summary>
+        /// Closes the design tabs of this dashboard's widgets, as the dashboard closes; when the
+        /// whole designer is cleared, the data source tabs close with them, as their data sources
+        /// are disposed.
+        /// </summary>
+        internal void ClearDesignerTab(bool withDataSourceTabs = false)
         {
-            foreach (var tabItem in this.MainWindow.DesignerTab.Items.OfType<DesignerTabItem>().Where(i => this.TabbedControls.ContainsKey(i.Name)).ToList())
+            foreach (var tabItem in this.MainWindow.DesignerTab.Items.OfType<DesignerTabItem>().Where(i => this.TabbedControls.ContainsKey(i.Name) || (withDataSourceTabs && i.ContentType == DesignerTabItemType.DataSource)).ToList())
             {
                 this.RemoveTabItem(tabItem);
             }

@@ -29,6 +29,7 @@ namespace DashboardApplication
 {
     #region Using Namespaces
     using DashboardApplication.CustomControls;
+    using DashboardApplication.DataConnection.ViewModel;
     using DashboardApplication.DesignLayout;
     using DashboardApplication.Modules.Controls;
     using Syncfusion.DashboardDesigner.Security;

@@ -553,7 +553,7 @@ namespace DashboardApplication
                         LogOn logonWindow = new LogOn(DashboardApplication.ChildWindows.ViewModel.LogOnType.UserLogOn, Syncfusion.DashboardDesigner.Security.Model.PublishType.RepositoryView);                      
                         logonWindow.LogOnViewModel.UserName = settings.UserName;
                         logonWindow.LogOnViewModel.Server = settings.Server;
-                        logonWindow.LogOnViewModel.AuthenticationType = DashboardApplication.ChildWindows.ViewModel.AuthenticationType.BasicAuth;
+                        logonWindow.LogOnViewModel.AuthenticationType = (int)DashboardApplication.ChildWindows.ViewModel.AuthenticationType.BasicAuth;
                         logonWindow.ShowDialog();
                         // If the dialog is cancelled, nothing is loaded and IsAlreadyLogin stays
                         // true.

@@ -674,7 +674,7 @@ namespace DashboardApplication
         /// </summary>
         /// <param name="controlType">Control type for the widget to be added.</param>
         /// <returns>Control name for a new widget</returns>
-        private string GetDashboardItemName(string controlType)
+        internal string GetDashboardItemName(string controlType)
         {
             // No extra argument is passed to the name generator here; the overload takes
             // string.Empty for it.

@@ -465,7 +465,7 @@ namespace DashboardApplication.DesignerLogManager
         /// </summary>
         /// <param name="exception">Exception to log</param>
         /// <param name="queryText">queryText</param>
-        internal static void LogExceptions(Exception exception, string queryText)
+        internal static void LogExceptions(Exception exception, string queryText = null)
         {
             // The exception argument must not be null because its Message is read right away.
             // queryText may be null and is stored as is.

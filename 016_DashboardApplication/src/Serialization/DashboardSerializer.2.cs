@@ -28,7 +28,7 @@ namespace DashboardApplication.Serialization
         [SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals")]
         [SuppressMessage("Microsoft.Globalization", "CA1308:NormalizeStringsToUppercase")]
 
-        internal void WrapDataSource(string datasourceName, bool fromPublish, PublishServerModel publishModel, CancellationToken token = default(CancellationToken))
+        internal void WrapDataSource(string datasourceName, bool fromPublish, PublishServerModel publishModel = null, CancellationToken token = default(CancellationToken))
         {
             var connectionProperties = DataSourceWizardViewModel.RdbDictionary[datasourceName];
             OdbcDbmsType odbcType = DataSourceWizardViewModel.RdbDictionary[datasourceName].DataEngine.OdbcDbmsServerType;

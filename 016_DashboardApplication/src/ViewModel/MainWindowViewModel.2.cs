@@ -2,12 +2,42 @@ namespace DashboardApplication.ViewModel
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Serialization;
 
     public partial class MainWindowViewModel : ViewModelBase
     {
         #region Shared  Report Load
+        /// <summary>
+        /// Points the fields of a widget's saved report that were taken from a data source's
+        /// query view at the columns of its new schema: a field keyed as an old query-view column
+        /// takes the key of the new column of the same name; fields whose column is gone keep
+        /// their key.
+        /// </summary>
+        /// <param name="newSchema">Columns of the data source as it is now</param>
+        /// <param name="oldSchemaForQueryView">Columns of the query view as the report was saved</param>
+        /// <param name="report">The saved report of the widget</param>
+        public static void ResetReportInfoForUnLoadTab(List<SchemaInfo> newSchema, List<SchemaInfo> oldSchemaForQueryView, RelationalReportSettings report)
+        {
+            if (report == null)
+            {
+                return;
+            }
+
+            List<SchemaInfo> newColumns = newSchema.SelectMany(i => i.SchemaInfoCollection.Count > 0 ? i.SchemaInfoCollection : new List<SchemaInfo> { i }).ToList();
+            List<SchemaInfo> oldColumns = oldSchemaForQueryView.SelectMany(i => i.SchemaInfoCollection.Count > 0 ? i.SchemaInfoCollection : new List<SchemaInfo> { i }).ToList();
+            foreach (FieldInfo field in report.ColumnElements.Concat(report.RowElements).Concat(report.Calculations).Concat(report.FilterElements).Concat(report.TopNFilterElements).Concat(report.KpiElements))
+            {
+                SchemaInfo oldColumn = oldColumns.FirstOrDefault(i => i.Key == field.Key);
+                SchemaInfo newColumn = oldColumn == null ? null : newColumns.FirstOrDefault(i => i.ColumnName == oldColumn.ColumnName && i.IsExpression == field.IsExpression);
+                if (newColumn != null)
+                {
+                    field.Key = newColumn.Key;
+                }
+            }
+        }
+
         /// <summary>
         /// Set the relational report object.
         /// </summary>

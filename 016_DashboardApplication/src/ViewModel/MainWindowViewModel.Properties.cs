@@ -17,6 +17,21 @@ namespace DashboardApplication.ViewModel
     /// </summary>
     public partial class MainWindowViewModel
     {
+        /// <summary>
+        /// The static helpers of the designer, behind an instance the window hands in.
+        /// </summary>
+        private readonly WrapperClass.IStaticWrapper staticWrapper;
+
+        /// <summary>
+        /// Creates the view model of the main window, with the designer's static helpers and an
+        /// empty list of data sources.
+        /// </summary>
+        public MainWindowViewModel(WrapperClass.IStaticWrapper staticWrapper)
+        {
+            this.staticWrapper = staticWrapper;
+            this.RelationDataSources = new ObservableCollection<string>();
+        }
+
         private bool isCheckedExplore;
         private ContainerItem selectedGadget;
         private ObservableCollection<ServerInformation> usersGroupsList;
