@@ -29,7 +29,6 @@ using DashboardApplication.Localization;
 using DashboardApplication.DesignerLogManager;
 using DashboardApplication.ViewModel;
 using DashboardApplication.Modules;
-using IConnectionPath = Syncfusion.Dashboard.Base.SchemaHelper.IConnectionPath;
 using static Syncfusion.Dashboard.Base.Enums;
 using static Syncfusion.Dashboard.Data.Enums;
 #endregion

@@ -28,10 +28,8 @@ using CefSharp;
 using Newtonsoft.Json;
 using Prism.Events;
 using CefSharp.Wpf;
-using TabPanel = DashboardApplication.DataConnection.View.TabPanel;
 using System.Data.OleDb;
 using Syncfusion.Dashboard.Base.Settings;
-using Css = Syncfusion.Dashboard.Base.Css;
 #endregion
 
 namespace DashboardApplication.DataConnection.ViewModel

@@ -2,6 +2,7 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
 using Syncfusion.Dashboard.Base.Report;
 using System;
 using System.Collections.Generic;

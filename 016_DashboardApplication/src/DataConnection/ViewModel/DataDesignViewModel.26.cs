@@ -14,7 +14,7 @@ using System.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization.DataSources;
 using Syncfusion.Dashboard.Base.Serialization;
-using Log = DashboardApplication.DataLogger.LoggerFile;
+using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
 using System.Windows;
 using Syncfusion.Dashboard.Base.Data.Helpers;
 using System.Diagnostics.CodeAnalysis;

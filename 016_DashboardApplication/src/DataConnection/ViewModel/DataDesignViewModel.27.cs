@@ -18,6 +18,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.Helpers;
     using Syncfusion.Dashboard.Base.Engine;
+    using Syncfusion.Dashboard.Base.Helpers;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Serialization.Miscellaneous.Data.Common;
     using Syncfusion.XlsIO;

@@ -11,6 +11,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Helpers;
     using System.Runtime;
     using Syncfusion.Dashboard.Base.Serialization;
+    using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
     using System.Data.OleDb;
     using System.Data.Odbc;
     using log4net;

@@ -9,7 +9,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.Helpers;
     using Syncfusion.Dashboard.Base.Data.Json;
-    using FcpModels = Syncfusion.Dashboard.Base.Data.FCPModels;
     using System.ComponentModel;
     using DashboardApplication.CustomControls;
     using DashboardApplication.Helpers;

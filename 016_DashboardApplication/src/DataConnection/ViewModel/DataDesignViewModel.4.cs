@@ -26,7 +26,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Data.RestApi;
 using ConnectionParameters = Syncfusion.Dashboard.Base.Data.ConnectionParameters;
-using ConnectionProperties = Syncfusion.Dashboard.Base.Data.ConnectionProperties;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -14,7 +14,6 @@ using System.Security.Cryptography.X509Certificates;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
-using MessageBox = Syncfusion.Windows.Tools.Controls.MessageBox;
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Json;

@@ -88,7 +88,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         private bool isFiscalDateChanged;
         private bool isInvalidTableRelation;
 
-        // Shared by the reconnect steps that reload the tables and views of a new connection.
+        // Shared by the reconnect steps that reload the tables and views of a new connection:
+        // the view model they reload for and the data source being reconnected, then the new
+        // connection and what the steps read and build.
+        private DataDesignViewModel klj;
+        private DataSource oldDatasource;
         private ConnectionProviderType newConnectionType;
         private string newConnectionString;
         private OdbcDbmsType newSelectedDbmsType;
@@ -108,6 +112,12 @@ namespace DashboardApplication.DataConnection.ViewModel
         private SchemaInfo expressionSchemaInfo;
         private int j;
         private DataTable tableColumnInfo;
+
+        // Filters the source tree by the search text.
+        private CustomControls.DataSets.CustomSearchBox _searchBox = new CustomControls.DataSets.CustomSearchBox();
+
+        // Where the designer keeps the data source files (.syds) it saved.
+        private string dataSourceFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + FileAndDirectoryConstants.SyncfusionDataSources;
 
         #endregion Fields
 
@@ -295,6 +305,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         }
 
         public string GeneratedQuery { get; set; }
+
+        /// <summary>
+        /// Gets or sets the query the table mode last ran; a new run clears it.
+        /// </summary>
+        public string QueryString { get; set; }
 
         public string GenerateFullQuery { get; set; }
 

@@ -14,8 +14,6 @@ using System.Resources;
 using System.Windows;
 
 using DashboardApplication.Commands;
-using DashboardApplication.DashboardDesigner.View;
-using DashboardApplication.DashboardDesigner.ViewModel;
 using DashboardApplication.ViewModel;
 using log4net;
 using Microsoft.AnalysisServices;
@@ -24,12 +22,12 @@ using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Helpers;
+using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
 using Syncfusion.Dashboard.Serialization;
 using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.ThriftHive;
 using Syncfusion.ThriftHive.Base;
 using Action = System.Action;
-using FromBase = Syncfusion.Dashboard.Base.Serialization.FromBase;
 using Table = Syncfusion.Dashboard.Base.Serialization.Table;
 using NodeType = Syncfusion.Dashboard.Base.Serialization.NodeType;
 
