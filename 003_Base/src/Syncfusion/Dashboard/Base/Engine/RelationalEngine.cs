@@ -24,7 +24,7 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// the sorting of the columns, and returns the rows under the columns' unique names. Filter
     /// values always go to the server as parameters.
     /// </summary>
-    public class RelationalEngine : IDisposable, ICloneable
+    public partial class RelationalEngine : IDisposable, ICloneable
     {
         private ConnectionSettings connectionProperties;
 
@@ -596,6 +596,11 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>The table or query rows are read from.</summary>
         internal string Source()
         {
+            if (this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName))
+            {
+                return this.TemporaryTableName;
+            }
+
             if (this.IsQueryMode && !string.IsNullOrEmpty(this.connectionProperties.QueryText))
             {
                 return "(" + this.connectionProperties.QueryText + ") " + this.Quote("SourceQuery");
@@ -653,8 +658,10 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private DataTable Execute(string sql, List<KeyValuePair<string, object>> parameters)
         {
-            var pooled = this.ConnectionType == ConnectionProviderType.Csv;
-            var connection = pooled ? this.CsvConnection() : this.OpenConnection();
+            this.GeneratedQueryText = sql;
+            var onTemporaryTable = this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName);
+            var pooled = this.ConnectionType == ConnectionProviderType.Csv || onTemporaryTable;
+            var connection = onTemporaryTable ? this.DatabaseConnection : pooled ? this.CsvConnection() : this.OpenConnection();
             try
             {
                 using (var command = connection.CreateCommand())

@@ -83,6 +83,41 @@ namespace Syncfusion.Dashboard.Base.Engine
             return sql.ToString();
         }
 
+        /// <summary>
+        /// Returns the SELECT of the source's rows as they stand, each column under its unique name
+        /// (nothing grouped or summarised), as a widget's underlying data shows them.
+        /// </summary>
+        public string SelectRows(int start, int end)
+        {
+            var columns = this.dimensions.Concat(this.measures).Select(i => this.ColumnExpression(i) + " AS " + this.engine.Quote(i.UniqueColumnName)).ToList();
+            var sql = new StringBuilder("SELECT ");
+            sql.Append(columns.Count == 0 ? "*" : string.Join(", ", columns));
+            sql.Append(" FROM ").Append(this.engine.Source());
+            sql.Append(this.Where());
+            var paged = start > 0 && end >= start;
+            var order = this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
+                .Select(i => this.ColumnExpression(i) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
+            if (order.Count > 0)
+            {
+                sql.Append(" ORDER BY ").Append(string.Join(", ", order));
+            }
+            else if (paged && this.Dialect == RelationalEngine.Dialect.SqlServer)
+            {
+                sql.Append(" ORDER BY (SELECT NULL)");
+            }
+
+            if (paged)
+            {
+                var offset = this.AddParameter(start - 1);
+                var count = this.AddParameter(end - start + 1);
+                sql.Append(this.Dialect == RelationalEngine.Dialect.SqlServer
+                    ? " OFFSET " + offset + " ROWS FETCH NEXT " + count + " ROWS ONLY"
+                    : " LIMIT " + count + " OFFSET " + offset);
+            }
+
+            return sql.ToString();
+        }
+
         /// <summary>Returns the WHERE clause of the dimension, date and row-level measure filters.</summary>
         public string Where()
         {
@@ -144,8 +179,12 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case SummaryType.Weighted:
                     return "AVG(" + column + ")";
                 case SummaryType.Min:
+                case SummaryType.MinDateTime:
+                case SummaryType.DateTimeMinimum:
                     return "MIN(" + column + ")";
                 case SummaryType.Max:
+                case SummaryType.MaxDateTime:
+                case SummaryType.DateTimeMaximum:
                     return "MAX(" + column + ")";
                 case SummaryType.Variance:
                     return this.Variance(column);

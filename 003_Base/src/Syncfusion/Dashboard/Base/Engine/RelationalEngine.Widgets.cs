@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.Linq;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
+
+namespace Syncfusion.Dashboard.Base.Engine
+{
+    /// <summary>
+    /// What the designer asks of a data source's engine: the rows of a widget's report when its
+    /// columns or filters change, the totals of its summary rows, its underlying rows, and the
+    /// provider its server-mode queries (filter pop-ups, parameter values) go through.
+    /// </summary>
+    public partial class RelationalEngine
+    {
+        /// <summary>Gets or sets the provider the data source's server-mode queries go through.</summary>
+        public ServerDataProvider ServerModeDataProvider { get; set; }
+
+        /// <summary>Gets the SQL of the last query the engine ran.</summary>
+        public string GeneratedQueryText { get; private set; }
+
+        /// <summary>Gets or sets the signed-in user the queries run for.</summary>
+        public CurrentUser User { get; set; }
+
+        /// <summary>Gets or sets the content a web data source was read from.</summary>
+        public WebResourceInformation WebResourceInformation { get; set; }
+
+        /// <summary>Gets or sets the cube of an Analysis Services data source.</summary>
+        public CubeEngine CubeEngine { get; set; }
+
+        /// <summary>Gets or sets the user filters of the data source.</summary>
+        public List<UserFilter> UserFilterList { get; set; } = new List<UserFilter>();
+
+        /// <summary>Gets or sets the filter parameters of the dashboard's address.</summary>
+        public string FilterParameters { get; set; }
+
+        /// <summary>Gets the columns of every table of the data source.</summary>
+        public List<SchemaInfo> ColumnSchemaCollection
+        {
+            get { return (this.OriginalSchemaInfoCollection ?? new List<SchemaInfo>()).SelectMany(t => t.SchemaInfoCollection ?? new List<SchemaInfo>()).ToList(); }
+        }
+
+        /// <summary>Gets the database the connection string names (its Database or Initial Catalog).</summary>
+        public string DataBaseName
+        {
+            get
+            {
+                var builder = new DbConnectionStringBuilder();
+                try
+                {
+                    builder.ConnectionString = this.DecryptedConnectionString();
+                }
+                catch (ArgumentException)
+                {
+                    return string.Empty;
+                }
+
+                object name;
+                return builder.TryGetValue("Database", out name) || builder.TryGetValue("Initial Catalog", out name) ? Convert.ToString(name, CultureInfo.InvariantCulture) : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Fetches the rows of a widget's report after its columns or filters changed (all of
+        /// them), and returns them with the report and the column added, for the widgets to show.
+        /// </summary>
+        public EngineChangedEventArgs NotifyOnActiveColumnsChanged(RelationalReport report, SchemaInfo addedSchemaInfo)
+        {
+            return this.NotifyOnActiveColumnsChanged(report, addedSchemaInfo, null);
+        }
+
+        /// <summary>
+        /// Fetches the rows of a widget's report after its columns or filters changed, as much of
+        /// them as the setting allows: rows <see cref="MinimalDataSetting.StartIndex"/> to
+        /// <see cref="MinimalDataSetting.EndIndex"/> for minimal data, through
+        /// <see cref="ServerModeDataProvider"/> when the fetch is restricted to the server, else all.
+        /// </summary>
+        public EngineChangedEventArgs NotifyOnActiveColumnsChanged(RelationalReport report, SchemaInfo addedSchemaInfo, MinimalDataSetting minimalDataSetting)
+        {
+            var args = new EngineChangedEventArgs { RelationalReport = report, AddedSchemaInfo = addedSchemaInfo, CurrentReportName = report?.ReportName };
+            if (report == null)
+            {
+                return args;
+            }
+
+            var schemas = WidgetSchemas(report);
+            var filters = this.InitialFilterList.Concat(schemas.Concat(report.FilterElements).Select(i => i.FilterInfo)).Where(i => i != null).ToList();
+            DataTable table;
+            if (schemas.Count == 0)
+            {
+                table = new DataTable { Locale = CultureInfo.InvariantCulture };
+            }
+            else if (minimalDataSetting != null && minimalDataSetting.RestrictDataFetch && this.ServerModeDataProvider != null)
+            {
+                var parameters = this.ServerModeParameters(schemas);
+                parameters.ViewerFilterList.AddRange(filters.Except(this.InitialFilterList));
+                parameters.IsRawDataFetching = report.IsRawData;
+                table = this.ServerModeDataProvider.GetTable(parameters);
+            }
+            else
+            {
+                var start = minimalDataSetting != null && minimalDataSetting.IsMinimalData ? minimalDataSetting.StartIndex : -1;
+                var end = minimalDataSetting != null && minimalDataSetting.IsMinimalData ? minimalDataSetting.EndIndex : -1;
+                table = report.IsRawData ? this.GetRawData(schemas, filters, start, end) : this.GetDataFromMainSource(report, schemas, filters, start, end);
+            }
+
+            this.SetColumnCaption(table, schemas);
+            args.ItemsSource = table;
+            return args;
+        }
+
+        /// <summary>
+        /// Fetches the rows of the named report of the collection (the active report when the
+        /// collection has none of that name) for one widget of a dashboard being loaded; the
+        /// designer runs one of these for each widget at the same time.
+        /// </summary>
+        public EngineChangedEventArgs FetchDataInParallel(RelationalReportCollection reports, RelationalReport activeReport, string reportName)
+        {
+            return this.FetchDataInParallel(reports, activeReport, reportName, null);
+        }
+
+        /// <summary>Fetches the rows of the named report, as much of them as the setting allows.</summary>
+        public EngineChangedEventArgs FetchDataInParallel(RelationalReportCollection reports, RelationalReport activeReport, string reportName, MinimalDataSetting minimalDataSetting)
+        {
+            var report = reports?.FindReportByName(reportName) ?? activeReport;
+            var args = this.NotifyOnActiveColumnsChanged(report, null, minimalDataSetting);
+            args.CurrentReportName = reportName;
+            return args;
+        }
+
+        /// <summary>
+        /// Returns one row of the totals of the summary columns over the rows of the report that
+        /// pass the filters (the grid's summary row).
+        /// </summary>
+        public DataTable GetSelectedNumericSchemaValues(List<SchemaInfo> summaryElements, List<SchemaInfo> groupElements, List<FilterColumn> filters, RelationalReport report)
+        {
+            var widgetFilters = (filters ?? new List<FilterColumn>()).Concat(this.InitialFilterList)
+                .Concat((groupElements ?? new List<SchemaInfo>()).Concat(summaryElements ?? new List<SchemaInfo>()).Select(i => i.FilterInfo)).Where(i => i != null).ToList();
+            var table = this.GetDataFromMainSource(report, (summaryElements ?? new List<SchemaInfo>()).Where(i => i != null).ToList(), widgetFilters);
+            this.SetColumnCaption(table, summaryElements);
+            return table;
+        }
+
+        /// <summary>
+        /// Returns the rows behind a widget as they stand (nothing grouped or summarised), rows
+        /// <paramref name="start"/> to <paramref name="end"/>: the widget's columns, or every column
+        /// of the data source's tables when <paramref name="showAllFields"/> is set.
+        /// </summary>
+        public DataTable GetRawDataForWidgetsFromMainsource(List<SchemaInfo> schemas, List<FilterColumn> filters, bool applyInitialFiltersOnly, RelationalReport report, int start, int end, string userName, bool showAllFields)
+        {
+            var columns = showAllFields ? this.ColumnSchemaCollection : (schemas ?? new List<SchemaInfo>());
+            var widgetFilters = (filters ?? new List<FilterColumn>()).Concat(this.InitialFilterList);
+            if (!applyInitialFiltersOnly)
+            {
+                widgetFilters = widgetFilters.Concat((schemas ?? new List<SchemaInfo>()).Select(i => i.FilterInfo));
+            }
+
+            return this.GetRawData(columns.Where(i => i != null).ToList(), widgetFilters.Where(i => i != null).ToList(), start, end);
+        }
+
+        /// <summary>Returns the source's rows of the given columns that pass the filters, nothing grouped or summarised.</summary>
+        internal DataTable GetRawData(List<SchemaInfo> schemas, List<FilterColumn> filters, int start, int end)
+        {
+            var query = new SqlQuery(this, schemas, filters);
+            return this.Execute(query.SelectRows(start, end), query.Parameters);
+        }
+
+        /// <summary>The parameters of a server-mode query of the given columns over this data source.</summary>
+        private ServerDataProviderParameters ServerModeParameters(List<SchemaInfo> schemas)
+        {
+            var parameters = new ServerDataProviderParameters
+            {
+                ConnectionString = this.InternalConnectionString ?? this.ConnectionString,
+                IsQueryMode = this.IsQueryMode,
+                QueryText = this.QueryText,
+                TemporaryTableName = this.TemporaryTableName,
+                DatabaseConnection = this.DatabaseConnection,
+                ConnectionOption = this.ConnectionOption,
+                UserFilterList = this.UserFilterList,
+                FilterParameters = this.FilterParameters,
+            };
+            parameters.SchemaInfoCollection.AddRange(schemas);
+            parameters.OriginalSchemaInfoCollection.AddRange(this.OriginalSchemaInfoCollection ?? new List<SchemaInfo>());
+            parameters.TableRelations.AddRange(this.TableRelations ?? new List<TableRelation>());
+            parameters.InitialFilterList.AddRange(this.InitialFilterList);
+            parameters.DashboardParameters.AddRange(this.DashboardParameters ?? new List<DashboardParameter>());
+            foreach (var parameter in this.Parameters ?? new System.Collections.ObjectModel.ObservableCollection<QueryParameters>())
+            {
+                parameters.QueryParameters.Add(parameter);
+            }
+
+            return parameters;
+        }
+
+        /// <summary>The columns a widget's report shows: its columns, rows, calculations and KPI columns, each once.</summary>
+        private static List<SchemaInfo> WidgetSchemas(RelationalReport report)
+        {
+            return report.ColumnElements.Concat(report.RowElements).Concat(report.Calculations).Concat(report.KpiElements).Where(i => i != null).Distinct().ToList();
+        }
+    }
+}
