@@ -116,6 +116,9 @@ namespace DashboardApplication.DataConnection.ViewModel
         // Filters the source tree by the search text.
         private CustomControls.DataSets.CustomSearchBox _searchBox = new CustomControls.DataSets.CustomSearchBox();
 
+        // The id a new data source gets.
+        private Guid dataSourceId = Guid.NewGuid();
+
         // Where the designer keeps the data source files (.syds) it saved.
         private string dataSourceFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + FileAndDirectoryConstants.SyncfusionDataSources;
 
@@ -240,7 +243,23 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         public string DataSourceDescription { get; set; }
 
-        public string DataSourceId { get; set; }
+        /// <summary>
+        /// Gets or sets the id of the data source designed: the one it was saved with when it is
+        /// edited, otherwise an id of its own.
+        /// </summary>
+        public Guid DataSourceId
+        {
+            get
+            {
+                RelationalConnectionProperties saved;
+                return !string.IsNullOrEmpty(this.DataSourceName) && DataSourceWizardViewModel.RdbDictionary.TryGetValue(this.DataSourceName, out saved) && saved.DataSourceId != Guid.Empty ? saved.DataSourceId : this.dataSourceId;
+            }
+
+            set
+            {
+                this.dataSourceId = value;
+            }
+        }
 
         public DashboardReport CurrentDashboardReport { get; set; }
 

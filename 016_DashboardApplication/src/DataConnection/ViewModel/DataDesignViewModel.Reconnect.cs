@@ -13,6 +13,32 @@ namespace DashboardApplication.DataConnection.ViewModel
     public partial class DataDesignViewModel : ViewModelBase, IDataDesignViewModel, IDisposable
     {
         /// <summary>
+        /// Fills the Tables and Views folders of the new connection's schema with what the new
+        /// connection holds, the tables and views named as the old data source's tables enabled.
+        /// </summary>
+        /// <param name="oldDatasource">The data source being reconnected.</param>
+        /// <param name="newConnectionType">The type of the new connection.</param>
+        /// <param name="newConnectionString">The new connection string.</param>
+        /// <param name="newSelectedDbmsType">The database an ODBC connection reaches.</param>
+        /// <param name="newSchemaCollections">The schemas of the new connection, with their folders.</param>
+        private void LoadReconnectedTablesAndViews(DataSource oldDatasource, ConnectionProviderType newConnectionType, string newConnectionString, OdbcDbmsType newSelectedDbmsType, List<SchemaInfo> newSchemaCollections)
+        {
+            this.klj = this;
+            this.oldDatasource = oldDatasource;
+            this.newConnectionType = newConnectionType;
+            this.newConnectionString = newConnectionString;
+            this.newSelectedDbmsType = newSelectedDbmsType;
+            this.newSchemaCollections = newSchemaCollections;
+            this.tableNames = oldDatasource.TreeViewSchemaInfo.Select(table => table.Name).Distinct().ToList();
+            this.newSchemaInfoCollections = new List<SchemaInfo>();
+            this.tempSelectedSchema = null;
+            foreach (SchemaInfo folder in newSchemaCollections.SelectMany(schema => schema.SchemaInfoCollection).ToList())
+            {
+                this.EnableOpenSelectedButton(folder);
+            }
+        }
+
+        /// <summary>
         /// Gives the tables of the new connection's schema that stand for a table of the old data
         /// source the node type the old table had (table, view, query …), so the reconnected
         /// source shows them as before. File and web sources hold their tables at the top of the

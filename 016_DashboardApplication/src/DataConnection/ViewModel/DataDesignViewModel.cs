@@ -15,6 +15,7 @@ using DashboardApplication.CustomControls;
 using DashboardApplication.CustomControls.AlertWindows;
 using DashboardApplication.DataConnection.Views;
 using DashboardApplication.Localization;
+using DashboardApplication.Modules;
 using DashboardApplication.Views;
 using System.Text.RegularExpressions;
 using DashboardApplication.ViewModel;
