@@ -331,7 +331,12 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
     public class LayoutBorder { }
     public class Zooming { }
     public class CircularFrame { }
-    public class CircularScales { }
+    /// <summary>A scale of a circular gauge: the angle it starts at and the angle it sweeps, in degrees.</summary>
+    public class CircularScales
+    {
+        public double? StartAngle { get; set; }
+        public double? SweepAngle { get; set; }
+    }
     public class InteriorGradients { }
     public class CircularColorInfo { }
 }
@@ -365,6 +370,7 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization
     public enum AxisValueType { Double, Category, DateTime }
     public enum ChartPattern { None, Border }
     public enum ChartMode { Series, Point }
+    public enum TickPosition { Above, Below, Cross }
 
     // Builders handed to the caller's action to fill a part of the chart model.
     public class AxisBuilder { private readonly Axis model; public AxisBuilder(Axis model) { this.model = model; } }
@@ -382,6 +388,9 @@ namespace Syncfusion.Dashboard.JavaScript
 {
     /// <summary>The direction of a chart axis.</summary>
     public enum Orientation { Horizontal, Vertical }
+
+    /// <summary>The shape of a gauge's needle or goal pointer.</summary>
+    public enum NeedleType { Triangle, Rectangle, Arrow, Trapezoid }
 }
 
 namespace Syncfusion.Dashboard.JavaScript.Olap

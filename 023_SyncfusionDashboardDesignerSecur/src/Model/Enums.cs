@@ -55,6 +55,15 @@ namespace Syncfusion.DashboardDesigner.Security.Model
         [EnumMember]
         [System.ComponentModel.Description("None")]
         None = 9,
+
+        /// <summary>The spelling the designer switches on; not a member of the data contract.</summary>
+        DataSource = Datasource,
+
+        /// <summary>
+        /// The designer's own sign-in that opens no item of the server; not a member of the data
+        /// contract, it is only saved in the designer's login settings.
+        /// </summary>
+        SingleView = 10,
     }
 
     /// <summary>

@@ -18,5 +18,8 @@ namespace Syncfusion.DashboardDesigner.Security.Model
         public bool IsPublic { get; set; }
 
         public bool IsUnlisted { get; set; }
+
+        /// <summary>Gets or sets whether the user chose the item in the designer's import list.</summary>
+        public bool IsChecked { get; set; }
     }
 }

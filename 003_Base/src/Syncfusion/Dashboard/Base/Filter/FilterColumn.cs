@@ -29,7 +29,7 @@ namespace Syncfusion.Dashboard.Base.Filter
 
         public RelativeDateFilter RelativeDateFilter { get; set; }
 
-        public OperatorType SelectedOperator { get; set; }
+        public Serialization.OperatorType SelectedOperator { get; set; }
 
         public bool HasNull { get; set; }
 
@@ -390,6 +390,9 @@ namespace Syncfusion.Dashboard.Base.Filter
     {
         public int NoOfRecords { get; set; }
 
+        /// <summary>Gets or sets whether the highest or the lowest records are kept.</summary>
+        public FilterRange Mode { get; set; }
+
         public Engine.SummaryType SummaryType { get; set; }
 
         public string TopMeasureName { get; set; }
@@ -403,6 +406,13 @@ namespace Syncfusion.Dashboard.Base.Filter
 
         /// <summary>Gets or sets the index of the chosen summary in the designer's list.</summary>
         public int TopSummaryIndex { get; set; }
+    }
+
+    /// <summary>Which end of the ranking a top N filter keeps.</summary>
+    public enum FilterRange
+    {
+        Top,
+        Bottom
     }
 
     /// <summary>Which period a relative date filter keeps, counted from today.</summary>

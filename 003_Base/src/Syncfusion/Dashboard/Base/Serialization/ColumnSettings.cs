@@ -25,7 +25,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public Filter.RelativeDateFilter RelativeDateFilter { get; set; }
 
-        public Filter.OperatorType SelectedOperator { get; set; }
+        public OperatorType SelectedOperator { get; set; }
 
         public string EndSequence { get; set; }
 
@@ -180,6 +180,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public char Name { get; set; }
 
         public Data.FieldType ValueType { get; set; }
+
+        /// <summary>Gets or sets whether the widget works without a column in this field.</summary>
+        public bool Optional { get; set; }
     }
 
     /// <summary>The range a chart axis shows: its bounds and interval.</summary>

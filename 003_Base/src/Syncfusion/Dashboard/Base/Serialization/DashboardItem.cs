@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Widgets;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox;
@@ -89,6 +90,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
     [XmlInclude(typeof(GaugeItem))]
     [XmlInclude(typeof(BubbleMapItem))]
     [XmlInclude(typeof(ChoroplethMapItem))]
+    [XmlInclude(typeof(TreeMapItem))]
     [XmlInclude(typeof(LabelItem))]
     [XmlInclude(typeof(ImageItem))]
     [XmlInclude(typeof(DatePickerItem))]
@@ -135,7 +137,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public int ColumnSpan { get; set; }
 
-        public string Position { get; set; }
+        /// <summary>Gets or sets where a bookmarked widget stood on the canvas (null outside bookmarks).</summary>
+        public DashboardItemSettings Position { get; set; }
 
         public string Responsive { get; set; }
 
@@ -246,7 +249,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         {
             this.CustomLegends = new List<CustomLegend>();
             this.SeriesCustomLegends = new List<CustomLegend>();
-            this.CustomComparisonTypes = new List<CustomComparisonType>();
+            this.CustomComparisonTypes = new List<CustomChartType>();
             this.PlotAxisColumn = new List<string>();
             this.PlotAxisTypes = new List<string>();
             this.PrimaryAxisFormatProperties = new Data.MeasureFormat();
@@ -274,7 +277,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public List<CustomLegend> SeriesCustomLegends { get; set; }
 
-        public List<CustomComparisonType> CustomComparisonTypes { get; set; }
+        public List<CustomChartType> CustomComparisonTypes { get; set; }
 
         public bool AllowDrilldown { get; set; }
 
@@ -397,12 +400,51 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<TrendLine> TrendLines { get; set; } = new List<TrendLine>();
     }
 
-    /// <summary>The chart type a measure of a comparison chart is drawn with.</summary>
-    public class CustomComparisonType
+    /// <summary>
+    /// The place of a widget on the canvas in percent of the canvas's size (so that it can be put
+    /// back on a canvas of another size), with the size of the canvas's tiles it was measured on.
+    /// </summary>
+    public class DashboardItemSettings
     {
-        public string Key { get; set; }
+        public double Height { get; set; }
 
-        public string ChartType { get; set; }
+        public double Width { get; set; }
+
+        public double Left { get; set; }
+
+        public double Top { get; set; }
+
+        public double TileHeight { get; set; }
+
+        public double TileWidth { get; set; }
+    }
+
+    /// <summary>The chart type a measure of a comparison chart is drawn with.</summary>
+    public class CustomChartType : System.ComponentModel.INotifyPropertyChanged
+    {
+        private string key;
+
+        private string chartType;
+
+        /// <summary>Tells the chart that a series has another chart type.</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public string Key
+        {
+            get { return this.key; }
+            set { this.key = value; this.OnPropertyChanged(nameof(Key)); }
+        }
+
+        public string ChartType
+        {
+            get { return this.chartType; }
+            set { this.chartType = value; this.OnPropertyChanged(nameof(ChartType)); }
+        }
+
+        private void OnPropertyChanged(string name)
+        {
+            this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
     }
 
     /// <summary>A grid widget.</summary>
@@ -529,6 +571,13 @@ namespace Syncfusion.Dashboard.Base.Serialization
         }
 
         public string HeaderText { get; set; }
+
+        /// <summary>Gets or sets whether the user chose the card's date format (so that it is kept when the column changes).</summary>
+        public bool IsUserSet { get; set; }
+
+        public string VariationTextFontSize { get; set; }
+
+        public string VariationValueForeground { get; set; }
 
         public bool ShowHeader { get; set; }
 
@@ -755,6 +804,13 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string FrameType { get; set; }
 
+        /// <summary>The frame the designer's frame list had selected.</summary>
+        public FrameType SelectedFrameType { get; set; }
+
+        public RangeStopsSettings RangeStops { get; set; }
+
+        public RangeStopsSettings PercentageRangeStops { get; set; }
+
         public bool HasGoalValue { get; set; }
 
         public bool HasSeriesField { get; set; }
@@ -802,7 +858,11 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public MapItemSettings()
         {
             this.AlternateFields = new List<string>();
+            this.SelectedFilterValues = new List<SelectedFilterValue>();
         }
+
+        /// <summary>Gets or sets the filters the map's selected shapes or bubbles pass on.</summary>
+        public List<SelectedFilterValue> SelectedFilterValues { get; set; }
 
         public string Field { get; set; }
 
@@ -912,6 +972,44 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string Orientation { get; set; }
     }
 
+    /// <summary>A tree map widget.</summary>
+    public class TreeMapItem : DashboardItem
+    {
+        public TreeMapItem()
+        {
+            this.WidgetType = ItemType.TreeMap;
+            this.Properties = new TreeMapItemSettings();
+        }
+
+        public TreeMapItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a tree map widget: its color range, legend, labels and drill down.</summary>
+    public class TreeMapItemSettings : ItemSettings
+    {
+        public bool IsCustomRange { get; set; }
+
+        public string MinColor { get; set; }
+
+        public string MidColor { get; set; }
+
+        public string MaxColor { get; set; }
+
+        public string SaturatedColor { get; set; }
+
+        public bool AllowDrilldown { get; set; }
+
+        public bool ShowLegend { get; set; }
+
+        public bool LoadOnDemand { get; set; }
+
+        public string LegendPosition { get; set; }
+
+        public string LabelPosition { get; set; }
+
+        public bool EnableTreeViewFilter { get; set; }
+    }
+
     /// <summary>A text widget.</summary>
     public class LabelItem : DashboardItem
     {
@@ -974,6 +1072,23 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool Italic { get; set; }
 
         public bool Underline { get; set; }
+
+        /// <summary>Gets or sets the link of a run that is a hyperlink.</summary>
+        public RichTextHyperlinkModel HyperlinkData { get; set; }
+    }
+
+    /// <summary>The link of a text widget's run: the text shown, the address, where it opens, and its color and underline.</summary>
+    public class RichTextHyperlinkModel
+    {
+        public string Alias { get; set; }
+
+        public string NavigateUrl { get; set; }
+
+        public string Target { get; set; }
+
+        public string Color { get; set; }
+
+        public bool IsUnderlined { get; set; }
     }
 
     /// <summary>An image widget.</summary>
@@ -1136,5 +1251,23 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// </summary>
     public class CustomWidgetItem : DashboardItem
     {
+        public CustomWidgetItem()
+        {
+            this.WidgetType = ItemType.Custom;
+            this.Properties = new CustomWidgetItemSettings();
+        }
+
+        public CustomWidgetItemSettings Properties { get; set; }
+    }
+
+    /// <summary>The properties of a custom widget: the values of the properties its kind declares.</summary>
+    public class CustomWidgetItemSettings : ItemSettings
+    {
+        public CustomWidgetItemSettings()
+        {
+            this.CustomProperties = new ObservableCollection<CustomProperty>();
+        }
+
+        public ObservableCollection<CustomProperty> CustomProperties { get; set; }
     }
 }

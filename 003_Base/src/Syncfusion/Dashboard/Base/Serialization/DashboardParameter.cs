@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Syncfusion.Dashboard.Base.Serialization.DashboardParameters;
+using static Syncfusion.Dashboard.Base.Serialization.DashboardParameters;
 
 namespace Syncfusion.Dashboard.Base.Serialization
 {

@@ -43,6 +43,20 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string DesignerBackground { get; set; }
 
         public List<DashboardItem> Layout { get; set; } = new List<DashboardItem>();
+
+        public int RowCount { get; set; }
+
+        /// <summary>Gets or sets the appearance settings of the dashboard's canvas.</summary>
+        public List<CanvasSettings> SliderValues { get; set; } = new List<CanvasSettings>();
+
+        /// <summary>Gets or sets the exports and the global filter setting of the dashboard.</summary>
+        public Syncfusion.Dashboard.Serialization.Serialization.Dashboard.DashboardSettingProperties DashboardProperties { get; set; } = new Syncfusion.Dashboard.Serialization.Serialization.Dashboard.DashboardSettingProperties();
+
+        /// <summary>Gets or sets the automatic refresh of the dashboard (packages of older versions).</summary>
+        public AutoRefreshSetting RefreshSetting { get; set; }
+
+        /// <summary>Gets or sets what the package's items were last published with.</summary>
+        public PublishProperties PublishProperties { get; set; } = new PublishProperties();
     }
 
     /// <summary>The appearance of a dashboard's canvas.</summary>

@@ -23,6 +23,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string Name { get; set; }
 
+        /// <summary>Gets or sets what kind of source this is in the package.</summary>
+        public ConnectionType DatabaseType { get; set; }
+
         public ConnectionSettings ConnectionProperties { get; set; }
 
         /// <summary>Gets or sets the connection string the data source was first designed with.</summary>
@@ -199,6 +202,16 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string UniqueColumnName { get; set; }
 
         public string SchemaName { get; set; }
+
+        /// <summary>Gets or sets the kind of the table in lower case: table, view or storedprocedure (the names of <see cref="TableTypes"/>).</summary>
+        public string Type { get; set; }
+
+        /// <summary>Gets or sets what the source told about the table (as <see cref="SchemaInfo.ObjectInfo"/>).</summary>
+        public string ObjectInfo { get; set; }
+
+        /// <summary>Gets or sets the columns a cube's table was read with (not saved; their extended properties name a measure's group).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<System.Data.DataColumn> Columns { get; set; } = new List<System.Data.DataColumn>();
     }
 
     /// <summary>
@@ -413,6 +426,19 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
             return target;
         }
+    }
+
+    /// <summary>
+    /// The kind of source a data source of a package is: the package's data source list, a
+    /// relational database, or the server-side kinds a published data source is switched between.
+    /// </summary>
+    public enum ConnectionType
+    {
+        DATABASESOURCE,
+        Rdb,
+        SqlServer,
+        Hive,
+        Odbc
     }
 
     /// <summary>

@@ -20,6 +20,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public ObservableCollection<ColumnAliasPair> TargetColumns { get; set; }
 
+        /// <summary>Gets or sets the columns of the source data source the user could choose from.</summary>
+        public ObservableCollection<ColumnAliasPair> SourceColumns { get; set; }
+
+        /// <summary>Gets or sets the data sources the filter could be passed to.</summary>
+        public ObservableCollection<string> TargetDataSources { get; set; }
+
         public string TempTargetDataSource { get; set; }
 
         /// <summary>Gets or sets the source column while the filter is being edited.</summary>

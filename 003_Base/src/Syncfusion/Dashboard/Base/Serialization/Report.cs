@@ -286,6 +286,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string Caption { get; set; }
 
+        /// <summary>Gets or sets the name the column has in its data source.</summary>
+        public string Alias { get; set; }
+
+        /// <summary>Gets or sets the key of the pivot grid field the column is.</summary>
+        public string ColumnKey { get; set; }
+
         /// <summary>Returns a copy of the ColumnDisplayName.</summary>
         public ColumnDisplayName Clone()
         {
@@ -314,6 +320,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// <summary>The title of a widget.</summary>
     public class LabelSettings
     {
+        /// <summary>Gets or sets how the widget's title and subtitle are aligned.</summary>
+        public LabelHorizontalAlignment LabelAlignment { get; set; }
+
         public string Description { get; set; }
 
         public double ContentPaddingBottom { get; set; }
@@ -413,6 +422,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public int PointIndex { get; set; }
 
         public int SeriesIndex { get; set; }
+
+        /// <summary>Gets or sets the name of the selected item (a series, a shape, a grid row's key).</summary>
+        public string Name { get; set; }
+
+        /// <summary>Gets or sets the index of the selected row of a grid.</summary>
+        public int RowIndex { get; set; }
     }
 
     /// <summary>How a conditional format colours a cell.</summary>
@@ -446,6 +461,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public BarColumnSettings GridBar { get; set; }
 
         public ColumnTemplateSettings GridTemplateColumn { get; set; }
+
+        /// <summary>Gets or sets the column whose values set the saturation of the column's cells.</summary>
+        public ColumnDetails ColorSaturationColumn { get; set; }
 
         /// <summary>Returns a copy of the ConditionalFormatSettings.</summary>
         public ConditionalFormatSettings Clone()
@@ -578,6 +596,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         /// <summary>Gets or sets the exports and the global filter setting of the dashboard.</summary>
         public Syncfusion.Dashboard.Serialization.Serialization.Dashboard.DashboardSettingProperties DashboardProperties { get; set; } = new Syncfusion.Dashboard.Serialization.Serialization.Dashboard.DashboardSettingProperties();
+
+        /// <summary>Gets or sets the automatic refresh of the dashboard (packages of older versions).</summary>
+        public AutoRefreshSetting RefreshSetting { get; set; }
+
+        /// <summary>Gets or sets what the package's items were last published with.</summary>
+        public PublishProperties PublishProperties { get; set; } = new PublishProperties();
     }
 
     /// <summary>The title of a dashboard: its text, its description, the parameters they name and whether viewers may comment.</summary>
@@ -592,12 +616,24 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<ParameterColumn> LabelParameters { get; set; } = new List<ParameterColumn>();
     }
 
-    /// <summary>A range of a gauge scale.</summary>
-    public class GaugeRange
+    /// <summary>The stops of a gauge scale's ranges: the low range ends at NeutralStart, the high one begins at NeutralEnd.</summary>
+    public class RangeStopsSettings
     {
         public double Minimum { get; set; }
 
+        public double NeutralStart { get; set; }
+
+        public double NeutralEnd { get; set; }
+
         public double Maximum { get; set; }
+    }
+
+    /// <summary>A frame a gauge can be drawn in: the name shown in the designer and the name the page knows it by.</summary>
+    public class FrameType
+    {
+        public string DisplayName { get; set; }
+
+        public string CustomName { get; set; }
     }
 
     /// <summary>The properties of a gauge that every gauge shares.</summary>
@@ -605,8 +641,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         public CommonGaugeProperties()
         {
-            this.RangeStops = new GaugeRange();
-            this.PercentageRangeStops = new GaugeRange();
+            this.RangeStops = new RangeStopsSettings();
+            this.PercentageRangeStops = new RangeStopsSettings();
         }
 
         public string ReportName { get; set; }
@@ -615,9 +651,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string ValueDirection { get; set; }
 
-        public GaugeRange RangeStops { get; set; }
+        public RangeStopsSettings RangeStops { get; set; }
 
-        public GaugeRange PercentageRangeStops { get; set; }
+        public RangeStopsSettings PercentageRangeStops { get; set; }
     }
 
     /// <summary>The values one gauge shows.</summary>

@@ -26,9 +26,24 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// </summary>
         public static List<SelectedFilterValue> UpdateSelectedFilterValues(DashboardItem item, RelationalReport report)
         {
-            var values = SelectedValues(item);
             var column = report?.RowElements.FirstOrDefault();
-            if (values == null || values.Count == 0 || column == null)
+            return column == null ? new List<SelectedFilterValue>() : Filters(item, column.UniqueColumnName, column.DateTimeFormat);
+        }
+
+        /// <summary>
+        /// Returns the filters that the values an earlier version kept in a filter widget's selected
+        /// values stand for: one filter on the widget's own column (the first column of its report).
+        /// </summary>
+        public static List<SelectedFilterValue> DeserializeSelectedFilterValues(DashboardItem item)
+        {
+            var column = (item as FilterItem)?.RelationalReport?.ColumnElements.FirstOrDefault();
+            return column == null ? new List<SelectedFilterValue>() : Filters(item, column.UniqueColumnName, column.DateTimeFormat);
+        }
+
+        private static List<SelectedFilterValue> Filters(DashboardItem item, string uniqueColumnName, Data.DateTimeFormat dateFormat)
+        {
+            var values = SelectedValues(item);
+            if (values == null || values.Count == 0)
             {
                 return new List<SelectedFilterValue>();
             }
@@ -39,10 +54,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
                 {
                     Name = item.Name,
                     ReportName = item.ReportName,
-                    UniqueColumnName = column.UniqueColumnName,
+                    UniqueColumnName = uniqueColumnName,
                     DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Include, Text = values.ToList() },
                     MeasureFilterInfo = new MeasureFilters(),
-                    DateFilterInfo = new DateFilter { DateFormat = column.DateTimeFormat }
+                    DateFilterInfo = new DateFilter { DateFormat = dateFormat }
                 }
             };
         }

@@ -213,4 +213,132 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Arguments,
         Additionalaxis
     }
+
+    /// <summary>
+    /// The operator a filter column was set with.
+    /// </summary>
+    public enum OperatorType
+    {
+        None,
+        Range,
+        LogicalAnd,
+        LogicalEquals,
+        LogicalGreater,
+        LogicalGreaterOrEqual
+    }
+
+    /// <summary>
+    /// The condition of a conditional format rule.
+    /// </summary>
+    public enum ConditionalSummaryType
+    {
+        IsEqualTo,
+        IsNotEqualTo,
+        IsGreaterThan,
+        IsGreaterThanOrEqualTo,
+        IsLessThan,
+        IsLessThanOrEqualTo,
+        IsAnyBetween,
+        IsContaining,
+        IsNotContaining,
+        IsStartingWith,
+        IsEndingWith,
+        Contains,
+        NotContains,
+        EndsWith,
+        LessThan,
+        LessThanOrEqual,
+        GreaterThanOrEqual,
+        GreaterThan,
+        Between,
+        StartsWith,
+        Equal,
+        Equals,
+        NotEqual,
+        NotEquals,
+        StartWith,
+        Greater,
+        GreaterThanEqual,
+        Less,
+        LessThanEqual,
+        BetWeen = Between
+    }
+
+    /// <summary>What a chart does with primary X axis labels that overlap.</summary>
+    public enum PrimaryXAxisLabelIntersectAction
+    {
+        Hide,
+        Trim,
+        Wrap,
+        WrapLabel,
+        MultipleRows,
+        Rotate90
+    }
+
+    /// <summary>Where a chart's legend stands (saved by name in the chart's properties).</summary>
+    public enum LegendDockPosition
+    {
+        Top,
+        Bottom,
+        Left,
+        Right
+    }
+
+    /// <summary>Where a tree map's legend stands (saved by name in the tree map's properties).</summary>
+    public enum TreeMapDockPosition
+    {
+        Top,
+        Bottom,
+        Left,
+        Right
+    }
+
+    /// <summary>The dash pattern a chart's trend line is drawn with.</summary>
+    public enum TrendLineStyleType
+    {
+        Solid,
+        Dot,
+        Dash,
+        DotDash,
+        LongDash,
+        LongDashDotDot
+    }
+
+    /// <summary>The kinds of chart a chart widget can be switched to.</summary>
+    public enum ChartType
+    {
+        Column,
+        Bar,
+        Line,
+        Area,
+        SplineArea,
+        Scatter,
+        Pie,
+        Doughnut,
+        Funnel,
+        Pyramid
+    }
+
+    /// <summary>The sparkline a card draws (its name is what the page is given).</summary>
+    public enum SparklineType
+    {
+        line
+    }
+
+    /// <summary>The kinds of table a data source's schema lists.</summary>
+    public enum TableTypes
+    {
+        Table,
+        View,
+        StoredProcedure
+    }
+
+    /// <summary>How a widget's title is aligned (the names and order of the designer's horizontal alignments).</summary>
+    public enum LabelHorizontalAlignment
+    {
+        Left,
+        Center,
+        Right,
+        Stretch
+    }
 }

@@ -45,7 +45,7 @@ namespace Syncfusion.Dashboard.Json.Base
                     if (!types.TryGetValue(field.Key, out known))
                     {
                         types.Add(field.Key, type);
-                        table.SelectedJsonSchemas.Add(new JsonSchemaInfo { Name = field.Key });
+                        table.SelectedJsonSchemas.Add(new JsonSchemaInfo { Name = field.Key, SchemaName = field.Key, SchemaType = JsonCustomSchemaType.Value, ValueType = ValueTypeOf(field.Value) });
                     }
                     else if (known != type && type != null)
                     {
@@ -137,6 +137,31 @@ namespace Syncfusion.Dashboard.Json.Base
                     return null;
                 default:
                     return typeof(string);
+            }
+        }
+
+        private static JsonCustomValueType ValueTypeOf(JValue value)
+        {
+            switch (value.Type)
+            {
+                case JTokenType.Integer:
+                case JTokenType.Float:
+                    return JsonCustomValueType.Number;
+                case JTokenType.Boolean:
+                    return JsonCustomValueType.Bool;
+                case JTokenType.Date:
+                    return value.Value is DateTime && ((DateTime)value.Value).TimeOfDay == TimeSpan.Zero ? JsonCustomValueType.Date : JsonCustomValueType.DateTime;
+                case JTokenType.Bytes:
+                    return JsonCustomValueType.Bytes;
+                case JTokenType.Guid:
+                    return JsonCustomValueType.Guid;
+                case JTokenType.Uri:
+                    return JsonCustomValueType.URI;
+                case JTokenType.Null:
+                case JTokenType.Undefined:
+                    return JsonCustomValueType.Null;
+                default:
+                    return JsonCustomValueType.String;
             }
         }
 

@@ -16,6 +16,9 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
     {
         private readonly System.Collections.Generic.Dictionary<string, string> headers = new System.Collections.Generic.Dictionary<string, string>();
 
+        /// <summary>Gets the checks of the addresses requests are sent to.</summary>
+        public HttpRequestHelper HttpRequestHelper { get; } = new HttpRequestHelper();
+
         /// <summary>Gets whether the last request failed.</summary>
         public bool HasError { get; private set; }
 
@@ -87,6 +90,17 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
         public void AddHeader(string name, string value)
         {
             this.headers[name] = value;
+        }
+    }
+
+    /// <summary>Checks the addresses of web data sources.</summary>
+    public class HttpRequestHelper
+    {
+        /// <summary>Returns whether the address is absolute: a web address, or the full path of a file.</summary>
+        public bool IsValidUrl(string url)
+        {
+            Uri uri;
+            return !string.IsNullOrWhiteSpace(url) && Uri.TryCreate(url, UriKind.Absolute, out uri);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
                 }
 
                 var values = HttpUtility.ParseQueryString(body);
-                return new OAuthToken { Token = values["oauth_token"], TokenSecret = values["oauth_token_secret"] };
+                return new OAuthToken { Token = values["oauth_token"], TokenSecret = values["oauth_token_secret"], ScreenName = values["screen_name"] };
             }
         }
 
@@ -79,5 +79,16 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
         public string Token { get; set; }
 
         public string TokenSecret { get; set; }
+
+        /// <summary>Gets or sets the name of the account that signed in (given with the access token).</summary>
+        public string ScreenName { get; set; }
+    }
+
+    /// <summary>The sign-in of a Twitter data source: the PIN the user was shown and the access token it was exchanged for.</summary>
+    public class TwitterParameters
+    {
+        public string TwitterPin { get; set; }
+
+        public OAuthToken TokenResponse { get; set; }
     }
 }

@@ -1,17 +1,23 @@
-namespace Syncfusion.Dashboard.Base.Serialization.DashboardParameters
+namespace Syncfusion.Dashboard.Base.Serialization
 {
     /// <summary>
-    /// One choice of a list parameter: the text shown and the value used.
+    /// The value types of dashboard parameters (named as DashboardParameters.ValueItem and so on).
     /// </summary>
-    public class DisplayValueMember
+    public static partial class DashboardParameters
     {
-        public string DisplayMember { get; set; }
-
-        public string ValueMember { get; set; }
-
-        public DisplayValueMember Clone()
+        /// <summary>
+        /// One choice of a list parameter: the text shown and the value used.
+        /// </summary>
+        public class DisplayValueMember
         {
-            return (DisplayValueMember)this.MemberwiseClone();
+            public string DisplayMember { get; set; }
+
+            public string ValueMember { get; set; }
+
+            public DisplayValueMember Clone()
+            {
+                return (DisplayValueMember)this.MemberwiseClone();
+            }
         }
     }
 }

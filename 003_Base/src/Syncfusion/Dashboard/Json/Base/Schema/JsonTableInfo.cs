@@ -49,5 +49,37 @@ namespace Syncfusion.Dashboard.Json.Base.Schema
         public bool IsAnonymousSchema { get; set; }
 
         public string SchemaName { get; set; }
+
+        /// <summary>Gets or sets whether the field holds objects, arrays or plain values.</summary>
+        public JsonCustomSchemaType SchemaType { get; set; }
+
+        /// <summary>Gets or sets what the items of an array field are.</summary>
+        public JsonCustomSchemaType FiniteArraySchemaType { get; set; }
+
+        /// <summary>Gets or sets the kind of the field's plain values.</summary>
+        public JsonCustomValueType ValueType { get; set; }
+    }
+
+    /// <summary>The shape of a JSON field.</summary>
+    public enum JsonCustomSchemaType
+    {
+        Null,
+        Object,
+        Array,
+        Value
+    }
+
+    /// <summary>The kind of a JSON field's plain values.</summary>
+    public enum JsonCustomValueType
+    {
+        Null,
+        String,
+        Number,
+        Bool,
+        Date,
+        DateTime,
+        Bytes,
+        Guid,
+        URI
     }
 }

@@ -26,6 +26,10 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
         public DataSourceCollection DataSources { get; set; }
 
+        /// <summary>Gets the kinds of custom widget the package's widgets are, by their id (each written once).</summary>
+        [XmlIgnore]
+        public Dictionary<Guid, CustomWidgetProperties> CustomWidgets { get; } = new Dictionary<Guid, CustomWidgetProperties>();
+
         /// <summary>Gets or sets the dashboards of the package, each naming its widgets.</summary>
         public List<DashboardLayout> DashboardLayouts { get; set; }
 
@@ -59,7 +63,8 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
     /// Writes a dashboard package and reads it back. A package is a zip holding Settings.xml (the
     /// package settings), Dashboard.xml (the widgets, their reports and filter panels),
     /// DashboardParameter.xml, one file per data source under DataSources\ and one per dashboard
-    /// under Dashboards\, beside the Data\ and Resources\ folders of files the widgets use.
+    /// under Dashboards\, beside the Data\ and Resources\ folders of files the widgets use and the
+    /// Custom Widgets\ folder of the custom widgets' files.
     /// Packages of the earlier layout, with every data source in DataSources.xml, are read too.
     /// </summary>
     public class DashboardOrganizer
@@ -78,6 +83,9 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
         /// <summary>The folder the designer keeps each widget's report in, one file each.</summary>
         public const string WidgetFolder = "Widgets";
+
+        /// <summary>The folder of the custom widgets' files, one folder "WidgetName_Guid" each.</summary>
+        public const string CustomWidgetFolder = "Custom Widgets";
 
         /// <summary>The folder the designer keeps each filter panel in, one file each.</summary>
         public const string FilterFolder = "Filters";
@@ -151,6 +159,14 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
                 {
                     CopyFolder(Path.Combine(parameters.ResourceDataLocation, sub), Path.Combine(folder, sub));
                 }
+            }
+
+            // The files of each kind of custom widget the package uses travel with it, from the
+            // program's folder of custom widgets.
+            foreach (var widget in parameters.CustomWidgets.Values)
+            {
+                var name = widget.WidgetName + "_" + widget.Guid;
+                CopyFolder(Path.Combine(widget.ProgramDataCustomWidgets ?? string.Empty, CustomWidgetFolder, name), Path.Combine(folder, CustomWidgetFolder, name));
             }
         }
 
