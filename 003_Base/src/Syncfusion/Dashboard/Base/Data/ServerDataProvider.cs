@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Globalization;
 using System.Linq;
 using Syncfusion.Dashboard.Base.Engine;
@@ -67,6 +68,9 @@ namespace Syncfusion.Dashboard.Base.Data
         /// <summary>Gets the SQL of the last query the provider ran.</summary>
         public string GeneratedQueryText { get; private set; }
 
+        /// <summary>Gets what a live ODBC ANSI SQL query could not do (a query the server refused), a reason to offer the extract mode.</summary>
+        public UnsupportedFeatures UnsupportedFeatures { get; } = new UnsupportedFeatures();
+
         /// <summary>
         /// Returns the rows the parameters ask for: the columns of <see cref="ServerDataProviderParameters.SchemaInfoCollection"/>
         /// (dimensions grouped, measures summarised, or every row as it stands when raw data is
@@ -110,6 +114,15 @@ namespace Syncfusion.Dashboard.Base.Data
                         : engine.GetDataFromMainSource(null, schemas, filters, parameters.StartRowNumber, parameters.EndRowNumber);
                     table.Locale = CultureInfo.InvariantCulture;
                     return table;
+                }
+                catch (DbException)
+                {
+                    if (this.ConnectionType == ConnectionProviderType.OdbcAnsiSqlExternalData)
+                    {
+                        this.UnsupportedFeatures.HasQueryError = true;
+                    }
+
+                    throw;
                 }
                 finally
                 {

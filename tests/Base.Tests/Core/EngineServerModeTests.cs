@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using Microsoft.Data.Sqlite;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Filter;
+using Xunit;
+
+namespace Base.Tests.Core
+{
+    public class EngineServerModeTests : IDisposable
+    {
+        private readonly string path = Path.Combine(Path.GetTempPath(), "server-mode-" + Guid.NewGuid().ToString("N") + ".db");
+
+        public void Dispose()
+        {
+            SqliteConnection.ClearAllPools();
+            File.Delete(this.path);
+        }
+
+        /// <summary>
+        /// The date filter pop-up asks the server-mode provider for the earliest and latest date of
+        /// a column (two clones of it summarised as MinDateTime and MaxDateTime), over the rows the
+        /// data source's own filter leaves.
+        /// </summary>
+        [Fact]
+        public void DateFilterPopupGetsTheRangeOfTheFilteredRows()
+        {
+            using (var connection = new SqliteConnection("Data Source=" + this.path))
+            {
+                connection.Open();
+                SalesData.Fill(connection, "Sales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
+            }
+
+            var table = new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales" };
+            var orderDate = new SchemaInfo { ColumnName = "OrderDate", UniqueColumnName = "OrderDate", TableName = "Sales", DataType = "DateTime", Parent = table };
+            var region = new SchemaInfo { ColumnName = "Region", UniqueColumnName = "Region", TableName = "Sales", DataType = "String", Parent = table };
+            table.SchemaInfoCollection = new List<SchemaInfo> { region, orderDate };
+            var first = orderDate.Clone();
+            var last = orderDate.Clone();
+            first.SummaryType = SummaryType.MinDateTime;
+            last.SummaryType = SummaryType.MaxDateTime;
+            first.CustomColumnType = last.CustomColumnType = FieldType.Measure;
+            first.UniqueColumnName += "_Minimum";
+            last.UniqueColumnName += "_Maximum";
+            var parameters = new ServerDataProviderParameters { IsSelectQueryForServerModeFilterPopup = true };
+            parameters.OriginalSchemaInfoCollection.Add(table);
+            parameters.SchemaInfoCollection.AddRange(new[] { first, last });
+            parameters.InitialFilterList.Add(new FilterColumn { ColumnInfo = region, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Exclude, Text = new List<string> { "South" } } });
+            var provider = new ServerDataProvider("Data Source=" + this.path, ConnectionProviderType.SQLite, OdbcDbmsType.Other);
+
+            var range = provider.GetTable(parameters);
+
+            Assert.Equal(1, range.Rows.Count);
+            Assert.Equal("2020-01-15", Convert.ToString(range.Rows[0][0], CultureInfo.InvariantCulture).Substring(0, 10));
+            Assert.Equal("2021-05-05", Convert.ToString(range.Rows[0][1], CultureInfo.InvariantCulture).Substring(0, 10));
+            Assert.Contains("MIN(", provider.GeneratedQueryText);
+        }
+    }
+}
