@@ -135,6 +135,54 @@ namespace Syncfusion.Dashboard.Base.Data
             }
         }
 
+        /// <summary>
+        /// Gives each place the query names the dashboard parameter (as @{{:name}}) a parameter
+        /// id of its own (@ and the parameter's id and the place's number) and returns the query
+        /// with the ids in those places; <paramref name="parameterIds"/> lists the ids in order.
+        /// </summary>
+        public static string ReplaceParameterNameWithParameterID(string query, out List<string> parameterIds, Serialization.DashboardParameter parameter)
+        {
+            var ids = new List<string>();
+            parameterIds = ids;
+            if (string.IsNullOrEmpty(query) || parameter == null)
+            {
+                return query;
+            }
+
+            return System.Text.RegularExpressions.Regex.Replace(query, "@\\{\\{:(.*?)\\}\\}", match =>
+            {
+                if (!string.Equals(match.Groups[1].Value, parameter.ParameterName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return match.Value;
+                }
+
+                var id = "@P" + parameter.ParameterID.ToString("N") + "_" + ids.Count.ToString(CultureInfo.InvariantCulture);
+                ids.Add(id);
+                return id;
+            });
+        }
+
+        /// <summary>
+        /// Returns the value the dashboard parameter gives its command parameter: its default
+        /// value (else its first listed value) for a single value; for a multiple selection, the
+        /// SQL list of its default values (of all its listed values when all are selected), each
+        /// text value quoted with its quotes doubled.
+        /// </summary>
+        public static object ReplaceParameterIDWithParameterValues(Serialization.DashboardParameter parameter, DbParameter commandParameter, ConnectionProviderType connectionType)
+        {
+            var listed = (parameter.DisplayValueMember ?? new List<Serialization.DashboardParameters.DisplayValueMember>()).Select(i => i.ValueMember).ToList();
+            if (parameter.Mode != Serialization.ParameterMode.SelectAll && parameter.Mode != Serialization.ParameterMode.MultiSelect)
+            {
+                return (object)(!string.IsNullOrEmpty(parameter.DefaultValue) ? parameter.DefaultValue : listed.FirstOrDefault()) ?? DBNull.Value;
+            }
+
+            var values = parameter.Mode == Serialization.ParameterMode.SelectAll || parameter.IsAllItemsSelected ? listed
+                : parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 0 ? parameter.DefaultValueCollection
+                : new List<string> { parameter.DefaultValue };
+            var number = parameter.DataType == Serialization.DashboardParameterDataType.Number || parameter.DataType == Serialization.DashboardParameterDataType.Integer;
+            return string.Join(", ", values.Select(v => number ? Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) : "'" + (v ?? string.Empty).Replace("'", "''") + "'"));
+        }
+
         /// <summary>Runs a HiveQL query on the Hive connection without blocking the caller.</summary>
         public static System.Threading.Tasks.Task<DataTable> GetHiveSchemasAsync(string query, HqlConnection connection)
         {

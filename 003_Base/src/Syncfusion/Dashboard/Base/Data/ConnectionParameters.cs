@@ -57,6 +57,9 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public string FilePath { get; set; }
 
+        /// <summary>Gets or sets the address a web data source's content is read from.</summary>
+        public string DataFilesLocation { get; set; }
+
         public char Separator { get; set; }
 
         public bool IsLocal { get; set; }

@@ -17,6 +17,9 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public ObservableCollection<string> DashboardParameter { get; set; }
 
+        /// <summary>Gets or sets the data source whose columns the expression names.</summary>
+        public string DataSourceName { get; set; }
+
         public string DisplayText { get; set; }
 
         public string Expression { get; set; }

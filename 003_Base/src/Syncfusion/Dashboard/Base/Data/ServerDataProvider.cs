@@ -135,7 +135,7 @@ namespace Syncfusion.Dashboard.Base.Data
         /// Writes the value of the dashboard parameter into the query in place of
         /// <paramref name="parameterName"/>: each value (its default values, else its default
         /// value, else its first listed value) between <paramref name="quote"/>s (a quote inside a
-        /// value doubled) after <paramref name="prefix"/>, several values separated by commas.
+        /// value doubled; with no quote, the value as a number) after <paramref name="prefix"/>, several values separated by commas.
         /// </summary>
         public static string ReplaceParameterIDWithParameter(DashboardParameter parameter, string query, string parameterName, ConnectionProviderType connectionType, string prefix, string quote)
         {
@@ -147,7 +147,7 @@ namespace Syncfusion.Dashboard.Base.Data
             var values = parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 0 ? parameter.DefaultValueCollection
                 : !string.IsNullOrEmpty(parameter.DefaultValue) ? new List<string> { parameter.DefaultValue }
                 : (parameter.DisplayValueMember ?? new List<DashboardParameters.DisplayValueMember>()).Select(i => i.ValueMember).Take(1).ToList();
-            var text = string.Join(", ", values.Select(v => prefix + quote + (string.IsNullOrEmpty(quote) ? v : (v ?? string.Empty).Replace(quote, quote + quote)) + quote));
+            var text = string.Join(", ", values.Select(v => prefix + quote + (string.IsNullOrEmpty(quote) ? Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) : (v ?? string.Empty).Replace(quote, quote + quote)) + quote));
             return query.Replace(parameterName, text);
         }
     }

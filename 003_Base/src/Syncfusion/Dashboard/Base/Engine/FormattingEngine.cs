@@ -31,8 +31,16 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Returns the value in the unit of the format (thousands, millions...) with its decimals.</summary>
         public static string ApplyFormatUnit(double value, MeasureFormat format)
         {
+            string suffix;
+            Output = TargetOutput = Scale(value, format != null ? format.Unit : NumberFormat.None, out suffix);
             return Format(value, DataValueFormat.Number, format);
         }
+
+        /// <summary>Gets the value of the last <see cref="ApplyFormatUnit"/> in the unit of its format (2.5 for 2,500,000 in millions).</summary>
+        public static double Output { get; private set; }
+
+        /// <summary>Gets the same value as <see cref="Output"/>, read under this name when the last value formatted was a goal.</summary>
+        public static double TargetOutput { get; private set; }
 
         /// <summary>Returns the .NET format string of a value format, such as "C2" or "P0".</summary>
         public static string GetLegendStringFormat(DataValueFormat format, MeasureFormat properties)
@@ -116,7 +124,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         private static double Scale(double value, NumberFormat unit, out string suffix)
         {
             var absolute = Math.Abs(value);
-            if (unit == NumberFormat.Auto)
+            if (unit == NumberFormat.Auto || unit == NumberFormat.Autodetect)
             {
                 unit = absolute >= 1e9 ? NumberFormat.Billions : absolute >= 1e6 ? NumberFormat.Millions : absolute >= 1e3 ? NumberFormat.Thousands : NumberFormat.None;
             }
