@@ -245,7 +245,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // schema children prepared before the old node types are mapped back.
                 if (newConnectionType != ConnectionProviderType.Snowflake)
                     UpdateSchemaDefaultChildforReconnect(newSchemaCollections, newConnectionType, newSelectedDbmsType);
-                this.LoadReconnectedTablesAndViews(oldDatasource, newConnectionType, newConnectionString, newSelectedDbmsType, newSchemaCollections);
+                this.LoadReconnectedTablesAndViews(oldDatasource, newConnectionType, newConnectionString, newSelectedDbmsType, newSchemaCollections, newSchemaInfoCollections);
                 // The false argument selects the relational path of the mapping. The file and web
                 // branch below uses the default argument instead.
                 oldDatasource.TreeViewSchemaInfo.ForEach(old => ChangeTreeNodeTypeToOldNodeType(old, newSchemaCollections, false));

@@ -14,14 +14,16 @@ namespace DashboardApplication.DataConnection.ViewModel
     {
         /// <summary>
         /// Fills the Tables and Views folders of the new connection's schema with what the new
-        /// connection holds, the tables and views named as the old data source's tables enabled.
+        /// connection holds, gives the tables and views named as the old data source's tables
+        /// their columns, and adds those tables and views to the reconnected schema.
         /// </summary>
         /// <param name="oldDatasource">The data source being reconnected.</param>
         /// <param name="newConnectionType">The type of the new connection.</param>
         /// <param name="newConnectionString">The new connection string.</param>
         /// <param name="newSelectedDbmsType">The database an ODBC connection reaches.</param>
         /// <param name="newSchemaCollections">The schemas of the new connection, with their folders.</param>
-        private void LoadReconnectedTablesAndViews(DataSource oldDatasource, ConnectionProviderType newConnectionType, string newConnectionString, OdbcDbmsType newSelectedDbmsType, List<SchemaInfo> newSchemaCollections)
+        /// <param name="newSchemaInfoCollections">The reconnected schema the tables are added to.</param>
+        private void LoadReconnectedTablesAndViews(DataSource oldDatasource, ConnectionProviderType newConnectionType, string newConnectionString, OdbcDbmsType newSelectedDbmsType, List<SchemaInfo> newSchemaCollections, List<SchemaInfo> newSchemaInfoCollections)
         {
             this.klj = this;
             this.oldDatasource = oldDatasource;
@@ -29,12 +31,23 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.newConnectionString = newConnectionString;
             this.newSelectedDbmsType = newSelectedDbmsType;
             this.newSchemaCollections = newSchemaCollections;
+            this.newSchemaInfoCollections = newSchemaInfoCollections;
             this.tableNames = oldDatasource.TreeViewSchemaInfo.Select(table => table.Name).Distinct().ToList();
-            this.newSchemaInfoCollections = new List<SchemaInfo>();
-            this.tempSelectedSchema = null;
             foreach (SchemaInfo folder in newSchemaCollections.SelectMany(schema => schema.SchemaInfoCollection).ToList())
             {
+                this.tempSelectedSchema = null;
+                this.datatablecolumns = null;
                 this.EnableOpenSelectedButton(folder);
+                if (this.datatablecolumns == null)
+                {
+                    continue;
+                }
+
+                // The columns read for the old tables' names go to the tables of this folder.
+                foreach (SchemaInfo table in folder.SchemaInfoCollection.Where(table => this.tableNames.Contains(table.ColumnName)))
+                {
+                    SchemaInfo.GenerateTableColumnInfo(this.datatablecolumns, table, NodeType.TableColumn, newConnectionType, newSelectedDbmsType, this.klj.SelectedTables);
+                }
             }
         }
 
