@@ -166,6 +166,22 @@ namespace Syncfusion.Dashboard.Base.Data
         }
 
         /// <summary>
+        /// Adds to <paramref name="parent"/> a node for each table of <paramref name="table"/>, as
+        /// <see cref="GenerateTableInfo"/> does; when <paramref name="keepUniqueColumnName"/> is set
+        /// each node takes <paramref name="uniqueColumnName"/> as its unique name, so that a table
+        /// read under its name on another server stands for the data source's table of that name.
+        /// </summary>
+        public static void GenerateTableInfos(DataTable table, SchemaInfo parent, Serialization.NodeType nodeType, ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType, List<SchemaInfo> selectedTables, bool keepUniqueColumnName, string uniqueColumnName)
+        {
+            var first = parent.SchemaInfoCollection?.Count ?? 0;
+            GenerateTableInfo(table, parent, nodeType, connectionType, odbcDbmsType, selectedTables);
+            if (keepUniqueColumnName && !string.IsNullOrEmpty(uniqueColumnName))
+            {
+                parent.SchemaInfoCollection.Skip(first).ToList().ForEach(node => node.UniqueColumnName = uniqueColumnName);
+            }
+        }
+
+        /// <summary>
         /// Adds to <paramref name="parent"/> (a Stored Procedures folder) a node for each stored
         /// procedure of <paramref name="table"/> (rows of ROUTINE_SCHEMA and ROUTINE_NAME) that lies
         /// in the parent's schema.
