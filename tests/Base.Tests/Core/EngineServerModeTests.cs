@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using Microsoft.Data.Sqlite;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Report;
 using Xunit;
 
 namespace Base.Tests.Core
@@ -18,6 +21,32 @@ namespace Base.Tests.Core
         {
             SqliteConnection.ClearAllPools();
             File.Delete(this.path);
+        }
+
+        /// <summary>
+        /// A widget whose columns changed gets the first rows of its report (its minimal data) in
+        /// the engine's answer, which the designer hands to the widget.
+        /// </summary>
+        [Fact]
+        public void ChangedWidgetGetsItsFirstRowsInTheEngineAnswer()
+        {
+            using (var connection = new SqliteConnection("Data Source=" + this.path))
+            {
+                connection.Open();
+                SalesData.Fill(connection, "Sales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
+            }
+
+            var report = new RelationalReport { ReportName = "Chart_1" };
+            report.RowElements.Add(SalesData.Region());
+            report.ColumnElements.Add(SalesData.Amount(SummaryType.Sum));
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, "Data Source=" + this.path))
+            {
+                var args = engine.NotifyOnActiveColumnsChanged(report, report.RowElements[0], new MinimalDataSetting { IsMinimalData = true, StartIndex = 1, EndIndex = 2 });
+
+                var rows = ((DataTable)args.ItemsSource).Rows.Cast<DataRow>().Select(r => r["Region"] + "=" + Convert.ToDouble(r["Amount"], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
+                Assert.Equal(new[] { "West=7", "South=1" }, rows);
+                Assert.Equal("Chart_1", args.CurrentReportName);
+            }
         }
 
         /// <summary>

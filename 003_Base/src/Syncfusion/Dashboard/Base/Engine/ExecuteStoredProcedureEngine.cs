@@ -42,7 +42,16 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Gets or sets the element a field was dropped from, when the change is a drop.</summary>
         public object DroppedFieldSource { get; set; }
 
-        /// <summary>Gets or sets the user's answer when asked to switch the data source to extract mode after the change.</summary>
-        public System.Windows.MessageBoxResult SwitchingResult { get; set; }
+        /// <summary>
+        /// Gets or sets the user's answer when asked to switch the data source to extract mode
+        /// after the change. Kept as a number, so that the class loads where WPF is not (the service).
+        /// </summary>
+        public System.Windows.MessageBoxResult SwitchingResult
+        {
+            get { return (System.Windows.MessageBoxResult)this.switchingResult; }
+            set { this.switchingResult = (int)value; }
+        }
+
+        private int switchingResult;
     }
 }

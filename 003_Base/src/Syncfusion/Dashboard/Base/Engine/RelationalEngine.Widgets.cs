@@ -163,6 +163,25 @@ namespace Syncfusion.Dashboard.Base.Engine
             return this.GetRawData(columns.Where(i => i != null).ToList(), widgetFilters.Where(i => i != null).ToList(), start, end);
         }
 
+        /// <summary>
+        /// Returns the rows of the given columns as they stand from the designer's extracted copy
+        /// of a file or web data source (<paramref name="connectionString"/>, a SQLite file), read
+        /// from the table of the first column (else the first selected table).
+        /// </summary>
+        public DataTable GetData(string connectionString, ConnectionProviderType connectionType, List<SchemaInfo> schemas, List<SchemaInfo> selectedTables)
+        {
+            var column = (schemas ?? new List<SchemaInfo>()).FirstOrDefault(i => i != null);
+            var table = column != null && !string.IsNullOrEmpty(column.TableName) ? column.TableName : column?.Parent?.ColumnName ?? selectedTables?.FirstOrDefault()?.ColumnName;
+            var dataSource = new DataSource { Name = this.DataSourceName };
+            dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
+            dataSource.ConnectionProperties.ConnectionString = connectionString;
+            dataSource.ConnectionProperties.TableName = table;
+            using (var copy = new RelationalEngine(dataSource))
+            {
+                return copy.GetRawData((schemas ?? new List<SchemaInfo>()).Where(i => i != null).ToList(), null, -1, -1);
+            }
+        }
+
         /// <summary>Returns the source's rows of the given columns that pass the filters, nothing grouped or summarised.</summary>
         internal DataTable GetRawData(List<SchemaInfo> schemas, List<FilterColumn> filters, int start, int end)
         {
