@@ -100,7 +100,7 @@ namespace Syncfusion.XlsIO
 
     public interface IWorksheet
     {
-        string Name { get; }
+        string Name { get; set; }
 
         WorksheetVisibility Visibility { get; }
 
@@ -267,6 +267,7 @@ namespace Syncfusion.XlsIO
         public string Name
         {
             get { return this.sheet.Name; }
+            set { this.sheet.Name = value; }
         }
 
         public WorksheetVisibility Visibility

@@ -14,6 +14,7 @@ using Microsoft.WindowsAzure.Storage;
 using Microsoft.AnalysisServices.Core;
 using Npgsql;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Salesforce;
 using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
 using Syncfusion.ThriftHive.Base;

@@ -18,6 +18,7 @@ namespace DashboardApplication.DataConnection.ViewModel
     using DashboardApplication.ViewModel;
     using DashboardApplication.ViewModel.DataConnection;
     using Syncfusion.Dashboard.Base.Data;
+    using Syncfusion.Dashboard.Base.Salesforce;
     using System.Windows.Controls;
     using Microsoft.AnalysisServices;
     using Microsoft.WindowsAzure.Storage.Table;
@@ -385,7 +386,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                     // Any mode other than anonymous needs a further step, so the wizard button is
                     // changed to Next; this is skipped when no owning wizard is attached.
-                    if (this.WebDataConnectorViewModel.AuthenticationType != AuthenticationType.Anonymous && this.WebDataConnectorViewModel.DataSourceWizardViewModel != null)
+                    if (this.WebDataConnectorViewModel.AuthenticationType != (int)Syncfusion.Dashboard.Base.Data.RestApi.AuthenticationType.Anonymous && this.WebDataConnectorViewModel.DataSourceWizardViewModel != null)
                     {
                         this.WebDataConnectorViewModel.DataSourceWizardViewModel.ConnectionMode = ResourceWrapper.DataSourceWizardWindowNextButtonContent;
                     }

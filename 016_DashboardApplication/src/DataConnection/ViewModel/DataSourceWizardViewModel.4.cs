@@ -32,6 +32,7 @@ namespace DashboardApplication.DataConnection.ViewModel
   using ThriftHive.Base.Data;
   using Views;
   using Syncfusion.Dashboard.Base.Data;
+  using DashboardApplication.ViewModel.DataConnection;
   using Syncfusion.Dashboard.Base.Data.RestApi;
   using Syncfusion.Dashboard.Base.Data.Json;
 

@@ -146,7 +146,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // OAuth 2.0 bearer requests go through the connector view model, which can
                         // handle its tokens. All other authentication types go through
                         // RestApiServer.
-                        if (parameter.AuthenticationType == Syncfusion.Dashboard.Base.Data.RestApi.AuthenticationType.OAuth20Bearer)
+                        if (parameter.AuthenticationType == (int)Syncfusion.Dashboard.Base.Data.RestApi.AuthenticationType.OAuth20Bearer)
                         {
                             return WebDataConnectorViewModel.GetResultForOAuth(parameter);
                         }
@@ -168,7 +168,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                         // The error flag is read from whichever object made the request. The
                         // response text itself is shown as the error message.
-                        if ((parameter.AuthenticationType != Syncfusion.Dashboard.Base.Data.RestApi.AuthenticationType.OAuth20Bearer && restApiServer.HasError) || (parameter.AuthenticationType == Syncfusion.Dashboard.Base.Data.RestApi.AuthenticationType.OAuth20Bearer && WebDataConnectorViewModel.HasError))
+                        if ((parameter.AuthenticationType != (int)Syncfusion.Dashboard.Base.Data.RestApi.AuthenticationType.OAuth20Bearer && restApiServer.HasError) || (parameter.AuthenticationType == (int)Syncfusion.Dashboard.Base.Data.RestApi.AuthenticationType.OAuth20Bearer && WebDataConnectorViewModel.HasError))
                         {
                             AlertBox.Show(data, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None);
                             return false;

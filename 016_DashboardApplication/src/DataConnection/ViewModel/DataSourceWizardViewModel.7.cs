@@ -8,6 +8,7 @@ using Microsoft.AnalysisServices;
 using Microsoft.WindowsAzure.Storage;
 using Npgsql;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Salesforce;
 using Syncfusion.ThriftHive.Base;
 using Syncfusion.XlsIO;
 using System;

@@ -575,7 +575,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         public string DataSourceDescription  { get; set; }
         public DataTable TableRelation  { get; set; }
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Dictionary<string, List<TableRelationship>> TableRelationsDictionary
+        internal Dictionary<string, List<TableRelation>> TableRelationsDictionary
         {
             get;
             private set;

@@ -4,6 +4,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
     using System;
     using System.Collections.Generic;
+    using System.Collections.ObjectModel;
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
@@ -29,8 +30,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <summary>
         /// Resets DashboardDesigners.
         /// </summary>
+        /// <param name="Selectedparameter">The parameter that was changed.</param>
         /// <param name="Schema">SchemaInfo as a paramter.</param>
-        private void ChangedModificationInDashboardDesigner(SchemaInfo Schema)
+        /// <param name="isTypeChanged">Whether the parameter's type was changed.</param>
+        /// <param name="expressionSchemaInfoCollection">The calculated fields that use the parameter.</param>
+        private void ChangedModificationInDashboardDesigner(DynamicParameterModel Selectedparameter, SchemaInfo Schema, bool isTypeChanged, ObservableCollection<SchemaInfo> expressionSchemaInfoCollection)
         {
             // Runs once per data connection, so a field used by a dashboard parameter is brought
             // up to date in every connection, not just the one being edited.
@@ -45,7 +49,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // engine.
                     Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration ExpressionStringGeneration = new Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration(item.Value.DataEngine.ConnectionType, item.Value.DataEngine.OdbcDbmsServerType);
                     ExpressionStringGeneration.DataEngine = item.Value.DataEngine;
-                    this.ChangedDashboardParamInExpressionSchema(this.Selectedparameter, item.Value.SchemaDetails, Schema,ExpressionStringGeneration);
+                    this.ChangedDashboardParamInExpressionSchema(Selectedparameter, item.Value.SchemaDetails, Schema,ExpressionStringGeneration);
                     // Each calculated field under "Expression Fields" that depends on the changed
                     // caption has its raw and formatted expressions rebuilt. Matching is by
                     // caption, so fields sharing a caption are all overwritten.
@@ -83,6 +87,23 @@ namespace DashboardApplication.DataConnection.ViewModel
                         this.UpdateSchemaInfoCollectionsInDataDesignView(Selectedparameter, Schema);
                     }
                 }));
+            }
+        }
+
+        /// <summary>
+        /// Shows the update button of the parameter whose values are read from the changed field,
+        /// so that its values are fetched again.
+        /// </summary>
+        /// <param name="dashboardParameter">A parameter of the changed field's data source.</param>
+        /// <param name="caption">The caption of the changed field.</param>
+        private void CheckDependantParameter(DashboardParameter dashboardParameter, string caption)
+        {
+            foreach (DynamicParameterModel parameter in this.mainwindowViewmodel.DynamicParameters.Where(i => i.ParameterID.ToString() == Convert.ToString(dashboardParameter.ParameterID)))
+            {
+                if ((parameter.SelectedDisplayMember != null && parameter.SelectedDisplayMember.Caption == caption) || (parameter.SelectedValueMember != null && parameter.SelectedValueMember.Caption == caption))
+                {
+                    parameter.UpdateButtonVisibility = Visibility.Visible;
+                }
             }
         }
 
