@@ -38,8 +38,6 @@ namespace DashboardApplication
     using Syncfusion.Windows.Shared;
 
     using DashboardAlertBox = DashboardApplication.CustomControls.AlertBox;
-	using GridControlColumnsLibrary = DashboardApplication.Modules.Controls.Grid.ExtendedGridColumnsLibrary;
-    using TrackingListItem = DashboardApplication.Models.TrackingListItem;
 
 
     /// <summary>

@@ -42,9 +42,6 @@ using System.Windows.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.XPath;
-using JsonDataValue = DashboardApplication.Modules.StartUpPage.ViewModel.JsonDataValue;
-using TabPanel = DashboardApplication.DashboardControls.Layout.TabPanel;
-using static DashboardApplication.WidgetsHandler.Model.WidgetsConstants;
 
 namespace DashboardApplication
 {

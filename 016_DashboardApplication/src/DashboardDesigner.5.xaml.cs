@@ -31,6 +31,7 @@ namespace DashboardApplication
     using Npgsql;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.RestApi;
+    using Syncfusion.Dashboard.Base.Salesforce;
 
     /// <summary>
     /// Interaction logic for DashboardDesigner.xaml

@@ -31,7 +31,6 @@ using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.Views;
 using ICSharpCode.AvalonEdit.Document;
 using System.Windows.Interactivity;
-using ErrorMessageBoxControl = DashboardApplication.Views.UserControls.ErrorMessageBoxControl;
 using Syncfusion.Dashboard.Base.Engine;
 using DashboardApplication.DataConnection.ViewModel;
 using System.Windows.Threading;

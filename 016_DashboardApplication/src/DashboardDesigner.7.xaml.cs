@@ -20,7 +20,6 @@ using DashboardApplication.Modules.Controls;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Serialization;
 
-using Metadata = DashboardApplication.DataSource.Metadata;
 using Syncfusion.Dashboard.Enums;
 using 
 		Syncfusion.Dashboard.Base;

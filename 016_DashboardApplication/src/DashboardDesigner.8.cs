@@ -44,9 +44,6 @@ namespace DashboardApplication
     using System.Windows.Documents;
     using System.Windows.Media;
     using System.Xml.Serialization;
-    using ContextMenuItem = DashboardApplication.Enums.ContextMenuItem;
-    using ErrorWindow = CustomControls.ErrorWindow;
-    using Rectangle = Syncfusion.Dashboard.Base.Serialization.Dashboard.Rectangle;
     using HorizontalAlignment = System.Windows.HorizontalAlignment;
     using Color = System.Windows.Media.Color;
     

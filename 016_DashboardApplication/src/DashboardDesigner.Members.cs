@@ -266,5 +266,107 @@ namespace DashboardApplication
                 }
             }));
         }
+    
+        /// <summary>
+        /// Sets what a field acts as in the widget it is placed in: a measure on the value boxes
+        /// of a widget (and a measure column of a grid, whose one box holds both), a date or a
+        /// dimension everywhere else, by its data type.
+        /// </summary>
+        internal static void SetActAsType(Syncfusion.Dashboard.Base.Data.SchemaInfo schemaInfo, Modules.SchemaDesigner.RelationalControlType controlType, AxisElementType axisType)
+        {
+            if (schemaInfo == null)
+            {
+                return;
+            }
+
+            bool isMeasure;
+            if (controlType == Modules.SchemaDesigner.RelationalControlType.Grid && (axisType == AxisElementType.Columns || axisType == AxisElementType.Column || axisType == AxisElementType.Row || axisType == AxisElementType.Rows))
+            {
+                isMeasure = schemaInfo.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.Measure || schemaInfo.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.CalculatedMeasure || (schemaInfo.IsExpression && schemaInfo.IsAggregation);
+            }
+            else
+            {
+                isMeasure = MeasureBoxes.Contains(axisType);
+            }
+
+            schemaInfo.CustomColumnType = isMeasure ? Syncfusion.Dashboard.Base.Data.FieldType.Measure
+                : schemaInfo.DataType == "DateTime" ? Syncfusion.Dashboard.Base.Data.FieldType.Date
+                : Syncfusion.Dashboard.Base.Data.FieldType.Dimension;
+        }
+
+        /// <summary>
+        /// Sets what a field of a custom widget acts as: the value type of the widget's data
+        /// field (as its custom widget file declares it) whose box holds the field.
+        /// </summary>
+        internal static void SetActAsTypeForCustomWidget(Syncfusion.Dashboard.Base.Data.SchemaInfo schemaInfo, Modules.SchemaDesigner.RelationalControlType controlType, IDashboardDataItem dashboardDataItem, List<CustomWidgetElements> customWidgetElements)
+        {
+            MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
+            DashboardDataControl customWidget = dashboardDataItem as DashboardDataControl;
+            CustomWidgetElements box = customWidgetElements == null ? null : customWidgetElements.FirstOrDefault(i => i.CustomElements.Contains(schemaInfo));
+            if (schemaInfo == null || mainWindow == null || customWidget == null || box == null || !mainWindow.CustomWidgets.ContainsKey(customWidget.CustomWidgetKey))
+            {
+                return;
+            }
+
+            DataFields dataField = mainWindow.CustomWidgets[customWidget.CustomWidgetKey].DataFields.FirstOrDefault(i => i.DisplayName == box.ElementName);
+            if (dataField != null)
+            {
+                schemaInfo.CustomColumnType = dataField.ValueType;
+            }
+        }
+
+        /// <summary>The boxes of the widgets whose fields are summarized as measures.</summary>
+        private static readonly HashSet<AxisElementType> MeasureBoxes = new HashSet<AxisElementType>
+        {
+            AxisElementType.Measure, AxisElementType.ValueElement, AxisElementType.Value, AxisElementType.Values,
+            AxisElementType.PrimaryValues, AxisElementType.SecondaryValues, AxisElementType.RowValues, AxisElementType.ColumnValues,
+            AxisElementType.Size, AxisElementType.LowValue, AxisElementType.HighValue, AxisElementType.FromValueElement,
+            AxisElementType.DifferenceElement, AxisElementType.Target, AxisElementType.Calculation, AxisElementType.Calculations,
+            AxisElementType.X, AxisElementType.Y, AxisElementType.FromRange, AxisElementType.ToRange,
+            AxisElementType.Lowvaluerangeaxis, AxisElementType.Highvaluerangeaxis, AxisElementType.Additionalaxis
+        };
+    
+        /// <summary>
+        /// The web data connector view model of a saved web data source, filled from the
+        /// connection parameters that its wizard saved (the inverse of what the wizard keeps of
+        /// it), so that its connection can be edited again.
+        /// </summary>
+        private ViewModel.WebDataConnectorViewModel GetWebDataConnectorViewModel(Syncfusion.Dashboard.Base.Data.ConnectionParameters parameters)
+        {
+            var viewModel = new ViewModel.WebDataConnectorViewModel
+            {
+                Rest = parameters.Url,
+                AuthenticationType = parameters.AuthenticationType,
+                WebResourceType = parameters.WebResourcesTypes,
+                UserName = parameters.UserName,
+                Password = parameters.Password,
+                AzureAccessKey = parameters.AzureAccessKey,
+                ClientID = parameters.ClientID,
+                ClientSecret = parameters.ClientSecret,
+                TokenName = parameters.TokenName,
+                OAuthRedirectURL = parameters.OAuthRedirectURL,
+                IsExistingApp = parameters.IsRegisteredApp,
+                IsChecked = parameters.IsChecked,
+                IsAccessToken = parameters.IsAccessToken,
+                GrantType = parameters.GrantType,
+                AuthorizationUrl = parameters.AuthorizationUrl,
+                AccessTokenUrl = parameters.AccessTokenUrl,
+                OAuthUserName = parameters.OAuthUserName,
+                OAuthPassword = parameters.OAuthPassword,
+                RequestType = parameters.RequestType,
+                IsParameterQuery = parameters.IsParameterQuery,
+                RawValue = parameters.RawValue,
+                AcceptType = parameters.AcceptType
+            };
+            ViewModel.WebDataConnectorViewModel.AccessToken = parameters.AccessToken;
+            ViewModel.WebDataConnectorViewModel.RefreshToken = parameters.RefreshToken;
+            ViewModel.WebDataConnectorViewModel.ScreenName = parameters.ScreenName;
+
+            // The lists are copied item by item, so edits in the wizard reach the saved source
+            // only when it is saved again.
+            viewModel.Headers = new System.Collections.ObjectModel.ObservableCollection<Syncfusion.Dashboard.Base.Data.RestApi.NameValuePair>(parameters.Headers == null ? Enumerable.Empty<Syncfusion.Dashboard.Base.Data.RestApi.NameValuePair>() : parameters.Headers.Select(i => i.Clone()));
+            viewModel.ParameterQueryList = new System.Collections.ObjectModel.ObservableCollection<Syncfusion.Dashboard.Base.Data.RestApi.NameValuePair>(parameters.ParametersQueryList == null ? Enumerable.Empty<Syncfusion.Dashboard.Base.Data.RestApi.NameValuePair>() : parameters.ParametersQueryList.Select(i => i.Clone()));
+            return viewModel;
+        }
     }
 }

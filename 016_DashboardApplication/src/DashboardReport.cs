@@ -115,7 +115,7 @@ namespace DashboardApplication
         /// <summary>
         /// Entries of the widgets container.
         /// </summary>
-        public ObservableCollection<ContainerItem> Controls { get; private set; }
+        public ObservableCollection<ContainerItem> Controls { get; internal set; }
 
         /// <summary>
         /// The filter area of the dashboard and its items.

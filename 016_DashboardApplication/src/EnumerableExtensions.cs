@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace DashboardApplication
 {
     /// <summary>
-    /// Runs an action on each item of any sequence, as <see cref="List{T}.ForEach"/> does for a list.
+    /// Runs an action on each item of any sequence, as <see cref="List{T}.ForEach"/> does for a list,
+    /// and copies a sequence into the observable collection that a bound list shows.
     /// </summary>
     internal static class EnumerableExtensions
     {
@@ -24,6 +26,12 @@ namespace DashboardApplication
             {
                 action(item);
             }
+        }
+
+        /// <summary>A new observable collection holding the items of the sequence, in order.</summary>
+        internal static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source)
+        {
+            return new ObservableCollection<T>(source);
         }
     }
 }

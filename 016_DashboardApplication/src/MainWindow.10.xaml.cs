@@ -58,7 +58,7 @@ namespace DashboardApplication
             DataSourceContainer dataSourceContainer = DesignerTab.ControlsContainer.DataSourceContainer;
             //// So as to NOT intervene the navigation operations done along with Tab key in InitialDataWizard.
             if (DashboardApplication.DesignLayout.ResizingAdorner.FindParent<InitialDataWizard>(source as DependencyObject) != null ||
-                DashboardApplication.DesignLayout.ResizingAdorner.FindParent<DashboardTitleEditor>(source as DependencyObject) != null)
+                DashboardApplication.DesignLayout.ResizingAdorner.FindParent<TitleEditor>(source as DependencyObject) != null)
             {
                 // Inside the initial data wizard or the title editor every key, Tab included, is
                 // left to that control. None of the shortcuts below apply there.

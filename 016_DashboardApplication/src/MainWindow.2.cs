@@ -40,7 +40,6 @@ using Syncfusion.ThriftHive.Base;
 using DashboardApplication.ViewModel;
 using System.ComponentModel.Design.Serialization;
 using System.ServiceProcess;
-using DashboardWindow = DashboardApplication.Views.DashboardWindow;
 using System.Diagnostics.CodeAnalysis;
 using DashboardApplication.DesignerLogManager;
 using Syncfusion.Windows.Shared;
@@ -117,7 +116,7 @@ namespace DashboardApplication
             DependencyObject element = originalSource as DependencyObject;
             // Clicks inside the data wizards or the title editor are left alone so their own
             // tooltips and popups stay open.
-            if (ResizingAdorner.FindParent<InitialDataWizard>(element) != null || ResizingAdorner.FindParent<DashboardTitleEditor>(element) != null || ResizingAdorner.FindParent<ScrollableDashboardDataWizard>(element) != null)
+            if (ResizingAdorner.FindParent<InitialDataWizard>(element) != null || ResizingAdorner.FindParent<TitleEditor>(element) != null || ResizingAdorner.FindParent<ScrollableDashboardDataWizard>(element) != null)
             {
                 return;
             }

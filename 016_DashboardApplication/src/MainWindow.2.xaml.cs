@@ -34,7 +34,6 @@ using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.Dashboard.Json.Base;
 using TypeConverter = Syncfusion.Dashboard.Serialization.Miscellaneous.TypeConverter;
 using Syncfusion.Dashboard.Serialization.Miscellaneous;
-using AutoUpdate = DashboardApplication.AutoUpdate;
 using System.Net.Http;
 using DashboardApplication.Views;
 using System.Web.UI;

@@ -76,5 +76,15 @@ namespace DashboardApplication
                 this.ViewModel.SelectedDataSource = newName;
             }
         }
+    
+        /// <summary>
+        /// Fetches the users and groups of the server as a log-on completes: errors are only
+        /// logged, and the user who has just logged on is selected, as after a switch of user.
+        /// </summary>
+        /// <param name="LogOnType">Whether the fetch follows a log-on.</param>
+        internal void FetchUserGroupDataFromServer(bool LogOnType)
+        {
+            this.FetchUserGroupDataFromServer(true, LogOnType);
+        }
     }
 }

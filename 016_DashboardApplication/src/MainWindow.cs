@@ -11,6 +11,7 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Xml;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.Windows.Shared;
 

@@ -2,6 +2,7 @@ using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.Localization;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.Windows.Shared;
 using System;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
+using ConnectionType = Syncfusion.Dashboard.Base.Serialization.ConnectionType;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -280,7 +280,7 @@ namespace DashboardApplication.ViewModel
         /// <param name="unsupportedFeatures">The unsupported feature in the data engine.</param>
         /// <param name="ex">The exception raised in the data engine.</param>
         /// <returns>The returns the message has been displayed for switching to extract mode.</returns> 
-        internal static MessageBoxResult IsSwitchToExtractMode(UnsupportedFeatures unsupportedFeatures, Exception ex)
+        internal static MessageBoxResult IsSwitchToExtractMode(UnsupportedFeatures unsupportedFeatures, Exception ex = null)
         {
             MessageBoxResult msgResult = MessageBoxResult.None;
             // Nothing is shown, and None is returned, unless a feature has been recorded as

@@ -21,6 +21,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
     using Localization;
     using Syncfusion.DashboardDesigner.Security;
     using Syncfusion.DashboardDesigner.Security.Model;
+    using Microsoft.IdentityModel.Clients.ActiveDirectory;
 
     /// <summary>
     /// Login View Model initializes automatically thru DataContext property.

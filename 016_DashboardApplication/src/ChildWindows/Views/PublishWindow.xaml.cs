@@ -95,6 +95,15 @@ namespace DashboardApplication.ChildWindows.Views
 
         #region Event Handlers
         /// <summary>
+        /// Opens the authentication settings of the data sources being published: how the
+        /// server is to get each one's credentials.
+        /// </summary>
+        private void AuthenticationSettingsButton_Click(object sender, RoutedEventArgs e)
+        {
+            new AuthenticationWindow(this.PublishViewModel.PublishType).ShowDialog();
+        }
+
+        /// <summary>
         /// IsClose property of the class PublishWindow.xaml
         /// </summary>
         public bool IsClose

@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
+using Prism.Commands;
 using System.Windows.Media;
 using DashboardApplication.DashboardControls.PropertyWindow.Views;
 using Syncfusion.Windows.Shared;
