@@ -36,6 +36,13 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public bool IsTrustedConnection { get; set; }
 
+        /// <summary>
+        /// Gets or sets the kind of file a file data source reads, known by its name (Excel,
+        /// TextFile, MsAccess, Csv, Xml, Json) whichever list of file kinds the caller keeps.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Enum FileType { get; set; }
+
         public bool IsSecuredLogin { get; set; }
 
         public string UserName { get; set; }

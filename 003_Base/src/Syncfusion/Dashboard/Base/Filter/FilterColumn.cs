@@ -73,6 +73,9 @@ namespace Syncfusion.Dashboard.Base.Filter
         public int SelectedIndex { get; set; }
 
         public TopNFilterProperties TopProperties { get; set; }
+
+        /// <summary>Gets or sets whether the filter was passed in a URL parameter of the dashboard.</summary>
+        public bool IsUrlParameterFilter { get; set; }
     }
 
     /// <summary>
