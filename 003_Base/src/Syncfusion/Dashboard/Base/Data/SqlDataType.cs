@@ -34,7 +34,16 @@ namespace Syncfusion.Dashboard.Base.Data
         }
     }
 
-    /// <summary>The cast a PostgreSQL (or MySQL) column takes before it is summarised.</summary>
+    /// <summary>The cast a MySQL column takes before it is summarised.</summary>
+    public static class MySqlType
+    {
+        public static string GetCastingColumnForAggregation(SchemaInfo schema, string column)
+        {
+            return SqlDataType.CastNumber(schema, column, "DECIMAL(38,6)");
+        }
+    }
+
+    /// <summary>The cast a PostgreSQL column (or a MySQL one, read through ODBC) takes before it is summarised.</summary>
     public static class PostgreSqlType
     {
         public static string GetCastingColumnForAggregation(SchemaInfo schema, string column)
