@@ -39,6 +39,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Gets or sets the filter parameters of the dashboard's address.</summary>
         public string FilterParameters { get; set; }
 
+        /// <summary>Gets or sets the names of the data source's calculated columns, each with its expression.</summary>
+        public Dictionary<string, string> ExpressionInfo { get; set; } = new Dictionary<string, string>();
+
         /// <summary>Gets the columns of every table of the data source.</summary>
         public List<SchemaInfo> ColumnSchemaCollection
         {
