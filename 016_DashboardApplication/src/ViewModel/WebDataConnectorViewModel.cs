@@ -30,7 +30,7 @@ namespace DashboardApplication.ViewModel
     /// The web data (REST) connection of the data source wizard: the address, request, headers and
     /// query parameters, and the basic or OAuth sign-in with the tokens it keeps for reuse.
     /// </summary>
-    public class WebDataConnectorViewModel : ViewModelBase
+    public partial class WebDataConnectorViewModel : ViewModelBase
     {
         // The URL placeholder of a dashboard parameter, "@{{:Name}}"; a date range adds ".Starting"
         // or ".Ending" to the name.
