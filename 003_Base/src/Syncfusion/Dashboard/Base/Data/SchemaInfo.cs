@@ -21,6 +21,7 @@ namespace Syncfusion.Dashboard.Base.Data
             this.RelativeDateItems = new List<RelativeDateInfo>();
             this.AdvancedDateTimeFormatSettings = new AdvancedCustomDateTimeFormat();
             this.SchemaInfoCollection = new List<SchemaInfo>();
+            this.Expression = new ExpressionColumn();
         }
 
         /// <summary>Gets or sets the key that ties a KPI column to its source column.</summary>
@@ -271,6 +272,7 @@ namespace Syncfusion.Dashboard.Base.Data
             copy.FormatProperties = this.FormatProperties?.Clone();
             copy.FilterInfo = this.FilterInfo?.Clone() as FilterColumn;
             copy.GridAllowFilterInfo = this.GridAllowFilterInfo?.Clone() as FilterColumn;
+            copy.Expression = this.Expression?.Clone() as ExpressionColumn;
             copy.RelativeDateItems = this.RelativeDateItems?.ToList();
             copy.SchemaInfoCollection = this.SchemaInfoCollection?.Select(i => i.Clone()).ToList();
             return copy;
