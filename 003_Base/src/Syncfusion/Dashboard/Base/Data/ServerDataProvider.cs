@@ -40,6 +40,11 @@ namespace Syncfusion.Dashboard.Base.Data
         {
             this.IsServerMode = isServerMode;
             this.User = user;
+            if (!isServerMode)
+            {
+                // The extracted copy the designer keeps of a data source is a SQLite file.
+                this.ConnectionType = ConnectionProviderType.SQLite;
+            }
         }
 
         /// <summary>A provider of a cube of an Analysis Services data source, for the signed-in user.</summary>
