@@ -6,9 +6,7 @@ using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Data.Json;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Helpers;
-using Syncfusion.Dashboard.Base.Security;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Utility;
 using Syncfusion.Dashboard.Json.Base;
 using Syncfusion.Dashboard.Json.Base.Connection;
 using Syncfusion.ThriftHive.Base;
@@ -29,8 +27,6 @@ using DashboardApplication.Localization;
 using DashboardApplication.DesignerLogManager;
 using DashboardApplication.ViewModel;
 using DashboardApplication.Modules;
-using static Syncfusion.Dashboard.Base.Enums;
-using static Syncfusion.Dashboard.Data.Enums;
 #endregion
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -1,10 +1,8 @@
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Extensions;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Enums;
 using Syncfusion.Dashboard.Serialization;
 using Syncfusion.Dashboard.Serialization.Serialization.DataSources;
 using Syncfusion.UI.Xaml.Grid;

@@ -13,7 +13,6 @@ using DashboardApplication.Modules.Controls;
 using DashboardApplication.Modules.SchemaDesigner;
 using Syncfusion.Dashboard.Base.Report;
 using DashboardApplication.DashboardControls;
-using Syncfusion.Dashboard.Enums;
 using Win = System.Windows;
 using System.Windows;
 using Prism.Events;

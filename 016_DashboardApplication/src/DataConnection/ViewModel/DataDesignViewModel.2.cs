@@ -29,7 +29,6 @@ using Newtonsoft.Json;
 using Prism.Events;
 using CefSharp.Wpf;
 using System.Data.OleDb;
-using Syncfusion.Dashboard.Base.Settings;
 #endregion
 
 namespace DashboardApplication.DataConnection.ViewModel

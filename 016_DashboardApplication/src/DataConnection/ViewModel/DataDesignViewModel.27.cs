@@ -20,7 +20,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Helpers;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Serialization.Miscellaneous.Data.Common;
     using Syncfusion.XlsIO;
     #endregion
 

@@ -23,7 +23,6 @@ using System.Data.Common;
 using Npgsql;
 using DashboardApplication.DesignLayout;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Base.Utility;
 using DashboardApplication.CustomControls;
 using System.Windows.Media.Effects;
 using System.Globalization;
