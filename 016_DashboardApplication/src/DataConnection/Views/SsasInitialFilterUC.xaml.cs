@@ -542,7 +542,7 @@ namespace DashboardApplication.DataConnection.Views
                 // Only date columns carry a date option.
                 if (this.SelectedSchema.DataType == "DateTime" || this.SelectedSchema.DataType == "date")
                 {
-                    this.SelectedSchema.DateTimeFormat = this.cmbDateOperations.SelectedItem.ToString().GetDateFormatFromLocalizedString();
+                    this.SelectedSchema.DateTimeFormat = DashboardApplication.ViewModel.Filters.GetDateFormatFromLocalizedString(this.cmbDateOperations.SelectedItem.ToString());
                     ////if not exact date
                     if (this.SelectedSchema.DateTimeFormat != DateTimeFormat.None)
                     {
