@@ -31,15 +31,16 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <param name="isDuplicateColumn">Whether the column is copied.</param>
         internal void OnDateExpressionChanged(SchemaInfo schema, string functionName, bool isAggregation, bool isFunction, bool isDuplicateColumn)
         {
-            if (schema == null || schema.Parent == null || (!isFunction && !isDuplicateColumn))
+            SchemaInfo table = schema == null ? null : schema.Parent ?? this.SchemaInfoCollectionDetails.FirstOrDefault(t => t.SchemaInfoCollection.Any(c => c.UniqueColumnName == schema.UniqueColumnName));
+            if (table == null || (!isFunction && !isDuplicateColumn))
             {
                 return;
             }
 
-            string column = "[" + schema.Caption + "]";
+            string column = "[" + (schema.Caption ?? schema.ColumnName) + "]";
             string displayText = isFunction ? functionName + "(" + column + ")" : column;
             string dataType = isFunction && !functionName.Equals("MIN", StringComparison.Ordinal) && !functionName.Equals("MAX", StringComparison.Ordinal) ? "numeric" : schema.DataType;
-            this.AddColumnExpression(schema, displayText, dataType, isAggregation);
+            this.AddColumnExpression(table, displayText, dataType, isAggregation);
         }
 
         /// <summary>
@@ -55,9 +56,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                 return;
             }
 
-            string expression = "[" + this.SelectedColumn.Caption + "] " + ArithmeticOperator(operation) + " ";
-            // The editor is modal: its text is set once it is shown.
-            Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+            string expression = "[" + (this.SelectedColumn.Caption ?? this.SelectedColumn.ColumnName) + "] " + ArithmeticOperator(operation) + " ";
+            // The editor is modal: its text is set once it is shown and loaded.
+            Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new Action(() =>
             {
                 if (this.CalculatedFieldWindow != null)
                 {
@@ -88,11 +89,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         }
 
         /// <summary>
-        /// Adds a calculated field of the given expression on a column under "Expression Fields",
-        /// named as the editor names a new field (Expression1, Expression2 …), and refreshes the
-        /// design as an added expression does.
+        /// Adds a calculated field of the given expression on a column of a table under
+        /// "Expression Fields", named as the editor names a new field (Expression1, Expression2 …),
+        /// and refreshes the design as an added expression does.
         /// </summary>
-        private void AddColumnExpression(SchemaInfo schema, string displayText, string dataType, bool isAggregation)
+        private void AddColumnExpression(SchemaInfo table, string displayText, string dataType, bool isAggregation)
         {
             SchemaInfo expressionFields = this.SchemaInfoCollectionDetails.FirstOrDefault(i => i.ColumnName == "Expression Fields");
             if (expressionFields == null)
@@ -121,21 +122,21 @@ namespace DashboardApplication.DataConnection.ViewModel
                 ColumnName = name,
                 Caption = name,
                 UniqueColumnName = name,
-                Key = RelationalEngine.GetKey(this.ConnectionType, this.OdbcDbmsServerType, schema.Parent.UniqueColumnName, name, this.ConnectionString),
+                Key = RelationalEngine.GetKey(this.ConnectionType, this.OdbcDbmsServerType, table.UniqueColumnName, name, this.ConnectionString),
                 DataType = dataType,
                 IsExpression = true,
                 IsSelected = true,
                 IsAggregation = isAggregation,
                 SummaryType = isAggregation ? SummaryType.Sum : SummaryType.None,
                 TreeNodeType = NodeType.Column,
-                TableName = schema.Parent.ColumnName,
+                TableName = table.ColumnName,
                 Parent = expressionFields,
                 Expression = new ExpressionColumn
                 {
                     DisplayText = displayText,
                     Expression = generation.MultipleTableExpressionFormat(this.SchemaInfoCollectionDetails, displayText, false, columns),
                     FormattedExpression = generation.MultipleTableExpressionFormat(this.SchemaInfoCollectionDetails, displayText, true, columns),
-                    RootParentName = schema.Parent.Key
+                    RootParentName = table.Key
                 }
             };
             expressionFields.SchemaInfoCollection.Add(field);
