@@ -37,6 +37,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         internal static Dictionary<string, RelationalConnectionProperties> RdbDictionary = new Dictionary<string, RelationalConnectionProperties>();
 
+        /// <summary>
+        /// The fields of the JSON tables that already have a node in the data design view.
+        /// </summary>
+        internal static List<SchemaInfo> SelectedField = new List<SchemaInfo>();
+
         #endregion
 
         /// <summary>
