@@ -326,7 +326,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         public string GeneratedQuery { get; set; }
 
         /// <summary>
-        /// Gets or sets the query the table mode last ran; a new run clears it.
+        /// Gets or sets the query text kept for the custom query; a run of ExecuteQuery clears it.
         /// </summary>
         public string QueryString { get; set; }
 
