@@ -368,5 +368,49 @@ namespace DashboardApplication
             viewModel.ParameterQueryList = new System.Collections.ObjectModel.ObservableCollection<Syncfusion.Dashboard.Base.Data.RestApi.NameValuePair>(parameters.ParametersQueryList == null ? Enumerable.Empty<Syncfusion.Dashboard.Base.Data.RestApi.NameValuePair>() : parameters.ParametersQueryList.Select(i => i.Clone()));
             return viewModel;
         }
+    
+        /// <summary>
+        /// Joins the designer to the design panel and canvas of its dashboard: selections on the
+        /// panel and drops on the canvas reach it. Removing first keeps one subscription when the
+        /// panel already reports to it.
+        /// </summary>
+        private void WireEvents()
+        {
+            if (this.DesignPanel != null)
+            {
+                this.DesignPanel.SelectionChanged -= this.DesignPanel_SelectionChanged;
+                this.DesignPanel.SelectionChanged += this.DesignPanel_SelectionChanged;
+            }
+
+            if (this.DesignCanvas != null)
+            {
+                this.DesignCanvas.Drop -= this.DesignCanvas_Drop;
+                this.DesignCanvas.Drop += this.DesignCanvas_Drop;
+            }
+        }
+
+        /// <summary>
+        /// Takes the designer, as it is disposed, off the design panel and canvas of its dashboard
+        /// and off the widgets container that the designers share, so that a closed dashboard
+        /// reacts to none of them.
+        /// </summary>
+        private void UnwireEvents()
+        {
+            if (this.DesignPanel != null)
+            {
+                this.DesignPanel.SelectionChanged -= this.DesignPanel_SelectionChanged;
+            }
+
+            if (this.DesignCanvas != null)
+            {
+                this.DesignCanvas.Drop -= this.DesignCanvas_Drop;
+            }
+
+            if (this.WidgetContainerProperty != null)
+            {
+                this.WidgetContainerProperty.ContainerSelected -= this.widgetContainer_ContainerSelected;
+                this.WidgetContainerProperty.ContainerSelectionChanged -= this.widgetContainer_ContainerSelectionChanged;
+            }
+        }
     }
 }

@@ -122,7 +122,7 @@ namespace DashboardApplication
                 if (source.Token.IsCancellationRequested)
                     return;
 
-                MainWindow.ReplaceOldPropertiesValuesToNewProperties(this.dashboardLayout);
+                this.ReplaceOldPropertiesValuesToNewProperties(this.dashboardLayout);
                 // Polls the UI thread at Loaded priority until no data widget outside the filter
                 // area is still rendering. Each pass refreshes at most one rendering widget, and
                 // none when it is the only one left. Once none are rendering, the busy box is

@@ -219,6 +219,59 @@ namespace DashboardApplication
         }
 
         /// <summary>
+        /// Brings the selections that widgets of an earlier version kept in their selected values
+        /// (rows, items, ranges) into the filters this version keeps, once the dashboard of the
+        /// layout is on the designer, as the dashboard service does when it shows such a
+        /// dashboard: a widget saved without filter values takes those its old selection stands
+        /// for (on its report's first dimension).
+        /// </summary>
+        internal void ReplaceOldPropertiesValuesToNewProperties(DashboardLayout dashboardLayout)
+        {
+            if (dashboardLayout == null || this.DashboardDesigner == null)
+            {
+                return;
+            }
+
+            DashboardReport dashboardReport = this.DashboardDesigner.CurrentDashboardReport;
+            foreach (DashboardItem item in dashboardLayout.Layout.Where(i => i.SelectedFilterValues == null || i.SelectedFilterValues.Count == 0))
+            {
+                RelationalReport report = dashboardReport.Reports == null ? null : dashboardReport.Reports.FindReportByName(string.IsNullOrEmpty(item.ReportName) ? item.Name : item.ReportName);
+                List<SelectedFilterValue> filters = VersionCompatibility.UpdateSelectedFilterValues(item, report);
+                Modules.Controls.DashboardControl control;
+                if (filters.Count == 0 || !dashboardReport.AddedControls.TryGetValue(item.Name, out control))
+                {
+                    continue;
+                }
+
+                item.SelectedFilterValues = filters;
+                System.ComponentModel.DependencyPropertyDescriptor selectedFilters = System.ComponentModel.DependencyPropertyDescriptor.FromName("SelectedFilterInfo", control.GetType(), control.GetType());
+                if (selectedFilters != null)
+                {
+                    selectedFilters.SetValue(control, new List<SelectedFilterValue>(filters));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Brings an old (.sydx) package's dashboard settings in line with this version before its
+        /// dashboard is loaded: the selections its widgets kept in their selected values become
+        /// filters, as for the layouts of newer packages.
+        /// </summary>
+        internal void ReplaceOldPropertiesValuesToNewPropertiesForOldSydx(DashboardSettings dashboardSettings)
+        {
+            if (dashboardSettings == null || dashboardSettings.Layout == null)
+            {
+                return;
+            }
+
+            foreach (DashboardItem item in dashboardSettings.Layout.Where(i => i.SelectedFilterValues == null || i.SelectedFilterValues.Count == 0))
+            {
+                RelationalReport report = dashboardSettings.RelationalReports == null ? null : dashboardSettings.RelationalReports.FindReportByName(string.IsNullOrEmpty(item.ReportName) ? item.Name : item.ReportName);
+                item.SelectedFilterValues = VersionCompatibility.UpdateSelectedFilterValues(item, report);
+            }
+        }
+
+        /// <summary>
         /// Puts a dashboard of a package on the designer open in the current tab: its canvas, culture,
         /// size, title and settings, then its widgets with their reports from the package.
         /// </summary>
