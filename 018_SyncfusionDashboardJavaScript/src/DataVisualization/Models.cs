@@ -371,6 +371,8 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization
     public enum ChartPattern { None, Border }
     public enum ChartMode { Series, Point }
     public enum TickPosition { Above, Below, Cross }
+    public enum LabelPosition { Above, Below }
+    public enum FlowDirection { Forward, Backward }
 
     // Builders handed to the caller's action to fill a part of the chart model.
     public class AxisBuilder { private readonly Axis model; public AxisBuilder(Axis model) { this.model = model; } }

@@ -565,7 +565,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         {
             this.SparklineSettings = new SparklineSettings();
             this.CustomRangeSettings = new CustomRangeSettings();
-            this.CardBGProperties = new CardBackgroundSettings();
+            this.CardBGProperties = new CardItemsSettings();
             this.SubtitleText = string.Empty;
             this.ShowHeader = this.ShowPrimaryValue = this.ShowActualValue = true;
         }
@@ -643,7 +643,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public CustomRangeSettings CustomRangeSettings { get; set; }
 
-        public CardBackgroundSettings CardBGProperties { get; set; }
+        public CardItemsSettings CardBGProperties { get; set; }
 
         public SparklineSettings SparklineSettings { get; set; }
     }
@@ -746,7 +746,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
     }
 
     /// <summary>The background of a card: a colour or an image.</summary>
-    public class CardBackgroundSettings
+    public class CardItemsSettings
     {
         public string PropertyType { get; set; }
 
@@ -1190,20 +1190,28 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public bool IsLabelVisible { get; set; }
     }
 
+    /// <summary>What the designer's range navigator filters by: its date column's caption, and whether it filters other widgets.</summary>
+    public class RangeNavigatorSettings
+    {
+        public bool IsMasterFilter { get; set; }
+
+        public string FieldName { get; set; }
+    }
+
     /// <summary>A list box widget.</summary>
     public class ListBoxItem : DashboardItem
     {
         public ListBoxItem()
         {
             this.WidgetType = ItemType.ListBox;
-            this.Properties = new ListBoxItemSettings();
+            this.Properties = new ListBoxItemProperties();
         }
 
-        public ListBoxItemSettings Properties { get; set; }
+        public ListBoxItemProperties Properties { get; set; }
     }
 
     /// <summary>The properties of a list box widget.</summary>
-    public class ListBoxItemSettings : ItemSettings
+    public class ListBoxItemProperties : ItemSettings
     {
         public bool EnableMultipleSelection { get; set; }
     }

@@ -6,10 +6,10 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets.ListBox
         public FilterPanelListbox()
         {
             this.WidgetType = ItemType.ListBox;
-            this.Properties = new ListBoxItemSettings();
+            this.Properties = new ListBoxItemProperties();
         }
 
-        public ListBoxItemSettings Properties { get; set; }
+        public ListBoxItemProperties Properties { get; set; }
 
     }
 }
