@@ -1,4 +1,3 @@
-using Syncfusion.Dashboard.Base.Security;
 using System;
 using System.Data.SqlClient;
 using System.Diagnostics.CodeAnalysis;

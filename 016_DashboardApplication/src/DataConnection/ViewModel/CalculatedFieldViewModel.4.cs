@@ -21,7 +21,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Prism.Events;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Linq.Base;
     using Syncfusion.Dashboard.Base;
 
     public partial class CalculatedFieldViewModel : ViewModelBase

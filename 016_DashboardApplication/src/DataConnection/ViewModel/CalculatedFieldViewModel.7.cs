@@ -23,7 +23,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Serialization.Miscellaneous.Data.Common;
     using Prism.Events;
     using DashboardApplication.DesignerLogManager;
     using System.Threading.Tasks;

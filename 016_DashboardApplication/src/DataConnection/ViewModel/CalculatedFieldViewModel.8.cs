@@ -26,7 +26,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Serialization;
-    using Syncfusion.Dashboard.Serialization.Miscellaneous.Data.Common;
 
     /// <summary>
     /// Defines a class that handles the expression add and edit.

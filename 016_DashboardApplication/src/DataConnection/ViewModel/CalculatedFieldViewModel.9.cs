@@ -12,7 +12,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using ICSharpCode.AvalonEdit.Highlighting;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Serialization;
-    using Syncfusion.Dashboard.Serialization.Miscellaneous.Data.Common;
 
     /// <summary>
     /// View Model for Calculated Field

@@ -17,7 +17,6 @@ using Prism.Events;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Serialization.Miscellaneous.Data.Common;
 using DashboardApplication.DataConnection.DataProvider.DataAccess;
 using Application = System.Windows.Application;
 

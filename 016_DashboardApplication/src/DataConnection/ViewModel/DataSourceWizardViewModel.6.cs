@@ -19,7 +19,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Data.RestApi;
     using Syncfusion.Dashboard.Base.Engine;
-    using Syncfusion.Dashboard.Base.Extensions;
     using Syncfusion.Dashboard.Base.Serialization;
     using System;
     using System.Collections.Generic;

@@ -12,7 +12,6 @@ using Syncfusion.Dashboard.Base.Serialization;
 using DashboardApplication.ChildWindows.ViewModel;
 using DashboardApplication.ChildWindows.Views;
 using Syncfusion.DashboardDesigner.Security.Model;
-using Syncfusion.Dashboard.Base.Query;
 
 namespace DashboardApplication.DataConnection.ViewModel
 {

@@ -27,7 +27,6 @@ using DashboardApplication.DesignLayout;
 using System.Globalization;
 using System.ComponentModel;
 using Syncfusion.UI.Xaml.Grid;
-using static Syncfusion.Dashboard.Linq.FunctionalExtensions;
 using ListBoxItem = System.Windows.Controls.ListBoxItem;
 
 namespace DashboardApplication.DataConnection.Views

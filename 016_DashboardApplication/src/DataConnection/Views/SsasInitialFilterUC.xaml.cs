@@ -20,7 +20,6 @@ namespace DashboardApplication.DataConnection.Views
     using DashboardApplication.Views;
 
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Common;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;

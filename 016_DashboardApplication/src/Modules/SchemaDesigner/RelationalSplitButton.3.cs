@@ -23,7 +23,6 @@ using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.Dashboard.Serialization;
 using DashboardApplication.DashboardControls;
 using DashboardApplication.DesignLayout;
-using Syncfusion.Dashboard.Base.Common;
 
 #endregion
 

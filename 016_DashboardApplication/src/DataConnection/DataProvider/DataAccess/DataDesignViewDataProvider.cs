@@ -17,7 +17,6 @@ using Syncfusion.Dashboard.Base.Serialization.DataSources;
 using DashboardApplication.CustomControls;
 using DashboardApplication.DataConnection.ViewModel;
 using log4net;
-using MessageBoxResult = Syncfusion.Dashboard.Base.MessageBoxResult;
 using System.Data.Odbc;
 using System.Data.Common;
 using System.Data.SQLite;
