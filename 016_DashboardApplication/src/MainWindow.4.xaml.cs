@@ -26,7 +26,6 @@ namespace DashboardApplication
     using System.Windows.Controls.Primitives;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.DataSources;
-    using static DashboardApplication.ChildWindows.ViewModel.ProgressBarViewModel;
     using System.Runtime.CompilerServices;
     using Timer = Syncfusion.Dashboard.Base.Serialization.DataSources.Timer;
 

@@ -56,6 +56,20 @@ namespace DashboardDesigner.Tests
         }
 
         [Fact]
+        public void PreviewSettingsAreReadBackAsSaved()
+        {
+            // As the preview settings window saves where the dashboards are previewed.
+            string path = Path.Combine(folder, "PreviewSettings.xml");
+            PreviewSettingSerializer.Serialize(new PreviewSettings { IsServiceConfigured = true, PreviewMode = PreviewMode.Browser, ServiceUrl = "http://localhost:9000/DashboardService.svc" }, path);
+
+            PreviewSettings read = PreviewSettingSerializer.Deserialize(path);
+            Assert.True(read.IsServiceConfigured);
+            Assert.Equal(PreviewMode.Browser, read.PreviewMode);
+            Assert.Equal("http://localhost:9000/DashboardService.svc", read.ServiceUrl);
+            Assert.Equal(PreviewMode.Window, PreviewSettingSerializer.Deserialize(Path.Combine(folder, "missing.xml")).PreviewMode);
+        }
+
+        [Fact]
         public void BrokenServiceSettingsFileGivesEmptySettings()
         {
             string path = Path.Combine(folder, "broken.xml");

@@ -23,6 +23,12 @@ namespace DashboardApplication.ViewModel
         private readonly WrapperClass.IStaticWrapper staticWrapper;
 
         /// <summary>
+        /// The workbook of the Excel data source being connected again, whose sheets are moved
+        /// into the data source's SQLite store.
+        /// </summary>
+        internal Syncfusion.XlsIO.IWorkbook Workbook { get; set; }
+
+        /// <summary>
         /// Creates the view model of the main window, with the designer's static helpers and an
         /// empty list of data sources.
         /// </summary>
