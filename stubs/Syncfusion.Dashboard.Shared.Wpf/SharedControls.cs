@@ -1,5 +1,5 @@
 // Stand-in for the maker's shared WPF controls (ChromelessWindow, UpDown, DoubleTextBox, DateTimeEdit,
-// ColorEdit, ColorPickerPalette), which cannot be had. Controls are renderers, so these are plain
+// ColorEdit, ColorPickerPalette, ColorGroupItem), which cannot be had. Controls are renderers, so these are plain
 // stand-ins on the WPF base classes, written from the designer's calls: the editors keep their value
 // and text in step, and raise their change events as PropertyChangedCallback handlers.
 using System;
@@ -299,6 +299,19 @@ namespace Syncfusion.Windows.Shared
         }
 
         public Color Color { get; private set; }
+    }
+
+    /// <summary>A colour swatch of a palette; key and mouse events on a swatch come from it.</summary>
+    public class ColorGroupItem : Control
+    {
+        public static readonly DependencyProperty ColorProperty =
+            DependencyProperty.Register("Color", typeof(Brush), typeof(ColorGroupItem), new PropertyMetadata(null));
+
+        public Brush Color
+        {
+            get { return (Brush)this.GetValue(ColorProperty); }
+            set { this.SetValue(ColorProperty, value); }
+        }
     }
 
     /// <summary>A colour editor: its Color and Brush stay in step.</summary>

@@ -236,6 +236,30 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
             ProcessResourceFiles();
         }
 
+        /// <summary>
+        /// Builds the busy notice with its texts: the title (the designer's own when empty), the
+        /// header and the text below it. Its cancel button is <see cref="btnCancel"/>.
+        /// </summary>
+        public AlertBox(string title, string waitingHeaderText, string waitingText)
+            : this()
+        {
+            if (!string.IsNullOrEmpty(title))
+            {
+                TitleTextBlock.Text = title;
+            }
+            WaitingHeaderText = waitingHeaderText;
+            WaitingText = waitingText;
+        }
+
+        /// <summary>
+        /// The busy notice's cancel button (the one named AbortButton in the markup): it closes the
+        /// notice, and callers add what else cancelling does.
+        /// </summary>
+        internal Button btnCancel
+        {
+            get { return AbortButton; }
+        }
+
         private void ProcessResourceFiles()
         {
             TitleTextBlock.Text = (Application.Current.MainWindow as MainWindow).ResourceHandler.Title;

@@ -1,7 +1,10 @@
+using System;
+using DashboardApplication.CustomControls.Actions;
 using DashboardApplication.CustomControls.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Input;
 #pragma warning disable 1591
 #pragma warning disable 0169
 namespace DashboardApplication.CustomControls
@@ -42,7 +45,24 @@ namespace DashboardApplication.CustomControls
             this.EditLabel.SetBinding(TextBox.TextProperty, new Binding("Text") { Source = this, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
 
             this.ParentGrid.DataContext = ViewModel = new EditableTextBoxItemViewModel();
+            // Return and Escape first raise StateChanged, so that a handler can reject the text by
+            // setting IsHandled; the key action added after it then ends the edit or keeps it.
+            this.EditLabel.PreviewKeyDown += (sender, args) =>
+            {
+                if ((args.Key == Key.Return || args.Key == Key.Escape) && StateChanged != null)
+                {
+                    StateChanged(this, new StateChangedEventArgs { PressedKey = args.Key, Text = this.EditLabel.Text, Sender = this });
+                }
+            };
+            var keyTrigger = new System.Windows.Interactivity.EventTrigger("PreviewKeyDown");
+            keyTrigger.Actions.Add(new EditableTextBoxItemEditLabelPreviewKeyDownAction { TargetObject = this });
+            System.Windows.Interactivity.Interaction.GetTriggers(this.EditLabel).Add(keyTrigger);
         }
+
+        /// <summary>
+        /// Occurs when Return or Escape is pressed in the edit box, before the edit ends.
+        /// </summary>
+        public event EventHandler<StateChangedEventArgs> StateChanged;
 
         public string Text
         {

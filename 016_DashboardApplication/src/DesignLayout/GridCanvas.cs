@@ -558,7 +558,7 @@ namespace DashboardApplication.DesignLayout
                         {
                             foreach (var containerItem in serverItem.CurrentDashboardReport.Controls)
                             {
-                                if ((window.DashboardDesigner.DesignPanel.SelectedZone == ZoneTypes.Main) && (img == null) && (lbl == null) && (dtp == null) && (rs == null) && (fcb == null))
+                                if ((window.DashboardDesigner.DesignPanel.SelectedZone == DashboardZone.DesignerZone) && (img == null) && (lbl == null) && (dtp == null) && (rs == null) && (fcb == null))
                                 {
                                     if (containerItem != null)
                                     {
@@ -1160,7 +1160,7 @@ namespace DashboardApplication.DesignLayout
                 // The SelectedControl callback has just collapsed the list to one entry unless the
                 // touched element was already selected. The toolbar is reloaded only in that
                 // multi-selection case, and only in the Main zone.
-                if (TotalSelectedControl.Count > 1 && ResizingAdorner.FindParent<DesignPanel>(this).SelectedZone == ZoneTypes.Main)
+                if (TotalSelectedControl.Count > 1 && ResizingAdorner.FindParent<DesignPanel>(this).SelectedZone == DashboardZone.DesignerZone)
                 {
                     ResizingAdorner.FindParent<DashboardDesigner>(this).DesignCanvasToolBarLoad();
                 }
@@ -1199,7 +1199,7 @@ namespace DashboardApplication.DesignLayout
             this.RemoveAdorner();
             TotalSelectedControl.Clear();
             this.SelectedControl = sender as FrameworkElement;
-            if (TotalSelectedControl.Count > 1 && ResizingAdorner.FindParent<DesignPanel>(this).SelectedZone == ZoneTypes.Main)
+            if (TotalSelectedControl.Count > 1 && ResizingAdorner.FindParent<DesignPanel>(this).SelectedZone == DashboardZone.DesignerZone)
             {
                 ResizingAdorner.FindParent<DashboardDesigner>(this).DesignCanvasToolBarLoad();
             }
@@ -1213,7 +1213,7 @@ namespace DashboardApplication.DesignLayout
                 // input, not touch.
                 _widgetadornertouch = false;
                 this.SelectedControl = sender as FrameworkElement;
-                if (TotalSelectedControl.Count > 1 && ResizingAdorner.FindParent<DesignPanel>(this).SelectedZone == ZoneTypes.Main)
+                if (TotalSelectedControl.Count > 1 && ResizingAdorner.FindParent<DesignPanel>(this).SelectedZone == DashboardZone.DesignerZone)
                 {
                     ResizingAdorner.FindParent<DashboardDesigner>(this).DesignCanvasToolBarLoad();
                 }

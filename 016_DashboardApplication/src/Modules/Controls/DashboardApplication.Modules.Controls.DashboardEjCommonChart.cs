@@ -13,6 +13,9 @@ using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
 using Syncfusion.Dashboard.JavaScript.Shared.Serializer;
 
 namespace DashboardApplication.Modules.Controls {
+    // The widgets name the model serializer "Converter"; inside DashboardApplication that name is the converters' namespace.
+    using Converter = Syncfusion.Dashboard.JavaScript.Shared.Serializer.SerializeObject;
+
     public partial class DashboardEjCommonChart : DashboardDataControl {
         #region Methods
 

@@ -32,7 +32,6 @@ namespace DashboardApplication.Modules.Controls
     using System.Security.Cryptography;
     using CefSharp;
     using CefSharp.Wpf;
-    using Tables = Base.Tables;
     using System.Media;
 
     /// <summary>
@@ -604,6 +603,24 @@ namespace DashboardApplication.Modules.Controls
         {
             get { return (String)this.GetValue(ActualValueFontSizeProperty); }
             set { this.SetValue(ActualValueFontSizeProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets the font size of the variation value: the card draws it with the actual value's
+        /// size.
+        /// </summary>
+        public String VariationValueFontSize
+        {
+            get { return ActualValueFontSize; }
+        }
+
+        /// <summary>
+        /// Gets the colour of the variation value ("#RRGGBB"): the card draws it with the actual
+        /// value's colour.
+        /// </summary>
+        public String VariationValueForeground
+        {
+            get { return ActualValueForeground.ToString().Remove(1, 2); }
         }
 
         /// <summary>

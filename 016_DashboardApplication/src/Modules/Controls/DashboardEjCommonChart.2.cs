@@ -15,7 +15,6 @@ using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.JavaScript.DataVisualization;
 using Syncfusion.Dashboard.JavaScript.DataVisualization.Models;
 using Microsoft.AnalysisServices;
-using Chart = Syncfusion.Dashboard.JavaScript.DataVisualization.Chart;
 
 #endregion
 

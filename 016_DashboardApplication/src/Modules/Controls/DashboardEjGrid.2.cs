@@ -27,7 +27,6 @@ namespace DashboardApplication.Modules.Controls
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.Widgets.Grid;
 
-    using EnumType = Syncfusion.Dashboard.Base.Serialization.EnumType;
     #endregion
 
     #region Class DashboardEjGrid.

@@ -29,6 +29,9 @@ using System.Windows.Media;
 
 namespace DashboardApplication.Modules.Controls
 {
+    // The widgets name the model serializer "Converter"; inside DashboardApplication that name is the converters' namespace.
+    using Converter = Syncfusion.Dashboard.JavaScript.Shared.Serializer.SerializeObject;
+
     /// <summary>
     /// Represents treemap control
     /// </summary>
