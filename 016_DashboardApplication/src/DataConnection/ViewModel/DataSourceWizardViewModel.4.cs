@@ -28,8 +28,6 @@ namespace DashboardApplication.DataConnection.ViewModel
   using Serialization;
   using Syncfusion.Server.Base.Encryption;
   using Syncfusion.UI.Xaml.Grid;
-  using ThriftHive;
-  using ThriftHive.Base.Data;
   using Views;
   using Syncfusion.Dashboard.Base.Data;
   using DashboardApplication.ViewModel.DataConnection;
