@@ -56,6 +56,11 @@ namespace DashboardApplication
         public int InstanceId = 0;
 
         /// <summary>
+        /// Checks the names under which the web data connectors' metadata adds data sources.
+        /// </summary>
+        internal DataConnection.MetaDataXmlManager MetaDataXmlManager { get; } = new DataConnection.MetaDataXmlManager();
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="App" /> class.
         /// </summary>
         [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope")]

@@ -412,5 +412,17 @@ namespace DashboardApplication
                 this.WidgetContainerProperty.ContainerSelectionChanged -= this.widgetContainer_ContainerSelectionChanged;
             }
         }
+    
+        /// <summary>
+        /// Loads the tool bar of the design canvas for its selection, as the canvas widens it to
+        /// several widgets: the data sources panel shows the data source of the widget selected
+        /// last, as it does for a single selection.
+        /// </summary>
+        internal void DesignCanvasToolBarLoad()
+        {
+            FrameworkElement selected = this.DesignCanvas == null ? null : this.DesignCanvas.SelectedControl;
+            DashboardControlsContainer container = selected as DashboardControlsContainer;
+            this.ShowSelectedControlToolBar(container != null ? container.SelectedControl : selected);
+        }
     }
 }

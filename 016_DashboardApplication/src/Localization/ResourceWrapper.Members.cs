@@ -39,5 +39,38 @@ namespace DashboardApplication.Localization
                 return SR.GetString("OdbcAnsiSqlSwitchedMessage", CultureInfo.CurrentCulture);
             }
         }
+
+        /// <summary>
+        /// Gets the message that a field's expression may not stand inside a group-by clause.
+        /// </summary>
+        public static string ExpressionInvalidGroupByClauseErrorMessage
+        {
+            get
+            {
+                return SR.GetString("ExpressionInvalidGroupByClauseErrorMessage", CultureInfo.CurrentCulture);
+            }
+        }
+
+        /// <summary>
+        /// Gets the message that the URL of a web data source does not exist.
+        /// </summary>
+        public static string UrlNotExists
+        {
+            get
+            {
+                return SR.GetString("UrlNotExists", CultureInfo.CurrentCulture);
+            }
+        }
+
+        /// <summary>
+        /// Gets the name of the group of a data source's schema that holds its expression fields.
+        /// </summary>
+        public static string ExpressionFieldsText
+        {
+            get
+            {
+                return SR.GetString("ExpressionFieldsText", CultureInfo.CurrentCulture);
+            }
+        }
     }
 }
