@@ -8,7 +8,6 @@ using System.Web;
 using Prism.Events;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Controls;
 using System.Windows.Media.Effects;
 using Syncfusion.Dashboard.Base;
 using DashboardApplication.Views;

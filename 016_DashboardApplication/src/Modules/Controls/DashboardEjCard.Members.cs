@@ -60,7 +60,10 @@ namespace DashboardApplication.Modules.Controls
 
         private bool isInitiaLoad;
 
-        private bool isDefaultCard;
+        /// <summary>
+        /// Set by the designer on a card it has just added: the page then draws the default card.
+        /// </summary>
+        internal bool isDefaultCard;
 
         private bool fromDataBind;
 

@@ -5,7 +5,6 @@ namespace DashboardApplication.Modules.Controls
     using log4net;
     using Newtonsoft.Json;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Enums;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.ThriftHive.Base;

@@ -54,7 +54,7 @@ namespace DashboardApplication.Modules.Controls
                                     foreach (
                                         var column in
                                             ItemsSource.Columns.Cast<DataColumn>()
-                                                .Where(column => !schemaInfoCollection.Contains(column.Caption)))
+                                                .Where(column => !schemaInfoCollection.Any(schema => schema.UniqueColumnName == column.Caption)))
                                         dt.Columns.Remove(column.ColumnName);
                                 }
                                 return dt;

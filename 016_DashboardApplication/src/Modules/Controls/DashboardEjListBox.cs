@@ -20,7 +20,6 @@ using Syncfusion.Dashboard.JavaScript.Models;
 using Syncfusion.Dashboard.JavaScript.Shared.Serializer;
 
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Base.Interface;
 using DashboardApplication.Views;
 using DashboardApplication.DesignLayout;
 using Syncfusion.Dashboard.Base.Data;

@@ -16,7 +16,6 @@ namespace DashboardApplication.Modules.Controls
     using CustomControls;
     using DesignLayout;
     using Syncfusion.Dashboard.Base;
-    using Syncfusion.Dashboard.Base.Common;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Filter;
