@@ -281,7 +281,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     tempschema.Expression.Expression = string.Empty;
                                     tempschema.Expression.ExpressionText = string.Empty;
                                     tempschema.Expression.ExpressionNames = string.Empty;
-                                    tempschema.Expression.DashboardParameter = string.Empty;
+                                    tempschema.Expression.DashboardParameter?.Clear();
                                     CalculationEngine engine = new CalculationEngine();
                                     engine.CalculationGeneration(tempschema.Expression, tempschema.Expression.DataSourceName, item.Value.DataEngine, item.Value.SchemaDetails);
                                     tempschema.Expression.FormattedExpression = engine.CalculationFormattedText;
@@ -317,7 +317,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             // the current display text.
                             if (SchemaInfo.Expression.DisplayText.Contains(modifiedExpression))
                             {
-                                ChangedDashboardParamInExpressionSchema(Selectedparameter, item.Value.SchemaDetails, SchemaInfo, item.Value);
+                                ChangedDashboardParamInExpressionSchema(Selectedparameter, item.Value.SchemaDetails, SchemaInfo, new ExpressionStringGeneration(item.Value.DataEngine.ConnectionType, item.Value.DataEngine.OdbcDbmsServerType) { DataEngine = item.Value.DataEngine });
                                 UpdateSchemaInfoCollectionsInDataDesignView(Selectedparameter, SchemaInfo);
                                 ChangedModificationInReports(Selectedparameter, SchemaInfo, isTypeChanged);
                             }
