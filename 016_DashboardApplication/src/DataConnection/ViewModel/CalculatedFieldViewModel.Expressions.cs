@@ -2,14 +2,19 @@ namespace DashboardApplication.DataConnection.ViewModel
 {
     using System;
     using System.Collections.Generic;
+    using System.Data;
+    using System.Data.Common;
+    using System.Data.SqlClient;
+    using System.Data.SQLite;
     using System.Linq;
     using DashboardApplication.Localization;
     using DashboardApplication.ViewModel;
     using Syncfusion.Dashboard.Base.Data;
+    using Syncfusion.Dashboard.Base.Engine;
 
     /// <summary>
-    /// The text checks of the expression editor: the signs and brackets of an expression, the
-    /// aggregation calls it holds, and the columns it uses outside them.
+    /// The checks of the expression editor: the signs and brackets of an expression, the
+    /// aggregation calls it holds, the columns it uses outside them, and the type of its values.
     /// </summary>
     public partial class CalculatedFieldViewModel : ViewModelBase
     {
@@ -189,6 +194,72 @@ namespace DashboardApplication.DataConnection.ViewModel
             }
 
             column.Expression.Expression = expression;
+        }
+
+        /// <summary>
+        /// Reads the type of value the expression gives, from the first row of the table it was
+        /// validated against, and keeps it as <see cref="TypeOfExpression"/>: a number makes the
+        /// calculated field a measure, any other value a dimension. A source that is not read
+        /// through a SQL connection here (Hive, ODBC, a cube), a query-mode source and an empty
+        /// table leave the type as it was.
+        /// </summary>
+        /// <param name="tableName">The table (or joined tables) the expression was validated against.</param>
+        /// <param name="expressionFormat">The expression as the data source runs it.</param>
+        /// <returns>The error of the data source, or an empty string.</returns>
+        private string IsNumericExpression(string tableName, string expressionFormat)
+        {
+            RelationalEngine dataEngine = this.ConnectionProperties.DataEngine;
+            if (string.IsNullOrEmpty(tableName) || dataEngine.IsQueryMode)
+            {
+                return string.Empty;
+            }
+
+            DbConnection connection;
+            string query = "SELECT " + expressionFormat + " FROM " + tableName + " Limit 1";
+            switch (dataEngine.ConnectionType)
+            {
+                case ConnectionProviderType.SqlClient:
+                    connection = new SqlConnection(dataEngine.ConnectionString);
+                    query = "SELECT TOP 1(" + expressionFormat + ") FROM " + tableName;
+                    break;
+                case ConnectionProviderType.OleDbPostgreSQL:
+                    connection = new Npgsql.NpgsqlConnection(dataEngine.ConnectionString);
+                    break;
+                case ConnectionProviderType.Sqlite:
+                case ConnectionProviderType.Excel:
+                case ConnectionProviderType.Csv:
+                case ConnectionProviderType.Dbf:
+                case ConnectionProviderType.Json:
+                case ConnectionProviderType.OData:
+                    connection = new SQLiteConnection(string.IsNullOrEmpty(dataEngine.InternalConnectionString) ? dataEngine.ConnectionString : dataEngine.InternalConnectionString);
+                    break;
+                default:
+                    return string.Empty;
+            }
+
+            try
+            {
+                using (connection)
+                using (DbCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = query;
+                    connection.Open();
+                    using (DbDataReader reader = command.ExecuteReader(CommandBehavior.SingleRow))
+                    {
+                        if (reader.Read() && !reader.IsDBNull(0))
+                        {
+                            this.TypeOfExpression = ManagedType.GetManagedType(reader.GetValue(0).GetType().Name);
+                        }
+                    }
+                }
+
+                return string.Empty;
+            }
+            catch (Exception exception)
+            {
+                ExceptionLog.WriteExceptionLog(exception, query, "IsNumericExpression");
+                return exception.Message;
+            }
         }
     }
 }
