@@ -71,8 +71,9 @@ namespace DashboardApplication
         /// Puts a saved widget on the canvas, built from the DashboardItem that the package stores
         /// for it. Labels (their formatted text, title, highlight and alignment) and images (path,
         /// URL pattern, stretch, link and data binding) and grids (their settings, column names,
-        /// summary rows, alignments, conditional formats, links and selection) are built; the caller has copied the drop
-        /// position into the item already.
+        /// summary rows, alignments, conditional formats, links and selection) are built here, the
+        /// other kinds by LoadSavedWidget; the caller has copied the drop position into the item
+        /// already.
         /// </summary>
         public void LoadPropertiesOfWidget(LinkedReportContainer container, DashboardItem dashboardItem, DashboardItem droppedItem = null, CancellationToken token = default)
         {
@@ -224,7 +225,10 @@ namespace DashboardApplication
 
                 this.SetSavedReport(grid, gridItem);
                 this.AddEjGridControl(tileInformation, gridItem.Name, gridItem.Name, gridItem.DisplayName, gridItem.Id, gridItem.RowSpan, gridItem.ColumnSpan, gridItem.Label, grid, null, ControlOrigin.Saved, gridItem.IsNotInCanvas);
+                return;
             }
+
+            this.LoadSavedWidget(dashboardItem, tileInformation);
         }
 
         /// <summary>
