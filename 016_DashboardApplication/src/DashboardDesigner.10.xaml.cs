@@ -295,7 +295,7 @@ namespace DashboardApplication
 
         private static void SetLabelPropertiesFromContainer(DashboardControlsContainer container, ContainerItem containerItem)
         {
-            containerItem.LabelSettings.LabelAlignment = container.LabelAlignment;
+            containerItem.LabelSettings.LabelAlignment = (Syncfusion.Dashboard.Base.Serialization.LabelHorizontalAlignment)container.LabelAlignment;
             containerItem.LabelSettings.HeaderText = container.HeaderText;
             containerItem.LabelSettings.SubTitle = container.SubTitle;
             containerItem.LabelSettings.Description = container.Description;

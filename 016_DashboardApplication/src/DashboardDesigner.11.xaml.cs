@@ -283,7 +283,7 @@ namespace DashboardApplication
                 ShowBorder = lab.ShowBorder,
                 HeaderText = lab.HeaderText,
                 SubTitle = lab.SubTitle,
-                LabelAlignment = lab.LabelAlignment,
+                LabelAlignment = (System.Windows.HorizontalAlignment)lab.LabelAlignment,
                 CornerRadiusValue = lab.CornerRadius,
                 HeaderHeight = lab.HeaderHeight,
                 EnableCsvExport = lab.EnableCsvExport,

@@ -65,7 +65,7 @@ namespace DashboardApplication
             if (settings != null)
                 return new Syncfusion.Dashboard.Base.Serialization.LabelSettings
                 {
-                    LabelAlignment = settings.LabelAlignment,
+                    LabelAlignment = (Syncfusion.Dashboard.Base.Serialization.LabelHorizontalAlignment)settings.LabelAlignment,
                     HeaderLabelForeground = settings.HeaderLabelForeground.ToString(),
                     HeaderLabelBackground = settings.HeaderLabelBackground.ToString(),
                     HeaderText = settings.HeaderText,

@@ -191,7 +191,7 @@ namespace DashboardApplication.Serialization
                         if (child is DashboardControlsContainer)
                             labelSettings = new LabelSettings
                             {
-                                LabelAlignment = (child as DashboardControlsContainer).LabelAlignment,
+                                LabelAlignment = (Syncfusion.Dashboard.Base.Serialization.LabelHorizontalAlignment)(child as DashboardControlsContainer).LabelAlignment,
                                 HeaderLabelForeground = (child as DashboardControlsContainer).HeaderLabelForeground.ToString(),
                                 HeaderLabelBackground =
                                     (child as DashboardControlsContainer).HeaderLabelBackground.ToString(),

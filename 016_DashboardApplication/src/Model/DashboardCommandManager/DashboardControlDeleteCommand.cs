@@ -253,7 +253,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
             {
                 label = new LabelSettings
                 {
-                    LabelAlignment = container.LabelAlignment,
+                    LabelAlignment = (Syncfusion.Dashboard.Base.Serialization.LabelHorizontalAlignment)container.LabelAlignment,
                     HeaderLabelForeground = container.HeaderLabelForeground.ToString(),
                     HeaderLabelBackground = container.HeaderLabelBackground.ToString(),
                     HeaderText = container.HeaderText,
