@@ -14,6 +14,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
     using DashboardApplication.Helpers;
     using DashboardApplication.ViewModel;
     using Syncfusion.Dashboard.Base.Data;
+    using Syncfusion.Dashboard.Base.Engine;
     using Syncfusion.Dashboard.Base.Report;
     using Syncfusion.DashboardDesigner.Security.Model;
     using System;
