@@ -6,6 +6,9 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
     // The options of the tree map, map and range navigator widgets, as the designer (part 016) fills them.
 
     public enum DockPosition { None, Top, Bottom, Left, Right, Center, TopRight, BottomLeft, BottomRight }
+
+    /// <summary>Where a tree map's legend stands (the designer saves it by name in the tree map's properties).</summary>
+    public enum TreeMapDockPosition { Top, Bottom, Left, Right }
     public enum LegendMode { Default, Interactive }
     public enum ItemSelectionMode { Default }
     public enum VisibilityMode { Top }
@@ -19,7 +22,7 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
         public bool? ShowLegend { get; set; }
         public bool? ShowTooltip { get; set; }
         public string TooltipTemplate { get; set; }
-        public bool? ShowSubItems { get; set; }
+        public bool ShowSubItems { get; set; }
         public bool? EnableDrillDown { get; set; }
         public string DrillDownHeaderColor { get; set; }
         public bool? HighlightOnSelection { get; set; }
@@ -69,7 +72,7 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
     public class TreeMapLegend
     {
         [JsonConverter(typeof(StringEnumConverter))]
-        public DockPosition? DockPosition { get; set; }
+        public TreeMapDockPosition? DockPosition { get; set; }
         [JsonConverter(typeof(StringEnumConverter))]
         public LegendMode? Mode { get; set; }
         public double? Width { get; set; }

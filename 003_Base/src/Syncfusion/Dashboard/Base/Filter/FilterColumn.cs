@@ -99,7 +99,8 @@ namespace Syncfusion.Dashboard.Base.Filter
 
         public bool IsBoolean { get; set; }
 
-        public string SelectedBoolValues { get; set; }
+        /// <summary>Gets or sets the values a boolean column keeps: "True", "False" and "Null".</summary>
+        public List<string> SelectedBoolValues { get; set; } = new List<string>();
 
         public int SelectedIndex { get; set; }
     }

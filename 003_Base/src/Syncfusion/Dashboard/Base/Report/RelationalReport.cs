@@ -37,6 +37,9 @@ namespace Syncfusion.Dashboard.Base.Report
 
         public List<SchemaInfo> KpiElements { get; set; }
 
+        /// <summary>Gets or sets the data fields of a custom widget, each with the columns placed in it (read and written as CustomWidgetElements).</summary>
+        [System.Xml.Serialization.XmlArrayItem(typeof(SchemaInfo))]
+        [System.Xml.Serialization.XmlArrayItem(typeof(Serialization.CustomWidgetElements))]
         public List<SchemaInfo> CustomWidgetElements { get; set; }
 
         public RelationalReport Clone()

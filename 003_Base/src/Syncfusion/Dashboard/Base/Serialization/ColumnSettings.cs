@@ -316,6 +316,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public List<CustomElements> CustomWidgetElements { get; set; } = new List<CustomElements>();
 
         /// <summary>
+        /// The report as the designer loads it from a package: <see cref="ToRelationalReport"/>,
+        /// its data source named by the data source it is loaded into.
+        /// </summary>
+        public static implicit operator Base.Report.RelationalReport(RelationalReportSettings settings)
+        {
+            return settings?.ToRelationalReport(null);
+        }
+
+        /// <summary>
         /// The report as the engines query it: each stored column made a <see cref="SchemaInfo"/>
         /// of the data source <paramref name="dataSourceName"/>.
         /// </summary>
@@ -338,7 +347,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
                 IsBlendingWidget = this.IsBlendingWidget,
                 ReportColumnCount = this.ReportColumnCount
             };
-            report.CustomWidgetElements = (this.CustomWidgetElements ?? new List<CustomElements>()).Select(e => new SchemaInfo { ColumnName = e.ElementName, UniqueColumnName = e.ElementName, CustomElements = columns(e.CustomElement) }).ToList();
+            report.CustomWidgetElements = (this.CustomWidgetElements ?? new List<CustomElements>()).Select(e => (SchemaInfo)new CustomWidgetElements { ColumnName = e.ElementName, UniqueColumnName = e.ElementName, ElementName = e.ElementName, CustomElements = columns(e.CustomElement) }).ToList();
             report.Listeners.AddRange(this.Listeners ?? new List<string>());
             report.MeasureFilterForControl.AddRange(this.MeasureFilterForControl ?? new List<Filter.RangeSettings>());
             return report;
@@ -533,12 +542,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
     }
 
     /// <summary>
-    /// A data field of a custom widget and the columns placed in it.
+    /// A data field of a custom widget (its <see cref="Data.SchemaInfo.ElementName"/>) and the
+    /// columns placed in it (its <see cref="Data.SchemaInfo.CustomElements"/>): an entry of a
+    /// report's custom widget elements.
     /// </summary>
-    public class CustomWidgetElements
+    public class CustomWidgetElements : Data.SchemaInfo
     {
-        public List<Data.SchemaInfo> CustomElements { get; set; } = new List<Data.SchemaInfo>();
-
-        public string ElementName { get; set; }
+        public CustomWidgetElements()
+        {
+            this.CustomElements = new List<Data.SchemaInfo>();
+        }
     }
 }

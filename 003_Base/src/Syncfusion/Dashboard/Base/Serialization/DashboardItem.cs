@@ -140,7 +140,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         /// <summary>Gets or sets where a bookmarked widget stood on the canvas (null outside bookmarks).</summary>
         public DashboardItemSettings Position { get; set; }
 
-        public string Responsive { get; set; }
+        public bool Responsive { get; set; }
 
         public LabelSettings Label { get; set; }
 
@@ -661,10 +661,10 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         public CustomRangeSettings()
         {
-            this.CardRangeSettings = new List<CardRangeSettings>();
+            this.CardRangeSettings = new ObservableCollection<CardRangeSettings>();
         }
 
-        public List<CardRangeSettings> CardRangeSettings { get; set; }
+        public ObservableCollection<CardRangeSettings> CardRangeSettings { get; set; }
 
         public RangeType RangeType { get; set; }
     }
@@ -768,7 +768,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string LowValueColor { get; set; }
 
-        public string Opacity { get; set; }
+        public double Opacity { get; set; }
 
         [XmlIgnore]
         public List<object> Data { get; set; }

@@ -347,11 +347,13 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public bool EnableCsvExport { get; set; }
 
-        public bool EnableExcelExport { get; set; }
+        /// <summary>Gets or sets whether the widget offers this (a package of an earlier version that has no value offers it).</summary>
+        public bool? EnableExcelExport { get; set; }
 
         public bool EnableImageExport { get; set; }
 
-        public bool EnablePdfExport { get; set; }
+        /// <summary>Gets or sets whether the widget offers this (a package of an earlier version that has no value offers it).</summary>
+        public bool? EnablePdfExport { get; set; }
 
         public double HeaderHeight { get; set; }
 
@@ -379,7 +381,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string SubTitle { get; set; }
 
-        public bool ViewData { get; set; }
+        /// <summary>Gets or sets whether the widget offers this (a package of an earlier version that has no value offers it).</summary>
+        public bool? ViewData { get; set; }
     }
 
     /// <summary>A data-bound parameter in a label's text.</summary>

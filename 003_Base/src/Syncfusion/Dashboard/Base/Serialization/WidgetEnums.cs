@@ -284,15 +284,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Right
     }
 
-    /// <summary>Where a tree map's legend stands (saved by name in the tree map's properties).</summary>
-    public enum TreeMapDockPosition
-    {
-        Top,
-        Bottom,
-        Left,
-        Right
-    }
-
     /// <summary>The dash pattern a chart's trend line is drawn with.</summary>
     public enum TrendLineStyleType
     {

@@ -40,7 +40,7 @@ namespace Syncfusion.Dashboard.Json.Base.Schema
 
         public string DataType { get; set; }
 
-        public List<Syncfusion.Dashboard.Json.Base.Schema.JsonSchemaInfo> ChildSchemas { get; set; } = new List<Syncfusion.Dashboard.Json.Base.Schema.JsonSchemaInfo>();
+        public ObservableCollection<Syncfusion.Dashboard.Json.Base.Schema.JsonSchemaInfo> ChildSchemas { get; set; } = new ObservableCollection<Syncfusion.Dashboard.Json.Base.Schema.JsonSchemaInfo>();
 
         public bool HasChild { get; set; }
 
