@@ -4,7 +4,6 @@ using DashboardApplication.DataConnection.Views;
 using DashboardApplication.Modules;
 using DashboardApplication.Modules.Controls;
 using Syncfusion.Dashboard.Base.Data;
-using DataTable = Syncfusion.Data.Extensions.DataTable;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,7 +33,6 @@ using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using System.Windows.Input;
 
 
-using Syncfusion.Dashboard.Linq.Base;
 
 #endregion
 namespace DashboardApplication

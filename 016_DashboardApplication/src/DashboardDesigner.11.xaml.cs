@@ -13,9 +13,7 @@ namespace DashboardApplication
     using System.Windows.Data;
     using System.Windows.Media;
     using Orientation = System.Windows.Controls.Orientation;
-    using Ejdash = Syncfusion.Dashboard.EJ;
     using Syncfusion.Dashboard.Base.Report;
-    using ControlZIndex = Syncfusion.Dashboard.Base.ZIndexController;
     using DashboardApplication.DesignLayout;
     using System.Timers;
     using DashboardApplication.CustomControls;

@@ -17,7 +17,6 @@ namespace DashboardApplication
     using Modules;
     using Syncfusion.Dashboard.Base;
     using Syncfusion.Dashboard.Base.Data;
-    using Syncfusion.Dashboard.Base.Widget;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.Dashboard;
     using Syncfusion.DashboardDesigner.Security;

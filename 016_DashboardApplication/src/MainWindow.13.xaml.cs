@@ -3,7 +3,6 @@ using DashboardApplication.ViewModel;
 using log4net;
 using Microsoft.Win32;
 using Syncfusion.Dashboard.Base;
-using Syncfusion.Dashboard.Base.DataEngine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Server.Base.Encryption;

@@ -1,7 +1,6 @@
 using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Report;
-using Syncfusion.Dashboard.Base.Widget;
 using Syncfusion.Dashboard.Serialization;
 using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.Windows.Shared;

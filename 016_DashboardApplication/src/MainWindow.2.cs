@@ -30,7 +30,6 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.DashboardDesigner.Security;
 using Syncfusion.Dashboard.Serialization;
-using Syncfusion.Dashboard.Linq.Base;
 using DashboardApplication.Views.UserControls;
 using System.Windows.Media.Animation;
 using System.Windows.Documents;

@@ -33,10 +33,8 @@ using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.Dashboard.Json.Base;
-using Syncfusion.Dashboard.Linq.Base;
 using Syncfusion.Dashboard.Serialization;
 using Syncfusion.ThriftHive.Base;
-using Excel = Syncfusion.Dashboard.Data.WPF.Base.Excel;
 
 #endregion
 

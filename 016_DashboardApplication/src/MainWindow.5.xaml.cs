@@ -7,7 +7,6 @@ namespace DashboardApplication
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.Base.Serialization.Dashboard;
     using Syncfusion.Dashboard.Json.Base;
-    using Syncfusion.Dashboard.Linq.Base;
     using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
     using Syncfusion.ThriftHive.Base;
     using Syncfusion.DashboardDesigner.Security;

@@ -30,7 +30,6 @@ namespace DashboardApplication.Serialization
     using System.Data.Odbc;
     using System.Data.OleDb;
     using Syncfusion.DashboardDesigner.Security;
-    using Syncfusion.Dashboard.Base.Query;
     using System.Net.Http;
     /// <summary>
     /// Serialization for saving and loading.

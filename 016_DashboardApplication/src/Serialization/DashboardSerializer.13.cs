@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Json;
 using System.Text.RegularExpressions;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
-using Syncfusion.Dashboard.Base.Layout;
 using Syncfusion.Dashboard.Base.Serialization;
 using Clipboard = System.Windows.Clipboard;
 using MessageBox = System.Windows.MessageBox;

@@ -34,9 +34,6 @@ using ComboBoxItem = Syncfusion.Dashboard.Base.Serialization.ComboBoxItem;
 using ListBoxItem = Syncfusion.Dashboard.Base.Serialization.ListBoxItem;
 using CustomWidgetItem = Syncfusion.Dashboard.Base.Serialization.CustomWidgetItem;
 using DataTable = System.Data.DataTable;
-using GridColumn = Syncfusion.Dashboard.Base.Serialization.GridColumn;
-using GridCommon = Syncfusion.Dashboard.Base.Serialization.GridCommon;
-using GridSortSetting = Syncfusion.Dashboard.Base.Serialization.GridSortSetting;
 using ImageItem = Syncfusion.Dashboard.Base.Serialization.ImageItem;
 using DashboardLink = Syncfusion.Dashboard.Base.Serialization.DashboardLink;
 using Window = System.Windows.Window;
@@ -44,7 +41,6 @@ using System.Windows.Shapes;
 using System.Security;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.Grid;
 using System.Diagnostics.CodeAnalysis;
-using ThriftHiveSettings = Syncfusion.Dashboard.Base.Serialization.ThriftHiveSettings;
 
 namespace DashboardApplication.Serialization
 {

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Syncfusion.Dashboard.Base;
-using Syncfusion.Dashboard.Base.Layout;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Data;

@@ -16,7 +16,6 @@ using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
 using ConnectionType = Syncfusion.Dashboard.Base.Serialization.ConnectionType;
-using Syncfusion.Dashboard.Linq.Base;
 #endregion
 
 namespace DashboardApplication.Serialization

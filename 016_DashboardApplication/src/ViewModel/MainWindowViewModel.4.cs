@@ -26,7 +26,6 @@ using System.ServiceModel;
     using Microsoft.AnalysisServices;
     using Npgsql;
     using System.Data.SQLite;
-    using static Syncfusion.Dashboard.Data.StorageParams;
     using Microsoft.WindowsAzure.Storage;
     using Microsoft.WindowsAzure.Storage.Auth;
     using Kent.Boogaart.KBCsv;

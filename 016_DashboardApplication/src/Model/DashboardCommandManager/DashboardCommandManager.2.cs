@@ -22,7 +22,6 @@ using System.Globalization;
 using System.Data;
 using System.ComponentModel.Design;
 using Newtonsoft.Json;
-using Syncfusion.Dashboard.Base.Interface;
 using Syncfusion.Dashboard.Base;
 
 namespace DashboardApplication.Model.DashboardCommandManager

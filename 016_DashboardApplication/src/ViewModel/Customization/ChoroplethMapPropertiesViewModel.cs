@@ -1,6 +1,5 @@
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Modules.Controls;
-using Syncfusion.Dashboard.Base.Controls;
 using System;
 using System.Collections;
 using System.Collections.Generic;

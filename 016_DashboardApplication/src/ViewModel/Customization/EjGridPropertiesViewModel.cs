@@ -9,7 +9,6 @@ using DashboardApplication.Modules.Controls;
 using Newtonsoft.Json;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Query;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Data.Common;

@@ -7,7 +7,6 @@ using DashboardApplication.Views.ChartCustomization;
 using DashboardApplication.Views.GridCustomization;
 using Prism.Events;
 using Syncfusion.Dashboard.Base;
-using Syncfusion.Dashboard.Base.Controls;
 using Syncfusion.Dashboard.Base.Serialization;
 using System.Collections.ObjectModel;
 using System.Linq;

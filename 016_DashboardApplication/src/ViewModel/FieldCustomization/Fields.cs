@@ -1,4 +1,3 @@
-using Syncfusion.Dashboard.Base.Controls;
 using Syncfusion.Dashboard.Base.Data;
 using System.Linq;
 
