@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Filter;
 
 namespace Syncfusion.Dashboard.Base.Helpers
 {
@@ -6,11 +8,57 @@ namespace Syncfusion.Dashboard.Base.Helpers
     // They carry no names: the rows come back with TABLE_SCHEMA and TABLE_NAME, and
     // SchemaInfo.GenerateTableInfo / GenerateTableColumnInfo keep those of the schema and tables asked for.
 
-    /// <summary>Catalog queries of SQL Server.</summary>
+    /// <summary>Catalog queries of SQL Server, and the queries of its data sources designed in tables.</summary>
     public class SqlQueryHelper
     {
+        /// <summary>The formats a changed column type is cast with (see <see cref="QueryBuilder.Cast"/>).</summary>
+        internal static readonly string[] CastFormats = { "CAST({0} AS NVARCHAR(MAX))", "CAST({0} AS BIGINT)", "CAST({0} AS FLOAT)", "CAST({0} AS DECIMAL(38,6))", "CAST({0} AS DATETIME)", "CAST({0} AS BIT)" };
+
         /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
         public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
+
+        /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
+        public QueryBuilder SqlQueryBuilder { get; } = new QueryBuilder("[", "]");
+
+        /// <summary>Gets or sets the signed-in user.</summary>
+        public CurrentUser User { get; set; }
+
+        /// <summary>Returns the SELECT of the chosen columns of the joined tables, kept by the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
+        public string GetQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)
+        {
+            return this.SqlQueryBuilder.GetQueryFromParent(schemaInfoCollection, filters, relations);
+        }
+
+        /// <summary>Appends to a query that reads the table the WHERE clause of the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
+        public System.Text.StringBuilder GenerateInitialFilterQuery(System.Text.StringBuilder query, string table, List<FilterColumn> filters, List<SchemaInfo> schemaInfoCollection)
+        {
+            this.SqlQueryBuilder.Parameters.Clear();
+            return query.Append(this.SqlQueryBuilder.Where(filters));
+        }
+
+        /// <summary>Returns the tables of the data source joined as the relations say (the FROM of its queries).</summary>
+        public static string GetTableRelationQuery(List<TableRelation> relations, List<SchemaInfo> schemaInfoCollection)
+        {
+            return new QueryBuilder("[", "]").From(relations, schemaInfoCollection);
+        }
+
+        /// <summary>Returns the column cast to the data type the user chose for it.</summary>
+        public static string GetFormattedQuery(string column, SchemaInfo schema)
+        {
+            return QueryBuilder.Cast(column, schema, CastFormats);
+        }
+
+        /// <summary>Lists the tables (TABLE_SCHEMA, TABLE_NAME) the table named is read among.</summary>
+        public static string GetTable(string tableName)
+        {
+            return GetTables(null);
+        }
+
+        /// <summary>Lists the views (TABLE_SCHEMA, TABLE_NAME) the view named is read among.</summary>
+        public static string GetViewsTable(string viewName)
+        {
+            return GetViews(null);
+        }
 
         public static string GetTables(List<string> tableNames)
         {
@@ -45,49 +93,50 @@ namespace Syncfusion.Dashboard.Base.Helpers
         }
     }
 
-    /// <summary>Catalog queries of PostgreSQL.</summary>
-    public class PostgreSqlQueryHelper
-    {
-        /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
-        public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
-
-        public static string GetTables(List<string> tableNames)
-        {
-            return "SELECT table_schema AS \"TABLE_SCHEMA\", table_name AS \"TABLE_NAME\" FROM information_schema.tables WHERE table_type = 'BASE TABLE' AND table_schema NOT IN ('pg_catalog', 'information_schema') ORDER BY 1, 2";
-        }
-
-        public static string GetViews(List<string> tableNames)
-        {
-            return "SELECT table_schema AS \"TABLE_SCHEMA\", table_name AS \"TABLE_NAME\" FROM information_schema.views WHERE table_schema NOT IN ('pg_catalog', 'information_schema') ORDER BY 1, 2";
-        }
-
-        public static string GetReconnectedTableQuery(string schema, List<string> tableNames)
-        {
-            return Columns("information_schema.tables t ON t.table_type = 'BASE TABLE' AND");
-        }
-
-        public static string GetReconnectedViewQuery(string schema, List<string> tableNames)
-        {
-            return Columns("information_schema.views t ON");
-        }
-
-        private static string Columns(string join)
-        {
-            return "SELECT c.table_schema AS \"TABLE_SCHEMA\", c.table_name AS \"TABLE_NAME\", c.column_name AS \"COLUMN_NAME\", c.data_type AS \"DATA_TYPE\" FROM information_schema.columns c JOIN " + join + " t.table_schema = c.table_schema AND t.table_name = c.table_name ORDER BY c.table_name, c.ordinal_position";
-        }
-
-        /// <summary>Returns the query limited to its first <paramref name="count"/> rows, as the data preview shows them.</summary>
-        public static string SelectTopQuery(string query, int count)
-        {
-            return "SELECT * FROM (" + query + ") AS PreviewTable LIMIT " + count.ToString(System.Globalization.CultureInfo.InvariantCulture);
-        }
-    }
-
-    /// <summary>Catalog queries of MySQL (through ODBC).</summary>
+    /// <summary>Catalog queries of MySQL (through ODBC), and the queries of its data sources designed in tables.</summary>
     public class MySqlQueryHelper
     {
+        /// <summary>The formats a changed column type is cast with (see <see cref="QueryBuilder.Cast"/>).</summary>
+        internal static readonly string[] CastFormats = { "CAST({0} AS CHAR)", "CAST({0} AS SIGNED)", "CAST({0} AS DECIMAL(65,15))", "CAST({0} AS DECIMAL(38,6))", "CAST({0} AS DATETIME)", "CAST({0} AS UNSIGNED)" };
+
         /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
         public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
+
+        /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
+        public QueryBuilder MySqlQueryBuilder { get; } = new QueryBuilder("`", "`");
+
+        /// <summary>Gets or sets the signed-in user.</summary>
+        public CurrentUser User { get; set; }
+
+        /// <summary>Returns the SELECT of the chosen columns of the joined tables, kept by the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
+        public string GetQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)
+        {
+            return this.MySqlQueryBuilder.GetQueryFromParent(schemaInfoCollection, filters, relations);
+        }
+
+        /// <summary>Returns the tables of the data source joined as the relations say (the FROM of its queries).</summary>
+        public static string GetTableRelationQuery(List<TableRelation> relations, List<SchemaInfo> schemaInfoCollection)
+        {
+            return new QueryBuilder("`", "`").From(relations, schemaInfoCollection);
+        }
+
+        /// <summary>Returns the column cast to the data type the user chose for it.</summary>
+        public static string GetFormattedQuery(string column, SchemaInfo schema)
+        {
+            return QueryBuilder.Cast(column, schema, CastFormats);
+        }
+
+        /// <summary>Lists the tables (TABLE_SCHEMA, TABLE_NAME) the table named is read among.</summary>
+        public static string GetSelectedTable(string tableName)
+        {
+            return GetTableQuery(DatabaseName);
+        }
+
+        /// <summary>Lists the views (TABLE_SCHEMA, TABLE_NAME) the view named is read among.</summary>
+        public static string GetSelectedViewTable(string viewName)
+        {
+            return GetViewQuery(DatabaseName);
+        }
 
         /// <summary>Gets or sets the database chosen for the ODBC MySQL source.</summary>
         public static string DatabaseName { get; set; }
@@ -119,30 +168,4 @@ namespace Syncfusion.Dashboard.Base.Helpers
         }
     }
 
-    /// <summary>Catalog queries of Oracle (through ODBC).</summary>
-    public class OracleQueryHelper
-    {
-        /// <summary>Gets or sets the dashboard parameters the generated queries' parameters take their values from.</summary>
-        public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
-
-        public static string GetTables(string schema)
-        {
-            return "SELECT OWNER AS TABLE_SCHEMA, TABLE_NAME FROM ALL_TABLES ORDER BY OWNER, TABLE_NAME";
-        }
-
-        public static string GetViews(string schema)
-        {
-            return "SELECT OWNER AS TABLE_SCHEMA, VIEW_NAME AS TABLE_NAME FROM ALL_VIEWS ORDER BY OWNER, VIEW_NAME";
-        }
-
-        public static string GetTableColumnsQuery(string schema, string tableName)
-        {
-            return "SELECT c.OWNER AS TABLE_SCHEMA, c.TABLE_NAME, c.COLUMN_NAME, c.DATA_TYPE FROM ALL_TAB_COLUMNS c JOIN ALL_TABLES t ON t.OWNER = c.OWNER AND t.TABLE_NAME = c.TABLE_NAME ORDER BY c.TABLE_NAME, c.COLUMN_ID";
-        }
-
-        public static string GetViewColumnsQuery(string schema, string tableName)
-        {
-            return "SELECT c.OWNER AS TABLE_SCHEMA, c.TABLE_NAME, c.COLUMN_NAME, c.DATA_TYPE FROM ALL_TAB_COLUMNS c JOIN ALL_VIEWS v ON v.OWNER = c.OWNER AND v.VIEW_NAME = c.TABLE_NAME ORDER BY c.TABLE_NAME, c.COLUMN_ID";
-        }
-    }
 }

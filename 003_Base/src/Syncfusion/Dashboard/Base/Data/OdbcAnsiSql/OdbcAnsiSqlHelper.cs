@@ -31,9 +31,37 @@ namespace Syncfusion.Dashboard.Base.Data.OdbcAnsiSql
         {
             this.connectionString = connectionString;
             this.ListOfSchema = new List<SchemaInfo>();
+            this.QueryBuilder = new OdbcAnsiSqlQueryBuilder(connectionString);
         }
 
         public List<SchemaInfo> ListOfSchema { get; private set; }
+
+        /// <summary>Gets the builder that writes and runs the data source's queries.</summary>
+        public OdbcAnsiSqlQueryBuilder QueryBuilder { get; private set; }
+
+        /// <summary>
+        /// Returns the SELECT of the chosen columns of the joined tables, kept by the initial
+        /// filters (values in the builder's parameters), limited to <paramref name="count"/> rows when one is given.
+        /// </summary>
+        public string GetSelectQueryForDatasourcePreview(List<SchemaInfo> schemaInfoCollection, List<TableRelation> relations, List<Filter.FilterColumn> filters, int count = 0)
+        {
+            var query = this.QueryBuilder.GetQueryFromParent(schemaInfoCollection, filters, relations);
+            return count > 0 ? this.QueryBuilder.SelectTopQuery(query, count) : query;
+        }
+
+        /// <summary>Returns the tables (or the views) of the source by the names they are listed by, read from the driver's catalog once.</summary>
+        public List<OdbcAnsiSqlSchemaInfo> SetData(SchemaProvider schemaProvider, bool isRefresh, bool isTable)
+        {
+            if (isRefresh || this.ListOfSchema.Count == 0)
+            {
+                this.PopulateSchema();
+            }
+
+            var folder = isTable ? "Tables" : "Views";
+            return this.ListOfSchema.SelectMany(s => s.SchemaInfoCollection.Where(f => f.ColumnName == folder).SelectMany(f => f.SchemaInfoCollection))
+                .Select(t => new OdbcAnsiSqlSchemaInfo { ColumnName = t.ColumnName, TableName = t.TableName, Caption = t.Caption, UniqueColumnName = t.UniqueColumnName, Key = t.Key, CustomName = t.ColumnName, TreeNodeType = t.TreeNodeType })
+                .ToList();
+        }
 
         public void PopulateSchema()
         {

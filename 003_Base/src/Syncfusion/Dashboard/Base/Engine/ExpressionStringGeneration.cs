@@ -1,0 +1,403 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Data.Helpers;
+using Syncfusion.Dashboard.Base.Helpers;
+using Syncfusion.Dashboard.Base.Serialization;
+
+namespace Syncfusion.Dashboard.Base.Engine
+{
+    /// <summary>
+    /// Turns the expression of a calculated field, as the user writes it (columns as [Caption],
+    /// dashboard parameters as @{{:Name}}, functions such as COUNTD, IF and TOTAL), into the
+    /// expression kept with the field (columns as [UniqueColumnName], parameters by their id) and
+    /// into the SQL of the data source's database (columns by their keys, functions in its dialect).
+    /// </summary>
+    public class ExpressionStringGeneration
+    {
+        /// <summary>The character that marks, in a formatted expression, a total function evaluated on its own (see <see cref="FindInnerFunctions"/>).</summary>
+        public const char TotalIndicator = '\u007F';
+
+        /// <summary>The text a user filter's <see cref="ReturnExpression"/> holds where the signed-in user's value goes.</summary>
+        public const string UserValuePlaceholder = "@{{:DashboardCurrentUser}}";
+
+        private static readonly Regex Reference = new Regex(@"\[([^\[\]]+)\]");
+
+        private static readonly Regex Parameter = new Regex(@"@\{\{:(.*?)\}\}");
+
+        private static readonly Regex UserFunction = new Regex(@"^\s*\[([^\[\]]+)\]\s*(=|<>|!=)\s*(CURRENTUSER|FULLNAME|EMAIL)\s*\(\s*\)\s*$", RegexOptions.IgnoreCase);
+
+        public ExpressionStringGeneration(ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsServerType)
+        {
+            this.ConnectionType = connectionType;
+            this.OdbcDbmsServerType = odbcDbmsServerType;
+            this.DataEngine = new RelationalEngine();
+            this.UsedColumns = new List<string>();
+        }
+
+        /// <summary>Gets the user filter expression the last valid <see cref="IsValidServerExpression"/> call made: the column compared with <see cref="UserValuePlaceholder"/>.</summary>
+        public static string ReturnExpression { get; private set; }
+
+        /// <summary>Gets the detail of the user the last valid <see cref="IsValidServerExpression"/> call compares with.</summary>
+        public static UserFunctionType FunctionType { get; private set; }
+
+        public ConnectionProviderType ConnectionType { get; set; }
+
+        public OdbcDbmsType OdbcDbmsServerType { get; set; }
+
+        /// <summary>Gets or sets whether the data source is read from its extract (SQLite) rather than from its server.</summary>
+        public bool IsExtractMode { get; set; }
+
+        /// <summary>Gets or sets the engine of the data source; its dashboard parameters are the ones expressions name.</summary>
+        public RelationalEngine DataEngine { get; set; }
+
+        /// <summary>Gets the unique names of the columns the last formatted expression uses.</summary>
+        public List<string> UsedColumns { get; private set; }
+
+        private Dialect Kind
+        {
+            get
+            {
+                if (this.IsExtractMode)
+                {
+                    return Dialect.Sqlite;
+                }
+
+                switch (this.ConnectionType)
+                {
+                    case ConnectionProviderType.SqlServer:
+                    case ConnectionProviderType.AZURE:
+                    case ConnectionProviderType.MsSql:
+                    case ConnectionProviderType.AzureSql:
+                        return Dialect.SqlServer;
+                    case ConnectionProviderType.PostgreSQL:
+                    case ConnectionProviderType.NPGSQL:
+                        return Dialect.PostgreSql;
+                    case ConnectionProviderType.MySql:
+                        return Dialect.MySql;
+                    case ConnectionProviderType.Oracle:
+                        return Dialect.Oracle;
+                    case ConnectionProviderType.Hive:
+                        return Dialect.Hive;
+                    case ConnectionProviderType.Odbc:
+                        switch (this.OdbcDbmsServerType)
+                        {
+                            case OdbcDbmsType.Sql:
+                                return Dialect.SqlServer;
+                            case OdbcDbmsType.MySql:
+                                return Dialect.MySql;
+                            case OdbcDbmsType.Oracle:
+                            case OdbcDbmsType.OracleDb:
+                                return Dialect.Oracle;
+                            case OdbcDbmsType.PostgreSQL:
+                                return Dialect.PostgreSql;
+                            case OdbcDbmsType.Hive:
+                                return Dialect.Hive;
+                            case OdbcDbmsType.Sqlite:
+                                return Dialect.Sqlite;
+                            default:
+                                return Dialect.Ansi;
+                        }
+
+                    default:
+                        return Dialect.Sqlite;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Checks a user filter expression (a column compared with CURRENTUSER(), FULLNAME() or
+        /// EMAIL()) and returns why it is not valid, or an empty string; a valid one leaves its SQL
+        /// in <see cref="ReturnExpression"/> and the user detail in <see cref="FunctionType"/>.
+        /// </summary>
+        public static string IsValidServerExpression(string expression, List<SchemaInfo> columns)
+        {
+            var match = UserFunction.Match(expression ?? string.Empty);
+            if (!match.Success)
+            {
+                return "A user filter compares one column with CURRENTUSER(), FULLNAME() or EMAIL(), as [Column] = CURRENTUSER().";
+            }
+
+            var column = (columns ?? new List<SchemaInfo>()).FirstOrDefault(c => c.Caption == match.Groups[1].Value || c.UniqueColumnName == match.Groups[1].Value);
+            if (column == null)
+            {
+                return "The column [" + match.Groups[1].Value + "] is not in the data source.";
+            }
+
+            var function = match.Groups[3].Value.ToUpperInvariant();
+            FunctionType = function == "FULLNAME" ? UserFunctionType.CurrentFullName : function == "EMAIL" ? UserFunctionType.CurrentEmail : UserFunctionType.CurrentUsername;
+            ReturnExpression = (string.IsNullOrEmpty(column.Key) ? "[" + column.ColumnName + "]" : column.Key) + (match.Groups[2].Value == "=" ? " = " : " <> ") + UserValuePlaceholder;
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Returns the SQL Server condition that is true when an argument of an ACOS or ASIN call
+        /// of the expression lies outside -1..1 in some row of the tables, the IF that the
+        /// validation query starts with.
+        /// </summary>
+        public static string EvaluateAcosFunction(string expression, string tableName)
+        {
+            var conditions = new List<string>();
+            foreach (var name in new[] { "ACOS", "ASIN" })
+            {
+                foreach (var call in Calls(expression, name))
+                {
+                    var argument = call.Substring(name.Length + 1, call.Length - name.Length - 2);
+                    conditions.Add("(" + argument + ") < -1 OR (" + argument + ") > 1");
+                }
+            }
+
+            return "IF EXISTS (SELECT 1 FROM " + tableName + " WHERE " + (conditions.Count == 0 ? "1 = 0" : string.Join(" OR ", conditions)) + ")";
+        }
+
+        /// <summary>Returns each total function of a formatted expression: the text from its indicator through the function call it marks.</summary>
+        public static List<string> FindInnerFunctions(string expression, string startIndicator)
+        {
+            var functions = new List<string>();
+            var index = (expression ?? string.Empty).IndexOf(startIndicator, StringComparison.Ordinal);
+            while (index >= 0)
+            {
+                var open = expression.IndexOf('(', index);
+                var close = open < 0 ? -1 : MatchingBracket(expression, open);
+                if (close < 0)
+                {
+                    break;
+                }
+
+                functions.Add(expression.Substring(index, close - index + 1));
+                index = expression.IndexOf(startIndicator, close, StringComparison.Ordinal);
+            }
+
+            return functions;
+        }
+
+        /// <summary>Returns the expressions of the data source's calculated fields by their captions.</summary>
+        public static Dictionary<string, string> SetExpressionNameCollection(List<SchemaInfo> schemaInfoCollection)
+        {
+            var names = new Dictionary<string, string>();
+            foreach (var column in (schemaInfoCollection ?? new List<SchemaInfo>()).Where(s => s.ColumnName == QueryBuilder.ExpressionFields).SelectMany(s => s.SchemaInfoCollection ?? new List<SchemaInfo>()))
+            {
+                names[column.Caption ?? column.UniqueColumnName] = column.Expression?.DisplayText ?? column.Expression?.Expression;
+            }
+
+            return names;
+        }
+
+        /// <summary>
+        /// Returns the expression kept with the field (<paramref name="isFormatted"/> false: columns
+        /// as [UniqueColumnName]) or its SQL (true: columns by their keys, changed column types cast,
+        /// calculated fields by their own SQL, functions in the database's dialect). Dashboard
+        /// parameters stand by their id in both. <see cref="UsedColumns"/> gets the columns used.
+        /// </summary>
+        public string MultipleTableExpressionFormat(List<SchemaInfo> schemaInfoCollection, string expression, bool isFormatted, List<SchemaInfo> originalColumnInfoCollection)
+        {
+            this.UsedColumns = new List<string>();
+            if (string.IsNullOrEmpty(expression))
+            {
+                return expression;
+            }
+
+            var tables = schemaInfoCollection ?? new List<SchemaInfo>();
+            var columns = (originalColumnInfoCollection != null && originalColumnInfoCollection.Count > 0 ? originalColumnInfoCollection
+                : QueryBuilder.Tables(tables).SelectMany(t => t.SchemaInfoCollection ?? new List<SchemaInfo>())).ToList();
+            var expressions = tables.Where(s => s.ColumnName == QueryBuilder.ExpressionFields).SelectMany(s => s.SchemaInfoCollection ?? new List<SchemaInfo>()).ToList();
+            var text = Reference.Replace(expression, match =>
+            {
+                var name = match.Groups[1].Value;
+                var column = columns.FirstOrDefault(c => c.UniqueColumnName == name) ?? columns.FirstOrDefault(c => c.Caption == name);
+                if (column != null)
+                {
+                    this.UsedColumns.Add(column.UniqueColumnName);
+                    return isFormatted ? this.ColumnSql(column) : "[" + column.UniqueColumnName + "]";
+                }
+
+                var calculated = expressions.FirstOrDefault(c => c.UniqueColumnName == name) ?? expressions.FirstOrDefault(c => c.Caption == name);
+                if (calculated != null && calculated.Expression != null)
+                {
+                    this.UsedColumns.Add(calculated.UniqueColumnName);
+                    return isFormatted ? "(" + (calculated.Expression.FormattedExpression ?? calculated.Expression.Expression) + ")" : "[" + calculated.UniqueColumnName + "]";
+                }
+
+                return match.Value;
+            });
+
+            var parameters = this.DataEngine?.DashboardParameters ?? new List<DashboardParameter>();
+            text = Parameter.Replace(text, match =>
+            {
+                var parameter = parameters.FirstOrDefault(p => string.Equals(p.ParameterName, match.Groups[1].Value, StringComparison.OrdinalIgnoreCase));
+                return parameter == null ? match.Value : "@{{:" + parameter.ParameterID + "}}";
+            });
+
+            return isFormatted ? this.GenerateExpression(text, null) : text;
+        }
+
+        /// <summary>
+        /// Writes the functions of an expression in the database's dialect (COUNTD, STDEV, VAR,
+        /// IF, TOTAL); the texts that <paramref name="stringExpression"/> keys stand for are left as they are.
+        /// </summary>
+        public string GenerateExpression(string expression, Dictionary<string, string> stringExpression)
+        {
+            var text = this.GetAggregatedExpressionFunction(expression);
+            text = Rewrite(text, "IF", arguments => arguments.Count == 3 ? "CASE WHEN " + arguments[0] + " THEN " + arguments[1] + " ELSE " + arguments[2] + " END" : null);
+            return Rewrite(text, "TOTAL", arguments => arguments.Count == 1 ? TotalIndicator + arguments[0].Trim() : null);
+        }
+
+        /// <summary>Writes COUNTD, STDEV and VAR calls of an expression as the database counts distinct values and computes the sample deviation and variance.</summary>
+        public string GetAggregatedExpressionFunction(string expression)
+        {
+            var kind = this.Kind;
+            var text = Rewrite(expression, "COUNTD", a => a.Count == 1 ? "COUNT(DISTINCT " + a[0] + ")" : null);
+            text = Rewrite(text, "STDEV", a => a.Count != 1 ? null : kind == Dialect.SqlServer ? "STDEV(" + a[0] + ")" : kind == Dialect.Sqlite ? "sqrt(" + SqliteVariance(a[0]) + ")" : "STDDEV_SAMP(" + a[0] + ")");
+            return Rewrite(text, "VAR", a => a.Count != 1 ? null : kind == Dialect.SqlServer ? "VAR(" + a[0] + ")" : kind == Dialect.Sqlite ? SqliteVariance(a[0]) : "VAR_SAMP(" + a[0] + ")");
+        }
+
+        /// <summary>Returns the expression of a calculated field as written against other tables (on publishing to another connection).</summary>
+        public string GetExpressionColumnsInExpression(List<SchemaInfo> schemaInfoCollection, SchemaInfo expressionColumn, bool isFormatted)
+        {
+            return this.MultipleTableExpressionFormat(schemaInfoCollection, expressionColumn.Expression?.DisplayText ?? expressionColumn.Expression?.Expression, isFormatted, null);
+        }
+
+        private static string SqliteVariance(string x)
+        {
+            return "((SUM((" + x + ") * (" + x + ")) - SUM(" + x + ") * SUM(" + x + ") / COUNT(" + x + ")) / (COUNT(" + x + ") - 1))";
+        }
+
+        /// <summary>Returns the column as the SQL names it, cast to the type the user chose when changed.</summary>
+        private string ColumnSql(SchemaInfo column)
+        {
+            var key = string.IsNullOrEmpty(column.Key) ? RelationalEngine.GetKey(this.ConnectionType, this.OdbcDbmsServerType, column.TableName, column.ColumnName, null) : column.Key;
+            if (!column.IsDataTypeChanged)
+            {
+                return key;
+            }
+
+            switch (this.Kind)
+            {
+                case Dialect.SqlServer:
+                    return SqlQueryHelper.GetFormattedQuery(key, column);
+                case Dialect.PostgreSql:
+                    return PostgreSqlQueryHelper.GetFormattedQuery(key, column);
+                case Dialect.MySql:
+                    return MySqlQueryHelper.GetFormattedQuery(key, column);
+                case Dialect.Oracle:
+                    return OracleQueryHelper.GetFormattedQuery(key, column);
+                case Dialect.Hive:
+                    return HiveQueryHelper.GetFormattedQuery(key, column);
+                case Dialect.Sqlite:
+                    return SqliteQueryHelper.GetFormattedQuery(key, column);
+                default:
+                    return key;
+            }
+        }
+
+        /// <summary>Returns each call of the function in the text, from its name through its closing bracket.</summary>
+        private static IEnumerable<string> Calls(string text, string name)
+        {
+            foreach (Match match in new Regex(@"\b" + name + @"\s*\(", RegexOptions.IgnoreCase).Matches(text ?? string.Empty))
+            {
+                var close = MatchingBracket(text, match.Index + match.Length - 1);
+                if (close > 0)
+                {
+                    yield return name + "(" + text.Substring(match.Index + match.Length, close - match.Index - match.Length) + ")";
+                }
+            }
+        }
+
+        /// <summary>Replaces each call of the function by what <paramref name="write"/> makes of its arguments (a null leaves the call).</summary>
+        private static string Rewrite(string text, string name, Func<List<string>, string> write)
+        {
+            var pattern = new Regex(@"(?<![\w.])" + name + @"\s*\(", RegexOptions.IgnoreCase);
+            var result = new StringBuilder();
+            var index = 0;
+            var match = pattern.Match(text ?? string.Empty, 0);
+            while (match.Success)
+            {
+                var open = match.Index + match.Length - 1;
+                var close = MatchingBracket(text, open);
+                if (close < 0)
+                {
+                    break;
+                }
+
+                var arguments = Split(Rewrite(text.Substring(open + 1, close - open - 1), name, write));
+                var written = write(arguments);
+                result.Append(text, index, match.Index - index).Append(written ?? match.Value + string.Join(",", arguments) + ")");
+                index = close + 1;
+                match = pattern.Match(text, index);
+            }
+
+            return result.Append((text ?? string.Empty).Substring(Math.Min(index, (text ?? string.Empty).Length))).ToString();
+        }
+
+        /// <summary>Splits the arguments of a call at its top-level commas (not inside brackets or quotes).</summary>
+        private static List<string> Split(string arguments)
+        {
+            var parts = new List<string>();
+            var depth = 0;
+            var quoted = false;
+            var start = 0;
+            for (int i = 0; i < arguments.Length; i++)
+            {
+                var c = arguments[i];
+                if (c == '\'')
+                {
+                    quoted = !quoted;
+                }
+                else if (!quoted && (c == '(' || c == '['))
+                {
+                    depth++;
+                }
+                else if (!quoted && (c == ')' || c == ']'))
+                {
+                    depth--;
+                }
+                else if (!quoted && depth == 0 && c == ',')
+                {
+                    parts.Add(arguments.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+
+            parts.Add(arguments.Substring(start));
+            return parts.Count == 1 && parts[0].Trim().Length == 0 ? new List<string>() : parts;
+        }
+
+        /// <summary>Returns the index of the bracket that closes the one at <paramref name="open"/>, or -1.</summary>
+        private static int MatchingBracket(string text, int open)
+        {
+            var depth = 0;
+            var quoted = false;
+            for (int i = open; i < text.Length; i++)
+            {
+                if (text[i] == '\'')
+                {
+                    quoted = !quoted;
+                }
+                else if (!quoted && text[i] == '(')
+                {
+                    depth++;
+                }
+                else if (!quoted && text[i] == ')' && --depth == 0)
+                {
+                    return i;
+                }
+            }
+
+            return -1;
+        }
+
+        private enum Dialect
+        {
+            SqlServer,
+            PostgreSql,
+            MySql,
+            Oracle,
+            Hive,
+            Sqlite,
+            Ansi
+        }
+    }
+}

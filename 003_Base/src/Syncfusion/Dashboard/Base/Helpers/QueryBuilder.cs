@@ -1,0 +1,392 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Filter;
+
+namespace Syncfusion.Dashboard.Base.Helpers
+{
+    /// <summary>
+    /// Writes the SELECT of a data source designed in tables: the chosen columns of the chosen
+    /// tables, the tables joined as their relations say, and the rows kept by the initial filters.
+    /// Filter values and the values join conditions compare with are added to <see cref="Parameters"/>,
+    /// never to the text; a command runs the query once <see cref="AddParameters"/> has bound them.
+    /// </summary>
+    public class QueryBuilder
+    {
+        /// <summary>The name of the node that holds a data source's calculated columns.</summary>
+        public const string ExpressionFields = "Expression Fields";
+
+        private readonly string open;
+
+        private readonly string close;
+
+        public QueryBuilder(string open, string close)
+        {
+            this.open = open;
+            this.close = close;
+            this.Parameters = new List<KeyValuePair<string, object>>();
+        }
+
+        /// <summary>Gets or sets the connection string the queries are run with.</summary>
+        public string ConnectionString { get; set; }
+
+        /// <summary>Gets or sets the client the queries are run through; ODBC takes its parameters as ?.</summary>
+        public ConnectionProviderType ConnectionType { get; set; }
+
+        /// <summary>Gets or sets the database behind an ODBC connection.</summary>
+        public OdbcDbmsType OdbcDbmsServerType { get; set; }
+
+        /// <summary>Gets the values of the parameters of the last query written, in the order they stand in it.</summary>
+        public List<KeyValuePair<string, object>> Parameters { get; private set; }
+
+        private bool IsOdbc
+        {
+            get { return this.ConnectionType == ConnectionProviderType.Odbc || this.ConnectionType == ConnectionProviderType.OdbcAnsiSqlExternalData || this.ConnectionType == ConnectionProviderType.Ansi; }
+        }
+
+        /// <summary>Binds the values of <see cref="Parameters"/> to the command that runs the query.</summary>
+        public DbCommand AddParameters(DbCommand command)
+        {
+            foreach (var value in this.Parameters)
+            {
+                var parameter = command.CreateParameter();
+                parameter.ParameterName = value.Key;
+                parameter.Value = value.Value ?? DBNull.Value;
+                command.Parameters.Add(parameter);
+            }
+
+            return command;
+        }
+
+        /// <summary>Quotes a name as the database quotes identifiers.</summary>
+        public string Quote(string name)
+        {
+            return this.open + (name ?? string.Empty).Replace(this.close, this.close + this.close) + this.close;
+        }
+
+        /// <summary>
+        /// Returns the SELECT of the selected columns of the tables (every column of a table with
+        /// none selected), with the calculated columns of the Expression Fields node, over the
+        /// joined tables and kept by the filters.
+        /// </summary>
+        public string GetQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)
+        {
+            this.Parameters.Clear();
+            var tables = Tables(schemaInfoCollection);
+            var columns = new List<string>();
+            foreach (var table in tables)
+            {
+                var children = table.SchemaInfoCollection ?? new List<SchemaInfo>();
+                var selected = children.Where(c => c.IsSelected).ToList();
+                columns.AddRange((selected.Count > 0 ? selected : children).Select(c => this.ColumnKey(c) + " AS " + this.Quote(c.UniqueColumnName ?? c.ColumnName)));
+            }
+
+            foreach (var expression in (schemaInfoCollection ?? new List<SchemaInfo>()).Where(IsExpressionNode).SelectMany(e => e.SchemaInfoCollection ?? new List<SchemaInfo>()))
+            {
+                var text = expression.Expression?.FormattedExpression ?? expression.Expression?.Expression;
+                if (!string.IsNullOrEmpty(text))
+                {
+                    columns.Add("(" + text + ") AS " + this.Quote(expression.UniqueColumnName ?? expression.ColumnName));
+                }
+            }
+
+            var sql = new StringBuilder("SELECT ");
+            sql.Append(columns.Count == 0 ? "*" : string.Join(", ", columns));
+            sql.Append(" FROM ").Append(this.From(relations, schemaInfoCollection));
+            sql.Append(this.Where(filters));
+            return sql.ToString();
+        }
+
+        /// <summary>
+        /// Returns the tables a query reads from: the first table, and each table a relation
+        /// joins to it with the relation's join and conditions.
+        /// </summary>
+        public string From(List<TableRelation> relations, List<SchemaInfo> schemaInfoCollection)
+        {
+            var tables = Tables(schemaInfoCollection);
+            if (tables.Count == 0)
+            {
+                return string.Empty;
+            }
+
+            var from = new StringBuilder();
+            var joined = new List<SchemaInfo>();
+            var usable = (relations ?? new List<TableRelation>()).Where(r => r != null && tables.Any(t => t.UniqueColumnName == r.RightTableUniqueColumnName)).ToList();
+            var first = tables.FirstOrDefault(t => !usable.Any(r => r.RightTableUniqueColumnName == t.UniqueColumnName)) ?? tables[0];
+            from.Append(this.TableReference(first));
+            joined.Add(first);
+            foreach (var relation in usable)
+            {
+                var right = tables.First(t => t.UniqueColumnName == relation.RightTableUniqueColumnName);
+                if (joined.Contains(right))
+                {
+                    continue;
+                }
+
+                joined.Add(right);
+                var join = (relation.JoinRelation ?? string.Empty).IndexOf("Left", StringComparison.OrdinalIgnoreCase) >= 0 ? " LEFT OUTER JOIN " : " INNER JOIN ";
+                from.Append(join).Append(this.TableReference(right)).Append(" ON ").Append(this.JoinCondition(relation, tables));
+            }
+
+            // Tables that no relation joins are read beside the others, as the designer shows them.
+            foreach (var table in tables.Where(t => !joined.Contains(t)))
+            {
+                from.Append(", ").Append(this.TableReference(table));
+            }
+
+            return from.ToString();
+        }
+
+        /// <summary>Returns the WHERE clause of the initial filters (empty when none keeps rows out).</summary>
+        public string Where(List<FilterColumn> filters)
+        {
+            var conditions = (filters ?? new List<FilterColumn>()).Where(f => f != null && f.ColumnInfo != null)
+                .Select(this.FilterCondition).Where(c => !string.IsNullOrEmpty(c)).ToList();
+            return conditions.Count == 0 ? string.Empty : " WHERE " + string.Join(" AND ", conditions);
+        }
+
+        /// <summary>Returns the column as the query names it: its key, or its quoted table and name.</summary>
+        public string ColumnKey(SchemaInfo column)
+        {
+            if (column.IsExpression && column.Expression != null && !string.IsNullOrEmpty(column.Expression.FormattedExpression))
+            {
+                return "(" + column.Expression.FormattedExpression + ")";
+            }
+
+            if (!string.IsNullOrEmpty(column.Key))
+            {
+                return column.Key;
+            }
+
+            return (string.IsNullOrEmpty(column.TableName) ? string.Empty : this.Quote(column.TableName) + ".") + this.Quote(column.ColumnName ?? column.UniqueColumnName);
+        }
+
+        /// <summary>
+        /// Returns the column converted to the data type the user chose for it (the schema's
+        /// DataType), in a database's formats of text, whole number, real number, decimal, date and
+        /// boolean ({0} stands for the column); a type with no format leaves the column as it is.
+        /// </summary>
+        public static string Cast(string column, SchemaInfo schema, params string[] formats)
+        {
+            var type = ManagedType.GetManagedType(schema?.DataType);
+            var index = type == typeof(string) ? 0
+                : type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte) ? 1
+                : type == typeof(double) || type == typeof(float) ? 2
+                : type == typeof(decimal) ? 3
+                : type == typeof(DateTime) ? 4
+                : type == typeof(bool) ? 5 : -1;
+            return index < 0 || index >= formats.Length ? column : string.Format(CultureInfo.InvariantCulture, formats[index], column);
+        }
+
+        /// <summary>Returns the marker of a new parameter holding the value.</summary>
+        public string AddParameter(object value)
+        {
+            var name = "@p" + this.Parameters.Count.ToString(CultureInfo.InvariantCulture);
+            this.Parameters.Add(new KeyValuePair<string, object>(name, value));
+            return this.IsOdbc ? "?" : name;
+        }
+
+        /// <summary>Returns the table nodes of the collection (its Expression Fields node left out).</summary>
+        internal static List<SchemaInfo> Tables(List<SchemaInfo> schemaInfoCollection)
+        {
+            return (schemaInfoCollection ?? new List<SchemaInfo>()).Where(t => t != null && !IsExpressionNode(t)).ToList();
+        }
+
+        private static bool IsExpressionNode(SchemaInfo schema)
+        {
+            return schema.ColumnName == ExpressionFields || (schema.IsExpression && (schema.SchemaInfoCollection?.Count ?? 0) > 0);
+        }
+
+        /// <summary>
+        /// Returns the table as a query reads it: its key (the table's name in its schema), or its
+        /// quoted name, aliased by its unique name, which the keys of its columns name it by.
+        /// </summary>
+        private string TableReference(SchemaInfo table)
+        {
+            var name = string.IsNullOrEmpty(table.TableName) ? table.ColumnName : table.TableName;
+            var source = string.IsNullOrEmpty(table.Key) ? this.Quote(name) : table.Key;
+            return source + " " + this.Quote(table.UniqueColumnName ?? name);
+        }
+
+        private string JoinCondition(TableRelation relation, List<SchemaInfo> tables)
+        {
+            var columns = tables.SelectMany(t => t.SchemaInfoCollection ?? new List<SchemaInfo>()).ToList();
+            var condition = new StringBuilder();
+            foreach (var item in relation.RelationshipConditions ?? new List<Serialization.DataSources.RelationshipCondtion>())
+            {
+                var left = columns.FirstOrDefault(c => c.UniqueColumnName == item.LeftUniqueColumnName);
+                var right = columns.FirstOrDefault(c => c.UniqueColumnName == item.RightUniqueColumnName);
+                if (left == null || (right == null && !item.IsValueChecked))
+                {
+                    continue;
+                }
+
+                if (condition.Length > 0)
+                {
+                    condition.Append(string.Equals(item.ConditionRelationShip, "OR", StringComparison.OrdinalIgnoreCase) ? " OR " : " AND ");
+                }
+
+                condition.Append(this.ColumnKey(left)).Append(' ').Append(Operator(item.Condition)).Append(' ')
+                    .Append(item.IsValueChecked ? this.AddParameter(item.SelectedRightColumnValue ?? string.Empty) : this.ColumnKey(right));
+            }
+
+            return condition.Length == 0 ? "1 = 1" : condition.ToString();
+        }
+
+        /// <summary>Returns the comparison a join condition names ("=", "!=", "&gt;=", ... or the words for them); "=" otherwise.</summary>
+        private static string Operator(string condition)
+        {
+            var text = (condition ?? string.Empty).Trim();
+            switch (text)
+            {
+                case "=":
+                case "<>":
+                case ">":
+                case "<":
+                case ">=":
+                case "<=":
+                    return text;
+                case "!=":
+                    return "<>";
+            }
+
+            var words = text.Replace(" ", string.Empty).ToUpperInvariant();
+            if (words.Contains("NOTEQUAL"))
+            {
+                return "<>";
+            }
+
+            if (words.Contains("GREATERTHANOREQUAL"))
+            {
+                return ">=";
+            }
+
+            if (words.Contains("LESSTHANOREQUAL"))
+            {
+                return "<=";
+            }
+
+            return words.Contains("GREATERTHAN") ? ">" : words.Contains("LESSTHAN") ? "<" : "=";
+        }
+
+        private string FilterCondition(FilterColumn filter)
+        {
+            var column = this.ColumnKey(filter.ColumnInfo);
+            var text = filter.DimensionFilterInfo;
+            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll))
+            {
+                var values = text.Text.Where(t => t != null).ToList();
+                string condition;
+                switch (text.Conditions)
+                {
+                    case TextFilterOption.ExcludeAll:
+                        return "1 = 0";
+                    case TextFilterOption.Exclude:
+                    case TextFilterOption.Exclusion:
+                    case TextFilterOption.NotEquals:
+                    case TextFilterOption.NotEqual:
+                    case TextFilterOption.Is_Not_In:
+                        condition = values.Count == 0 ? "1 = 1" : column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + ")";
+                        return "(" + condition + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
+                    case TextFilterOption.NotContains:
+                    case TextFilterOption.DoesNotContains:
+                        condition = string.Join(" AND ", values.Select(v => column + " NOT LIKE " + this.AddParameter("%" + v + "%")));
+                        return "(" + condition + ")";
+                    case TextFilterOption.Contains:
+                    case TextFilterOption.IndexOf:
+                        condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v + "%")));
+                        break;
+                    case TextFilterOption.StartsWith:
+                    case TextFilterOption.Begins:
+                        condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter(v + "%")));
+                        break;
+                    case TextFilterOption.EndsWith:
+                        condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v)));
+                        break;
+                    default:
+                        condition = values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + ")";
+                        break;
+                }
+
+                return "(" + condition + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
+            }
+
+            var date = filter.DateFilterInfo;
+            if (date != null)
+            {
+                var start = date.StartDate ?? date.DateFilterList?.FirstOrDefault();
+                var end = date.EndDate ?? date.DateFilterList?.LastOrDefault();
+                if (date.Action == FilterColumnAction.Range || date.DateFilterType == InitialDateType.FromToDateTime || date.DateFilterType == InitialDateType.Relative)
+                {
+                    return string.IsNullOrEmpty(start) || string.IsNullOrEmpty(end) ? null
+                        : "(" + column + " >= " + this.AddParameter(DateValue(start)) + " AND " + column + " <= " + this.AddParameter(DateValue(end)) + ")";
+                }
+
+                if (date.DateFilterList != null && date.DateFilterList.Count > 0)
+                {
+                    var list = string.Join(", ", date.DateFilterList.Select(v => this.AddParameter(DateValue(v))));
+                    return "(" + column + (date.Action == FilterColumnAction.Exclude ? " NOT IN (" : " IN (") + list + "))";
+                }
+            }
+
+            var measure = filter.MeasureFilterInfo;
+            if (measure == null || measure.Values == null || measure.Values.Count == 0)
+            {
+                return null;
+            }
+
+            var first = this.AddParameter(measure.Values[0]);
+            var comparison = Comparison(measure.Conditions);
+            if (comparison == null)
+            {
+                var second = this.AddParameter(measure.Values.Count > 1 ? measure.Values[1] : measure.Values[0]);
+                var not = measure.Conditions == NumberFilterOption.NotBetween || measure.Conditions == NumberFilterOption.NotInRange || measure.Conditions == NumberFilterOption.Is_Not_Between;
+                return "(" + column + (not ? " NOT" : string.Empty) + " BETWEEN " + first + " AND " + second + ")";
+            }
+
+            return "(" + column + " " + comparison + " " + first + ")";
+        }
+
+        /// <summary>Returns the comparison of a measure filter option, or null for a range.</summary>
+        private static string Comparison(NumberFilterOption option)
+        {
+            switch (option)
+            {
+                case NumberFilterOption.NotEquals:
+                case NumberFilterOption.Not_Equal_To:
+                    return "<>";
+                case NumberFilterOption.GreaterThan:
+                    return ">";
+                case NumberFilterOption.GreaterThanOrEqualTo:
+                case NumberFilterOption.GreaterThanEqualTo:
+                case NumberFilterOption.GreaterThanOrEqual:
+                    return ">=";
+                case NumberFilterOption.LessThan:
+                    return "<";
+                case NumberFilterOption.LessThanOrEqualTo:
+                case NumberFilterOption.LessThanEqualTo:
+                case NumberFilterOption.LessThanOrEqual:
+                    return "<=";
+                case NumberFilterOption.Between:
+                case NumberFilterOption.NotBetween:
+                case NumberFilterOption.InRange:
+                case NumberFilterOption.NotInRange:
+                case NumberFilterOption.Is_Between:
+                case NumberFilterOption.Is_Not_Between:
+                    return null;
+                default:
+                    return "=";
+            }
+        }
+
+        private static object DateValue(string text)
+        {
+            DateTime date;
+            return DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? (object)date : text;
+        }
+    }
+}
