@@ -179,5 +179,24 @@ namespace Base.Tests.Core
             Assert.Equal(new object[] { "Sales", "Region", "Sales", "Amount", SummaryType.Average, true }, new object[] { report.DataSourceName, report.RowElements.Single().UniqueColumnName, report.RowElements.Single().TableName, report.ColumnElements.Single().UniqueColumnName, report.ColumnElements.Single().SummaryType, report.ColumnElements.Single().FilterInfo.HasNull });
             Assert.Equal("Sales", read.DataSources.Single().ConnectionProperties.SchemaDetails.Single().SchemaInfoCollection.Single().TableName);
         }
+
+        [Fact]
+        public void PackageCarriesTheFilesOfTheCustomWidgetsItUses()
+        {
+            var widget = new CustomWidgetProperties { Guid = Guid.NewGuid(), WidgetName = "Sunburst", ProgramDataCustomWidgets = Path.Combine(this.folder, "program") };
+            var widgetFolder = Path.Combine(widget.ProgramDataCustomWidgets, DashboardOrganizer.CustomWidgetFolder, "Sunburst_" + widget.Guid);
+            Directory.CreateDirectory(Path.Combine(widgetFolder, "src"));
+            File.WriteAllText(Path.Combine(widgetFolder, "src", "sunburst.js"), "render();");
+            var written = new DashboardSerializableParameters();
+            written.CustomWidgets.Add(widget.Guid, widget);
+            var package = Path.Combine(this.folder, "Custom.sydx");
+
+            new DashboardOrganizer(written, package).SerializeDashboardPackageObject();
+
+            using (var archive = ZipFile.OpenRead(package))
+            {
+                Assert.Contains("Custom Widgets/Sunburst_" + widget.Guid + "/src/sunburst.js", archive.Entries.Select(e => e.FullName.Replace('\\', '/')));
+            }
+        }
     }
 }
