@@ -272,6 +272,24 @@ namespace DashboardApplication
         }
 
         /// <summary>
+        /// True, after telling the user so, when the package was made by the web version of the
+        /// designer: its settings carry a version that names no build of this designer (which
+        /// writes its own assembly version, see IsCompatibleVersion), so the package is opened in
+        /// the web version instead.
+        /// </summary>
+        internal bool IsWebVersion(SettingsWithTitle settingsWithTitle)
+        {
+            Version packageVersion;
+            if (settingsWithTitle == null || string.IsNullOrEmpty(settingsWithTitle.Version) || Version.TryParse(settingsWithTitle.Version, out packageVersion))
+            {
+                return false;
+            }
+
+            CustomControls.AlertBox.Show("DD023", ResourceWrapper.WebVersionDashboard, ResourceWrapper.UseWebVersion, null, MessageBoxImage.Warning);
+            return true;
+        }
+
+        /// <summary>
         /// Puts a dashboard of a package on the designer open in the current tab: its canvas, culture,
         /// size, title and settings, then its widgets with their reports from the package.
         /// </summary>
