@@ -235,7 +235,7 @@ namespace DashboardApplication
                             if (!string.IsNullOrWhiteSpace(targetReportName) && !string.IsNullOrWhiteSpace(targetReportName.Split('_')[0])
                                 && !string.IsNullOrWhiteSpace(sourceReportName) && !string.IsNullOrWhiteSpace(sourceReportName.Split('_')[0]))
                             {
-                                this.SetMinimalDataSettingForControl(out minimalDataSetting, sourceReportName.Split('_')[0], _args.RelationalReport, dataEngine, currentDashboardReport.ActiveReport.IsRawData);
+                                SetMinimalDataSettingForControl(out minimalDataSetting, sourceReportName.Split('_')[0], _args.RelationalReport, dataEngine, currentDashboardReport.ActiveReport.IsRawData);
                             }
 
 
@@ -402,7 +402,7 @@ namespace DashboardApplication
                     if (!string.IsNullOrWhiteSpace(targetReportName) && !string.IsNullOrWhiteSpace(targetReportName.Split('_')[0])
                         && !string.IsNullOrWhiteSpace(sourceReportName) && !string.IsNullOrWhiteSpace(sourceReportName.Split('_')[0]))
                     {
-                        this.SetMinimalDataSettingForControl(out minimalDataSetting, sourceReportName.Split('_')[0], args.RelationalReport, dataEngine, currentDashboardReport.ActiveReport.IsRawData);
+                        SetMinimalDataSettingForControl(out minimalDataSetting, sourceReportName.Split('_')[0], args.RelationalReport, dataEngine, currentDashboardReport.ActiveReport.IsRawData);
                     }
 
                     args = dataEngine.NotifyOnActiveColumnsChanged(args.RelationalReport, schemaInfo, minimalDataSetting);
@@ -455,7 +455,7 @@ namespace DashboardApplication
                     if (!string.IsNullOrWhiteSpace(targetReportName) && !string.IsNullOrWhiteSpace(targetReportName.Split('_')[0])
                         && !string.IsNullOrWhiteSpace(sourceReportName) && !string.IsNullOrWhiteSpace(sourceReportName.Split('_')[0]))
                     {
-                        this.SetMinimalDataSettingForControl(out minimalDataSetting, sourceReportName.Split('_')[0], args.RelationalReport, dataEngine, currentDashboardReport.ActiveReport.IsRawData);
+                        SetMinimalDataSettingForControl(out minimalDataSetting, sourceReportName.Split('_')[0], args.RelationalReport, dataEngine, currentDashboardReport.ActiveReport.IsRawData);
                     }
 
                     args = dataEngine.NotifyOnActiveColumnsChanged(args.RelationalReport, schemaInfo, minimalDataSetting);
