@@ -355,31 +355,16 @@ namespace Syncfusion.Dashboard.Base.Serialization
     }
 
     /// <summary>
-    /// A widget of a dashboard's filter panel as the package stores it.
+    /// A widget of a dashboard's filter panel as the designer holds it: a dashboard item (its
+    /// name, kind, master filter settings…) with the data source and report of its column.
     /// </summary>
-    public class FilterItemSerializer
+    public class FilterItemSerializer : DashboardItem
     {
         public string DatasourceName { get; set; }
-
-        public string DisplayName { get; set; }
-
-        public System.Guid Id { get; set; }
-
-        public bool IgnoreMasterFilter { get; set; }
-
-        public bool IsControlConfigured { get; set; }
-
-        public bool IsMasterFilter { get; set; }
-
-        public bool IsNotInCanvas { get; set; }
-
-        public string Name { get; set; }
 
         public Base.Report.RelationalReport RelationalReport { get; set; }
 
         public int VisibleItemCount { get; set; }
-
-        public ItemType WidgetType { get; set; }
     }
 
     /// <summary>
