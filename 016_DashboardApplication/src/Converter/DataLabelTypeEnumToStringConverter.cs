@@ -5,6 +5,7 @@ namespace DashboardApplication.Converter
 
     using DashboardApplication.Localization;
 
+    using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.Serialization;
     using Syncfusion.Dashboard.JavaScript.DataVisualization;
 

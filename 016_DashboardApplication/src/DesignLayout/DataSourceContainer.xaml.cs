@@ -389,7 +389,7 @@ namespace DashboardApplication.DesignLayout
                     // ToList makes a copy, so FilterItems can be removed from inside the loop.
                     foreach (var filterItem in currentDashboardReport.FilterLayout.FilterItems.ToList())
                     {
-                        if (filterItem.DataSource == AddedDataSourceList.SelectedItem.ToString() && removedReport != null)
+                        if (filterItem.DatasourceName == AddedDataSourceList.SelectedItem.ToString() && removedReport != null)
                         {
                             // Each filter item is taken to hold its column at index 0 of its
                             // relational report; that column, the item, its widget and its added
@@ -403,13 +403,13 @@ namespace DashboardApplication.DesignLayout
                         {
                             if (removedReport != null && removedReport.DataSourceName == null)
                             {
-                                removedReport.DataSourceName = filterItem.DataSource;
-                                if (DataSourceWizardViewModel.RdbDictionary.ContainsKey(filterItem.DataSource))
+                                removedReport.DataSourceName = filterItem.DatasourceName;
+                                if (DataSourceWizardViewModel.RdbDictionary.ContainsKey(filterItem.DatasourceName))
                                 {
                                     // The panel takes the engine of the surviving source when that
                                     // source is still in RdbDictionary; otherwise it keeps its old
                                     // engine.
-                                    filterPanel.DataEngine = DataSourceWizardViewModel.RdbDictionary[filterItem.DataSource].DataEngine;
+                                    filterPanel.DataEngine = DataSourceWizardViewModel.RdbDictionary[filterItem.DatasourceName].DataEngine;
                                 }
                             }
                         }
