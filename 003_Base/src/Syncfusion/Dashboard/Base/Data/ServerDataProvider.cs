@@ -67,6 +67,9 @@ namespace Syncfusion.Dashboard.Base.Data
         /// <summary>Gets the user the queries run for (user filters and current-user parameters take their values from it).</summary>
         public CurrentUser User { get; private set; }
 
+        /// <summary>Gets or sets how the server behind an ODBC ANSI SQL source limits rows (TOP or LIMIT).</summary>
+        public OdbcAnsiSql.OdbcServerSupportedKeywords OdbcServerSupportedKeywords { get; set; }
+
         /// <summary>Gets the cube an Analysis Services provider reads.</summary>
         public string CubeName { get; private set; }
 

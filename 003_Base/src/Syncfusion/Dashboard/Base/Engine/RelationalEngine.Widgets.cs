@@ -30,6 +30,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Gets or sets the content a web data source was read from.</summary>
         public WebResourceInformation WebResourceInformation { get; set; }
 
+        /// <summary>Gets or sets how the server behind an ODBC ANSI SQL source limits rows (TOP or LIMIT), handed on to its queries.</summary>
+        public Data.OdbcAnsiSql.OdbcServerSupportedKeywords OdbcServerSupportedKeywords { get; set; }
+
         /// <summary>Gets or sets the cube of an Analysis Services data source.</summary>
         public CubeEngine CubeEngine { get; set; }
 

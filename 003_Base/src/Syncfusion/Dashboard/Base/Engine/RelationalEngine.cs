@@ -526,7 +526,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             var query = new SqlQuery(this, new List<SchemaInfo>(), applyFilters ? filters : null);
             var column = query.ColumnExpression(schema);
-            var sql = "SELECT MIN(" + column + ") AS " + this.Quote("Min") + ", MAX(" + column + ") AS " + this.Quote("Max") + " FROM " + this.Source() + query.Where();
+            var sql = "SELECT MIN(" + column + ") AS " + this.Quote("Min") + ", MAX(" + column + ") AS " + this.Quote("Max") + " FROM " + this.Source(query.Parameters) + query.Where();
             return this.Execute(sql, query.Parameters);
         }
 
@@ -596,6 +596,15 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>The table or query rows are read from.</summary>
         internal string Source()
         {
+            return this.Source(null);
+        }
+
+        /// <summary>
+        /// The table or query rows are read from; the tables of a source designed in several
+        /// tables are read joined (the values their query compares with are added to <paramref name="parameters"/>).
+        /// </summary>
+        internal string Source(List<KeyValuePair<string, object>> parameters)
+        {
             if (this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName))
             {
                 return this.TemporaryTableName;
@@ -606,7 +615,38 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return "(" + this.connectionProperties.QueryText + ") " + this.Quote("SourceQuery");
             }
 
+            if (this.IsJoinedSource)
+            {
+                var builder = this.SqlDialect == Dialect.SqlServer ? new Helpers.QueryBuilder("[", "]") : this.SqlDialect == Dialect.MySql ? new Helpers.QueryBuilder("`", "`") : new Helpers.QueryBuilder("\"", "\"");
+                builder.ConnectionType = this.ConnectionType;
+                builder.OdbcDbmsServerType = this.OdbcDbmsServerType;
+                var query = builder.GetQueryFromParent(this.OriginalSchemaInfoCollection, null, this.TableRelations);
+                // The join's own values take names of their own beside the widget query's.
+                query = System.Text.RegularExpressions.Regex.Replace(query, "@p(\\d+)\\b", match => "@j" + match.Groups[1].Value);
+                if (parameters != null)
+                {
+                    parameters.AddRange(builder.Parameters.Select(value => new KeyValuePair<string, object>("@j" + value.Key.Substring(2), value.Value)));
+                }
+
+                return "(" + query + ") " + this.Quote("SourceQuery");
+            }
+
             return this.Quote(this.SourceTableName());
+        }
+
+        /// <summary>
+        /// Gets whether rows come from several tables of the source joined (columns are then read
+        /// by their unique names from the joined rows).
+        /// </summary>
+        internal bool IsJoinedSource
+        {
+            get
+            {
+                return !(this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName))
+                    && !(this.IsQueryMode && !string.IsNullOrEmpty(this.connectionProperties.QueryText))
+                    && string.IsNullOrEmpty(this.connectionProperties.TableName)
+                    && Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).Count > 1;
+            }
         }
 
         private string SourceTableName()
@@ -673,6 +713,23 @@ namespace Syncfusion.Dashboard.Base.Engine
                         dbParameter.ParameterName = parameter.Key;
                         dbParameter.Value = parameter.Value ?? DBNull.Value;
                         command.Parameters.Add(dbParameter);
+                    }
+
+                    if (this.IsQueryMode && !string.IsNullOrEmpty(this.QueryText) && sql.Contains(this.QueryText))
+                    {
+                        // The source's own query takes its parameters' values, and the values of the dashboard parameters it names.
+                        foreach (var parameter in (this.Parameters ?? new ObservableCollection<QueryParameters>()).Where(p => !string.IsNullOrEmpty(p.Name) && !command.Parameters.Contains(p.Name)))
+                        {
+                            var value = parameter.IsDashboardParameter
+                                ? this.DashboardParameters?.FirstOrDefault(p => p.ParameterName == parameter.DashboardParameter)?.DisplayValueMember.Select(m => m.ValueMember).FirstOrDefault()
+                                : parameter.Value;
+                            var dbParameter = command.CreateParameter();
+                            dbParameter.ParameterName = parameter.Name;
+                            dbParameter.Value = parameter.PassNullValue || value == null ? DBNull.Value : (object)value;
+                            command.Parameters.Add(dbParameter);
+                        }
+
+                        ExecuteDashboardParameterCommandparamter(command, this.DashboardParameters, this.ConnectionType);
                     }
 
                     using (var reader = command.ExecuteReader())

@@ -47,7 +47,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var paged = start > 0 && end >= start;
             var sql = new StringBuilder("SELECT ");
             sql.Append(columns.Count == 0 ? "COUNT(*) AS " + this.engine.Quote("Count") : string.Join(", ", columns));
-            sql.Append(" FROM ").Append(this.engine.Source());
+            sql.Append(" FROM ").Append(this.engine.Source(this.Parameters));
             sql.Append(this.Where());
             if (this.dimensions.Count > 0 && this.measures.Count + this.dimensions.Count > 0)
             {
@@ -92,7 +92,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var columns = this.dimensions.Concat(this.measures).Select(i => this.ColumnExpression(i) + " AS " + this.engine.Quote(i.UniqueColumnName)).ToList();
             var sql = new StringBuilder("SELECT ");
             sql.Append(columns.Count == 0 ? "*" : string.Join(", ", columns));
-            sql.Append(" FROM ").Append(this.engine.Source());
+            sql.Append(" FROM ").Append(this.engine.Source(this.Parameters));
             sql.Append(this.Where());
             var paged = start > 0 && end >= start;
             var order = this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
@@ -143,13 +143,31 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Returns the expression of the column in the source (an expression column is taken as written).</summary>
         public string ColumnExpression(SchemaInfo schema)
         {
+            if (this.engine.IsJoinedSource)
+            {
+                return this.engine.Quote(string.IsNullOrEmpty(schema.UniqueColumnName) ? schema.ColumnName : schema.UniqueColumnName);
+            }
+
             var name = string.IsNullOrEmpty(schema.ColumnName) ? schema.UniqueColumnName : schema.ColumnName;
-            return schema.IsExpression ? "(" + name + ")" : this.engine.Quote(name);
+            if (schema.IsExpression)
+            {
+                // A calculated column is queried by the SQL the designer wrote for it, when it has one.
+                var formatted = schema.Expression?.FormattedExpression;
+                return "(" + (string.IsNullOrEmpty(formatted) ? name : formatted) + ")";
+            }
+
+            return this.engine.Quote(name);
         }
 
         private static bool IsMeasure(SchemaInfo schema)
         {
-            return schema.ColumnType == FieldType.Measure || schema.ColumnType == FieldType.CalculatedMeasure || schema.CustomColumnType == FieldType.Measure;
+            return schema.ColumnType == FieldType.Measure || schema.ColumnType == FieldType.CalculatedMeasure || schema.CustomColumnType == FieldType.Measure || IsSummarisedExpression(schema);
+        }
+
+        /// <summary>Whether the column is a calculated column that summarises rows itself (SUM(...) / COUNT(...)), so it is not summarised again.</summary>
+        private static bool IsSummarisedExpression(SchemaInfo schema)
+        {
+            return schema.IsExpression && schema.IsAggregation;
         }
 
         private static bool IsDate(SchemaInfo schema)
@@ -169,6 +187,11 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string Aggregate(SchemaInfo schema)
         {
             var column = this.ColumnExpression(schema);
+            if (IsSummarisedExpression(schema) && !this.engine.IsJoinedSource)
+            {
+                return column;
+            }
+
             switch (schema.SummaryType)
             {
                 case SummaryType.Count:
