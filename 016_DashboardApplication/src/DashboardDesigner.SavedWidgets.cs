@@ -79,7 +79,9 @@ namespace DashboardApplication
                     widget.ShowSegmentWiseLabel = item.Properties.ShowSegmentWiseLabel;
                     widget.UseDefaultPalette = item.Properties.UseDefaultPalette;
                     widget.PrimaryAxisFormat = item.Properties.PrimaryAxisFormat;
+                    widget.PrimaryAxisFormatProperties = item.Properties.PrimaryAxisFormatProperties;
                     widget.SecondaryAxisFormat = item.Properties.SecondaryAxisFormat;
+                    widget.SecondaryAxisFormatProperties = item.Properties.SecondaryAxisFormatProperties;
                     widget.IsCustomLegend = item.Properties.IsCustomLegend;
                 }
 
@@ -101,6 +103,15 @@ namespace DashboardApplication
                 if (item.Properties != null && item.Properties.XAxisFontSettings != null)
                 {
                     widget.CategoryAxisLabelFontSize = item.Properties.XAxisFontSettings.FontSize;
+                }
+
+                if (item.Properties != null)
+                {
+                    AddSaved(widget.CustomComparisonTypes, item.Properties.CustomComparisonTypes);
+                    AddSaved(widget.CustomLegends, item.Properties.CustomLegends);
+                    AddSaved(widget.SeriesColorPalette, item.Properties.SeriesColorPalette);
+                    AddSaved(widget.TrendLines, item.Properties.TrendLines);
+                    widget.SortingMeasures = new System.Collections.ObjectModel.ObservableCollection<HeaderAliasPair>(item.Properties.SortingMeasures ?? new List<HeaderAliasPair>());
                 }
 
                 this.SetSavedSelection(widget, item);
@@ -152,6 +163,12 @@ namespace DashboardApplication
                 if (item.Properties != null && item.Properties.DataLabelFontSettings != null)
                 {
                     widget.DataLabelFontSize = item.Properties.DataLabelFontSettings.FontSize;
+                }
+
+                if (item.Properties != null)
+                {
+                    AddSaved(widget.CustomLegends, item.Properties.CustomLegends);
+                    AddSaved(widget.SeriesColorPalette, item.Properties.SeriesColorPalette);
                 }
 
                 this.SetSavedSelection(widget, item);
@@ -217,7 +234,10 @@ namespace DashboardApplication
                     widget.ShowSegmentWiseLabel = item.Properties.ShowSegmentWiseLabel;
                     widget.UseDefaultPalette = item.Properties.UseDefaultPalette;
                     widget.PrimaryAxisFormat = item.Properties.PrimaryAxisFormat;
+                    widget.PrimaryAxisFormatProperties = item.Properties.PrimaryAxisFormatProperties;
                     widget.SecondaryAxisFormat = item.Properties.SecondaryAxisFormat;
+                    widget.SecondaryAxisFormatProperties = item.Properties.SecondaryAxisFormatProperties;
+                    widget.CustomLegendSeriesFormat = item.Properties.CustomLegendSeriesFormat;
                     widget.IsCustomLegend = item.Properties.IsCustomLegend;
                     widget.IsGeneralCustomLegend = item.Properties.IsGeneralCustomLegend;
                     widget.IsGroupCustomLegend = item.Properties.IsGroupCustomLegend;
@@ -241,6 +261,17 @@ namespace DashboardApplication
                 if (item.Properties != null && item.Properties.XAxisFontSettings != null)
                 {
                     widget.CategoryAxisLabelFontSize = item.Properties.XAxisFontSettings.FontSize;
+                }
+
+                if (item.Properties != null)
+                {
+                    AddSaved(widget.CustomComparisonTypes, item.Properties.CustomComparisonTypes);
+                    AddSaved(widget.CustomLegends, item.Properties.CustomLegends);
+                    AddSaved(widget.SeriesCustomLegends, item.Properties.SeriesCustomLegends);
+                    AddSaved(widget.GroupCustomLegends, item.Properties.GroupCustomLegends);
+                    AddSaved(widget.SeriesColorPalette, item.Properties.SeriesColorPalette);
+                    AddSaved(widget.TrendLines, item.Properties.TrendLines);
+                    widget.SortingMeasures = new System.Collections.ObjectModel.ObservableCollection<HeaderAliasPair>(item.Properties.SortingMeasures ?? new List<HeaderAliasPair>());
                 }
 
                 this.SetSavedSelection(widget, item);
@@ -351,6 +382,7 @@ namespace DashboardApplication
                 widget.EnableMeasureSorting = item.EnableMeasureSorting;
                 widget.ExpandedNodeValues = item.ExpandedNodeValues;
                 widget.EnableStatePersistence = item.EnableStatePersistence;
+
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddPivotGrid(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
@@ -452,6 +484,7 @@ namespace DashboardApplication
                 widget.NavigatorIntervalType = ParseSaved(item.NavigatorIntervalType, widget.NavigatorIntervalType);
                 widget.IsLableVisible = item.IsLabelVisible;
                 widget.IsToolTipVisible = item.IsToolTipVisible;
+
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjRangeNavigatorControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
@@ -488,6 +521,7 @@ namespace DashboardApplication
                 widget.HighlightAvailableDates = item.HighlightAvailableDates;
                 widget.LimitDates = item.LimitDates;
                 widget.ShowCustomDatePicker = item.ShowCustomDatePicker;
+
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjDatePicker(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
@@ -503,6 +537,7 @@ namespace DashboardApplication
                 widget.EnableMultipleSelection = item.EnableMultipleSelection;
                 widget.SelectFirstItemByDefault = item.SelectFirstItemByDefault;
                 widget.DefaultSelectedIndices = item.DefaultSelectedIndices;
+
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjFilterComboControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
@@ -515,6 +550,12 @@ namespace DashboardApplication
                 CheckBoxItem item = checkBoxItem;
                 DashboardEjCheckBox widget = new DashboardEjCheckBox();
                 this.SetSavedWidget(widget, item);
+                if (item.Properties != null)
+                {
+                    widget.ShowAsRadioButton = item.Properties.ShowAsRadioButton;
+                    widget.ShowSelectAll = item.Properties.ShowSelectAll;
+                }
+
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjCheckBoxControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget.ShowAsRadioButton ? "RadioButton" : "CheckBox", widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
@@ -527,6 +568,11 @@ namespace DashboardApplication
                 ListBoxItem item = listBoxItem;
                 DashboardEjListBox widget = new DashboardEjListBox();
                 this.SetSavedWidget(widget, item);
+                if (item.Properties != null)
+                {
+                    widget.ShowCheckBox = item.Properties.EnableMultipleSelection;
+                }
+
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjListBoxControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
@@ -600,6 +646,20 @@ namespace DashboardApplication
                 // Dates were saved in the invariant layout; the widget shows them in the user's culture.
                 SetCurrentCultureDateFormatforStdDateFormat(item.SelectedFilterValues);
                 selection.SetValue(widget, new List<SelectedFilterValue>(item.SelectedFilterValues));
+            }
+        }
+
+        /// <summary>Adds the saved items of a list to the widget's collection of them, where the widget has one.</summary>
+        private static void AddSaved<T>(ICollection<T> target, IEnumerable<T> items)
+        {
+            if (target == null || items == null)
+            {
+                return;
+            }
+
+            foreach (T savedItem in items)
+            {
+                target.Add(savedItem);
             }
         }
 
