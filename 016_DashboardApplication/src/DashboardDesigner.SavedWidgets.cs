@@ -112,6 +112,10 @@ namespace DashboardApplication
                     AddSaved(widget.SeriesColorPalette, item.Properties.SeriesColorPalette);
                     AddSaved(widget.TrendLines, item.Properties.TrendLines);
                     widget.SortingMeasures = new System.Collections.ObjectModel.ObservableCollection<HeaderAliasPair>(item.Properties.SortingMeasures ?? new List<HeaderAliasPair>());
+                    for (int index = 0; item.Properties.PlotAxisColumn != null && item.Properties.PlotAxisTypes != null && index < item.Properties.PlotAxisColumn.Count && index < item.Properties.PlotAxisTypes.Count; index++)
+                    {
+                        widget.PlotAxisColumns[item.Properties.PlotAxisColumn[index]] = item.Properties.PlotAxisTypes[index];
+                    }
                 }
 
                 this.SetSavedSelection(widget, item);
@@ -272,6 +276,10 @@ namespace DashboardApplication
                     AddSaved(widget.SeriesColorPalette, item.Properties.SeriesColorPalette);
                     AddSaved(widget.TrendLines, item.Properties.TrendLines);
                     widget.SortingMeasures = new System.Collections.ObjectModel.ObservableCollection<HeaderAliasPair>(item.Properties.SortingMeasures ?? new List<HeaderAliasPair>());
+                    for (int index = 0; item.Properties.PlotAxisColumn != null && item.Properties.PlotAxisTypes != null && index < item.Properties.PlotAxisColumn.Count && index < item.Properties.PlotAxisTypes.Count; index++)
+                    {
+                        widget.PlotAxisColumns[item.Properties.PlotAxisColumn[index]] = item.Properties.PlotAxisTypes[index];
+                    }
                 }
 
                 this.SetSavedSelection(widget, item);
