@@ -27,6 +27,13 @@ namespace Syncfusion.Dashboard.Base.Data.OdbcAnsiSql
         {
         }
 
+        /// <summary>A helper whose queries use the keywords the server supports (an extract file's source among them).</summary>
+        public OdbcAnsiSqlHelper(string connectionString, OdbcServerSupportedKeywords odbcServerSupportedKeywords)
+            : this(connectionString, false, null)
+        {
+            this.QueryBuilder.OdbcServerSupportedKeywords = odbcServerSupportedKeywords;
+        }
+
         public OdbcAnsiSqlHelper(string connectionString, bool isConnectionStatusInfoEnabled, object owner)
         {
             this.connectionString = connectionString;
