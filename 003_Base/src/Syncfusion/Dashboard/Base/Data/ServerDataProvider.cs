@@ -70,6 +70,12 @@ namespace Syncfusion.Dashboard.Base.Data
         /// <summary>Gets or sets how the server behind an ODBC ANSI SQL source limits rows (TOP or LIMIT).</summary>
         public OdbcAnsiSql.OdbcServerSupportedKeywords OdbcServerSupportedKeywords { get; set; }
 
+        /// <summary>Gets the writer of the queries that blend data sources of the provider's server.</summary>
+        public BlendingQueryBuilder BlendingQueryBuilder
+        {
+            get { return new BlendingQueryBuilder(this.ConnectionType, this.OdbcDbmsServerType); }
+        }
+
         /// <summary>Gets the cube an Analysis Services provider reads.</summary>
         public string CubeName { get; private set; }
 
