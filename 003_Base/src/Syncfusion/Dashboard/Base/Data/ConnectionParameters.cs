@@ -67,6 +67,9 @@ namespace Syncfusion.Dashboard.Base.Data
         /// <summary>Gets or sets the address a web data source's content is read from.</summary>
         public string DataFilesLocation { get; set; }
 
+        /// <summary>Gets or sets the credentials the requests of a web data source carry.</summary>
+        public WebDataParams CredentialParams { get; set; }
+
         public char Separator { get; set; }
 
         public bool IsLocal { get; set; }
