@@ -182,4 +182,21 @@ namespace Syncfusion.Dashboard.Base.Data
     {
         JSON
     }
+
+    /// <summary>The connection kinds whose data sources the designer refreshes each in its own way.</summary>
+    public static class Constants
+    {
+        public static class ConnectionType
+        {
+            public const ConnectionProviderType Excel = ConnectionProviderType.Excel;
+
+            public const ConnectionProviderType Odbc = ConnectionProviderType.Odbc;
+
+            /// <summary>A relational database data source.</summary>
+            public const ConnectionProviderType Rdb = ConnectionProviderType.Relational;
+
+            /// <summary>An Azure table storage data source.</summary>
+            public const ConnectionProviderType Azure = ConnectionProviderType.AzureTableStorage;
+        }
+    }
 }
