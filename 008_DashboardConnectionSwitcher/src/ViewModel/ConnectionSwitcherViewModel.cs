@@ -32,6 +32,7 @@ using Syncfusion.Dashboard.Base.Data.RestApi;
 using System.Runtime.CompilerServices;
 using System.Data.Common;
 using Syncfusion.Dashboard.Base.Data.OdbcAnsiSql;
+using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
 using System.Data.SqlTypes;
 using Npgsql;
 using CefSharp;

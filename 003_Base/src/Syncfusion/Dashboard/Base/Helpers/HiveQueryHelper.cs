@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
 
 namespace Syncfusion.Dashboard.Base.Helpers
 {
@@ -16,7 +17,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         public List<DashboardParameter> DashboardParameters { get; set; } = new List<DashboardParameter>();
 
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
-        public QueryBuilder HiveQueryBuilder { get; } = new QueryBuilder("`", "`");
+        public HiveQueryBuilder HiveQueryBuilder { get; } = new HiveQueryBuilder();
 
         /// <summary>Gets or sets the signed-in user.</summary>
         public CurrentUser User { get; set; }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
 
 namespace Syncfusion.Dashboard.Base.Helpers
 {
@@ -18,7 +19,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
 
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
-        public QueryBuilder SqlQueryBuilder { get; } = new QueryBuilder("[", "]");
+        public SqlQueryBuilder SqlQueryBuilder { get; } = new SqlQueryBuilder();
 
         /// <summary>Gets or sets the signed-in user.</summary>
         public CurrentUser User { get; set; }
@@ -103,7 +104,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
 
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
-        public QueryBuilder MySqlQueryBuilder { get; } = new QueryBuilder("`", "`");
+        public MySqlQueryBuilder MySqlQueryBuilder { get; } = new MySqlQueryBuilder();
 
         /// <summary>Gets or sets the signed-in user.</summary>
         public CurrentUser User { get; set; }

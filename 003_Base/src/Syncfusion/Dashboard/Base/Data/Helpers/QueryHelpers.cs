@@ -5,6 +5,7 @@ using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.HelperClasses;
 
 namespace Syncfusion.Dashboard.Base.Data.Helpers
 {
@@ -22,7 +23,7 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
         public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
 
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
-        public QueryBuilder PostgreSqlQueryBuilder { get; } = new QueryBuilder("\"", "\"");
+        public PostgreSqlQueryBuilder PostgreSqlQueryBuilder { get; } = new PostgreSqlQueryBuilder();
 
         /// <summary>Gets or sets the signed-in user.</summary>
         public CurrentUser User { get; set; }
@@ -137,7 +138,7 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
         public static string DatabaseName { get; set; }
 
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
-        public QueryBuilder OracleQueryBuilder { get; } = new QueryBuilder("\"", "\"");
+        public OracleQueryBuilder OracleQueryBuilder { get; } = new OracleQueryBuilder();
 
         /// <summary>Gets or sets the signed-in user.</summary>
         public CurrentUser User { get; set; }
@@ -227,7 +228,7 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
         public List<Serialization.DashboardParameter> DashboardParameters { get; set; } = new List<Serialization.DashboardParameter>();
 
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
-        public QueryBuilder SqliteQueryBuilder { get; } = new QueryBuilder("\"", "\"");
+        public SqliteQueryBuilder SqliteQueryBuilder { get; } = new SqliteQueryBuilder();
 
         /// <summary>Gets or sets the signed-in user.</summary>
         public CurrentUser User { get; set; }
