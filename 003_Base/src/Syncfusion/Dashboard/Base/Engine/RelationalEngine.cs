@@ -617,18 +617,16 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             if (this.IsJoinedSource)
             {
-                var builder = this.SqlDialect == Dialect.SqlServer ? new Helpers.QueryBuilder("[", "]") : this.SqlDialect == Dialect.MySql ? new Helpers.QueryBuilder("`", "`") : new Helpers.QueryBuilder("\"", "\"");
-                builder.ConnectionType = this.ConnectionType;
-                builder.OdbcDbmsServerType = this.OdbcDbmsServerType;
-                var query = builder.GetQueryFromParent(this.OriginalSchemaInfoCollection, null, this.TableRelations);
-                // The join's own values take names of their own beside the widget query's.
-                query = System.Text.RegularExpressions.Regex.Replace(query, "@p(\\d+)\\b", match => "@j" + match.Groups[1].Value);
+                var builder = this.JoinQueryBuilder();
+                var tables = builder.From(this.TableRelations, this.OriginalSchemaInfoCollection);
+                // The values the joins compare with take names of their own beside the widget query's.
+                tables = System.Text.RegularExpressions.Regex.Replace(tables, "@p(\\d+)\\b", match => "@j" + match.Groups[1].Value);
                 if (parameters != null)
                 {
                     parameters.AddRange(builder.Parameters.Select(value => new KeyValuePair<string, object>("@j" + value.Key.Substring(2), value.Value)));
                 }
 
-                return "(" + query + ") " + this.Quote("SourceQuery");
+                return tables;
             }
 
             return this.Quote(this.SourceTableName());
@@ -636,8 +634,17 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// Gets whether rows come from several tables of the source joined (columns are then read
-        /// by their unique names from the joined rows).
+        /// by their keys, which name their tables).
         /// </summary>
+        /// <summary>Writes the tables and column keys of a source designed in several tables, quoted as the provider quotes names.</summary>
+        internal Helpers.QueryBuilder JoinQueryBuilder()
+        {
+            var builder = this.SqlDialect == Dialect.SqlServer ? new Helpers.QueryBuilder("[", "]") : this.SqlDialect == Dialect.MySql ? new Helpers.QueryBuilder("`", "`") : new Helpers.QueryBuilder("\"", "\"");
+            builder.ConnectionType = this.ConnectionType;
+            builder.OdbcDbmsServerType = this.OdbcDbmsServerType;
+            return builder;
+        }
+
         internal bool IsJoinedSource
         {
             get

@@ -143,9 +143,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Returns the expression of the column in the source (an expression column is taken as written).</summary>
         public string ColumnExpression(SchemaInfo schema)
         {
-            if (this.engine.IsJoinedSource)
+            if (this.engine.IsJoinedSource && !schema.IsExpression)
             {
-                return this.engine.Quote(string.IsNullOrEmpty(schema.UniqueColumnName) ? schema.ColumnName : schema.UniqueColumnName);
+                return this.engine.JoinQueryBuilder().ColumnKey(schema);
             }
 
             var name = string.IsNullOrEmpty(schema.ColumnName) ? schema.UniqueColumnName : schema.ColumnName;
@@ -187,7 +187,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string Aggregate(SchemaInfo schema)
         {
             var column = this.ColumnExpression(schema);
-            if (IsSummarisedExpression(schema) && !this.engine.IsJoinedSource)
+            if (IsSummarisedExpression(schema))
             {
                 return column;
             }
