@@ -156,7 +156,7 @@ namespace Syncfusion.Dashboard.Base.Data
                     return match.Value;
                 }
 
-                var id = "@P" + parameter.ParameterID.ToString("N") + "_" + ids.Count.ToString(CultureInfo.InvariantCulture);
+                var id = "@P" + parameter.ParameterID.Replace("-", string.Empty) + "_" + ids.Count.ToString(CultureInfo.InvariantCulture);
                 ids.Add(id);
                 return id;
             });

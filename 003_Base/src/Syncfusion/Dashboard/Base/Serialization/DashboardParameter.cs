@@ -83,11 +83,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         public DashboardParameter()
         {
-            this.ParameterID = Guid.NewGuid();
+            this.ParameterID = Guid.NewGuid().ToString();
             this.DisplayValueMember = new List<DisplayValueMember>();
         }
 
-        public Guid ParameterID { get; set; }
+        /// <summary>Gets or sets the id of the parameter (a Guid's text) that queries and expressions name it by.</summary>
+        public string ParameterID { get; set; }
 
         public string ParameterName { get; set; }
 
