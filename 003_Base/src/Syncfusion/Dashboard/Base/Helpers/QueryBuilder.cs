@@ -40,6 +40,9 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Gets or sets the database behind an ODBC connection.</summary>
         public OdbcDbmsType OdbcDbmsServerType { get; set; }
 
+        /// <summary>Gets or sets the signed-in user, whose details user filters compare with.</summary>
+        public CurrentUser User { get; set; }
+
         /// <summary>Gets the values of the parameters of the last query written, in the order they stand in it.</summary>
         public List<KeyValuePair<string, object>> Parameters { get; private set; }
 
@@ -88,6 +91,15 @@ namespace Syncfusion.Dashboard.Base.Helpers
             foreach (var expression in (schemaInfoCollection ?? new List<SchemaInfo>()).Where(IsExpressionNode).SelectMany(e => e.SchemaInfoCollection ?? new List<SchemaInfo>()))
             {
                 var text = expression.Expression?.FormattedExpression ?? expression.Expression?.Expression;
+                if (expression.Expression != null && expression.Expression.IsUserFilter && !string.IsNullOrEmpty(expression.Expression.UserFormattedExpression))
+                {
+                    // A user filter is true on the rows of the signed-in user, whose detail is a parameter.
+                    var user = this.User ?? new CurrentUser();
+                    var value = expression.Expression.UserFunctionType == UserFunctionType.CurrentEmail ? user.Email
+                        : expression.Expression.UserFunctionType == UserFunctionType.CurrentFullName ? user.FullName : user.UserName;
+                    text = "CASE WHEN " + expression.Expression.UserFormattedExpression.Replace(Engine.ExpressionStringGeneration.UserValuePlaceholder, this.AddParameter(value ?? string.Empty)) + " THEN 'True' ELSE 'False' END";
+                }
+
                 if (!string.IsNullOrEmpty(text))
                 {
                     columns.Add("(" + text + ") AS " + this.Quote(expression.UniqueColumnName ?? expression.ColumnName));

@@ -21,8 +21,12 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
         public SqlQueryBuilder SqlQueryBuilder { get; } = new SqlQueryBuilder();
 
-        /// <summary>Gets or sets the signed-in user.</summary>
-        public CurrentUser User { get; set; }
+        /// <summary>Gets or sets the signed-in user, whose details user filters compare with.</summary>
+        public CurrentUser User
+        {
+            get { return this.SqlQueryBuilder.User; }
+            set { this.SqlQueryBuilder.User = value; }
+        }
 
         /// <summary>Returns the SELECT of the chosen columns of the joined tables, kept by the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
         public string GetQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)
@@ -106,8 +110,12 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
         public MySqlQueryBuilder MySqlQueryBuilder { get; } = new MySqlQueryBuilder();
 
-        /// <summary>Gets or sets the signed-in user.</summary>
-        public CurrentUser User { get; set; }
+        /// <summary>Gets or sets the signed-in user, whose details user filters compare with.</summary>
+        public CurrentUser User
+        {
+            get { return this.MySqlQueryBuilder.User; }
+            set { this.MySqlQueryBuilder.User = value; }
+        }
 
         /// <summary>Returns the SELECT of the chosen columns of the joined tables, kept by the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
         public string GetQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)

@@ -25,8 +25,12 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
         public PostgreSqlQueryBuilder PostgreSqlQueryBuilder { get; } = new PostgreSqlQueryBuilder();
 
-        /// <summary>Gets or sets the signed-in user.</summary>
-        public CurrentUser User { get; set; }
+        /// <summary>Gets or sets the signed-in user, whose details user filters compare with.</summary>
+        public CurrentUser User
+        {
+            get { return this.PostgreSqlQueryBuilder.User; }
+            set { this.PostgreSqlQueryBuilder.User = value; }
+        }
 
         /// <summary>Returns the SELECT of the chosen columns of the joined tables, kept by the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
         public string GenerateQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)
@@ -140,8 +144,12 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
         public OracleQueryBuilder OracleQueryBuilder { get; } = new OracleQueryBuilder();
 
-        /// <summary>Gets or sets the signed-in user.</summary>
-        public CurrentUser User { get; set; }
+        /// <summary>Gets or sets the signed-in user, whose details user filters compare with.</summary>
+        public CurrentUser User
+        {
+            get { return this.OracleQueryBuilder.User; }
+            set { this.OracleQueryBuilder.User = value; }
+        }
 
         /// <summary>Returns the SELECT of the chosen columns of the joined tables, kept by the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
         public string GetQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)
@@ -230,8 +238,12 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
         /// <summary>Gets the builder that writes the queries and holds their parameters.</summary>
         public SqliteQueryBuilder SqliteQueryBuilder { get; } = new SqliteQueryBuilder();
 
-        /// <summary>Gets or sets the signed-in user.</summary>
-        public CurrentUser User { get; set; }
+        /// <summary>Gets or sets the signed-in user, whose details user filters compare with.</summary>
+        public CurrentUser User
+        {
+            get { return this.SqliteQueryBuilder.User; }
+            set { this.SqliteQueryBuilder.User = value; }
+        }
 
         /// <summary>Returns the SELECT of the chosen columns of the joined tables, kept by the initial filters (values in <see cref="QueryBuilder.Parameters"/>).</summary>
         public string GetQueryFromParent(List<SchemaInfo> schemaInfoCollection, List<FilterColumn> filters, List<TableRelation> relations)
