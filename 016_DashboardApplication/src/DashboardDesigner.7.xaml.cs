@@ -11,6 +11,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Controls.Ribbon;
 using System.Windows.Media;
+using Syncfusion.Windows.Tools.Controls;
 using Syncfusion.UI.Xaml.Grid;
 using System.Diagnostics.CodeAnalysis;
 using Syncfusion.Dashboard.Base.Serialization;
