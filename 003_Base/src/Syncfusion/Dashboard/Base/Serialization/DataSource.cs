@@ -104,6 +104,9 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public OdbcDbmsType OdbcDbmsServerType { get; set; }
 
+        /// <summary>Gets or sets what the ODBC server of the data source was found to support (its row limit keywords).</summary>
+        public Data.OdbcAnsiSql.OdbcServerSupportedKeywords OdbcServerSupportedKeywords { get; set; }
+
         public string ConnectionString { get; set; }
 
         /// <summary>Gets or sets whether <see cref="ConnectionString"/> is stored encrypted.</summary>
