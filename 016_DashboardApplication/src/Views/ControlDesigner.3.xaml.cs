@@ -14,6 +14,7 @@ namespace DashboardApplication.Views
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Data;
+    using DataSources = Syncfusion.Dashboard.Base.Serialization.DataSource;
     #endregion
 
     /// <summary>

@@ -14,6 +14,7 @@ using DashboardApplication.Modules.SchemaDesigner;
 using System.Windows.Controls.Primitives;
 using DashboardApplication.Localization;
 using SchemaInfo = Syncfusion.Dashboard.Base.Data.SchemaInfo;
+using DataSources = Syncfusion.Dashboard.Base.Serialization.DataSource;
 using DataFields = Syncfusion.Dashboard.Base.Serialization.DataFields;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using DashboardApplication.DataConnection.ViewModel;
