@@ -300,6 +300,22 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public bool Expand { get; set; }
 
+        /// <summary>Gets or sets the kind of a table node (table, view or storedprocedure), as its saved table says.</summary>
+        public string Type { get; set; }
+
+        /// <summary>
+        /// Gets or sets the indent the designer's table tree gives the node (a WPF Thickness, held
+        /// as an object so that the core loads where WPF is not).
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public object Margin { get; set; }
+
+        /// <summary>Gets or sets the icon the designer's table tree shows for the node.</summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public Uri Source { get; set; }
+
         public string FilterExpression { get; set; }
 
         public List<string> FilterValues { get; set; } = new List<string>();
