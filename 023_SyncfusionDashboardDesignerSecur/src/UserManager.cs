@@ -195,6 +195,15 @@ namespace Syncfusion.DashboardDesigner.Security
             return Request<string>(ServerConstants.GetServerVersionApi, RequestTypes.Get, null, false);
         }
 
+        /// <summary>
+        /// Returns the version of the given server, asked before any sign-in (the designer's
+        /// manager asks a server that none of its accounts may be signed in to).
+        /// </summary>
+        public string GetServerVersion(string server)
+        {
+            return new UserManager(server, null, null).GetServerVersion();
+        }
+
         public SSOSettingsResponse GetSsoSettings()
         {
             return SsoSettings = Request<SSOSettingsResponse>(ServerConstants.GetSsoSettings, RequestTypes.Get, null, false);

@@ -24,6 +24,24 @@ namespace Syncfusion.Dashboard.Base
             return columns.FirstOrDefault(c => c.UniqueColumnName == uniqueColumnName) ?? columns.FirstOrDefault(c => c.Caption == caption);
         }
 
+        /// <summary>Returns the column named so (by unique name, or failing that by caption) among the tables' columns, or null.</summary>
+        public static SchemaInfo GetSchemaInfo(string columnName, List<SchemaInfo> tables)
+        {
+            return GetSchemaInfo(columnName, columnName, tables);
+        }
+
+        /// <summary>Returns the column of the tables that a column stored in a package stands for (by its key, then its unique name and caption), or null.</summary>
+        public static SchemaInfo GetSchemaInfo(FieldInfo field, List<SchemaInfo> tables)
+        {
+            if (field == null || tables == null)
+            {
+                return null;
+            }
+
+            return tables.SelectMany(t => t.SchemaInfoCollection ?? new List<SchemaInfo>()).FirstOrDefault(c => !string.IsNullOrEmpty(field.Key) && c.Key == field.Key)
+                ?? GetSchemaInfo(field.Caption, field.UniqueColumnName, tables);
+        }
+
         /// <summary>
         /// Returns the schema tree of a cube: a Measures folder with the cube's measures, then each
         /// dimension with its hierarchies and their levels. The nodes carry the server's unique names.

@@ -28,7 +28,28 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
         /// <summary>Sends the request, signed in with the user name and password (basic authentication) when it asks for it.</summary>
         public Task<string> GetResult(ConnectionParameters parameters, int timeoutSeconds)
         {
-            return this.SendAsync(parameters, parameters.AuthenticationType == 0 ? null : new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(parameters.UserName + ":" + (parameters.AuthenticationType == 2 && !string.IsNullOrEmpty(parameters.AzureAccessKey) ? parameters.AzureAccessKey : parameters.Password)))), timeoutSeconds);
+            return this.SendAsync(parameters, Authorization(parameters), timeoutSeconds);
+        }
+
+        private static AuthenticationHeaderValue Authorization(ConnectionParameters parameters)
+        {
+            return parameters.AuthenticationType == 0 ? null : new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(parameters.UserName + ":" + (parameters.AuthenticationType == 2 && !string.IsNullOrEmpty(parameters.AzureAccessKey) ? parameters.AzureAccessKey : parameters.Password))));
+        }
+
+        /// <summary>Sends the request (signed in as <see cref="GetResult(ConnectionParameters, int)"/> signs it in) and waits for the response text.</summary>
+        public string GetResult(ConnectionParameters parameters)
+        {
+            return this.GetResult(parameters, 300).Result;
+        }
+
+        /// <summary>
+        /// Sends the request with further headers and query parameters (null for none) and, when
+        /// <paramref name="body"/> is not empty, that body instead of the parameters' raw value;
+        /// waits for the response text.
+        /// </summary>
+        public string GetResult(ConnectionParameters parameters, int timeoutSeconds, System.Collections.Generic.IEnumerable<NameValuePair> headers, System.Collections.Generic.IEnumerable<NameValuePair> queryParameters, string body)
+        {
+            return this.SendAsync(parameters, Authorization(parameters), timeoutSeconds, headers, queryParameters, body).Result;
         }
 
         /// <summary>Sends the request with the OAuth access token.</summary>
@@ -37,16 +58,17 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
             return this.SendAsync(parameters, new AuthenticationHeaderValue("Bearer", parameters.AccessToken), 300).Result;
         }
 
-        private async Task<string> SendAsync(ConnectionParameters parameters, AuthenticationHeaderValue authorization, int timeoutSeconds)
+        private async Task<string> SendAsync(ConnectionParameters parameters, AuthenticationHeaderValue authorization, int timeoutSeconds, System.Collections.Generic.IEnumerable<NameValuePair> extraHeaders = null, System.Collections.Generic.IEnumerable<NameValuePair> extraQuery = null, string body = null)
         {
             this.HasError = false;
             this.IsCsvContent = false;
             try
             {
                 var url = parameters.Url;
-                if (parameters.IsParameterQuery && parameters.ParametersQueryList.Count > 0)
+                var query = (parameters.IsParameterQuery ? parameters.ParametersQueryList : Enumerable.Empty<NameValuePair>()).Concat(extraQuery ?? Enumerable.Empty<NameValuePair>()).Where(p => !string.IsNullOrEmpty(p.ParameterName)).ToList();
+                if (query.Count > 0)
                 {
-                    url += (url.Contains("?") ? "&" : "?") + string.Join("&", parameters.ParametersQueryList.Where(p => !string.IsNullOrEmpty(p.ParameterName)).Select(p => Uri.EscapeDataString(p.ParameterName) + "=" + Uri.EscapeDataString(p.ParameterValue ?? string.Empty)));
+                    url += (url.Contains("?") ? "&" : "?") + string.Join("&", query.Select(p => Uri.EscapeDataString(p.ParameterName) + "=" + Uri.EscapeDataString(p.ParameterValue ?? string.Empty)));
                 }
 
                 using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(timeoutSeconds) })
@@ -59,14 +81,14 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
                         request.Headers.TryAddWithoutValidation(header.Key, header.Value);
                     }
 
-                    foreach (var header in parameters.Headers.Where(h => !string.IsNullOrEmpty(h.ParameterName)))
+                    foreach (var header in parameters.Headers.Concat(extraHeaders ?? Enumerable.Empty<NameValuePair>()).Where(h => !string.IsNullOrEmpty(h.ParameterName)))
                     {
                         request.Headers.TryAddWithoutValidation(header.ParameterName, header.ParameterValue);
                     }
 
                     if (parameters.RequestType == RequestType.POST)
                     {
-                        request.Content = new StringContent(parameters.RawValue ?? string.Empty, Encoding.UTF8, "application/json");
+                        request.Content = new StringContent(string.IsNullOrEmpty(body) ? parameters.RawValue ?? string.Empty : body, Encoding.UTF8, "application/json");
                     }
 
                     using (var response = await client.SendAsync(request).ConfigureAwait(false))
