@@ -283,7 +283,8 @@ namespace Syncfusion.Dashboard.JavaScript.DataVisualization.Models
     /// <summary>A point of a series.</summary>
     public class Points
     {
-        public object X { get; set; }
+        /// <summary>Gets or sets the point's category as the chart shows it ("(Null)" and "(Blanks)" for missing ones).</summary>
+        public string X { get; set; }
         public double? Y { get; set; }
         public double? Size { get; set; }
         public string Text { get; set; }
