@@ -36,34 +36,9 @@ namespace Syncfusion.Dashboard.Base.Data
         /// </summary>
         public string GetBlendingQuery(ServerDataProviderParameters parameters, bool isGrouped, bool isRowLimited)
         {
-            var sqlServer = this.connectionType == ConnectionProviderType.SqlServer || this.connectionType == ConnectionProviderType.AZURE || (this.connectionType == ConnectionProviderType.Odbc && this.odbcDbmsType == OdbcDbmsType.Sql);
-            var mySql = this.connectionType == ConnectionProviderType.MySql || (this.connectionType == ConnectionProviderType.Odbc && this.odbcDbmsType == OdbcDbmsType.MySql);
-            var builder = sqlServer ? new QueryBuilder("[", "]") : mySql ? new QueryBuilder("`", "`") : new QueryBuilder("\"", "\"");
-            builder.ConnectionType = this.connectionType;
-            builder.OdbcDbmsServerType = this.odbcDbmsType;
-
-            var engines = parameters.RelationalEngines ?? new List<RelationalEngine>();
-            var from = new StringBuilder();
-            var joined = new List<RelationalEngine>();
-            foreach (var engine in engines)
-            {
-                var tables = builder.From(engine.TableRelations, engine.OriginalSchemaInfoCollection);
-                tables = tables.Contains(" JOIN ") ? "(" + tables + ")" : tables;
-                if (joined.Count == 0)
-                {
-                    from.Append(tables);
-                }
-                else
-                {
-                    List<MultiDataSourceJoinRelation> relations = null;
-                    parameters.MultipleDataRelationships?.TryGetValue(engine.DataSourceName, out relations);
-                    var conditions = (relations ?? new List<MultiDataSourceJoinRelation>())
-                        .Select(r => this.Condition(builder, r, joined.Concat(new[] { engine }).ToList())).Where(c => c != null).ToList();
-                    from.Append(" INNER JOIN ").Append(tables).Append(" ON ").Append(conditions.Count == 0 ? "1 = 1" : string.Join(" AND ", conditions));
-                }
-
-                joined.Add(engine);
-            }
+            var sqlServer = this.IsSqlServer;
+            var builder = this.Builder();
+            var from = this.From(parameters, builder);
 
             var schemas = parameters.SchemaInfoCollection.Where(i => i != null).ToList();
             var columns = schemas.Select(s => Column(builder, s) + " AS " + builder.Quote(s.UniqueColumnName ?? s.ColumnName)).ToList();
@@ -94,6 +69,52 @@ namespace Syncfusion.Dashboard.Base.Data
             }
 
             return sql.ToString();
+        }
+
+        private bool IsSqlServer
+        {
+            get { return this.connectionType == ConnectionProviderType.SqlServer || this.connectionType == ConnectionProviderType.AZURE || (this.connectionType == ConnectionProviderType.Odbc && this.odbcDbmsType == OdbcDbmsType.Sql); }
+        }
+
+        /// <summary>A writer of table references and column keys quoted as the server quotes names.</summary>
+        internal QueryBuilder Builder()
+        {
+            var mySql = this.connectionType == ConnectionProviderType.MySql || (this.connectionType == ConnectionProviderType.Odbc && this.odbcDbmsType == OdbcDbmsType.MySql);
+            var builder = this.IsSqlServer ? new QueryBuilder("[", "]") : mySql ? new QueryBuilder("`", "`") : new QueryBuilder("\"", "\"");
+            builder.ConnectionType = this.connectionType;
+            builder.OdbcDbmsServerType = this.odbcDbmsType;
+            return builder;
+        }
+
+        /// <summary>
+        /// Returns the tables of the blended data sources joined (the values their joins compare
+        /// with are added to the builder's parameters).
+        /// </summary>
+        internal string From(ServerDataProviderParameters parameters, QueryBuilder builder)
+        {
+            var from = new StringBuilder();
+            var joined = new List<RelationalEngine>();
+            foreach (var engine in parameters.RelationalEngines ?? new List<RelationalEngine>())
+            {
+                var tables = builder.From(engine.TableRelations, engine.OriginalSchemaInfoCollection);
+                tables = tables.Contains(" JOIN ") ? "(" + tables + ")" : tables;
+                if (joined.Count == 0)
+                {
+                    from.Append(tables);
+                }
+                else
+                {
+                    List<MultiDataSourceJoinRelation> relations = null;
+                    parameters.MultipleDataRelationships?.TryGetValue(engine.DataSourceName, out relations);
+                    var conditions = (relations ?? new List<MultiDataSourceJoinRelation>())
+                        .Select(r => this.Condition(builder, r, joined.Concat(new[] { engine }).ToList())).Where(c => c != null).ToList();
+                    from.Append(" INNER JOIN ").Append(tables).Append(" ON ").Append(conditions.Count == 0 ? "1 = 1" : string.Join(" AND ", conditions));
+                }
+
+                joined.Add(engine);
+            }
+
+            return from.ToString();
         }
 
         private static string Column(QueryBuilder builder, SchemaInfo schema)

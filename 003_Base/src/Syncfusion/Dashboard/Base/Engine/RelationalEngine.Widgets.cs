@@ -112,7 +112,9 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 var start = minimalDataSetting != null && minimalDataSetting.IsMinimalData ? minimalDataSetting.StartIndex : -1;
                 var end = minimalDataSetting != null && minimalDataSetting.IsMinimalData ? minimalDataSetting.EndIndex : -1;
-                table = report.IsRawData ? this.GetRawData(schemas, filters, start, end) : this.GetDataFromMainSource(report, schemas, filters, start, end);
+                var engine = report.IsBlendingWidget ? this.BlendedEngine(report, schemas) : this;
+                table = report.IsRawData ? engine.GetRawData(schemas, filters, start, end) : engine.GetDataFromMainSource(report, schemas, filters, start, end);
+                this.GeneratedQueryText = engine.GeneratedQueryText;
             }
 
             this.SetColumnCaption(table, schemas);
@@ -193,6 +195,32 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             var query = new SqlQuery(this, schemas, filters);
             return this.Execute(query.SelectRows(start, end), query.Parameters);
+        }
+
+        /// <summary>
+        /// A copy of the engine that reads the tables of every data source the widget's columns come
+        /// from, joined as the data sources' joins say (the engines of the other sources are those of
+        /// <see cref="BlendingDataEngine.BlendingEngines"/>, on this engine's server).
+        /// </summary>
+        private RelationalEngine BlendedEngine(RelationalReport report, List<SchemaInfo> schemas)
+        {
+            var names = new List<string> { this.DataSourceName }.Concat(schemas.Select(i => i.DataSourceName)).Where(i => !string.IsNullOrEmpty(i)).Distinct().ToList();
+            var relations = report.MultiDataSourceJoinRelations != null && report.MultiDataSourceJoinRelations.Count > 0 ? report.MultiDataSourceJoinRelations : this.MultiDataSourceJoinRelations;
+            var order = GetDatasourceOrder(names, relations);
+            var parameters = new ServerDataProviderParameters
+            {
+                RelationalEngines = order.Select(n => n == this.DataSourceName ? this : BlendingDataEngine.BlendingEngines.FirstOrDefault(e => e.DataSourceName == n)).Where(e => e != null).ToList(),
+                MultipleDataRelationships = GetRequiredRelationship(order, relations),
+            };
+            var blending = new BlendingQueryBuilder(this.ConnectionType, this.OdbcDbmsServerType);
+            var builder = blending.Builder();
+            var tables = blending.From(parameters, builder);
+            // The values the joins compare with take names of their own beside the widget query's.
+            var copy = (RelationalEngine)this.Clone();
+            copy.BlendedTables = new KeyValuePair<string, List<KeyValuePair<string, object>>>(
+                System.Text.RegularExpressions.Regex.Replace(tables, "@p(\\d+)\\b", match => "@b" + match.Groups[1].Value),
+                builder.Parameters.Select(value => new KeyValuePair<string, object>("@b" + value.Key.Substring(2), value.Value)).ToList());
+            return copy;
         }
 
         /// <summary>The parameters of a server-mode query of the given columns over this data source.</summary>

@@ -615,6 +615,16 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return "(" + this.connectionProperties.QueryText + ") " + this.Quote("SourceQuery");
             }
 
+            if (this.BlendedTables != null)
+            {
+                if (parameters != null)
+                {
+                    parameters.AddRange(this.BlendedTables.Value.Value);
+                }
+
+                return this.BlendedTables.Value.Key;
+            }
+
             if (this.IsJoinedSource)
             {
                 var builder = this.JoinQueryBuilder();
@@ -645,11 +655,14 @@ namespace Syncfusion.Dashboard.Base.Engine
             return builder;
         }
 
+        /// <summary>Gets or sets the joined tables of the data sources a widget blends, with the values their joins compare with.</summary>
+        internal KeyValuePair<string, List<KeyValuePair<string, object>>>? BlendedTables { get; set; }
+
         internal bool IsJoinedSource
         {
             get
             {
-                return !(this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName))
+                return this.BlendedTables != null || !(this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName))
                     && !(this.IsQueryMode && !string.IsNullOrEmpty(this.connectionProperties.QueryText))
                     && string.IsNullOrEmpty(this.connectionProperties.TableName)
                     && Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).Count > 1;
