@@ -13,7 +13,7 @@ namespace Syncfusion.Dashboard.Base
     public static class OlapSchema
     {
         /// <summary>Returns the column with the unique name (or, failing that, the caption) among the tables' columns, or null.</summary>
-        public static SchemaInfo GetSchemaInfo(string caption, string uniqueColumnName, List<SchemaInfo> tables)
+        public static SchemaInfo GetSchemaInfo(string caption, string uniqueColumnName, IEnumerable<SchemaInfo> tables)
         {
             if (tables == null)
             {
@@ -25,13 +25,13 @@ namespace Syncfusion.Dashboard.Base
         }
 
         /// <summary>Returns the column named so (by unique name, or failing that by caption) among the tables' columns, or null.</summary>
-        public static SchemaInfo GetSchemaInfo(string columnName, List<SchemaInfo> tables)
+        public static SchemaInfo GetSchemaInfo(string columnName, IEnumerable<SchemaInfo> tables)
         {
             return GetSchemaInfo(columnName, columnName, tables);
         }
 
         /// <summary>Returns the column of the tables that a column stored in a package stands for (by its key, then its unique name and caption), or null.</summary>
-        public static SchemaInfo GetSchemaInfo(FieldInfo field, List<SchemaInfo> tables)
+        public static SchemaInfo GetSchemaInfo(FieldInfo field, IEnumerable<SchemaInfo> tables)
         {
             if (field == null || tables == null)
             {
