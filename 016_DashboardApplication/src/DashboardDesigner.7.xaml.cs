@@ -21,7 +21,6 @@ using DashboardApplication.Modules.Controls;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Serialization;
 
-using Syncfusion.Dashboard.Enums;
 using 
 		Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;

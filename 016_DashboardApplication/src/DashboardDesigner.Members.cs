@@ -302,11 +302,11 @@ namespace DashboardApplication
         /// Sets what a field of a custom widget acts as: the value type of the widget's data
         /// field (as its custom widget file declares it) whose box holds the field.
         /// </summary>
-        internal static void SetActAsTypeForCustomWidget(Syncfusion.Dashboard.Base.Data.SchemaInfo schemaInfo, Modules.SchemaDesigner.RelationalControlType controlType, IDashboardDataItem dashboardDataItem, List<CustomWidgetElements> customWidgetElements)
+        internal static void SetActAsTypeForCustomWidget(Syncfusion.Dashboard.Base.Data.SchemaInfo schemaInfo, Modules.SchemaDesigner.RelationalControlType controlType, IDashboardDataItem dashboardDataItem, List<Syncfusion.Dashboard.Base.Data.SchemaInfo> customWidgetElements)
         {
             MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
             DashboardDataControl customWidget = dashboardDataItem as DashboardDataControl;
-            CustomWidgetElements box = customWidgetElements == null ? null : customWidgetElements.FirstOrDefault(i => i.CustomElements.Contains(schemaInfo));
+            CustomWidgetElements box = customWidgetElements == null ? null : customWidgetElements.OfType<CustomWidgetElements>().FirstOrDefault(i => i.CustomElements.Contains(schemaInfo));
             if (schemaInfo == null || mainWindow == null || customWidget == null || box == null || !mainWindow.CustomWidgets.ContainsKey(customWidget.CustomWidgetKey))
             {
                 return;

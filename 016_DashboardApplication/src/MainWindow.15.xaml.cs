@@ -49,7 +49,6 @@ using Size = System.Windows.Size;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Base.Common;
 using Syncfusion.DashboardDesigner.Security;
 using ItemType = Syncfusion.DashboardDesigner.Security.Model.ItemType;
 #endregion

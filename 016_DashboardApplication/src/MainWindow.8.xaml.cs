@@ -2043,7 +2043,7 @@ namespace DashboardApplication
                         // In this branch the column is resolved against the OLAP schema that the
                         // view model registered under the data source name. schemaInfos is not
                         // searched, and the schema is fetched again for every stored column.
-                        SchemaInfo tempColumnSchemaInfo = DataSourceWizardViewModel.RdbDictionary[dataSourceItem.Name].SchemaDetails;
+                        List<SchemaInfo> tempColumnSchemaInfo = DataSourceWizardViewModel.RdbDictionary[dataSourceItem.Name].SchemaDetails;
                         SchemaInfo orginalColumnSchemaInfo = Syncfusion.Dashboard.Base.OlapSchema.GetSchemaInfo(innerItem, tempColumnSchemaInfo);
 
                         if (orginalColumnSchemaInfo != null || innerItem.IsExpression)

@@ -89,7 +89,7 @@ namespace DashboardApplication.DesignLayout
         /// <summary>
         /// The widget in the frame.
         /// </summary>
-        public FrameworkElement SelectedControl { get; private set; }
+        public FrameworkElement SelectedControl { get; internal set; }
 
         /// <summary>
         /// Set while the frame holds a filter widget in its design tab, which shows the header

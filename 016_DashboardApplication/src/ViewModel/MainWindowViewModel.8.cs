@@ -228,7 +228,7 @@ namespace DashboardApplication.ViewModel
                                 // Expressions are regenerated only after the schema and relations
                                 // are final, because the formatted text is built from
                                 // OriginalSchemaInfoCollection.
-                                ConvertExpressionToExtractMode(finalRelationalConnectionProperties, newRelationalConnectionPorpertiesCollection.SchemaDetails);
+                                ConvertExpressionToExtractMode(finalRelationalConnectionProperties, new ObservableCollection<SchemaInfo>(newRelationalConnectionPorpertiesCollection.SchemaDetails));
 
                                 // The swap happens last, so a failure at any earlier step leaves
                                 // the dictionary entry unchanged.

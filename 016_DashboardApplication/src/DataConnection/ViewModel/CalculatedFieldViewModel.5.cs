@@ -88,19 +88,19 @@ namespace DashboardApplication.DataConnection.ViewModel
                     mainWindow.ViewModel.IsExtractMode = IsExtractMode;
                     mainWindow.ViewModel.OdbcDbmsServerType = this._odbcDbmsServerType;
                 });
-                // ExpressionStringGeneration is static. These settings must be assigned before
+                // These settings of the view model's generator must be assigned before
                 // MultipleTableExpressionFormat runs, because that call formats the expression for
                 // the current provider.
-                Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.ConnectionType = this.ConnectionType;
-                Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.IsExtractMode = IsExtractMode;
-                Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.OdbcDbmsServerType = this._odbcDbmsServerType;
-                Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.DataEngine.DashboardParameters = DashboardParameters;
+                this.ExpressionStringGeneration.ConnectionType = this.ConnectionType;
+                this.ExpressionStringGeneration.IsExtractMode = IsExtractMode;
+                this.ExpressionStringGeneration.OdbcDbmsServerType = this._odbcDbmsServerType;
+                this.ExpressionStringGeneration.DataEngine.DashboardParameters = DashboardParameters;
                 // Blending expressions are formatted against the blending schema; all others use
                 // this source's schema.
-                var expressionFormat = Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.MultipleTableExpressionFormat(this.IsBlendingExpression ? this.TempSchemaForBlending : this._schemaInfoCollection, expression, true, this._originalColumnInfoCollection);
-                // UsedColumns is read straight after formatting, because the static member
-                // reflects the most recent call.
-                this.TempUsedColumns = Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.UsedColumns;
+                var expressionFormat = this.ExpressionStringGeneration.MultipleTableExpressionFormat(this.IsBlendingExpression ? this.TempSchemaForBlending : this._schemaInfoCollection, expression, true, this._originalColumnInfoCollection);
+                // UsedColumns is read straight after formatting, because it reflects the most
+                // recent call.
+                this.TempUsedColumns = this.ExpressionStringGeneration.UsedColumns;
                 // The generated expression can carry this placeholder character between column
                 // parts; every occurrence is stripped so it never reaches the database text.
                 const char Placeholder = '\u007F';

@@ -7,7 +7,6 @@ using Syncfusion.Dashboard.Base.DataExtracter;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
-using Syncfusion.Dashboard.Linq.Base;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.Windows.Shared;
 using Syncfusion.XlsIO;

@@ -121,8 +121,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                             // for example "7-DateFrom" and "7-DateTo" for parameter ID 7, so all
                             // three forms are tested.
                             if (SchmeaFilds.Expression.DashboardParameter.Any(i => i == selectedparameter.ParameterID.ToString()
-                                 || i.Equals(selectedparameter.ParameterID + '-' + CustomDateMode.DateFrom.ToString())
-                                || i.Equals(selectedparameter.ParameterID + '-' + CustomDateMode.DateTo.ToString())))
+                                 || i.Equals(selectedparameter.ParameterID + "-" + CustomDateMode.DateFrom.ToString())
+                                || i.Equals(selectedparameter.ParameterID + "-" + CustomDateMode.DateTo.ToString())))
                                 return true;
                         }
 

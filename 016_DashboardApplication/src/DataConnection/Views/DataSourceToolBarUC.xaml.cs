@@ -28,6 +28,13 @@ namespace DashboardApplication.DataConnection.Views
                 }
             }));
 
+        /// <summary>
+        /// SCHEMA COUNT PROPERTY: the buttons of the tool bar are shown while the data design
+        /// view holds tables.
+        /// </summary>
+        public static readonly DependencyProperty SchemaCountProperty = DependencyProperty.Register(
+            "SchemaCount", typeof(Visibility), typeof(DataSourceToolBar), new PropertyMetadata(Visibility.Visible));
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="DataSourceToolBar"/> class
 		/// </summary>
@@ -57,6 +64,15 @@ namespace DashboardApplication.DataConnection.Views
             get { return (bool)GetValue(DisableEditConnectionButtonProperty); }
             set { SetValue(DisableEditConnectionButtonProperty, value); }
 		}
+
+        /// <summary>
+        /// GET and SET THE SCHEMA COUNT PROPERTY
+        /// </summary>
+        public Visibility SchemaCount
+        {
+            get { return (Visibility)GetValue(SchemaCountProperty); }
+            set { SetValue(SchemaCountProperty, value); }
+        }
 
 		#endregion PROPERTIES
 	}

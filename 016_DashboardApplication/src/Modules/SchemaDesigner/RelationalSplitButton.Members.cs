@@ -273,11 +273,15 @@ namespace DashboardApplication.Modules.SchemaDesigner
         }
 
         /// <summary>
-        /// A weighted average refreshes the widget when the field has its weight column, and goes
-        /// back to the summary it had otherwise.
+        /// A weighted average asks for its weight column in the weighted average dialog; it refreshes
+        /// the widget when the field has its weight column, and goes back to the summary it had otherwise.
         /// </summary>
         internal void GetWeightedAverage()
         {
+            var weightedAverage = new WeightedAverage(this._iEventAggregator);
+            weightedAverage.ViewModel.SchemaNode = this.SchemaInfoNode;
+            weightedAverage.ViewModel.DataEngine = this.Host.DataEngine;
+            weightedAverage.ShowDialog();
             if (this.SchemaInfoNode.WeightColumn == null)
             {
                 this.SchemaInfoNode.SummaryType = this.PreviousType;

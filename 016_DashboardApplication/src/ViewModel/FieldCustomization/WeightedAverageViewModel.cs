@@ -16,7 +16,7 @@ namespace DashboardApplication.ViewModel.FieldCustomization
     /// Backs the dialog that picks the weight field for a weighted average of SchemaNode, and
     /// publishes WeightedAverageExecution when it is confirmed or closed.
     /// </summary>
-    public class WeightedAverageViewModel : DependencyObject
+    public class WeightedAverageViewModel : DependencyObject, INotifyPropertyChanged
     {
         private RelationalEngine _dataEngine;
         private bool _isClose;
@@ -70,6 +70,7 @@ namespace DashboardApplication.ViewModel.FieldCustomization
             private set
             {
                 _measures = value;
+                OnPropertyChanged("Measures");
             }
         }
 

@@ -16,7 +16,7 @@ namespace DashboardApplication.Views.UserControls
         public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register("SelectedItems", typeof(List<string>), typeof(MultipleSelectionComboBox),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (obj, args) => ((MultipleSelectionComboBox)obj).UpdateText()));
 
-        private bool isCheckAll;
+        private bool? isCheckAll;
 
         private bool showLoadingIndicator;
 
@@ -40,8 +40,8 @@ namespace DashboardApplication.Views.UserControls
             set { this.SetValue(SelectedItemsProperty, value); }
         }
 
-        /// <summary>Checks every item when set.</summary>
-        public bool IsCheckAll
+        /// <summary>Whether every item is checked (true), none (false) or some (null); checks every item when set to true.</summary>
+        public bool? IsCheckAll
         {
             get
             {
@@ -51,7 +51,7 @@ namespace DashboardApplication.Views.UserControls
             set
             {
                 this.isCheckAll = value;
-                if (value && this.ItemsSource != null)
+                if (value == true && this.ItemsSource != null)
                 {
                     this.SelectedItems = this.ItemsSource.Cast<object>().Select(i => i == null ? string.Empty : i.ToString()).ToList();
                 }
@@ -99,7 +99,8 @@ namespace DashboardApplication.Views.UserControls
 
             if (this.ItemsSource != null)
             {
-                this.isCheckAll = this.ItemsSource.Cast<object>().All(i => selectedItems.Contains(ItemText(i)));
+                var items = this.ItemsSource.Cast<object>().ToList();
+                this.isCheckAll = items.All(i => selectedItems.Contains(ItemText(i))) ? true : selectedItems.Count == 0 ? false : (bool?)null;
             }
 
             this.SelectedItems = selectedItems;
