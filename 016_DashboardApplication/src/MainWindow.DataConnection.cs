@@ -10,5 +10,11 @@ namespace DashboardApplication
         /// while it does, the parameter views leave the stored procedure tables to it.
         /// </summary>
         internal bool IsSpWindowCommandPresent { get; set; }
+
+        /// <summary>
+        /// Gets or sets the address of the Hadoop cluster's name node, whose Hive server the data
+        /// design view checks for Spark.
+        /// </summary>
+        internal string NameNodeIP { get; set; }
     }
 }

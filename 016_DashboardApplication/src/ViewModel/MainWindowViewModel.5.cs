@@ -650,7 +650,7 @@ namespace DashboardApplication.ViewModel
             foreach (var primeter in DashboardParmeters)
             {
                 var parameterIds = new List<string>();
-                Query = ClientDataProvider.ReplaceParameterNameWithParameterID(Query, ref parameterIds, primeter);
+                Query = ClientDataProvider.ReplaceParameterNameWithParameterID(Query, out parameterIds, primeter);
                 foreach (var id in parameterIds)
                 {
                     // Leading @ signs are trimmed and exactly one is added back, so both "@id" and

@@ -32,6 +32,22 @@ namespace DashboardApplication.DataConnection.Views
 		}
 
 		/// <summary>
+		/// LoadedData property: the preview data (the data preview view model, whose rows the grid shows);
+		/// it is the data context of the control's content, the control's own context being its host's.
+		/// </summary>
+		public static readonly DependencyProperty LoadedDataProperty =
+						   DependencyProperty.Register("LoadedData", typeof(object), typeof(DataPreviewUC), new PropertyMetadata(null, (obj, args) => ((FrameworkElement)((DataPreviewUC)obj).Content).DataContext = args.NewValue));
+
+		/// <summary>
+		/// Gets or sets the preview data the control shows.
+		/// </summary>
+		public object LoadedData
+		{
+			get { return GetValue(LoadedDataProperty); }
+			set { SetValue(LoadedDataProperty, value); }
+		}
+
+		/// <summary>
 		/// Initializes a new instance of the <see cref="DataPreviewUC"/> class.
 		/// </summary>
 		public DataPreviewUC()
