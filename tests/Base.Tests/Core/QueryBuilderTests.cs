@@ -14,7 +14,8 @@ namespace Base.Tests.Core
 {
     /// <summary>
     /// The designer's preview of a data source designed in tables: two joined tables kept by an
-    /// initial filter, its value sent as a parameter of the query and never written into it.
+    /// initial filter, its value sent as a parameter of the query and never written into it; the
+    /// executor that runs the text finds the value by the name the text holds.
     /// </summary>
     public class QueryBuilderTests : IDisposable
     {
@@ -43,23 +44,31 @@ namespace Base.Tests.Core
             relation.RelationshipConditions.Add(new RelationshipCondtion { LeftUniqueColumnName = "Orders.RegionId", RightUniqueColumnName = "Regions.Id", Condition = "=" });
             var filter = new FilterColumn { ColumnInfo = regions.SchemaInfoCollection[1], DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Include, Text = new List<string> { "East" } } };
 
+            // As the designer's preview runs it: the text wrapped to its first rows, run by the schema provider.
             var helper = new SqliteQueryHelper(connectionString);
             var query = SqliteQueryHelper.SelectTopQuery(helper.GetQueryFromParent(new List<SchemaInfo> { regions, orders }, new List<FilterColumn> { filter }, new List<TableRelation> { relation }), 100);
 
             Assert.DoesNotContain("East", query);
-            var rows = new DataTable();
-            using (var connection = new SqliteConnection(connectionString))
-            using (var command = connection.CreateCommand())
-            {
-                connection.Open();
-                command.CommandText = query;
-                helper.SqliteQueryBuilder.AddParameters(command);
-                rows.Load(command.ExecuteReader());
-            }
+            var rows = new SchemaProvider(connectionString, ConnectionProviderType.SQLite, OdbcDbmsType.None).ExecuteQuery(query);
 
             Assert.Equal(2, rows.Rows.Count);
             Assert.All(rows.Rows.Cast<DataRow>(), row => Assert.Equal("East", row["Regions.Name"]));
             Assert.Equal(40.0, rows.Rows.Cast<DataRow>().Sum(row => Convert.ToDouble(row["Orders.Amount"])));
+        }
+
+        [Fact]
+        public void AnOdbcCommandTakesTheValuesByPlaceInTheOrderItsTextNamesThem()
+        {
+            var builder = new Syncfusion.Dashboard.Base.Helpers.QueryBuilder("\"", "\"");
+            var first = builder.AddParameter("East");
+            var second = builder.AddParameter(5);
+            var command = new System.Data.Odbc.OdbcCommand("SELECT * FROM (SELECT * FROM T WHERE A = ? AND \"B?\" > " + second + " AND C <> '@x?') S WHERE D = " + first);
+            command.Parameters.AddWithValue("@user", "given");
+
+            Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(command);
+
+            Assert.Equal("SELECT * FROM (SELECT * FROM T WHERE A = ? AND \"B?\" > ? AND C <> '@x?') S WHERE D = ?", command.CommandText);
+            Assert.Equal(new object[] { "given", 5, "East" }, command.Parameters.Cast<System.Data.Odbc.OdbcParameter>().Select(p => p.Value).ToArray());
         }
 
         private static SchemaInfo Table(string name, params string[] columns)

@@ -52,6 +52,7 @@ namespace Syncfusion.Dashboard.Base.Data
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = query;
+                    Base.Helpers.QueryBuilder.BindParameters(command);
                     using (var reader = command.ExecuteReader(CommandBehavior.SchemaOnly))
                     {
                         return reader.GetSchemaTable();
@@ -107,7 +108,7 @@ namespace Syncfusion.Dashboard.Base.Data
             return known.ConnectionString;
         }
 
-        /// <summary>Runs the query with the named parameters on the connection and returns its rows.</summary>
+        /// <summary>Runs the query with the named parameters (and the values of the written queries it holds) on the connection and returns its rows.</summary>
         internal static DataTable Fill(string query, DbConnection connection, IEnumerable<KeyValuePair<string, object>> parameters)
         {
             if (connection.State != ConnectionState.Open)
@@ -126,6 +127,7 @@ namespace Syncfusion.Dashboard.Base.Data
                     command.Parameters.Add(dbParameter);
                 }
 
+                Base.Helpers.QueryBuilder.BindParameters(command);
                 using (var reader = command.ExecuteReader())
                 {
                     var table = new DataTable { Locale = CultureInfo.InvariantCulture };

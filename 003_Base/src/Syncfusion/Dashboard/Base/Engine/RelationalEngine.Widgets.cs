@@ -215,11 +215,8 @@ namespace Syncfusion.Dashboard.Base.Engine
             var blending = new BlendingQueryBuilder(this.ConnectionType, this.OdbcDbmsServerType);
             var builder = blending.Builder();
             var tables = blending.From(parameters, builder);
-            // The values the joins compare with take names of their own beside the widget query's.
             var copy = (RelationalEngine)this.Clone();
-            copy.BlendedTables = new KeyValuePair<string, List<KeyValuePair<string, object>>>(
-                System.Text.RegularExpressions.Regex.Replace(tables, "@p(\\d+)\\b", match => "@b" + match.Groups[1].Value),
-                builder.Parameters.Select(value => new KeyValuePair<string, object>("@b" + value.Key.Substring(2), value.Value)).ToList());
+            copy.BlendedTables = new KeyValuePair<string, List<KeyValuePair<string, object>>>(tables, builder.Parameters.ToList());
             return copy;
         }
 

@@ -629,11 +629,9 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 var builder = this.JoinQueryBuilder();
                 var tables = builder.From(this.TableRelations, this.OriginalSchemaInfoCollection);
-                // The values the joins compare with take names of their own beside the widget query's.
-                tables = System.Text.RegularExpressions.Regex.Replace(tables, "@p(\\d+)\\b", match => "@j" + match.Groups[1].Value);
                 if (parameters != null)
                 {
-                    parameters.AddRange(builder.Parameters.Select(value => new KeyValuePair<string, object>("@j" + value.Key.Substring(2), value.Value)));
+                    parameters.AddRange(builder.Parameters);
                 }
 
                 return tables;
@@ -752,6 +750,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                         ExecuteDashboardParameterCommandparamter(command, this.DashboardParameters, this.ConnectionType);
                     }
 
+                    Helpers.QueryBuilder.BindParameters(command);
                     using (var reader = command.ExecuteReader())
                     {
                         var table = new DataTable { Locale = CultureInfo.InvariantCulture };

@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Data.Odbc;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 
@@ -13,12 +17,24 @@ namespace Syncfusion.Dashboard.Base.Helpers
     /// Writes the SELECT of a data source designed in tables: the chosen columns of the chosen
     /// tables, the tables joined as their relations say, and the rows kept by the initial filters.
     /// Filter values and the values join conditions compare with are added to <see cref="Parameters"/>,
-    /// never to the text; a command runs the query once <see cref="AddParameters"/> has bound them.
+    /// never to the text, each under a name no other query of the process uses; a command that runs
+    /// the text (as it is, wrapped or as a subquery) gets them from <see cref="BindParameters"/>.
     /// </summary>
     public class QueryBuilder
     {
         /// <summary>The name of the node that holds a data source's calculated columns.</summary>
         public const string ExpressionFields = "Expression Fields";
+
+        /// <summary>The start of the names the values of the written queries take.</summary>
+        private const string ValuePrefix = "@QueryValue";
+
+        /// <summary>The values of every query written in the process, by their names.</summary>
+        private static readonly ConcurrentDictionary<string, object> Values = new ConcurrentDictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>A string literal, a quoted name, a ? marker or a parameter name in a command's text.</summary>
+        private static readonly Regex Markers = new Regex("'(?:[^']|'')*'|\"(?:[^\"]|\"\")*\"|\\[[^\\]]*\\]|`[^`]*`|\\?|@\\w+", RegexOptions.Compiled);
+
+        private static long lastValue;
 
         private readonly string open;
 
@@ -46,20 +62,67 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Gets the values of the parameters of the last query written, in the order they stand in it.</summary>
         public List<KeyValuePair<string, object>> Parameters { get; private set; }
 
-        private bool IsOdbc
+        /// <summary>
+        /// Binds to the command the value of each name of a written query that its text holds.
+        /// An ODBC command takes its values by place: each name it holds (of a written query, or of
+        /// a parameter the command already has) becomes ?, and the parameters are put in the order
+        /// the markers stand in the text.
+        /// </summary>
+        public static DbCommand BindParameters(DbCommand command)
         {
-            get { return this.ConnectionType == ConnectionProviderType.Odbc || this.ConnectionType == ConnectionProviderType.OdbcAnsiSqlExternalData || this.ConnectionType == ConnectionProviderType.Ansi; }
-        }
-
-        /// <summary>Binds the values of <see cref="Parameters"/> to the command that runs the query.</summary>
-        public DbCommand AddParameters(DbCommand command)
-        {
-            foreach (var value in this.Parameters)
+            var text = command?.CommandText;
+            if (string.IsNullOrEmpty(text) || text.IndexOf('@') < 0)
             {
-                var parameter = command.CreateParameter();
-                parameter.ParameterName = value.Key;
-                parameter.Value = value.Value ?? DBNull.Value;
-                command.Parameters.Add(parameter);
+                return command;
+            }
+
+            if (!(command is OdbcCommand))
+            {
+                foreach (Match match in Markers.Matches(text))
+                {
+                    object value;
+                    if (match.Value[0] == '@' && !command.Parameters.Contains(match.Value) && Values.TryGetValue(match.Value, out value))
+                    {
+                        command.Parameters.Add(NewParameter(command, match.Value, value));
+                    }
+                }
+
+                return command;
+            }
+
+            var existing = command.Parameters.Cast<DbParameter>().ToList();
+            var unnamed = new Queue<DbParameter>(existing.Where(p => string.IsNullOrEmpty(p.ParameterName) || text.IndexOf(p.ParameterName, StringComparison.OrdinalIgnoreCase) < 0));
+            var ordered = new List<DbParameter>();
+            var rewritten = false;
+            var sql = Markers.Replace(text, match =>
+            {
+                if (match.Value == "?")
+                {
+                    if (unnamed.Count > 0)
+                    {
+                        ordered.Add(unnamed.Dequeue());
+                    }
+
+                    return match.Value;
+                }
+
+                object value = null;
+                var own = existing.FirstOrDefault(p => string.Equals(p.ParameterName, match.Value, StringComparison.OrdinalIgnoreCase));
+                if (match.Value[0] != '@' || (own == null && !Values.TryGetValue(match.Value, out value)))
+                {
+                    return match.Value;
+                }
+
+                ordered.Add(own != null && !ordered.Contains(own) ? own : NewParameter(command, match.Value, own != null ? own.Value : value));
+                rewritten = true;
+                return "?";
+            });
+            if (rewritten)
+            {
+                command.CommandText = sql;
+                command.Parameters.Clear();
+                ordered.AddRange(unnamed);
+                ordered.ForEach(p => command.Parameters.Add(p));
             }
 
             return command;
@@ -194,12 +257,21 @@ namespace Syncfusion.Dashboard.Base.Helpers
             return index < 0 || index >= formats.Length ? column : string.Format(CultureInfo.InvariantCulture, formats[index], column);
         }
 
-        /// <summary>Returns the marker of a new parameter holding the value.</summary>
+        /// <summary>Returns the name of a new parameter holding the value, kept where <see cref="BindParameters"/> finds it.</summary>
         public string AddParameter(object value)
         {
-            var name = "@p" + this.Parameters.Count.ToString(CultureInfo.InvariantCulture);
+            var name = ValuePrefix + Interlocked.Increment(ref lastValue).ToString(CultureInfo.InvariantCulture);
+            Values[name] = value;
             this.Parameters.Add(new KeyValuePair<string, object>(name, value));
-            return this.IsOdbc ? "?" : name;
+            return name;
+        }
+
+        private static DbParameter NewParameter(DbCommand command, string name, object value)
+        {
+            var parameter = command.CreateParameter();
+            parameter.ParameterName = name;
+            parameter.Value = value ?? DBNull.Value;
+            return parameter;
         }
 
         /// <summary>Returns the table nodes of the collection (its Expression Fields node left out).</summary>

@@ -137,7 +137,7 @@ namespace Syncfusion.Dashboard.Base.Data.OdbcAnsiSql
             {
                 connection.Open();
                 using (var command = new OdbcCommand(query, connection))
-                using (var reader = command.ExecuteReader(CommandBehavior.SchemaOnly))
+                using (var reader = Base.Helpers.QueryBuilder.BindParameters(command).ExecuteReader(CommandBehavior.SchemaOnly))
                 {
                     var data = new DataTable();
                     for (int i = 0; i < reader.FieldCount; i++)
