@@ -1210,10 +1210,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public ListBoxItemProperties Properties { get; set; }
     }
 
-    /// <summary>The properties of a list box widget.</summary>
-    public class ListBoxItemProperties : ItemSettings
+    /// <summary>The properties of a list box widget: multiple selection, and the items selected in it.</summary>
+    public class ListBoxItemProperties
     {
         public bool EnableMultipleSelection { get; set; }
+
+        public List<ItemSelection> SelectedValues { get; set; } = new List<ItemSelection>();
     }
 
     /// <summary>A check box (or radio button) list widget.</summary>
@@ -1242,14 +1244,15 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public ComboBoxItem()
         {
             this.WidgetType = ItemType.ComboBox;
-            this.SelectedValues = new List<string>();
+            this.SelectedValues = new List<ItemSelection>();
         }
 
         public bool EnableMultipleSelection { get; set; }
 
         public bool ShowHeader { get; set; }
 
-        public List<string> SelectedValues { get; set; }
+        /// <summary>Gets or sets the items selected in the combo box.</summary>
+        public List<ItemSelection> SelectedValues { get; set; }
 
         public List<string> ChildList { get; set; } = new List<string>();
     }

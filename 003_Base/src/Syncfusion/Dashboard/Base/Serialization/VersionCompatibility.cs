@@ -78,10 +78,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
             var panelCheckBox = item as FilterPanelCheckBox;
             var panelListBox = item as FilterPanelListbox;
             var panelSlider = item as FilterPanelSlider;
+            // List and combo boxes keep their selections as items; each selected item's values count.
+            System.Func<List<ItemSelection>, List<string>> items = selections => selections?.SelectMany(s => s.SelectedItems ?? new List<string>()).ToList();
             return chart?.Properties?.SelectedValues ?? grid?.Properties?.SelectedValues ?? card?.Properties?.SelectedValues
-                ?? bubble?.Properties?.SelectedValues ?? choropleth?.Properties?.SelectedValues ?? listBox?.Properties?.SelectedValues
-                ?? checkBox?.Properties?.SelectedValues ?? comboBox?.SelectedValues ?? pivot?.SelectedValues ?? slider?.Properties?.SelectedRanges
-                ?? panelComboBox?.SelectedValues ?? panelCheckBox?.Properties?.SelectedValues ?? panelListBox?.Properties?.SelectedValues
+                ?? bubble?.Properties?.SelectedValues ?? choropleth?.Properties?.SelectedValues ?? items(listBox?.Properties?.SelectedValues)
+                ?? checkBox?.Properties?.SelectedValues ?? items(comboBox?.SelectedValues) ?? pivot?.SelectedValues ?? slider?.Properties?.SelectedRanges
+                ?? items(panelComboBox?.SelectedValues) ?? panelCheckBox?.Properties?.SelectedValues ?? items(panelListBox?.Properties?.SelectedValues)
                 ?? panelSlider?.Properties?.SelectedRanges;
         }
     }

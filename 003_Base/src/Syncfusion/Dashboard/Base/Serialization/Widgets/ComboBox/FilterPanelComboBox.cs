@@ -8,14 +8,15 @@ namespace Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox
         public FilterPanelComboBox()
         {
             this.WidgetType = ItemType.ComboBox;
-            this.SelectedValues = new List<string>();
+            this.SelectedValues = new List<ItemSelection>();
         }
 
         public bool EnableMultipleSelection { get; set; }
 
         public bool ShowHeader { get; set; }
 
-        public List<string> SelectedValues { get; set; }
+        /// <summary>Gets or sets the items selected in the combo box.</summary>
+        public List<ItemSelection> SelectedValues { get; set; }
 
     }
 
