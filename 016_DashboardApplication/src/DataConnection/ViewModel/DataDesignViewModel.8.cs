@@ -267,7 +267,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // and remote XML every table takes the else branch.
                         if (j == 0 && ((this.ConnectionType != ConnectionProviderType.XML && this.ConnectionType != ConnectionProviderType.MySql && this.ConnectionType != ConnectionProviderType.PostgreSql) || (this.ConnectionType == ConnectionProviderType.XML && this.ConnectionOption == ConnectionOption.Local)))
                         {
-                            this.DeserializeDataSources(schema, 200, 137, expressionSchemaInfo);
+                            this.DeserializeDataSources(schemaInfoCollection.FirstOrDefault(x => x.ColumnName.ToLower() == schema.Name.ToLower()), 200, 137, expressionSchemaInfo);
                         }
                         else
                         {
@@ -277,7 +277,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             // here.
                             if (schemaInfoCollection.Count > 0 && (this.ConnectionType != ConnectionProviderType.SQL && this.ConnectionType != ConnectionProviderType.XML && this.ConnectionType != ConnectionProviderType.OLAP && this.ConnectionType != ConnectionProviderType.MySql && this.ConnectionType != ConnectionProviderType.PostgreSql))
                             {
-                                this.DeserializeDataSources(schema, 200, 137, expressionSchemaInfo);
+                                this.DeserializeDataSources(schemaInfoCollection.FirstOrDefault(x => x.ColumnName.ToLower() == schema.Name.ToLower()), 200, 137, expressionSchemaInfo);
                             }
                             else if (this.ConnectionType == ConnectionProviderType.MySql || this.ConnectionType == ConnectionProviderType.PostgreSql)
                             {
