@@ -532,9 +532,11 @@ namespace Syncfusion.Dashboard.Base.Data
         /// <summary>Gets or sets the name of the KPI's column in the widget's rows.</summary>
         public string MappingName { get; set; }
 
-        public string KpiCalculationType { get; set; }
+        /// <summary>Gets or sets what the KPI column shows of the actual and target values.</summary>
+        public Serialization.DeltaCalculationType KpiCalculationType { get; set; }
 
-        public string Indication { get; set; }
+        /// <summary>Gets or sets whether a greater or a lower value is good.</summary>
+        public Serialization.RangeIndicator Indication { get; set; }
 
         public bool SetBackground { get; set; }
 

@@ -563,7 +563,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public ColumnDetails TargetColumnDetails { get; set; }
 
-        public string DeltaExpression { get; set; }
+        /// <summary>Gets or sets what the KPI template column shows of the actual and target values.</summary>
+        public DeltaCalculationType DeltaExpression { get; set; }
 
         public bool SetBackground { get; set; }
 
