@@ -2,7 +2,6 @@ namespace DashboardApplication.DataConnection.ViewModel
 {
     using System.Collections.Generic;
     using System.Linq;
-    using DashboardApplication.ViewModel;
     using Syncfusion.Dashboard.Base.Data;
     using Syncfusion.Dashboard.Base.DataExtracter;
     using Syncfusion.Dashboard.Base.Engine;
@@ -44,9 +43,6 @@ namespace DashboardApplication.DataConnection.ViewModel
                 return null;
             }
 
-            // The tables are keyed by their quoted names, as an ODBC ANSI SQL source reads them,
-            // before their rows are copied under those names.
-            tables.ForEach(MainWindowViewModel.UpdateSchemaKeyInformationForOdbcAnsiSql);
             tables.ForEach(table => DataExtractEngine.MoveDataFromOdbcAnsiSqlToSqlite(table, dataEngine.ConnectionString, internalConnectionString));
 
             dataEngine.ServerModeDataProvider = null;

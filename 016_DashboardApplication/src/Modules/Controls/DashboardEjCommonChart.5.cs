@@ -172,7 +172,7 @@ namespace DashboardApplication.Modules.Controls
 
                         // Passes serie.Type rather than ChartType, so the line series gets points
                         // built for a line.
-                        GetInitialChartSeriesPoints(sertype, serie, serie.Type, chart);
+                        GetInitialChartSeriesPoints(sertype, serie, (SeriesType)serie.Type, chart);
                     }
 
                     //// Set data label norms for different chart type.
