@@ -185,10 +185,10 @@ namespace Syncfusion.Dashboard.Base.Data
             return string.Join(", ", values.Select(v => number ? Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) : "'" + (v ?? string.Empty).Replace("'", "''") + "'"));
         }
 
-        /// <summary>Runs a HiveQL query on the Hive connection without blocking the caller.</summary>
-        public static System.Threading.Tasks.Task<DataTable> GetHiveSchemasAsync(string query, HqlConnection connection)
+        /// <summary>Runs a HiveQL query on the Hive connection (opened if needed) and returns its rows, as the designer reads a Hive source's tables.</summary>
+        public static DataTable GetHiveSchemasAsync(string query, HqlConnection connection)
         {
-            return System.Threading.Tasks.Task.Run(() => GetHiveSchemas(query, connection));
+            return GetHiveSchemas(query, connection);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Syncfusion.Dashboard.Base.Data
         /// Returns the installed drivers of the given kind, or every installed driver when
         /// <paramref name="isAllDrivers"/> is set.
         /// </summary>
-        public List<string> GetSupportedDrivers(bool isAllDrivers, OdbcDbmsType dbmsType)
+        public List<string> GetSupportedDrivers(bool isAllDrivers, OdbcDbmsType dbmsType = OdbcDbmsType.None)
         {
             var drivers = new List<string>();
             using (var key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\ODBC\\ODBCINST.INI\\ODBC Drivers"))

@@ -113,7 +113,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// EMAIL()) and returns why it is not valid, or an empty string; a valid one leaves its SQL
         /// in <see cref="ReturnExpression"/> and the user detail in <see cref="FunctionType"/>.
         /// </summary>
-        public static string IsValidServerExpression(string expression, List<SchemaInfo> columns)
+        public static string IsValidServerExpression(string expression, IEnumerable<SchemaInfo> columns)
         {
             var match = UserFunction.Match(expression ?? string.Empty);
             if (!match.Success)
@@ -121,7 +121,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return "A user filter compares one column with CURRENTUSER(), FULLNAME() or EMAIL(), as [Column] = CURRENTUSER().";
             }
 
-            var column = (columns ?? new List<SchemaInfo>()).FirstOrDefault(c => c.Caption == match.Groups[1].Value || c.UniqueColumnName == match.Groups[1].Value);
+            var column = (columns ?? Enumerable.Empty<SchemaInfo>()).FirstOrDefault(c => c.Caption == match.Groups[1].Value || c.UniqueColumnName == match.Groups[1].Value);
             if (column == null)
             {
                 return "The column [" + match.Groups[1].Value + "] is not in the data source.";
@@ -192,7 +192,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// calculated fields by their own SQL, functions in the database's dialect). Dashboard
         /// parameters stand by their id in both. <see cref="UsedColumns"/> gets the columns used.
         /// </summary>
-        public string MultipleTableExpressionFormat(List<SchemaInfo> schemaInfoCollection, string expression, bool isFormatted, List<SchemaInfo> originalColumnInfoCollection)
+        public string MultipleTableExpressionFormat(List<SchemaInfo> schemaInfoCollection, string expression, bool isFormatted, IEnumerable<SchemaInfo> originalColumnInfoCollection)
         {
             this.UsedColumns = new List<string>();
             if (string.IsNullOrEmpty(expression))
@@ -201,7 +201,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var tables = schemaInfoCollection ?? new List<SchemaInfo>();
-            var columns = (originalColumnInfoCollection != null && originalColumnInfoCollection.Count > 0 ? originalColumnInfoCollection
+            var columns = (originalColumnInfoCollection != null && originalColumnInfoCollection.Any() ? originalColumnInfoCollection
                 : QueryBuilder.Tables(tables).SelectMany(t => t.SchemaInfoCollection ?? new List<SchemaInfo>())).ToList();
             var expressions = tables.Where(s => s.ColumnName == QueryBuilder.ExpressionFields).SelectMany(s => s.SchemaInfoCollection ?? new List<SchemaInfo>()).ToList();
             var text = Reference.Replace(expression, match =>

@@ -75,7 +75,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// Fetches the rows of a widget's report after its columns or filters changed (all of
         /// them), and returns them with the report and the column added, for the widgets to show.
         /// </summary>
-        public EngineChangedEventArgs NotifyOnActiveColumnsChanged(RelationalReport report, SchemaInfo addedSchemaInfo)
+        public EngineChangedEventArgs NotifyOnActiveColumnsChanged(RelationalReport report, SchemaInfo addedSchemaInfo = null)
         {
             return this.NotifyOnActiveColumnsChanged(report, addedSchemaInfo, null);
         }
@@ -86,8 +86,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <see cref="MinimalDataSetting.EndIndex"/> for minimal data, through
         /// <see cref="ServerModeDataProvider"/> when the fetch is restricted to the server, else all.
         /// </summary>
-        public EngineChangedEventArgs NotifyOnActiveColumnsChanged(RelationalReport report, SchemaInfo addedSchemaInfo, MinimalDataSetting minimalDataSetting)
+        public EngineChangedEventArgs NotifyOnActiveColumnsChanged(RelationalReport report, SchemaInfo addedSchemaInfo, MinimalDataSetting minimalDataSetting, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
         {
+            cancellationToken.ThrowIfCancellationRequested();
             var args = new EngineChangedEventArgs { RelationalReport = report, AddedSchemaInfo = addedSchemaInfo, CurrentReportName = report?.ReportName };
             if (report == null)
             {

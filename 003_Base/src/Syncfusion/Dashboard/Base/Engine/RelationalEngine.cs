@@ -498,8 +498,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <paramref name="start"/> to row <paramref name="end"/> (counted from 1, both included),
         /// as a widget's virtual scrolling pages them; a start below 1 returns every row.
         /// </summary>
-        public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters, int start, int end)
+        public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters, int start, int end, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
         {
+            cancellationToken.ThrowIfCancellationRequested();
             var query = new SqlQuery(this, schemas ?? new List<SchemaInfo>(), filters);
             return this.Execute(query.Select(true, start, end), query.Parameters);
         }
@@ -528,6 +529,15 @@ namespace Syncfusion.Dashboard.Base.Engine
             var column = query.ColumnExpression(schema);
             var sql = "SELECT MIN(" + column + ") AS " + this.Quote("Min") + ", MAX(" + column + ") AS " + this.Quote("Max") + " FROM " + this.Source(query.Parameters) + query.Where();
             return this.Execute(sql, query.Parameters);
+        }
+
+        /// <summary>
+        /// Returns the least and greatest summarised value of each named measure of the report
+        /// named among the reports (the active report when none is found).
+        /// </summary>
+        public Dictionary<string, object> GetMaxMinValuesFromAggregatedMeasure(RelationalReportCollection reports, RelationalReport activeReport, string reportName, List<SchemaInfo> schemas, List<FilterColumn> filters, List<string> measureNames)
+        {
+            return this.GetMaxMinValuesFromAggregatedMeasure((reports != null && reportName != null ? reports[reportName] : null) ?? activeReport, schemas, filters, measureNames, null);
         }
 
         /// <summary>

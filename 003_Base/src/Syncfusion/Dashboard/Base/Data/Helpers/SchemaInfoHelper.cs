@@ -26,10 +26,40 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
             this.ListOfSchema = new List<SchemaInfo>();
         }
 
+        /// <summary>A helper that names the tables of a data source of the given kind (it reads no connection).</summary>
+        public SchemaInfoHelper(ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType, object owner)
+            : this(null, connectionType, odbcDbmsType, false, owner)
+        {
+        }
+
+        /// <summary>Occurs when the schemas of the database are about to be read.</summary>
+        public event EventHandler SchemaInfoFetching;
+
+        /// <summary>Occurs when the tables of the database and their columns are about to be read.</summary>
+        public event EventHandler TablesColumnsInfoFetching;
+
+        /// <summary>Occurs when the views of the database and their columns are about to be read.</summary>
+        public event EventHandler ViewsColumnsInfoFetching;
+
+        /// <summary>Occurs when the primary and foreign keys of the tables are about to be read.</summary>
+        public event EventHandler TableKeysInfoFetching;
+
         public List<SchemaInfo> ListOfSchema { get; private set; }
+
+        /// <summary>
+        /// Returns the names the catalog knows the tables by (schema.table, as their keys give
+        /// them, without the quotes around each part), as the foreign keys between them are asked for.
+        /// </summary>
+        public List<string> GetSelectedTableName(IEnumerable<SchemaInfo> tables)
+        {
+            return (tables ?? Enumerable.Empty<SchemaInfo>()).Where(t => t != null)
+                .Select(t => string.Join(".", (string.IsNullOrEmpty(t.Key) ? t.TableName ?? t.ColumnName : t.Key).Split('.').Select(part => part.Trim('[', ']', '"', '`'))))
+                .ToList();
+        }
 
         public void PopulateSchemas()
         {
+            this.SchemaInfoFetching?.Invoke(this, EventArgs.Empty);
             DataTable names;
             switch (this.connectionType == ConnectionProviderType.Odbc ? this.odbcDbmsType : OdbcDbmsType.None)
             {
