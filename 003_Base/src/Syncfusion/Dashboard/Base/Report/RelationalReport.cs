@@ -16,7 +16,7 @@ namespace Syncfusion.Dashboard.Base.Report
             this.ColumnElements = new List<SchemaInfo>();
             this.RowElements = new List<SchemaInfo>();
             this.Calculations = new List<SchemaInfo>();
-            this.KpiElements = new List<SchemaInfo>();
+            this.KpiElements = new System.Collections.ObjectModel.ObservableCollection<SchemaInfo>();
             this.CustomWidgetElements = new List<SchemaInfo>();
         }
 
@@ -35,7 +35,8 @@ namespace Syncfusion.Dashboard.Base.Report
         /// <summary>Gets or sets the series or pivot column fields.</summary>
         public List<SchemaInfo> Calculations { get; set; }
 
-        public List<SchemaInfo> KpiElements { get; set; }
+        /// <summary>Gets or sets the KPI columns of a grid (the designer's grid properties list them as they change).</summary>
+        public System.Collections.ObjectModel.ObservableCollection<SchemaInfo> KpiElements { get; set; }
 
         /// <summary>Gets or sets the data fields of a custom widget, each with the columns placed in it (read and written as CustomWidgetElements).</summary>
         [System.Xml.Serialization.XmlArrayItem(typeof(SchemaInfo))]
@@ -51,7 +52,7 @@ namespace Syncfusion.Dashboard.Base.Report
                 ColumnElements = this.ColumnElements.Select(i => i.Clone()).ToList(),
                 RowElements = this.RowElements.Select(i => i.Clone()).ToList(),
                 Calculations = this.Calculations.Select(i => i.Clone()).ToList(),
-                KpiElements = this.KpiElements.Select(i => i.Clone()).ToList(),
+                KpiElements = new System.Collections.ObjectModel.ObservableCollection<SchemaInfo>(this.KpiElements.Select(i => i.Clone())),
                 CustomWidgetElements = this.CustomWidgetElements.Select(i => i.Clone()).ToList()
             };
         }

@@ -338,7 +338,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
                 ColumnElements = columns(this.ColumnElements),
                 RowElements = columns(this.RowElements),
                 Calculations = columns(this.Calculations),
-                KpiElements = columns(this.KpiElements),
+                KpiElements = new System.Collections.ObjectModel.ObservableCollection<SchemaInfo>(columns(this.KpiElements)),
                 FilterElements = columns(this.FilterElements),
                 SummaryElements = columns(this.SummaryElements),
                 TopNFilterElements = columns(this.TopNFilterElements),

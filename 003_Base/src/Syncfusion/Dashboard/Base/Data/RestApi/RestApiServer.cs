@@ -36,20 +36,19 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
             return parameters.AuthenticationType == 0 ? null : new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(parameters.UserName + ":" + (parameters.AuthenticationType == 2 && !string.IsNullOrEmpty(parameters.AzureAccessKey) ? parameters.AzureAccessKey : parameters.Password))));
         }
 
-        /// <summary>Sends the request (signed in as <see cref="GetResult(ConnectionParameters, int)"/> signs it in) and waits for the response text.</summary>
-        public string GetResult(ConnectionParameters parameters)
+        /// <summary>Sends the request (signed in as <see cref="GetResult(ConnectionParameters, int)"/> signs it in), waiting at most five minutes.</summary>
+        public Task<string> GetResult(ConnectionParameters parameters)
         {
-            return this.GetResult(parameters, 300).Result;
+            return this.GetResult(parameters, 300);
         }
 
         /// <summary>
         /// Sends the request with further headers and query parameters (null for none) and, when
-        /// <paramref name="body"/> is not empty, that body instead of the parameters' raw value;
-        /// waits for the response text.
+        /// <paramref name="body"/> is not empty, that body instead of the parameters' raw value.
         /// </summary>
-        public string GetResult(ConnectionParameters parameters, int timeoutSeconds, System.Collections.Generic.IEnumerable<NameValuePair> headers, System.Collections.Generic.IEnumerable<NameValuePair> queryParameters, string body)
+        public Task<string> GetResult(ConnectionParameters parameters, int timeoutSeconds, System.Collections.Generic.IEnumerable<NameValuePair> headers, System.Collections.Generic.IEnumerable<NameValuePair> queryParameters, string body)
         {
-            return this.SendAsync(parameters, Authorization(parameters), timeoutSeconds, headers, queryParameters, body).Result;
+            return this.SendAsync(parameters, Authorization(parameters), timeoutSeconds, headers, queryParameters, body);
         }
 
         /// <summary>Sends the request with the OAuth access token.</summary>
