@@ -440,7 +440,10 @@ namespace Syncfusion.Dashboard.Base.Data
         TopN,
         Measure,
         RowAndColumn,
-        Custom
+        Custom,
+
+        /// <summary>The column's values, as a Top N filter leaves them when the measure it ranked by is removed.</summary>
+        values
     }
 
     /// <summary>

@@ -505,6 +505,17 @@ namespace Syncfusion.Dashboard.Base.Engine
             return this.Execute(query.Select(true, start, end), query.Parameters);
         }
 
+        /// <summary>
+        /// Returns rows <paramref name="start"/> to <paramref name="end"/> of the given columns'
+        /// values, kept by the data source's initial filters and, when <paramref name="isFiltered"/>
+        /// is set, by the columns' own filters (as a filter box lists a column's values).
+        /// </summary>
+        public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, bool isFiltered, int start, int end)
+        {
+            var filters = this.InitialFilterList.Concat(isFiltered ? (schemas ?? new List<SchemaInfo>()).Where(i => i != null).Select(i => i.FilterInfo) : Enumerable.Empty<FilterColumn>());
+            return this.GetDataFromMainSource(report, schemas, filters.Where(i => i != null).ToList(), start, end);
+        }
+
         /// <summary>Returns the number of summarised rows of the given columns that pass the filters.</summary>
         public object GetCountFromMainSource(RelationalReport report, List<SchemaInfo> schemas, List<FilterColumn> filters)
         {
