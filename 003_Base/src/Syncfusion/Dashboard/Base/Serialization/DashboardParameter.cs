@@ -130,7 +130,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
 
         public string ParameterListProvided { get; set; }
 
-        public string RangeEndDate { get; set; }
+        public System.DateTime RangeEndDate { get; set; }
 
         public System.DateTime RangeStartDate { get; set; }
 
