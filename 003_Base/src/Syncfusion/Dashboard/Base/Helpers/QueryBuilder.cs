@@ -50,7 +50,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Gets or sets the connection string the queries are run with.</summary>
         public string ConnectionString { get; set; }
 
-        /// <summary>Gets or sets the client the queries are run through; ODBC takes its parameters as ?.</summary>
+        /// <summary>Gets or sets the client the queries are run through (an ODBC command gets the values as ? from <see cref="BindParameters"/>).</summary>
         public ConnectionProviderType ConnectionType { get; set; }
 
         /// <summary>Gets or sets the database behind an ODBC connection.</summary>
