@@ -350,7 +350,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     schemaProvider.QueryParameters = queryParameters;
                     schemaProvider.DashboardParameters = dashboardParameters;
                     String queryForColumns = GenerateColumnQuery(query);
-                    DataSet dataSet = schemaProvider.ExecuteQuery(queryForColumns);
+                    DataTable dataSet = schemaProvider.ExecuteQuery(queryForColumns);
                     // The returned data is not used. Running the query is the check, and a failure
                     // lands in the catch.
                     dataSet.Locale = CultureInfo.InvariantCulture;

@@ -56,10 +56,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                 else if (SaveParameterProperties.SelectedDataType == DashboardParameterDataType.DateRange)
                 {
                     DynamicQueryparameter.IsEnableDateRange = SaveParameterProperties.IsEnableRange;
-                    // string.Empty is the fallback, so an unparsable range date is stored as an
-                    // empty string.
-                    DynamicQueryparameter.RangeStartDate = DynamicParameterViewModel.ModifiedInputDateValue(string.Empty, SaveParameterProperties.RangeStartDate.ToString());
-                    DynamicQueryparameter.RangeEndDate = DynamicParameterViewModel.ModifiedInputDateValue(string.Empty, SaveParameterProperties.RangeEndDate.ToString());
+                    // The range dates are stored without their time of day.
+                    DynamicQueryparameter.RangeStartDate = SaveParameterProperties.RangeStartDate.Date;
+                    DynamicQueryparameter.RangeEndDate = SaveParameterProperties.RangeEndDate.Date;
                     if (SaveParameterProperties.ParameterSchemaInfo != null &&
                         SaveParameterProperties.ParameterSchemaInfo.RelativeDateItems != null)
                     {

@@ -207,7 +207,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 // for multi-select modes, the first default value is used when
                                 // there is at least one, otherwise the single default.
                                 if (parameters.IsEnableDateRange)
-                                    data = parameters.RangeEndDate;
+                                    data = parameters.RangeEndDate.ToString(CultureInfo.InvariantCulture);
                                 else
                                     data = ((parameters.Mode == ParameterMode.Multi || parameters.Mode == ParameterMode.SearchMulti) && parameters.DefaultValueCollection != null && (parameters.DefaultValueCollection.Count > 0)) ? parameters.DefaultValueCollection.First() : parameters.DefaultValue;
 
