@@ -57,6 +57,13 @@ namespace Syncfusion.Dashboard.Base.Report
             };
         }
 
+        /// <summary>Gets the columns the report's grid shows: its rows, columns, calculations, KPI and filter columns (not saved).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<SchemaInfo> GridSchemaInfo
+        {
+            get { return this.RowElements.Concat(this.ColumnElements).Concat(this.Calculations).Concat(this.KpiElements).Concat(this.FilterElements).ToList(); }
+        }
+
         public bool EnableTreeViewFilter { get; set; }
 
         public List<Data.SchemaInfo> FilterElements { get; set; } = new List<Data.SchemaInfo>();
