@@ -103,6 +103,7 @@ namespace Base.Tests.Core
             var schema = JsonDataInfo.GetTableSchemaInfoCollection(rows).Single();
             Assert.Equal("ordersjson", schema.ColumnName);
             Assert.Equal(new[] { "id:Int64", "price:Double", "customer.name:String" }, schema.SchemaInfoCollection.Select(c => c.ColumnName + ":" + c.DataType));
+            Assert.Equal(new[] { "Number", "Number", "String" }, table.SelectedJsonSchemas.Select(s => s.ValueType.ToString()));
             Assert.Equal(3.5, rows[0].Rows[1]["price"]);
             Assert.Equal(DBNull.Value, rows[0].Rows[1]["customer.name"]);
         }
