@@ -393,6 +393,25 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public string ParameterText { get; set; }
     }
 
+    /// <summary>
+    /// The label parameters of a dashboard: one per placeholder ("{{:column}}") that a title or
+    /// label names, with the data source it reads.
+    /// </summary>
+    public class LabelParameterCollection : List<LabelParameterInfo>
+    {
+        /// <summary>Adds the placeholders that the designer found in its widgets' titles, data source by data source.</summary>
+        public void AddRange(IEnumerable<ParameterColumn> parameterColumns)
+        {
+            foreach (var parameterColumn in parameterColumns ?? Enumerable.Empty<ParameterColumn>())
+            {
+                foreach (var column in parameterColumn.Columns ?? new List<ParameterColumnItem>())
+                {
+                    this.Add(new LabelParameterInfo { DataSource = parameterColumn.DataSource, ParameterText = column.MatchText });
+                }
+            }
+        }
+    }
+
     /// <summary>The members of a pivot row field that are expanded.</summary>
     public class ExpandedNodeInfo
     {
@@ -580,12 +599,12 @@ namespace Syncfusion.Dashboard.Base.Serialization
     {
         public Settings()
         {
-            this.ParameterColumns = new List<LabelParameterInfo>();
+            this.ParameterColumns = new LabelParameterCollection();
         }
 
         public string DashboardName { get; set; }
 
-        public List<LabelParameterInfo> ParameterColumns { get; set; }
+        public LabelParameterCollection ParameterColumns { get; set; }
 
         public double BackgroundImageOpacity { get; set; }
 
