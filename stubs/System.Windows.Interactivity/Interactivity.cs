@@ -188,6 +188,7 @@ namespace System.Windows.Interactivity
     }
 
     /// <summary>A trigger: invokes its actions when its condition is met.</summary>
+    [System.Windows.Markup.ContentProperty("Actions")]
     public abstract class TriggerBase : AttachableObject
     {
         private static readonly DependencyPropertyKey ActionsPropertyKey =
