@@ -344,6 +344,7 @@ namespace DashboardApplication
                                 {
                                     using (SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter(com))
                                     {
+                                        Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(com);
                                         da.Fill(loadData);
                                     }
                                 }

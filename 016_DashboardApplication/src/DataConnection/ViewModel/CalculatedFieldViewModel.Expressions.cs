@@ -243,6 +243,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 using (DbCommand command = connection.CreateCommand())
                 {
                     command.CommandText = query;
+                    Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(command);
                     connection.Open();
                     using (DbDataReader reader = command.ExecuteReader(CommandBehavior.SingleRow))
                     {

@@ -134,6 +134,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 using (var command = new SQLiteCommand(query, connection))
                 {
                     connection.Open();
+                    Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(command);
                     command.ExecuteReader().Dispose();
                 }
 

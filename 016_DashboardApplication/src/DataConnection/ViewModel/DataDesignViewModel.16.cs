@@ -136,6 +136,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             using (SqlCommand cmdSelectData = new SqlCommand(_sqlQueryHelper.GetQueryFromParent(collection, selectedQuery, DataEngine.TableRelations), DbConnection as SqlConnection))
                             using (SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(cmdSelectData))
                             {
+                                Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(cmdSelectData);
                                 sqlDataAdapter.Fill(returnData);
                             }
                         }
@@ -171,6 +172,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     using (OdbcCommand cmdSelectData = new OdbcCommand(_sqlQueryHelper.GetQueryFromParent(collection, selectedQuery, DataEngine.TableRelations), DbConnection as OdbcConnection))
                                     using (OdbcDataAdapter odbcDataAdapter = new OdbcDataAdapter(cmdSelectData))
                                     {
+                                        Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(cmdSelectData);
                                         odbcDataAdapter.Fill(returnData);
                                     }
                                 }

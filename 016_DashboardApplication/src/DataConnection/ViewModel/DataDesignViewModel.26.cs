@@ -111,6 +111,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         {
                             using (var sqlDataAdapter = new System.Data.SqlClient.SqlDataAdapter(sqlCommand))
                             {
+                                Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(sqlCommand);
                                 sqlDataAdapter.Fill(DesignData);
                             }
                         }
@@ -129,6 +130,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         {
                             using (var sqlDataAdapter = new System.Data.SqlClient.SqlDataAdapter(sqlCommand))
                             {
+                                Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(sqlCommand);
                                 sqlDataAdapter.Fill(DesignData);
                             }
                         }
@@ -165,6 +167,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 {
                                     using (var odbcDataAdapter = new System.Data.Odbc.OdbcDataAdapter(odbcCommand))
                                     {
+                                        Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(odbcCommand);
                                         odbcDataAdapter.Fill(DesignData);
                                     }
                                 }
@@ -185,6 +188,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 {
                                     using (var odbcDataAdapter = new System.Data.Odbc.OdbcDataAdapter(odbcCommand))
                                     {
+                                        Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(odbcCommand);
                                         odbcDataAdapter.Fill(DesignData);
                                     }
                                 }

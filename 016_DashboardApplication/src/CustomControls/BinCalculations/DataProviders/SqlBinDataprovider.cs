@@ -125,6 +125,7 @@ namespace DashboardApplication.CustomControls.BinCalculations.DataProviders
                 conn.Open();
             }
 
+            Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(cmd);
             return GenerateBinRangeValues(cmd.ExecuteReader());
         }
 

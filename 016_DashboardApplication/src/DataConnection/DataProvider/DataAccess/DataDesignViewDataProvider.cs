@@ -119,6 +119,7 @@ namespace DashboardApplication.DataConnection.DataProvider.DataAccess
                         {
                             using (SqlDataAdapter adapter = new SqlDataAdapter(cmd))
                             {
+                                Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(cmd);
                                 adapter.Fill(dt);
                             }
                         }
@@ -293,6 +294,7 @@ namespace DashboardApplication.DataConnection.DataProvider.DataAccess
                                 {
                                     using (OdbcDataAdapter adapter = new OdbcDataAdapter(cmd))
                                     {
+                                        Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(cmd);
                                         adapter.Fill(dt);
                                     }
                                 }

@@ -298,6 +298,19 @@ namespace Syncfusion.Dashboard.Base.Data
 
         public string ElementName { get; set; }
 
+        /// <summary>
+        /// Tells whether this role of a custom widget keeps <paramref name="column"/> of the given
+        /// custom type as a field of its own: the column is one of the role's fields and stands in
+        /// it under a unique column name made for the role (not its actual column name), so it is
+        /// not the same field as one another role takes.
+        /// </summary>
+        public bool CheckForUniqueColumnName(SchemaInfo column, FieldType customColumnType)
+        {
+            return column != null && this.CustomElements != null && this.CustomElements.Contains(column)
+                && column.CustomColumnType == customColumnType
+                && !string.Equals(column.UniqueColumnName, column.ActualColumnName, StringComparison.Ordinal);
+        }
+
         public bool Expand { get; set; }
 
         /// <summary>Gets or sets the kind of a table node (table, view or storedprocedure), as its saved table says.</summary>
