@@ -62,25 +62,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             var order = this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
                 .Select(i => (IsMeasure(i) ? this.Aggregate(i) : this.DimensionExpression(i)) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
-            if (ordered && order.Count > 0)
-            {
-                sql.Append(" ORDER BY ").Append(string.Join(", ", order));
-            }
-            else if (paged && this.Dialect == RelationalEngine.Dialect.SqlServer)
-            {
-                sql.Append(" ORDER BY (SELECT NULL)");
-            }
-
-            if (paged)
-            {
-                var offset = this.AddParameter(start - 1);
-                var count = this.AddParameter(end - start + 1);
-                sql.Append(this.Dialect == RelationalEngine.Dialect.SqlServer
-                    ? " OFFSET " + offset + " ROWS FETCH NEXT " + count + " ROWS ONLY"
-                    : " LIMIT " + count + " OFFSET " + offset);
-            }
-
-            return sql.ToString();
+            return this.OrderAndPage(sql, ordered ? order : new List<string>(), paged, start, end);
         }
 
         /// <summary>
@@ -97,6 +79,16 @@ namespace Syncfusion.Dashboard.Base.Engine
             var paged = start > 0 && end >= start;
             var order = this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
                 .Select(i => this.ColumnExpression(i) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
+            return this.OrderAndPage(sql, order, paged, start, end);
+        }
+
+        /// <summary>
+        /// Ends the query with its order (SQL Server pages need one, so an unordered page is ordered
+        /// by nothing in particular) and, for a page, the rows from <paramref name="start"/> to
+        /// <paramref name="end"/> (1-based), their numbers as parameters.
+        /// </summary>
+        private string OrderAndPage(StringBuilder sql, List<string> order, bool paged, int start, int end)
+        {
             if (order.Count > 0)
             {
                 sql.Append(" ORDER BY ").Append(string.Join(", ", order));
