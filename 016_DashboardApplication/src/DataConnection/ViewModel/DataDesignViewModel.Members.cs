@@ -162,6 +162,10 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.ExportSelectedItemsCommand = new RelayCommand(this.ExportSelectedItems);
             this.OpenExpressionEditorCommand = new RelayCommand(this.OpenExpressionEditor);
             this.OpenTableRelationEditorCommand = new RelayCommand(this.OpenTableRelationEditor);
+            this.ExecuteQueryCommand = new RelayCommand(this.ExecuteWholeQuery);
+            this.ExecuteSelectedQueryCommand = new RelayCommand(this.ExecuteQuery);
+            this.DynamicParameterRemoveCommand = new RelayCommand(this.RemoveDynamicParameter);
+            this.UpdateDynamicParametersCommand = new RelayCommand(parameter => this.UpdateDataGridData());
         }
 
         #endregion Constructor
@@ -323,8 +327,6 @@ namespace DashboardApplication.DataConnection.ViewModel
             set { this._dataTableRelations = value; }
         }
 
-        public string GeneratedQuery { get; set; }
-
         /// <summary>
         /// Gets or sets the query text kept for the custom query; a run of ExecuteQuery clears it.
         /// </summary>
@@ -333,8 +335,6 @@ namespace DashboardApplication.DataConnection.ViewModel
         public string GenerateFullQuery { get; set; }
 
         public string ExportQuery { get; set; }
-
-        public string SelectedQuery { get; set; }
 
         public string ExpressionKey { get; set; }
 
@@ -358,8 +358,6 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         public SubscriptionToken ExpressionEditSubscription { get; set; }
 
-        public bool IsQueryMode { get; set; }
-
         public bool IsQueryChanged { get; set; }
 
         public bool IsQueryExecuted { get; set; }
@@ -373,8 +371,6 @@ namespace DashboardApplication.DataConnection.ViewModel
         public bool IsReconnect { get; set; }
 
         public bool IsInEditingMode { get; set; }
-
-        public bool IsDipMode { get; set; }
 
         public bool IsLoadAllData { get; set; }
 
@@ -422,13 +418,13 @@ namespace DashboardApplication.DataConnection.ViewModel
         public Visibility DataSourceWizardVisibility
         {
             get { return this.dataSourceWizardVisibility; }
-            set { this.dataSourceWizardVisibility = value; this.OnPropertyChanged("DataSourceWizardVisibility"); }
+            set { this.dataSourceWizardVisibility = value; this.OnPropertyChanged("DataSourceWizardVisibility"); this.OnPropertyChanged("BlankimageViewVisiblity"); }
         }
 
         public Visibility TreeViewVisibility
         {
             get { return this.treeViewVisibility; }
-            set { this.treeViewVisibility = value; this.OnPropertyChanged("TreeViewVisibility"); }
+            set { this.treeViewVisibility = value; this.OnPropertyChanged("TreeViewVisibility"); this.OnPropertyChanged("SchemaTreeViewVisiblity"); }
         }
 
         public Visibility UpdateDataGridVisibility

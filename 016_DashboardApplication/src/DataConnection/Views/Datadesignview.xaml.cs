@@ -89,13 +89,15 @@ namespace DashboardApplication.DataConnection.Views
             this.QueryText.Loaded += this.QueryText_Loaded;  
             this.QueryText.SelectionChanged += this.QueryText_SelectionChanged;  
             
-            // The assignment sets both DataContext and ViewModel. ViewModel is null until this
-            // line runs.
-            this.DataContext = this.ViewModel = new DataDesignViewModel(
+            // The markup binds through the view (ViewModel.X), so the view is its own DataContext.
+            // ViewModel is null until this line runs.
+            this.ViewModel = new DataDesignViewModel(
                 mainWindowViewModel.EventAggregator,
                 mainWindowViewModel,
                 new DataProvider.DataAccess.DataDesignViewDataProvider(),
                 new AlertBoxDialogService());
+            this.DataContext = this;
+            this.TableCanvas.TableSchemaViews = this.ViewModel.TableSchemaViews;
            this.TableCanvas.MouseDown += this.TableCanvas_MouseDown;
            this.QueryText.PreviewMouseLeftButtonDown += this.QueryText_PreviewMouseLeftButtonDown;  
            this.PreviewKeyDown += this.DataDesignView_PreviewKeyDown;
