@@ -434,7 +434,7 @@ namespace DashboardApplication.DataConnection.Views
                 && string.IsNullOrEmpty(this.QueryText.Text))
             {
                 // Setting and then clearing the text raises two changes even though the editor
-                // ends up empty. Through the PropertyChanged binding, SqlQuery receives "TempText"
+                // ends up empty. Through the PropertyChanged binding, GeneratedQuery receives "TempText"
                 // and then an empty string. This only happens in query mode when the editor is
                 // empty.
                 this.QueryText.Text = "TempText";
