@@ -1,6 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Interactivity;
 using System.Windows.Media;
+using DashboardApplication.CustomControls.Actions;
 
 namespace DashboardApplication.CustomControls
 {
@@ -39,5 +41,9 @@ namespace DashboardApplication.CustomControls
     /// </summary>
     public class CanvasColorSelector : BubbleColorSelector
     {
+        public CanvasColorSelector()
+        {
+            Interaction.GetTriggers(this.ColorListBox)[0].Actions[0] = new ColorListBoxSelectionChangedAction { TargetObject = this };
+        }
     }
 }
