@@ -5,7 +5,8 @@ namespace DashboardApplication.DataConnection.Views
 {
     /// <summary>
     /// The initial filters of the data source open in the data design view: one filter row per
-    /// entry, closed with the result its view model gives.
+    /// entry, closed with the result its view model gives. FilterWindowLoadedAction hands it the
+    /// data design view model when it loads.
     /// </summary>
     public partial class FilterWindow
     {
@@ -13,12 +14,6 @@ namespace DashboardApplication.DataConnection.Views
         {
             this.InitializeComponent();
             this.DataContext = this.ViewModel = new FilterWindowViewModel { IsOpened = true };
-            MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
-            if (mainWindow != null && mainWindow.DashboardDesigner != null && mainWindow.DashboardDesigner.DataDesignView != null)
-            {
-                this.ViewModel.DataDesignViewModel = mainWindow.DashboardDesigner.DataDesignView.ViewModel;
-            }
-
             this.ViewModel.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == "CloseWindow" && this.ViewModel.CloseWindow.HasValue)
