@@ -528,6 +528,10 @@ namespace DashboardApplication
             _contentLoaded = true;
 
             this.Chromelesswindow = this;
+            // Closing asks the designer to save and removes the temporary files.
+            var closingTrigger = new System.Windows.Interactivity.EventTrigger("Closing");
+            closingTrigger.Actions.Add(new DashboardApplication.Actions.MainWindowClosingAction());
+            System.Windows.Interactivity.Interaction.GetTriggers(this).Add(closingTrigger);
 
             Style expandToggleStyle = new Style(typeof(ToggleButton));
             expandToggleStyle.Setters.Add(new EventSetter(ButtonBase.ClickEvent, new RoutedEventHandler(this.Expand_Click)));
