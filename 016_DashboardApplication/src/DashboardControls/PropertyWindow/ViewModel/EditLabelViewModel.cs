@@ -55,7 +55,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.ViewModel
         /// <summary>
         /// TextFontSize dependency property.
         /// </summary>
-        public static readonly DependencyProperty TextFontSizeProperty = DependencyProperty.Register("FontSize", typeof(double), typeof(EditLabelViewModel), new PropertyMetadata(12d));
+        public static readonly DependencyProperty TextFontSizeProperty = DependencyProperty.Register("TextFontSize", typeof(double), typeof(EditLabelViewModel), new PropertyMetadata(12d));
 
         /// <summary>
         /// VerticalTextAlignment dependency property.
