@@ -116,24 +116,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         /// <summary>Writes the package file.</summary>
         public void SerializeDashboardPackageObject()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "sydx-" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                this.SerializeDashboardObjectWithoutPackage(folder);
-                if (File.Exists(this.path))
-                {
-                    File.Delete(this.path);
-                }
-
-                ZipFile.CreateFromDirectory(folder, this.path);
-            }
-            finally
-            {
-                if (Directory.Exists(folder))
-                {
-                    Directory.Delete(folder, true);
-                }
-            }
+            this.WritePackage("sydx-", this.SerializeDashboardObjectWithoutPackage);
         }
 
         /// <summary>Writes the package's files into a folder, without zipping them.</summary>
@@ -217,11 +200,23 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         /// <summary>Writes a data source package (.syds): the data sources alone.</summary>
         public void SerializeAllDataSourceObjects()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "syds-" + Guid.NewGuid().ToString("N"));
-            try
+            this.WritePackage("syds-", folder =>
             {
                 Directory.CreateDirectory(Path.Combine(folder, DataSourceFolder));
                 WriteDataSources(folder, this.DashboardSerializableParameter.DataSources);
+            });
+        }
+
+        /// <summary>
+        /// Lets <paramref name="writeFiles"/> write the package's files into a new temporary folder,
+        /// zips that folder into the package file (replacing it) and removes the folder.
+        /// </summary>
+        private void WritePackage(string folderPrefix, Action<string> writeFiles)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), folderPrefix + Guid.NewGuid().ToString("N"));
+            try
+            {
+                writeFiles(folder);
                 if (File.Exists(this.path))
                 {
                     File.Delete(this.path);
