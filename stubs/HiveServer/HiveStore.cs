@@ -67,20 +67,31 @@ namespace HiveStandIn
         {
             SqliteCommand command = connection.CreateCommand();
             string query = hql.Trim().TrimEnd(';').Trim();
-            Match describe = Regex.Match(query, @"^desc(ribe)?\s+(\w+)$", RegexOptions.IgnoreCase);
+            // A name is a word or an identifier in back quotes (a back quote in it doubled).
+            const string name = @"(\w+|`(?:[^`]|``)+`)";
+            Match describe = Regex.Match(query, @"^desc(ribe)?\s+(?:" + name + @"\.)?" + name + "$", RegexOptions.IgnoreCase);
+            Match showTables = Regex.Match(query, @"^show\s+tables(?:\s+(?:in|from)\s+" + name + ")?$", RegexOptions.IgnoreCase);
             if (Regex.IsMatch(query, @"^show\s+databases$", RegexOptions.IgnoreCase))
                 query = "SELECT name AS database_name FROM pragma_database_list";
-            else if (Regex.IsMatch(query, @"^show\s+tables$", RegexOptions.IgnoreCase))
-                query = "SELECT name AS tab_name FROM sqlite_master WHERE type = 'table' ORDER BY name";
+            else if (showTables.Success)
+                query = "SELECT name AS tab_name FROM \"" + (showTables.Groups[1].Success ? Unquote(showTables.Groups[1].Value).Replace("\"", "\"\"") : "main")
+                    + "\".sqlite_master WHERE type = 'table' ORDER BY name";
             else if (describe.Success)
             {
-                query = "SELECT name AS col_name, type AS data_type, '' AS comment FROM pragma_table_info(@table)";
-                command.Parameters.AddWithValue("@table", describe.Groups[2].Value);
+                query = "SELECT name AS col_name, type AS data_type, '' AS comment FROM pragma_table_info(@table, @database)";
+                command.Parameters.AddWithValue("@table", Unquote(describe.Groups[3].Value));
+                command.Parameters.AddWithValue("@database", describe.Groups[2].Success ? (object)Unquote(describe.Groups[2].Value) : DBNull.Value);
             }
             else
                 query = Regex.Replace(query, @"^insert\s+(into|overwrite)\s+table\s+", "INSERT INTO ", RegexOptions.IgnoreCase);
             command.CommandText = query;
             return command;
+        }
+
+        /// <summary>The name without its back quotes.</summary>
+        private static string Unquote(string name)
+        {
+            return name.StartsWith("`") ? name.Substring(1, name.Length - 2).Replace("``", "`") : name;
         }
 
         /// <summary>

@@ -1,9 +1,12 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using HiveStandIn;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.ThriftHive.Base;
 using Xunit;
 
@@ -94,6 +97,31 @@ namespace Base.Tests.Hive
             Assert.Equal(new object[] { "south", "west" }, rows.Select(r => r[0]));
             Assert.Equal(new object[] { 5, 7 }, rows.Select(r => r[1]));
             Assert.False(reader.HasRows);
+        }
+
+        [Theory]
+        [InlineData(HiveServer.HiveServer1)]
+        [InlineData(HiveServer.HiveServer2)]
+        public void SchemaReadingListsEveryTableAndColumnOfTheQuotedNames(HiveServer kind)
+        {
+            using (var host = new HiveHost(":memory:", null, null))
+            {
+                int port = kind == HiveServer.HiveServer ? host.StartHiveServer(0) : host.StartHiveServer2(0);
+                var connection = new HqlConnection("127.0.0.1", port, kind);
+                connection.Open();
+                CreateSales(connection, "sales");
+                new HqlCommand("CREATE TABLE `odd name` (`a b` STRING)", connection).ExecuteNonQuery();
+
+                DataTable tables = ClientDataProvider.GetHiveSchemas(HiveQueryHelper.TableQuery("127.0.0.1," + port + ",1,main"), connection);
+                DataTable columns = ClientDataProvider.GetHiveSchemasAsync(HiveQueryHelper.AllTableColumnsQuery("main.sales"), connection);
+                DataTable odd = ClientDataProvider.GetHiveSchemas(HiveQueryHelper.AllTableColumnsQuery("odd name"), connection);
+                connection.Close();
+
+                Assert.Equal(new object[] { "odd name", "sales" }, tables.Rows.Cast<DataRow>().Select(r => r["tab_name"]));
+                Assert.Equal(new object[] { "region", "units", "price" }, columns.Rows.Cast<DataRow>().Select(r => r["col_name"]));
+                Assert.Equal(new object[] { "STRING", "INT", "DOUBLE" }, columns.Rows.Cast<DataRow>().Select(r => r["data_type"]));
+                Assert.Equal("a b", odd.Rows.Cast<DataRow>().Single()["col_name"]);
+            }
         }
 
         [Fact]

@@ -21,23 +21,32 @@ namespace Syncfusion.Dashboard.Base.Data
             return Fill(query, connection, null);
         }
 
-        /// <summary>Runs a HiveQL query on the Hive connection (opened if needed) and returns its rows.</summary>
+        /// <summary>Runs a HiveQL query on the Hive connection (opened if needed) and returns all its rows.</summary>
         public static DataTable GetHiveSchemas(string query, HqlConnection connection)
         {
             connection.Open();
-            var result = new HqlCommand(query, connection).ExecuteReader().FetchResult();
+            var reader = new HqlCommand(query, connection).ExecuteReader();
+            var result = reader.FetchResult();
             var table = new DataTable { Locale = CultureInfo.InvariantCulture };
             foreach (var column in result.Columns)
             {
                 table.Columns.Add(column.Contains(".") ? column.Substring(column.LastIndexOf('.') + 1) : column, typeof(object));
             }
 
-            foreach (var record in result)
+            while (true)
             {
-                table.Rows.Add(Enumerable.Range(0, table.Columns.Count).Select(i => i < record.Count ? record[i] : null).ToArray());
-            }
+                foreach (var record in result)
+                {
+                    table.Rows.Add(Enumerable.Range(0, table.Columns.Count).Select(i => i < record.Count ? record[i] : null).ToArray());
+                }
 
-            return table;
+                if (!reader.HasRows)
+                {
+                    return table;
+                }
+
+                result = reader.FetchResult();
+            }
         }
 
         /// <summary>
