@@ -29,6 +29,32 @@ namespace Syncfusion.PivotAnalysis.Base
         TopLeftCell = 128
     }
 
+    /// <summary>
+    /// The type of a cell under the two names its readers give it. The chart and the gauge name
+    /// the header cells by the table's axes: a row member is a RowHeaderCell (HeaderCell under one
+    /// row field, ExpanderCell heading its group under several), a row total RowHeaderCell and
+    /// TotalCell, the heading of a total column ColumnHeaderCell. The tree map, whose tiles are the
+    /// row members, names them the other way round: a row member is a ColumnHeaderCell (TopLeftCell
+    /// under one row field, HeaderCell heading its group), a row total ColumnHeaderCell and
+    /// TotalCell, the heading of a total column RowHeaderCell. A type equals both its names.
+    /// </summary>
+    public struct PivotCellTypeNames
+    {
+        private readonly PivotCellType type, treeMapName;
+
+        public PivotCellTypeNames(PivotCellType type, PivotCellType treeMapName)
+        {
+            this.type = type;
+            this.treeMapName = treeMapName;
+        }
+
+        public static implicit operator PivotCellTypeNames(PivotCellType type) { return new PivotCellTypeNames(type, type); }
+        public static bool operator ==(PivotCellTypeNames x, PivotCellTypeNames y) { return x.type == y.type || x.type == y.treeMapName || x.treeMapName == y.type; }
+        public static bool operator !=(PivotCellTypeNames x, PivotCellTypeNames y) { return !(x == y); }
+        public override bool Equals(object other) { return other is PivotCellTypeNames && this == (PivotCellTypeNames)other; }
+        public override int GetHashCode() { return 0; }
+    }
+
     /// <summary>A field placed on the rows or the columns.</summary>
     [Serializable]
     public class PivotItem
@@ -97,7 +123,7 @@ namespace Syncfusion.PivotAnalysis.Base
     {
         public object Value { get; set; }
         public string FormattedText { get; set; }
-        public PivotCellType CellType { get; set; }
+        public PivotCellTypeNames CellType { get; set; }
         /// <summary>The row or column member the cell belongs to.</summary>
         public string Key { get; set; }
         /// <summary>The members of the cell's row, one after another.</summary>
@@ -189,7 +215,7 @@ namespace Syncfusion.PivotAnalysis.Base
                             if (column.Total && h >= column.Depth)
                             {
                                 cell.Value = h == column.Depth ? (column.Depth == 0 ? "Grand Total" : column.Key[0] + " Total") : "";
-                                cell.CellType = PivotCellType.ColumnHeaderCell | PivotCellType.TotalCell;
+                                cell.CellType = new PivotCellTypeNames(PivotCellType.ColumnHeaderCell | PivotCellType.TotalCell, PivotCellType.RowHeaderCell | PivotCellType.TotalCell);
                             }
                             else
                             {
@@ -201,7 +227,7 @@ namespace Syncfusion.PivotAnalysis.Base
                         else
                         {
                             cell.Value = PivotCalculations[v].FieldHeader ?? PivotCalculations[v].FieldName;
-                            cell.CellType = column.Total ? PivotCellType.ColumnHeaderCell | PivotCellType.CalculationHeaderCell : PivotCellType.CalculationHeaderCell;
+                            cell.CellType = column.Total ? new PivotCellTypeNames(PivotCellType.ColumnHeaderCell | PivotCellType.CalculationHeaderCell, PivotCellType.RowHeaderCell | PivotCellType.CalculationHeaderCell) : PivotCellType.CalculationHeaderCell;
                         }
                         row.Add(cell);
                     }
@@ -221,14 +247,14 @@ namespace Syncfusion.PivotAnalysis.Base
                     if (line.Total)
                     {
                         cell.Value = c == 0 ? (line.Depth == 0 ? "Grand Total" : line.Key[0] + " Total") : "";
-                        cell.CellType = PivotCellType.RowHeaderCell | PivotCellType.TotalCell;
+                        cell.CellType = new PivotCellTypeNames(PivotCellType.RowHeaderCell | PivotCellType.TotalCell, PivotCellType.ColumnHeaderCell | PivotCellType.TotalCell);
                     }
                     else
                     {
                         bool first = r == 0 || rows[r - 1].Total || rows[r - 1].Key[0] != line.Key[0];
                         cell.Value = c == 0 && rowFields > 1 && !first ? "" : line.Key[c];
-                        cell.CellType = c == 0 && rowFields > 1 ? (first ? PivotCellType.RowHeaderCell | PivotCellType.ExpanderCell : PivotCellType.RowHeaderCell)
-                            : PivotCellType.RowHeaderCell | PivotCellType.HeaderCell;
+                        cell.CellType = c == 0 && rowFields > 1 ? (first ? new PivotCellTypeNames(PivotCellType.RowHeaderCell | PivotCellType.ExpanderCell, PivotCellType.ColumnHeaderCell | PivotCellType.HeaderCell) : PivotCellType.RowHeaderCell)
+                            : new PivotCellTypeNames(PivotCellType.RowHeaderCell | PivotCellType.HeaderCell, PivotCellType.ColumnHeaderCell | PivotCellType.TopLeftCell);
                     }
                     cell.CellRange = new CoveredCellRange { Top = headerRows + r, Bottom = headerRows + r + (c == 0 && rowFields > 1 && !line.Total ? GroupSize(rows, r) - 1 : 0), Left = c, Right = c };
                     row.Add(cell);

@@ -72,7 +72,26 @@ namespace DashboardJavaScript.Tests
             Assert.Equal(new object[] { "Lyon", "Paris" }, drilled["chartLables"]);
             Assert.Equal("[[200,0],[25,500]]", new JavaScriptSerializer().Serialize(drilled["points_Y"]));
         }
-    
+
+        [Fact]
+        public void TreeMapJsonSumsEachRowMemberAndDrillsIntoItsInnerMembers()
+        {
+            var map = new PivotTreeMap();
+            map.PivotEngine.PivotRows.Add(new PivotItem { FieldMappingName = "Country", FieldHeader = "Country" });
+            map.PivotEngine.PivotRows.Add(new PivotItem { FieldMappingName = "City", FieldHeader = "City" });
+            map.PivotEngine.PivotColumns.Add(new PivotItem { FieldMappingName = "Product", FieldHeader = "Product" });
+            map.PivotEngine.PivotCalculations.Add(new PivotComputationInfo { FieldName = "Amount", FieldHeader = "Amount" });
+
+            var outer = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>((string)map.GetJsonData("initialize", Sales)["JsonRecords"]);
+            Assert.Equal(new object[] { "France", "Germany" }, outer["treemapLables"]);
+            Assert.Equal(new object[] { "Bike", "Car" }, outer["seriesNames"]);
+            Assert.Equal("[[225,500],[150,0]]", new JavaScriptSerializer().Serialize(outer["points_Y"]));
+
+            var drilled = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>((string)map.GetJsonData("drilldown", Sales, "[\"France\"]")["JsonRecords"]);
+            Assert.Equal(new object[] { "Lyon", "Paris" }, drilled["treemapLables"]);
+            Assert.Equal("[[200,0],[25,500]]", new JavaScriptSerializer().Serialize(drilled["points_Y"]));
+        }
+
         [Fact]
         public void ReportSurvivesTheRoundTripAndAFieldMovesBetweenAxes()
         {
