@@ -85,11 +85,37 @@ namespace IISExpress
     {
         private readonly HttpListenerContext context;
 
+        private readonly string page;
+
+        private readonly string filePath;
+
         public ListenerWorkerRequest(HttpListenerContext context, string page)
             : base(page.TrimStart('/'), context.Request.Url.Query.TrimStart('?'), TextWriter.Null)
         {
             this.context = context;
+            this.page = page;
+            // As IIS does, the file part of the address ends at its first segment that is a file of the site
+            // (a page or service); the rest is PathInfo. An address with no such segment is all file path.
+            filePath = page;
+            for (int end = page.IndexOf('/', 1); end > 0; end = page.IndexOf('/', end + 1))
+            {
+                if (File.Exists(HttpRuntime.AppDomainAppPath + page.Substring(1, end - 1)))
+                {
+                    filePath = page.Substring(0, end);
+                    break;
+                }
+            }
         }
+
+        public override string GetUriPath() => page;
+
+        public override string GetFilePath() => filePath;
+
+        public override string GetFilePathTranslated() => HttpRuntime.AppDomainAppPath + filePath.Substring(1).Replace('/', Path.DirectorySeparatorChar);
+
+        public override string GetPathInfo() => page.Substring(filePath.Length);
+
+        public override string GetRawUrl() => context.Request.RawUrl;
 
         public override string GetHttpVerbName() => context.Request.HttpMethod;
 

@@ -76,14 +76,45 @@ namespace SampleBrowser.Tests
         }
 
         [Fact]
-        public void SiteServesTheFirstSampleOverHttp()
+        public void SiteServesTheFirstSampleAndItsCategoryFilesOverHttp()
+        {
+            string[] pages = Serve(Site, "/", "/Samples/Sales/properties.css");
+
+            Assert.Contains("<h2>Sales Analysis</h2>", pages[0]);
+            Assert.Contains("/Sample/GetDashboard/1", pages[0]);
+            Assert.Equal(File.ReadAllText(Path.Combine(Site, "Samples/Sales/properties.css")), pages[1]);
+        }
+
+        [Fact]
+        public void TreeLinksTheSamplesOfNestedGroups()
+        {
+            string copy = Path.Combine(Path.GetTempPath(), "samplebrowser-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(Site, "*", SearchOption.AllDirectories))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(copy + file.Substring(Site.Length)));
+                File.Copy(file, copy + file.Substring(Site.Length));
+            }
+            File.WriteAllText(Path.Combine(copy, "App_Data/samples.json"), @"[ { ""Name"": ""Sales"", ""Samples"": [ { ""Name"": ""Overview"" },
+                { ""Name"": ""Regions"", ""Samples"": [ { ""Name"": ""Europe"", ""Title"": ""Europe by country"" } ] } ] } ]");
+
+            string[] pages = Serve(copy, "/", "/Sales/Regions/Europe");
+            Directory.Delete(copy, true);
+
+            Assert.Contains("<a href=\"/Sales/Regions/Europe\">Europe</a>", pages[0]);
+            Assert.Contains("<h2>Europe by country</h2>", pages[1]);
+        }
+
+        /// <summary>
+        /// Serves the site folder with the IIS Express stand-in and answers the pages at the addresses.
+        /// </summary>
+        private static string[] Serve(string site, params string[] addresses)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
 
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Repository, "stubs/IISExpress/bin/Debug/iisexpress.exe") + "\" \"/path:" + Site + "\" /port:" + port)
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Repository, "stubs/IISExpress/bin/Debug/iisexpress.exe") + "\" \"/path:" + site + "\" /port:" + port)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -99,7 +130,7 @@ namespace SampleBrowser.Tests
                         try
                         {
                             using (var client = new WebClient())
-                                page = client.DownloadString("http://localhost:" + port + "/");
+                                page = client.DownloadString("http://localhost:" + port + addresses[0]);
                         }
                         catch (WebException)
                         {
@@ -107,8 +138,8 @@ namespace SampleBrowser.Tests
                         }
                     }
                     Assert.NotNull(page);
-                    Assert.Contains("<h2>Sales Analysis</h2>", page);
-                    Assert.Contains("/Sample/GetDashboard/1", page);
+                    using (var client = new WebClient())
+                        return Array.ConvertAll(addresses, address => address == addresses[0] ? page : client.DownloadString("http://localhost:" + port + address));
                 }
                 finally
                 {

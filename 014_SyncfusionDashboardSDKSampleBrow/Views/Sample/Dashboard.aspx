@@ -14,11 +14,17 @@
                 var list = document.getElementById("found");
                 list.innerHTML = "";
                 JSON.parse(request.responseText).forEach(function (category) {
-                    (category.Samples || []).forEach(function (item) {
-                        var entry = document.createElement("li");
-                        entry.textContent = category.Name + " - " + item.Name;
-                        list.appendChild(entry);
-                    });
+                    (function add(path, nodes) {
+                        nodes.forEach(function (item) {
+                            if (item.Samples && item.Samples.length) {
+                                add(path + item.Name + " - ", item.Samples);
+                                return;
+                            }
+                            var entry = document.createElement("li");
+                            entry.textContent = path + item.Name;
+                            list.appendChild(entry);
+                        });
+                    })(category.Name + " - ", category.Samples || []);
                 });
             };
             request.send();
@@ -29,15 +35,14 @@
     <h1>Dashboard SDK Sample Browser</h1>
     <input type="search" placeholder="Search samples" oninput="search(this.value)" />
     <ul id="found"></ul>
+    <% // A group lists its samples and groups; a sample's address is the path of names the routes read.
+       Func<SamplesSchemaViewModel, string, string> tree = null;
+       tree = (node, path) => node.Samples != null && node.Samples.Count > 0
+           ? Html.Encode(node.Name) + "<ul>" + string.Concat(node.Samples.Select(item => "<li>" + tree(item, path + "/" + item.Name) + "</li>")) + "</ul>"
+           : "<a href=\"" + Html.Encode(Url.Content("~/" + path)) + "\">" + Html.Encode(node.Name) + "</a>"; %>
     <ul>
     <% foreach (var category in MvcApplication.SamplesSchemaCollection) { %>
-        <li><%: category.Name %>
-            <ul>
-            <% foreach (var item in MvcApplication.SamplesCollection.Where(s => s.ParentName == category.Name)) { %>
-                <li><a href="<%: Url.Content("~/" + item.ParentName + "/" + item.Name) %>"><%: item.Name %></a></li>
-            <% } %>
-            </ul>
-        </li>
+        <li><%= tree(category, category.Name) %></li>
     <% } %>
     </ul>
     <h2><%: sample.Title %></h2>
