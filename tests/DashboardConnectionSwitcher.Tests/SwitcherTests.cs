@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using DashboardConnectionSwitcher.DataProvider;
 using Npgsql;
@@ -80,6 +81,31 @@ namespace DashboardConnectionSwitcher.Tests
             Assert.Equal(newDatabase, readBack.ConnectionProperties.ConnectionParameters.FilePath);
             Assert.NotEqual("secret", readBack.ConnectionProperties.ConnectionParameters.Password);
             Assert.Equal("secret", RelationalEngine.DecryptConnectionString(readBack.ConnectionProperties.ConnectionParameters.Password));
+        }
+
+        [Fact]
+        public void ConvertCopiesTheNewFileIntoThePackageTheDesignerSavedWithAnEmptyDataFolder()
+        {
+            // The designer zips its package with an empty Resources/Data/ folder entry.
+            string sydx = this.WritePackage("Sales.sydx", "Orders");
+            using (var archive = ZipFile.Open(sydx, ZipArchiveMode.Update))
+            {
+                archive.CreateEntry("Resources/Data/");
+            }
+            string newDatabase = Path.Combine(this.folder, "new.db");
+            File.WriteAllText(newDatabase, "data");
+            string extractPath = Path.Combine(this.folder, "DashboardDeserialize") + Path.DirectorySeparatorChar;
+            string output = Path.Combine(this.folder, "out.sydx");
+
+            // The steps of the main window's SerializeDashboardToSelectedPath and ReplacingResourceFile.
+            var package = new DashboardOrganizer(new DashboardSerializableParameters(), sydx, extractPath).DeserializeDashboardPackageObjects();
+            File.Copy(newDatabase, Path.Combine(extractPath, "Resources", "Data", "new.db"));
+            new DashboardOrganizer(package, output).SerializeDashboardPackageObject();
+
+            using (var archive = ZipFile.OpenRead(output))
+            {
+                Assert.Contains(archive.Entries, i => i.FullName.Replace('\\', '/') == "Resources/Data/new.db");
+            }
         }
 
         [Fact]

@@ -342,7 +342,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
                 Directory.CreateDirectory(folder);
                 using (var archive = ZipFile.OpenRead(this.path))
                 {
-                    foreach (var entry in archive.Entries.Where(e => e.Name.Length > 0))
+                    foreach (var entry in archive.Entries)
                     {
                         var target = Path.GetFullPath(Path.Combine(folder, entry.FullName.Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar)));
                         if (!target.StartsWith(Path.GetFullPath(folder), StringComparison.Ordinal))
@@ -350,8 +350,12 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
                             throw new InvalidDataException("The package entry " + entry.FullName + " lies outside the package.");
                         }
 
-                        Directory.CreateDirectory(Path.GetDirectoryName(target));
-                        entry.ExtractToFile(target, true);
+                        // A folder entry (such as the designer's empty Resources/Data/) is made as a folder.
+                        Directory.CreateDirectory(entry.Name.Length > 0 ? Path.GetDirectoryName(target) : target);
+                        if (entry.Name.Length > 0)
+                        {
+                            entry.ExtractToFile(target, true);
+                        }
                     }
                 }
             }
