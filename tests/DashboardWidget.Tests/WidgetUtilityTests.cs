@@ -65,8 +65,12 @@ namespace DashboardWidget.Tests
                 JObject config = JObject.Parse(reader.ReadToEnd());
                 Assert.Equal("Chart", (string)config["widgetName"]);
                 Assert.NotEqual(Guid.Empty, Guid.Parse((string)config["guid"]));
+                // The designer's import reads srcFile and looks for that file in the package's folders.
+                string source = (string)config["srcFile"];
+                Assert.Contains("/", source);
+                Assert.NotNull(archive.GetEntry(source));
             }
-            Assert.Contains("guid:\"" + ReadConfig(Path.Combine(widget, "widgetconfig.json"))["guid"] + "\"", File.ReadAllText(Path.Combine(widget, "sourcefile.js")));
+            Assert.Contains("guid:\"" + ReadConfig(Path.Combine(widget, "widgetconfig.json"))["guid"] + "\"", File.ReadAllText(Path.Combine(widget, "src", "sourcefile.js")));
         }
 
         [Fact]
