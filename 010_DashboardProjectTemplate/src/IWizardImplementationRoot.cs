@@ -148,8 +148,14 @@ namespace DashboardProjectTemplate
 
                         if (ProjectConfigurator.assetsFrombower)
                         {
-                            _dte.StatusBar.Text = "Syncfusion VS Extesnions: " + _projectName + ", Adding Syncfusion Bower to the project";
-                            _projectWizardBase.AddBowerEntry(bowerJsonFilePath);
+                            // Without an Internet connection the user chooses whether bower.json gets the
+                            // entry anyway (its packages are restored once connected).
+                            CustomMessageBox bowerMessage = System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? null : new CustomMessageBox(MessageType.SyncfusionBowerInstallWithoutInternet);
+                            if (bowerMessage == null || (bowerMessage.IsProceed && bowerMessage.selectedButton == MessageBoxButtonType.YesNo_Yes))
+                            {
+                                _dte.StatusBar.Text = "Syncfusion VS Extesnions: " + _projectName + ", Adding Syncfusion Bower to the project";
+                                _projectWizardBase.AddBowerEntry(bowerJsonFilePath);
+                            }
                         }
                         // Bower entries are added for Bower assets and removed for CDN or
                         // installed-location assets. The bower.json sits next to the template

@@ -129,6 +129,10 @@ namespace DashboardProjectTemplate
 
         //Command for support button
         private RelayCommand _supportButtonCommand;
+
+        //Commands for back and next buttons
+        private RelayCommand _backButtonCommand;
+        private RelayCommand _nextButtonCommand;
         private string resourcesPath;
 
         //Target ASP.NET Core core version
@@ -408,6 +412,36 @@ namespace DashboardProjectTemplate
                     _supportButtonCommand = new RelayCommand(SupportButtonClicked, HelpButtonCommandCanExecute);
                     }
                 return _supportButtonCommand;
+                }
+            }
+
+        /// <summary>
+        /// Command for Back button
+        /// </summary>
+        public ICommand BackButtonCommand
+            {
+            get
+                {
+                if (_backButtonCommand == null)
+                    {
+                    _backButtonCommand = new RelayCommand(BackButtonClicked, HelpButtonCommandCanExecute);
+                    }
+                return _backButtonCommand;
+                }
+            }
+
+        /// <summary>
+        /// Command for Next button
+        /// </summary>
+        public ICommand NextButtonCommand
+            {
+            get
+                {
+                if (_nextButtonCommand == null)
+                    {
+                    _nextButtonCommand = new RelayCommand(NextButtonClicked, HelpButtonCommandCanExecute);
+                    }
+                return _nextButtonCommand;
                 }
             }
 
