@@ -36,6 +36,9 @@ namespace Syncfusion.DashboardService.Configuration.CustomControl
             // Registered for all Buttons in the application each time a window is built.
             CommandManager.RegisterClassCommandBinding(
                 typeof(Button), new CommandBinding(ConfigurationCommands.CloseUserControl, CloseUserControl));
+
+            // A Thumb of the window's template (its title) moves the window as it is dragged.
+            this.AddHandler(System.Windows.Controls.Primitives.Thumb.DragDeltaEvent, new System.Windows.Controls.Primitives.DragDeltaEventHandler(this.Thumb_DragDelta));
         }
 
         public bool ShowHeader
