@@ -6,11 +6,13 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using DashboardApplication.DashboardControls;
+using DashboardApplication.DashboardControls.PropertyWindow.Views;
 using DashboardApplication.DataConnection.ViewModel;
 using DashboardApplication.DesignLayout;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules.Controls;
 using DashboardApplication.Modules.SchemaDesigner;
+using DashboardApplication.Views.Customization;
 using SchemaInfo = Syncfusion.Dashboard.Base.Data.SchemaInfo;
 
 namespace DashboardApplication.Views
@@ -46,6 +48,10 @@ namespace DashboardApplication.Views
             {
                 this.ContainerHeaderHolder.Content = new ContainerHeaderWindow((DashboardControlsContainer)this.ControlsContainer);
             }
+
+            this.PropertiesHolder.Content = CreatePropertiesWindow(control, this.ControlsContainer as DashboardControlsContainer);
+            this.WidgetActionPage.ControlsContainer = this.ControlsContainer as DashboardControlsContainer;
+            this.ContainerPropertiesPage.ControlsContainer = this.ControlsContainer as DashboardControlsContainer;
 
             var dataControl = control as DashboardDataControl;
             this.DataEngine = dataControl != null ? dataControl.DataEngine : null;
@@ -99,6 +105,142 @@ namespace DashboardApplication.Views
             if (control is DashboardImage) return RelationalControlType.Image;
             if (control is DashboardCustomWidget) return RelationalControlType.CustomWidget;
             return RelationalControlType.None;
+        }
+
+        /// <summary>The properties page of the widget's type, showing the widget and its frame; a
+        /// widget with no page of its own (list box, check box, date picker) shows only its frame's.</summary>
+        internal static FrameworkElement CreatePropertiesWindow(FrameworkElement control, DashboardControlsContainer container)
+        {
+            var mainWindowViewModel = ((MainWindow)Application.Current.MainWindow).ViewModel;
+            if (control is DashboardEjProportionChart)
+            {
+                var page = new ProportionChartPropertiesWindow(mainWindowViewModel);
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjProportionChart = (DashboardEjProportionChart)control;
+                return page;
+            }
+
+            if (control is DashboardEjComparisonChart)
+            {
+                var page = new ComparisonChartPropertiesWindow(mainWindowViewModel);
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjComparisonChart = (DashboardEjComparisonChart)control;
+                return page;
+            }
+
+            if (control is DashboardEjChart)
+            {
+                var page = new ChartPropertiesWindow(mainWindowViewModel);
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjChart = (DashboardEjChart)control;
+                return page;
+            }
+
+            if (control is DashboardEjGrid)
+            {
+                var page = new EjGridPropertiesWindow(mainWindowViewModel);
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjGrid = (DashboardEjGrid)control;
+                return page;
+            }
+
+            if (control is DashboardPivotGrid)
+            {
+                var page = new PivotGridPropertiesWindow();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.PivotGrid = (DashboardPivotGrid)control;
+                return page;
+            }
+
+            if (control is DashboardEjFilterComboBox)
+            {
+                var page = new EjFilterComboProperties();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjFilterComboBox = (DashboardEjFilterComboBox)control;
+                return page;
+            }
+
+            if (control is DashboardEjBubbleMap)
+            {
+                var page = new EjBubbleMapProperties();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjBubbleMap = (DashboardEjBubbleMap)control;
+                return page;
+            }
+
+            if (control is DashboardEjChoroplethMap)
+            {
+                var page = new EjChoroplethMapProperties();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjChoroplethMap = (DashboardEjChoroplethMap)control;
+                return page;
+            }
+
+            if (control is DashboardEjCard)
+            {
+                var page = new EjCardProperties();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjCard = (DashboardEjCard)control;
+                return page;
+            }
+
+            if (control is DashboardEjGauge)
+            {
+                var page = new EjGaugePropertiesUserControl();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjGauge = (DashboardEjGauge)control;
+                return page;
+            }
+
+            if (control is DashboardEjRangeNavigator)
+            {
+                var page = new EjRangeNavigatorsPropertiesWindow();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjRangeNavigator = (DashboardEjRangeNavigator)control;
+                return page;
+            }
+
+            if (control is DashboardEjRangeSlider)
+            {
+                var page = new EjRangeSliderPropertiesWindow();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjRangeSlider = (DashboardEjRangeSlider)control;
+                return page;
+            }
+
+            if (control is DashboardEjTreeMap)
+            {
+                var page = new EjTreeMapProperties();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.EjTreeMap = (DashboardEjTreeMap)control;
+                return page;
+            }
+
+            if (control is DashboardCustomWidget)
+            {
+                var page = new CustomWidgetsPropertiesWindow();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.CustomWidget = (DashboardCustomWidget)control;
+                return page;
+            }
+
+            if (control is DashboardFilterArea)
+            {
+                var page = new EjFilterAreaProperties();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.DashboardFilterArea = (DashboardFilterArea)control;
+                return page;
+            }
+
+            if (control is DashboardImage)
+            {
+                var page = new ImagePropertiesWindow();
+                page.ViewModel.ControlsContainer = container;
+                page.ViewModel.DashboardImage = (DashboardImage)control;
+                return page;
+            }
+
+            return null;
         }
 
         /// <summary>Puts the design view in design mode once it shows.</summary>

@@ -132,6 +132,12 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 this.GetDimensionSetting(schemaInfo, this);
             }
 
+            // Every field's menu ends with the item that takes the field out of its box.
+            var removeMenuItem = new MenuItem { Header = ResourceWrapper.RelationalSchemaDesignerRemoveIconText };
+            removeMenuItem.Click += this.removeMenuItem_Click;
+            this.ContextMenu.Items.Add(this.GetSeparatorMenuItem());
+            this.ContextMenu.Items.Add(removeMenuItem);
+
             this.ContextMenu.PlacementTarget = this;
             this.ContextMenu.Placement = PlacementMode.Bottom;
             this.ContextMenu.IsOpen = true;

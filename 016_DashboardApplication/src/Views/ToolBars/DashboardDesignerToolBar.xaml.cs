@@ -13,5 +13,11 @@ namespace DashboardApplication.Views.ToolBars
         }
 
         public DashboardDesignerToolBarViewModel ViewModel { get; private set; }
+
+        /// <summary>The Run button previews the dashboard of this tool bar.</summary>
+        private void RunButton_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            this.ViewModel.DashboardDesigner.RunButtonClick(sender, e);
+        }
     }
 }
