@@ -126,6 +126,11 @@ namespace DashboardApplication
                                         typeof(DashboardDesigner), new PropertyMetadata(null, (obj, args) =>
                                         {
                                             var designer = obj as DashboardDesigner;
+                                            if (designer != null)
+                                            {
+                                                designer.DesignPanelItem.Content = args.NewValue;
+                                            }
+
                                             // If the application's main window is not a
                                             // MainWindow, the panel is neither bound nor wired,
                                             // and DesignCanvas is not set.

@@ -420,13 +420,14 @@ namespace DashboardApplication
         /// <summary>
         /// Loads the tool bar of the design canvas for its selection, as the canvas widens it to
         /// several widgets: the data sources panel shows the data source of the widget selected
-        /// last, as it does for a single selection.
+        /// last, as it does for a single selection, and the multiple selection tool bar is shown.
         /// </summary>
         internal void DesignCanvasToolBarLoad()
         {
             FrameworkElement selected = this.DesignCanvas == null ? null : this.DesignCanvas.SelectedControl;
             DashboardControlsContainer container = selected as DashboardControlsContainer;
             this.ShowSelectedControlToolBar(container != null ? container.SelectedControl : selected);
+            this.ToolBarHolder.Content = new Views.ToolBars.MultipleSelectionToolBar();
         }
     }
 }

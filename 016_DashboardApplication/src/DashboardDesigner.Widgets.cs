@@ -10,12 +10,6 @@ namespace DashboardApplication
 {
     public partial class DashboardDesigner : UserControl
     {
-        /// <summary>The designer tab that shows this dashboard's design panel.</summary>
-        internal DesignerTabItem DesignPanelItem
-        {
-            get { return this.MainWindow.DesignerTab.Items.OfType<DesignerTabItem>().FirstOrDefault(i => i.Content != null && i.Content == this.DesignPanel); }
-        }
-
         /// <summary>
         /// Renders the widgets of a partly loaded dashboard that lie in the rows between the rows
         /// shown before (prevCanvasRowCount) and the rows to show now (TempCanvasRowCount), from

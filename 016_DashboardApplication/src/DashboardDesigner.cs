@@ -666,6 +666,9 @@ namespace DashboardApplication
                 return;
             }
 
+            // The tool bar of the selection (a widget's container or a label), as the converter picks it.
+            this.ToolBarHolder.Content = new Converter.ToolBarLoadConverter().Convert(new object[] { (object)this.SelectedContainer ?? selectedControl, this }, typeof(object), null, System.Globalization.CultureInfo.CurrentCulture);
+
             DesignLayout.DataSourceContainer dataSourceContainer = this.MainWindow.DesignerTab.DataSourceContainer;
 
             if (selectedControl is Modules.Controls.IDashboardDataItem && (selectedControl as Modules.Controls.IDashboardDataItem).DataEngine != null)
