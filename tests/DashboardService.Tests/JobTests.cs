@@ -54,6 +54,23 @@ namespace DashboardService.Tests
             Assert.Equal(6, ((Dictionary<string, object>)layout[1]["Layout"])["Row"]);
         }
 
+        [Fact]
+        public void PackageSavedTheDesignersWayIsLaidOutAndComputed()
+        {
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "designer"))))["InstanceId"];
+            Func<string, string, object> run = (methodName, controlName) =>
+            {
+                var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName, instanceId, controlName }));
+                Assert.True((bool)answer["Status"], (string)answer["Message"]);
+                return Json.DeserializeObject((string)answer["Data"]);
+            };
+            var grid = (Dictionary<string, object>)((Dictionary<string, object>)((object[])run("LoadLayout", null)).Single())["Layout"];
+            Assert.Equal(new object[] { 6, 3 }, new[] { grid["Row"], grid["Column"] });
+            string data = Json.Serialize(run("GetWidgetInfo", "Grid_1"));
+            Assert.Contains("East", data);
+            Assert.Contains("30", data);
+        }
+
         [Theory]
         [InlineData("Grid_1", new[] { "East", "15", "West", "30" })]
         [InlineData("Chart_1", new[] { "Apples", "17", "Pears", "8" })]

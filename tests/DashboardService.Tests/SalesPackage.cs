@@ -97,6 +97,40 @@ namespace DashboardService.Tests
         }
 
         /// <summary>
+        /// Writes the package the way the designer saves a dashboard: each widget's place in the
+        /// dashboard's layout and its columns in its own report (no widget names, no relational
+        /// reports).
+        /// </summary>
+        internal static string WriteAsDesigner(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            string csv = Path.Combine(folder, "Sales.csv");
+            File.WriteAllText(csv, Csv);
+            var parameters = new DashboardSerializableParameters();
+            var dataSource = new DataSource { Name = "Sales" };
+            dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.Csv;
+            dataSource.ConnectionProperties.ConnectionString = csv;
+            parameters.DataSources.Add(dataSource);
+            var layout = new DashboardLayout { Title = "Designed", RowCount = 12, ColumnCount = 12 };
+            layout.Layout.Add(new GridItem { Name = "Grid_1", ReportName = "Grid_1", Row = 6, Column = 3, RowSpan = 4, ColumnSpan = 5 });
+            parameters.DashboardLayouts.Add(layout);
+            parameters.Settings.SettingCollection.Add(new Settings { DashboardName = "Designed" });
+            var report = new Report { DashboardItem = new GridItem { Name = "Grid_1", ReportName = "Grid_1", DisplayName = "Grid_1", DataSource = "Sales", DashboardLinks = new DashboardLink() } };
+            report.RelationalReport.ReportName = "Grid_1";
+            report.RelationalReport.RowElements.Add(new FieldInfo { ColumnName = "Region", UniqueColumnName = "Region", Caption = "Region", DataType = "String", ColumnType = FieldType.Dimension, AxisType = AxisType.Row, FormatProperties = new MeasureFormat { Culture = "en-US" } });
+            report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Sales", UniqueColumnName = "Sum(Sales)", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, AxisType = AxisType.Value, SummaryType = "Sum", FormatProperties = new MeasureFormat { Culture = "en-US" } });
+            foreach (FieldInfo column in report.RelationalReport.RowElements.Concat(report.RelationalReport.ColumnElements))
+            {
+                ((GridItem)report.DashboardItem).Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = column.UniqueColumnName, DisplayName = column.Caption });
+            }
+
+            parameters.Reports.Add(report);
+            string path = Path.Combine(folder, "Designed.sydx");
+            new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
+            return path;
+        }
+
+        /// <summary>
         /// The shapes (GeoJSON) of the two regions, read by the map widgets.
         /// </summary>
         /// <summary>

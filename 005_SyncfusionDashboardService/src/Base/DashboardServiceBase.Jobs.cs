@@ -157,7 +157,9 @@ namespace Syncfusion.DashboardService.Base
             foreach (Report report in package.CurrentDashboard.Widgets)
             {
                 DashboardItem item = report.DashboardItem;
-                layout.Add(new { Type = GetWidgetType(item), Layout = new LayoutInformation(item.Row, item.Column, item.ColumnSpan, item.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.IsLinked) });
+                // The designer keeps a widget's place in the dashboard's layout, apart from its report.
+                DashboardItem place = package.CurrentDashboard.DashboardLayout.Layout.FirstOrDefault(i => i.ReportName == item.ReportName) ?? item;
+                layout.Add(new { Type = GetWidgetType(item), Layout = new LayoutInformation(place.Row, place.Column, place.ColumnSpan, place.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.IsLinked) });
             }
 
             return layout;
