@@ -464,7 +464,7 @@ namespace DashboardApplication
 
             RelationalProperties = new RelationalConnectionProperties();
             
-            CurrentDashboardReport = new DashboardReport { DashboardName = ResourceWrapper.DashboardDesignerUntitledDashboard, Id = Guid.NewGuid(), DashboardDisplayName = ResourceWrapper.DashboardDesignerUntitledDashboard, Culture = Thread.CurrentThread.CurrentCulture.Name, DesignPanel = new DesignPanel() };
+            CurrentDashboardReport = new DashboardReport { DashboardName = ResourceWrapper.DashboardDesignerUntitledDashboard, Id = Guid.NewGuid(), DashboardDisplayName = ResourceWrapper.DashboardDesignerUntitledDashboard, Culture = Thread.CurrentThread.CurrentCulture.Name, DesignPanel = new DesignPanel { IsInDesignMode = true } };
 
             // GlobalFilterDashboardReport is shared on the main window and created only once, so a
             // second designer keeps the existing one.
