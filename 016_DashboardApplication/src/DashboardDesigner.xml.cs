@@ -352,7 +352,7 @@ namespace DashboardApplication
         /// <summary>
         /// Starts the local dashboard service for preview, or reuses one another designer instance
         /// already registered, and sets DashboardServiceUrl. Returns ResourceWrapper.AlertBoxError
-        /// when IIS Express reports that error, otherwise an empty string.
+        /// when IIS Express could not be started, otherwise an empty string.
         /// </summary>
         internal string StartDashboardService()
         {
@@ -406,16 +406,13 @@ namespace DashboardApplication
             }
 
 
-            // StartIISExpress signals failure by returning the localized alert text itself instead
-            // of a port, so the comparison is against that resource string.
-            if (savedPortNumber == ResourceWrapper.AlertBoxError)
+            // StartIISExpress returns an empty port when IIS Express could not be started.
+            if (string.IsNullOrEmpty(savedPortNumber))
             {
                 return ResourceWrapper.AlertBoxError;
             }
             else
             {
-                // An empty port leaves the settings file and DashboardServiceUrl as they were, and
-                // the poll below then runs against the earlier URL.
                 if (!string.IsNullOrEmpty(savedPortNumber))
                 {
                     string SavedUrl = "http://localhost:" + savedPortNumber + "/DashboardService.svc";
@@ -628,17 +625,14 @@ namespace DashboardApplication
             {
                 if (this.MainWindow.UserManager.IsLogOnValid().Item1 && sender is ToggleButton)
                 {
-                    // A new LogOnIcon is built here and its context menu is opened, rather than
-                    // the icon already on screen.
-                    new LogOnIcon().LoginToggle.ContextMenu.IsOpen = true;
+                    // The accounts of the log-on icon on screen are offered.
+                    this.MainWindow.LogOnIcon.LoginToggle.ContextMenu.IsOpen = true;
                 }
-                else if (LoginItem != null)
+                else
                 {
                     LogOn logOn = new LogOn(LogOnType.UserLogOn, PublishType.ManualLogon);
                     logOn.ShowDialog();
                 }
-                else if (fromLogin)
-                    ShowLogoutPopup(e);
                 // Checked after the dialog closes, so a successful log-on switches the menu header
                 // to log off right away.
                 if (!string.IsNullOrEmpty(((MainWindow)Application.Current.MainWindow).LoggedUserName))

@@ -557,13 +557,14 @@ namespace DashboardApplication
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemImportDataSource, DashboardApplication.Commands.DashboardCommands.ImportDataSource));
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPublish, DashboardApplication.Commands.DashboardCommands.PublishDashboard));
             this.FileMenu.Items.Add(closeTabMenuItem);
+            this.LogOnMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemLogOn, DashboardApplication.Commands.DashboardCommands.LogOnCommand);
+            this.FileMenu.Items.Add(this.LogOnMenu);
             this.FileMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemQuit, DashboardApplication.Commands.DashboardCommands.Quit));
             MenuItem editMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemEdit };
             this.UndoMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemUndo, DashboardApplication.Commands.DashboardCommands.Undo);
             this.RedoMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemRedo, DashboardApplication.Commands.DashboardCommands.Redo);
             editMenu.Items.Add(this.UndoMenu);
             editMenu.Items.Add(this.RedoMenu);
-            editMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCut, DashboardApplication.Commands.DashboardCommands.Cut));
             this.CopyMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemCopy, DashboardApplication.Commands.DashboardCommands.Copy);
             this.PasteMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPaste, DashboardApplication.Commands.DashboardCommands.Paste);
             this.DeleteMenu = MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDelete, DashboardApplication.Commands.DashboardCommands.Delete);
@@ -586,6 +587,7 @@ namespace DashboardApplication
             this.WidgetMenu.Items.Add(this.ExportDataSourceMenu);
             this.WidgetMenu.Items.Add(this.CreateBinMenuItem);
             this.WidgetMenu.Items.Add(this.PublishWidgetMenu);
+            this.WidgetMenu.Items.Add(MenuItemFor(ResourceWrapper.UserFilterWindowTextTitle, DashboardApplication.Commands.DashboardCommands.UserFilterCommand));
             this.SettingsMenu = new MenuItem { Header = ResourceWrapper.DashboardDesignerHeaderMenuItemSettings };
             this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemDashboardSettings, DashboardApplication.Commands.DashboardCommands.DashboardSettingsCommand));
             this.SettingsMenu.Items.Add(MenuItemFor(ResourceWrapper.DashboardDesignerHeaderMenuItemPreviewSettings, DashboardApplication.Commands.DashboardCommands.PreviewSetings));

@@ -195,7 +195,9 @@ namespace DashboardApplication
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.CreateNewDataSource, this.CreateNewDataSource));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.CloseInitialWizard, this.Close_Click));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.PublishWidget, this.PublishWidget));
-            this.CommandBindings.Add(new CommandBinding(DashboardCommands.UserFilterCommand, this.UserFilterCommandExecute));
+            this.CommandBindings.Add(new CommandBinding(DashboardCommands.UserFilterCommand, this.UserFilterCommandExecute, (s, e) => e.CanExecute = this.ViewModel.User != null));
+            this.CommandBindings.Add(new CommandBinding(DashboardCommands.SaveAll, this.SaveMenuItem_Click));
+            this.CommandBindings.Add(new CommandBinding(DashboardCommands.EnableMasterFilter, this.EnableMasterFilter_Click));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.ManageCustomWidget, this.ManageCustomWidget));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.AddDashboardServerCommand, this.AddNewAccount));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.AddDIPServerCommand, this.AddDipAccount));
@@ -220,6 +222,14 @@ namespace DashboardApplication
             // adds items to that toolbox.
             this.LoadCustomWidget();
             this.DashboardContainer = new AddedServerExplorer();
+            // The server explorer stands beside the design tab while its title bar toggle is checked.
+            var mainPanel = (DockPanel)this.DesignerTab.Parent;
+            DockPanel.SetDock(this.DashboardContainer, Dock.Right);
+            this.DashboardContainer.SetBinding(VisibilityProperty, new Binding("IsCheckedExplore") { Source = this.ViewModel, Converter = new Converter.ServerExplorerExpandConverter { DashboardContainer = this.DashboardContainer } });
+            mainPanel.Children.Insert(mainPanel.Children.IndexOf(this.DesignerTab), this.DashboardContainer);
+            var exploreToggle = new ToggleButton { Content = ResourceWrapper.ServerExplorerDashboardServer, Style = (Style)this.Resources["ExpandToggleButtonStyle"] };
+            exploreToggle.SetBinding(ToggleButton.IsCheckedProperty, new Binding("IsCheckedExplore") { Source = this.ViewModel, Mode = BindingMode.OneWay });
+            this.RestorePanel.Children.Insert(0, exploreToggle);
         }
 
         private void PublishDashboard(object sender, RoutedEventArgs e)

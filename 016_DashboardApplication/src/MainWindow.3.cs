@@ -268,6 +268,31 @@ namespace DashboardApplication
         {
         }
 
+        /// <summary>
+        /// Makes the selected widgets master filters (no longer master filters when the first of
+        /// them is one), as one undoable change.
+        /// </summary>
+        private void EnableMasterFilter_Click(object sender, ExecutedRoutedEventArgs e)
+        {
+            var report = this.DashboardDesigner == null ? null : this.DashboardDesigner.CurrentDashboardReport;
+            if (report == null)
+            {
+                return;
+            }
+
+            var selected = this.DashboardDesigner.DesignCanvas.TotalSelectedControl.Count > 0 ? this.DashboardDesigner.DesignCanvas.TotalSelectedControl.OfType<FrameworkElement>() : new[] { this.DesignerTab.SelectedControl };
+            var names = selected.Where(i => i != null && i.Tag != null).Select(i => i.Tag.ToString()).Where(i => report.AddedControls.ContainsKey(i) && report.AddedControls[i] is DashboardDataControl).ToList();
+            if (names.Count == 0)
+            {
+                return;
+            }
+
+            bool value = !((DashboardDataControl)report.AddedControls[names[0]]).IsMasterFilter;
+            DashboardCommandManagerInformation.StartTransaction();
+            names.ForEach(name => DashboardCommandManagerInformation.SetCommand(new ToggleMasterFilterPropertyCommand(null, report, name, value)));
+            DashboardCommandManagerInformation.EndTransaction();
+        }
+
         private void Copy_Click(object sender, ExecutedRoutedEventArgs e)
         {
             EventLogger.LogEvent("Copy option is clicked from the menu item", EventLogger.Module.Application);

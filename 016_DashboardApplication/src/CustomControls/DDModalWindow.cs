@@ -1,3 +1,6 @@
+// The default styles of the designer's own controls (DDModalWindow's) are in Themes/Generic.xaml.
+[assembly: System.Windows.ThemeInfo(System.Windows.ResourceDictionaryLocation.None, System.Windows.ResourceDictionaryLocation.SourceAssembly)]
+
 namespace DashboardApplication.CustomControls
 {
     using System;

@@ -511,6 +511,11 @@ namespace DashboardApplication.ViewModel
                     return SQLiteExtracter.SalesForceToSQLite(path, selectedSchema, sqliteDBName, IsLoadAllData, this.OdbcDbmsServerType, defaultPaths);
                 }
 
+                if (ConnectionType == ConnectionProviderType.Hive)
+                {
+                    return SQLiteExtracter.HiveToSQLite(path, selectedSchema, sqliteDBName, defaultPaths);
+                }
+
                 if (ConnectionType == ConnectionProviderType.WindowsAzureTable)
                 {
                     return SQLiteExtracter.AzureTableToSQLite(selectedSchema, sqliteDBName, path, IsLoadAllData, defaultPaths);

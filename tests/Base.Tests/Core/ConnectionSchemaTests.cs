@@ -9,6 +9,7 @@ using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Data.Json;
+using Syncfusion.Dashboard.Base.DataExtracter;
 using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Json.Base;
@@ -56,6 +57,23 @@ namespace Base.Tests.Core
             Assert.Equal("Orders", table.ColumnName);
             Assert.Equal(new[] { "Id:Int64", "Region:String", "Amount:Double" }, table.SchemaInfoCollection.Select(c => c.ColumnName + ":" + c.DataType));
             Assert.All(table.SchemaInfoCollection, c => Assert.Same(table, c.Parent));
+        }
+
+        [Fact]
+        public void FileChosenInTheWizardIsReadByItsPathAndItsRowsCopiedIntoTheExtract()
+        {
+            var path = Path.Combine(this.folder, "orders.csv");
+            File.WriteAllText(path, "Region,Amount\nEast,2.5\nWest,4\n");
+
+            // The wizard asks for the file's connection string as OLE DB and reads the file by its path.
+            var connectionString = new ConnectionStringGenerator().GetConnectionString(new ConnectionParameters { FilePath = path }, ConnectionProviderType.OleDb, OdbcDbmsType.None);
+            var filePath = connectionString.Split(';')[0].Replace("FilePath = ", string.Empty).Trim();
+            var table = new CsvSchemaInfoHelper(filePath).GetTableColumnInfo().Single();
+            var extract = SQLiteExtracter.CSVToSQLite(filePath, table, "orders", ',', this.folder + Path.DirectorySeparatorChar);
+
+            Assert.Equal(new[] { "Region:String", "Amount:Double" }, table.SchemaInfoCollection.Select(c => c.ColumnName + ":" + c.DataType));
+            var rows = new SchemaProvider(extract, ConnectionProviderType.SQLite).ExecuteQuery("SELECT Region, SUM(Amount) FROM orders GROUP BY Region ORDER BY Region");
+            Assert.Equal(new[] { "East:2.5", "West:4" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + ":" + Convert.ToString(r[1], System.Globalization.CultureInfo.InvariantCulture)));
         }
 
         [Fact]

@@ -169,7 +169,9 @@ namespace Base.Tests.Core
             save("Settings.xml", new SettingsWithTitle());
             save("DataSources/Sales.xml", dataSource);
             save("Dashboards/Dashboard1.xml", layout);
-            save("Widgets/Chart1.xml", widget);
+            var settings = new DashboardSettings();
+            settings.Reports.Add(widget);
+            save("Dashboard.xml", settings);
 
             var read = new DashboardOrganizer(null, extracted).DeserializeDashboardPackageObjects();
 

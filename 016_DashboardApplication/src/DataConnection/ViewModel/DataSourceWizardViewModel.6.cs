@@ -512,6 +512,13 @@ namespace DashboardApplication.DataConnection.ViewModel
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private void ConnectWebDataStorage(object sender)
         {
+            // A web address with no REST API connector is read as it answers (JSON or CSV).
+            if (string.IsNullOrEmpty(this.WebDataConnectorViewModel.UrlContentText))
+            {
+                this.ConnectInBackground(sender, this.ConnectWebDataStorage, this.ConnectWebDataStorageCompleted);
+                return;
+            }
+
             // The REST server is created outside the worker and shared by the DoWork closure. It
             // carries the key and email headers used by the URL check.
             RestApiServer apiServer = new RestApiServer();

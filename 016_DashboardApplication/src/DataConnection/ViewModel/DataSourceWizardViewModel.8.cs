@@ -95,7 +95,9 @@ namespace DashboardApplication.DataConnection.ViewModel
             try
             {
                 var path = (string)args.Argument;
-                args.Result = PopulateSchemaInformation(path,ConnectionProviderType.OleDb, OdbcViewModel.SelectedDbmsType, true, this.User);
+                // The file's tables are read by the core's file helpers ("FilePath = path").
+                this.PopulateFiles(System.IO.Path.GetExtension(path.Split(';')[0]), this.FileViewModel.Model.Password, path);
+                args.Result = this._tableSchemaInfos;
                 // Cancellation is checked only after the schema has loaded, so a cancel request
                 // does not shorten the load; it only marks the result as cancelled.
                 if (this._backGroundWorker.CancellationPending)
@@ -248,7 +250,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     NewConnectionString = this.ConnectionString,
                     NewConnectionType = this.ConnectionType,
                     NewOdbcDbmsType = this.OdbcViewModel.SelectedDbmsType,
-                    SchemaInfoCollection = this.SchemaInfoCollection
+                    SchemaInfoCollection = this.SchemaInfoCollection,
+                    JsonDataInfo = this.JsonDataInfo
                 });
             ((Application.Current.MainWindow as MainWindow).ViewModel.IsEdited) = this.IsReconnect;
             // IsEdited mirrors IsReconnect, so the edited-name list only grows when an existing

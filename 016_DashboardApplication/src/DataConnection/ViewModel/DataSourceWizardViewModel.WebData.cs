@@ -121,6 +121,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 case ".txt":
                     this._tableSchemaInfos = new CsvSchemaInfoHelper(filePath).GetTableColumnInfo();
                     break;
+                case ".json":
+                    this.TryToGenerateJsonTableSchemaInformation(true, null, filePath);
+                    this._tableSchemaInfos = this.SchemaInfoCollection;
+                    break;
                 case ".xer":
                     this._tableSchemaInfos = new XERSchemaInfoHelper(filePath).GetXERTableColumnInfo();
                     break;

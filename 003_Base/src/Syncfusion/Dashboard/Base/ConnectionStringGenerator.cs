@@ -17,8 +17,8 @@ namespace Syncfusion.Dashboard.Base
     public class ConnectionStringGenerator
     {
         /// <summary>
-        /// Gets or sets the kind of file an OLE DB connection string is written for, known by its
-        /// name: Excel, Csv, TextFile, MsAccess (or Access) or Xml.
+        /// Gets or sets the kind of file the designer chose for a file data source (its connection
+        /// string, as for every file kind, is "FilePath = path").
         /// </summary>
         public Enum FileType { get; set; }
 
@@ -52,6 +52,7 @@ namespace Syncfusion.Dashboard.Base
                 case ConnectionProviderType.Excel:
                 case ConnectionProviderType.Csv:
                 case ConnectionProviderType.Json:
+                case ConnectionProviderType.OleDb:
                     return "FilePath = " + parameters.FilePath;
                 case ConnectionProviderType.SSAS:
                 case ConnectionProviderType.SsasTabular:
@@ -76,45 +77,9 @@ namespace Syncfusion.Dashboard.Base
                 case ConnectionProviderType.Odbc:
                 case ConnectionProviderType.OdbcAnsiSqlExternalData:
                     return OdbcConnectionString(builder, parameters, odbcDbmsType);
-                case ConnectionProviderType.OleDb:
-                    return this.OleDbConnectionString(builder, parameters);
                 default:
                     throw new NotSupportedException("No connection string is written for " + connectionType + " data sources.");
             }
-        }
-
-        /// <summary>
-        /// Writes the OLE DB (ACE) connection string of a file: a workbook with its first row as
-        /// the header, a text or CSV file through the folder it is in, or an Access database.
-        /// </summary>
-        private string OleDbConnectionString(DbConnectionStringBuilder builder, ConnectionParameters parameters)
-        {
-            var kind = Convert.ToString(this.FileType ?? parameters.FileType, System.Globalization.CultureInfo.InvariantCulture);
-            builder["Provider"] = "Microsoft.ACE.OLEDB.12.0";
-            switch (kind)
-            {
-                case "Excel":
-                case "Xls":
-                    builder["Data Source"] = parameters.FilePath;
-                    builder["Extended Properties"] = "Excel 12.0 Xml;HDR=YES;IMEX=1";
-                    break;
-                case "Csv":
-                case "CSV":
-                case "TextFile":
-                case "Txt":
-                    builder["Data Source"] = System.IO.Path.GetDirectoryName(parameters.FilePath);
-                    builder["Extended Properties"] = "text;HDR=YES;FMT=Delimited";
-                    break;
-                case "MsAccess":
-                case "Access":
-                    builder["Data Source"] = parameters.FilePath;
-                    Add(builder, "Jet OLEDB:Database Password", parameters.Password);
-                    break;
-                default:
-                    throw new NotSupportedException("No OLE DB connection string is written for " + (string.IsNullOrEmpty(kind) ? "files of no kind" : kind + " files") + ".");
-            }
-
-            return builder.ConnectionString;
         }
 
         /// <summary>

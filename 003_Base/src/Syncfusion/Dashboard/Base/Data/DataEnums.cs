@@ -441,8 +441,6 @@ namespace Syncfusion.Dashboard.Base.Data
         MSAccess,
         OracleOledb,
         XML,
-        REST,
-        Inbuild,
         SsasOleDb,
         WebSource,
         SsasDataMart,
@@ -472,7 +470,6 @@ namespace Syncfusion.Dashboard.Base.Data
         Exasol,
         Extensions,
         MsOLAP,
-        Spark,
         xmla,
         GenericOdbc,
         SqlServerAzure,
@@ -495,11 +492,9 @@ namespace Syncfusion.Dashboard.Base.Data
         Pas,
         OleDbSqlServer,
         SystemData,
-        SQLConnection,
         OdbcDsnConnection,
         ODataService,
         WebPage,
-        Database,
         NPGSQL,
         Solr,
         Ansi,
@@ -585,7 +580,6 @@ namespace Syncfusion.Dashboard.Base.Data
         OLAPConnection,
         ODBCAccess,
         OracleClient,
-        AzureTs,
         ESQLite,
         PostgreSQLNonODBC,
         Microsoft,
@@ -704,7 +698,13 @@ namespace Syncfusion.Dashboard.Base.Data
         WindowsAzureTable = AzureTableStorage,
         HiveServer2 = Hive,
         xmlFile = XMLFile,
-        SharePoint = Sharepoint
+        SharePoint = Sharepoint,
+        REST = WebData,
+        Inbuild = Excel,
+        Spark = Hive,
+        SQLConnection = SqlServer,
+        Database = SqlServer,
+        AzureTs = AzureTableStorage
     }
 
     /// <summary>

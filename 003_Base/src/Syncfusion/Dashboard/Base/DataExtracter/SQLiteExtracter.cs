@@ -8,6 +8,7 @@ using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Table;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Json;
+using Syncfusion.ThriftHive.Base;
 using Syncfusion.XlsIO;
 
 namespace Syncfusion.Dashboard.Base.DataExtracter
@@ -158,6 +159,44 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
             }
 
             return Write(data ?? new DataTable(), schema, GetInternalSqliteConnectionString(dbName, folder));
+        }
+
+        /// <summary>
+        /// Copies the table of a Hive server through the Hive client; the connection string is the
+        /// designer's server,port,kind,database,user,password (kind 0 is HiveServer1).
+        /// </summary>
+        public static string HiveToSQLite(string connectionString, SchemaInfo schema, string dbName, string folder)
+        {
+            var hive = connectionString.Split(',');
+            var port = Convert.ToInt32(hive[1], System.Globalization.CultureInfo.InvariantCulture);
+            var server = Convert.ToInt32(hive[2], System.Globalization.CultureInfo.InvariantCulture) == 0 ? HiveServer.HiveServer1 : HiveServer.HiveServer2;
+            var connection = hive.Length > 5 && !string.IsNullOrEmpty(hive[4]) ? new HqlConnection(hive[0], port, server, hive[4], hive[5]) : new HqlConnection(hive[0], port, server);
+            var data = new DataTable { Locale = System.Globalization.CultureInfo.InvariantCulture };
+            try
+            {
+                connection.Open();
+                var reader = new HqlCommand("SELECT * FROM " + TableName(schema), connection).ExecuteReader();
+                reader.FetchSize = 1000;
+                while (reader.HasRows)
+                {
+                    var page = reader.FetchResult();
+                    if (data.Columns.Count == 0)
+                    {
+                        page.Columns.ForEach(c => data.Columns.Add(c.Substring(c.LastIndexOf('.') + 1), typeof(object)));
+                    }
+
+                    foreach (var record in page)
+                    {
+                        data.Rows.Add(Enumerable.Range(0, data.Columns.Count).Select(i => i < record.Count ? record[i] : null).ToArray());
+                    }
+                }
+            }
+            finally
+            {
+                connection.Close();
+            }
+
+            return Write(data, schema, GetInternalSqliteConnectionString(dbName, folder));
         }
 
         internal static string TableName(SchemaInfo schema)

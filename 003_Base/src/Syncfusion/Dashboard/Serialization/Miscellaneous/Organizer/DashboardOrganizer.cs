@@ -81,14 +81,8 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
         public const string DashboardFolder = "Dashboards";
 
-        /// <summary>The folder the designer keeps each widget's report in, one file each.</summary>
-        public const string WidgetFolder = "Widgets";
-
         /// <summary>The folder of the custom widgets' files, one folder "WidgetName_Guid" each.</summary>
         public const string CustomWidgetFolder = "Custom Widgets";
-
-        /// <summary>The folder the designer keeps each filter panel in, one file each.</summary>
-        public const string FilterFolder = "Filters";
 
         private readonly string path;
 
@@ -170,7 +164,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             parameters.DashboardLayouts = Directory.Exists(dashboardFolder)
                 ? Directory.GetFiles(dashboardFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DashboardLayout>).ToList()
                 : new List<DashboardLayout>();
-            ReadDesignerLayout(folder, parameters);
+            ReadDesignerLayout(parameters);
             if (parameters.DashboardLayouts.Count == 0 && parameters.Reports.Count > 0)
             {
                 // A package of the earlier layout is one dashboard of all its widgets.
@@ -261,15 +255,13 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         }
 
         /// <summary>
-        /// Brings what the designer stores its own way into the form the engines read: the widgets
-        /// of Widgets\ (one report each) and the filter panels of Filters\, each dashboard's
-        /// widget names taken from its layout, each data source's schema from its tree, and each
-        /// report stored with its name and its columns in their package form added to the relational reports.
+        /// Brings what the designer stores its own way into the form the engines read: each
+        /// dashboard's widget names taken from its layout, each data source's schema from its tree,
+        /// and each report stored with its name and its columns in their package form added to the
+        /// relational reports.
         /// </summary>
-        private static void ReadDesignerLayout(string folder, DashboardSerializableParameters parameters)
+        private static void ReadDesignerLayout(DashboardSerializableParameters parameters)
         {
-            parameters.Reports.AddRange(ReadFolder<Report>(Path.Combine(folder, WidgetFolder)));
-            parameters.FilterLayouts.AddRange(ReadFolder<FilterLayoutSerializer>(Path.Combine(folder, FilterFolder)));
             foreach (var layout in parameters.DashboardLayouts.Where(l => l.Widgets.Count == 0 && l.Layout != null))
             {
                 layout.Widgets.AddRange(layout.Layout.Select(i => i.ReportName).Where(name => !string.IsNullOrEmpty(name)));
@@ -300,14 +292,6 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
                     parameters.RelationalReports.Add(item.RelationalReport.ToRelationalReport(item.DataSource));
                 }
             }
-        }
-
-        private static IEnumerable<T> ReadFolder<T>(string folder)
-            where T : class
-        {
-            return Directory.Exists(folder)
-                ? Directory.GetFiles(folder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<T>).Where(i => i != null).ToList()
-                : new List<T>();
         }
 
         private static void WriteDataSources(string folder, DataSourceCollection dataSources)
