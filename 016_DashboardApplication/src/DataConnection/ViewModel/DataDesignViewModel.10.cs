@@ -463,6 +463,20 @@ namespace DashboardApplication.DataConnection.ViewModel
                     backGroundWorker.RunWorkerCompleted += OnOlapRefreshCompleted;
                     backGroundWorker.RunWorkerAsync(this.ConnectionString);
                     break;
+                case ConnectionProviderType.WebDataConnector:
+                    // The web address is asked again with the source's connection parameters.
+                    backGroundWorker.WorkerSupportsCancellation = true;
+                    alertBox.AbortButton.Click += RefreshAbortButton_Click;
+                    alertBox.IsBusy = true;
+                    backGroundWorker.DoWork += backGroundWorker_DoWorkRefreshConnection;
+                    backGroundWorker.RunWorkerCompleted += backGroundWorker_RunWorkerCompletedRefreshConnection;
+                    backGroundWorker.RunWorkerAsync(this.ConnectionParameters);
+                    break;
+                default:
+                    // Files, integrated databases and Azure table storage are read again by the
+                    // refreshes of their kind.
+                    this.RefreshTableConnectionAndLoadDataGridForValidation();
+                    break;
             }
 
             // Reordering only happens for more than one selected table; with zero or one,

@@ -158,6 +158,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.EditConnectionCommand = new RelayCommand(this.EditDataConnection);
             this.EditJsonSchemaCommand = new RelayCommand(this.EditJsonSchema);
             this.AddFilterCommand = new RelayCommand(this.AddInitialFilter);
+            this.AddParameterCommand = new RelayCommand(this.EditQueryParameters);
             this.ExportAllCommand = new RelayCommand(this.ExportAll);
             this.ExportSelectedItemsCommand = new RelayCommand(this.ExportSelectedItems);
             this.OpenExpressionEditorCommand = new RelayCommand(this.OpenExpressionEditor);
@@ -561,6 +562,31 @@ namespace DashboardApplication.DataConnection.ViewModel
         private void OnTabularRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
 
         private void OnOlapRefreshCompleted(object sender, RunWorkerCompletedEventArgs e) { this.backGroundWorker_RunWorkerCompletedRefreshConnection(sender, e); }
+
+        /// <summary>
+        /// Opens the parameters of the source's query; once they are added without a clash they
+        /// become the query's parameters and the window closes.
+        /// </summary>
+        private void EditQueryParameters(object commandParameter)
+        {
+            var window = new Views.QueryParameterWindow();
+            foreach (var parameter in this.QueryParameters)
+            {
+                window.ViewModel.Parameters.Add(parameter);
+            }
+
+            window.ViewModel.QueryParameterAdded += (sender, e) =>
+            {
+                this.QueryParameters.Clear();
+                foreach (var parameter in window.ViewModel.Parameters)
+                {
+                    this.QueryParameters.Add(parameter);
+                }
+
+                window.ViewModel.IsClose = true;
+            };
+            window.ShowDialog();
+        }
 
         /// <summary>
         /// The abort button of the refresh's waiting box stops the background load.

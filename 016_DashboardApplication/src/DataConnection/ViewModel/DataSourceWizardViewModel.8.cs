@@ -483,6 +483,19 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // A false return stops here without publishing a connection, so nothing is sent to
                 // the designer.
                 bool isColumnsSame = TryToGenerateJsonTableSchemaInformation(false, (string)args.Result, storageLink);
+                if (!isColumnsSame && this.JsonDataInfo != null)
+                {
+                    // The JSON schema designer takes over: the tables it builds are the source's.
+                    var jsonSchemaDesigner = new DashboardApplication.DataConnection.Views.JsonSchemaDesigner(Syncfusion.Dashboard.Json.Base.JsonDataProvider.GetJsonConnectionDetails(false, (string)args.Result, storageLink), this.JsonDataInfo.JsonTableInfoCollection, true);
+                    jsonSchemaDesigner.ShowDialog();
+                    if (jsonSchemaDesigner.ViewModel.HasResult)
+                    {
+                        this.JsonDataInfo = jsonSchemaDesigner.ViewModel.ResultantJsonDataInfo;
+                        this.SchemaInfoCollection = JsonDataInfo.GetTableSchemaInfoCollection(this.JsonDataInfo.ResultantJsonTables);
+                        isColumnsSame = true;
+                    }
+                }
+
                 if (!isColumnsSame)
                 {
                     if (this.IsEditingJsonSchemaOnly)
