@@ -26,11 +26,12 @@ namespace Base.Tests.Core
             engine.Populate();
             engine.SortByCalculation(3, false, SortDirection.Ascending, 0);
 
-            // Header row, East, West, Grand Total; columns Region, Ink, Pen, Grand Total.
-            Assert.Equal(4, engine.PivotValues.Count);
-            Assert.Equal(new[] { "Region", "Ink", "Pen", "Grand Total" }, engine.PivotValues[0].ConvertAll(c => c.FormattedText).ToArray());
-            Assert.Equal(new[] { "East", "5", "10", "15" }, engine.PivotValues[1].ConvertAll(c => c.FormattedText).ToArray());
-            Assert.Equal(new[] { "Grand Total", "5", "17", "22" }, engine.PivotValues[3].ConvertAll(c => c.FormattedText).ToArray());
+            // Header row, East, West, Grand Total, an empty row; columns Region, Ink, Pen, Grand Total, an empty one.
+            Assert.Equal(5, engine.PivotValues.Count);
+            Assert.Equal(new[] { "Region", "Ink", "Pen", "Grand Total", null }, engine.PivotValues[0].ConvertAll(c => c.FormattedText).ToArray());
+            Assert.Equal(new[] { "East", "5", "10", "15", null }, engine.PivotValues[1].ConvertAll(c => c.FormattedText).ToArray());
+            Assert.Equal(new[] { "Grand Total", "5", "17", "22", null }, engine.PivotValues[3].ConvertAll(c => c.FormattedText).ToArray());
+            Assert.Null(engine.PivotValues[4][0].FormattedText);
             Assert.True(engine.PivotValues[3, 0].CellType.HasFlag(PivotCellTypes.GrandTotal));
             Assert.Equal("West", engine[1, 0].FormattedText);
         }

@@ -68,7 +68,9 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// <summary>
     /// Pivots the rows of a table: one row per combination of the row fields, one column per
     /// combination of the column fields and measure, each cell the measure summarised over the
-    /// rows of that combination, with a grand total row and grand total columns.
+    /// rows of that combination, with a grand total row and grand total columns. Like the pivot
+    /// engine its readers were written for, the table ends in one empty row and each row in one
+    /// empty cell, after the grand totals.
     /// </summary>
     public class ServerPivotingEngine
     {
@@ -141,6 +143,9 @@ namespace Syncfusion.Dashboard.Base.Engine
             var rowHeaderCount = Math.Max(1, rowFields.Count);
             var measureCount = Math.Max(1, measures.Count);
 
+            // Without column fields the measures' own columns are already their grand totals.
+            var totalMeasures = columnFields.Count > 0 ? measures.DefaultIfEmpty().ToList() : new List<SchemaInfo>();
+
             // Header rows: one per column field, then the measure captions.
             for (int level = 0; level < this.headerRowCount; level++)
             {
@@ -169,7 +174,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     }
                 }
 
-                foreach (var measure in measures.DefaultIfEmpty())
+                foreach (var measure in totalMeasures)
                 {
                     var text = level == 0 ? "Grand Total" : level == this.headerRowCount - 1 && measureHeader ? measure?.Caption ?? string.Empty : string.Empty;
                     line.Add(new PivotCellInfo { CellType = PivotCellTypes.ColumnHeader | PivotCellTypes.GrandTotal, FormattedText = text, UniqueText = text });
@@ -205,7 +210,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     }
                 }
 
-                foreach (var measure in measures)
+                foreach (var measure in totalMeasures.Where(measure => measure != null))
                 {
                     line.Add(this.ValueCell(group, measure, PivotCellTypes.Value | PivotCellTypes.GrandTotal, key, null));
                 }
@@ -213,12 +218,14 @@ namespace Syncfusion.Dashboard.Base.Engine
                 values.Add(line);
             }
 
+            values.ForEach(line => line.Add(new PivotCellInfo()));
+            values.Add(values[0].Select(cell => new PivotCellInfo()).ToList());
             this.PivotValues = values;
         }
 
         /// <summary>
         /// Orders the body rows (from <paramref name="firstRow"/>, or the first row after the
-        /// headers, up to the grand total row) by the value in the column.
+        /// headers, up to the grand total row and the empty row after it) by the value in the column.
         /// </summary>
         public void SortByCalculation(int columnIndex, bool ignoreCase, SortDirection direction, int firstRow)
         {
@@ -228,7 +235,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var start = Math.Max(this.headerRowCount, firstRow);
-            var last = this.PivotValues.Count - 1;
+            var last = this.PivotValues.Count - 2;
             var body = Enumerable.Range(start, Math.Max(0, last - start)).ToList();
             Func<int, double> value = row =>
             {

@@ -28,7 +28,8 @@ namespace Syncfusion.Dashboard.Base.Engine
             var distinct = schemas.Where(i => i != null).GroupBy(i => i.UniqueColumnName).Select(g => g.First()).ToList();
             this.measures = distinct.Where(IsMeasure).ToList();
             this.dimensions = distinct.Where(i => !IsMeasure(i)).ToList();
-            this.filters = filters ?? new List<FilterColumn>();
+            // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters.
+            this.filters = (filters ?? new List<FilterColumn>()).Concat(distinct.Where(i => i.GridAllowFilterInfo != null).Select(i => i.GridAllowFilterInfo)).ToList();
             this.Parameters = new List<KeyValuePair<string, object>>();
         }
 
