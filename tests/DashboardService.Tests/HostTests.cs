@@ -69,7 +69,7 @@ namespace DashboardService.Tests
             var request = new { methodName = "LoadLayout", currentUser = (string)null };
             Assert.Equal(HttpStatusCode.Unauthorized, this.host.PostJson("ProcessRequestForPost", request).StatusCode);
 
-            string token = new JavaScriptSerializer().Deserialize<string>(this.host.PostJson("GetAccessToken", new { methodName = "GetAccessToken", domainName = string.Empty }).Content.ReadAsStringAsync().Result);
+            string token = new JavaScriptSerializer().Deserialize<string>(this.host.PostJson("GetAccessToken", new { domainName = string.Empty }).Content.ReadAsStringAsync().Result);
             var user = new JavaScriptSerializer().Serialize(new { AccessToken = token });
             var allowed = this.host.PostJson("ProcessRequestForPost", new { methodName = "LoadLayout", currentUser = user });
             Assert.Equal(HttpStatusCode.OK, allowed.StatusCode);

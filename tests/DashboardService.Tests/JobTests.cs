@@ -58,7 +58,7 @@ namespace DashboardService.Tests
         [InlineData("Grid_1", new[] { "East", "15", "West", "30" })]
         [InlineData("Chart_1", new[] { "Apples", "17", "Pears", "8" })]
         [InlineData("CircularGauge_1", new[] { "East", "15", "West", "30" })]
-        [InlineData("PivotGrid_1", new[] { "East", "15", "West", "30" })]
+        [InlineData("PivotGrid_1", new[] { "East", "15", "West", "30", "Grand Total", "45" })]
         [InlineData("ProportionChart_1", new[] { "East", "15", "West", "30" })]
         [InlineData("ListBox_1", new[] { "Apples", "Pears", "Plums" })]
         [InlineData("CheckBox_1", new[] { "Apples", "Pears", "Plums" })]
@@ -83,6 +83,28 @@ namespace DashboardService.Tests
             {
                 Assert.Contains(text, data);
             }
+        }
+
+        [Fact]
+        public void FilterPanelWidgetIsLaidOutAndAnswersItsValues()
+        {
+            var item = ((object[])this.Run("LoadLayout")).Cast<Dictionary<string, object>>().Single(widget => widget.ContainsKey("FilterPanel"));
+            Assert.Equal("ListBox", item["Type"]);
+            string data = Json.Serialize(this.Run("GetWidgetInfo", "PanelProduct_1"));
+            Assert.All(new[] { "Apples", "Pears", "Plums" }, product => Assert.Contains(product, data));
+        }
+
+        [Theory]
+        [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true,\"Start\":2,\"End\":2}" }, new[] { "West" })]
+        [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"SortData\":[{\"FieldName\":\"SUMSALES\",\"Direction\":\"Descending\"}]}" }, new[] { "West", "East" })]
+        [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"AllowFilterData\":[{\"Field\":\"SUMSALES\",\"Operator\":\"equal\",\"Value\":\"15\"}]}" }, new[] { "East" })]
+        [InlineData("DrillPivot_1", new[] { "ControlDrilldownSettings", "{\"IsDrilldown\":true,\"Action\":\"drillDownGrid\",\"MemberInfo\":\"East\",\"CellPosition\":\"0,1\"}" }, new[] { "Apples", "Pears" })]
+        public void GridPagesSortsAndFiltersAndPivotExpandsAsCustomObjectAsks(string widget, string[] settings, string[] expected)
+        {
+            var customObject = Enumerable.Range(0, settings.Length / 2).ToDictionary(i => settings[2 * i], i => settings[(2 * i) + 1]);
+            var data = (Dictionary<string, object>)this.Run("GetWidgetInfo", widget, customObject);
+            string rows = (string)(data.ContainsKey("JsonRecords") ? data["JsonRecords"] : data["Data"]);
+            Assert.Equal(expected, System.Text.RegularExpressions.Regex.Matches(rows, "East|West|Apples|Pears|Plums").Cast<System.Text.RegularExpressions.Match>().Select(match => match.Value).Distinct());
         }
 
         [Fact]
@@ -117,6 +139,13 @@ namespace DashboardService.Tests
             var parameter = ((object[])this.Run("GetDashboardParametersInfo", null, new { parameters = Json.Serialize(new { Period = new { relativeDate = "this year" } }) })).Cast<Dictionary<string, object>>().First();
             string year = DateTime.Now.Year.ToString();
             Assert.Equal(new object[] { year + "-01-01", year + "-12-31" }, parameter["DefaultRange"]);
+        }
+
+        [Fact]
+        public void ParameterKeepsTheDefaultItsPackageStores()
+        {
+            var parameter = ((object[])this.Run("GetDashboardParametersInfo")).Cast<Dictionary<string, object>>().Single(item => (string)item["ParameterName"] == "Limit");
+            Assert.Equal("5", parameter["Value"]);
         }
 
         [Fact]

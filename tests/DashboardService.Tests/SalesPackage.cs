@@ -8,6 +8,7 @@ using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.ListBox;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 
 namespace DashboardService.Tests
@@ -31,7 +32,11 @@ namespace DashboardService.Tests
             dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.Csv;
             dataSource.ConnectionProperties.ConnectionString = csv;
             parameters.DataSources.Add(dataSource);
-            var layout = new DashboardLayout { Title = "Sales", RowCount = 12, ColumnCount = 12 };
+            var panel = new FilterLayoutSerializer { FilterId = Guid.NewGuid() };
+            panel.FilterItems.Add(new FilterPanelListbox { Name = "PanelProduct_1", ReportName = "PanelProduct_1", DataSource = "Sales", DashboardLinks = new DashboardLink(), RowSpan = 3 });
+            parameters.FilterLayouts.Add(panel);
+            parameters.RelationalReports.Add(new RelationalReport { ReportName = "PanelProduct_1", DataSourceName = "Sales", ColumnElements = { Dimension("Product") } });
+            var layout = new DashboardLayout { Title = "Sales", RowCount = 12, ColumnCount = 12, FilterId = panel.FilterId };
             parameters.DashboardLayouts.Add(layout);
             parameters.Settings.Version = "3.1.0.1";
             parameters.Settings.SettingCollection.Add(new Settings { DashboardName = "Sales" });
@@ -83,6 +88,7 @@ namespace DashboardService.Tests
             var monthChart = new ChartItem();
             monthChart.Properties.ChartType = "Column";
             Add(parameters, layout, monthChart, "MonthChart_1", 72, new[] { byMonth }, new[] { Measure("Sales") });
+            Add(parameters, layout, new PivotGridItem(), "DrillPivot_1", 84, new[] { Dimension("Region"), Dimension("Product") }, new[] { Measure("Sales") });
             Add(parameters, layout, new CustomWidgetItem(), "CustomWidget_1", 78, new SchemaInfo[0], new SchemaInfo[0]);
             parameters.RelationalReports.FindReportByName("CustomWidget_1").CustomWidgetElements.Add(new SchemaInfo { UniqueColumnName = "Axis", CustomElements = new List<SchemaInfo> { Dimension("Region"), Measure("Sales") } });
             var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };
@@ -91,6 +97,7 @@ namespace DashboardService.Tests
             parameters.DashboardSettings.MasterSlaveFilterActions.Add(action);
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Period", DataType = DashboardParameterDataType.DateRange });
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Owner", DataType = DashboardParameterDataType.String, CurrentUserDetail = CurrentUserType.Email });
+            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Limit", DataType = DashboardParameterDataType.Integer, DefaultValue = "5" });
             string path = Path.Combine(folder, "Sales.sydx");
             new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
             return path;

@@ -57,7 +57,7 @@ namespace Syncfusion.DashboardService.Authorization
 
                     foreach (EndpointDispatcher endpointDispatcher in channelDispatcher.Endpoints)
                     {
-                        var inspector = new AuthorizationMessageInspector(serviceHostBase.Authorization.ServiceAuthorizationManager);
+                        var inspector = new AuthorizationMessageInspector(serviceHostBase.Authorization.ServiceAuthorizationManager, endpointDispatcher.DispatchRuntime);
                         endpointDispatcher.DispatchRuntime.MessageInspectors.Add(inspector);
                         foreach (DispatchOperation operation in endpointDispatcher.DispatchRuntime.Operations)
                         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -10,6 +11,10 @@ using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.DatePicker;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.ListBox;
+using Syncfusion.Dashboard.Base.Serialization.Widgets.RangeControl;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.DashboardService.Base.Model;
 using Syncfusion.DashboardService.Base.Properties;
@@ -129,6 +134,7 @@ namespace Syncfusion.DashboardService.Base
                 dashboard.Widgets.AddRange(parameters.Reports.Where(report => layout.Widgets.Contains(report.DashboardItem.ReportName)));
                 dashboard.DataSources.AddRange(parameters.DataSources);
                 dashboard.Reports.AddRange(parameters.RelationalReports);
+                dashboard.FilterPanel = parameters.FilterLayouts.FirstOrDefault(filter => filter.FilterId == layout.FilterId) ?? dashboard.FilterPanel;
                 package.Dashboards.Add(dashboard);
             }
 
@@ -148,7 +154,7 @@ namespace Syncfusion.DashboardService.Base
         }
 
         /// <summary>
-        /// The place and kind of each widget of the current dashboard.
+        /// The place and kind of each widget of the current dashboard and of its filter panel.
         /// </summary>
         private List<object> LoadLayout(DashboardServiceArguments arguments)
         {
@@ -158,6 +164,13 @@ namespace Syncfusion.DashboardService.Base
             {
                 DashboardItem item = report.DashboardItem;
                 layout.Add(new { Type = GetWidgetType(item), Layout = new LayoutInformation(item.Row, item.Column, item.ColumnSpan, item.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.IsLinked) });
+            }
+
+            // The filter panel's widgets, placed by their index in the panel.
+            List<FilterItem> filters = package.CurrentDashboard.FilterPanel.FilterItems;
+            foreach (FilterItem item in filters)
+            {
+                layout.Add(new { Type = GetWidgetType(item), FilterPanel = true, Layout = new LayoutInformation(filters.IndexOf(item), item.Column, item.ColumnSpan, item.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.DisplayName) });
             }
 
             return layout;
@@ -175,13 +188,16 @@ namespace Syncfusion.DashboardService.Base
 
             string type = item.GetType().Name;
             type = type.EndsWith("Item", StringComparison.Ordinal) ? type.Substring(0, type.Length - 4) : type;
-            return type == "ComboBox" ? "FilterComboBox" : type;
+            type = type.StartsWith("FilterPanel", StringComparison.Ordinal) ? type.Substring("FilterPanel".Length) : type;
+            return type == "ComboBox" ? "FilterComboBox" : type == "Listbox" ? "ListBox" : type == "Slider" ? "RangeSlider" : type;
         }
 
         /// <summary>
         /// The data of one widget, computed by its widget class from its data source, with the
         /// filters and the drill path that customObject carries (selectedFilters, masterFilters,
-        /// drilledData).
+        /// drilledData) and the widget's settings under their names (VirtualScrollingSettings,
+        /// AllowFilterSettings, ControlDrilldownSettings). A widget of the filter panel answers
+        /// through GetFilterPanelData.
         /// </summary>
         private Dictionary<string, object> GetWidgetInfo(DashboardServiceArguments arguments)
         {
@@ -189,7 +205,9 @@ namespace Syncfusion.DashboardService.Base
             DashboardSettings settings;
             DashboardsPackage package = ReadPackage(reportLocation, GetDashboardName(arguments), out settings);
             Report report = package.CurrentDashboard.GetReportByName(arguments.ControlName) ?? package.CurrentDashboard.Widgets.FirstOrDefault(widget => widget.DashboardItem.Name == arguments.ControlName);
-            if (report == null)
+            FilterItem filter = report != null ? null : package.CurrentDashboard.FilterPanel.FilterItems.FirstOrDefault(panelItem => panelItem.ReportName == arguments.ControlName || panelItem.Name == arguments.ControlName);
+            DashboardItem item = report != null ? report.DashboardItem : filter;
+            if (item == null)
             {
                 throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, arguments.ControlName));
             }
@@ -198,40 +216,69 @@ namespace Syncfusion.DashboardService.Base
             DashboardDataProcessor._resourceWrapper = service._resourceWrapper;
             using (var processor = new DashboardDataProcessor())
             {
+                Dictionary<string, string> customObject = ReadCustomObject(arguments);
                 processor.XmlDashboardsPackageObject = package;
                 processor.CurrentDashboardSettings = package.GetCurrentDashboardSettings(package.CurrentDashboard.DashboardLayout.Title) ?? package.SettingsWithTitle.SettingCollection.FirstOrDefault();
                 processor.IsMultipleDashboard = package.Dashboards.Count > 1;
                 processor.Context = System.ServiceModel.Web.WebOperationContext.Current;
                 processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
                 processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions;
-                processor.DashboardItem = report.DashboardItem;
+                processor.DashboardItem = item;
                 RelationalEngine engine;
-                processor.DataEngine = report.DashboardItem.DataSource != null && processor.RelationalDataManagerList.TryGetValue(report.DashboardItem.DataSource, out engine) ? engine : null;
-                SetFilters(processor, package, ReadCustomObject(arguments), report.DashboardItem);
+                processor.DataEngine = item.DataSource != null && processor.RelationalDataManagerList.TryGetValue(item.DataSource, out engine) ? engine : null;
+                SetFilters(processor, package, customObject, item);
 
-                IFactory widget = new ConcreteWidgetFactory().GetWidget(GetWidgetType(report.DashboardItem), service);
+                IFactory widget = new ConcreteWidgetFactory().GetWidget(GetWidgetType(item), service);
                 if (widget == null)
                 {
                     throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, arguments.ControlName));
                 }
 
-                widget.DashboardItem = report.DashboardItem;
+                widget.DashboardItem = item;
+                widget.FilterPanelComboBox = filter as FilterPanelComboBox;
+                widget.FilterPanelCheckBox = filter as FilterPanelCheckBox;
+                widget.FilterPanelDatePicker = filter as FilterPanelDatePicker;
+                widget.FilterPanelListBox = filter as FilterPanelListbox;
+                widget.FilterPanelSlider = filter as FilterPanelSlider;
                 widget.DashboardDataProcessor = processor;
-                widget.VirtualScrollingSettings = widget.VirtualScrollingSettings ?? new ControlVirtualScrollingSettings();
-                widget.ControlDrilldownSettings = widget.ControlDrilldownSettings ?? new ControlDrilldownSettings();
-                widget.AllowFilterSettings = widget.AllowFilterSettings ?? new AllowFilterSettings();
+                widget.VirtualScrollingSettings = ReadSettings(customObject, "VirtualScrollingSettings", widget.VirtualScrollingSettings);
+                widget.ControlDrilldownSettings = ReadSettings(customObject, "ControlDrilldownSettings", widget.ControlDrilldownSettings);
+                widget.AllowFilterSettings = ReadSettings(customObject, "AllowFilterSettings", widget.AllowFilterSettings);
+                widget.ControlDrilldownSettings.ControlProperties = widget.ControlDrilldownSettings.ControlProperties ?? item;
                 processor.VirtualScrollingSettings = widget.VirtualScrollingSettings;
                 string drill;
-                if (ReadCustomObject(arguments).TryGetValue("drilledData", out drill))
+                if (customObject.TryGetValue("drilledData", out drill))
                 {
                     widget.ControlDrilldownSettings.Data = JsonConvert.DeserializeObject<string[]>(drill);
-                    widget.ControlDrilldownSettings.ControlId = report.DashboardItem.ReportName;
+                    widget.ControlDrilldownSettings.ControlId = item.ReportName;
+                }
+
+                if (filter != null)
+                {
+                    return widget.GetFilterPanelData();
                 }
 
                 // Reports saved by earlier versions are brought to the current form first.
-                widget.UpdateOldReports(package.CurrentDashboard.GetRelationalReportByName(report.DashboardItem.ReportName), report.DashboardItem);
+                widget.UpdateOldReports(package.CurrentDashboard.GetRelationalReportByName(item.ReportName), item);
                 return widget.GetData();
             }
+        }
+
+        /// <summary>
+        /// A widget's settings as customObject gives them under their name (a JSON object laid
+        /// over the widget's own settings), or the widget's own.
+        /// </summary>
+        private static T ReadSettings<T>(Dictionary<string, string> customObject, string name, T settings)
+            where T : class, new()
+        {
+            settings = settings ?? new T();
+            string json;
+            if (customObject.TryGetValue(name, out json))
+            {
+                JsonConvert.PopulateObject(json, settings);
+            }
+
+            return settings;
         }
 
         /// <summary>
@@ -264,9 +311,9 @@ namespace Syncfusion.DashboardService.Base
         }
 
         /// <summary>
-        /// The dashboard's parameters; a value that customObject's parameters gives for one (the
-        /// JSON that DashboardParameterModel.Clone reads: value, values, start/end or relativeDate)
-        /// replaces its default.
+        /// The dashboard's parameters with the defaults the package stores; a value that
+        /// customObject's parameters gives for one (the JSON that DashboardParameterModel.Clone
+        /// reads: value, values, start/end or relativeDate) replaces its default.
         /// </summary>
         private List<DashboardParameterModel> GetDashboardParametersInfo(DashboardServiceArguments arguments)
         {
@@ -283,7 +330,16 @@ namespace Syncfusion.DashboardService.Base
                     DataType = parameter.DataType,
                     Mode = parameter.Mode,
                     Data = parameter.DisplayValueMember,
-                    CurrentUserDetail = parameter.CurrentUserDetail
+                    CurrentUserDetail = parameter.CurrentUserDetail,
+                    DefaultValue = parameter.DefaultValue,
+                    Value = parameter.DefaultValue,
+                    DefaultValueCollection = parameter.DefaultValueCollection,
+                    ValueCollection = parameter.DefaultValueCollection,
+                    IsCustomDateRange = parameter.IsCustomDateRange,
+                    StartDate = parameter.IsCustomDateRange ? parameter.RangeStartDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : null,
+                    EndDate = parameter.IsCustomDateRange ? parameter.RangeEndDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : null,
+                    SelectedRelativeDate = parameter.SelectedRelativeDate,
+                    DefaultSelectedRelativeDate = parameter.SelectedRelativeDate
                 };
                 object value;
                 if (given.TryGetValue(parameter.ParameterName, out value))
