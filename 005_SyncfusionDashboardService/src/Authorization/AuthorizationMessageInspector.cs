@@ -18,9 +18,9 @@ namespace Syncfusion.DashboardService.Authorization
     {
         private const string RefusedProperty = "DashboardAccessRefused";
 
-        private static readonly object Refused = new object();
-
         private const string OperationNameProperty = "HttpOperationName";
+
+        private static readonly object Refused = new object();
 
         private readonly ServiceAuthorizationManager manager;
 
