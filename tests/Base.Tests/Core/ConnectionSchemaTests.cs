@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.Data.Sqlite;
@@ -74,6 +75,60 @@ namespace Base.Tests.Core
             Assert.Equal(new[] { "Region:String", "Amount:Double" }, table.SchemaInfoCollection.Select(c => c.ColumnName + ":" + c.DataType));
             var rows = new SchemaProvider(extract, ConnectionProviderType.SQLite).ExecuteQuery("SELECT Region, SUM(Amount) FROM orders GROUP BY Region ORDER BY Region");
             Assert.Equal(new[] { "East:2.5", "West:4" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + ":" + Convert.ToString(r[1], System.Globalization.CultureInfo.InvariantCulture)));
+        }
+
+        [Fact]
+        public void CsvExcelAndJsonFilesReachTheWidgetQueryThroughTheDesignersExtract()
+        {
+            var rows = new DataTable("Sales") { Locale = CultureInfo.InvariantCulture };
+            rows.Columns.Add("Region");
+            rows.Columns.Add("Product");
+            rows.Columns.Add("Amount", typeof(double));
+            rows.Columns.Add("OrderDate");
+            SalesData.Rows.ToList().ForEach(r => rows.Rows.Add(r));
+            var csv = Path.Combine(this.folder, "Sales.csv");
+            SalesData.WriteCsv(csv);
+            var xlsx = Path.Combine(this.folder, "Sales.xlsx");
+            using (var book = new ClosedXML.Excel.XLWorkbook())
+            {
+                book.Worksheets.Add(rows, "Sales");
+                book.SaveAs(xlsx);
+            }
+
+            var json = Path.Combine(this.folder, "Sales.json");
+            File.WriteAllText(json, Newtonsoft.Json.JsonConvert.SerializeObject(rows));
+
+            // Each file is read as the wizard's Connect reads it and copied as the design view's
+            // extract step copies a File source (by its extension), its connection string "FilePath = path".
+            var csvTable = new CsvSchemaInfoHelper(csv).GetTableColumnInfo().Single();
+            var extracts = new Dictionary<string, KeyValuePair<SchemaInfo, string>>
+            {
+                { csv, new KeyValuePair<SchemaInfo, string>(csvTable, SQLiteExtracter.CSVToSQLite("FilePath = " + csv, csvTable, "csv", '\0', this.folder + Path.DirectorySeparatorChar)) }
+            };
+            using (var workbook = new ExcelSchemaInfoHelper("FilePath = " + xlsx, false))
+            {
+                workbook.PopulateSchemas();
+                var sheet = workbook.ListOfSchema.Single();
+                extracts[xlsx] = new KeyValuePair<SchemaInfo, string>(sheet, SQLiteExtracter.ExcelToSQLite("FilePath = " + xlsx, sheet, "xlsx", workbook.Workbook, true, this.folder + Path.DirectorySeparatorChar));
+            }
+
+            var details = JsonDataProvider.GetJsonConnectionDetails(true, null, json);
+            var jsonData = new JsonDataInfo();
+            jsonData.JsonTableInfoCollection.Add(JsonDataProvider.GetJsonSourceTableWithAllSchemaInfos(details));
+            jsonData.ResultantJsonTables = JsonDataProvider.GetJsonTables(details, jsonData.JsonTableInfoCollection);
+            var jsonTable = JsonDataInfo.GetTableSchemaInfoCollection(jsonData.ResultantJsonTables).Single();
+            extracts[json] = new KeyValuePair<SchemaInfo, string>(jsonTable, SQLiteExtracter.JsonToSQLite(jsonTable, "json", jsonData, this.folder + Path.DirectorySeparatorChar));
+
+            foreach (var extract in extracts)
+            {
+                // The widget's engine keeps the wizard's type for every file and reads the extract's table.
+                using (var engine = SalesData.Engine(ConnectionProviderType.File, "FilePath = " + extract.Key))
+                {
+                    engine.InternalConnectionString = extract.Value.Value;
+                    engine.TableName = extract.Value.Key.TableName;
+                    SalesData.AssertSummaryByRegion(engine);
+                }
+            }
         }
 
         [Fact]

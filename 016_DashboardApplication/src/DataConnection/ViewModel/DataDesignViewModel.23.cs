@@ -479,17 +479,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 this.ExportQuery = selectQuery;
                             }
                             break;
+                        // A Hive (Spark) source is copied into the extract (GenerateSqliteDatabase),
+                        // so its preview reads the extract as the file sources' does.
                         case ConnectionProviderType.HiveThrift:
-                            {
-                                Tuple<DataTable, string> previewTuple = ExecuteTableQuery(schemaInfoCollections, InitialFilterList, GenerateQueryText().ToString(), string.Empty, this._hiveQueryHelper);
-                                selectQuery = previewTuple.Item2;
-                                previewData = previewTuple.Item1;
-                                previewData.Locale = CultureInfo.InvariantCulture;
-                                this.DataEngine.InternalConnectionString = this.ConnectionString;
-                                SetInternalConnectionDetails(this.DataEngine.InternalConnectionString);
-                                this.ExportQuery = selectQuery;
-                                break;
-                            }
                         default:
                             {
                                 // File and other local sources reuse the existing internal store

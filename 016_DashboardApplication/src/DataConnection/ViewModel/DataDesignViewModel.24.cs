@@ -33,15 +33,16 @@ namespace DashboardApplication.DataConnection.ViewModel
     {
         /// <summary>
         /// Copies the chosen source tables into a local SQLite database and returns its connection
-        /// string. Only JSON, web page, CSV, Spark, ODBC on a Spark server and XML in extract mode
-        /// take this path; for any other type the method returns an empty string and changes
-        /// nothing.
+        /// string. Only files (the wizard's File type: Excel, CSV, text, XER, JSON, copied as their
+        /// extension reads), JSON, web page, CSV, Spark (Hive), ODBC on a Spark server and XML in
+        /// extract mode take this path; for any other type the method returns an empty string and
+        /// changes nothing.
         /// </summary>
         private string GenerateSqliteDatabase(CustomControls.AlertBox waitingBox)
         {
             string liteConnectionString = string.Empty;
 
-            if (this.ConnectionType == ConnectionProviderType.JSON || this.ConnectionType == ConnectionProviderType.Webpage || this.ConnectionType == ConnectionProviderType.CSV || this.ConnectionType == ConnectionProviderType.Spark || ((this.ConnectionType == ConnectionProviderType.ODBC && OdbcDbmsServerType == OdbcDbmsType.Spark) || (this.ConnectionType == ConnectionProviderType.Xml && this.IsExtractMode)))
+            if (this.ConnectionType == ConnectionProviderType.File || this.ConnectionType == ConnectionProviderType.JSON || this.ConnectionType == ConnectionProviderType.Webpage || this.ConnectionType == ConnectionProviderType.CSV || this.ConnectionType == ConnectionProviderType.Spark || ((this.ConnectionType == ConnectionProviderType.ODBC && OdbcDbmsServerType == OdbcDbmsType.Spark) || (this.ConnectionType == ConnectionProviderType.Xml && this.IsExtractMode)))
             {
                 // Invoke runs the delegate synchronously on the UI thread, so the busy state is
                 // shown before the copy starts even when this method runs on a worker thread. The
@@ -152,7 +153,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                 }
 
-                this.DataEngine.TableName = this.CanUploadFile ? this.DataEngine.OriginalSchemaInfoCollection[0].Key : (string.IsNullOrEmpty(this.DataEngine.TableName) ? this.DataEngine.OriginalSchemaInfoCollection[0].Key : this.DataEngine.TableName);
+                // The extract holds the table under its own name (a Hive table's key also names its database).
+                this.DataEngine.TableName = this.CanUploadFile ? (this.DataEngine.OriginalSchemaInfoCollection[0].TableName ?? this.DataEngine.OriginalSchemaInfoCollection[0].Key) : (string.IsNullOrEmpty(this.DataEngine.TableName) ? this.DataEngine.OriginalSchemaInfoCollection[0].Key : this.DataEngine.TableName);
                 // The first schema entry is renamed so that it matches the table name used in the
                 // SQLite database.
                 if (this.DataEngine.OriginalSchemaInfoCollection.Count > 0)

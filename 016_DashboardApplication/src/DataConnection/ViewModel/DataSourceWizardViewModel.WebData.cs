@@ -129,12 +129,12 @@ namespace DashboardApplication.DataConnection.ViewModel
                     this._tableSchemaInfos = new XERSchemaInfoHelper(filePath).GetXERTableColumnInfo();
                     break;
                 default:
-                    using (ExcelSchemaInfoHelper excelSchemaInfoHelper = new ExcelSchemaInfoHelper(connectionString, false) { PasswordString = password })
-                    {
-                        excelSchemaInfoHelper.PopulateSchemas();
-                        this._tableSchemaInfos = excelSchemaInfoHelper.ListOfSchema;
-                    }
-
+                    // The workbook stays open: the data design view copies its sheets into the extract.
+                    ExcelSchemaInfoHelper excelSchemaInfoHelper = new ExcelSchemaInfoHelper(connectionString, false) { PasswordString = password };
+                    excelSchemaInfoHelper.PopulateSchemas();
+                    this._tableSchemaInfos = excelSchemaInfoHelper.ListOfSchema;
+                    this.Workbook = excelSchemaInfoHelper.Workbook;
+                    this.ExcelEngine = excelSchemaInfoHelper.ExcelEngine;
                     break;
             }
         }

@@ -21,6 +21,18 @@ namespace Syncfusion.Dashboard.Base.Data
             return Fill(query, connection, null);
         }
 
+        /// <summary>
+        /// Returns the Hive client's connection of the designer's Hive connection string:
+        /// server,port,kind (0 is HiveServer1),database[,user,password].
+        /// </summary>
+        public static HqlConnection HiveConnection(string connectionString)
+        {
+            var hive = connectionString.Split(',');
+            var port = Convert.ToInt32(hive[1], CultureInfo.InvariantCulture);
+            var server = Convert.ToInt32(hive[2], CultureInfo.InvariantCulture) == 0 ? HiveServer.HiveServer1 : HiveServer.HiveServer2;
+            return hive.Length > 5 && !string.IsNullOrEmpty(hive[4]) ? new HqlConnection(hive[0], port, server, hive[4], hive[5]) : new HqlConnection(hive[0], port, server);
+        }
+
         /// <summary>Runs a HiveQL query on the Hive connection (opened if needed) and returns all its rows.</summary>
         public static DataTable GetHiveSchemas(string query, HqlConnection connection)
         {

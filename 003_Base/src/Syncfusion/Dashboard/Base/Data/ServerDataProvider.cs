@@ -102,6 +102,7 @@ namespace Syncfusion.Dashboard.Base.Data
             var settings = new ConnectionSettings
             {
                 ConnectionString = string.IsNullOrEmpty(parameters.ConnectionString) ? this.ConnectionString : parameters.ConnectionString,
+                InternalConnectionString = parameters.ConnectionString,
                 ConnectionType = this.ConnectionType,
                 OdbcDbmsServerType = this.OdbcDbmsServerType,
                 IsQueryMode = parameters.IsQueryMode,

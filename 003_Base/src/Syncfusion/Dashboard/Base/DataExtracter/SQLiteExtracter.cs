@@ -36,9 +36,10 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
             return "Data Source=" + folder + (string.IsNullOrEmpty(fileName) ? GenerateDBName() : fileName) + ".db" + ConnectionStringOptions;
         }
 
+        /// <summary>Copies the rows of a CSV or text file (its path, or its "FilePath = path" connection string).</summary>
         public static string CSVToSQLite(string path, SchemaInfo schema, string dbName, char separator, string folder)
         {
-            return Write(Csv(File.ReadAllText(path), separator == '\0' ? ',' : separator), schema, GetInternalSqliteConnectionString(dbName, folder));
+            return Write(Csv(File.ReadAllText(Data.Helpers.SchemaNodes.FilePath(path)), separator == '\0' ? ',' : separator), schema, GetInternalSqliteConnectionString(dbName, folder));
         }
 
         /// <summary>Copies the CSV text a web data source answered with.</summary>
@@ -52,7 +53,7 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
         {
             var data = new DataTable { Locale = System.Globalization.CultureInfo.InvariantCulture };
             string current = null;
-            foreach (var fields in File.ReadAllLines(path).Select(l => l.Split('\t')))
+            foreach (var fields in File.ReadAllLines(Data.Helpers.SchemaNodes.FilePath(path)).Select(l => l.Split('\t')))
             {
                 switch (fields[0])
                 {
@@ -167,10 +168,7 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
         /// </summary>
         public static string HiveToSQLite(string connectionString, SchemaInfo schema, string dbName, string folder)
         {
-            var hive = connectionString.Split(',');
-            var port = Convert.ToInt32(hive[1], System.Globalization.CultureInfo.InvariantCulture);
-            var server = Convert.ToInt32(hive[2], System.Globalization.CultureInfo.InvariantCulture) == 0 ? HiveServer.HiveServer1 : HiveServer.HiveServer2;
-            var connection = hive.Length > 5 && !string.IsNullOrEmpty(hive[4]) ? new HqlConnection(hive[0], port, server, hive[4], hive[5]) : new HqlConnection(hive[0], port, server);
+            var connection = ClientDataProvider.HiveConnection(connectionString);
             var data = new DataTable { Locale = System.Globalization.CultureInfo.InvariantCulture };
             try
             {

@@ -596,6 +596,12 @@ namespace Syncfusion.Dashboard.Base.Engine
                     case ConnectionProviderType.Csv:
                         return Dialect.Sqlite;
                     default:
+                        // A source the designer copied into its SQLite extract (a file, web data, Hive...) is read there.
+                        if (!string.IsNullOrEmpty(this.InternalConnectionString))
+                        {
+                            return Dialect.Sqlite;
+                        }
+
                         throw new NotSupportedException("The relational engine does not query " + this.ConnectionType + " data sources.");
                 }
             }
@@ -822,7 +828,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     connection = new System.Data.SqlClient.SqlConnection(this.DecryptedConnectionString());
                     break;
                 default:
-                    var sqlite = new SqliteConnection(ClientDataProvider.SqliteConnectionString(this.DecryptedConnectionString()));
+                    var sqlite = new SqliteConnection(ClientDataProvider.SqliteConnectionString(this.ConnectionType == ConnectionProviderType.SQLite ? this.DecryptedConnectionString() : this.InternalConnectionString));
                     sqlite.Open();
                     RegisterFunctions(sqlite);
                     return sqlite;

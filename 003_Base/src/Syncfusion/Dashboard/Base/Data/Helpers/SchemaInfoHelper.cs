@@ -61,7 +61,7 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
         {
             this.SchemaInfoFetching?.Invoke(this, EventArgs.Empty);
             DataTable names;
-            switch (this.connectionType == ConnectionProviderType.Odbc ? this.odbcDbmsType : OdbcDbmsType.None)
+            switch (this.connectionType == ConnectionProviderType.Odbc ? this.odbcDbmsType : this.connectionType == ConnectionProviderType.Hive ? OdbcDbmsType.Hive : OdbcDbmsType.None)
             {
                 case OdbcDbmsType.MySql:
                 case OdbcDbmsType.Hive:
