@@ -49,8 +49,8 @@ namespace Base.Tests.Hive
             new HqlCommand("INSERT INTO TABLE sales_extract VALUES " + string.Join(", ", Enumerable.Range(1, 1500).Select(i => "('r" + (i % 3) + "', " + i + ")")), connection).ExecuteNonQuery();
             connection.Close();
 
-            // The designer's Hive connection string: server,port,kind (1: HiveServer2),database,user,password.
-            var extract = SQLiteExtracter.HiveToSQLite("127.0.0.1," + servers.SecuredPort + ",1,default,hive,secret", new SchemaInfo { ColumnName = "sales_extract" }, "hive", this.folder + Path.DirectorySeparatorChar);
+            // The designer's Hive connection string: server,port,kind (1: HiveServer2),database (the stand-in's is main),user,password.
+            var extract = SQLiteExtracter.HiveToSQLite("127.0.0.1," + servers.SecuredPort + ",1,main,hive,secret", new SchemaInfo { ColumnName = "sales_extract" }, "hive", this.folder + Path.DirectorySeparatorChar);
 
             var rows = new SchemaProvider(extract, ConnectionProviderType.SQLite).ExecuteQuery("SELECT region, COUNT(*), SUM(units) FROM sales_extract GROUP BY region ORDER BY region");
             Assert.Equal(new[] { "r0:500:375750", "r1:500:374750", "r2:500:375250" }, rows.Rows.Cast<DataRow>().Select(r => string.Join(":", r.ItemArray)));

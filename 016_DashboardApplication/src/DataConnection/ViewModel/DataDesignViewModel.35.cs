@@ -136,13 +136,12 @@ namespace DashboardApplication.DataConnection.ViewModel
                             filePath = string.Concat(filePath, ";", kwu.ConnectionParameters.Password);
                         }
 
-                        // The workbook is handed to the view model before the helper is disposed
-                        // at the end of this block.
-                        using (var excelHelper = new ExcelSchemaInfoHelper(filePath, false))
-                        {
-                            tabelSchenmaInfo = excelHelper.ListOfSchema;
-                            kwu.Workbook = excelHelper.Workbook;
-                        }
+                        // The workbook is read and handed to the view model open, as the refresh
+                        // copies its sheets into the extract.
+                        var excelHelper = new ExcelSchemaInfoHelper(filePath, false);
+                        excelHelper.PopulateSchemas();
+                        tabelSchenmaInfo = excelHelper.ListOfSchema;
+                        kwu.Workbook = excelHelper.Workbook;
                     }
 
                     // The result is set before tables are marked. It is the same list object, so

@@ -173,7 +173,9 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
             try
             {
                 connection.Open();
-                var reader = new HqlCommand("SELECT * FROM " + TableName(schema), connection).ExecuteReader();
+                // The table lies in the database the connection string names, whose tables the design view lists.
+                var database = connectionString.Split(',').Skip(3).FirstOrDefault()?.Trim();
+                var reader = new HqlCommand("SELECT * FROM " + (string.IsNullOrEmpty(database) ? string.Empty : "`" + database.Replace("`", "``") + "`.") + "`" + TableName(schema).Replace("`", "``") + "`", connection).ExecuteReader();
                 reader.FetchSize = 1000;
                 while (reader.HasRows)
                 {
