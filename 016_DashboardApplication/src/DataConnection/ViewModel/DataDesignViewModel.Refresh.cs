@@ -65,18 +65,12 @@ namespace DashboardApplication.DataConnection.ViewModel
         }
 
         /// <summary>
-        /// Prepares a refresh as the connection refresh does: the source columns stop reacting
-        /// while it runs, the tables in use are kept to be laid out again, and a worker that can
-        /// be cancelled and its waiting box are made for it.
+        /// Makes a worker that can be cancelled and its waiting box for a refresh. RefreshConnection,
+        /// which starts these refreshes, has already stopped the source columns reacting and kept
+        /// the tables in use (_addedTableSchema) to be laid out again.
         /// </summary>
         private awk BeginSchemaRefresh()
         {
-            foreach (var view in this.TableSchemaViews.Where(view => view.isWired))
-            {
-                view.UnwireEvents();
-            }
-
-            this._addedTableSchema = this.SchemaInfoCollectionDetails.Select(item => item.Clone() as SchemaInfo).ToList();
             return new awk
             {
                 kwu = this,
