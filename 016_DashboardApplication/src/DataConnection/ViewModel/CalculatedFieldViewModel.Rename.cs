@@ -104,13 +104,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         private static void ChangeModifiedDataSource(RelationalReport report, bool isAggregation, string columnName, string oldName, RelationalControlType controlType, string oldKey, SchemaInfo schema)
         {
             bool isDropped = isAggregation && ValueListControlTypes.Contains(controlType);
-            foreach (List<SchemaInfo> elements in new[] { report.ColumnElements, report.RowElements, report.Calculations, report.SummaryElements })
+            foreach (List<SchemaInfo> elements in ElementLists(report))
             {
-                if (elements == null)
-                {
-                    continue;
-                }
-
                 if (isDropped)
                 {
                     elements.RemoveAll(element => element.Key == oldKey);
@@ -120,15 +115,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                 elements.Where(element => element.Key == oldKey).ToList().ForEach(element => UpdateModifiedElement(element, isAggregation, columnName, oldName, schema));
             }
 
-            if (report.KpiElements != null)
+            foreach (KpiColumnInfo column in KpiColumns(report).Where(i => i.Key == oldKey))
             {
-                foreach (SchemaInfo kpi in report.KpiElements.Where(i => i.KpiInfo != null))
-                {
-                    foreach (KpiColumnInfo column in new[] { kpi.KpiInfo.ActualColumn, kpi.KpiInfo.TargetColumn }.Where(i => i != null && i.Key == oldKey))
-                    {
-                        column.Key = schema.Key;
-                    }
-                }
+                column.Key = schema.Key;
             }
         }
 
@@ -156,8 +145,24 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private static bool UsesColumn(RelationalReport report, string key)
         {
-            return new[] { report.ColumnElements, report.RowElements, report.Calculations, report.SummaryElements }.Any(elements => elements != null && elements.Any(element => element.Key == key))
-                || (report.KpiElements != null && report.KpiElements.Any(kpi => kpi.KpiInfo != null && ((kpi.KpiInfo.ActualColumn != null && kpi.KpiInfo.ActualColumn.Key == key) || (kpi.KpiInfo.TargetColumn != null && kpi.KpiInfo.TargetColumn.Key == key))));
+            return ElementLists(report).Any(elements => elements.Any(element => element.Key == key)) || KpiColumns(report).Any(column => column.Key == key);
+        }
+
+        /// <summary>
+        /// The report's columns, rows, calculations and summaries (those it has).
+        /// </summary>
+        private static IEnumerable<List<SchemaInfo>> ElementLists(RelationalReport report)
+        {
+            return new[] { report.ColumnElements, report.RowElements, report.Calculations, report.SummaryElements }.Where(elements => elements != null);
+        }
+
+        /// <summary>
+        /// The actual and target columns of the report's KPIs (those they have).
+        /// </summary>
+        private static IEnumerable<KpiColumnInfo> KpiColumns(RelationalReport report)
+        {
+            return (report.KpiElements ?? Enumerable.Empty<SchemaInfo>()).Where(kpi => kpi.KpiInfo != null)
+                .SelectMany(kpi => new[] { kpi.KpiInfo.ActualColumn, kpi.KpiInfo.TargetColumn }).Where(column => column != null);
         }
     }
 }
