@@ -370,17 +370,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 var odbc = connection is System.Data.Odbc.OdbcConnection;
                 command.CommandText = odbc ? "{CALL " + storedProcedureName + "(" + string.Join(", ", parameters.Select(p => "?")) + ")}" : storedProcedureName;
                 command.CommandType = odbc ? CommandType.Text : CommandType.StoredProcedure;
-                foreach (var parameter in parameters)
-                {
-                    var value = parameter.IsDashboardParameter
-                        ? dashboardParameters?.FirstOrDefault(p => p.ParameterName == parameter.DashboardParameter)?.DisplayValueMember.Select(m => m.ValueMember).FirstOrDefault()
-                        : parameter.Value;
-                    var dbParameter = command.CreateParameter();
-                    dbParameter.ParameterName = parameter.Name;
-                    dbParameter.Value = parameter.PassNullValue || value == null ? DBNull.Value : (object)value;
-                    command.Parameters.Add(dbParameter);
-                }
-
+                AddQueryParameters(command, parameters, dashboardParameters);
                 using (var reader = command.ExecuteReader())
                 {
                     rows.Load(reader);
@@ -632,7 +622,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// </summary>
         internal string Source(List<KeyValuePair<string, object>> parameters)
         {
-            if (this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName))
+            if (this.OnTemporaryTable)
             {
                 return this.TemporaryTableName;
             }
@@ -667,10 +657,6 @@ namespace Syncfusion.Dashboard.Base.Engine
             return this.Quote(this.SourceTableName());
         }
 
-        /// <summary>
-        /// Gets whether rows come from several tables of the source joined (columns are then read
-        /// by their keys, which name their tables).
-        /// </summary>
         /// <summary>Writes the tables and column keys of a source designed in several tables, quoted as the provider quotes names.</summary>
         internal Helpers.QueryBuilder JoinQueryBuilder()
         {
@@ -680,14 +666,24 @@ namespace Syncfusion.Dashboard.Base.Engine
             return builder;
         }
 
+        /// <summary>Gets whether rows are read from the table a stored procedure's rows were put in, on its connection.</summary>
+        private bool OnTemporaryTable
+        {
+            get { return this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName); }
+        }
+
         /// <summary>Gets or sets the joined tables of the data sources a widget blends, with the values their joins compare with.</summary>
         internal KeyValuePair<string, List<KeyValuePair<string, object>>>? BlendedTables { get; set; }
 
+        /// <summary>
+        /// Gets whether rows come from several tables of the source joined (columns are then read
+        /// by their keys, which name their tables).
+        /// </summary>
         internal bool IsJoinedSource
         {
             get
             {
-                return this.BlendedTables != null || !(this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName))
+                return this.BlendedTables != null || !this.OnTemporaryTable
                     && !(this.IsQueryMode && !string.IsNullOrEmpty(this.connectionProperties.QueryText))
                     && string.IsNullOrEmpty(this.connectionProperties.TableName)
                     && Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).Count > 1;
@@ -741,12 +737,26 @@ namespace Syncfusion.Dashboard.Base.Engine
             return this.connectionProperties.IsEncrypted ? DecryptConnectionString(this.connectionProperties.ConnectionString) : this.connectionProperties.ConnectionString;
         }
 
+        /// <summary>Adds the query's parameters to the command, each with its value (a parameter bound to a dashboard parameter takes that parameter's value).</summary>
+        private static void AddQueryParameters(DbCommand command, IEnumerable<QueryParameters> parameters, List<DashboardParameter> dashboardParameters)
+        {
+            foreach (var parameter in parameters)
+            {
+                var value = parameter.IsDashboardParameter
+                    ? dashboardParameters?.FirstOrDefault(p => p.ParameterName == parameter.DashboardParameter)?.DisplayValueMember.Select(m => m.ValueMember).FirstOrDefault()
+                    : parameter.Value;
+                var dbParameter = command.CreateParameter();
+                dbParameter.ParameterName = parameter.Name;
+                dbParameter.Value = parameter.PassNullValue || value == null ? DBNull.Value : (object)value;
+                command.Parameters.Add(dbParameter);
+            }
+        }
+
         private DataTable Execute(string sql, List<KeyValuePair<string, object>> parameters)
         {
             this.GeneratedQueryText = sql;
-            var onTemporaryTable = this.DatabaseConnection != null && !string.IsNullOrEmpty(this.TemporaryTableName);
-            var pooled = this.ConnectionType == ConnectionProviderType.Csv || onTemporaryTable;
-            var connection = onTemporaryTable ? this.DatabaseConnection : pooled ? this.CsvConnection() : this.OpenConnection();
+            var pooled = this.ConnectionType == ConnectionProviderType.Csv || this.OnTemporaryTable;
+            var connection = this.OnTemporaryTable ? this.DatabaseConnection : pooled ? this.CsvConnection() : this.OpenConnection();
             try
             {
                 using (var command = connection.CreateCommand())
@@ -763,17 +773,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     if (this.IsQueryMode && !string.IsNullOrEmpty(this.QueryText) && sql.Contains(this.QueryText))
                     {
                         // The source's own query takes its parameters' values, and the values of the dashboard parameters it names.
-                        foreach (var parameter in (this.Parameters ?? new ObservableCollection<QueryParameters>()).Where(p => !string.IsNullOrEmpty(p.Name) && !command.Parameters.Contains(p.Name)))
-                        {
-                            var value = parameter.IsDashboardParameter
-                                ? this.DashboardParameters?.FirstOrDefault(p => p.ParameterName == parameter.DashboardParameter)?.DisplayValueMember.Select(m => m.ValueMember).FirstOrDefault()
-                                : parameter.Value;
-                            var dbParameter = command.CreateParameter();
-                            dbParameter.ParameterName = parameter.Name;
-                            dbParameter.Value = parameter.PassNullValue || value == null ? DBNull.Value : (object)value;
-                            command.Parameters.Add(dbParameter);
-                        }
-
+                        AddQueryParameters(command, (this.Parameters ?? new ObservableCollection<QueryParameters>()).Where(p => !string.IsNullOrEmpty(p.Name) && !command.Parameters.Contains(p.Name)), this.DashboardParameters);
                         ExecuteDashboardParameterCommandparamter(command, this.DashboardParameters, this.ConnectionType);
                     }
 
