@@ -96,7 +96,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var schemas = WidgetSchemas(report);
-            var filters = this.InitialFilterList.Concat(schemas.Concat(report.FilterElements).Select(i => i.FilterInfo)).Where(i => i != null).ToList();
+            var filters = this.WidgetFilters(null, schemas.Concat(report.FilterElements));
             DataTable table;
             if (schemas.Count == 0)
             {
@@ -148,8 +148,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// </summary>
         public DataTable GetSelectedNumericSchemaValues(List<SchemaInfo> summaryElements, List<SchemaInfo> groupElements, List<FilterColumn> filters, RelationalReport report)
         {
-            var widgetFilters = (filters ?? new List<FilterColumn>()).Concat(this.InitialFilterList)
-                .Concat((groupElements ?? new List<SchemaInfo>()).Concat(summaryElements ?? new List<SchemaInfo>()).Select(i => i.FilterInfo)).Where(i => i != null).ToList();
+            var widgetFilters = this.WidgetFilters(filters, (groupElements ?? new List<SchemaInfo>()).Concat(summaryElements ?? new List<SchemaInfo>()));
             var table = this.GetDataFromMainSource(report, (summaryElements ?? new List<SchemaInfo>()).Where(i => i != null).ToList(), widgetFilters);
             this.SetColumnCaption(table, summaryElements);
             return table;
@@ -163,13 +162,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         public DataTable GetRawDataForWidgetsFromMainsource(List<SchemaInfo> schemas, List<FilterColumn> filters, bool applyInitialFiltersOnly, RelationalReport report, int start, int end, string userName, bool showAllFields)
         {
             var columns = showAllFields ? this.ColumnSchemaCollection : (schemas ?? new List<SchemaInfo>());
-            var widgetFilters = (filters ?? new List<FilterColumn>()).Concat(this.InitialFilterList);
-            if (!applyInitialFiltersOnly)
-            {
-                widgetFilters = widgetFilters.Concat((schemas ?? new List<SchemaInfo>()).Select(i => i.FilterInfo));
-            }
-
-            return this.GetRawData(columns.Where(i => i != null).ToList(), widgetFilters.Where(i => i != null).ToList(), start, end);
+            return this.GetRawData(columns.Where(i => i != null).ToList(), this.WidgetFilters(filters, applyInitialFiltersOnly ? null : schemas), start, end);
         }
 
         /// <summary>
@@ -246,6 +239,13 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             return parameters;
+        }
+
+        /// <summary>The filters a widget's rows pass: the given ones, the data source's initial filters, then the filters of the columns.</summary>
+        private List<FilterColumn> WidgetFilters(IEnumerable<FilterColumn> filters, IEnumerable<SchemaInfo> filteredColumns)
+        {
+            return (filters ?? Enumerable.Empty<FilterColumn>()).Concat(this.InitialFilterList)
+                .Concat((filteredColumns ?? Enumerable.Empty<SchemaInfo>()).Select(i => i.FilterInfo)).Where(i => i != null).ToList();
         }
 
         /// <summary>The columns a widget's report shows: its columns, rows, calculations and KPI columns, each once.</summary>

@@ -502,8 +502,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// </summary>
         public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, bool isFiltered, int start, int end)
         {
-            var filters = this.InitialFilterList.Concat(isFiltered ? (schemas ?? new List<SchemaInfo>()).Where(i => i != null).Select(i => i.FilterInfo) : Enumerable.Empty<FilterColumn>());
-            return this.GetDataFromMainSource(report, schemas, filters.Where(i => i != null).ToList(), start, end);
+            return this.GetDataFromMainSource(report, schemas, this.WidgetFilters(null, isFiltered ? (schemas ?? new List<SchemaInfo>()).Where(i => i != null) : null), start, end);
         }
 
         /// <summary>Returns the number of summarised rows of the given columns that pass the filters.</summary>
