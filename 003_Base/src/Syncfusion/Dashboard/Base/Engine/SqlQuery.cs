@@ -45,7 +45,6 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             var columns = this.dimensions.Select(d => this.DimensionExpression(d) + " AS " + this.engine.Quote(d.UniqueColumnName))
                 .Concat(this.measures.Select(m => this.Aggregate(m) + " AS " + this.engine.Quote(m.UniqueColumnName))).ToList();
-            var paged = start > 0 && end >= start;
             var sql = new StringBuilder("SELECT ");
             sql.Append(columns.Count == 0 ? "COUNT(*) AS " + this.engine.Quote("Count") : string.Join(", ", columns));
             sql.Append(" FROM ").Append(this.engine.Source(this.Parameters));
@@ -61,9 +60,8 @@ namespace Syncfusion.Dashboard.Base.Engine
                 sql.Append(" HAVING ").Append(having);
             }
 
-            var order = this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
-                .Select(i => (IsMeasure(i) ? this.Aggregate(i) : this.DimensionExpression(i)) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
-            return this.OrderAndPage(sql, ordered ? order : new List<string>(), paged, start, end);
+            Func<SchemaInfo, string> sortExpression = i => IsMeasure(i) ? this.Aggregate(i) : this.DimensionExpression(i);
+            return this.OrderAndPage(sql, ordered ? sortExpression : null, start, end);
         }
 
         /// <summary>
@@ -77,19 +75,20 @@ namespace Syncfusion.Dashboard.Base.Engine
             sql.Append(columns.Count == 0 ? "*" : string.Join(", ", columns));
             sql.Append(" FROM ").Append(this.engine.Source(this.Parameters));
             sql.Append(this.Where());
-            var paged = start > 0 && end >= start;
-            var order = this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
-                .Select(i => this.ColumnExpression(i) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
-            return this.OrderAndPage(sql, order, paged, start, end);
+            return this.OrderAndPage(sql, this.ColumnExpression, start, end);
         }
 
         /// <summary>
-        /// Ends the query with its order (SQL Server pages need one, so an unordered page is ordered
-        /// by nothing in particular) and, for a page, the rows from <paramref name="start"/> to
-        /// <paramref name="end"/> (1-based), their numbers as parameters.
+        /// Ends the query with its order, the sorted columns as <paramref name="sortExpression"/>
+        /// writes them (none when it is null; SQL Server pages need one, so an unordered page is
+        /// ordered by nothing in particular) and, for a page, the rows from <paramref name="start"/>
+        /// to <paramref name="end"/> (1-based), their numbers as parameters.
         /// </summary>
-        private string OrderAndPage(StringBuilder sql, List<string> order, bool paged, int start, int end)
+        private string OrderAndPage(StringBuilder sql, Func<SchemaInfo, string> sortExpression, int start, int end)
         {
+            var paged = start > 0 && end >= start;
+            var order = sortExpression == null ? new List<string>() : this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
+                .Select(i => sortExpression(i) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
             if (order.Count > 0)
             {
                 sql.Append(" ORDER BY ").Append(string.Join(", ", order));
