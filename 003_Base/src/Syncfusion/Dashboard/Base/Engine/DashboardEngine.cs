@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 
 namespace Syncfusion.Dashboard.Base.Engine
 {
@@ -9,8 +8,6 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// </summary>
     public static class DashboardEngine
     {
-        private static readonly Regex Parameter = new Regex(@"@\{\{:(.*?)\}\}");
-
         /// <summary>
         /// Returns the expression with only the references (@{{:Name}}) to the named dashboard
         /// parameters kept: a reference to a parameter the dashboard no longer has is taken out,
@@ -19,7 +16,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         public static string ValidateDashboardParameterExpression(string expression, List<string> dashboardParameterNames)
         {
             var names = new HashSet<string>(dashboardParameterNames ?? new List<string>(), StringComparer.OrdinalIgnoreCase);
-            return Parameter.Replace(expression ?? string.Empty, match => names.Contains(match.Groups[1].Value) ? match.Value : string.Empty);
+            return ExpressionStringGeneration.Parameter.Replace(expression ?? string.Empty, match => names.Contains(match.Groups[1].Value) ? match.Value : string.Empty);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
@@ -15,8 +14,6 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// </summary>
     public class ExpressionEvaluator
     {
-        private static readonly Regex Parameter = new Regex(@"@\{\{:(.*?)\}\}");
-
         /// <summary>
         /// Returns the formatted expression with each dashboard parameter it names by id written
         /// as the parameter place (@{{:Name}}) that
@@ -30,7 +27,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return expression;
             }
 
-            return Parameter.Replace(expression, match =>
+            return ExpressionStringGeneration.Parameter.Replace(expression, match =>
             {
                 var parameter = dashboardParameters.FirstOrDefault(p => string.Equals(p.ParameterID.ToString(), match.Groups[1].Value, StringComparison.OrdinalIgnoreCase));
                 return parameter == null ? match.Value : "@{{:" + parameter.ParameterName + "}}";

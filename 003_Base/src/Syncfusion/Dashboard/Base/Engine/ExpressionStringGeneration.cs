@@ -26,7 +26,8 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private static readonly Regex Reference = new Regex(@"\[([^\[\]]+)\]");
 
-        private static readonly Regex Parameter = new Regex(@"@\{\{:(.*?)\}\}");
+        /// <summary>A dashboard parameter's place in an expression or query, @{{:Name}} or @{{:Id}}.</summary>
+        internal static readonly Regex Parameter = new Regex(@"@\{\{:(.*?)\}\}");
 
         private static readonly Regex UserFunction = new Regex(@"^\s*\[([^\[\]]+)\]\s*(=|<>|!=)\s*(CURRENTUSER|FULLNAME|EMAIL)\s*\(\s*\)\s*$", RegexOptions.IgnoreCase);
 

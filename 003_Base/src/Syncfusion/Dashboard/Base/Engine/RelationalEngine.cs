@@ -270,7 +270,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             var odbc = connectionType == ConnectionProviderType.Odbc || connectionType == ConnectionProviderType.OdbcAnsiSqlExternalData;
             var index = 0;
-            command.CommandText = System.Text.RegularExpressions.Regex.Replace(command.CommandText, "@\\{\\{:(.*?)\\}\\}", match =>
+            command.CommandText = ExpressionStringGeneration.Parameter.Replace(command.CommandText, match =>
             {
                 var parameter = dashboardParameters?.FirstOrDefault(p => string.Equals(p.ParameterName, match.Groups[1].Value, StringComparison.OrdinalIgnoreCase));
                 if (parameter == null)
