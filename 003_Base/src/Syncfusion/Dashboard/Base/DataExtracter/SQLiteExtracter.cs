@@ -174,8 +174,8 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
             {
                 connection.Open();
                 // The table lies in the database the connection string names, whose tables the design view lists.
-                var database = connectionString.Split(',').Skip(3).FirstOrDefault()?.Trim();
-                var reader = new HqlCommand("SELECT * FROM " + (string.IsNullOrEmpty(database) ? string.Empty : "`" + database.Replace("`", "``") + "`.") + "`" + TableName(schema).Replace("`", "``") + "`", connection).ExecuteReader();
+                var database = Helpers.HiveQueryHelper.DatabaseName(connectionString);
+                var reader = new HqlCommand("SELECT * FROM " + (string.IsNullOrEmpty(database) ? string.Empty : Helpers.HiveQueryHelper.Quote(database) + ".") + Helpers.HiveQueryHelper.Quote(TableName(schema)), connection).ExecuteReader();
                 reader.FetchSize = 1000;
                 while (reader.HasRows)
                 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
@@ -47,8 +48,14 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Lists the tables of the database that the connection string (server,port,server type,database,...) names.</summary>
         public static string TableQuery(string connectionString)
         {
-            var parts = (connectionString ?? string.Empty).Split(',');
-            return parts.Length > 3 && parts[3].Trim().Length > 0 ? "SHOW TABLES IN " + Quote(parts[3].Trim()) : "SHOW TABLES";
+            var database = DatabaseName(connectionString);
+            return string.IsNullOrEmpty(database) ? "SHOW TABLES" : "SHOW TABLES IN " + Quote(database);
+        }
+
+        /// <summary>Returns the database that the connection string (server,port,server type,database,...) names, or null.</summary>
+        internal static string DatabaseName(string connectionString)
+        {
+            return (connectionString ?? string.Empty).Split(',').Skip(3).FirstOrDefault()?.Trim();
         }
 
         /// <summary>Describes the columns (col_name, data_type) of a table named database.table.</summary>
@@ -58,7 +65,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
             return "DESCRIBE " + (dot > 0 ? Quote(tableName.Substring(0, dot)) + "." + Quote(tableName.Substring(dot + 1)) : Quote(tableName));
         }
 
-        private static string Quote(string name)
+        /// <summary>Quotes a name as HiveQL quotes identifiers.</summary>
+        internal static string Quote(string name)
         {
             return "`" + name.Replace("`", "``") + "`";
         }
