@@ -32,7 +32,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         public static string ApplyFormatUnit(double value, MeasureFormat format)
         {
             string suffix;
-            Output = TargetOutput = Scale(value, format != null ? format.Unit : NumberFormat.None, out suffix);
+            Output = Scale(value, format != null ? format.Unit : NumberFormat.None, out suffix);
             return Format(value, DataValueFormat.Number, format);
         }
 
@@ -40,7 +40,10 @@ namespace Syncfusion.Dashboard.Base.Engine
         public static double Output { get; private set; }
 
         /// <summary>Gets the same value as <see cref="Output"/>, read under this name when the last value formatted was a goal.</summary>
-        public static double TargetOutput { get; private set; }
+        public static double TargetOutput
+        {
+            get { return Output; }
+        }
 
         /// <summary>Returns the .NET format string of a value format, such as "C2" or "P0".</summary>
         public static string GetLegendStringFormat(DataValueFormat format, MeasureFormat properties)

@@ -11,12 +11,14 @@ namespace Syncfusion.Dashboard.Base.Engine
         public ParallelException(Exception exception, string reportName)
             : base(exception?.Message, exception)
         {
-            this.ExceptionMessage = exception;
             this.ReportName = reportName;
         }
 
         /// <summary>Gets the error the widget's fetch raised.</summary>
-        public Exception ExceptionMessage { get; private set; }
+        public Exception ExceptionMessage
+        {
+            get { return this.InnerException; }
+        }
 
         /// <summary>Gets the name of the widget's report.</summary>
         public string ReportName { get; private set; }
