@@ -36,7 +36,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Returns the tables of the data source joined as the relations say (the FROM of its queries).</summary>
         public static string GetTableRelationQuery(List<TableRelation> relations, List<SchemaInfo> schemaInfoCollection)
         {
-            return new QueryBuilder("`", "`").From(relations, schemaInfoCollection);
+            return new HiveQueryBuilder().From(relations, schemaInfoCollection);
         }
 
         /// <summary>Returns the column cast to the data type the user chose for it.</summary>

@@ -44,7 +44,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Returns the tables of the data source joined as the relations say (the FROM of its queries).</summary>
         public static string GetTableRelationQuery(List<TableRelation> relations, List<SchemaInfo> schemaInfoCollection)
         {
-            return new QueryBuilder("[", "]").From(relations, schemaInfoCollection);
+            return new SqlQueryBuilder().From(relations, schemaInfoCollection);
         }
 
         /// <summary>Returns the column cast to the data type the user chose for it.</summary>
@@ -126,7 +126,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Returns the tables of the data source joined as the relations say (the FROM of its queries).</summary>
         public static string GetTableRelationQuery(List<TableRelation> relations, List<SchemaInfo> schemaInfoCollection)
         {
-            return new QueryBuilder("`", "`").From(relations, schemaInfoCollection);
+            return new MySqlQueryBuilder().From(relations, schemaInfoCollection);
         }
 
         /// <summary>Returns the column cast to the data type the user chose for it.</summary>
