@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
-using System.Globalization;
-using System.Linq;
-using System.Net.NetworkInformation;
+using DashboardApplication.ViewModel;
 
 namespace DashboardApplication
 {
@@ -18,12 +16,12 @@ namespace DashboardApplication
         /// </summary>
         internal static string StartIISExpress(Process iisExpressProcess, string location)
         {
-            string port = GetAvailablePort();
+            string port = MainWindowViewModel.GetAvailablePort();
             try
             {
                 iisExpressProcess.StartInfo = new ProcessStartInfo
                 {
-                    FileName = Environment.GetEnvironmentVariable("PROGRAMFILES") + "\\IIS Express\\iisexpress.exe",
+                    FileName = MainWindowViewModel.GetIISExpressInstalledPath() + "iisexpress.exe",
                     WindowStyle = ProcessWindowStyle.Hidden,
                     Arguments = "/path:\"" + location + "\" /port:" + port,
                     UseShellExecute = false,
@@ -38,14 +36,6 @@ namespace DashboardApplication
             }
 
             return string.Empty;
-        }
-
-        /// <summary>The first port from 3002 to 8999 that no TCP listener holds, "0" when none.</summary>
-        private static string GetAvailablePort()
-        {
-            var activeEndPoints = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Select(p => p.Port).ToList();
-            int port = Enumerable.Range(3002, 9000 - 3002).FirstOrDefault(i => !activeEndPoints.Contains(i));
-            return port.ToString(CultureInfo.InvariantCulture);
         }
     }
 }
