@@ -413,22 +413,19 @@ namespace DashboardApplication
             }
             else
             {
-                if (!string.IsNullOrEmpty(savedPortNumber))
+                string SavedUrl = "http://localhost:" + savedPortNumber + "/DashboardService.svc";
+
+                DashboardServiceUrl = dashboardServicePreviewSettings.ServiceUrl = SavedUrl;
+                // This stores the Id of App.dashboardServiceProcess even on the branch that
+                // reused a saved port and started nothing, so that process object must already
+                // exist there.
+                dashboardServicePreviewSettings.ProcessId = App.dashboardServiceProcess.Id;
+                if (!dashboardServicePreviewSettings.DashboardServiceInstances.Contains(designerGuid))
                 {
-                    string SavedUrl = "http://localhost:" + savedPortNumber + "/DashboardService.svc";
-
-                    DashboardServiceUrl = dashboardServicePreviewSettings.ServiceUrl = SavedUrl;
-                    // This stores the Id of App.dashboardServiceProcess even on the branch that
-                    // reused a saved port and started nothing, so that process object must already
-                    // exist there.
-                    dashboardServicePreviewSettings.ProcessId = App.dashboardServiceProcess.Id;
-                    if (!dashboardServicePreviewSettings.DashboardServiceInstances.Contains(designerGuid))
-                    {
-                        dashboardServicePreviewSettings.DashboardServiceInstances.Add(designerGuid);
-                    }
-
-                    Serialization.DashboardServiceSerialization.Serialize(dashboardServicePreviewSettings, dashboardServiceSettingPath);
+                    dashboardServicePreviewSettings.DashboardServiceInstances.Add(designerGuid);
                 }
+
+                Serialization.DashboardServiceSerialization.Serialize(dashboardServicePreviewSettings, dashboardServiceSettingPath);
 
                 // Polls once a second for at most 100 tries, about 100 seconds, until the service
                 // answers. This blocks the calling thread, which is the UI thread when called from
