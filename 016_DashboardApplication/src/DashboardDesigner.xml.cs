@@ -610,10 +610,10 @@ namespace DashboardApplication
         }
 
         /// <summary>
-        /// Toggles sign-in state. With no user signed in, it either opens the account menu, shows
-        /// the manual log-on dialog, or shows the logout popup, depending on the sender and
-        /// fromLogin. With a user signed in, a menu item logs out and any other sender shows the
-        /// logout popup.
+        /// Toggles sign-in state. With no user signed in, the log-on toggle button opens the
+        /// account menu of the log-on icon while a log-on is valid, and otherwise the manual
+        /// log-on dialog shows. With a user signed in, a menu item logs out and any other sender
+        /// shows the logout popup. fromLogin is not read.
         /// </summary>
         internal void LoginServer(object sender, RoutedEventArgs e, bool fromLogin)
         {
