@@ -19,9 +19,9 @@ namespace DashboardApplication
         /// <summary>
         /// Builds the widget that a saved item stands for (its settings as the serializer wrote
         /// them, its selection, links and report) and puts it on the canvas at the item's tile;
-        /// false when the item is of no kind handled here.
+        /// an item of no kind handled here is left out.
         /// </summary>
-        private bool LoadSavedWidget(DashboardItem dashboardItem, TileInformation tileInformation)
+        private void LoadSavedWidget(DashboardItem dashboardItem, TileInformation tileInformation)
         {
             ComparisonChartItem comparisonChartItem = dashboardItem as ComparisonChartItem;
             if (comparisonChartItem != null)
@@ -121,7 +121,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjComparisonChartControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget.ChartType.ToString(), widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             ProportionChartItem proportionChartItem = dashboardItem as ProportionChartItem;
@@ -178,7 +178,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjProportionChartControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget.ChartType.ToString(), widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             ChartItem chartItem = dashboardItem as ChartItem;
@@ -285,7 +285,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjChartControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget.ChartType.ToString(), widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             CardItem cardItem = dashboardItem as CardItem;
@@ -334,7 +334,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjCardControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             GaugeItem gaugeItem = dashboardItem as GaugeItem;
@@ -372,7 +372,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjGaugeControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget.FrameType.ToString(), widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             PivotGridItem pivotGridItem = dashboardItem as PivotGridItem;
@@ -394,7 +394,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddPivotGrid(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             BubbleMapItem bubbleMapItem = dashboardItem as BubbleMapItem;
@@ -419,7 +419,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjBubbleMapControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             ChoroplethMapItem choroplethMapItem = dashboardItem as ChoroplethMapItem;
@@ -453,7 +453,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjChoroplethMapControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             TreeMapItem treeMapItem = dashboardItem as TreeMapItem;
@@ -479,7 +479,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjTreeMapControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             RangeNavigatorItem rangeNavigatorItem = dashboardItem as RangeNavigatorItem;
@@ -496,7 +496,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjRangeNavigatorControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             RangeSliderItem rangeSliderItem = dashboardItem as RangeSliderItem;
@@ -516,7 +516,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjRangeSlider(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             DatePickerItem datePickerItem = dashboardItem as DatePickerItem;
@@ -533,7 +533,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjDatePicker(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             ComboBoxItem comboBoxItem = dashboardItem as ComboBoxItem;
@@ -549,7 +549,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjFilterComboControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             CheckBoxItem checkBoxItem = dashboardItem as CheckBoxItem;
@@ -567,7 +567,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjCheckBoxControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget.ShowAsRadioButton ? "RadioButton" : "CheckBox", widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             ListBoxItem listBoxItem = dashboardItem as ListBoxItem;
@@ -584,7 +584,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddEjListBoxControl(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, widget, null, ControlOrigin.Saved, item.IsNotInCanvas);
-                return true;
+                return;
             }
 
             CustomWidgetItem customWidgetItem = dashboardItem as CustomWidgetItem;
@@ -607,10 +607,7 @@ namespace DashboardApplication
                 this.SetSavedSelection(widget, item);
                 this.SetSavedReport(widget, item);
                 this.AddCustomWidget(tileInformation, item.Name, item.Name, item.DisplayName, item.Id, item.RowSpan, item.ColumnSpan, item.Label, item.WidgetName, widget, null, ControlOrigin.Saved, item.IsNotInCanvas, item.WidgetGuid, item);
-                return true;
             }
-
-            return false;
         }
 
         /// <summary>
