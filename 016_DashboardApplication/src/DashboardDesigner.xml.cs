@@ -413,22 +413,19 @@ namespace DashboardApplication
             }
             else
             {
-                if (!string.IsNullOrEmpty(savedPortNumber))
+                string SavedUrl = "http://localhost:" + savedPortNumber + "/DashboardService.svc";
+
+                DashboardServiceUrl = dashboardServicePreviewSettings.ServiceUrl = SavedUrl;
+                // This stores the Id of App.dashboardServiceProcess even on the branch that
+                // reused a saved port and started nothing, so that process object must already
+                // exist there.
+                dashboardServicePreviewSettings.ProcessId = App.dashboardServiceProcess.Id;
+                if (!dashboardServicePreviewSettings.DashboardServiceInstances.Contains(designerGuid))
                 {
-                    string SavedUrl = "http://localhost:" + savedPortNumber + "/DashboardService.svc";
-
-                    DashboardServiceUrl = dashboardServicePreviewSettings.ServiceUrl = SavedUrl;
-                    // This stores the Id of App.dashboardServiceProcess even on the branch that
-                    // reused a saved port and started nothing, so that process object must already
-                    // exist there.
-                    dashboardServicePreviewSettings.ProcessId = App.dashboardServiceProcess.Id;
-                    if (!dashboardServicePreviewSettings.DashboardServiceInstances.Contains(designerGuid))
-                    {
-                        dashboardServicePreviewSettings.DashboardServiceInstances.Add(designerGuid);
-                    }
-
-                    Serialization.DashboardServiceSerialization.Serialize(dashboardServicePreviewSettings, dashboardServiceSettingPath);
+                    dashboardServicePreviewSettings.DashboardServiceInstances.Add(designerGuid);
                 }
+
+                Serialization.DashboardServiceSerialization.Serialize(dashboardServicePreviewSettings, dashboardServiceSettingPath);
 
                 // Polls once a second for at most 100 tries, about 100 seconds, until the service
                 // answers. This blocks the calling thread, which is the UI thread when called from
@@ -613,10 +610,10 @@ namespace DashboardApplication
         }
 
         /// <summary>
-        /// Toggles sign-in state. With no user signed in, it either opens the account menu, shows
-        /// the manual log-on dialog, or shows the logout popup, depending on the sender and
-        /// fromLogin. With a user signed in, a menu item logs out and any other sender shows the
-        /// logout popup.
+        /// Toggles sign-in state. With no user signed in, the log-on toggle button opens the
+        /// account menu of the log-on icon while a log-on is valid, and otherwise the manual
+        /// log-on dialog shows. With a user signed in, a menu item logs out and any other sender
+        /// shows the logout popup. fromLogin is not read.
         /// </summary>
         internal void LoginServer(object sender, RoutedEventArgs e, bool fromLogin)
         {
