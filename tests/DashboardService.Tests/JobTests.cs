@@ -38,9 +38,9 @@ namespace DashboardService.Tests
             get { return (string)this.initialized["InstanceId"]; }
         }
 
-        private object Run(string methodName, string controlName = null, object customObject = null, string dashboardPath = null)
+        private object Run(string methodName, string controlName = null, object customObject = null, string dashboardPath = null, string instanceId = null)
         {
-            var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName, dashboardPath, instanceId = dashboardPath == null ? this.InstanceId : null, controlName, customObject = customObject == null ? null : Json.Serialize(customObject) }));
+            var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName, dashboardPath, instanceId = dashboardPath == null ? instanceId ?? this.InstanceId : null, controlName, customObject = customObject == null ? null : Json.Serialize(customObject) }));
             Assert.True((bool)answer["Status"], (string)answer["Message"]);
             return Json.DeserializeObject((string)answer["Data"]);
         }
@@ -58,15 +58,9 @@ namespace DashboardService.Tests
         public void PackageSavedTheDesignersWayIsLaidOutAndComputed()
         {
             string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "designer"))))["InstanceId"];
-            Func<string, string, object> run = (methodName, controlName) =>
-            {
-                var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName, instanceId, controlName }));
-                Assert.True((bool)answer["Status"], (string)answer["Message"]);
-                return Json.DeserializeObject((string)answer["Data"]);
-            };
-            var grid = (Dictionary<string, object>)((Dictionary<string, object>)((object[])run("LoadLayout", null)).Single())["Layout"];
+            var grid = (Dictionary<string, object>)((Dictionary<string, object>)((object[])this.Run("LoadLayout", instanceId: instanceId)).Single())["Layout"];
             Assert.Equal(new object[] { 6, 3 }, new[] { grid["Row"], grid["Column"] });
-            string data = Json.Serialize(run("GetWidgetInfo", "Grid_1"));
+            string data = Json.Serialize(this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId));
             Assert.Contains("East", data);
             Assert.Contains("30", data);
         }
