@@ -17,6 +17,13 @@ namespace Base.Tests.Core
     {
         private readonly string path = Path.Combine(Path.GetTempPath(), "server-mode-" + Guid.NewGuid().ToString("N") + ".db");
 
+        private readonly string connectionString;
+
+        public EngineServerModeTests()
+        {
+            this.connectionString = SalesData.SqliteFile(this.path);
+        }
+
         public void Dispose()
         {
             SqliteConnection.ClearAllPools();
@@ -30,16 +37,10 @@ namespace Base.Tests.Core
         [Fact]
         public void ChangedWidgetGetsItsFirstRowsInTheEngineAnswer()
         {
-            using (var connection = new SqliteConnection("Data Source=" + this.path))
-            {
-                connection.Open();
-                SalesData.Fill(connection, "Sales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
-            }
-
             var report = new RelationalReport { ReportName = "Chart_1" };
             report.RowElements.Add(SalesData.Region());
             report.ColumnElements.Add(SalesData.Amount(SummaryType.Sum));
-            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, "Data Source=" + this.path))
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.connectionString))
             {
                 var args = engine.NotifyOnActiveColumnsChanged(report, report.RowElements[0], new MinimalDataSetting { IsMinimalData = true, StartIndex = 1, EndIndex = 2 });
 
@@ -57,12 +58,6 @@ namespace Base.Tests.Core
         [Fact]
         public void DateFilterPopupGetsTheRangeOfTheFilteredRows()
         {
-            using (var connection = new SqliteConnection("Data Source=" + this.path))
-            {
-                connection.Open();
-                SalesData.Fill(connection, "Sales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
-            }
-
             var table = new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales" };
             var orderDate = new SchemaInfo { ColumnName = "OrderDate", UniqueColumnName = "OrderDate", TableName = "Sales", DataType = "DateTime", Parent = table };
             var region = new SchemaInfo { ColumnName = "Region", UniqueColumnName = "Region", TableName = "Sales", DataType = "String", Parent = table };
@@ -78,7 +73,7 @@ namespace Base.Tests.Core
             parameters.OriginalSchemaInfoCollection.Add(table);
             parameters.SchemaInfoCollection.AddRange(new[] { first, last });
             parameters.InitialFilterList.Add(new FilterColumn { ColumnInfo = region, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Exclude, Text = new List<string> { "South" } } });
-            var provider = new ServerDataProvider("Data Source=" + this.path, ConnectionProviderType.SQLite, OdbcDbmsType.Other);
+            var provider = new ServerDataProvider(this.connectionString, ConnectionProviderType.SQLite, OdbcDbmsType.Other);
 
             var range = provider.GetTable(parameters);
 

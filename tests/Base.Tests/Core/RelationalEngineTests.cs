@@ -167,15 +167,7 @@ namespace Base.Tests.Core
 
         private string SqliteFile()
         {
-            var path = Path.Combine(this.folder, "sales.db");
-            var connectionString = "Data Source=" + path;
-            using (var connection = new SqliteConnection(connectionString))
-            {
-                connection.Open();
-                SalesData.Fill(connection, "Sales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
-            }
-
-            return connectionString;
+            return SalesData.SqliteFile(Path.Combine(this.folder, "sales.db"));
         }
 
         [Fact]

@@ -57,6 +57,19 @@ namespace Base.Tests.Core
             }
         }
 
+        /// <summary>Writes the table into the SQLite file at <paramref name="path"/>; gives its connection string.</summary>
+        internal static string SqliteFile(string path)
+        {
+            var connectionString = "Data Source=" + path;
+            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection(connectionString))
+            {
+                connection.Open();
+                Fill(connection, "Sales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
+            }
+
+            return connectionString;
+        }
+
         internal static void WriteCsv(string path)
         {
             var lines = new List<string> { "Region,Product,Amount,OrderDate" };
