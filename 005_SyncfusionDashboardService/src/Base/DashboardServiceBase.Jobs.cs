@@ -170,9 +170,10 @@ namespace Syncfusion.DashboardService.Base
 
             // The filter panel's widgets, placed by their index in the panel.
             List<FilterItem> filters = package.CurrentDashboard.FilterPanel.FilterItems;
-            foreach (FilterItem item in filters)
+            for (int index = 0; index < filters.Count; index++)
             {
-                layout.Add(new { Type = GetWidgetType(item), FilterPanel = true, Layout = new LayoutInformation(filters.IndexOf(item), item.Column, item.ColumnSpan, item.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.DisplayName) });
+                FilterItem item = filters[index];
+                layout.Add(new { Type = GetWidgetType(item), FilterPanel = true, Layout = new LayoutInformation(index, item.Column, item.ColumnSpan, item.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.DisplayName) });
             }
 
             return layout;
