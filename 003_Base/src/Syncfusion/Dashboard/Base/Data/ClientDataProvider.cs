@@ -203,7 +203,17 @@ namespace Syncfusion.Dashboard.Base.Data
                 : parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 0 ? parameter.DefaultValueCollection
                 : new List<string> { parameter.DefaultValue };
             var number = parameter.DataType == Serialization.DashboardParameterDataType.Number || parameter.DataType == Serialization.DashboardParameterDataType.Integer;
-            return string.Join(", ", values.Select(v => number ? Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) : "'" + (v ?? string.Empty).Replace("'", "''") + "'"));
+            return SqlValueList(values, string.Empty, number ? string.Empty : "'");
+        }
+
+        /// <summary>
+        /// Writes the values as a SQL list: each after <paramref name="prefix"/> between
+        /// <paramref name="quote"/>s (a quote inside a value doubled; with no quote, the value as a
+        /// number), separated by commas.
+        /// </summary>
+        internal static string SqlValueList(IEnumerable<string> values, string prefix, string quote)
+        {
+            return string.Join(", ", values.Select(v => prefix + quote + (string.IsNullOrEmpty(quote) ? Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) : (v ?? string.Empty).Replace(quote, quote + quote)) + quote));
         }
 
         /// <summary>Runs a HiveQL query on the Hive connection (opened if needed) and returns its rows, as the designer reads a Hive source's tables.</summary>

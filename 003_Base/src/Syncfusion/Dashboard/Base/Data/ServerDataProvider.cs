@@ -162,8 +162,7 @@ namespace Syncfusion.Dashboard.Base.Data
             var values = parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 0 ? parameter.DefaultValueCollection
                 : !string.IsNullOrEmpty(parameter.DefaultValue) ? new List<string> { parameter.DefaultValue }
                 : (parameter.DisplayValueMember ?? new List<DashboardParameters.DisplayValueMember>()).Select(i => i.ValueMember).Take(1).ToList();
-            var text = string.Join(", ", values.Select(v => prefix + quote + (string.IsNullOrEmpty(quote) ? Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) : (v ?? string.Empty).Replace(quote, quote + quote)) + quote));
-            return query.Replace(parameterName, text);
+            return query.Replace(parameterName, ClientDataProvider.SqlValueList(values, prefix, quote));
         }
     }
 }
