@@ -120,8 +120,9 @@ namespace Syncfusion.Dashboard.Base.Data
                 engine.InitialFilterList = parameters.InitialFilterList;
                 engine.User = this.User;
                 var schemas = parameters.SchemaInfoCollection.Where(i => i != null).ToList();
+                // The columns' grid filters are added by the engine's query itself.
                 var filters = parameters.InitialFilterList.Concat(parameters.ViewerFilterList)
-                    .Concat(schemas.Select(i => i.FilterInfo)).Concat(schemas.Select(i => i.GridAllowFilterInfo)).Where(i => i != null).ToList();
+                    .Concat(schemas.Select(i => i.FilterInfo)).Where(i => i != null).ToList();
                 try
                 {
                     var table = parameters.IsRawDataFetching
