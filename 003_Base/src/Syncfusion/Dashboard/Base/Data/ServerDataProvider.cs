@@ -120,9 +120,10 @@ namespace Syncfusion.Dashboard.Base.Data
                 engine.InitialFilterList = parameters.InitialFilterList;
                 engine.User = this.User;
                 var schemas = parameters.SchemaInfoCollection.Where(i => i != null).ToList();
-                // The columns' grid filters are added by the engine's query itself.
+                // The columns' grid filters are added by the engine's query itself; a filter the
+                // viewer's list holds too (as the engine's own server-mode fetch passes a column's filter) counts once.
                 var filters = parameters.InitialFilterList.Concat(parameters.ViewerFilterList)
-                    .Concat(schemas.Select(i => i.FilterInfo)).Where(i => i != null).ToList();
+                    .Concat(schemas.Select(i => i.FilterInfo)).Where(i => i != null).Distinct().ToList();
                 try
                 {
                     var table = parameters.IsRawDataFetching
