@@ -120,8 +120,10 @@ namespace Syncfusion.Dashboard.Base.Data
                 engine.InitialFilterList = parameters.InitialFilterList;
                 engine.User = this.User;
                 var schemas = parameters.SchemaInfoCollection.Where(i => i != null).ToList();
+                // The columns' grid filters are added by the engine's query itself; a filter the
+                // viewer's list holds too (as the engine's own server-mode fetch passes a column's filter) counts once.
                 var filters = parameters.InitialFilterList.Concat(parameters.ViewerFilterList)
-                    .Concat(schemas.Select(i => i.FilterInfo)).Concat(schemas.Select(i => i.GridAllowFilterInfo)).Where(i => i != null).ToList();
+                    .Concat(schemas.Select(i => i.FilterInfo)).Where(i => i != null).Distinct().ToList();
                 try
                 {
                     var table = parameters.IsRawDataFetching
@@ -162,8 +164,7 @@ namespace Syncfusion.Dashboard.Base.Data
             var values = parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 0 ? parameter.DefaultValueCollection
                 : !string.IsNullOrEmpty(parameter.DefaultValue) ? new List<string> { parameter.DefaultValue }
                 : (parameter.DisplayValueMember ?? new List<DashboardParameters.DisplayValueMember>()).Select(i => i.ValueMember).Take(1).ToList();
-            var text = string.Join(", ", values.Select(v => prefix + quote + (string.IsNullOrEmpty(quote) ? Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) : (v ?? string.Empty).Replace(quote, quote + quote)) + quote));
-            return query.Replace(parameterName, text);
+            return query.Replace(parameterName, ClientDataProvider.SqlValueList(values, prefix, quote));
         }
     }
 }
