@@ -38,6 +38,7 @@ namespace Syncfusion.Dashboard.Base.Data
         {
             connection.Open();
             var reader = new HqlCommand(query, connection).ExecuteReader();
+            reader.FetchSize = 1000;
             var result = reader.FetchResult();
             var table = new DataTable { Locale = CultureInfo.InvariantCulture };
             foreach (var column in result.Columns)

@@ -8,7 +8,6 @@ using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Table;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Json;
-using Syncfusion.ThriftHive.Base;
 using Syncfusion.XlsIO;
 
 namespace Syncfusion.Dashboard.Base.DataExtracter
@@ -169,27 +168,12 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
         public static string HiveToSQLite(string connectionString, SchemaInfo schema, string dbName, string folder)
         {
             var connection = ClientDataProvider.HiveConnection(connectionString);
-            var data = new DataTable { Locale = System.Globalization.CultureInfo.InvariantCulture };
+            DataTable data;
             try
             {
-                connection.Open();
                 // The table lies in the database the connection string names, whose tables the design view lists.
                 var database = Helpers.HiveQueryHelper.DatabaseName(connectionString);
-                var reader = new HqlCommand("SELECT * FROM " + (string.IsNullOrEmpty(database) ? string.Empty : Helpers.HiveQueryHelper.Quote(database) + ".") + Helpers.HiveQueryHelper.Quote(TableName(schema)), connection).ExecuteReader();
-                reader.FetchSize = 1000;
-                while (reader.HasRows)
-                {
-                    var page = reader.FetchResult();
-                    if (data.Columns.Count == 0)
-                    {
-                        page.Columns.ForEach(c => data.Columns.Add(c.Substring(c.LastIndexOf('.') + 1), typeof(object)));
-                    }
-
-                    foreach (var record in page)
-                    {
-                        data.Rows.Add(Enumerable.Range(0, data.Columns.Count).Select(i => i < record.Count ? record[i] : null).ToArray());
-                    }
-                }
+                data = ClientDataProvider.GetHiveSchemas("SELECT * FROM " + (string.IsNullOrEmpty(database) ? string.Empty : Helpers.HiveQueryHelper.Quote(database) + ".") + Helpers.HiveQueryHelper.Quote(TableName(schema)), connection);
             }
             finally
             {
