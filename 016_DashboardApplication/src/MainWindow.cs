@@ -344,13 +344,13 @@ namespace DashboardApplication
             }
 
             // obj.ToString() throws when the command parameter is null, unlike the
-            // Convert.ToString used for logging. Values other than the two known strings do
-            // nothing.
-            if (obj.ToString() == "Dashboard Server")
+            // Convert.ToString used for logging. The context menu's parameters and the names
+            // that the Add Server box offers open their sign-in; other values do nothing.
+            if (obj.ToString() == "Dashboard Server" || obj.ToString() == Localization.ResourceWrapper.CloudDashboardServer)
             {
                 this.ViewModel.NewUserLogin("Dashboard Server");
             }
-            else if (obj.ToString() == "DIP Server")
+            else if (obj.ToString() == "DIP Server" || obj.ToString() == Localization.ResourceWrapper.DIPserverExplorer)
             {
                 if (DashboardApplication.DesignerLogManager.EventLogger.EventLog.IsDebugEnabled)
                 {

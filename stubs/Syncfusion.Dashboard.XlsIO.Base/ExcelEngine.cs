@@ -344,7 +344,7 @@ namespace Syncfusion.XlsIO
                     }
                     else
                     {
-                        cell.Value = Convert.ToString(value, System.Globalization.CultureInfo.CurrentCulture);
+                        cell.Value = XLCellValue.FromObject(value, System.Globalization.CultureInfo.CurrentCulture);
                     }
                 }
 
