@@ -38,7 +38,7 @@ namespace DashboardServerStandIn
         private readonly List<StoredItem> items;
 
         /// <summary>
-        /// A server with the settings of its config file (Version, User, Password, DisplayName, Email, Groups,
+        /// A server with the settings of its config file (Version, User, Password, FirstName, LastName, Email, Groups,
         /// Categories, Store); the categories not yet in the store are added to it.
         /// </summary>
         public DashboardServerHost(NameValueCollection settings)
@@ -132,7 +132,7 @@ namespace DashboardServerStandIn
             {
                 var form = body.Split('&').Select(p => p.Split('=')).ToDictionary(p => p[0], p => p.Length > 1 ? WebUtility.UrlDecode(p[1]) : string.Empty);
                 string reason = !form.ContainsKey("grant_type") || form["grant_type"] != "password" ? "Unsupported grant type" :
-                    !string.Equals(form["username"], this.settings["User"], StringComparison.OrdinalIgnoreCase) ? "Invalid user name" :
+                    !string.Equals(form["username"], this.settings["User"], StringComparison.OrdinalIgnoreCase) ? "User not found" :
                     form["password"] != this.settings["Password"] ? "Invalid password" : null;
                 if (reason != null)
                 {
@@ -308,7 +308,8 @@ namespace DashboardServerStandIn
 
         private object User()
         {
-            return new { UserId = 1, UserName = this.settings["User"], DisplayName = this.settings["DisplayName"], Email = this.settings["Email"], IsActiveDirectoryUser = false, IsAzureAdUser = false };
+            string first = this.settings["FirstName"], last = this.settings["LastName"];
+            return new { UserId = 1, UserName = this.settings["User"], FirstName = first, LastName = last, DisplayName = (first + " " + last).Trim(), Email = this.settings["Email"], IsActiveDirectoryUser = false, IsAzureAdUser = false };
         }
 
         private static object Found(object answer, ref int status)

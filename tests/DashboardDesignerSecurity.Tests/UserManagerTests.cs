@@ -26,7 +26,7 @@ namespace DashboardDesignerSecurity.Tests
             Directory.CreateDirectory(folder);
             host = new DashboardServerHost(new NameValueCollection
             {
-                { "Version", "4.2.0.0" }, { "User", "ann" }, { "Password", "secret" }, { "DisplayName", "Ann Lee" },
+                { "Version", "4.2.0.0" }, { "User", "ann" }, { "Password", "secret" }, { "FirstName", "Ann" }, { "LastName", "Lee" },
                 { "Groups", "Sales" }, { "Categories", "Reports" }, { "Store", Path.Combine(folder, "store") },
             });
             server = host.Start(0);
