@@ -146,7 +146,8 @@ namespace Syncfusion.PivotAnalysis.Base
     /// <summary>
     /// Pivots DataSource (an IEnumerable of objects or a DataTable/DataView) into PivotValues, a
     /// list of table rows: first one header row a column field (and one for the value names
-    /// when there is more than one), then a row a row member with subtotal rows when there is
+    /// when there is more than one, when ShowSingleCalculationHeader asks for it or when there is
+    /// no column field), then a row a row member with subtotal rows when there is
     /// more than one row field, then the grand total row; in each row first one cell a row
     /// field, then the value cells, the grand total columns last.
     /// </summary>
@@ -167,7 +168,10 @@ namespace Syncfusion.PivotAnalysis.Base
         {
             List<object> records = Records().Where(Keep).ToList();
             int rowFields = PivotRows.Count, columnFields = PivotColumns.Count, values = PivotCalculations.Count;
-            int headerRows = columnFields + (values > 1 ? 1 : 0);
+            // The value names head their columns when there is more than one value, when the caller
+            // asks for the heading of a single one (ShowSingleCalculationHeader), or when no column
+            // field heads the table.
+            int headerRows = columnFields + (values > 1 || (values == 1 && (ShowSingleCalculationHeader || columnFields == 0)) ? 1 : 0);
 
             List<string[]> columnKeys = records.Select(r => PivotColumns.Select(f => Text(r, f.FieldMappingName)).ToArray())
                 .Distinct(new KeyComparer()).OrderBy(k => k, new KeyOrder()).ToList();

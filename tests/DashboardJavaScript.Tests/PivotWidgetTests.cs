@@ -73,6 +73,21 @@ namespace DashboardJavaScript.Tests
             Assert.Equal("[[200,0],[25,500]]", new JavaScriptSerializer().Serialize(drilled["points_Y"]));
         }
 
+        [Theory]
+        [InlineData(false, Syncfusion.PivotAnalysis.Base.SummaryType.DoubleTotalSum, 875d)]
+        [InlineData(true, Syncfusion.PivotAnalysis.Base.SummaryType.DoubleAverage, 218.75d)]
+        public void GaugeOfOneMeasureShowsItsTotalWithOrWithoutAColumnField(bool byProduct, Syncfusion.PivotAnalysis.Base.SummaryType summary, double expected)
+        {
+            var gauge = new PivotGauge { PivotReport = new PivotReport() };
+            if (byProduct)
+                gauge.PivotReport.PivotColumns.Add(new PivotItem { FieldMappingName = "Product", FieldHeader = "Product" });
+            gauge.PivotReport.PivotCalculations.Add(new PivotComputationInfo { FieldName = "Amount", FieldHeader = "Amount", SummaryType = summary });
+
+            var record = new JavaScriptSerializer().Deserialize<List<Dictionary<string, object>>>((string)gauge.GetJsonData("initializeGauge", Sales)["PivotRecords"]).Single();
+            Assert.Equal("Amount", record["Measure"]);
+            Assert.Equal(expected, System.Convert.ToDouble(record["DoubleValue"]));
+        }
+
         [Fact]
         public void TreeMapJsonSumsEachRowMemberAndDrillsIntoItsInnerMembers()
         {
