@@ -62,7 +62,8 @@ namespace IISExpress
                 HttpListenerContext context = listener.GetContext();
                 try
                 {
-                    string page = context.Request.Url.AbsolutePath;
+                    // ASP.NET and the site's folders take the path unescaped ("/Basket Mix/", not "/Basket%20Mix/").
+                    string page = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
                     if (page.EndsWith("/"))
                     {
                         page += Array.Find(DefaultDocuments, name => File.Exists(Path.Combine(HttpRuntime.AppDomainAppPath + page, name))) ?? string.Empty;
@@ -141,7 +142,8 @@ namespace IISExpress
             }
             else
             {
-                context.Response.AddHeader(name, value);
+                // AddHeader would replace an earlier header of the name: a page's own cookie would drop the session's.
+                context.Response.AppendHeader(name, value);
             }
         }
 
