@@ -84,6 +84,21 @@ namespace DashboardWidget.Tests
         }
 
         [Fact]
+        public void ExistingWidgetIsKeptWhenReplaceIsRefusedOrAnsweredWrongly()
+        {
+            string widget = Path.Combine(folder, "Kept");
+            Run(new[] { "create", widget }, "");
+            string guid = (string)ReadConfig(Path.Combine(widget, "widgetconfig.json"))["guid"];
+
+            string output = Run(new[] { "create", widget }, "n\ncreate " + widget + "\nmaybe\n");
+
+            Assert.Contains("Widget creation has been discarded.", output);
+            Assert.Contains("Invalid input.", output);
+            Assert.DoesNotContain("Widget created successfully", output);
+            Assert.Equal(guid, (string)ReadConfig(Path.Combine(widget, "widgetconfig.json"))["guid"]);
+        }
+
+        [Fact]
         public void CommandWithoutPathShowsMessageAndPromptTakesNextCommand()
         {
             string output = Run(new[] { "create" }, "help\n");

@@ -52,15 +52,17 @@ namespace DashboardWidget.Operations
                         else if (userInput.ToLowerInvariant() == "n")
                         {
                             Console.WriteLine("\nWidget creation has been discarded.");
-                            // After "n", Main runs again, and the creation steps below still run
-                            // once it returns.
+                            // The existing widget stays as it is: the prompt takes the next command.
                             WidgetUtility.Main(null);
+                            return;
                         }
                         else
                         {
                             WidgetUtility.ApplyErrorForeground(); /*To change the foreground color to red*/
                             Console.WriteLine("\nInvalid input.");
                             WidgetUtility.RemoveErrorForeground(); /*To remove the applied color*/
+                            WidgetUtility.Main(null);
+                            return;
                         }
                     }
                     for (index = 0; index < manifestResourceNames.Length; index++)
