@@ -60,7 +60,10 @@ namespace DashboardService.Tests
             string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "designer"))))["InstanceId"];
             var grid = (Dictionary<string, object>)((Dictionary<string, object>)((object[])this.Run("LoadLayout", instanceId: instanceId)).Single())["Layout"];
             Assert.Equal(new object[] { 6, 3 }, new[] { grid["Row"], grid["Column"] });
-            string data = Json.Serialize(this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId));
+            var info = (Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId);
+            var config = Json.Deserialize<Dictionary<string, object>>((string)info["ConfigInfo"]);
+            Assert.Equal(new object[] { 6, 3 }, new[] { config["Row"], config["Column"] });
+            string data = Json.Serialize(info);
             Assert.Contains("East", data);
             Assert.Contains("30", data);
         }
@@ -109,6 +112,7 @@ namespace DashboardService.Tests
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true,\"Start\":2,\"End\":2}" }, new[] { "West" })]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"SortData\":[{\"FieldName\":\"SUMSALES\",\"Direction\":\"Descending\"}]}" }, new[] { "West", "East" })]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"AllowFilterData\":[{\"Field\":\"SUMSALES\",\"Operator\":\"equal\",\"Value\":\"15\"}]}" }, new[] { "East" })]
+        [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"AllowFilterData\":[{\"Field\":\"REGION\",\"Operator\":\"startswith\",\"Value\":\"W\"}]}" }, new[] { "West" })]
         [InlineData("DrillPivot_1", new[] { "ControlDrilldownSettings", "{\"IsDrilldown\":true,\"Action\":\"drillDownGrid\",\"MemberInfo\":\"East\",\"CellPosition\":\"0,1\"}" }, new[] { "Apples", "Pears" })]
         public void GridPagesSortsAndFiltersAndPivotExpandsAsCustomObjectAsks(string widget, string[] settings, string[] expected)
         {
@@ -155,8 +159,11 @@ namespace DashboardService.Tests
         [Fact]
         public void ParameterKeepsTheDefaultItsPackageStores()
         {
-            var parameter = ((object[])this.Run("GetDashboardParametersInfo")).Cast<Dictionary<string, object>>().Single(item => (string)item["ParameterName"] == "Limit");
-            Assert.Equal("5", parameter["Value"]);
+            var parameters = ((object[])this.Run("GetDashboardParametersInfo")).Cast<Dictionary<string, object>>().ToDictionary(item => (string)item["ParameterName"]);
+            Assert.Equal("5", parameters["Limit"]["Value"]);
+            Assert.Equal(true, parameters["Period"]["IsDateRange"]);
+            Assert.Equal(new object[] { DateTime.Today.AddDays(-7).ToString("yyyy-MM-dd"), DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") }, parameters["Period"]["DefaultRange"]);
+            Assert.Equal(true, parameters["Regions"]["IsMultiSelectionListMode"]);
         }
 
         [Fact]

@@ -95,9 +95,10 @@ namespace DashboardService.Tests
             var product = new FilterShellColumn { UniqueColumn = "Product", Caption = "Product" };
             action.FilterActions.Add(new FilterAction { Slaves = { "Chart_1" }, FilterCases = { new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" } } });
             parameters.DashboardSettings.MasterSlaveFilterActions.Add(action);
-            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Period", DataType = DashboardParameterDataType.DateRange });
+            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Period", DataType = DashboardParameterDataType.DateRange, IsEnableDateRange = true, SelectedRelativeDate = "last 7 days" });
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Owner", DataType = DashboardParameterDataType.String, CurrentUserDetail = CurrentUserType.Email });
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Limit", DataType = DashboardParameterDataType.Integer, DefaultValue = "5" });
+            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Regions", DataType = DashboardParameterDataType.String, DefaultValueCollection = { "East", "West" } });
             string path = Path.Combine(folder, "Sales.sydx");
             new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
             return path;

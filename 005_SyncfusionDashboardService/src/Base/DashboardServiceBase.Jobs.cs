@@ -163,8 +163,7 @@ namespace Syncfusion.DashboardService.Base
             foreach (Report report in package.CurrentDashboard.Widgets)
             {
                 DashboardItem item = report.DashboardItem;
-                // The designer keeps a widget's place in the dashboard's layout, apart from its report.
-                DashboardItem place = package.CurrentDashboard.DashboardLayout.Layout.FirstOrDefault(i => i.ReportName == item.ReportName) ?? item;
+                DashboardItem place = GetPlace(package, item);
                 layout.Add(new { Type = GetWidgetType(item), Layout = new LayoutInformation(place.Row, place.Column, place.ColumnSpan, place.RowSpan, item.Name, item.IsMasterFilter, item.Id.ToString(), item.ReportName, item.IsLinked) });
             }
 
@@ -177,6 +176,14 @@ namespace Syncfusion.DashboardService.Base
             }
 
             return layout;
+        }
+
+        /// <summary>
+        /// A widget's place: the designer keeps it in the dashboard's layout, apart from its report.
+        /// </summary>
+        private static DashboardItem GetPlace(DashboardsPackage package, DashboardItem item)
+        {
+            return package.CurrentDashboard.DashboardLayout.Layout.FirstOrDefault(i => i.ReportName == item.ReportName) ?? item;
         }
 
         /// <summary>
@@ -214,6 +221,13 @@ namespace Syncfusion.DashboardService.Base
             {
                 throw new ArgumentException(string.Format(Resources.Culture, Resources.WidgetNotFound, arguments.ControlName));
             }
+
+            // The widget reads its place from its item (its ConfigInfo's Row and Column), as LoadLayout gives it.
+            DashboardItem place = report != null ? GetPlace(package, item) : item;
+            item.Row = place.Row;
+            item.Column = place.Column;
+            item.RowSpan = place.RowSpan;
+            item.ColumnSpan = place.ColumnSpan;
 
             var service = new DashboardService { _reportLocation = reportLocation, _xmlElementObject = settings };
             DashboardDataProcessor._resourceWrapper = service._resourceWrapper;
@@ -326,6 +340,9 @@ namespace Syncfusion.DashboardService.Base
             var parameters = new List<DashboardParameterModel>();
             foreach (var parameter in package.DashboardParameters.DashboardParameters)
             {
+                // As DashboardParameterModel.Clone sets them for a given value: a relative date turned
+                // into its dates, a custom range its own dates, and several default values a multiple selection.
+                List<string> range = parameter.IsCustomDateRange ? new List<string> { parameter.RangeStartDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), parameter.RangeEndDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) } : GetRelativeDateRange(parameter.SelectedRelativeDate);
                 var model = new DashboardParameterModel
                 {
                     Id = parameter.ParameterID.ToString(),
@@ -339,10 +356,13 @@ namespace Syncfusion.DashboardService.Base
                     DefaultValueCollection = parameter.DefaultValueCollection,
                     ValueCollection = parameter.DefaultValueCollection,
                     IsCustomDateRange = parameter.IsCustomDateRange,
-                    StartDate = parameter.IsCustomDateRange ? parameter.RangeStartDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : null,
-                    EndDate = parameter.IsCustomDateRange ? parameter.RangeEndDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : null,
+                    IsDateRange = parameter.IsEnableDateRange || (range != null && !parameter.IsCustomDateRange),
+                    DefaultRange = range,
+                    StartDate = range?[0],
+                    EndDate = range?[1],
                     SelectedRelativeDate = parameter.SelectedRelativeDate,
-                    DefaultSelectedRelativeDate = parameter.SelectedRelativeDate
+                    DefaultSelectedRelativeDate = parameter.SelectedRelativeDate,
+                    IsMultiSelectionListMode = parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 1
                 };
                 object value;
                 if (given.TryGetValue(parameter.ParameterName, out value))
@@ -355,6 +375,16 @@ namespace Syncfusion.DashboardService.Base
             }
 
             return parameters;
+        }
+
+        /// <summary>
+        /// The start and end of a relative date ("last 7 days"), as DashboardParameterModel.Clone
+        /// computes them for one given in a URL, or null for none or an unknown one.
+        /// </summary>
+        private static List<string> GetRelativeDateRange(string relativeDate)
+        {
+            var ranges = DashboardService.GetRelativeDateRangeForDashboardParameters(DashboardService.GetRelativeDateItemsFromApi(relativeDate, DashboardService.FormatRelativeDateFromApi(relativeDate)));
+            return relativeDate != null && ranges.ContainsKey(relativeDate) ? ranges[relativeDate] : null;
         }
 
         /// <summary>

@@ -829,7 +829,8 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                         {
                             /// Process such a way that grid control 's columns filters is processed.
                             /// Matched columninfo must add to matched columninfo's gridallowfilterinfo practice.
-                            if (schemaInfo.CustomColumnType == FieldType.CustomFormatFilter || schemaInfo.CustomColumnType == FieldType.Attribute)
+                            // A column that is not summarised (dimension, date, attribute) is filtered by its text.
+                            if (!schemaInfo.IsMeasure)
                             {
                                 schemaInfo.GridAllowFilterInfo = new FilterColumn()
                                 {

@@ -153,7 +153,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private static bool IsMeasure(SchemaInfo schema)
         {
-            return schema.ColumnType == FieldType.Measure || schema.ColumnType == FieldType.CalculatedMeasure || schema.CustomColumnType == FieldType.Measure || IsSummarisedExpression(schema);
+            return schema.IsMeasure;
         }
 
         /// <summary>Whether the column is a calculated column that summarises rows itself (SUM(...) / COUNT(...)), so it is not summarised again.</summary>
