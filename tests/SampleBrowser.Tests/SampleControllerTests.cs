@@ -95,13 +95,14 @@ namespace SampleBrowser.Tests
                 File.Copy(file, copy + file.Substring(Site.Length));
             }
             File.WriteAllText(Path.Combine(copy, "App_Data/samples.json"), @"[ { ""Name"": ""Sales"", ""Samples"": [ { ""Name"": ""Overview"" },
-                { ""Name"": ""Regions"", ""Samples"": [ { ""Name"": ""Europe"", ""Title"": ""Europe by country"" } ] } ] } ]");
+                { ""Name"": ""Regions"", ""Samples"": [ { ""Name"": ""Basket Mix"", ""Title"": ""Basket mix by region"" } ] } ] } ]");
 
-            string[] pages = Serve(copy, "/", "/Sales/Regions/Europe");
+            // A sample's name with a space reaches the site unescaped, as its address names it.
+            string[] pages = Serve(copy, "/", "/Sales/Regions/Basket%20Mix");
             Directory.Delete(copy, true);
 
-            Assert.Contains("<a href=\"/Sales/Regions/Europe\">Europe</a>", pages[0]);
-            Assert.Contains("<h2>Europe by country</h2>", pages[1]);
+            Assert.Contains("<a href=\"/Sales/Regions/Basket Mix\">Basket Mix</a>", pages[0]);
+            Assert.Contains("<h2>Basket mix by region</h2>", pages[1]);
         }
 
         /// <summary>
