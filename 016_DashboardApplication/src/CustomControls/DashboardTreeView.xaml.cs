@@ -3,13 +3,14 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Serialization;
 
 namespace DashboardApplication.CustomControls
 {
     /// <summary>
     /// The schema tree of the data design view: tables, views and their columns shown as one list,
     /// each node followed by its children while it is expanded. A double-click expands or collapses
-    /// the node.
+    /// the node; a server's table is first given its columns.
     /// </summary>
     public partial class DashboardTreeView : UserControl
     {
@@ -31,6 +32,11 @@ namespace DashboardApplication.CustomControls
         private void FieldList_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             var node = this.SelectedItem;
+            if (node != null && (node.SchemaInfoCollection == null || node.SchemaInfoCollection.Count == 0))
+            {
+                this.Data.LoadColumns(node);
+            }
+
             if (node != null && node.SchemaInfoCollection != null && node.SchemaInfoCollection.Count > 0)
             {
                 node.IsExpanded = !node.IsExpanded;
@@ -84,6 +90,15 @@ namespace DashboardApplication.CustomControls
         {
             this.rootItems.AddRange(items);
             this.Refresh();
+        }
+
+        /// <summary>Reads the columns of a server's table or view (under its schema's Tables or Views folder).</summary>
+        internal void LoadColumns(SchemaInfo node)
+        {
+            if ((node.TreeNodeType == NodeType.Table || node.TreeNodeType == NodeType.View) && node.Parent?.Parent != null && this.SchemaProvider != null)
+            {
+                SchemaInfo.GenerateTableColumnInfo(this.SchemaProvider.GetTableColumns(node.Parent.Parent.ColumnName, node.ColumnName), node, NodeType.TableColumn, this.ConnectionType, this.OdbcType, this.SelectedTables);
+            }
         }
 
         internal void Refresh()

@@ -501,7 +501,8 @@ namespace DashboardApplication.ViewModel
             string extension = Path.GetExtension(path);
             try
             {
-                if (ConnectionType == ConnectionProviderType.Json)
+                // A web (REST) source's answer was read by the wizard as JSON tables or as CSV text.
+                if (ConnectionType == ConnectionProviderType.Json || ConnectionType == ConnectionProviderType.WebData)
                 {
                     return IsCSVContent ? SQLiteExtracter.WebCSVToSQLite(CSVPath, selectedSchema, sqliteDBName, defaultPaths) : SQLiteExtracter.JsonToSQLite(selectedSchema, sqliteDBName, jsonDataInfo, defaultPaths);
                 }

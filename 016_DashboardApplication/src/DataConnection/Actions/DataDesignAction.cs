@@ -332,6 +332,8 @@ namespace DashboardApplication.DataConnection.Actions
         private void TableCanvas_Drop(object sender, System.Windows.DragEventArgs e)
         {
             Target.RemoveAdorners();
+            // The table carried from the schema tree is added where it is dropped.
+            Target.ViewModel.DropCommand.Execute(e);
         }
 
         private void TableSchemaTree_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)

@@ -174,133 +174,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // is used as passed in.
                 if (!this.DataEngine.IsQueryMode)
                 {
-                    if (ConnectionType != ConnectionProviderType.Olap)
-                    {
-                        // Non-Olap providers first get their default child nodes filled in, which
-                        // supplies the "Tables", "Views" and "Stored Procedures" folders examined
-                        // below.
-                        this.UpdateSchemaDefaultChild(tableSchemaInfo);
-                    }
-                                                  
-                    tableSchemaInfo.ForEach(schema =>
-                    {
-                        if (ConnectionType != ConnectionProviderType.Olap)
-                        {
-                            schema.SchemaInfoCollection.ForEach(i =>
-                            {
-                                if (i.ColumnName == "Tables")
-                                {
-                                    DataTable dt = SchemaProvider.GetTables(i.Parent.ColumnName);
-                                    dt.TableName = "Tables";
-                                    SchemaInfo.GenerateTableInfo(dt, i, NodeType.Table, ConnectionType, OdbcDbmsServerType, this.SelectedTables);
-
-                                    // Children are sorted by caption so the tree lists them
-                                    // alphabetically after GenerateTableInfo appends them.
-                                    i.SchemaInfoCollection = i.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                                    i.SchemaInfoCollection.ForEach(j =>
-                                    {
-                                        // Columns are fetched only for tables already shown on the
-                                        // canvas, which limits schema queries to the tables in
-                                        // use. Tables are matched by ColumnName against the
-                                        // caption, while views below are matched by unique name.
-                                        if (this.TableSchemaViews.Any(tableSchema => tableSchema.SelectedTable.ColumnName.Equals(j.Caption, StringComparison.Ordinal)))
-                                        {
-                                            DataTable tableColumns = this.ConnectionType == ConnectionProviderType.Salesforce ? SchemaProvider.GetSalesForceTableColumns(j.Parent.Parent.ColumnName, j.ColumnName, j.Caption) : SchemaProvider.GetTableColumns(j.Parent.Parent.ColumnName, j.ColumnName);
-                                            tableColumns.TableName = "Table Columns";
-                                            if (this.ConnectionType == ConnectionProviderType.OdbcAnsiSql)
-                                            {
-                                                OdbcAnsiSqlHelper odbcAnsiSqlHelper = new OdbcAnsiSqlHelper(this.ConnectionString, true, this.mainWindowViewModel.User);
-                                                odbcAnsiSqlHelper.UpdateColumnInfo(j, this.ConnectionString);
-                                                // For ODBC ANSI SQL the helper fills in the columns,
-                                                // and return only ends this lambda, so the fetched
-                                                // tableColumns table is unused for that provider.
-                                                return;
-                                            }
-
-                                            SchemaInfo.GenerateTableColumnInfo(tableColumns, j, NodeType.TableColumn, this.ConnectionType, this.OdbcDbmsServerType, this.SelectedTables);
-                                        }
-                                    });
-                                }
-                                else if (i.ColumnName == "Views")
-                                {
-                                    DataTable dt = SchemaProvider.GetViews(i.Parent.ColumnName);
-                                    dt.TableName = "Views";
-                                    SchemaInfo.GenerateTableInfo(dt, i, NodeType.View, this.ConnectionType, this.OdbcDbmsServerType, this.SelectedTables);
-                                    
-                                    i.SchemaInfoCollection = i.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                                    i.SchemaInfoCollection.ForEach(j =>
-                                    {
-                                        if ((this.TableSchemaViews.Any(tableSchema => tableSchema.SelectedTable.UniqueColumnName.Equals(j.UniqueColumnName, StringComparison.Ordinal))))
-                                        {
-                                            DataTable viewColumns = SchemaProvider.GetViewColumns(j.Parent.Parent.ColumnName, j.ColumnName);
-                                            viewColumns.TableName = "View Columns";
-                                            if (this.ConnectionType == ConnectionProviderType.OdbcAnsiSql)
-                                            {
-                                                OdbcAnsiSqlHelper odbcAnsiSqlHelper = new OdbcAnsiSqlHelper(this.ConnectionString, true, this.mainWindowViewModel.User);
-                                                odbcAnsiSqlHelper.UpdateColumnInfo(j, this.ConnectionString);
-                                                return;
-                                            }
-
-                                            SchemaInfo.GenerateTableColumnInfo(viewColumns, j, NodeType.TableColumn, this.ConnectionType, this.OdbcDbmsServerType, this.SelectedTables);
-                                        }
-                                    });
-                                }
-                                else if (i.ColumnName == "Stored Procedures")
-                                {
-                                    DataTable storeProcedures = SchemaProvider.GetStoredProcedures();
-                                    storeProcedures.TableName = "Stored Procedures";
-                                    SchemaInfo.GenerateStoredProcedureInfo(storeProcedures, i, NodeType.StoreProcedure, this.ConnectionType, this.OdbcDbmsServerType);
-                                    i.SchemaInfoCollection = i.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                                    i.SchemaInfoCollection.ForEach(j =>
-                                    {
-                                        // Stored procedures are matched by putting "dbo_" in front
-                                        // of the view's unique name, so a procedure under another
-                                        // schema prefix never gets its columns loaded.
-                                        if (this.TableSchemaViews.Any(tableSchema => ("dbo_" + tableSchema.SelectedTable.UniqueColumnName).Equals(j.UniqueColumnName, StringComparison.Ordinal)))
-                                        {
-                                            // Procedure result columns are read with
-                                            // GetViewColumns, using the procedure's grandparent
-                                            // name as the database name.
-                                            DataTable spColumns = SchemaProvider.GetViewColumns(j.Parent.Parent.ColumnName, j.ColumnName);
-                                            spColumns.TableName = "Stored Procedures";
-                                            SchemaInfo.GenerateStoredProcedureInfo(spColumns, j, NodeType.StoreProcedure, this.ConnectionType, this.OdbcDbmsServerType);
-                                        }
-                                    });
-                                }
-                            });
-                        }
-                        else
-                        {
-                            // For Olap every cube (perspectives excluded by the CubeType filter)
-                            // is appended as a child of the schema node. The using block closes
-                            // the connection even if enumeration throws.
-                            using (AdomdConnection ssasConnection = new AdomdConnection(this.ConnectionString))
-                            {
-                                ssasConnection.Open();
-                                foreach (CubeDef c in ssasConnection.Cubes.Cast<CubeDef>().Where(i => i.Type == CubeType.Cube))
-                                {
-                                    schema.SchemaInfoCollection.Add(new SchemaInfo() { ColumnName = c.Name, Key = c.Name, UniqueColumnName = c.Name, Caption = c.Name, TreeNodeType = NodeType.Cube, Parent = schema });
-                                }
-
-                                ssasConnection.Close();
-                            }
-                            schema.SchemaInfoCollection.ForEach(i =>
-                            {
-                                this.TableSchemaViews.ForEach(tableSchema =>
-                                {
-                                    // Cube names are compared with the canvas captions ignoring
-                                    // case. Only cubes on the canvas get a CubeEngine and a filled
-                                    // schema node.
-                                    if (tableSchema.SelectedTable.Caption.Equals(i.ColumnName, StringComparison.OrdinalIgnoreCase))
-                                    {
-                                        CubeEngine cubeEngine = new CubeEngine(this.ConnectionString);
-                                        cubeEngine.CubeName = i.ColumnName;
-                                        i.SchemaInfoCollection = OlapSchema.FillSchemaNode(cubeEngine.CubeSchema, this.DataSourceName);
-                                    }
-                                });
-                            });
-                        }
-                    });
+                    this.ListSchemaObjects(tableSchemaInfo);
                 }
 
                 List<SchemaInfo> tableViewInfo = new List<SchemaInfo>();
@@ -817,6 +691,149 @@ namespace DashboardApplication.DataConnection.ViewModel
             // The live tree is stored for later refreshes, and this only runs when no early return
             // was taken.
             this.SourceSchemaInformation = tableSchemaInfo;
+        }
+
+        /// <summary>
+        /// Lists the tables, views and stored procedures under each schema of the live tree (the
+        /// "Tables", "Views" and "Stored Procedures" folders), and the columns of the tables on the
+        /// canvas; for Olap, the cubes of each schema. Runs on connect and on each refresh.
+        /// </summary>
+        private void ListSchemaObjects(List<SchemaInfo> tableSchemaInfo)
+        {
+            if (ConnectionType != ConnectionProviderType.Olap)
+            {
+                // Non-Olap providers first get their default child nodes filled in, which
+                // supplies the "Tables", "Views" and "Stored Procedures" folders examined
+                // below.
+                this.UpdateSchemaDefaultChild(tableSchemaInfo);
+            }
+                                          
+            tableSchemaInfo.ForEach(schema =>
+            {
+                if (ConnectionType != ConnectionProviderType.Olap)
+                {
+                    schema.SchemaInfoCollection.ForEach(i =>
+                    {
+                        if (i.ColumnName == "Tables")
+                        {
+                            DataTable dt = SchemaProvider.GetTables(i.Parent.ColumnName);
+                            dt.TableName = "Tables";
+                            SchemaInfo.GenerateTableInfo(dt, i, NodeType.Table, ConnectionType, OdbcDbmsServerType, this.SelectedTables);
+
+                            // Children are sorted by caption so the tree lists them
+                            // alphabetically after GenerateTableInfo appends them.
+                            i.SchemaInfoCollection = i.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
+                            i.SchemaInfoCollection.ForEach(j =>
+                            {
+                                // Columns are fetched only for tables already shown on the
+                                // canvas, which limits schema queries to the tables in
+                                // use. Tables are matched by ColumnName against the
+                                // caption, while views below are matched by unique name.
+                                if (this.TableSchemaViews.Any(tableSchema => tableSchema.SelectedTable.ColumnName.Equals(j.Caption, StringComparison.Ordinal)))
+                                {
+                                    this.LoadTableColumns(j);
+                                }
+                            });
+                        }
+                        else if (i.ColumnName == "Views")
+                        {
+                            DataTable dt = SchemaProvider.GetViews(i.Parent.ColumnName);
+                            dt.TableName = "Views";
+                            SchemaInfo.GenerateTableInfo(dt, i, NodeType.View, this.ConnectionType, this.OdbcDbmsServerType, this.SelectedTables);
+                            
+                            i.SchemaInfoCollection = i.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
+                            i.SchemaInfoCollection.ForEach(j =>
+                            {
+                                if ((this.TableSchemaViews.Any(tableSchema => tableSchema.SelectedTable.UniqueColumnName.Equals(j.UniqueColumnName, StringComparison.Ordinal))))
+                                {
+                                    DataTable viewColumns = SchemaProvider.GetViewColumns(j.Parent.Parent.ColumnName, j.ColumnName);
+                                    viewColumns.TableName = "View Columns";
+                                    if (this.ConnectionType == ConnectionProviderType.OdbcAnsiSql)
+                                    {
+                                        OdbcAnsiSqlHelper odbcAnsiSqlHelper = new OdbcAnsiSqlHelper(this.ConnectionString, true, this.mainWindowViewModel.User);
+                                        odbcAnsiSqlHelper.UpdateColumnInfo(j, this.ConnectionString);
+                                        return;
+                                    }
+
+                                    SchemaInfo.GenerateTableColumnInfo(viewColumns, j, NodeType.TableColumn, this.ConnectionType, this.OdbcDbmsServerType, this.SelectedTables);
+                                }
+                            });
+                        }
+                        else if (i.ColumnName == "Stored Procedures")
+                        {
+                            DataTable storeProcedures = SchemaProvider.GetStoredProcedures();
+                            storeProcedures.TableName = "Stored Procedures";
+                            SchemaInfo.GenerateStoredProcedureInfo(storeProcedures, i, NodeType.StoreProcedure, this.ConnectionType, this.OdbcDbmsServerType);
+                            i.SchemaInfoCollection = i.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
+                            i.SchemaInfoCollection.ForEach(j =>
+                            {
+                                // Stored procedures are matched by putting "dbo_" in front
+                                // of the view's unique name, so a procedure under another
+                                // schema prefix never gets its columns loaded.
+                                if (this.TableSchemaViews.Any(tableSchema => ("dbo_" + tableSchema.SelectedTable.UniqueColumnName).Equals(j.UniqueColumnName, StringComparison.Ordinal)))
+                                {
+                                    // Procedure result columns are read with
+                                    // GetViewColumns, using the procedure's grandparent
+                                    // name as the database name.
+                                    DataTable spColumns = SchemaProvider.GetViewColumns(j.Parent.Parent.ColumnName, j.ColumnName);
+                                    spColumns.TableName = "Stored Procedures";
+                                    SchemaInfo.GenerateStoredProcedureInfo(spColumns, j, NodeType.StoreProcedure, this.ConnectionType, this.OdbcDbmsServerType);
+                                }
+                            });
+                        }
+                    });
+                }
+                else
+                {
+                    // For Olap every cube (perspectives excluded by the CubeType filter)
+                    // is appended as a child of the schema node. The using block closes
+                    // the connection even if enumeration throws.
+                    using (AdomdConnection ssasConnection = new AdomdConnection(this.ConnectionString))
+                    {
+                        ssasConnection.Open();
+                        foreach (CubeDef c in ssasConnection.Cubes.Cast<CubeDef>().Where(i => i.Type == CubeType.Cube))
+                        {
+                            schema.SchemaInfoCollection.Add(new SchemaInfo() { ColumnName = c.Name, Key = c.Name, UniqueColumnName = c.Name, Caption = c.Name, TreeNodeType = NodeType.Cube, Parent = schema });
+                        }
+
+                        ssasConnection.Close();
+                    }
+                    schema.SchemaInfoCollection.ForEach(i =>
+                    {
+                        this.TableSchemaViews.ForEach(tableSchema =>
+                        {
+                            // Cube names are compared with the canvas captions ignoring
+                            // case. Only cubes on the canvas get a CubeEngine and a filled
+                            // schema node.
+                            if (tableSchema.SelectedTable.Caption.Equals(i.ColumnName, StringComparison.OrdinalIgnoreCase))
+                            {
+                                CubeEngine cubeEngine = new CubeEngine(this.ConnectionString);
+                                cubeEngine.CubeName = i.ColumnName;
+                                i.SchemaInfoCollection = OlapSchema.FillSchemaNode(cubeEngine.CubeSchema, this.DataSourceName);
+                            }
+                        });
+                    });
+                }
+            });
+        }
+
+        /// <summary>
+        /// Reads the columns of a table of the live tree (its schema is its folder's parent).
+        /// </summary>
+        private void LoadTableColumns(SchemaInfo j)
+        {
+            DataTable tableColumns = this.ConnectionType == ConnectionProviderType.Salesforce ? SchemaProvider.GetSalesForceTableColumns(j.Parent.Parent.ColumnName, j.ColumnName, j.Caption) : SchemaProvider.GetTableColumns(j.Parent.Parent.ColumnName, j.ColumnName);
+            tableColumns.TableName = "Table Columns";
+            if (this.ConnectionType == ConnectionProviderType.OdbcAnsiSql)
+            {
+                OdbcAnsiSqlHelper odbcAnsiSqlHelper = new OdbcAnsiSqlHelper(this.ConnectionString, true, this.mainWindowViewModel.User);
+                odbcAnsiSqlHelper.UpdateColumnInfo(j, this.ConnectionString);
+                // For ODBC ANSI SQL the helper fills in the columns, so the fetched
+                // tableColumns table is unused for that provider.
+                return;
+            }
+
+            SchemaInfo.GenerateTableColumnInfo(tableColumns, j, NodeType.TableColumn, this.ConnectionType, this.OdbcDbmsServerType, this.SelectedTables);
         }
     }
 }

@@ -35,12 +35,17 @@ namespace DashboardApplication.DataConnection.ViewModel
         internal void AddTableIntoCanvas(SchemaInfo droppedData,int index, double left, double top,bool isUndoCheck = false,SchemaInfo oldSchema = null)
         {
             // Toggling IsExpanded on and back off leaves a collapsed node collapsed while running
-            // whatever the setter does on expansion, so its child columns are available to the
-            // checks below.
+            // whatever the setter does on expansion.
             if (!droppedData.IsExpanded)
             {
                 droppedData.IsExpanded = true;
                 droppedData.IsExpanded = false;
+            }
+            // A server's table (under its schema's Tables or Views folder) has its columns read
+            // when it is first chosen, so they are available to the checks below.
+            if (droppedData.SchemaInfoCollection.Count == 0 && (droppedData.TreeNodeType == NodeType.Table || droppedData.TreeNodeType == NodeType.View) && droppedData.Parent?.Parent != null && SchemaProvider != null)
+            {
+                LoadTableColumns(droppedData);
             }
             Data = droppedData;
             SelectedSchemaInfo = droppedData;
@@ -258,10 +263,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 if (_selectedTables.Count(i => i.Key != ExpressionKey) > 1)
                 {
                     TempConnectionStringForJoinTable = !string.IsNullOrEmpty(TempConnectionStringForJoinTable) ? TempConnectionStringForJoinTable : DataEngine.InternalConnectionString;
-                    // SQLite, OData and KBCSV sources read their relations through the engine's
-                    // internal connection string. Other sources use the original connection
-                    // string.
-                    SchemaProvider provider = ((ConnectionType == ConnectionProviderType.SQLiteNetFramework) || ConnectionType == ConnectionProviderType.OData || ConnectionType == ConnectionProviderType.KBCSV) ? new SchemaProvider(TempConnectionStringForJoinTable, ConnectionType, OdbcDbmsServerType) : new SchemaProvider(ConnectionString, ConnectionType, OdbcDbmsServerType);
+                    // SQLite, OData, KBCSV and file (Excel, XER, CSV) sources read their relations
+                    // through the engine's internal connection string, the SQLite extract their
+                    // tables are copied into. Other sources use the original connection string.
+                    SchemaProvider provider = ((ConnectionType == ConnectionProviderType.SQLiteNetFramework) || ConnectionType == ConnectionProviderType.OData || ConnectionType == ConnectionProviderType.KBCSV || ConnectionType == ConnectionProviderType.File) ? new SchemaProvider(TempConnectionStringForJoinTable, ConnectionProviderType.SQLite, OdbcDbmsServerType) : new SchemaProvider(ConnectionString, ConnectionType, OdbcDbmsServerType);
                     provider.OdbcServerSupportedKeywords = OdbcServerSupportedKeywords;
                     provider.GetSchemas();
                     _dataTableRelations = provider.GetTableRelations(new SchemaInfoHelper(ConnectionType, OdbcDbmsServerType, mainWindowViewModel.User).GetSelectedTableName(_selectedTables));

@@ -487,6 +487,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 case ConnectionProviderType.ASEConnection:
                 case ConnectionProviderType.PostgreSql:
                 case ConnectionProviderType.AzureBlob:
+                case ConnectionProviderType.Hive:
                     // These providers build their schema provider from the connection string alone
                     // and are not handed the DbConnection passed in.
                     SchemaProvider = new SchemaProvider(ConnectionString, ConnectionType, OdbcDbmsServerType);
@@ -500,6 +501,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     InitializeMsSqlConnectionProvider(false);
                     break;
                 case ConnectionProviderType.OdbcDSNConnection:
+                case ConnectionProviderType.Odbc:
                     switch (OdbcDbmsServerType)
                     {
                         case OdbcDbmsType.MsSql:

@@ -358,6 +358,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                     switch (ConnectionType)
                     {
+                        case ConnectionProviderType.SqlServer:
                         case ConnectionProviderType.OleDb:
                             {
                                 Tuple<DataTable, string> previewTuple = ExecuteTableQuery(schemaInfoCollections, InitialFilterList, GenerateQueryText().ToString(), string.Empty, this._sqlQueryHelper);
@@ -531,7 +532,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // The dialog result decides the branch: Yes switches Odbc live mode to
                         // extract mode, None offers the retry prompt, and any other result stops
                         // loading and only logs the error.
-                        MessageBoxResult switchMode = MainWindowViewModel.IsSwitchToExtractMode(odbcAnsiSqlHelper.QueryBuilder.UnsupportedFeatures, dataEx);
+                        MessageBoxResult switchMode = MainWindowViewModel.IsSwitchToExtractMode(odbcAnsiSqlHelper?.QueryBuilder.UnsupportedFeatures, dataEx);
                         // Extract mode is offered only to a live Odbc connection; for other types
                         // or an extract-mode Odbc source, a Yes answer falls through to the final
                         // else and is logged.

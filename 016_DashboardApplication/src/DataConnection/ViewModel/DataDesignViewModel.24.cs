@@ -34,7 +34,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <summary>
         /// Copies the chosen source tables into a local SQLite database and returns its connection
         /// string. Only files (the wizard's File type: Excel, CSV, text, XER, JSON, copied as their
-        /// extension reads), JSON, web page, CSV, Spark (Hive), ODBC on a Spark server and XML in
+        /// extension reads), JSON, web data (REST), web page, CSV, Spark (Hive), ODBC on a Spark server and XML in
         /// extract mode take this path; for any other type the method returns an empty string and
         /// changes nothing.
         /// </summary>
@@ -42,7 +42,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         {
             string liteConnectionString = string.Empty;
 
-            if (this.ConnectionType == ConnectionProviderType.File || this.ConnectionType == ConnectionProviderType.JSON || this.ConnectionType == ConnectionProviderType.Webpage || this.ConnectionType == ConnectionProviderType.CSV || this.ConnectionType == ConnectionProviderType.Spark || ((this.ConnectionType == ConnectionProviderType.ODBC && OdbcDbmsServerType == OdbcDbmsType.Spark) || (this.ConnectionType == ConnectionProviderType.Xml && this.IsExtractMode)))
+            if (this.ConnectionType == ConnectionProviderType.File || this.ConnectionType == ConnectionProviderType.JSON || this.ConnectionType == ConnectionProviderType.REST || this.ConnectionType == ConnectionProviderType.Webpage || this.ConnectionType == ConnectionProviderType.CSV || this.ConnectionType == ConnectionProviderType.Spark || ((this.ConnectionType == ConnectionProviderType.ODBC && OdbcDbmsServerType == OdbcDbmsType.Spark) || (this.ConnectionType == ConnectionProviderType.Xml && this.IsExtractMode)))
             {
                 // Invoke runs the delegate synchronously on the UI thread, so the busy state is
                 // shown before the copy starts even when this method runs on a worker thread. The

@@ -337,6 +337,11 @@ namespace DashboardApplication.DataConnection.ViewModel
             // The connection provider is set up only after type, ODBC kind, connection string and
             // name are assigned, since it is built from them.
             InitializeConnectionProvider(null);
+            // A server's schemas come from the wizard without their tables: they are listed now.
+            if (SchemaProvider != null && SourceSchemaInformation.Count > 0 && SourceSchemaInformation.All(i => i.TreeNodeType == Syncfusion.Dashboard.Base.Serialization.NodeType.None && i.SchemaInfoCollection.Count == 0))
+            {
+                ListSchemaObjects(SourceSchemaInformation);
+            }
 
             Workbook = DataSourceWizardViewModel.Workbook;
             ExcelEngine = DataSourceWizardViewModel.ExcelEngine;

@@ -598,7 +598,6 @@ namespace Syncfusion.Dashboard.Base.Data
         PowerPivot,
         ExcelAndCSV,
         AmazonRedshift,
-        SqlDataSource,
         GeneralBigData,
         OdbcDataAccess,
         MongoDB,
@@ -703,6 +702,7 @@ namespace Syncfusion.Dashboard.Base.Data
         Inbuild = Excel,
         Spark = Hive,
         SQLConnection = SqlServer,
+        SqlDataSource = SqlServer,
         Database = SqlServer,
         AzureTs = AzureTableStorage
     }
