@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+using Npgsql;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Data.Helpers;
+using Syncfusion.Dashboard.Base.DataExtracter;
+using Syncfusion.Dashboard.Base.Serialization;
+using Xunit;
+
+namespace Base.Tests.Core
+{
+    /// <summary>
+    /// The core calls of the designer's data design view: a server's tables listed on connect and
+    /// a chosen table's columns read, and a second sheet or XER table joined in the extract.
+    /// </summary>
+    public class DataDesignViewTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "design-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+
+        public DataDesignViewTests()
+        {
+            Directory.CreateDirectory(this.folder);
+        }
+
+        public void Dispose()
+        {
+            SqliteConnection.ClearAllPools();
+            Directory.Delete(this.folder, true);
+        }
+
+        [Fact]
+        public void ServerSchemaListsItsTablesOnConnectAndAChosenTableItsColumns()
+        {
+            var value = Environment.GetEnvironmentVariable("DASHBOARD_POSTGRES");
+            var connectionString = string.IsNullOrEmpty(value) ? "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard" : value;
+            using (var connection = new NpgsqlConnection(connectionString))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "DROP SCHEMA IF EXISTS design_view CASCADE; CREATE SCHEMA design_view;"
+                    + "CREATE TABLE design_view.calls (berth_id integer, tons numeric); CREATE TABLE design_view.berths (berth_id integer, name text);"
+                    + "CREATE PROCEDURE design_view.touch() LANGUAGE sql AS $$ SELECT 1 $$;";
+                command.ExecuteNonQuery();
+            }
+
+            // The wizard's Connect gives the schemas alone; the design view's fill (ListSchemaObjects) adds their folders and tables.
+            var helper = new SchemaInfoHelper(connectionString, ConnectionProviderType.PostgreSQL, OdbcDbmsType.None, true, null);
+            helper.PopulateSchemas();
+            var schema = helper.ListOfSchema.Single(s => s.ColumnName == "design_view");
+            Assert.Empty(schema.SchemaInfoCollection);
+            var provider = new SchemaProvider(connectionString, ConnectionProviderType.PostgreSQL);
+            Assert.False(provider.IsStoredProcedureAvailable());
+            var tables = new SchemaInfo { Caption = "Tables", ColumnName = "Tables", UniqueColumnName = "Tables", Key = "Tables", Parent = schema };
+            SchemaInfo.GenerateTableInfo(provider.GetTables(tables.Parent.ColumnName), tables, NodeType.Table, ConnectionProviderType.PostgreSQL, OdbcDbmsType.None, new List<SchemaInfo>());
+            Assert.Equal(new[] { "berths", "calls" }, tables.SchemaInfoCollection.Select(t => t.Caption).OrderBy(n => n));
+
+            // A table chosen in the tree or dropped on the canvas reads its columns under its schema.
+            var calls = tables.SchemaInfoCollection.Single(t => t.ColumnName == "calls");
+            SchemaInfo.GenerateTableColumnInfo(provider.GetTableColumns(calls.Parent.Parent.ColumnName, calls.ColumnName), calls, NodeType.TableColumn, ConnectionProviderType.PostgreSQL, OdbcDbmsType.None, new List<SchemaInfo>());
+            Assert.Equal(new[] { "berth_id:Int32", "tons:Decimal" }, calls.SchemaInfoCollection.Select(c => c.ColumnName + ":" + c.DataType));
+        }
+
+        [Fact]
+        public void SecondExcelSheetAndXerTableJoinTheFirstInTheExtract()
+        {
+            var xlsx = Path.Combine(this.folder, "port.xlsx");
+            using (var book = new ClosedXML.Excel.XLWorkbook())
+            {
+                var calls = book.Worksheets.Add("calls");
+                calls.Cell(1, 1).InsertData(new[] { new object[] { "berth", "tons" }, new object[] { 1, 10 }, new object[] { 1, 5 }, new object[] { 2, 7 } });
+                var berths = book.Worksheets.Add("berths");
+                berths.Cell(1, 1).InsertData(new[] { new object[] { "id", "name" }, new object[] { 1, "North" }, new object[] { 2, "South" } });
+                book.SaveAs(xlsx);
+            }
+
+            var xer = Path.Combine(this.folder, "port.xer");
+            File.WriteAllText(xer, "ERMHDR\t1\n%T\tcalls\n%F\tberth\ttons\n%R\t1\t10\n%R\t1\t5\n%R\t2\t7\n%T\tberths\n%F\tid\tname\n%R\t1\tNorth\n%R\t2\tSouth\n%E\n");
+
+            using (var workbook = new ExcelSchemaInfoHelper("FilePath = " + xlsx, false))
+            {
+                workbook.PopulateSchemas();
+                this.AssertJoinedInTheExtract(workbook.ListOfSchema, table => SQLiteExtracter.ExcelToSQLite("FilePath = " + xlsx, table, "xlsx", workbook.Workbook, true, this.folder));
+            }
+
+            this.AssertJoinedInTheExtract(new XERSchemaInfoHelper(xer).GetXERTableColumnInfo(), table => SQLiteExtracter.XERToSQLite("FilePath = " + xer, table, "xer", this.folder));
+        }
+
+        /// <summary>Copies each table into one extract, reads the relations there as the design view does for a File source, and sums the joined rows.</summary>
+        private void AssertJoinedInTheExtract(List<SchemaInfo> tables, Func<SchemaInfo, string> copy)
+        {
+            Assert.Equal(new[] { "berths", "calls" }, tables.Select(t => t.ColumnName).OrderBy(n => n));
+            var extract = tables.Select(copy).ToList().Last();
+            var provider = new SchemaProvider(extract, ConnectionProviderType.SQLite);
+            provider.GetSchemas();
+            Assert.Empty(provider.GetTableRelations(new SchemaInfoHelper(ConnectionProviderType.File, OdbcDbmsType.None, null).GetSelectedTableName(tables)).Rows);
+            var rows = provider.ExecuteQuery("SELECT b.name, SUM(c.tons) FROM calls c JOIN berths b ON b.id = c.berth GROUP BY b.name ORDER BY b.name");
+            Assert.Equal(new[] { "North:15", "South:7" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + ":" + Convert.ToString(r[1], CultureInfo.InvariantCulture)));
+        }
+    }
+}
