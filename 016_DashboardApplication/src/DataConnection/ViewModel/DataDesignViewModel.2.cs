@@ -612,6 +612,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // For ODBC the query builder is chosen by the DBMS server type, not by the
                 // connection type. Server types with no case here leave every builder as it was.
                 case ConnectionProviderType.OdbcDSNConnection:
+                case ConnectionProviderType.Odbc:
                     switch (OdbcDbmsServerType)
                     {
                         case OdbcDbmsType.MsSql:

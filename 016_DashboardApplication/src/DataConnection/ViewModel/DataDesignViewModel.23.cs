@@ -371,6 +371,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                             break;
                         case ConnectionProviderType.Odbc:
                             {
+                                // The wizard's ODBC sources name their database kind and are read
+                                // as that kind; only an ANSI SQL source has its helper.
+                                if (!this.IsExtractMode && this.odbcAnsiSqlHelper == null)
+                                {
+                                    goto case ConnectionProviderType.OdbcDbms;
+                                }
+
                                 if (!this.IsExtractMode)
                                 {
                                     Tuple<DataTable, string> previewTuple = ExecuteTableQuery(schemaInfoCollections, InitialFilterList, this.GenerateOdbcAnsiSqlQueryText(), string.Empty, this.odbcAnsiSqlHelper);

@@ -277,6 +277,7 @@ namespace DashboardApplication.DataConnection.DataProvider.DataAccess
                     }
                     break;
                 case ConnectionProviderType.OdbcDataAccess:
+                case ConnectionProviderType.Odbc:
                     switch (odbcDbmsType)
                     {
                         case OdbcDbmsType.MSSql:
