@@ -358,6 +358,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                     switch (ConnectionType)
                     {
+                        case ConnectionProviderType.SqlServer:
                         case ConnectionProviderType.OleDb:
                             {
                                 Tuple<DataTable, string> previewTuple = ExecuteTableQuery(schemaInfoCollections, InitialFilterList, GenerateQueryText().ToString(), string.Empty, this._sqlQueryHelper);
@@ -370,6 +371,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                             break;
                         case ConnectionProviderType.Odbc:
                             {
+                                // The wizard's ODBC sources name their database kind and are read
+                                // as that kind; only an ANSI SQL source has its helper.
+                                if (!this.IsExtractMode && this.odbcAnsiSqlHelper == null)
+                                {
+                                    goto case ConnectionProviderType.OdbcDbms;
+                                }
+
                                 if (!this.IsExtractMode)
                                 {
                                     Tuple<DataTable, string> previewTuple = ExecuteTableQuery(schemaInfoCollections, InitialFilterList, this.GenerateOdbcAnsiSqlQueryText(), string.Empty, this.odbcAnsiSqlHelper);
@@ -531,7 +539,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // The dialog result decides the branch: Yes switches Odbc live mode to
                         // extract mode, None offers the retry prompt, and any other result stops
                         // loading and only logs the error.
-                        MessageBoxResult switchMode = MainWindowViewModel.IsSwitchToExtractMode(odbcAnsiSqlHelper.QueryBuilder.UnsupportedFeatures, dataEx);
+                        MessageBoxResult switchMode = MainWindowViewModel.IsSwitchToExtractMode(odbcAnsiSqlHelper?.QueryBuilder.UnsupportedFeatures, dataEx);
                         // Extract mode is offered only to a live Odbc connection; for other types
                         // or an extract-mode Odbc source, a Yes answer falls through to the final
                         // else and is logged.
