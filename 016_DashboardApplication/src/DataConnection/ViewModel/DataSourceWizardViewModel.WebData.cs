@@ -106,8 +106,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         }
 
         /// <summary>
-        /// Reads the tables of a data file into the wizard's table schema: a CSV or text file, an
-        /// XER file, or a workbook opened with the password given.
+        /// Reads the tables of a data file into the wizard's table schema: a CSV, TSV or text file
+        /// (split by the separator chosen in the wizard), an XER file, or a workbook opened with the password given.
         /// </summary>
         /// <param name="extension">The extension of the file, such as ".csv".</param>
         /// <param name="password">The password of a protected workbook, or null.</param>
@@ -118,8 +118,9 @@ namespace DashboardApplication.DataConnection.ViewModel
             switch ((extension ?? string.Empty).ToLowerInvariant())
             {
                 case ".csv":
+                case ".tsv":
                 case ".txt":
-                    this._tableSchemaInfos = new CsvSchemaInfoHelper(filePath).GetTableColumnInfo();
+                    this._tableSchemaInfos = new CsvSchemaInfoHelper(filePath) { SeparatorSymbol = this.FileViewModel.Model.Separator }.GetTableColumnInfo();
                     break;
                 case ".json":
                     this.TryToGenerateJsonTableSchemaInformation(true, null, filePath);

@@ -483,7 +483,8 @@ namespace DashboardApplication.DataConnection.ViewModel
             // This runs for every selected type, not only REST, and it runs before the switch.
             WebDataConnectorViewModel.IsConnect = true;
             // Index values: 0 to 3 are file types (Excel, CSV, JSON, text), 4 Database, 5 SSAS, 6
-            // Postgre, 7 SqLite, 8 to 12 ODBC with different DBMS types, 13 OdbcAnsiSql, 14
+            // Postgre, 7 SqLite, 8 to 12 ODBC of SQL Server, MySQL/MariaDB, Oracle, Hive and MS
+            // Access (the order of the wizard's list), 13 OdbcAnsiSql, 14
             // AzureTableStorage, 15 Salesforce, 16 and 18 Hive, 17 REST. Any other value matches
             // no case, so ConnectionType and every child view model stay unchanged.
             switch (DefaultConnectionType)
@@ -567,28 +568,28 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // Unlike the other cases, the ODBC view model is always replaced, because
                         // the DBMS type is only passed to its constructor. Settings from the
                         // previous ODBC selection are discarded.
-                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.MySql);
+                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.Sql);
                         OdbcViewModel.ResetViewModel();
                         break;
                     }
                 case 9:
                     {
                         ConnectionType = ConnectionProviderType.ODBC;
-                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.Salesforce);
+                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.MySql);
                         OdbcViewModel.ResetViewModel();
                         break;
                     }
                 case 10:
                     {
                         ConnectionType = ConnectionProviderType.ODBC;
-                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.Hive);
+                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.Oracle);
                         OdbcViewModel.ResetViewModel();
                         break;
                     }
                 case 11:
                     {
                         ConnectionType = ConnectionProviderType.ODBC;
-                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.Databricks);
+                        OdbcViewModel = new OdbcUserControlViewModel(OdbcDbmsType.Hive);
                         OdbcViewModel.ResetViewModel();
                         break;
                     }

@@ -29,7 +29,8 @@ namespace Syncfusion.Dashboard.Base
 
         public string GetConnectionString(ConnectionParameters parameters, ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsType)
         {
-            var builder = new DbConnectionStringBuilder();
+            // ODBC strings follow ODBC's rules: the driver's name in braces, as the driver manager reads it.
+            var builder = new DbConnectionStringBuilder(connectionType == ConnectionProviderType.Odbc || connectionType == ConnectionProviderType.OdbcAnsiSqlExternalData);
             switch (connectionType)
             {
                 case ConnectionProviderType.SqlServer:
@@ -144,7 +145,7 @@ namespace Syncfusion.Dashboard.Base
             }
             else
             {
-                builder["Driver"] = "{" + (parameters.OdbcDriverName ?? parameters.DriverName) + "}";
+                builder["Driver"] = parameters.OdbcDriverName ?? parameters.DriverName;
                 switch (odbcDbmsType)
                 {
                     case OdbcDbmsType.MsAccess:

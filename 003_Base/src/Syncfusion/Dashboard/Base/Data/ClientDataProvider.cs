@@ -153,9 +153,45 @@ namespace Syncfusion.Dashboard.Base.Data
                 using (var reader = command.ExecuteReader())
                 {
                     var table = new DataTable { Locale = CultureInfo.InvariantCulture };
-                    table.Load(reader);
+                    new ReaderAdapter().Fill(table, reader);
                     return table;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Reads a collection (Tables, Views, Columns) of an ODBC driver's catalog, restricted as
+        /// GetSchema restricts it. Mono's ODBC client has no catalog collections (its GetSchema
+        /// throws ArgumentNullException): there the same columns (TABLE_SCHEM, TABLE_NAME,
+        /// COLUMN_NAME, TYPE_NAME) are read from the database's INFORMATION_SCHEMA.
+        /// </summary>
+        internal static DataTable OdbcCatalog(DbConnection connection, string collection, string[] restrictions)
+        {
+            try
+            {
+                return restrictions == null ? connection.GetSchema(collection) : connection.GetSchema(collection, restrictions);
+            }
+            catch (ArgumentNullException)
+            {
+                var table = restrictions != null && restrictions.Length > 2 ? restrictions[2] : null;
+                var sql = collection == "Columns"
+                    ? "SELECT TABLE_SCHEMA AS TABLE_SCHEM, TABLE_NAME, COLUMN_NAME, DATA_TYPE AS TYPE_NAME FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = ? ORDER BY ORDINAL_POSITION"
+                    : "SELECT TABLE_SCHEMA AS TABLE_SCHEM, TABLE_NAME FROM INFORMATION_SCHEMA." + (collection == "Views" ? "VIEWS WHERE" : "TABLES WHERE TABLE_TYPE = 'BASE TABLE' AND")
+                        + " TABLE_SCHEMA NOT IN ('information_schema', 'pg_catalog', 'INFORMATION_SCHEMA') ORDER BY TABLE_SCHEMA, TABLE_NAME";
+                return Fill(sql, connection, collection == "Columns" ? new[] { new KeyValuePair<string, object>("@p0", table) } : null);
+            }
+        }
+
+        /// <summary>
+        /// Fills a table with every row of a reader, as a data adapter fills one: the reader's
+        /// columns and no key (DataTable.Load takes the reader's key, and merges or refuses the
+        /// rows of a join that repeat the key of its "one" side).
+        /// </summary>
+        private sealed class ReaderAdapter : DbDataAdapter
+        {
+            internal void Fill(DataTable table, IDataReader reader)
+            {
+                this.Fill(new[] { table }, reader, 0, 0);
             }
         }
 

@@ -227,7 +227,7 @@ namespace Syncfusion.Dashboard.Base.Data
                 {
                     ColumnName = name,
                     Caption = name,
-                    UniqueColumnName = name,
+                    UniqueColumnName = (parent.UniqueColumnName ?? parent.ColumnName) + "_" + name,
                     TableName = parent.ColumnName,
                     DataType = type,
                     DefaultDataType = type,

@@ -402,18 +402,22 @@ namespace Syncfusion.Dashboard.Base.Helpers
             var date = filter.DateFilterInfo;
             if (date != null)
             {
+                // SQLite keeps dates as text ("2024-01-05", "2024-01-05 00:00:00"): both sides are compared as datetime() writes them.
+                var sqlite = this is Serialization.HelperClasses.SqliteQueryBuilder || this.ConnectionType == ConnectionProviderType.SQLite;
+                Func<string, string> value = v => sqlite ? "datetime(" + this.AddParameter(DateValue(v)) + ")" : this.AddParameter(DateValue(v));
+                var dateColumn = sqlite ? "datetime(" + column + ")" : column;
                 var start = date.StartDate ?? date.DateFilterList?.FirstOrDefault();
                 var end = date.EndDate ?? date.DateFilterList?.LastOrDefault();
                 if (date.Action == FilterColumnAction.Range || date.DateFilterType == InitialDateType.FromToDateTime || date.DateFilterType == InitialDateType.Relative)
                 {
                     return string.IsNullOrEmpty(start) || string.IsNullOrEmpty(end) ? null
-                        : "(" + column + " >= " + this.AddParameter(DateValue(start)) + " AND " + column + " <= " + this.AddParameter(DateValue(end)) + ")";
+                        : "(" + dateColumn + " >= " + value(start) + " AND " + dateColumn + " <= " + value(end) + ")";
                 }
 
                 if (date.DateFilterList != null && date.DateFilterList.Count > 0)
                 {
-                    var list = string.Join(", ", date.DateFilterList.Select(v => this.AddParameter(DateValue(v))));
-                    return "(" + column + (date.Action == FilterColumnAction.Exclude ? " NOT IN (" : " IN (") + list + "))";
+                    var list = string.Join(", ", date.DateFilterList.Select(value));
+                    return "(" + dateColumn + (date.Action == FilterColumnAction.Exclude ? " NOT IN (" : " IN (") + list + "))";
                 }
             }
 

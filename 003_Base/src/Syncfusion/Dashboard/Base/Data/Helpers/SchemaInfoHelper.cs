@@ -110,7 +110,7 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
                 {
                     ColumnName = column.ColumnName,
                     Caption = column.ColumnName,
-                    UniqueColumnName = column.ColumnName,
+                    UniqueColumnName = name + "_" + column.ColumnName,
                     TableName = name,
                     Key = "\"" + name + "\".\"" + column.ColumnName + "\"",
                     ParentKey = table.Key,

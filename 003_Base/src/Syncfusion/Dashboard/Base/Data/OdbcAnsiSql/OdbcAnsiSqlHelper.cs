@@ -78,7 +78,7 @@ namespace Syncfusion.Dashboard.Base.Data.OdbcAnsiSql
                 connection.Open();
                 foreach (var folder in new[] { "Tables", "Views" })
                 {
-                    foreach (DataRow row in connection.GetSchema(folder).Rows)
+                    foreach (DataRow row in ClientDataProvider.OdbcCatalog(connection, folder, null).Rows)
                     {
                         var schemaName = Convert.ToString(row["TABLE_SCHEM"]);
                         schemaName = string.IsNullOrEmpty(schemaName) ? connection.Database : schemaName;
@@ -117,7 +117,7 @@ namespace Syncfusion.Dashboard.Base.Data.OdbcAnsiSql
             using (var connection = new OdbcConnection(connectionString ?? this.connectionString))
             {
                 connection.Open();
-                var columns = connection.GetSchema("Columns", new[] { null, null, table.ColumnName, null });
+                var columns = ClientDataProvider.OdbcCatalog(connection, "Columns", new[] { null, null, table.ColumnName, null });
                 var data = new DataTable();
                 foreach (DataRow row in columns.Rows)
                 {

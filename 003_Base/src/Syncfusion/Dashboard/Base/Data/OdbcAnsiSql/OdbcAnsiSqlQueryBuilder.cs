@@ -72,11 +72,12 @@ namespace Syncfusion.Dashboard.Base.Data.OdbcAnsiSql
             {
                 connection.Open();
                 var driver = (connection.Driver ?? string.Empty).ToUpperInvariant();
-                return driver.Contains("PERVASIVE") || driver.StartsWith("W3ODBC", StringComparison.Ordinal) || driver.Contains("PSQL") ? OdbcAnsiDriverType.Pervasive
+                // PostgreSQL's psqlodbc is told apart before Pervasive's PSQL drivers, whose test it would pass.
+                return driver.Contains("PSQLODBC") ? OdbcAnsiDriverType.PostgreSql
+                    : driver.Contains("PERVASIVE") || driver.StartsWith("W3ODBC", StringComparison.Ordinal) || driver.Contains("PSQL") ? OdbcAnsiDriverType.Pervasive
                     : driver.Contains("SQLSRV") || driver.Contains("SQLNCLI") || driver.Contains("MSODBCSQL") ? OdbcAnsiDriverType.SqlServer
                     : driver.Contains("MYODBC") ? OdbcAnsiDriverType.MySql
-                    : driver.Contains("SQORA") ? OdbcAnsiDriverType.Oracle
-                    : driver.Contains("PSQLODBC") ? OdbcAnsiDriverType.PostgreSql : OdbcAnsiDriverType.Generic;
+                    : driver.Contains("SQORA") ? OdbcAnsiDriverType.Oracle : OdbcAnsiDriverType.Generic;
             }
         }
 
