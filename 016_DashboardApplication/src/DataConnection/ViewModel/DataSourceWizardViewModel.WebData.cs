@@ -106,8 +106,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         }
 
         /// <summary>
-        /// Reads the tables of a data file into the wizard's table schema: a CSV, TSV or text file
-        /// (split by the separator chosen in the wizard), an XER file, or a workbook opened with the password given.
+        /// Reads the tables of a data file into the wizard's table schema: a CSV or text file (split
+        /// by the file panel's separator; a TSV file by tabs), an XER file, or a workbook opened with the password given.
         /// </summary>
         /// <param name="extension">The extension of the file, such as ".csv".</param>
         /// <param name="password">The password of a protected workbook, or null.</param>
@@ -117,8 +117,11 @@ namespace DashboardApplication.DataConnection.ViewModel
             string filePath = connectionString.Split(';')[0].Replace("FilePath = ", string.Empty).Trim();
             switch ((extension ?? string.Empty).ToLowerInvariant())
             {
-                case ".csv":
                 case ".tsv":
+                    // The data design view copies the file into the extract by the panel's separator too.
+                    this.FileViewModel.Model.Separator = '\t';
+                    goto case ".csv";
+                case ".csv":
                 case ".txt":
                     this._tableSchemaInfos = new CsvSchemaInfoHelper(filePath) { SeparatorSymbol = this.FileViewModel.Model.Separator }.GetTableColumnInfo();
                     break;
