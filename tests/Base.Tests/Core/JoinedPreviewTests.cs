@@ -91,7 +91,8 @@ namespace Base.Tests.Core
                 new Npgsql.NpgsqlCommand("DROP TABLE IF EXISTS odbc_calls, odbc_berths;" + string.Format(Tables, "odbc_"), connection).ExecuteNonQuery();
             }
 
-            var connectionString = "Driver={PostgreSQL Unicode};Server=localhost;Port=5432;Database=dashboard;Uid=dashboard;Pwd=dashboard";
+            // As the wizard's ODBC (ANSI SQL) panel writes it: the chosen driver, then the attributes typed beside it.
+            var connectionString = new System.Data.Odbc.OdbcConnectionStringBuilder("Driver={PostgreSQL Unicode};" + "Server=localhost;Port=5432;Database=dashboard;Uid=dashboard;Pwd=dashboard").ConnectionString;
             var helper = new OdbcAnsiSqlHelper(connectionString, true, null);
             Assert.Equal(OdbcAnsiDriverType.PostgreSql, helper.QueryBuilder.GetOdbcAnsiDriverType());
             helper.PopulateSchema();

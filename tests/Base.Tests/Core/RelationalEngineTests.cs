@@ -69,6 +69,26 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void DateRangeOverDatesKeptAsDateOnlyTextKeepsTheStartDay()
+        {
+            var connectionString = "Data Source=" + Path.Combine(this.folder, "dates.db");
+            using (var connection = new SqliteConnection(connectionString))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE Sales (Amount REAL, OrderDate TEXT); INSERT INTO Sales VALUES (1, '2024-01-05'), (2, '2024-01-10'), (4, '2024-01-20'), (8, '2024-01-04');", connection).ExecuteNonQuery();
+            }
+
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, connectionString))
+            {
+                // The range as the designer writes it for SQLite sources.
+                var range = new FilterColumn { ColumnInfo = new SchemaInfo { UniqueColumnName = "OrderDate", ColumnName = "OrderDate", DataType = "DateTime" }, DateFilterInfo = new DateFilter { Action = FilterColumnAction.Range, StartDate = "2024-01-05 00:00:00", EndDate = "2024-01-20 00:00:00" } };
+                var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { range });
+
+                Assert.Equal(7.0, Convert.ToDouble(table.Rows[0]["Amount"], CultureInfo.InvariantCulture));
+            }
+        }
+
+        [Fact]
         public void MeasureFiltersApplyToSummariesAndPagesCutTheRows()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))

@@ -373,7 +373,9 @@ namespace Syncfusion.Dashboard.Base.Engine
                     return null;
                 }
 
-                return "(" + column + " >= " + this.AddParameter(this.DateValue(start)) + " AND " + column + " <= " + this.AddParameter(this.DateValue(end)) + ")";
+                // SQLite keeps dates as text ("2024-01-05", "2024-01-05 00:00:00"): both sides are compared as datetime() writes them.
+                Func<string, string> date = v => this.Dialect == RelationalEngine.Dialect.Sqlite ? "datetime(" + v + ")" : v;
+                return "(" + date(column) + " >= " + date(this.AddParameter(this.DateValue(start))) + " AND " + date(column) + " <= " + date(this.AddParameter(this.DateValue(end))) + ")";
             }
 
             if (info.DateFilterList == null || info.DateFilterList.Count == 0)
