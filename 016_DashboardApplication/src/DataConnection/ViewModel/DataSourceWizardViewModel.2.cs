@@ -188,8 +188,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     this.SqLiteViewModel.Model.CloudPassword = connectionParameters.CloudPassword;
                     break;
                 case ConnectionProviderType.ODBC:
-                    // Each ODBC DBMS maps to a panel from 8 to 12; any other DBMS value leaves the
-                    // previous panel index in place.
+                    // Each ODBC DBMS maps to its item of the wizard's list, 8 to 12; any other DBMS
+                    // value leaves the previous panel index in place.
                     switch (odbcDbmsServerType)
                     {
                         case OdbcDbmsType.Msql:
@@ -198,13 +198,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                         case OdbcDbmsType.MySql:
                             DefaultConnectionType = 9;
                             break;
-                        case OdbcDbmsType.Db2:
+                        case OdbcDbmsType.Oracle:
                             DefaultConnectionType = 10;
                             break;
-                        case OdbcDbmsType.FireBird:
+                        case OdbcDbmsType.Hive:
                             DefaultConnectionType = 11;
                             break;
-                        case OdbcDbmsType.Oracle:
+                        case OdbcDbmsType.MsAccess:
                             DefaultConnectionType = 12;
                             break;
                     }
