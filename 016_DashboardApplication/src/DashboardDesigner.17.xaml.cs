@@ -69,12 +69,12 @@ namespace DashboardApplication
                     else if (fromImport)
                         filepath = EnvironmentFolder + @"ImportedWidgets\Widgets\";
                     else filepath = EnvironmentFolder + "TempDir\\Widgets\\";
-                    // Throws DirectoryNotFoundException when the chosen widget folder does not
-                    // exist, aborting the whole load before any report is read.
+                    // Every package holds its widgets' reports in this folder (Widgets\<UniqueReportName>.xml);
+                    // a folder missing throws DirectoryNotFoundException, aborting the whole load.
                     Directory.GetFiles(filepath);
 
-                    // Null when no serialized report matches the item's unique report name; the
-                    // null is passed on unchanged.
+                    // The layout and the widget's report spell the unique report name alike
+                    // (DashboardSerializer.7 and .4); null when no report matches, passed on unchanged.
                     var report = serializableParameter.Reports.FirstOrDefault(i => i.DashboardItem.UniqueReportName == dashboardItem.UniqueReportName);
                     MainWindow.LoadRelationalReportFromStream(report, dashboardItem, container, token);
                     if (token != CancellationToken.None && token.IsCancellationRequested)

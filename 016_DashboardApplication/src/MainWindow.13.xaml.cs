@@ -529,6 +529,8 @@ namespace DashboardApplication
             // Dictionary.Add throws on a duplicate key. The Id-based DashboardName keeps the key
             // unique.
             dashboardDisplayNames.Add(newDashboardDesigner.CurrentDashboardReport.DashboardName, newDashboardDesigner.CurrentDashboardReport.DashboardDisplayName);
+            // The Dashboards panel, Save and Preview list the dashboards of this collection.
+            UpdateDashboardCollection();
             LoadCustomWidget();
             if (DesignerLogManager.EventLogger.EventLog.IsDebugEnabled)
             {

@@ -188,6 +188,7 @@ namespace DashboardApplication
                     this.dashboardDisplayNames.Remove(this.DashboardDesigner.CurrentDashboardReport.DashboardName);
                 }
                 this.dashboardDisplayNames.Add(this.DashboardDesigner.CurrentDashboardReport.DashboardName, this.DashboardDesigner.CurrentDashboardReport.DashboardDisplayName);
+                this.UpdateDashboardCollection();
                 // Fully loaded dashboards drop their file mapping. Partially loaded ones keep it.
                 if (!this.DashboardDesigner.isPartiallyLoaded)
                     this.dashboardReports.Remove(this.DashboardDesigner.CurrentDashboardReport.DashboardName);

@@ -110,7 +110,8 @@ namespace DashboardApplication
                     }
                     if (this.DashboardDesigner != null)
                     {
-                        dashboardDisplayNames.Add(this.DashboardDesigner.CurrentDashboardReport.DashboardName, settingsWithTitle.TitleDescriptionCollection[0].Title);
+                        // The open's empty dashboard (AddDashboard) is already listed under this name: it takes the first title.
+                        dashboardDisplayNames[this.DashboardDesigner.CurrentDashboardReport.DashboardName] = settingsWithTitle.TitleDescriptionCollection[0].Title;
                     }
                 }));
                 var dashboardPath = Path.Combine(finalSaveLocation, "Dashboards\\");

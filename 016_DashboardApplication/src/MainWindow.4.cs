@@ -142,6 +142,8 @@ namespace DashboardApplication
                 }
 
                 this.DashboardDesignerCollection.Add(this.DashboardDesigner);
+                // The Dashboards panel, Save and Preview list the dashboards of this collection.
+                this.UpdateDashboardCollection();
             }));
 
             // Reads the explorer state and writes the same value back, which runs the property
@@ -182,6 +184,7 @@ namespace DashboardApplication
                 // Unlike AddDashboard, this adds no null check and no imported check. A second tab
                 // for the same id throws in Dictionary.Add.
                 this.dashboardDisplayNames.Add(dashboardDesigner.CurrentDashboardReport.DashboardName, dashboardDesigner.CurrentDashboardReport.DashboardDisplayName);
+                this.UpdateDashboardCollection();
             }));
         }
 

@@ -40,7 +40,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
         public DashboardParameterSettings DashboardParameters { get; set; }
 
-        /// <summary>Gets or sets the folder the package's data and resource files are in.</summary>
+        /// <summary>Gets or sets the folder of the files the data sources and widgets use (its Data, Image, Shapes), the package's Resources folder.</summary>
         public string ResourceDataLocation { get; set; }
 
         public List<Report> Reports
@@ -61,11 +61,15 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
     /// <summary>
     /// Writes a dashboard package and reads it back. A package is a zip holding Settings.xml (the
-    /// package settings), Dashboard.xml (the widgets, their reports and filter panels),
-    /// DashboardParameter.xml, one file per data source under DataSources\ and one per dashboard
-    /// under Dashboards\, beside the Data\ and Resources\ folders of files the widgets use and the
-    /// Custom Widgets\ folder of the custom widgets' files.
-    /// Packages of the earlier layout, with every data source in DataSources.xml, are read too.
+    /// package settings), Dashboard.xml (the dashboards' shared settings: actions, user filters),
+    /// DashboardParameter.xml, one file per data source under DataSources\, one per dashboard
+    /// under Dashboards\ (Dashboard_&lt;DashboardId&gt;.xml, as the designer looks them up by dashboard
+    /// name), one report per widget under Widgets\ (&lt;UniqueReportName&gt;.xml) and one per filter
+    /// panel under Filters\ (&lt;FilterName&gt;_&lt;FilterId&gt;.xml), the Resources\ folder (Data\, Image\,
+    /// Shapes\: the files the data sources and widgets name relative to it) and the Custom Widgets\
+    /// folder of the custom widgets' files.
+    /// Packages of the earlier layouts (every data source in DataSources.xml, reports and filter
+    /// panels in Dashboard.xml) are read too.
     /// </summary>
     public class DashboardOrganizer
     {
@@ -80,6 +84,15 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         public const string DataSourceFolder = "DataSources";
 
         public const string DashboardFolder = "Dashboards";
+
+        /// <summary>The folder of the widgets' reports, one file "UniqueReportName.xml" each.</summary>
+        public const string WidgetFolder = "Widgets";
+
+        /// <summary>The folder of the filter panels, one file "FilterName_FilterId.xml" each.</summary>
+        public const string FilterFolder = "Filters";
+
+        /// <summary>The folder of the files the package's data sources and widgets use (Data, Image, Shapes).</summary>
+        public const string ResourceFolder = "Resources";
 
         /// <summary>The folder of the custom widgets' files, one folder "WidgetName_Guid" each.</summary>
         public const string CustomWidgetFolder = "Custom Widgets";
@@ -120,22 +133,55 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             Directory.CreateDirectory(Path.Combine(folder, DataSourceFolder));
             Directory.CreateDirectory(Path.Combine(folder, DashboardFolder));
             Write(Path.Combine(folder, SettingsFile), parameters.Settings);
-            Write(Path.Combine(folder, DashboardFile), parameters.DashboardSettings);
+            var settings = parameters.DashboardSettings;
+            var reports = settings.Reports;
+            var filterLayouts = settings.FilterLayouts;
+            try
+            {
+                // The reports and filter panels have their own files, where the designer looks them up.
+                settings.Reports = new List<Report>();
+                settings.FilterLayouts = new List<FilterLayoutSerializer>();
+                Write(Path.Combine(folder, DashboardFile), settings);
+            }
+            finally
+            {
+                settings.Reports = reports;
+                settings.FilterLayouts = filterLayouts;
+            }
+
+            Directory.CreateDirectory(Path.Combine(folder, WidgetFolder));
+            for (int i = 0; i < reports.Count; i++)
+            {
+                var item = reports[i].DashboardItem;
+                Write(Path.Combine(folder, WidgetFolder, FileName(item?.UniqueReportName ?? item?.ReportName ?? item?.Name ?? "Widget" + i) + ".xml"), reports[i]);
+            }
+
+            if (filterLayouts.Count > 0)
+            {
+                Directory.CreateDirectory(Path.Combine(folder, FilterFolder));
+            }
+
+            foreach (var filterLayout in filterLayouts)
+            {
+                Write(Path.Combine(folder, FilterFolder, FileName(filterLayout.FilterName + "_" + filterLayout.FilterId) + ".xml"), filterLayout);
+            }
+
             Write(Path.Combine(folder, DashboardParameterFile), parameters.DashboardParameters);
             WriteDataSources(folder, parameters.DataSources);
 
             for (int i = 0; i < parameters.DashboardLayouts.Count; i++)
             {
-                Write(Path.Combine(folder, DashboardFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + FileName(parameters.DashboardLayouts[i].Title) + ".xml"), parameters.DashboardLayouts[i]);
+                // The designer finds a dashboard's file by its name, "Dashboard_" and its id.
+                var layout = parameters.DashboardLayouts[i];
+                var name = string.IsNullOrEmpty(layout.DashboardId) ? i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + layout.Title : "Dashboard_" + layout.DashboardId;
+                Write(Path.Combine(folder, DashboardFolder, FileName(name) + ".xml"), layout);
             }
 
+            var resources = Path.Combine(folder, ResourceFolder);
             if (!string.IsNullOrEmpty(parameters.ResourceDataLocation) && Directory.Exists(parameters.ResourceDataLocation)
-                && Path.GetFullPath(parameters.ResourceDataLocation).TrimEnd(Path.DirectorySeparatorChar) != Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar))
+                && Path.GetFullPath(parameters.ResourceDataLocation).TrimEnd(Path.DirectorySeparatorChar) != Path.GetFullPath(resources).TrimEnd(Path.DirectorySeparatorChar))
             {
-                foreach (var sub in new[] { "Data", "Resources" })
-                {
-                    CopyFolder(Path.Combine(parameters.ResourceDataLocation, sub), Path.Combine(folder, sub));
-                }
+                CopyFolder(parameters.ResourceDataLocation, resources);
             }
 
             // The files of each kind of custom widget the package uses travel with it, from the
@@ -155,15 +201,27 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         {
             var folder = this.Extract();
             var parameters = this.DashboardSerializableParameter;
-            parameters.ResourceDataLocation = folder;
+            parameters.ResourceDataLocation = Path.Combine(folder, ResourceFolder);
             parameters.Settings = Read<SettingsWithTitle>(Path.Combine(folder, SettingsFile)) ?? parameters.Settings;
             parameters.DashboardSettings = Read<DashboardSettings>(Path.Combine(folder, DashboardFile)) ?? parameters.DashboardSettings;
             parameters.DashboardParameters = Read<DashboardParameterSettings>(Path.Combine(folder, DashboardParameterFile)) ?? parameters.DashboardParameters;
             parameters.DataSources = ReadDataSources(folder);
-            var dashboardFolder = Path.Combine(folder, DashboardFolder);
-            parameters.DashboardLayouts = Directory.Exists(dashboardFolder)
-                ? Directory.GetFiles(dashboardFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DashboardLayout>).ToList()
-                : new List<DashboardLayout>();
+            parameters.Reports.AddRange(ReadFolder<Report>(Path.Combine(folder, WidgetFolder)));
+            parameters.FilterLayouts.AddRange(ReadFolder<FilterLayoutSerializer>(Path.Combine(folder, FilterFolder)));
+            // The dashboards keep the order of the package's settings, which the designer opens them in.
+            var ids = parameters.Settings.SettingCollection.Select(s => s.Id.ToString().Replace("-", "_")).ToList();
+            parameters.DashboardLayouts = ReadFolder<DashboardLayout>(Path.Combine(folder, DashboardFolder))
+                .OrderBy(l => ids.IndexOf(l.DashboardId) < 0 ? int.MaxValue : ids.IndexOf(l.DashboardId)).ToList();
+            foreach (var widgetFolder in Directory.Exists(Path.Combine(folder, CustomWidgetFolder)) ? Directory.GetDirectories(Path.Combine(folder, CustomWidgetFolder)) : new string[0])
+            {
+                // "WidgetName_Guid": kept, so that the package written again carries its custom widgets' files.
+                var name = Path.GetFileName(widgetFolder);
+                Guid guid;
+                if (name.LastIndexOf('_') > 0 && Guid.TryParse(name.Substring(name.LastIndexOf('_') + 1), out guid) && !parameters.CustomWidgets.ContainsKey(guid))
+                {
+                    parameters.CustomWidgets.Add(guid, new CustomWidgetProperties { Guid = guid, WidgetName = name.Substring(0, name.LastIndexOf('_')), ProgramDataCustomWidgets = folder });
+                }
+            }
             ReadDesignerLayout(parameters);
             if (parameters.DashboardLayouts.Count == 0 && parameters.Reports.Count > 0)
             {
@@ -249,7 +307,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         public DashboardSerializableParameters DeserializeAllDataSourceObjects()
         {
             var folder = this.Extract();
-            this.DashboardSerializableParameter.ResourceDataLocation = folder;
+            this.DashboardSerializableParameter.ResourceDataLocation = Path.Combine(folder, ResourceFolder);
             this.DashboardSerializableParameter.DataSources = ReadDataSources(folder);
             return this.DashboardSerializableParameter;
         }
@@ -308,12 +366,17 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
             var dataSources = new DataSourceCollection();
             dataSources.AddRange(Read<List<DataSource>>(Path.Combine(folder, DataSourceFile)) ?? new List<DataSource>());
             var dataSourceFolder = Path.Combine(folder, DataSourceFolder);
-            if (Directory.Exists(dataSourceFolder))
-            {
-                dataSources.AddRange(Directory.GetFiles(dataSourceFolder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<DataSource>));
-            }
-
+            dataSources.AddRange(ReadFolder<DataSource>(dataSourceFolder));
             return dataSources;
+        }
+
+        /// <summary>Reads every file of a package folder, in the order of their names (none when the folder is absent).</summary>
+        private static List<T> ReadFolder<T>(string folder)
+            where T : class
+        {
+            return Directory.Exists(folder)
+                ? Directory.GetFiles(folder, "*.xml").OrderBy(f => f, StringComparer.Ordinal).Select(Read<T>).ToList()
+                : new List<T>();
         }
 
         /// <summary>Extracts a package file (to the extract folder, or a new temporary one) and returns the folder; a folder is returned as it is.</summary>
