@@ -64,7 +64,7 @@ namespace DashboardService.Tests
             File.WriteAllBytes(Path.Combine(folder, "Resources", "Logo.png"), Convert.FromBase64String(Logo));
             Add(parameters, layout, new ImageItem { ImagePath = "Resources/Logo.png" }, "Image_1", 42, new SchemaInfo[0], new SchemaInfo[0]);
             File.WriteAllText(Path.Combine(folder, "Resources", "Regions.json"), Shapes);
-            parameters.ResourceDataLocation = folder;
+            parameters.ResourceDataLocation = Path.Combine(folder, "Resources");
             var bubble = new BubbleMapItem { IsInPackage = true };
             Shape(bubble.Properties);
             Add(parameters, layout, bubble, "BubbleMap_1", 48, new[] { Dimension("Region") }, new[] { Measure("Sales") });

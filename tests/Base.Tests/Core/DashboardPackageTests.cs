@@ -183,6 +183,54 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void PackageSavedTheDesignersWayKeepsEachFileWhereTheDesignerTheSwitcherAndTheServiceLook()
+        {
+            // The designer's Resources folder: a data source's copied file, an image, a map shape.
+            var resources = Path.Combine(this.folder, "App", "Resources");
+            foreach (var file in new[] { "Data/Sales.db", "Image/Logo.png", "Shapes/Regions.json" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(resources, file)));
+                File.WriteAllText(Path.Combine(resources, file), file);
+            }
+
+            var written = new DashboardSerializableParameters { ResourceDataLocation = resources };
+            foreach (var id in new[] { Guid.Parse("ffffffff-0000-0000-0000-000000000001"), Guid.Parse("00000000-0000-0000-0000-000000000002") })
+            {
+                var dashboardId = id.ToString().Replace('-', '_');
+                written.Settings.SettingCollection.Add(new Settings { Id = id, DashboardName = "Dashboard_" + dashboardId });
+                var layout = new DashboardLayout { DashboardId = dashboardId, Title = "Sales " + id.ToString()[0], FilterName = "Panel", FilterId = id };
+                layout.Layout.Add(new ChartItem { Name = "Chart" + id.ToString()[0], UniqueReportName = "Chart_" + dashboardId, Row = 2, Column = 4 });
+                written.DashboardLayouts.Add(layout);
+                written.Reports.Add(new Report { DashboardItem = new ChartItem { Name = "Chart" + id.ToString()[0], UniqueReportName = "Chart_" + dashboardId } });
+                written.FilterLayouts.Add(new FilterLayoutSerializer { FilterName = "Panel", FilterId = id });
+            }
+
+            var package = Path.Combine(this.folder, "Designer.sydx");
+            new DashboardOrganizer(written, package).SerializeDashboardPackageObject();
+            var extracted = Path.Combine(this.folder, "TempDir");
+            var read = new DashboardOrganizer(null, package, extracted).DeserializeDashboardPackageObjects();
+
+            // The designer's open finds a layout by its dashboard name, a widget's report and a filter panel by theirs.
+            var second = written.DashboardLayouts[1];
+            foreach (var file in new[] { "Dashboards/Dashboard_" + second.DashboardId + ".xml", "Widgets/Chart_" + second.DashboardId + ".xml", "Filters/Panel_" + second.FilterId + ".xml", "Resources/Data/Sales.db", "Resources/Image/Logo.png", "Resources/Shapes/Regions.json" })
+            {
+                Assert.True(File.Exists(Path.Combine(extracted, file)), file);
+            }
+
+            Assert.Equal(new[] { "Sales f", "Sales 0" }, read.DashboardLayouts.Select(l => l.Title));
+            Assert.Equal(read.DashboardLayouts.Select(l => "Chart_" + l.DashboardId), read.DashboardLayouts.Select(l => read.Reports.Single(r => r.DashboardItem.UniqueReportName == l.Layout.Single().UniqueReportName).DashboardItem.UniqueReportName));
+            Assert.Equal(second.FilterId, read.FilterLayouts.Single(f => f.FilterId == second.FilterId).FilterId);
+
+            // Written again from what was read, as the connection switcher does, it keeps its resources.
+            var again = Path.Combine(this.folder, "Again.sydx");
+            new DashboardOrganizer(read, again).SerializeDashboardPackageObject();
+            using (var archive = ZipFile.OpenRead(again))
+            {
+                Assert.Contains("Resources/Image/Logo.png", archive.Entries.Select(e => e.FullName.Replace('\\', '/')));
+            }
+        }
+
+        [Fact]
         public void PackageCarriesTheFilesOfTheCustomWidgetsItUses()
         {
             var widget = new CustomWidgetProperties { Guid = Guid.NewGuid(), WidgetName = "Sunburst", ProgramDataCustomWidgets = Path.Combine(this.folder, "program") };
@@ -195,6 +243,14 @@ namespace Base.Tests.Core
 
             new DashboardOrganizer(written, package).SerializeDashboardPackageObject();
 
+            using (var archive = ZipFile.OpenRead(package))
+            {
+                Assert.Contains("Custom Widgets/Sunburst_" + widget.Guid + "/src/sunburst.js", archive.Entries.Select(e => e.FullName.Replace('\\', '/')));
+            }
+
+            // Read and written again, the package still carries them.
+            var read = new DashboardOrganizer(null, package, Path.Combine(this.folder, "read")).DeserializeDashboardPackageObjects();
+            new DashboardOrganizer(read, package).SerializeDashboardPackageObject();
             using (var archive = ZipFile.OpenRead(package))
             {
                 Assert.Contains("Custom Widgets/Sunburst_" + widget.Guid + "/src/sunburst.js", archive.Entries.Select(e => e.FullName.Replace('\\', '/')));

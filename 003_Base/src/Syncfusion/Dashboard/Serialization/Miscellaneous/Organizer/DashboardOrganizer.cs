@@ -223,6 +223,11 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
                 }
             }
             ReadDesignerLayout(parameters);
+            // The widgets' reports keep the order their dashboards name them in.
+            var names = parameters.DashboardLayouts.SelectMany(l => l.Widgets).ToList();
+            var reports = parameters.Reports.OrderBy(r => names.IndexOf(r.DashboardItem?.ReportName) < 0 ? int.MaxValue : names.IndexOf(r.DashboardItem.ReportName)).ToList();
+            parameters.Reports.Clear();
+            parameters.Reports.AddRange(reports);
             if (parameters.DashboardLayouts.Count == 0 && parameters.Reports.Count > 0)
             {
                 // A package of the earlier layout is one dashboard of all its widgets.
