@@ -84,14 +84,18 @@ namespace DashboardConnectionSwitcher.Tests
         }
 
         [Fact]
-        public void ConvertCopiesTheNewFileIntoThePackageTheDesignerSavedWithAnEmptyDataFolder()
+        public void ConvertReplacesTheDataFileOfAPackageTheDesignerSavedAndKeepsItsWidgetsAndImages()
         {
-            // The designer zips its package with an empty Resources/Data/ folder entry.
-            string sydx = this.WritePackage("Sales.sydx", "Orders");
-            using (var archive = ZipFile.Open(sydx, ZipArchiveMode.Update))
-            {
-                archive.CreateEntry("Resources/Data/");
-            }
+            // The designer saves its Resources folder (Data\, Image\) and each widget's report with the package.
+            string resources = Path.Combine(this.folder, "App", "Resources");
+            Directory.CreateDirectory(Path.Combine(resources, "Data"));
+            Directory.CreateDirectory(Path.Combine(resources, "Image"));
+            File.WriteAllText(Path.Combine(resources, "Data", "old.db"), "old");
+            File.WriteAllText(Path.Combine(resources, "Image", "logo.png"), "png");
+            var saved = new DashboardSerializableParameters { ResourceDataLocation = resources };
+            saved.Reports.Add(new Report { DashboardItem = new ChartItem { Name = "Chart1", ReportName = "Chart1", UniqueReportName = "Chart_1" } });
+            string sydx = Path.Combine(this.folder, "Sales.sydx");
+            new DashboardOrganizer(saved, sydx).SerializeDashboardPackageObject();
             string newDatabase = Path.Combine(this.folder, "new.db");
             File.WriteAllText(newDatabase, "data");
             string extractPath = Path.Combine(this.folder, "DashboardDeserialize") + Path.DirectorySeparatorChar;
@@ -99,12 +103,17 @@ namespace DashboardConnectionSwitcher.Tests
 
             // The steps of the main window's SerializeDashboardToSelectedPath and ReplacingResourceFile.
             var package = new DashboardOrganizer(new DashboardSerializableParameters(), sydx, extractPath).DeserializeDashboardPackageObjects();
-            File.Copy(newDatabase, Path.Combine(extractPath, "Resources", "Data", "new.db"));
+            File.Delete(extractPath + @"Resources\Data\" + "old.db");
+            File.Copy(newDatabase, extractPath + "Resources\\Data\\" + "new.db");
             new DashboardOrganizer(package, output).SerializeDashboardPackageObject();
 
             using (var archive = ZipFile.OpenRead(output))
             {
-                Assert.Contains(archive.Entries, i => i.FullName.Replace('\\', '/') == "Resources/Data/new.db");
+                var entries = archive.Entries.Select(i => i.FullName.Replace('\\', '/')).ToList();
+                Assert.Contains("Resources/Data/new.db", entries);
+                Assert.DoesNotContain("Resources/Data/old.db", entries);
+                Assert.Contains("Resources/Image/logo.png", entries);
+                Assert.Contains("Widgets/Chart_1.xml", entries);
             }
         }
 
