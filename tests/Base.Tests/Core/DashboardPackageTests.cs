@@ -205,6 +205,9 @@ namespace Base.Tests.Core
                 written.FilterLayouts.Add(new FilterLayoutSerializer { FilterName = "Panel", FilterId = id });
             }
 
+            var global = new FilterLayoutSerializer();
+            global.FilterItems.Add(new FilterPanelComboBox { Name = "Region", IsInGlobalFilterPanel = true });
+            written.FilterLayouts.Add(global);
             var package = Path.Combine(this.folder, "Designer.sydx");
             new DashboardOrganizer(written, package).SerializeDashboardPackageObject();
             var extracted = Path.Combine(this.folder, "TempDir");
@@ -212,7 +215,7 @@ namespace Base.Tests.Core
 
             // The designer's open finds a layout by its dashboard name, a widget's report and a filter panel by theirs.
             var second = written.DashboardLayouts[1];
-            foreach (var file in new[] { "Dashboards/Dashboard_" + second.DashboardId + ".xml", "Widgets/Chart_" + second.DashboardId + ".xml", "Filters/Panel_" + second.FilterId + ".xml", "Resources/Data/Sales.db", "Resources/Image/Logo.png", "Resources/Shapes/Regions.json" })
+            foreach (var file in new[] { "Dashboards/Dashboard_" + second.DashboardId + ".xml", "Widgets/Chart_" + second.DashboardId + ".xml", "Filters/Panel_" + second.FilterId + ".xml", "Filters/GlobalFilterPanel.xml", "Resources/Data/Sales.db", "Resources/Image/Logo.png", "Resources/Shapes/Regions.json" })
             {
                 Assert.True(File.Exists(Path.Combine(extracted, file)), file);
             }

@@ -65,7 +65,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
     /// DashboardParameter.xml, one file per data source under DataSources\, one per dashboard
     /// under Dashboards\ (Dashboard_&lt;DashboardId&gt;.xml, as the designer looks them up by dashboard
     /// name), one report per widget under Widgets\ (&lt;UniqueReportName&gt;.xml) and one per filter
-    /// panel under Filters\ (&lt;FilterName&gt;_&lt;FilterId&gt;.xml), the Resources\ folder (Data\, Image\,
+    /// panel under Filters\ (&lt;FilterName&gt;_&lt;FilterId&gt;.xml; the global one GlobalFilterPanel.xml), the Resources\ folder (Data\, Image\,
     /// Shapes\: the files the data sources and widgets name relative to it) and the Custom Widgets\
     /// folder of the custom widgets' files.
     /// Packages of the earlier layouts (every data source in DataSources.xml, reports and filter
@@ -163,7 +163,9 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
             foreach (var filterLayout in filterLayouts)
             {
-                Write(Path.Combine(folder, FilterFolder, FileName(filterLayout.FilterName + "_" + filterLayout.FilterId) + ".xml"), filterLayout);
+                // The global filter panel (all its items in it) is the designer's GlobalFilterPanel.xml.
+                bool global = filterLayout.FilterItems != null && filterLayout.FilterItems.Count > 0 && filterLayout.FilterItems.All(i => i.IsInGlobalFilterPanel);
+                Write(Path.Combine(folder, FilterFolder, FileName(global ? "GlobalFilterPanel" : filterLayout.FilterName + "_" + filterLayout.FilterId) + ".xml"), filterLayout);
             }
 
             Write(Path.Combine(folder, DashboardParameterFile), parameters.DashboardParameters);
