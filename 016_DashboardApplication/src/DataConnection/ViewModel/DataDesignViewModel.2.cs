@@ -487,6 +487,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 case ConnectionProviderType.ASEConnection:
                 case ConnectionProviderType.PostgreSql:
                 case ConnectionProviderType.AzureBlob:
+                case ConnectionProviderType.Hive:
                     // These providers build their schema provider from the connection string alone
                     // and are not handed the DbConnection passed in.
                     SchemaProvider = new SchemaProvider(ConnectionString, ConnectionType, OdbcDbmsServerType);
@@ -500,6 +501,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     InitializeMsSqlConnectionProvider(false);
                     break;
                 case ConnectionProviderType.OdbcDSNConnection:
+                case ConnectionProviderType.Odbc:
                     switch (OdbcDbmsServerType)
                     {
                         case OdbcDbmsType.MsSql:
@@ -610,6 +612,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // For ODBC the query builder is chosen by the DBMS server type, not by the
                 // connection type. Server types with no case here leave every builder as it was.
                 case ConnectionProviderType.OdbcDSNConnection:
+                case ConnectionProviderType.Odbc:
                     switch (OdbcDbmsServerType)
                     {
                         case OdbcDbmsType.MsSql:
