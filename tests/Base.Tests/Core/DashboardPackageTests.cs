@@ -63,7 +63,7 @@ namespace Base.Tests.Core
                 var entries = archive.Entries.Select(e => e.FullName.Replace('\\', '/')).ToList();
                 Assert.Contains("Dashboard.xml", entries);
                 Assert.Contains("Settings.xml", entries);
-                Assert.Contains("DataSources/000_Sales.xml", entries);
+                Assert.Contains("DataSources/000_DataSource_" + dataSource.Id + ".xml", entries);
             }
 
             var readChart = Assert.IsType<ChartItem>(read.Reports[0].DashboardItem);
@@ -118,7 +118,7 @@ namespace Base.Tests.Core
 
             using (var archive = ZipFile.OpenRead(path))
             {
-                Assert.Equal(new[] { "DataSources/000_Stock.xml" }, archive.Entries.Where(e => e.Name.Length > 0).Select(e => e.FullName.Replace('\\', '/')));
+                Assert.Equal(new[] { "DataSources/000_DataSource_" + parameters.DataSources[0].Id + ".xml" }, archive.Entries.Where(e => e.Name.Length > 0).Select(e => e.FullName.Replace('\\', '/')));
             }
 
             Assert.Equal("Stock", new DashboardOrganizer(null, path, Path.Combine(this.folder, "stock")).DeserializeAllDataSourceObjects().DataSources.Single().Name);

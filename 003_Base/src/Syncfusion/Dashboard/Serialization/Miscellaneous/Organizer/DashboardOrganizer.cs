@@ -62,7 +62,7 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
     /// <summary>
     /// Writes a dashboard package and reads it back. A package is a zip holding Settings.xml (the
     /// package settings), Dashboard.xml (the dashboards' shared settings: actions, user filters),
-    /// DashboardParameter.xml, one file per data source under DataSources\, one per dashboard
+    /// DashboardParameter.xml, one file per data source under DataSources\ (&lt;n&gt;_DataSource_&lt;Id&gt;.xml), one per dashboard
     /// under Dashboards\ (Dashboard_&lt;DashboardId&gt;.xml, as the designer looks them up by dashboard
     /// name), one report per widget under Widgets\ (&lt;UniqueReportName&gt;.xml) and one per filter
     /// panel under Filters\ (&lt;FilterName&gt;_&lt;FilterId&gt;.xml; the global one GlobalFilterPanel.xml), the Resources\ folder (Data\, Image\,
@@ -363,8 +363,9 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
         {
             for (int i = 0; i < dataSources.Count; i++)
             {
-                // The number keeps the data sources in their order when they are read back.
-                Write(Path.Combine(folder, DataSourceFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_" + FileName(dataSources[i].Name) + ".xml"), dataSources[i]);
+                // The number keeps the data sources in their order when they are read back; the
+                // designer finds a widget's data source by "DataSource_<Id>" (UniqueDataSourceName).
+                Write(Path.Combine(folder, DataSourceFolder, i.ToString("D3", System.Globalization.CultureInfo.InvariantCulture) + "_DataSource_" + dataSources[i].Id + ".xml"), dataSources[i]);
             }
         }
 
