@@ -26,7 +26,8 @@ namespace DashboardService.Tests
             Directory.CreateDirectory(folder);
             string csv = Path.Combine(folder, "Sales.csv");
             File.WriteAllText(csv, Csv);
-            Directory.CreateDirectory(Path.Combine(folder, "Resources"));
+            Directory.CreateDirectory(Path.Combine(folder, "Resources", "Image"));
+            Directory.CreateDirectory(Path.Combine(folder, "Resources", "Shapes"));
             var parameters = new DashboardSerializableParameters();
             var dataSource = new DataSource { Name = "Sales" };
             dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.Csv;
@@ -61,9 +62,9 @@ namespace DashboardService.Tests
             Add(parameters, layout, new DatePickerItem(), "DatePicker_1", 36, new SchemaInfo[0], new[] { Date("OrderDate") });
             Add(parameters, layout, new RangeSliderItem(), "RangeSlider_1", 36, new SchemaInfo[0], new[] { Measure("Sales") });
             Add(parameters, layout, new RangeNavigatorItem(), "RangeNavigator_1", 42, new[] { Date("OrderDate") }, new[] { Measure("Sales") });
-            File.WriteAllBytes(Path.Combine(folder, "Resources", "Logo.png"), Convert.FromBase64String(Logo));
-            Add(parameters, layout, new ImageItem { ImagePath = "Resources/Logo.png" }, "Image_1", 42, new SchemaInfo[0], new SchemaInfo[0]);
-            File.WriteAllText(Path.Combine(folder, "Resources", "Regions.json"), Shapes);
+            File.WriteAllBytes(Path.Combine(folder, "Resources", "Image", "Logo.png"), Convert.FromBase64String(Logo));
+            Add(parameters, layout, new ImageItem { ImagePath = "Image/Logo.png" }, "Image_1", 42, new SchemaInfo[0], new SchemaInfo[0]);
+            File.WriteAllText(Path.Combine(folder, "Resources", "Shapes", "Regions.json"), Shapes);
             parameters.ResourceDataLocation = Path.Combine(folder, "Resources");
             var bubble = new BubbleMapItem { IsInPackage = true };
             Shape(bubble.Properties);
@@ -151,7 +152,7 @@ namespace DashboardService.Tests
         private static void Shape(MapItemSettings settings)
         {
             settings.IsCustomShape = true;
-            settings.ShapePath = "Resources/Regions.json";
+            settings.ShapePath = "Shapes/Regions.json";
             settings.Field = "name";
             settings.SelectionMode = "Single";
         }

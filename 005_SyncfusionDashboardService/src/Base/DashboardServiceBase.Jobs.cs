@@ -236,7 +236,9 @@ namespace Syncfusion.DashboardService.Base
                 Dictionary<string, string> customObject = ReadCustomObject(arguments);
                 processor.XmlDashboardsPackageObject = package;
                 processor.CurrentDashboardSettings = package.GetCurrentDashboardSettings(package.CurrentDashboard.DashboardLayout.Title) ?? package.SettingsWithTitle.SettingCollection.FirstOrDefault();
-                processor.IsMultipleDashboard = package.Dashboards.Count > 1;
+                // The designer's package, which holds one or more dashboards, keeps its images and shapes under Resources\;
+                // a package of the earlier one-dashboard layout keeps them at its root.
+                processor.IsMultipleDashboard = Directory.Exists(Path.Combine(reportLocation, DashboardOrganizer.ResourceFolder));
                 processor.Context = System.ServiceModel.Web.WebOperationContext.Current;
                 processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
                 processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions;
