@@ -386,13 +386,16 @@ namespace DashboardApplication
                     // A false result means the viewer returned the error text, so no page is
                     // written and no navigation happens.
                     if (!Convert.ToBoolean(args.Result))
+                    {
+                        AlertBox.Show(ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error);
                         return;
+                    }
                     var tempPath = AppDomain.CurrentDomain.BaseDirectory + "Html\\Temp.html";
-                    if (mode[0].InnerText.Equals("Browser"))
+                    // Both modes show the page that IIS Express serves from the instance's Html folder.
                     {
                         var assemblyHtmlFolderPath = FileAndDirectoryConstants.RoamingHtmlFolder + "App_" + MainWindow.InstanceGuid + "\\" + "Html" + "\\";
                         var currentHtmlFolderPath = AppDomain.CurrentDomain.BaseDirectory + "Html" + "\\";
-                        // In browser mode the Html folder is copied once per instance. Its
+                        // The Html folder is copied once per instance. Its
                         // top-level files are then deleted, so only the subfolders remain, and
                         // Temp.html is written into the environment folder instead.
                         if (!Directory.Exists(assemblyHtmlFolderPath))
@@ -533,7 +536,7 @@ namespace DashboardApplication
 
                 if (!string.IsNullOrEmpty(port))
                 {
-                    PreviewUrl = serviceObj.ViewerUrl = "http://localhost:" + port;
+                    PreviewUrl = serviceObj.ViewerUrl = "http://localhost:" + port + "/Temp.html";
                     DashboardServiceSerialization.Serialize(serviceObj, filepath);
 
                     if (IsBrowser)
@@ -555,6 +558,10 @@ namespace DashboardApplication
                         previewWindow.ShowDialog();
                     }
                 }
+                else
+                {
+                    AlertBox.Show(ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             else
             {
@@ -568,7 +575,7 @@ namespace DashboardApplication
                         port = IisExpress.StartIISExpress(App.dashboardViewerProcess, FileAndDirectoryConstants.PreviewHtmlFolder + "App_" + MainWindow.InstanceGuid + "\\" + "Html");
                         if (!string.IsNullOrEmpty(port))
                         {
-                            PreviewUrl = "http://localhost:" + port;
+                            PreviewUrl = "http://localhost:" + port + "/Temp.html";
                         }
                     }
                     // The URL is written to the settings file only when none has been saved yet.

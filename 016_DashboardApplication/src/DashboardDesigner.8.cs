@@ -162,6 +162,11 @@ namespace DashboardApplication
                                                 // is assigned again.
                                                 panel.SelectionChanged -= designer.DesignPanel_SelectionChanged;
                                                 panel.SelectionChanged += designer.DesignPanel_SelectionChanged;
+                                                if (panel.DesignCanvas.SelectedControl == null)
+                                                {
+                                                    // Nothing selected yet: the dashboard's tool bar shows.
+                                                    designer.DesignPanel_SelectionChanged(panel, new GridCanvas.SelectionEventArgs());
+                                                }
                                             }
                                         }));
 

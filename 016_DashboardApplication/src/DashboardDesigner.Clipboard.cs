@@ -13,6 +13,8 @@ namespace DashboardApplication
             if (this.SelectedControl != null && !this.IsInControlDesigner)
             {
                 this.copiedControlName = this.SelectedControl.Name;
+                this.CloneControl = this.SelectedControl;
+                this.MainWindow.PasteMenu.IsEnabled = true;
             }
         }
 

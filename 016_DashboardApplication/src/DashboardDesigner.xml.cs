@@ -267,6 +267,11 @@ namespace DashboardApplication
                 {
                     ShowSelectedControlToolBar(SelectedControl);
                 }
+                else
+                {
+                    // No widget is selected: the dashboard's own tool bar, as the converter gives it.
+                    this.ToolBarHolder.Content = new Converter.ToolBarLoadConverter().Convert(new object[] { null, this }, typeof(object), null, System.Globalization.CultureInfo.CurrentCulture);
+                }
             }
         }
         /// <summary>

@@ -290,6 +290,7 @@ namespace DashboardApplication
             bool value = !((DashboardDataControl)report.AddedControls[names[0]]).IsMasterFilter;
             DashboardCommandManagerInformation.StartTransaction();
             names.ForEach(name => DashboardCommandManagerInformation.SetCommand(new ToggleMasterFilterPropertyCommand(null, report, name, value)));
+            new DashboardCommandManagerInformation().Execute();
             DashboardCommandManagerInformation.EndTransaction();
         }
 

@@ -1212,6 +1212,12 @@ namespace DashboardApplication.DesignLayout
                 // Cleared before the selection changes so that the adorner is built for mouse
                 // input, not touch.
                 _widgetadornertouch = false;
+                // Ctrl+click adds the widget to the selection, which the selection change then keeps.
+                if ((Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl)) && this.SelectedControl != null && !TotalSelectedControl.Contains(sender as UIElement))
+                {
+                    TotalSelectedControl.Add(sender as UIElement);
+                    AddAdorner(sender as UIElement, _widgetadornertouch);
+                }
                 this.SelectedControl = sender as FrameworkElement;
                 if (TotalSelectedControl.Count > 1 && ResizingAdorner.FindParent<DesignPanel>(this).SelectedZone == DashboardZone.DesignerZone)
                 {
@@ -1486,6 +1492,7 @@ namespace DashboardApplication.DesignLayout
                   else
                   {
                       Modern.RemoveAdorner();
+                      Modern.OnSelectionChanged(null);
                   }
                   Modern.window.DesignerTab.SelectedControl = (FrameworkElement)args.NewValue;
                   if (args.NewValue == null)

@@ -496,6 +496,7 @@ namespace DashboardApplication.ViewModel
             }
 
             DashboardCommandManagerInformation.SetCommand(new SetMasterSlaveFilterActionCommand(this.actions, this.designer));
+            new DashboardCommandManagerInformation().Execute();
             DashboardCommandManagerInformation.EndTransaction();
             this.IsFinished = true;
             this.OnPropertyChanged("IsFinished");

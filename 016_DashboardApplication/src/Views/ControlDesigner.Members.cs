@@ -285,6 +285,7 @@ namespace DashboardApplication.Views
             this.DataSourceItem = dataSourceName;
             this.DataEngine = DataSourceWizardViewModel.RdbDictionary[dataSourceName].DataEngine;
             this.RelationalSchemaDesigner.DataEngine = this.DataEngine;
+            this.DatasetDesigner.RelationalDataSource = DataSourceWizardViewModel.RdbDictionary[dataSourceName].SchemaDetails;
         }
 
         /// <summary>The box under a dragged field is outlined as the place it will go.</summary>

@@ -43,6 +43,8 @@ namespace DashboardApplication.Views
             // check below see the same object.
             this.DataContext = this.ViewModel = new DashboardSettingsViewModel();
             this.ViewModel.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.ViewModel_PropertyChanged);
+            this.Loaded += (sender, e) => this.ViewModel.LoadCommand.Execute(this);
+            this.DashboardList.SelectionChanged += (sender, e) => this.ViewModel.DashboardSelectionChange.Execute(this);
         }
 
         /// <summary>

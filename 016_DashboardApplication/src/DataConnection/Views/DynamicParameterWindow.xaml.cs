@@ -49,6 +49,7 @@ namespace DashboardApplication.DataConnection.Views
             this.ViewModel.PropertyChanged += this.ViewModel_PropertyChanged;           
             DataGrid.SortColumnsChanged += this.DataGrid_SortColumnsChanged;
             DataGrid.Columns["DisplayParameter"].AllowEditing=true;
+            this.Loaded += (sender, e) => this.ViewModel.LoadCommand.Execute(this);
         }
 
         #endregion Constructor
@@ -156,6 +157,12 @@ namespace DashboardApplication.DataConnection.Views
             set { this._viewModel = value; }
         }
 
+
+        /// <summary>Choosing a parameter in the list shows it (asking first about unsaved edits).</summary>
+        private void ParameterList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            this.ViewModel.ParameterFieldSelectionCommand.Execute(this);
+        }
 
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
