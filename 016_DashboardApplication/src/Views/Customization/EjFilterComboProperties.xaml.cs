@@ -27,6 +27,10 @@ namespace DashboardApplication.Views.Customization
             // if none of type FilterComboBoxPropertiesViewModel is present it stays null, and the
             // input handler will throw.
             this.ViewModel = this.DataContext as FilterComboBoxPropertiesViewModel;
+            // The default selection box runs the view model's focus and validation commands.
+            this.IndexValue.GotFocus += (sender, e) => this.ViewModel.GetFocus.Execute(this.IndexValue);
+            this.IndexValue.TextChanged += (sender, e) => this.ViewModel.TextValidation.Execute(this.IndexValue);
+            this.IndexValue.LostFocus += (sender, e) => this.ViewModel.LostFocus.Execute(this.IndexValue);
         }
         #endregion
 

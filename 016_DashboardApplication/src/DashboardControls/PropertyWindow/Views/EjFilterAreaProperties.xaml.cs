@@ -29,6 +29,23 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
         {
             this.InitializeComponent();
             this.ViewModel = this.DataContext as EjFilterAreaPropertiesViewModel;
+            // The view model's commands: the types the selected item can take, its label edited in
+            // place, a type chosen for it, and the default selection box's validation.
+            this.Loaded += (sender, e) => this.ViewModel.LoadCommand.Execute(this);
+            this.FilterItemList.SelectionChanged += (sender, e) => this.ViewModel.LoadCommand.Execute(this);
+            this.DisplayName.KeyUp += (sender, e) => this.ViewModel.LabelTextChangeCommand.Execute(e);
+            this.DisplayName.LostFocus += (sender, e) => this.ViewModel.LabelFocusLost.Execute(this.DisplayName);
+            this.ControlType.DropDownClosed += (sender, e) =>
+            {
+                var type = this.ControlType.SelectedItem as string;
+                if (type != null && type != this.ViewModel.DashboardFilterArea.SelectedType)
+                {
+                    this.ViewModel.DashboardFilterArea.SelectedType = type;
+                }
+            };
+            this.IndexValue.GotFocus += (sender, e) => this.ViewModel.GetFocus.Execute(this.IndexValue);
+            this.IndexValue.TextChanged += (sender, e) => this.ViewModel.TextValidation.Execute(this.IndexValue);
+            this.IndexValue.LostFocus += (sender, e) => this.ViewModel.LostFocus.Execute(this.IndexValue);
         }
 
         [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
