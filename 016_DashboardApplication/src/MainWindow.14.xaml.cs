@@ -409,9 +409,15 @@ namespace DashboardApplication
                 // Canvas multi-selection and adorners are cleared on every non-data-source switch.
                 if (this.DashboardDesigner.DesignCanvas != null && this.DashboardDesigner.DesignCanvas.TotalSelectedControl.Count > 0)
                 {
+                    var selectedWidget = this.DashboardDesigner.SelectedControl;
+                    var selectedContainer = this.DashboardDesigner.SelectedContainer;
                     this.DashboardDesigner.DesignCanvas.RemoveAdorner();
                     this.DashboardDesigner.DesignCanvas.TotalSelectedControl.Clear();
                     this.DashboardDesigner.DesignPanel.SelectedControl = null;
+                    // The cleared canvas reports no selection; the designer keeps the widget that
+                    // the control tab shows and the dashboard tab selects again below.
+                    this.DashboardDesigner.SelectedControl = selectedWidget;
+                    this.DashboardDesigner.SelectedContainer = selectedContainer;
                 }
 
                 if (dashboardDesignerTabSelected)
