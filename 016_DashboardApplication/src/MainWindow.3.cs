@@ -289,7 +289,8 @@ namespace DashboardApplication
 
             bool value = !((DashboardDataControl)report.AddedControls[names[0]]).IsMasterFilter;
             DashboardCommandManagerInformation.StartTransaction();
-            names.ForEach(name => DashboardCommandManagerInformation.SetCommand(new ToggleMasterFilterPropertyCommand(null, report, name, value)));
+            // Only the widgets that change get a command: its Undo sets the opposite value back.
+            names.Where(name => ((DashboardDataControl)report.AddedControls[name]).IsMasterFilter != value).ToList().ForEach(name => DashboardCommandManagerInformation.SetCommand(new ToggleMasterFilterPropertyCommand(null, report, name, value)));
             new DashboardCommandManagerInformation().Execute();
             DashboardCommandManagerInformation.EndTransaction();
         }
