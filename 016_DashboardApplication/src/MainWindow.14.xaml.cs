@@ -681,6 +681,13 @@ namespace DashboardApplication
                             }
                         }
 
+                        // No widget selected on the canvas: the dashboard's own tool bar (a clear made
+                        // under a filter tab left the filter area's tool bar).
+                        if (this.DashboardDesigner.DesignCanvas.SelectedControl == null)
+                        {
+                            this.DashboardDesigner.DesignCanvas.OnSelectionChanged(null);
+                        }
+
                         for (int i = 0; i < currentDashboardReport.DesignPanel.DesignCanvas.Children.Count; i++)
                         {
                             if (currentDashboardReport.DesignPanel.DesignCanvas.Children[i] is DashboardControlsContainer)
