@@ -126,6 +126,9 @@ namespace IISExpress
 
         public override int GetLocalPort() => context.Request.LocalEndPoint.Port;
 
+        // The host the address names (localhost), as IIS gives it: the site's own links (Request.Url) must reach the listener.
+        public override string GetServerName() => context.Request.Url.Host;
+
         public override void SendStatus(int statusCode, string statusDescription) => context.Response.StatusCode = statusCode;
 
         public override void SendKnownResponseHeader(int index, string value) => SendUnknownResponseHeader(GetKnownResponseHeaderName(index), value);

@@ -84,6 +84,8 @@ namespace DashboardService.Tests
                 // A hosted site hands the image widget's picture out as a file of its Attachments folder.
                 string image = client.GetStringAsync(this.url + "/ProcessRequestForGet?arguments=" + Uri.EscapeDataString("{\"methodName\":\"GetWidgetInfo\",\"instanceId\":\"" + instanceId + "\",\"controlName\":\"Image_1\"}")).Result;
                 Assert.Contains("/Attachments/Logo.png", image);
+                // The link names the host the request named (the site answers localhost only).
+                Assert.Contains("http://localhost:", image);
                 Assert.True(File.Exists(Path.Combine(this.site, "Attachments", "Logo.png")));
             }
         }
