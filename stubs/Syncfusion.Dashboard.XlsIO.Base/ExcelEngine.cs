@@ -406,7 +406,11 @@ namespace Syncfusion.XlsIO
                     }
                     else if (type == typeof(string))
                     {
-                        newRow[c] = this.sheet.Cell(r, firstColumn + c).GetFormattedString();
+                        // A number or date keeps its value, not its format ("1,010.00", "1/5/2024"), as text its
+                        // readers parse and SQLite's datetime() reads.
+                        newRow[c] = value.IsNumber ? value.GetNumber().ToString("R", System.Globalization.CultureInfo.InvariantCulture)
+                            : value.IsDateTime ? value.GetDateTime().ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)
+                            : this.sheet.Cell(r, firstColumn + c).GetFormattedString();
                     }
                     else
                     {

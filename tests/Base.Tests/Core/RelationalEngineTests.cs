@@ -89,6 +89,33 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void DateRangeOverAnExcelExtractKeepsItsDatedRowsAndFormattedNumbers()
+        {
+            // Date cells and amounts shown as "#,##0.00", copied into the extract as the design view copies a sheet.
+            var xlsx = Path.Combine(this.folder, "Sales.xlsx");
+            using (var book = new ClosedXML.Excel.XLWorkbook())
+            {
+                var sheet = book.Worksheets.Add("Sales");
+                sheet.Cell(1, 1).InsertData(new[] { new object[] { "Amount", "OrderDate" } }.Concat(SalesData.Rows.Select(r => new object[] { r[2], DateTime.Parse((string)r[3], CultureInfo.InvariantCulture) })));
+                sheet.Column(1).Style.NumberFormat.Format = "#,##0.00";
+                book.SaveAs(xlsx);
+            }
+
+            using (var workbook = new Syncfusion.Dashboard.Base.Data.Helpers.ExcelSchemaInfoHelper("FilePath = " + xlsx, false))
+            using (var engine = SalesData.Engine(ConnectionProviderType.File, "FilePath = " + xlsx))
+            {
+                workbook.PopulateSchemas();
+                var table = workbook.ListOfSchema.Single();
+                Assert.Equal(new[] { "Double", "DateTime" }, table.SchemaInfoCollection.Select(c => c.DataType));
+                engine.InternalConnectionString = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.ExcelToSQLite("FilePath = " + xlsx, table, "xlsx", workbook.Workbook, true, this.folder + Path.DirectorySeparatorChar);
+                var range = new FilterColumn { ColumnInfo = new SchemaInfo { UniqueColumnName = "OrderDate", ColumnName = "OrderDate", DataType = "DateTime" }, DateFilterInfo = new DateFilter { Action = FilterColumnAction.Range, StartDate = "2020-02-01 00:00:00", EndDate = "2021-04-20 00:00:00" } };
+                var rows = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { range });
+
+                Assert.Equal(14.5, Convert.ToDouble(rows.Rows[0]["Amount"], CultureInfo.InvariantCulture));
+            }
+        }
+
+        [Fact]
         public void MeasureFiltersApplyToSummariesAndPagesCutTheRows()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
