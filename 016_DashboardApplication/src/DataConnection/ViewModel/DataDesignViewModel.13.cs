@@ -47,6 +47,11 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 LoadTableColumns(droppedData);
             }
+            // An ODBC (ANSI SQL) table is listed without its columns: they are read from the driver's catalog.
+            if (droppedData.SchemaInfoCollection.Count == 0 && (droppedData.TreeNodeType == NodeType.Tables || droppedData.TreeNodeType == NodeType.Views) && ConnectionType == ConnectionProviderType.OdbcAnsiSql && odbcAnsiSqlHelper != null)
+            {
+                odbcAnsiSqlHelper.UpdateColumnInfo(droppedData, ConnectionString);
+            }
             Data = droppedData;
             SelectedSchemaInfo = droppedData;
             if (ConnectionType == ConnectionProviderType.OdbcAnsiSql && IsExtractMode)

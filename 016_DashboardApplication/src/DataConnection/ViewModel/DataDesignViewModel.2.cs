@@ -597,6 +597,10 @@ namespace DashboardApplication.DataConnection.ViewModel
         {
             switch (ConnectionType)
             {
+                // A live ODBC (ANSI SQL) source reads its tables' columns and its preview through its helper.
+                case ConnectionProviderType.OdbcAnsiSql:
+                    odbcAnsiSqlHelper = new Syncfusion.Dashboard.Base.Data.OdbcAnsiSql.OdbcAnsiSqlHelper(this.ConnectionString, this.OdbcServerSupportedKeywords);
+                    break;
                 // Oracle connections use the Hive query builder here, not the Oracle builder that
                 // the ODBC Oracle case uses.
                 case ConnectionProviderType.OracleConnection:

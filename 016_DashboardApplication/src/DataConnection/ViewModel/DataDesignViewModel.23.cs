@@ -369,11 +369,12 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 SetInternalConnectionDetails(this.DataEngine.InternalConnectionString);
                             }
                             break;
+                        case ConnectionProviderType.OdbcAnsiSql:
                         case ConnectionProviderType.Odbc:
                             {
-                                // The wizard's ODBC sources name their database kind and are read
-                                // as that kind; only an ANSI SQL source has its helper.
-                                if (!this.IsExtractMode && this.odbcAnsiSqlHelper == null)
+                                // The wizard's ODBC sources (type Odbc) name their database kind and
+                                // are read as that kind; an ODBC (ANSI SQL) source through its helper.
+                                if (!this.IsExtractMode && this.ConnectionType == ConnectionProviderType.Odbc)
                                 {
                                     goto case ConnectionProviderType.OdbcDbms;
                                 }
