@@ -73,6 +73,7 @@ namespace Base.Tests.Hive
             SchemaInfo.GenerateTableInfo(ClientDataProvider.GetHiveSchemas(HiveQueryHelper.TableQuery(connectionString), connection), tables, NodeType.Tables, ConnectionProviderType.Hive, OdbcDbmsType.None, null);
             connection.Close();
             var table = tables.SchemaInfoCollection.Single(t => t.ColumnName == "sales_widget");
+            Assert.Empty(new SchemaProvider(connectionString, ConnectionProviderType.Hive, OdbcDbmsType.None).GetViews("main").Rows);
             SchemaInfo.GenerateTableColumnInfo(new SchemaProvider(connectionString, ConnectionProviderType.Hive, OdbcDbmsType.None).GetTableColumns("main", "sales_widget"), table, NodeType.TableColumn, ConnectionProviderType.Hive, OdbcDbmsType.None, null);
 
             // The extract step (GenerateSqliteDatabase) copies it and names the table by the extract's name
