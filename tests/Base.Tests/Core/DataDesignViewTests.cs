@@ -36,8 +36,7 @@ namespace Base.Tests.Core
         [Fact]
         public void ServerSchemaListsItsTablesOnConnectAndAChosenTableItsColumns()
         {
-            var value = Environment.GetEnvironmentVariable("DASHBOARD_POSTGRES");
-            var connectionString = string.IsNullOrEmpty(value) ? "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard" : value;
+            var connectionString = ServerEngineTests.Setting("DASHBOARD_POSTGRES", "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard");
             using (var connection = new NpgsqlConnection(connectionString))
             using (var command = connection.CreateCommand())
             {

@@ -12,7 +12,7 @@ namespace Base.Tests.Core
     /// </summary>
     public class ServerEngineTests
     {
-        private static string Setting(string name, string fallback)
+        internal static string Setting(string name, string fallback)
         {
             var value = Environment.GetEnvironmentVariable(name);
             return string.IsNullOrEmpty(value) ? fallback : value;

@@ -26,8 +26,8 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             this.engine = engine;
             var distinct = schemas.Where(i => i != null).GroupBy(i => i.UniqueColumnName).Select(g => g.First()).ToList();
-            this.measures = distinct.Where(IsMeasure).ToList();
-            this.dimensions = distinct.Where(i => !IsMeasure(i)).ToList();
+            this.measures = distinct.Where(i => i.IsMeasure).ToList();
+            this.dimensions = distinct.Where(i => !i.IsMeasure).ToList();
             // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters.
             this.filters = (filters ?? new List<FilterColumn>()).Concat(distinct.Where(i => i.GridAllowFilterInfo != null).Select(i => i.GridAllowFilterInfo)).ToList();
             this.Parameters = new List<KeyValuePair<string, object>>();
@@ -60,7 +60,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 sql.Append(" HAVING ").Append(having);
             }
 
-            Func<SchemaInfo, string> sortExpression = i => IsMeasure(i) ? this.Aggregate(i) : this.DimensionExpression(i);
+            Func<SchemaInfo, string> sortExpression = i => i.IsMeasure ? this.Aggregate(i) : this.DimensionExpression(i);
             return this.OrderAndPage(sql, ordered ? sortExpression : null, start, end);
         }
 
@@ -118,7 +118,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 var schema = filter.ColumnInfo;
                 var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter);
-                if (condition == null && !IsMeasure(schema))
+                if (condition == null && !schema.IsMeasure)
                 {
                     condition = this.MeasureCondition(filter, this.ColumnExpression(schema));
                 }
@@ -151,11 +151,6 @@ namespace Syncfusion.Dashboard.Base.Engine
             return this.engine.Quote(name);
         }
 
-        private static bool IsMeasure(SchemaInfo schema)
-        {
-            return schema.IsMeasure;
-        }
-
         /// <summary>Whether the column is a calculated column that summarises rows itself (SUM(...) / COUNT(...)), so it is not summarised again.</summary>
         private static bool IsSummarisedExpression(SchemaInfo schema)
         {
@@ -170,7 +165,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private string Having()
         {
-            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && IsMeasure(f.ColumnInfo))
+            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && f.ColumnInfo.IsMeasure)
                 .Select(f => this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo)))
                 .Where(c => c != null).ToList();
             return string.Join(" AND ", conditions);
