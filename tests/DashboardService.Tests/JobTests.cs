@@ -164,6 +164,7 @@ namespace DashboardService.Tests
             Assert.Equal(true, parameters["Period"]["IsDateRange"]);
             Assert.Equal(new object[] { DateTime.Today.AddDays(-7).ToString("yyyy-MM-dd"), DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") }, parameters["Period"]["DefaultRange"]);
             Assert.Equal(true, parameters["Regions"]["IsMultiSelectionListMode"]);
+            Assert.Equal(true, parameters["Fruit"]["IsMultiSelectionListMode"]);
         }
 
         [Fact]

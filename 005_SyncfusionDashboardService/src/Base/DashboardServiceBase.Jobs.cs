@@ -343,7 +343,7 @@ namespace Syncfusion.DashboardService.Base
             foreach (var parameter in package.DashboardParameters.DashboardParameters)
             {
                 // As DashboardParameterModel.Clone sets them for a given value: a relative date turned
-                // into its dates, a custom range its own dates, and several default values a multiple selection.
+                // into its dates, a custom range its own dates, and a list's default values (however many) a multiple selection.
                 List<string> range = parameter.IsCustomDateRange ? new List<string> { parameter.RangeStartDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), parameter.RangeEndDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) } : GetRelativeDateRange(parameter.SelectedRelativeDate);
                 var model = new DashboardParameterModel
                 {
@@ -364,7 +364,7 @@ namespace Syncfusion.DashboardService.Base
                     EndDate = range?[1],
                     SelectedRelativeDate = parameter.SelectedRelativeDate,
                     DefaultSelectedRelativeDate = parameter.SelectedRelativeDate,
-                    IsMultiSelectionListMode = parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 1
+                    IsMultiSelectionListMode = parameter.Mode == ParameterMode.List
                 };
                 object value;
                 if (given.TryGetValue(parameter.ParameterName, out value))
