@@ -42,10 +42,10 @@ namespace DashboardApplication.Modules.Controls
      
         public bool IsMultipleMeasure { get; set; }
 
-        public Boolean? ShowXAxisTitle { get; set; }
+        public Boolean? ShowXAxisTitle { get { return (bool)GetValue(ShowXAxisTitleProperty); } set { SetValue(ShowXAxisTitleProperty, value); } }
 
        
-        public Boolean? ShowYAxisTitle { get; set; }
+        public Boolean? ShowYAxisTitle { get { return (bool)GetValue(ShowYAxisTitleProperty); } set { SetValue(ShowYAxisTitleProperty, value); } }
 
        
         public PrimaryXAxisLabelIntersectAction AxisLabelIntersectAction { get; set; }
@@ -53,7 +53,7 @@ namespace DashboardApplication.Modules.Controls
        
         public bool ShowAdornment { get; set; }
 
-        public bool ShowAdornmentInfo { get; set; }
+        public bool ShowAdornmentInfo { get { return (bool)GetValue(ShowAdornmentInfoProperty); } set { SetValue(ShowAdornmentInfoProperty, value); } }
 
        
 
@@ -68,7 +68,7 @@ namespace DashboardApplication.Modules.Controls
         public bool ShowLegendForProportionChart { get; set; }
 
       
-        public bool ShowLegend { get; set; }
+        public bool ShowLegend { get { return (bool)GetValue(ShowLegendProperty); } set { SetValue(ShowLegendProperty, value); } }
 
         
         public LegendDockPosition LegendPosition { get; set; }
@@ -351,9 +351,8 @@ namespace DashboardApplication.Modules.Controls
             models.PrimaryXAxis.LabelFormat = GetChartAxisLabelType(bindedReport != null && bindedReport.RowElements.Count > rowElementIndex ? bindedReport.RowElements[rowElementIndex] : null, ref xaxisType);
             models.PrimaryXAxis.ValueType = xaxisType;
             models.PrimaryYAxis.ValueType = AxisValueType.Double;
-            // ShowXAxisTitle and ShowYAxisTitle are nullable; reading .Value throws
-            // InvalidOperationException when either is unset, so both must be assigned before this
-            // method runs.
+            // ShowXAxisTitle and ShowYAxisTitle are nullable in type but read their dependency
+            // properties, which default to true, so .Value always holds a value here.
             models.PrimaryXAxis.Title.Visible = ShowXAxisTitle.Value;
             models.PrimaryYAxis.Title.Visible = ShowYAxisTitle.Value;
             models.PrimaryXAxis.Title.EnableTrim = true;

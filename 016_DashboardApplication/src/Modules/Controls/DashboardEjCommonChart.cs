@@ -116,7 +116,7 @@ namespace DashboardApplication.Modules.Controls
         /// <summary>
         /// Gets or sets a value for ShowSecondaryYAxis
         /// </summary>
-        public bool ShowSecondaryYAxis { get; set; }
+        public bool ShowSecondaryYAxis { get { return (bool)GetValue(ShowSecondaryYAxisProperty); } set { SetValue(ShowSecondaryYAxisProperty, value); } }
 
         /// <summary>
         /// Gets or sets a value for ShowHeader
