@@ -89,6 +89,24 @@ namespace Base.Tests.Core
             this.AssertJoinedInTheExtract(new XERSchemaInfoHelper(xer).GetXERTableColumnInfo(), table => SQLiteExtracter.XERToSQLite("FilePath = " + xer, table, "xer", this.folder));
         }
 
+        [Fact]
+        public void SqliteForeignKeyJoinsTheSecondTableWithoutTheJoinEditor()
+        {
+            var connectionString = "Data Source=" + Path.Combine(this.folder, "port.db");
+            using (var connection = new SqliteConnection(connectionString))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE berths (id INTEGER PRIMARY KEY, name TEXT); CREATE TABLE calls (berth INTEGER REFERENCES berths(id), tons REAL);", connection).ExecuteNonQuery();
+            }
+
+            // A drop of the second table selects the relations of its key and matches their columns to the tables' nodes by key.
+            var helper = new SqliteSchemaInfoHelper(connectionString, true);
+            helper.PopulateSchema();
+            var relations = new SchemaProvider(connectionString, ConnectionProviderType.SQLite).GetTableRelations(new SchemaInfoHelper(ConnectionProviderType.SQLite, OdbcDbmsType.None, null).GetSelectedTableName(helper.ListOfSchema));
+            var columns = helper.ListOfSchema.SelectMany(t => t.SchemaInfoCollection).ToDictionary(c => c.Key, c => c.UniqueColumnName);
+            Assert.Equal(new[] { "berths_id = calls_berth" }, relations.Select("RightTable = 'calls' or LeftTable = 'calls'").Select(r => columns[r.Field<string>("LeftTableCondition")] + " = " + columns[r.Field<string>("RightTableCondition")]));
+        }
+
         /// <summary>Copies each table into one extract, reads the relations there as the design view does for a File source, and sums the joined rows.</summary>
         private void AssertJoinedInTheExtract(List<SchemaInfo> tables, Func<SchemaInfo, string> copy)
         {
