@@ -52,6 +52,8 @@ namespace Base.Tests.Core
             helper.PopulateSchemas();
             var schema = helper.ListOfSchema.Single(s => s.ColumnName == "design_view");
             Assert.Empty(schema.SchemaInfoCollection);
+            // A parent node: the design view lists its tables, and places a database's only table, under such nodes.
+            Assert.Equal(NodeType.ParentNode, schema.TreeNodeType);
             var provider = new SchemaProvider(connectionString, ConnectionProviderType.PostgreSQL);
             Assert.False(provider.IsStoredProcedureAvailable());
             var tables = new SchemaInfo { Caption = "Tables", ColumnName = "Tables", UniqueColumnName = "Tables", Key = "Tables", Parent = schema };

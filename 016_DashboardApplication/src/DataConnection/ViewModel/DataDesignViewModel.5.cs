@@ -338,7 +338,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             // name are assigned, since it is built from them.
             InitializeConnectionProvider(null);
             // A server's schemas come from the wizard without their tables: they are listed now.
-            if (SchemaProvider != null && SourceSchemaInformation.Count > 0 && SourceSchemaInformation.All(i => i.TreeNodeType == Syncfusion.Dashboard.Base.Serialization.NodeType.None && i.SchemaInfoCollection.Count == 0))
+            if (SchemaProvider != null && SourceSchemaInformation.Count > 0 && SourceSchemaInformation.All(i => i.TreeNodeType == Syncfusion.Dashboard.Base.Serialization.NodeType.ParentNode && i.SchemaInfoCollection.Count == 0))
             {
                 ListSchemaObjects(SourceSchemaInformation);
             }

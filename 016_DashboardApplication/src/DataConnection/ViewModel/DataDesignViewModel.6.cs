@@ -695,17 +695,15 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 j.SchemaInfoCollection =
                                     j.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                                 schemaCount += j.SchemaInfoCollection.Count;
-                                // firstTable is reassigned for every Tables or Views group. It
-                                // counts only when schemaCount ends at 1, where the single group
-                                // with an entry supplied it.
-                                firstTable = j.SchemaInfoCollection.FirstOrDefault();
+                                // firstTable is taken from each Tables or Views group that has an
+                                // entry. It counts only when schemaCount ends at 1, where the single
+                                // group with an entry supplied it.
+                                firstTable = j.SchemaInfoCollection.FirstOrDefault() ?? firstTable;
                             }
                         });
                     }
                 });
 
-                // When the group that supplied it was empty, firstTable can be null, so it is
-                // checked along with the count.
                 if (schemaCount == 1 && firstTable != null)
                 {
                     this.SelectedSchemaInfo = firstTable;

@@ -79,7 +79,7 @@ namespace Syncfusion.Dashboard.Base.Data.Helpers
             }
 
             this.ListOfSchema = names.Rows.Cast<DataRow>().Select(row => Convert.ToString(row[0]))
-                .Select(name => new SchemaInfo { ColumnName = name, Caption = name, UniqueColumnName = name, Key = name, TreeNodeType = Serialization.NodeType.None, SchemaInfoCollection = new List<SchemaInfo>() })
+                .Select(name => new SchemaInfo { ColumnName = name, Caption = name, UniqueColumnName = name, Key = name, TreeNodeType = Serialization.NodeType.ParentNode, SchemaInfoCollection = new List<SchemaInfo>() })
                 .ToList();
         }
 
