@@ -111,7 +111,8 @@ namespace DashboardApplication
                     Id = imageItem.Id,
                     DisplayName = imageItem.DisplayName,
                     Version = imageItem.Version,
-                    Path = imageItem.ImagePath,
+                    // A packaged picture (Image\<file>) is read from the opened package's Resources folder.
+                    Path = imageItem.IsInPackage ? EnvironmentFolder + "TempDir\\Resources\\" + imageItem.ImagePath : imageItem.ImagePath,
                     IsURL = imageItem.IsURL,
                     URLPattern = imageItem.URLPattern,
                     BindDataIsChecked = imageItem.BindDataIsChecked,
@@ -123,6 +124,11 @@ namespace DashboardApplication
                 if (Enum.TryParse(imageItem.Stretch, out stretch))
                 {
                     image.Stretch = stretch;
+                }
+
+                if (File.Exists(image.Path))
+                {
+                    image.Source = DashboardControls.PropertyWindow.ViewModel.ImagePropertiesViewModel.byteArrayToImage(File.ReadAllBytes(image.Path));
                 }
 
                 if (imageItem.DashboardLinks != null && image.DashboardLinks != null)
