@@ -247,8 +247,9 @@ namespace DashboardApplication
                 collection.AddRange(dashboardcontainer.DashboardCollection);
             if (dashboardDisplayNames != null)
                 collection.AddRange(dashboardDisplayNames.Values.Where(i => !collection.Any(j => j == i)));
-            dashboardForCompare.AddRange(DashboardDesignerCollection.Where(i => i.CurrentDashboardReport.DashboardDisplayName != i.CurrentDashboardReport.DashboardDisplayName).
-                        Select(j => j.CurrentDashboardReport.DashboardDisplayName));
+            // A listed name that no dashboard holds any more (closed by File > New, deleted, or
+            // dropped after an aborted import) leaves the list.
+            dashboardForCompare.AddRange(collection.Where(i => dashboardDisplayNames != null && !dashboardDisplayNames.ContainsValue(i)));
             foreach (var item in dashboardForCompare)
             {
                 collection.Remove(item);
