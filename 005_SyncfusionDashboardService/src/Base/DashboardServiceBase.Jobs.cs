@@ -8,6 +8,9 @@ using System.Text;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Data.Helpers;
+using Syncfusion.Dashboard.Base.Data.Json;
+using Syncfusion.Dashboard.Base.DataExtracter;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
@@ -15,6 +18,7 @@ using Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.DatePicker;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.ListBox;
 using Syncfusion.Dashboard.Base.Serialization.Widgets.RangeControl;
+using Syncfusion.Dashboard.Json.Base;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Syncfusion.DashboardService.Base.Model;
 using Syncfusion.DashboardService.Base.Properties;
@@ -486,11 +490,60 @@ namespace Syncfusion.DashboardService.Base
             CacheStore store = CacheManager.GetFromCache(instanceId);
             if (store == null)
             {
-                store = new CacheStore(package.DataSources.ToDictionary(dataSource => dataSource.Name, dataSource => new RelationalEngine(dataSource)), new List<MasterSlaveFilterAction>());
+                store = new CacheStore(package.DataSources.ToDictionary(dataSource => dataSource.Name, dataSource => new RelationalEngine(dataSource) { InternalConnectionString = ExtractFileSource(instanceId, dataSource) }), new List<MasterSlaveFilterAction>());
                 CacheManager.AddToCache(instanceId, store);
             }
 
             return store.DataManagerList;
+        }
+
+        /// <summary>
+        /// The extract a data source is read from. A file source that the designer saved with its
+        /// file copied into the package's Resources\Data and without an extract is copied, each of
+        /// its tables as the designer's extract copies that kind of file, into a SQLite file of the
+        /// instance's folder.
+        /// </summary>
+        private static string ExtractFileSource(string instanceId, DataSource dataSource)
+        {
+            ConnectionSettings settings = dataSource.ConnectionProperties;
+            if (settings.ConnectionType != ConnectionProviderType.File || !string.IsNullOrEmpty(settings.InternalConnectionString))
+            {
+                return settings.InternalConnectionString;
+            }
+
+            string folder = Path.Combine(DashboardDirectory, instanceId) + Path.DirectorySeparatorChar;
+            string connectionString = dataSource.IsEncrypted || settings.IsEncrypted ? RelationalEngine.DecryptConnectionString(settings.ConnectionString) : settings.ConnectionString;
+            string path = Path.Combine(folder, DashboardOrganizer.ResourceFolder, "Data", Path.GetFileName(connectionString.Replace("FilePath = ", string.Empty).Split(';')[0]));
+            string dbName = SQLiteExtracter.GenerateDBName();
+            string extract = null;
+            foreach (SchemaInfo table in settings.SchemaDetails.Where(table => !table.IsExpression))
+            {
+                switch (Path.GetExtension(path))
+                {
+                    case ".csv":
+                    case ".tsv":
+                    case ".txt":
+                        extract = SQLiteExtracter.CSVToSQLite(path, table, dbName, settings.ConnectionParameters.Separator, folder);
+                        break;
+                    case ".xer":
+                        extract = SQLiteExtracter.XERToSQLite(path, table, dbName, folder);
+                        break;
+                    case ".json":
+                    case ".JSON":
+                        extract = SQLiteExtracter.JsonToSQLite(table, dbName, new JsonDataInfo { ResultantJsonTables = JsonDataProvider.GetJsonTables(JsonDataProvider.GetJsonConnectionDetails(true, null, path), dataSource.JsonTableInfoCollection) }, folder);
+                        break;
+                    default:
+                        using (var workbook = new ExcelSchemaInfoHelper(path, false))
+                        {
+                            workbook.PopulateSchemas();
+                            extract = SQLiteExtracter.ExcelToSQLite(path, table, dbName, workbook.Workbook, settings.IsLoadAllData, folder);
+                        }
+
+                        break;
+                }
+            }
+
+            return extract;
         }
 
         /// <summary>
