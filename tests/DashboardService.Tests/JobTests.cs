@@ -68,6 +68,14 @@ namespace DashboardService.Tests
             Assert.Contains("30", data);
         }
 
+        [Fact]
+        public void FileSourceSavedWithItsFileInThePackageIsReadFromThatCopy()
+        {
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "file"), true)))["InstanceId"];
+            var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId))["Data"]);
+            Assert.Equal(new[] { "East 15", "West 30" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
+        }
+
         [Theory]
         [InlineData("Grid_1", new[] { "East", "15", "West", "30" })]
         [InlineData("Chart_1", new[] { "Apples", "17", "Pears", "8" })]

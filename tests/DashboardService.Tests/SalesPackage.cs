@@ -108,17 +108,21 @@ namespace DashboardService.Tests
         /// <summary>
         /// Writes the package the way the designer saves a dashboard: each widget's place in the
         /// dashboard's layout and its columns in its own report (no widget names, no relational
-        /// reports).
+        /// reports); a file source as the designer's Save keeps it: its file copied into
+        /// Resources\Data, the source naming the file where it was designed, with no extract.
         /// </summary>
-        internal static string WriteAsDesigner(string folder)
+        internal static string WriteAsDesigner(string folder, bool fileSource = false)
         {
-            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(Path.Combine(folder, "Resources", "Data"));
             string csv = Path.Combine(folder, "Sales.csv");
-            File.WriteAllText(csv, Csv);
-            var parameters = new DashboardSerializableParameters();
+            File.WriteAllText(fileSource ? Path.Combine(folder, "Resources", "Data", "Sales.csv") : csv, Csv);
+            var parameters = new DashboardSerializableParameters { ResourceDataLocation = Path.Combine(folder, "Resources") };
             var dataSource = new DataSource { Name = "Sales" };
-            dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.Csv;
-            dataSource.ConnectionProperties.ConnectionString = csv;
+            dataSource.ConnectionProperties.ConnectionType = fileSource ? ConnectionProviderType.File : ConnectionProviderType.Csv;
+            dataSource.ConnectionProperties.ConnectionString = fileSource ? "FilePath = " + csv : csv;
+            dataSource.ConnectionProperties.TableName = "Sales";
+            dataSource.ConnectionProperties.ConnectionParameters = new ConnectionParameters { Separator = ',' };
+            dataSource.TreeViewSchemaInfo.Add(new Table { Header = "Sales", Caption = "Sales" });
             parameters.DataSources.Add(dataSource);
             var layout = new DashboardLayout { Title = "Designed", RowCount = 12, ColumnCount = 12 };
             layout.Layout.Add(new GridItem { Name = "Grid_1", ReportName = "Grid_1", Row = 6, Column = 3, RowSpan = 4, ColumnSpan = 5 });
