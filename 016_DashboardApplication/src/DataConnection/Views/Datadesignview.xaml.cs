@@ -299,10 +299,11 @@ namespace DashboardApplication.DataConnection.Views
                     // Enter is marked handled before the checks below, so it never reaches other
                     // handlers, even when nothing is added.
                     e.Handled = true;
-                    // Nodes that are already selected, or that have the default node type, are not
-                    // added again.
+                    // Nodes that are already selected, that have the default node type, or a
+                    // server's schema nodes (parent nodes) are not added.
                     if (!selectedItem.IsSelected
-                        && selectedItem.TreeNodeType != default(NodeType))
+                        && selectedItem.TreeNodeType != default(NodeType)
+                        && selectedItem.TreeNodeType != NodeType.ParentNode)
                     {
                         // A child of a selected TABLES node is skipped, because its parent is
                         // already selected.
