@@ -64,9 +64,9 @@ namespace DashboardApplication
                     widget.IsAdornmentCustomText = item.Properties.IsAdornmentCustomText;
                     widget.AdornmentCustomText = item.Properties.AdornmentCustomText;
                     widget.ShowXAxis = item.Properties.ShowPrimaryXAxis;
-                    widget.ShowXAxisTitle = item.Properties.ShowPrimaryXAxisTitle;
+                    widget.ShowXAxisTitle = item.Properties.ShowPrimaryXAxisTitle ?? widget.ShowXAxisTitle;
                     widget.ShowYAxis = item.Properties.ShowPrimaryYAxis;
-                    widget.ShowYAxisTitle = item.Properties.ShowPrimaryYAxisTitle;
+                    widget.ShowYAxisTitle = item.Properties.ShowPrimaryYAxisTitle ?? widget.ShowYAxisTitle;
                     widget.ShowSecondaryYAxis = item.Properties.ShowSecondaryYAxis;
                     widget.ShowSecondaryYAxisTitle = item.Properties.ShowSecondaryYAxisTitle;
                     widget.ShowSecondaryAxisGridLine = item.Properties.ShowSecondaryAxisGridLine;
@@ -223,9 +223,9 @@ namespace DashboardApplication
                     widget.IsAdornmentCustomText = item.Properties.IsAdornmentCustomText;
                     widget.AdornmentCustomText = item.Properties.AdornmentCustomText;
                     widget.ShowXAxis = item.Properties.ShowPrimaryXAxis;
-                    widget.ShowXAxisTitle = item.Properties.ShowPrimaryXAxisTitle;
+                    widget.ShowXAxisTitle = item.Properties.ShowPrimaryXAxisTitle ?? widget.ShowXAxisTitle;
                     widget.ShowYAxis = item.Properties.ShowPrimaryYAxis;
-                    widget.ShowYAxisTitle = item.Properties.ShowPrimaryYAxisTitle;
+                    widget.ShowYAxisTitle = item.Properties.ShowPrimaryYAxisTitle ?? widget.ShowYAxisTitle;
                     widget.ShowSecondaryYAxis = item.Properties.ShowSecondaryYAxis;
                     widget.ShowSecondaryYAxisTitle = item.Properties.ShowSecondaryYAxisTitle;
                     widget.ShowSecondaryAxisGridLine = item.Properties.ShowSecondaryAxisGridLine;
