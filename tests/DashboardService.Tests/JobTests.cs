@@ -76,6 +76,17 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "East 15", "West 30" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
         }
 
+        [Fact]
+        public void FileSourcePreviewSavedWithItsEncryptedExtractIsReadFromTheExtract()
+        {
+            string previewed = Path.Combine(this.folder, "preview") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(previewed);
+            string extract = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite("Region,Sales\nNorth,4\nNorth,5\n", new Syncfusion.Dashboard.Base.Data.SchemaInfo { ColumnName = "Sales" }, "Preview", previewed);
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(previewed, true, extract)))["InstanceId"];
+            var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId))["Data"]);
+            Assert.Equal(new[] { "North 9" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
+        }
+
         [Theory]
         [InlineData("Grid_1", new[] { "East", "15", "West", "30" })]
         [InlineData("Chart_1", new[] { "Apples", "17", "Pears", "8" })]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
@@ -110,9 +111,10 @@ namespace DashboardService.Tests
         /// Writes the package the way the designer saves a dashboard: each widget's place in the
         /// dashboard's layout and its columns in its own report (no widget names, no relational
         /// reports); a file source as the designer's Save keeps it: its file copied into
-        /// Resources\Data, the source naming the file where it was designed, with no extract.
+        /// Resources\Data, the source naming the file where it was designed, with no extract (or,
+        /// as a preview saves it, the given extract, encrypted).
         /// </summary>
-        internal static string WriteAsDesigner(string folder, bool fileSource = false)
+        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null)
         {
             Directory.CreateDirectory(Path.Combine(folder, "Resources", "Data"));
             string csv = Path.Combine(folder, "Sales.csv");
@@ -123,6 +125,8 @@ namespace DashboardService.Tests
             dataSource.ConnectionProperties.ConnectionString = fileSource ? "FilePath = " + csv : csv;
             dataSource.ConnectionProperties.TableName = "Sales";
             dataSource.ConnectionProperties.ConnectionParameters = new ConnectionParameters { Separator = ',' };
+            dataSource.ConnectionProperties.InternalConnectionString = ConnectionStringGenerator.EncryptConnectionString(extract);
+            dataSource.ConnectionProperties.IsInternalEncrypted = fileSource;
             dataSource.TreeViewSchemaInfo.Add(new Table { Header = "Sales", Caption = "Sales" });
             parameters.DataSources.Add(dataSource);
             var layout = new DashboardLayout { Title = "Designed", RowCount = 12, ColumnCount = 12 };

@@ -501,14 +501,15 @@ namespace Syncfusion.DashboardService.Base
         /// The extract a data source is read from. A file source that the designer saved with its
         /// file copied into the package's Resources\Data and without an extract is copied, each of
         /// its tables as the designer's extract copies that kind of file, into a SQLite file of the
-        /// instance's folder.
+        /// instance's folder. An extract the package names (a previewed package's, stored encrypted)
+        /// is read as the designer opens it.
         /// </summary>
         private static string ExtractFileSource(string instanceId, DataSource dataSource)
         {
             ConnectionSettings settings = dataSource.ConnectionProperties;
             if (settings.ConnectionType != ConnectionProviderType.File || !string.IsNullOrEmpty(settings.InternalConnectionString))
             {
-                return settings.InternalConnectionString;
+                return settings.IsInternalEncrypted ? RelationalEngine.DecryptConnectionString(settings.InternalConnectionString) : settings.InternalConnectionString;
             }
 
             string folder = Path.Combine(DashboardDirectory, instanceId) + Path.DirectorySeparatorChar;
