@@ -87,6 +87,15 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "North 9" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
         }
 
+        [Fact]
+        public void FileSourceWhoseFileIsNotInThePackageLeavesTheOtherSourcesRead()
+        {
+            var unpackaged = new Syncfusion.Dashboard.Base.Serialization.DataSource { Name = "OnServer", ConnectionProperties = { ConnectionType = Syncfusion.Dashboard.Base.Data.ConnectionProviderType.File, ConnectionString = "FilePath = Targets.xlsx" }, TreeViewSchemaInfo = { new Syncfusion.Dashboard.Base.Serialization.Table { Header = "Targets" } } };
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "unpackaged"), other: unpackaged)))["InstanceId"];
+            var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId))["Data"]);
+            Assert.Equal(new[] { "East 15", "West 30" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
+        }
+
         [Theory]
         [InlineData("Grid_1", new[] { "East", "15", "West", "30" })]
         [InlineData("Chart_1", new[] { "Apples", "17", "Pears", "8" })]

@@ -501,8 +501,9 @@ namespace Syncfusion.DashboardService.Base
         /// The extract a data source is read from. A file source that the designer saved with its
         /// file copied into the package's Resources\Data and without an extract is copied, each of
         /// its tables as the designer's extract copies that kind of file, into a SQLite file of the
-        /// instance's folder. An extract the package names (a previewed package's, stored encrypted)
-        /// is read as the designer opens it.
+        /// instance's folder (a source whose file the package does not hold gets none, so the other
+        /// sources are still read). An extract the package names (a previewed package's, stored
+        /// encrypted) is read as the designer opens it.
         /// </summary>
         private static string ExtractFileSource(string instanceId, DataSource dataSource)
         {
@@ -515,6 +516,11 @@ namespace Syncfusion.DashboardService.Base
             string folder = Path.Combine(DashboardDirectory, instanceId) + Path.DirectorySeparatorChar;
             string connectionString = dataSource.IsEncrypted || settings.IsEncrypted ? RelationalEngine.DecryptConnectionString(settings.ConnectionString) : settings.ConnectionString;
             string path = Path.Combine(folder, DashboardOrganizer.ResourceFolder, "Data", Path.GetFileName(connectionString.Replace("FilePath = ", string.Empty).Split(';')[0]));
+            if (!File.Exists(path))
+            {
+                return null;
+            }
+
             string dbName = SQLiteExtracter.GenerateDBName();
             string extract = null;
             foreach (SchemaInfo table in settings.SchemaDetails.Where(table => !table.IsExpression))
