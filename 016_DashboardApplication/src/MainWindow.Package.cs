@@ -11,10 +11,14 @@ using DashboardApplication.Localization;
 using DashboardApplication.Model.DashboardCommandManager;
 using DashboardApplication.Modules;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Data.Helpers;
+using Syncfusion.Dashboard.Base.Data.Json;
+using Syncfusion.Dashboard.Base.DataExtracter;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Syncfusion.Dashboard.Base.Serialization.Dashboard;
+using Syncfusion.Dashboard.Json.Base;
 using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 
 namespace DashboardApplication
@@ -493,6 +497,31 @@ namespace DashboardApplication
                 dataEngine.ConnectionOption = settings.ConnectionOption;
                 dataEngine.IsExtractMode = settings.IsExtractMode;
                 dataEngine.InternalConnectionString = settings.IsInternalEncrypted ? RelationalEngine.DecryptConnectionString(settings.InternalConnectionString) : settings.InternalConnectionString;
+                // A File source saved without its extract is copied again, all its tables into one
+                // SQLite file, from the copy of its file the opened package holds (Resources\Data).
+                string packagedFile = settings.ConnectionType == ConnectionProviderType.File && string.IsNullOrEmpty(dataEngine.InternalConnectionString) ? EnvironmentFolder + "TempDir\\Resources\\Data\\" + Path.GetFileName(connectionString.Replace("FilePath = ", string.Empty).Split(';')[0]) : null;
+                if (File.Exists(packagedFile))
+                {
+                    string extension = Path.GetExtension(packagedFile);
+                    using (ExcelSchemaInfoHelper excelHelper = new ExcelSchemaInfoHelper(packagedFile, false))
+                    {
+                        if (!new[] { ".csv", ".tsv", ".txt", ".xer", ".json", ".JSON" }.Contains(extension))
+                        {
+                            excelHelper.PopulateSchemas();
+                        }
+                        else if (extension == ".json" || extension == ".JSON")
+                        {
+                            dataEngine.JsonDataInfo = new JsonDataInfo() { JsonTableInfoCollection = dataSource.JsonTableInfoCollection, ResultantJsonTables = JsonDataProvider.GetJsonTables(JsonDataProvider.GetJsonConnectionDetails(true, null, packagedFile), dataSource.JsonTableInfoCollection) };
+                        }
+
+                        string sqliteDBName = SQLiteExtracter.GenerateDBName();
+                        foreach (SchemaInfo table in schema.Where(table => !table.IsExpression))
+                        {
+                            dataEngine.InternalConnectionString = this.ViewModel.MoveToSQLite(packagedFile, excelHelper.Workbook, table, settings.ConnectionType, sqliteDBName, dataEngine.JsonDataInfo, false, null, settings.IsLoadAllData, (settings.ConnectionParameters ?? new ConnectionParameters()).Separator);
+                        }
+                    }
+                }
+
                 dataEngine.StoredProcedureName = settings.StoredProcedureName;
                 dataEngine.StoredProcedureCaption = settings.StoredProcedureCaption;
                 dataEngine.OdbcServerSupportedKeywords = settings.OdbcServerSupportedKeywords;
