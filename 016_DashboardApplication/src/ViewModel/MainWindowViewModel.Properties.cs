@@ -171,10 +171,14 @@ namespace DashboardApplication.ViewModel
             set { this.usersGroupsList = value; this.OnPropertyChanged("UsersGroupsList"); }
         }
 
-        /// <summary>The main window's working folder of this instance (temporary databases and files).</summary>
+        /// <summary>
+        /// The main window's working folder of this instance (temporary databases and files), read
+        /// on the UI thread: the extracts of File > Open and of the data source wizard ask for it
+        /// from their workers.
+        /// </summary>
         internal string EnvironmentFolder
         {
-            get { return ((MainWindow)System.Windows.Application.Current.MainWindow).EnvironmentFolder; }
+            get { return System.Windows.Application.Current.Dispatcher.Invoke(() => ((MainWindow)System.Windows.Application.Current.MainWindow).EnvironmentFolder); }
         }
     }
 }
