@@ -522,31 +522,38 @@ namespace Syncfusion.DashboardService.Base
             }
 
             string dbName = SQLiteExtracter.GenerateDBName();
+            string extension = Path.GetExtension(path);
             string extract = null;
-            foreach (SchemaInfo table in settings.SchemaDetails.Where(table => !table.IsExpression))
+            // The file is read once for all its tables: a JSON file's tables at the start, a
+            // workbook when its first sheet is copied.
+            JsonDataInfo json = extension == ".json" || extension == ".JSON" ? new JsonDataInfo { ResultantJsonTables = JsonDataProvider.GetJsonTables(JsonDataProvider.GetJsonConnectionDetails(true, null, path), dataSource.JsonTableInfoCollection) } : null;
+            using (var workbook = new ExcelSchemaInfoHelper(path, false))
             {
-                switch (Path.GetExtension(path))
+                foreach (SchemaInfo table in settings.SchemaDetails.Where(table => !table.IsExpression))
                 {
-                    case ".csv":
-                    case ".tsv":
-                    case ".txt":
-                        extract = SQLiteExtracter.CSVToSQLite(path, table, dbName, settings.ConnectionParameters.Separator, folder);
-                        break;
-                    case ".xer":
-                        extract = SQLiteExtracter.XERToSQLite(path, table, dbName, folder);
-                        break;
-                    case ".json":
-                    case ".JSON":
-                        extract = SQLiteExtracter.JsonToSQLite(table, dbName, new JsonDataInfo { ResultantJsonTables = JsonDataProvider.GetJsonTables(JsonDataProvider.GetJsonConnectionDetails(true, null, path), dataSource.JsonTableInfoCollection) }, folder);
-                        break;
-                    default:
-                        using (var workbook = new ExcelSchemaInfoHelper(path, false))
-                        {
-                            workbook.PopulateSchemas();
-                            extract = SQLiteExtracter.ExcelToSQLite(path, table, dbName, workbook.Workbook, settings.IsLoadAllData, folder);
-                        }
+                    switch (extension)
+                    {
+                        case ".csv":
+                        case ".tsv":
+                        case ".txt":
+                            extract = SQLiteExtracter.CSVToSQLite(path, table, dbName, settings.ConnectionParameters.Separator, folder);
+                            break;
+                        case ".xer":
+                            extract = SQLiteExtracter.XERToSQLite(path, table, dbName, folder);
+                            break;
+                        case ".json":
+                        case ".JSON":
+                            extract = SQLiteExtracter.JsonToSQLite(table, dbName, json, folder);
+                            break;
+                        default:
+                            if (workbook.Workbook == null)
+                            {
+                                workbook.PopulateSchemas();
+                            }
 
-                        break;
+                            extract = SQLiteExtracter.ExcelToSQLite(path, table, dbName, workbook.Workbook, settings.IsLoadAllData, folder);
+                            break;
+                    }
                 }
             }
 
