@@ -71,9 +71,7 @@ namespace DashboardService.Tests
         [Fact]
         public void FileSourceSavedWithItsFileInThePackageIsReadFromThatCopy()
         {
-            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "file"), true)))["InstanceId"];
-            var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId))["Data"]);
-            Assert.Equal(new[] { "East 15", "West 30" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
+            Assert.Equal(new[] { "East 15", "West 30" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "file"), true)));
         }
 
         [Fact]
@@ -82,18 +80,24 @@ namespace DashboardService.Tests
             string previewed = Path.Combine(this.folder, "preview") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(previewed);
             string extract = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite("Region,Sales\nNorth,4\nNorth,5\n", new Syncfusion.Dashboard.Base.Data.SchemaInfo { ColumnName = "Sales" }, "Preview", previewed);
-            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(previewed, true, extract)))["InstanceId"];
-            var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId))["Data"]);
-            Assert.Equal(new[] { "North 9" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
+            Assert.Equal(new[] { "North 9" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(previewed, true, extract)));
         }
 
         [Fact]
         public void FileSourceWhoseFileIsNotInThePackageLeavesTheOtherSourcesRead()
         {
             var unpackaged = new Syncfusion.Dashboard.Base.Serialization.DataSource { Name = "OnServer", ConnectionProperties = { ConnectionType = Syncfusion.Dashboard.Base.Data.ConnectionProviderType.File, ConnectionString = "FilePath = Targets.xlsx" }, TreeViewSchemaInfo = { new Syncfusion.Dashboard.Base.Serialization.Table { Header = "Targets" } } };
-            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "unpackaged"), other: unpackaged)))["InstanceId"];
+            Assert.Equal(new[] { "East 15", "West 30" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "unpackaged"), other: unpackaged)));
+        }
+
+        /// <summary>
+        /// The rows ("Region Sum(Sales)") that the grid of a package written as the designer saves it gives.
+        /// </summary>
+        private IEnumerable<string> DesignedGridRows(string package)
+        {
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, package))["InstanceId"];
             var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId))["Data"]);
-            Assert.Equal(new[] { "East 15", "West 30" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]));
+            return rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]);
         }
 
         [Theory]
