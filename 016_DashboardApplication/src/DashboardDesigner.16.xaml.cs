@@ -160,6 +160,12 @@ namespace DashboardApplication
                         FileAndDirectoryConstants.DirectoryCopy(baseFolderPath + "Resources\\Image\\", destinationimagePath, true);
                         serializableParameter.ResourceDataLocation = EnvironmentFolder + "Resources\\";
                     }
+                    // The saved maps' own shape files (Shapes\<name>.json) are copied the same way.
+                    if (Directory.Exists(baseFolderPath + "Resources\\Shapes\\"))
+                    {
+                        FileAndDirectoryConstants.DirectoryCopy(baseFolderPath + "Resources\\Shapes\\", EnvironmentFolder + "Resources\\Shapes\\", true);
+                        serializableParameter.ResourceDataLocation = EnvironmentFolder + "Resources\\";
+                    }
                     if (Directory.Exists(baseFolderPath))
                     {
                         // The last entry of the TempDir listing is read as the settings file, so
