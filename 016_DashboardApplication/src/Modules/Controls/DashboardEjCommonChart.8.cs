@@ -51,7 +51,7 @@ namespace DashboardApplication.Modules.Controls
         public PrimaryXAxisLabelIntersectAction AxisLabelIntersectAction { get; set; }
 
        
-        public bool ShowAdornment { get; set; }
+        public bool ShowAdornment { get { return (bool)GetValue(ShowAdornmentProperty); } set { SetValue(ShowAdornmentProperty, value); } }
 
         public bool ShowAdornmentInfo { get { return (bool)GetValue(ShowAdornmentInfoProperty); } set { SetValue(ShowAdornmentInfoProperty, value); } }
 
@@ -65,7 +65,7 @@ namespace DashboardApplication.Modules.Controls
 
       
 
-        public bool ShowLegendForProportionChart { get; set; }
+        public bool ShowLegendForProportionChart { get { return (bool)GetValue(ShowLegendForProportionChartProperty); } set { SetValue(ShowLegendForProportionChartProperty, value); } }
 
       
         public bool ShowLegend { get { return (bool)GetValue(ShowLegendProperty); } set { SetValue(ShowLegendProperty, value); } }
@@ -101,7 +101,7 @@ namespace DashboardApplication.Modules.Controls
         public bool ShowXAxis { get; set; }
 
         
-        public bool ShowYAxis { get; set; }
+        public bool ShowYAxis { get { return (bool)GetValue(ShowYAxisProperty); } set { SetValue(ShowYAxisProperty, value); } }
 
         
 

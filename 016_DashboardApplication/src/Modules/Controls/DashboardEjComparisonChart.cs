@@ -236,7 +236,8 @@ namespace DashboardApplication.Modules.Controls
                         series.Points.Add(new Points
                         {
                             X = category != null && this.ItemsSource.Columns.Contains(category) ? Convert.ToString(row[category], CultureInfo.InvariantCulture) : measure.Caption,
-                            Y = y
+                            Y = y,
+                            Text = this.GetFormattedTextForBasicChart(y, measure) + (this.ShowAdornmentInfo && this.IsAdornmentCustomText ? " " + this.AdornmentCustomText : string.Empty)
                         });
                     }
 
