@@ -74,7 +74,7 @@ namespace DashboardApplication.Modules.Controls
         public LegendDockPosition LegendPosition { get; set; }
 
         
-        public SeriesType ChartType { get; set; }
+        public SeriesType ChartType { get { return (SeriesType)GetValue(SeriesTypeProperty); } set { SetValue(SeriesTypeProperty, value); } }
 
        
         public bool EnableAnimation { get; set; }
