@@ -204,6 +204,40 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void SourceSavedWithItsFirstTableAndItsJoinIsReadJoined()
+        {
+            var connectionString = "Data Source=" + Path.Combine(this.folder, "shop.db");
+            using (var connection = new SqliteConnection(connectionString))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE orders (store_id INTEGER, amount REAL); CREATE TABLE stores (store_id INTEGER, region TEXT);"
+                    + "INSERT INTO orders VALUES (1, 100.25), (2, 50.5), (2, 20), (3, 7.75), (1, 12); INSERT INTO stores VALUES (1, 'East'), (2, 'North'), (3, 'West');", connection).ExecuteNonQuery();
+            }
+
+            // As the designer saves two joined tables: the first one named as the source's table, the join beside them.
+            var helper = new Syncfusion.Dashboard.Base.Data.Helpers.SqliteSchemaInfoHelper(connectionString, true);
+            helper.PopulateSchema();
+            var orders = helper.ListOfSchema.Single(t => t.ColumnName == "orders");
+            var stores = helper.ListOfSchema.Single(t => t.ColumnName == "stores");
+            var dataSource = new DataSource { Name = "Shop" };
+            dataSource.ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
+            dataSource.ConnectionProperties.ConnectionString = connectionString;
+            dataSource.ConnectionProperties.TableName = orders.Key;
+            dataSource.ConnectionProperties.SchemaDetails.AddRange(new[] { orders, stores });
+            var join = new TableRelation { LeftTableUniqueColumnName = orders.UniqueColumnName, RightTableUniqueColumnName = stores.UniqueColumnName, JoinRelation = "Inner Join" };
+            join.RelationshipConditions.Add(new Syncfusion.Dashboard.Base.Serialization.DataSources.RelationshipCondtion { LeftUniqueColumnName = orders.SchemaInfoCollection[0].UniqueColumnName, RightUniqueColumnName = stores.SchemaInfoCollection[0].UniqueColumnName, Condition = "=" });
+            dataSource.TableRelationshipInformation.Add(join);
+            var amount = orders.SchemaInfoCollection[1];
+            amount.ColumnType = FieldType.Measure;
+            amount.SummaryType = SummaryType.Sum;
+            using (var engine = new RelationalEngine(dataSource))
+            {
+                var rows = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { stores.SchemaInfoCollection[1], amount });
+                Assert.Equal(new[] { "East 112.25", "North 70.5", "West 7.75" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + " " + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
+            }
+        }
+
+        [Fact]
         public void UnsupportedProviderIsRefused()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SSAS, "Data Source=cube"))

@@ -44,6 +44,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             this.OriginalSchemaInfoCollection = this.connectionProperties.SchemaDetails;
             this.MaxAndMinValues = new Dictionary<string, object>();
             this.PublishSettings = new PublishSettings();
+            this.TableRelations.AddRange(dataSource.TableRelationshipInformation ?? new List<TableRelation>());
         }
 
         /// <summary>An engine with no data source yet, as the switcher makes one to refill a stored procedure's rows.</summary>
@@ -684,7 +685,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 return this.BlendedTables != null || !this.OnTemporaryTable
                     && !(this.IsQueryMode && !string.IsNullOrEmpty(this.connectionProperties.QueryText))
-                    && string.IsNullOrEmpty(this.connectionProperties.TableName)
+                    && (string.IsNullOrEmpty(this.connectionProperties.TableName) || this.TableRelations?.Count > 0)
                     && Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).Count > 1;
             }
         }
