@@ -698,7 +698,7 @@ namespace DashboardApplication
         /// <param name="dataSources">Data sources.</param>
         /// <param name="isPackageMode">Whether loaded from a package.</param>
         /// <param name="fromImport">Whether loaded by import.</param>
-        /// <param name="filePath">File path.</param>
+        /// <param name="filePath">The folder an import unpacked its package into; null for the opened package (TempDir).</param>
         /// <param name="token">Cancellation token.</param>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Security", "CA2100:Review SQL queries for security vulnerabilities")]

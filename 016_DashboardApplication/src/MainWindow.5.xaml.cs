@@ -215,7 +215,7 @@ namespace DashboardApplication
                             }
                         }
 
-                        this.LoadDataSources(this.dataSourceCollection, true, true, null, source.Token);
+                        this.LoadDataSources(this.dataSourceCollection, true, true, null, tempExtractPath, source.Token);
                         this.LoadGlobalFilterPanelItems();
 
                         // RelationDataSources is changed on the dispatcher thread. Only keys not

@@ -498,8 +498,9 @@ namespace DashboardApplication
                 dataEngine.IsExtractMode = settings.IsExtractMode;
                 dataEngine.InternalConnectionString = settings.IsInternalEncrypted ? RelationalEngine.DecryptConnectionString(settings.InternalConnectionString) : settings.InternalConnectionString;
                 // A File source saved without its extract is copied again, all its tables into one
-                // SQLite file, from the copy of its file the opened package holds (Resources\Data).
-                string packagedFile = settings.ConnectionType == ConnectionProviderType.File && string.IsNullOrEmpty(dataEngine.InternalConnectionString) ? EnvironmentFolder + "TempDir\\Resources\\Data\\" + Path.GetFileName(connectionString.Replace("FilePath = ", string.Empty).Split(';')[0]) : null;
+                // SQLite file, from the copy of its file the package holds (Resources\Data): in the
+                // folder an import unpacked the package into (filePath), else in the opened package's.
+                string packagedFile = settings.ConnectionType == ConnectionProviderType.File && string.IsNullOrEmpty(dataEngine.InternalConnectionString) ? (Directory.Exists(filePath) ? filePath : EnvironmentFolder + "TempDir\\") + "Resources\\Data\\" + Path.GetFileName(connectionString.Replace("FilePath = ", string.Empty).Split(';')[0]) : null;
                 if (File.Exists(packagedFile))
                 {
                     string extension = Path.GetExtension(packagedFile);

@@ -86,7 +86,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
                 }
             }
 
-            _designer.MainWindow.LoadDataSources(_overAllDataSources, true, true, FilePath);
+            _designer.MainWindow.LoadDataSources(_overAllDataSources, true, true, _environmentFolder + "ImportedWidgets\\");
             _designer.MainWindow.dataSources = _overAllDataSources;
             if (_designer.MainWindow.OverAllDatasourceCollection == null)
             {

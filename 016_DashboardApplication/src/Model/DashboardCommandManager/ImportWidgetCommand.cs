@@ -317,7 +317,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
 
             if (dataSourceColl != null && dataSourceColl.Count > 0)
             {
-                this._designer.MainWindow.LoadDataSources(dataSourceColl, true, true, this._filePath, this._token);
+                this._designer.MainWindow.LoadDataSources(dataSourceColl, true, true, this._designer.MainWindow.EnvironmentFolder + "ImportedWidgets\\", this._token);
             }
 
             if (_token.IsCancellationRequested)
