@@ -100,7 +100,7 @@ namespace DashboardService.Tests
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Period", DataType = DashboardParameterDataType.DateRange, IsEnableDateRange = true, SelectedRelativeDate = "last 7 days" });
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Owner", DataType = DashboardParameterDataType.String, CurrentUserDetail = CurrentUserType.Email });
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Limit", DataType = DashboardParameterDataType.Integer, DefaultValue = "5" });
-            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Regions", DataType = DashboardParameterDataType.String, Mode = ParameterMode.List, DefaultValueCollection = { "East", "West" } });
+            parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Regions", DataType = DashboardParameterDataType.String, Mode = ParameterMode.MultiSelect, DefaultValueCollection = { "East", "West" } });
             parameters.DashboardParameters.DashboardParameters.Add(new DashboardParameter { ParameterName = "Fruit", DataType = DashboardParameterDataType.String, Mode = ParameterMode.List, DefaultValueCollection = { "Mango" } });
             string path = Path.Combine(folder, "Sales.sydx");
             new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();

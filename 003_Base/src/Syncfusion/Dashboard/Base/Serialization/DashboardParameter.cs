@@ -32,34 +32,39 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Date_Range = DateRange
     }
 
-    /// <summary>Where a dashboard parameter's values come from.</summary>
+    /// <summary>
+    /// Where a dashboard parameter's values come from: the parameters window's Literal, List and
+    /// Data Column modes, in the order of its mode box (whose index Open takes from the value).
+    /// The other names of each are aliases, as the window, Save, Open, the engine and the service
+    /// call it.
+    /// </summary>
     public enum ParameterMode
     {
         SingleValue,
         List,
         DataColumn,
-        QueryOrTable,
-        StaticList,
-        CustomList,
-        DataSource,
-        Dynamic,
-        SingleSelect,
-        MultiSelect,
-        DropDown,
         SelectAll,
-        Single,
-        Default,
         QueryParameter,
         LinkedParameter,
         ReportParameter,
-        MultiValue,
-        MultiSelectValues,
         Multi,
         SearchMulti,
-        Multiple,
         MultiValueWithDefaultSelection,
         MultiValueWithoutDefaultSelection,
-        Litral
+        Litral = SingleValue,
+        StaticList = SingleValue,
+        Single = SingleValue,
+        SingleSelect = SingleValue,
+        Default = SingleValue,
+        QueryOrTable = List,
+        CustomList = List,
+        MultiSelect = List,
+        MultiSelectValues = List,
+        Multiple = List,
+        DataSource = DataColumn,
+        DropDown = DataColumn,
+        Dynamic = DataColumn,
+        MultiValue = DataColumn
     }
 
     /// <summary>The detail of the signed-in user a parameter takes.</summary>
