@@ -284,6 +284,23 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void AListParametersDefaultValuesAreEachBound()
+        {
+            using (var connection = new SqliteConnection("Data Source=:memory:"))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "CREATE TABLE Sales (Region TEXT); INSERT INTO Sales VALUES ('East'), ('West'), ('North'), ('East');";
+                command.ExecuteNonQuery();
+                command.CommandText = "SELECT COUNT(*) FROM Sales WHERE Region IN (@{{:Regions}})";
+                var regions = new DashboardParameter { ParameterName = "Regions", Mode = ParameterMode.List, DefaultValueCollection = { "East", "North" } };
+
+                RelationalEngine.ExecuteDashboardParameterCommandparamter(command, new List<DashboardParameter> { regions }, ConnectionProviderType.SQLite);
+                Assert.Equal(3L, command.ExecuteScalar());
+            }
+        }
+
+        [Fact]
         public void BlendedDataSourcesAreOrderedAlongTheirJoins()
         {
             var joins = new List<MultiDataSourceJoinRelation>

@@ -264,7 +264,8 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>
         /// Binds the dashboard parameters a query names (as @{{:name}}) to the command: each place
         /// becomes a parameter of the command (a ? for ODBC, in the order they appear) holding the
-        /// parameter's default value, or its first listed value.
+        /// parameter's default value, or its first listed value; a list parameter's place becomes
+        /// one such parameter for each of its default values, separated by commas.
         /// </summary>
         public static DbCommand ExecuteDashboardParameterCommandparamter(DbCommand command, List<DashboardParameter> dashboardParameters, ConnectionProviderType connectionType)
         {
@@ -279,11 +280,15 @@ namespace Syncfusion.Dashboard.Base.Engine
                 }
 
                 var value = !string.IsNullOrEmpty(parameter.DefaultValue) ? parameter.DefaultValue : parameter.DisplayValueMember.Select(m => m.ValueMember).FirstOrDefault();
-                var dbParameter = command.CreateParameter();
-                dbParameter.ParameterName = "@DashboardParameter" + (index++).ToString(CultureInfo.InvariantCulture);
-                dbParameter.Value = (object)value ?? DBNull.Value;
-                command.Parameters.Add(dbParameter);
-                return odbc ? "?" : dbParameter.ParameterName;
+                var values = parameter.Mode == ParameterMode.List && parameter.DefaultValueCollection != null && parameter.DefaultValueCollection.Count > 0 ? parameter.DefaultValueCollection : new List<string> { value };
+                return string.Join(", ", values.Select(item =>
+                {
+                    var dbParameter = command.CreateParameter();
+                    dbParameter.ParameterName = "@DashboardParameter" + (index++).ToString(CultureInfo.InvariantCulture);
+                    dbParameter.Value = (object)item ?? DBNull.Value;
+                    command.Parameters.Add(dbParameter);
+                    return odbc ? "?" : dbParameter.ParameterName;
+                }));
             });
             return command;
         }
