@@ -40,12 +40,13 @@ namespace DashboardApplication.DataConnection.Views
         }
 
         /// <summary>
-        /// A chosen type switches the wizard to that type's connection.
+        /// A chosen type switches the wizard to that type's connection; the type an edited
+        /// source opens with is only shown, so its connection stays filled in.
         /// </summary>
         private void ConnectionTypeList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var viewModel = this.DataContext as DataSourceWizardViewModel;
-            if (viewModel != null && viewModel.ConnectionTypeSelectionCommand != null)
+            if (viewModel != null && viewModel.ConnectionTypeSelectionCommand != null && !(viewModel.IsInEditingMode && e.RemovedItems.Count == 0))
             {
                 viewModel.ConnectionTypeSelectionCommand.Execute(this.ConnectionTypeList.SelectedIndex);
             }
