@@ -285,7 +285,7 @@ namespace DashboardApplication.ViewModel
                     fileName = File.Exists(fileName) ? System.IO.Path.GetFileNameWithoutExtension(fileName) : null;
                 }
             }
-            else if (connectionType == ConnectionProviderType.Internal)
+            else if (connectionType == ConnectionProviderType.Internal || connectionType == ConnectionProviderType.File)
             {
                 // Strip the "FilePath =" prefix so that the rest can be read as a path.
                 if (connectionString.Contains("FilePath"))
@@ -300,6 +300,7 @@ namespace DashboardApplication.ViewModel
                 if (string.IsNullOrEmpty(extension) || (extension != ".csv" && extension != ".txt" && extension != ".tsv" && extension != ".json"))
                 {
                     Syncfusion.Dashboard.Base.Data.Helpers.ExcelSchemaInfoHelper eh = new Syncfusion.Dashboard.Base.Data.Helpers.ExcelSchemaInfoHelper(connectionString, true);
+                    eh.PopulateSchemas();
                     Workbook = eh.Workbook;
                 }
                 else if (extension == ".csv" || extension == ".txt" || extension == ".tsv" || extension == ".xer")
@@ -319,8 +320,9 @@ namespace DashboardApplication.ViewModel
                 {
                     string fileName = null;
                     // When the saved source already has a SQLite store of the same connection
-                    // type, that store is reused and no data is moved.
-                    if (!string.IsNullOrEmpty(datasource.TempConnectionString) && datasource.ConnectionProperties.ConnectionType == connectionType)
+                    // type, that store is reused and no data is moved; a File source is read
+                    // again from the file it is now connected to.
+                    if (!string.IsNullOrEmpty(datasource.TempConnectionString) && datasource.ConnectionProperties.ConnectionType == connectionType && connectionType != ConnectionProviderType.File)
                     {
                         relationalDataEngine.InternalConnectionString = RelationalEngine.DecryptConnectionString(datasource.TempConnectionString);
                         fileName = relationalDataEngine.InternalConnectionString.Replace("Data Source=", string.Empty).Replace(";Version=3;New=False;Compress=True;", string.Empty);
@@ -335,8 +337,9 @@ namespace DashboardApplication.ViewModel
                             (tempFileExt != ".tsv" || (tempFileExt == ".tsv" && !schemaInfo.IsExpression)) ||
                             (tempFileExt != ".xer" || (tempFileExt == ".xer" && !schemaInfo.IsExpression)))
                         {
-                            // The file name from an existing store is passed through, so tables
-                            // are written into that store rather than into a new one.
+                            // The file name of the store the previous table went into is passed
+                            // through, so all tables are written into that store.
+                            fileName = string.IsNullOrEmpty(relationalDataEngine.InternalConnectionString) ? null : System.IO.Path.GetFileNameWithoutExtension(relationalDataEngine.InternalConnectionString.Replace("Data Source=", string.Empty).Replace(";Version=3;New=False;Compress=True;", string.Empty));
                             relationalDataEngine.InternalConnectionString = MoveToSQLite(connectionString, Workbook, schemaInfo, datasource.ConnectionProperties.ConnectionType, fileName, jsonDataInfo, false, null, datasource.ConnectionProperties.IsLoadAllData, datasource.ConnectionProperties.ConnectionParameters.Separator);
                         }
                     }

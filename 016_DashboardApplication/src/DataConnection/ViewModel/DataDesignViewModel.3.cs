@@ -162,6 +162,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     {
                         switch (datasourceitem.ConnectionProperties.ConnectionOption)
                         {
+                            // A source of tables is saved with the engine's Default option.
+                            case ConnectionOption.Default:
                             case ConnectionOption.TableConnection:
                                 // Table reconnects are checked here only for non-WebAnalytics
                                 // targets and non-query sources. Query-mode sources go to the else

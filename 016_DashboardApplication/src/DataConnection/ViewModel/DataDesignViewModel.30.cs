@@ -113,7 +113,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, items.ColumnName, items.ColumnName));
                     }
                     break;
-                case ConnectionProviderType.PostgreSQLNonODBC:
+                case ConnectionProviderType.PostgreSQL:
                     // This is the same flow as SQL Server, but the PostgreSQL reconnect queries
                     // take the schema before the table names.
                     var schemaConnection = new NpgsqlConnection(newConnectionString);

@@ -239,7 +239,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             schemaCollections.ForEach(schemaCollection => newSchemaCollections.Add(schemaCollection.ShallowCopy()));
             List<SchemaInfo> newSchemaInfoCollections = new List<SchemaInfo>();
             if (newConnectionType != ConnectionProviderType.CSVFile && newConnectionType != ConnectionProviderType.XMLFile
-                && newConnectionType != ConnectionProviderType.DrillJDBC && newConnectionType != ConnectionProviderType.JsonFile && newConnectionType != ConnectionProviderType.ElasticSearch)
+                && newConnectionType != ConnectionProviderType.DrillJDBC && newConnectionType != ConnectionProviderType.JsonFile && newConnectionType != ConnectionProviderType.ElasticSearch && newConnectionType != ConnectionProviderType.File)
             {
                 // Snowflake skips the default-child update. Every other relational type has its
                 // schema children prepared before the old node types are mapped back.
@@ -249,7 +249,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // The false argument selects the relational path of the mapping. The file and web
                 // branch below uses the default argument instead.
                 oldDatasource.TreeViewSchemaInfo.ForEach(old => ChangeTreeNodeTypeToOldNodeType(old, newSchemaCollections, false));
-                newSchemaCollections.ForEach(newSchemaCollection =>
+                // A server's schemas themselves are no tables: their tables were added above.
+                newSchemaCollections.Where(newSchemaCollection => newSchemaCollection.TreeNodeType != Syncfusion.Dashboard.Base.Serialization.NodeType.ParentNode).ToList().ForEach(newSchemaCollection =>
                 {
                     // Each table gets a copy that is filled with the current children, so the
                     // result list does not share top-level entries with newSchemaCollections.
@@ -340,10 +341,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // For CSV, only the separator is carried over from the file wizard.
                     oldDatasource.ConnectionProperties.ConnectionParameters.Separator = this.DataSourceWizardViewModel.FileViewModel.Model.Separator;
                 }
-                // Node types are mapped back here with the default argument.
-                // newSchemaInfoCollections stays empty on this path, so the method returns an
-                // empty list for these types.
+                // Node types are mapped back here with the default argument; the file's tables
+                // stand at the top of its schema and are the reconnected schema.
                 oldDatasource.TreeViewSchemaInfo.ForEach(old => ChangeTreeNodeTypeToOldNodeType(old, newSchemaCollections));
+                newSchemaInfoCollections.AddRange(newSchemaCollections);
             }
 
             if (newConnectionType == ConnectionProviderType.Odbc)

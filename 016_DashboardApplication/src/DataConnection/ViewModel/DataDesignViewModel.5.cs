@@ -201,6 +201,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // The entry for DataSourceName is read with the indexer, so it must already exist
                 // in RdbDictionary or a KeyNotFoundException is thrown.
                 RelationalConnectionProperties = DataSourceWizardViewModel.RdbDictionary[DataSourceName];
+                // The view goes on with the engine and connection the reconnect registered.
+                DataEngine = RelationalConnectionProperties.DataEngine;
+                ConnectionString = DataEngine.ConnectionString;
+                ConnectionType = DataEngine.ConnectionType;
+                InitializeConnectionProvider(null);
 
                 DataEngine.DataSourceName = DataSourceName;
                 DataEngine.ConnectionString = ConnectionString;

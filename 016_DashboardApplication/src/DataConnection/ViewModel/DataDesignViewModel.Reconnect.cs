@@ -32,7 +32,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.newSelectedDbmsType = newSelectedDbmsType;
             this.newSchemaCollections = newSchemaCollections;
             this.newSchemaInfoCollections = newSchemaInfoCollections;
-            this.tableNames = oldDatasource.TreeViewSchemaInfo.Select(table => table.Name).Distinct().ToList();
+            this.tableNames = oldDatasource.TreeViewSchemaInfo.Select(table => table.Header).Distinct().ToList();
             foreach (SchemaInfo folder in newSchemaCollections.SelectMany(schema => schema.SchemaInfoCollection).ToList())
             {
                 this.tempSelectedSchema = null;
@@ -65,7 +65,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             IEnumerable<SchemaInfo> tables = isFileSource
                 ? newSchemaCollections
                 : newSchemaCollections.SelectMany(schema => schema.SchemaInfoCollection).SelectMany(folder => folder.SchemaInfoCollection);
-            foreach (SchemaInfo table in tables.Where(table => table.ColumnName == oldTable.Name))
+            foreach (SchemaInfo table in tables.Where(table => table.ColumnName == oldTable.Header))
             {
                 table.TreeNodeType = oldTable.NodeType;
             }
