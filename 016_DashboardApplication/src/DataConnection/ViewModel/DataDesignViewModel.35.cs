@@ -565,6 +565,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // server. The helper is disposed once the list is taken.
                 using (var schemaHelper = new SchemaInfoHelper((string)e.Argument, kwu.ConnectionType, kwu.OdbcDbmsServerType, false, kwu.mainWindowViewModel.User))
                 {
+                    schemaHelper.PopulateSchemas();
                     tabelSchenmaInfo = schemaHelper.ListOfSchema;
                 }
 

@@ -607,6 +607,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 List<SchemaInfo> schema;
                 using (var schemaHelper = new SchemaInfoHelper((string)e.Argument, this.ConnectionType, this.OdbcDbmsServerType, false, this.mainWindowViewModel.User))
                 {
+                    schemaHelper.PopulateSchemas();
                     schema = schemaHelper.ListOfSchema;
                 }
 
