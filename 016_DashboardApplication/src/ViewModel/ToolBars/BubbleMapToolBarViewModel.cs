@@ -180,6 +180,8 @@ namespace DashboardApplication.ViewModel.ToolBars
             set
             {
                 shapeDataSelectedItem = value;
+                // The shape picked in the tool bar is the shape the map draws and saves.
+                ejBubbleMap.Shape = value;
             }
         }
 

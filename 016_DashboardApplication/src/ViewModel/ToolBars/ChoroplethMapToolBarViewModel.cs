@@ -173,6 +173,7 @@ namespace DashboardApplication.ViewModel.ToolBars
             set
             {
                 shapeDataSelectedItem = value;
+                ejChoroplethMap.Shape = value;
             }
         }
 
