@@ -245,7 +245,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
 
         private void LogOnCommandExecuted(object parameter)
         {
-            LogOn logOn = new LogOn(LogOnType.Import, PublishType.Widget);
+            LogOn logOn = new LogOn(LogOnType.UserLogOn, PublishType.Widget);
             logOn.ShowDialog();
             if (!logOn.LogOnViewModel.IsCanceled)
             {
