@@ -30,7 +30,6 @@ namespace DashboardApplication
                 DashboardEjComparisonChart widget = new DashboardEjComparisonChart();
                 this.SetSavedWidget(widget, item);
                 widget.IsCrossDataSourceFilter = item.IsCrossDataSourceFilter;
-                widget.IsResponsive = item.Responsive;
 
                 if (item.Properties != null)
                 {
@@ -85,6 +84,9 @@ namespace DashboardApplication
                     widget.IsCustomLegend = item.Properties.IsCustomLegend;
                 }
 
+                // Set after ChartType, whose change turns IsResponsive off.
+                widget.IsResponsive = item.Responsive;
+
                 if (item.Properties != null && item.Properties.DataLabelFontSettings != null)
                 {
                     widget.DataLabelFontSize = item.Properties.DataLabelFontSettings.FontSize;
@@ -131,7 +133,6 @@ namespace DashboardApplication
                 DashboardEjProportionChart widget = new DashboardEjProportionChart();
                 this.SetSavedWidget(widget, item);
                 widget.IsCrossDataSourceFilter = item.IsCrossDataSourceFilter;
-                widget.IsResponsive = item.Responsive;
 
                 if (item.Properties != null)
                 {
@@ -164,6 +165,9 @@ namespace DashboardApplication
                     widget.IsCustomLegend = item.Properties.IsCustomLegend;
                 }
 
+                // Set after ChartType, whose change turns IsResponsive off.
+                widget.IsResponsive = item.Responsive;
+
                 if (item.Properties != null && item.Properties.DataLabelFontSettings != null)
                 {
                     widget.DataLabelFontSize = item.Properties.DataLabelFontSettings.FontSize;
@@ -188,7 +192,6 @@ namespace DashboardApplication
                 DashboardEjChart widget = new DashboardEjChart();
                 this.SetSavedWidget(widget, item);
                 widget.IsCrossDataSourceFilter = item.IsCrossDataSourceFilter;
-                widget.IsResponsive = item.Responsive;
 
                 if (item.Properties != null)
                 {
@@ -246,6 +249,9 @@ namespace DashboardApplication
                     widget.IsGeneralCustomLegend = item.Properties.IsGeneralCustomLegend;
                     widget.IsGroupCustomLegend = item.Properties.IsGroupCustomLegend;
                 }
+
+                // Set after ChartType, whose change turns IsResponsive off.
+                widget.IsResponsive = item.Responsive;
 
                 if (item.Properties != null && item.Properties.DataLabelFontSettings != null)
                 {
