@@ -342,9 +342,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                     oldDatasource.ConnectionProperties.ConnectionParameters.Separator = this.DataSourceWizardViewModel.FileViewModel.Model.Separator;
                 }
                 // Node types are mapped back here with the default argument; the file's tables
-                // stand at the top of its schema and are the reconnected schema.
+                // stand at the top of its schema, and those named as the old tables (in their
+                // order) are the reconnected schema.
                 oldDatasource.TreeViewSchemaInfo.ForEach(old => ChangeTreeNodeTypeToOldNodeType(old, newSchemaCollections));
-                newSchemaInfoCollections.AddRange(newSchemaCollections);
+                newSchemaInfoCollections.AddRange(oldDatasource.TreeViewSchemaInfo.Select(old => old.Header).Distinct().SelectMany(name => newSchemaCollections.Where(table => table.ColumnName == name)));
             }
 
             if (newConnectionType == ConnectionProviderType.Odbc)

@@ -49,6 +49,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                     SchemaInfo.GenerateTableColumnInfo(this.datatablecolumns, table, NodeType.TableColumn, newConnectionType, newSelectedDbmsType, this.klj.SelectedTables);
                 }
             }
+
+            // Each folder's reading adds the tables of the schema the old tables were found in, so
+            // a schema read after that one adds them again: each table stays once.
+            var addedTables = new HashSet<SchemaInfo>();
+            newSchemaInfoCollections.RemoveAll(table => !addedTables.Add(table));
         }
 
         /// <summary>

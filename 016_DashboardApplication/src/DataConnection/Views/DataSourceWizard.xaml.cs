@@ -41,12 +41,13 @@ namespace DashboardApplication.DataConnection.Views
 
         /// <summary>
         /// A chosen type switches the wizard to that type's connection; the type an edited
-        /// source opens with is only shown, so its connection stays filled in.
+        /// source opens with is only shown (the list selects it, and its view's current item,
+        /// before the window is loaded), so its connection stays filled in.
         /// </summary>
         private void ConnectionTypeList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var viewModel = this.DataContext as DataSourceWizardViewModel;
-            if (viewModel != null && viewModel.ConnectionTypeSelectionCommand != null && !(viewModel.IsInEditingMode && e.RemovedItems.Count == 0))
+            if (viewModel != null && viewModel.ConnectionTypeSelectionCommand != null && !(viewModel.IsInEditingMode && !this.IsLoaded))
             {
                 viewModel.ConnectionTypeSelectionCommand.Execute(this.ConnectionTypeList.SelectedIndex);
             }
