@@ -4,32 +4,38 @@ using static Syncfusion.Dashboard.Base.Serialization.DashboardParameters;
 
 namespace Syncfusion.Dashboard.Base.Serialization
 {
-    /// <summary>The type of a dashboard parameter's value.</summary>
+    /// <summary>
+    /// The type of a dashboard parameter's value: the parameters window's String, Double, Date,
+    /// Boolean and Date Range types, in the order of its type box (whose index Open takes from the
+    /// value). The other names of each are aliases, as the window, Save, Open and the list's steps
+    /// call it. DateTime, DataTime and Time stay apart: switches tell DataTime from Date and Time
+    /// from DateTime, and a stored procedure is offered a DateTime parameter's start and end.
+    /// </summary>
     public enum DashboardParameterDataType
     {
         String,
-        Text,
         Integer,
-        Number,
-        Boolean,
-        BooleanDataType,
         Date,
-        DateData,
-        DateTime,
+        Boolean,
         DateRange,
-        OtherDataType,
-        DateDataType,
-        RelativeDate,
-        StringData,
-        NumericData,
-        BooleanData,
-        StringDataType,
-        NumericDataType,
+        DateTime,
         DataTime,
-        Int,
-        Numeric,
         Time,
-        Date_Range = DateRange
+        Text = String,
+        StringData = String,
+        StringDataType = String,
+        Number = Integer,
+        Int = Integer,
+        Numeric = Integer,
+        NumericData = Integer,
+        NumericDataType = Integer,
+        DateData = Date,
+        OtherDataType = Date,
+        BooleanData = Boolean,
+        BooleanDataType = Boolean,
+        Date_Range = DateRange,
+        DateDataType = DateRange,
+        RelativeDate = DateRange
     }
 
     /// <summary>
