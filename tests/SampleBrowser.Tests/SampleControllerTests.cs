@@ -107,46 +107,62 @@ namespace SampleBrowser.Tests
 
         /// <summary>
         /// Serves the site folder with the IIS Express stand-in and answers the pages at the addresses.
+        /// A server that stops before it answers (its probed port taken meanwhile by another test run)
+        /// is started again on a new port.
         /// </summary>
         private static string[] Serve(string site, params string[] addresses)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            string output = null;
+            for (int start = 0; start < 3; start++)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
 
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Repository, "stubs/IISExpress/bin/Debug/iisexpress.exe") + "\" \"/path:" + site + "\" /port:" + port)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            using (Process server = Process.Start(start))
-            {
-                try
+                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Repository, "stubs/IISExpress/bin/Debug/iisexpress.exe") + "\" \"/path:" + site + "\" /port:" + port)
                 {
-                    string page = null;
-                    for (int attempt = 0; attempt < 60 && page == null; attempt++)
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true
+                };
+                using (Process server = Process.Start(info))
+                {
+                    var error = server.StandardError.ReadToEndAsync();
+                    var standard = server.StandardOutput.ReadToEndAsync();
+                    try
                     {
-                        try
+                        string page = null;
+                        for (int attempt = 0; attempt < 60 && page == null && !server.HasExited; attempt++)
+                        {
+                            try
+                            {
+                                using (var client = new WebClient())
+                                    page = client.DownloadString("http://localhost:" + port + addresses[0]);
+                            }
+                            catch (WebException)
+                            {
+                                Thread.Sleep(1000);
+                            }
+                        }
+                        if (page != null)
                         {
                             using (var client = new WebClient())
-                                page = client.DownloadString("http://localhost:" + port + addresses[0]);
-                        }
-                        catch (WebException)
-                        {
-                            Thread.Sleep(1000);
+                                return Array.ConvertAll(addresses, address => address == addresses[0] ? page : client.DownloadString("http://localhost:" + port + address));
                         }
                     }
-                    Assert.NotNull(page);
-                    using (var client = new WebClient())
-                        return Array.ConvertAll(addresses, address => address == addresses[0] ? page : client.DownloadString("http://localhost:" + port + address));
-                }
-                finally
-                {
-                    server.Kill();
+                    finally
+                    {
+                        if (!server.HasExited)
+                        {
+                            server.Kill();
+                        }
+                        server.WaitForExit();
+                    }
+                    output = standard.Result + error.Result;
                 }
             }
+            throw new Xunit.Sdk.XunitException("The site was not served: " + output);
         }
     }
 }
