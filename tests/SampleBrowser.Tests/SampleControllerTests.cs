@@ -113,6 +113,7 @@ namespace SampleBrowser.Tests
         private static string[] Serve(string site, params string[] addresses)
         {
             string output = null;
+            bool stopped;
             for (int start = 0; start < 3; start++)
             {
                 var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -153,13 +154,18 @@ namespace SampleBrowser.Tests
                     }
                     finally
                     {
-                        if (!server.HasExited)
+                        stopped = server.HasExited;
+                        if (!stopped)
                         {
                             server.Kill();
                         }
                         server.WaitForExit();
                     }
                     output = standard.Result + error.Result;
+                }
+                if (!stopped)
+                {
+                    break;
                 }
             }
             throw new Xunit.Sdk.XunitException("The site was not served: " + output);
