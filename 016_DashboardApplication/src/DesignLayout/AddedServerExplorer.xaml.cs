@@ -41,9 +41,10 @@ namespace DashboardApplication.DesignLayout
         }
         void AddedServerExplorer_Loaded(object sender, RoutedEventArgs e)
         {
-            ServerViewModel = new ServerExplorerWindowViewModel();
-            // The binding is set here because the view model is created on Loaded. Until then
-            // IsBusy stays false and the tree shows.
+            // The tree shows the main window's view model, the one sign-in adds servers to. The
+            // binding is set here because the view model is taken on Loaded. Until then IsBusy
+            // stays false and the tree shows.
+            ServerViewModel = (Application.Current.MainWindow as MainWindow).ServerExplorerViewModel;
             this.SetBinding(IsBusyProperty, new Binding("IsBusy") { Source = this.ServerViewModel, Mode = BindingMode.TwoWay });
             this.ServerExplorerTree.ItemsSource = this.ServerViewModel.DashboardServers;
         }
@@ -100,8 +101,7 @@ namespace DashboardApplication.DesignLayout
         public void OnTreeItemClick(object sender, EventArgs args)
         {
             MainWindow window = Application.Current.MainWindow as MainWindow;
-            // This swaps the tree's source to the main window's list, replacing the list set on
-            // Loaded.
+            // The main window's list, the same list Loaded set.
             ServerExplorerTree.ItemsSource = window.ServerExplorerViewModel.DashboardServers;
 
         }

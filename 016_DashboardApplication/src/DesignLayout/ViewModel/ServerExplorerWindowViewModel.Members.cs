@@ -48,8 +48,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
             // The two roots of the tree; servers are added under them as the user signs in.
             DashboardServers = new ObservableCollection<Server>
             {
-                new Server { Name = "Dashboard Server", ServerNodeType = ServerNode.DashboardServer },
-                new Server { Name = "DIP Server", ServerNodeType = ServerNode.DataIntegrationPlatformServer }
+                new Server { Name = "Dashboard Server", ServerNodeType = ServerNode.DashboardServer, Servers = new ObservableCollection<Server>() },
+                new Server { Name = "DIP Server", ServerNodeType = ServerNode.DataIntegrationPlatformServer, Servers = new ObservableCollection<Server>() }
             };
             ImportDashboardSeverCommand = new RelayCommand(ImportDashboardSeverCommandExecuted);
             RefreshDashboardCommand = new RelayCommand(RefreshDashboardCommandExecuted);
