@@ -76,6 +76,8 @@ namespace DashboardApplication
                     // The layout and the widget's report spell the unique report name alike
                     // (DashboardSerializer.7 and .4); null when no report matches, passed on unchanged.
                     var report = serializableParameter.Reports.FirstOrDefault(i => i.DashboardItem.UniqueReportName == dashboardItem.UniqueReportName);
+                    // Its own map shapes and pictures are read from the package the report was read from.
+                    packageResourceFolder = serializableParameter.ResourceDataLocation;
                     MainWindow.LoadRelationalReportFromStream(report, dashboardItem, container, token);
                     if (token != CancellationToken.None && token.IsCancellationRequested)
                         return;
@@ -89,6 +91,7 @@ namespace DashboardApplication
                 {
                     // Get all the file paths of widget
                     string[] widgetFiles = Directory.GetFiles(EnvironmentFolder + @"ImportedWidgets\Widgets\");
+                    packageResourceFolder = EnvironmentFolder + @"ImportedWidgets\Resources";
                     // Every widget file in the folder is loaded for each dashboard item, so with 3
                     // items and 4 files the loader runs 12 times.
                     foreach (string filePath in widgetFiles)

@@ -111,8 +111,8 @@ namespace DashboardApplication
                     Id = imageItem.Id,
                     DisplayName = imageItem.DisplayName,
                     Version = imageItem.Version,
-                    // A packaged picture (Image\<file>) is read from the opened package's Resources folder.
-                    Path = imageItem.IsInPackage ? EnvironmentFolder + "TempDir\\Resources\\" + imageItem.ImagePath : imageItem.ImagePath,
+                    // A packaged picture (Image\<file>) is read from the Resources folder of the package it was read from.
+                    Path = imageItem.IsInPackage ? packageResourceFolder + "\\" + imageItem.ImagePath : imageItem.ImagePath,
                     IsURL = imageItem.IsURL,
                     URLPattern = imageItem.URLPattern,
                     BindDataIsChecked = imageItem.BindDataIsChecked,

@@ -416,9 +416,9 @@ namespace DashboardApplication
                     widget.Field = item.Properties.AlternateFields;
                     widget.NavigatorEnabled = item.Properties.NavigatorEnabled;
                     widget.IsCustomShape = item.Properties.IsCustomShape;
-                    // The saved shape; the own shape file of a custom shape, when packaged (Shapes\<name>.json), is read from the opened package's Resources folder.
+                    // The saved shape; the own shape file of a custom shape, when packaged (Shapes\<name>.json), is read from the Resources folder of the package it was read from.
                     widget.Shape = new ShapeDataItem { Name = item.Properties.Shape };
-                    widget.ShapePath = !item.Properties.IsCustomShape ? null : item.IsInPackage ? EnvironmentFolder + "TempDir\\Resources\\" + item.Properties.ShapePath : item.Properties.ShapePath;
+                    widget.ShapePath = !item.Properties.IsCustomShape ? null : item.IsInPackage ? packageResourceFolder + "\\" + item.Properties.ShapePath : item.Properties.ShapePath;
                     widget.IsInPackage = item.IsInPackage;
                     widget.ShowDataLabel = item.Properties.ShowDataLabel;
                     widget.DataLabelPath = item.Properties.DataLabelPath;
@@ -449,7 +449,7 @@ namespace DashboardApplication
                     widget.IsPaletteColor = item.Properties.IsPaletteColor;
                     widget.IsCustomShape = item.Properties.IsCustomShape;
                     widget.Shape = new ShapeDataItem { Name = item.Properties.Shape };
-                    widget.ShapePath = !item.Properties.IsCustomShape ? null : item.IsInPackage ? EnvironmentFolder + "TempDir\\Resources\\" + item.Properties.ShapePath : item.Properties.ShapePath;
+                    widget.ShapePath = !item.Properties.IsCustomShape ? null : item.IsInPackage ? packageResourceFolder + "\\" + item.Properties.ShapePath : item.Properties.ShapePath;
                     widget.IsInPackage = item.IsInPackage;
                     widget.EnableTreeViewFilter = item.Properties.EnableTreeViewFilter;
                     widget.ScaleColor = ParseSaved(item.Properties.ColorScale, widget.ScaleColor);

@@ -44,6 +44,11 @@ namespace DashboardApplication
         internal string PreviewUrl;
         public int prevCanvasRowCount = 0;
         private readonly string EnvironmentFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + FileAndDirectoryConstants.SyncfusionDashboard + "App_" + (Application.Current.MainWindow as MainWindow).InstanceGuid + "\\";
+        /// <summary>
+        /// The Resources folder of the package the widgets being loaded are read from, holding their own
+        /// map shapes and pictures (Shapes\, Image\): the opened package's (TempDir) until a load names another.
+        /// </summary>
+        private string packageResourceFolder;
         public int TempCanvasRowCount = 15;
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance",
             "CA1823:AvoidUnusedPrivateFields")]
@@ -460,6 +465,7 @@ namespace DashboardApplication
             Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture;
             this.DataContext = this;
             this.MainWindow = Application.Current.MainWindow as MainWindow;
+            this.packageResourceFolder = EnvironmentFolder + "TempDir\\Resources";
 
             RelationalProperties = new RelationalConnectionProperties();
             

@@ -180,7 +180,10 @@ namespace DashboardApplication.ViewModel.ToolBars
             set
             {
                 shapeDataSelectedItem = value;
-                // The shape picked in the tool bar is the shape the map draws and saves.
+                // The shape picked in the tool bar is the shape the map draws and saves: a built-in
+                // one, so the map lets go of its own shape file, as an opened map of a built-in shape has none.
+                ejBubbleMap.IsCustomShape = false;
+                ejBubbleMap.ShapePath = null;
                 ejBubbleMap.Shape = value;
             }
         }

@@ -173,6 +173,8 @@ namespace DashboardApplication.ViewModel.ToolBars
             set
             {
                 shapeDataSelectedItem = value;
+                ejChoroplethMap.IsCustomShape = false;
+                ejChoroplethMap.ShapePath = null;
                 ejChoroplethMap.Shape = value;
             }
         }
