@@ -124,6 +124,28 @@ namespace Base.Tests.Core
             Assert.Equal("Stock", new DashboardOrganizer(null, path, Path.Combine(this.folder, "stock")).DeserializeAllDataSourceObjects().DataSources.Single().Name);
         }
 
+        /// <summary>
+        /// The designer's widget import (Import widget window, server explorer) takes a .sydw for a
+        /// widget package only when it extracts no Settings.xml, and imports its first report.
+        /// </summary>
+        [Fact]
+        public void WidgetPackageHoldsNoTopLevelFileAndIsReadAsItsWidget()
+        {
+            var parameters = new DashboardSerializableParameters();
+            parameters.DataSources.Add(new DataSource { Name = "Orders" });
+            parameters.Reports.Add(new Report { DashboardItem = new ChartItem { Name = "Chart1", DataSource = "Orders", UniqueReportName = "Chart_1" } });
+            var path = Path.Combine(this.folder, "Chart1.sydw");
+            var extracted = Path.Combine(this.folder, "ImportedWidgets");
+
+            new DashboardOrganizer(parameters, path).SerializeAllWidgetObjects();
+            var read = new DashboardOrganizer(null, path, extracted).DeserializeDashboardPackageObjects();
+
+            Assert.Empty(Directory.GetFiles(extracted));
+            Assert.True(Directory.Exists(Path.Combine(extracted, DashboardOrganizer.DataSourceFolder)));
+            Assert.Equal("Chart1", Assert.IsType<ChartItem>(read.Reports[0].DashboardItem).Name);
+            Assert.Equal("Orders", read.DataSources.Single().Name);
+        }
+
         [Fact]
         public void DesiredDashboardIsReadAloneFromAPackageOfSeveral()
         {

@@ -243,11 +243,12 @@ namespace Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer
 
         /// <summary>
         /// Writes a widget package (.sydw): the widget's report, its data sources and the files it
-        /// uses, in the layout of a dashboard package.
+        /// uses, in the folders of a dashboard package but with no file beside them (no Settings.xml),
+        /// which is how the designer's widget import and open tell it from a dashboard package.
         /// </summary>
         public void SerializeAllWidgetObjects()
         {
-            this.SerializeDashboardPackageObject();
+            this.WritePackage("sydw-", folder => { this.SerializeDashboardObjectWithoutPackage(folder); Array.ForEach(Directory.GetFiles(folder), File.Delete); });
         }
 
         /// <summary>Reads a widget package (.sydw) written by <see cref="SerializeAllWidgetObjects"/>.</summary>
