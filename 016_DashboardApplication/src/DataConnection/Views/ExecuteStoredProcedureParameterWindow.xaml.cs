@@ -269,10 +269,10 @@ namespace DashboardApplication.DataConnection.Views
             ObservableCollection<string> availableDynamicParameters = new ObservableCollection<string>();
             foreach (var item in mainwindow.ViewModel.DynamicParameters)
             {
-                // A single-value DateTime dashboard parameter offers two choices: its name, a dot,
+                // A single-value DateTime dashboard parameter with a range offers two choices: its name, a dot,
                 // and the StartDate mode text, then the same with the EndDate mode text. Every
                 // other parameter offers just its name.
-                if (item.SelectedModeType == ParameterMode.Single && item.SelectedDataType == DashboardParameterDataType.DateTime)
+                if (item.SelectedModeType == ParameterMode.Single && item.SelectedDataType == DashboardParameterDataType.DateTime && item.IsEnableRange)
                 {
                     availableDynamicParameters.Add(item.ParameterName + "." + CustomDateMode.StartDate.ToString());
                     availableDynamicParameters.Add(item.ParameterName + "." + CustomDateMode.EndDate.ToString());

@@ -8,8 +8,8 @@ namespace Syncfusion.Dashboard.Base.Serialization
     /// The type of a dashboard parameter's value: the parameters window's String, Double, Date,
     /// Boolean and Date Range types, in the order of its type box (whose index Open takes from the
     /// value). The other names of each are aliases, as the window, Save, Open and the list's steps
-    /// call it. DateTime, DataTime and Time stay apart: switches tell DataTime from Date and Time
-    /// from DateTime, and a stored procedure is offered a DateTime parameter's start and end.
+    /// call it (DateTime for Date in the list's entry check, Add and validation). DataTime and Time
+    /// stay apart: switches tell DataTime from Date and Time from DateTime.
     /// </summary>
     public enum DashboardParameterDataType
     {
@@ -18,7 +18,6 @@ namespace Syncfusion.Dashboard.Base.Serialization
         Date,
         Boolean,
         DateRange,
-        DateTime,
         DataTime,
         Time,
         Text = String,
@@ -31,6 +30,7 @@ namespace Syncfusion.Dashboard.Base.Serialization
         NumericDataType = Integer,
         DateData = Date,
         OtherDataType = Date,
+        DateTime = Date,
         BooleanData = Boolean,
         BooleanDataType = Boolean,
         Date_Range = DateRange,
