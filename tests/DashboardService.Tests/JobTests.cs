@@ -90,6 +90,30 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "East 15", "West 30" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "unpackaged"), other: unpackaged)));
         }
 
+        [Fact]
+        public void DatabaseTableIsReadByTheKeyThatNamesItsSchema()
+        {
+            // The source's table in a schema of its own, beside a table of its name in public with other numbers.
+            string connectionString = Environment.GetEnvironmentVariable("DASHBOARD_POSTGRES") ?? "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard";
+            using (var connection = new Npgsql.NpgsqlConnection(connectionString))
+            using (var command = new Npgsql.NpgsqlCommand("DROP SCHEMA IF EXISTS keyed CASCADE; CREATE SCHEMA keyed; DROP TABLE IF EXISTS public.keyed_sales; CREATE TABLE keyed.keyed_sales (\"Region\" text, \"Sales\" float8);"
+                + "CREATE TABLE public.keyed_sales (LIKE keyed.keyed_sales); INSERT INTO keyed.keyed_sales VALUES ('East', 2), ('East', 3), ('West', 40); INSERT INTO public.keyed_sales VALUES ('East', 100), ('West', 1);", connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+
+            // As the data design view places it and Save keeps it: the source's table named by the table's key.
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "keyed"), design: source =>
+            {
+                source.ConnectionProperties.ConnectionType = Syncfusion.Dashboard.Base.Data.ConnectionProviderType.PostgreSQL;
+                source.ConnectionProperties.ConnectionString = connectionString;
+                source.ConnectionProperties.TableName = source.TreeViewSchemaInfo[0].TableKey = "keyed.keyed_sales";
+                source.TreeViewSchemaInfo[0].Header = source.TreeViewSchemaInfo[0].Caption = "keyed_sales";
+            });
+            Assert.Equal(new[] { "East 5", "West 40" }, this.DesignedGridRows(package).OrderBy(row => row));
+        }
+
         /// <summary>
         /// The rows ("Region Sum(Sales)") that the grid of a package written as the designer saves it gives.
         /// </summary>

@@ -65,9 +65,10 @@ namespace DashboardApplication.Serialization
                     if (rdbConnectionProp.Value != null && rdbConnectionProp.Value.SchemaDetails.Count > 0)
                     {
                         List<SchemaInfo> oldSchemaInfoCollection = new List<SchemaInfo>();
-                        // The caption of the first schema entry becomes the table name whenever
-                        // offline remapping does not replace it.
-                        string tableName = rdbConnectionProp.Value.SchemaDetails[0].Caption;
+                        // The table the engine reads (a placed table's key, which names its schema;
+                        // the first table's key when the engine names none) becomes the table name
+                        // whenever offline remapping does not replace it.
+                        string tableName = string.IsNullOrEmpty(rdbConnectionProp.Value.DataEngine.TableName) ? rdbConnectionProp.Value.SchemaDetails[0].Key : rdbConnectionProp.Value.DataEngine.TableName;
                         string timeStamp = string.Empty;
                         // Builds the extracted-data schema. The list holds one entry per
                         // non-"Expression Fields" detail, in the same order. Later code indexes it

@@ -659,7 +659,11 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return tables;
             }
 
-            return this.Quote(this.SourceTableName());
+            // The placed table the name is the key of (the first one when the engine names none) is read by
+            // its key where that names its schema (schema.table), as a joined source reads it.
+            var name = this.SourceTableName();
+            var table = Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).FirstOrDefault(t => t.Key == name || string.IsNullOrEmpty(this.TableName));
+            return table != null && !string.IsNullOrEmpty(table.Key) && table.Key != table.ColumnName ? table.Key : this.Quote(name);
         }
 
         /// <summary>Writes the tables and column keys of a source designed in several tables, quoted as the provider quotes names.</summary>
