@@ -534,7 +534,7 @@ namespace DashboardApplication
                 dataEngine.OriginalSchemaInfoCollection.AddRange(schema);
                 foreach (FilterColumnSettings filterSettings in dataSource.InitialFilters)
                 {
-                    dataEngine.InitialFilterList.Add(GetInitialFilter(filterSettings, schema));
+                    dataEngine.InitialFilterList.Add(FilterColumnSettings.GetInitialFilter(filterSettings, schema));
                 }
 
                 dataEngine.TableRelations.AddRange(dataSource.TableRelationshipInformation);
@@ -617,7 +617,7 @@ namespace DashboardApplication
                 };
                 foreach (FieldInfo field in table.Fields)
                 {
-                    SchemaInfo column = GetSchemaInfo(field);
+                    SchemaInfo column = field.ToSchemaInfo(dataSource.Name);
                     column.Parent = tableInfo;
                     column.ParentKey = tableInfo.Key;
                     tableInfo.SchemaInfoCollection.Add(column);
@@ -627,93 +627,6 @@ namespace DashboardApplication
             }
 
             return schemaInfos;
-        }
-
-        /// <summary>
-        /// An initial filter of a data source from the settings that the serializer stored for it,
-        /// on the column of the schema with the same key.
-        /// </summary>
-        private static Syncfusion.Dashboard.Base.Filter.FilterColumn GetInitialFilter(FilterColumnSettings filterSettings, List<SchemaInfo> schemaInfos)
-        {
-            SchemaInfo column = filterSettings.ColumnInfo == null ? null : schemaInfos.Where(table => table.SchemaInfoCollection != null).SelectMany(table => table.SchemaInfoCollection).FirstOrDefault(schema => schema.Key == filterSettings.ColumnInfo.Key);
-            Syncfusion.Dashboard.Base.Filter.FilterColumn filterColumn = new Syncfusion.Dashboard.Base.Filter.FilterColumn()
-            {
-                SelectedIndex = filterSettings.SelectedIndex,
-                ColumnInfo = column ?? (filterSettings.ColumnInfo == null ? null : GetSchemaInfo(filterSettings.ColumnInfo)),
-                RelativeDateFilter = filterSettings.RelativeDateFilter,
-                HasNull = filterSettings.HasNull,
-                HasEmpty = filterSettings.HasEmpty,
-                IsTop = filterSettings.IsTop,
-                StartSequence = filterSettings.StartSequence,
-                EndSequence = filterSettings.EndSequence,
-                IsSequence = filterSettings.IsSequence,
-                IsExcept = filterSettings.IsExcept,
-                IsMultipleSequence = filterSettings.IsMultipleSequence,
-                SelectedOperator = filterSettings.SelectedOperator,
-                IsSelectedItemsSerialized = filterSettings.IsSelectedItemsSerialized,
-                MeasureFilterInfo = filterSettings.MeasureFilterInfo,
-                DimensionFilterInfo = filterSettings.DimensionFilterInfo,
-                DateFilterInfo = filterSettings.DateFilterInfo,
-                TopProperties = filterSettings.TopProperties
-            };
-            filterColumn.MultipleSequenceList.AddRange(filterSettings.MultipleSequence);
-            filterColumn.ExceptedValues.AddRange(filterSettings.ExceptedValues);
-            return filterColumn;
-        }
-
-        /// <summary>
-        /// A column of the schema tree from the field that DashboardSerializer.FieldInfoSerialization
-        /// stored for it.
-        /// </summary>
-        private static SchemaInfo GetSchemaInfo(FieldInfo field)
-        {
-            SchemaInfo schemaInfo = new SchemaInfo()
-            {
-                Key = field.Key,
-                ColumnName = field.ColumnName,
-                UniqueColumnName = field.UniqueColumnName,
-                ActualDataType = field.ActualDataType,
-                DataType = field.DataType,
-                DefaultDataType = field.DefaultDataType,
-                IsDataTypeChanged = field.IsDataTypeChanged,
-                IsCustomSortApplied = field.IsCustomSortApplied,
-                Caption = field.Caption,
-                SortDirection = field.SortDirection,
-                Expression = field.Expression,
-                DataSourceName = field.DataSourceName,
-                DisplaySeries = field.DisplaySeries,
-                IsExpression = field.IsExpression,
-                IsAllowDbNull = field.IsAllowDbNull,
-                IsAggregation = field.IsAggregation,
-                IsInclude = field.IsInclude,
-                TableName = field.TableName,
-                IsPrimaryKey = field.IsPrimaryKey,
-                IsForeignKey = field.IsForeignKey,
-                PrimaryKeyColumn = field.PrimaryKeyColumn,
-                Format = field.Format,
-                FormatProperties = field.FormatProperties,
-                IsSelected = field.IsSelected,
-                SortMeasureName = field.SortMeasureName,
-                TreeNodeType = field.TreeNodeType,
-                DefaultHierarchyName = field.DefaultHierarchyName,
-                DefaultLevelName = field.DefaultLevelName,
-                LevelDepth = field.LevelDepth,
-                DefaultMeasure = field.DefaultMeasure,
-                IsFiscalYearStartChanged = field.IsFiscalYearStartChanged,
-                FiscalYearFormat = field.FiscalYearFormat,
-                FiscalYearStart = field.FiscalYearStart
-            };
-            schemaInfo.SummaryType = ParseSummaryType(field.SummaryType, schemaInfo.SummaryType);
-            return schemaInfo;
-        }
-
-        /// <summary>
-        /// The summary type that a field stores by name; an unknown name keeps the given one.
-        /// </summary>
-        private static T ParseSummaryType<T>(string name, T summaryType) where T : struct
-        {
-            T parsed;
-            return Enum.TryParse(name, out parsed) ? parsed : summaryType;
         }
     }
 }

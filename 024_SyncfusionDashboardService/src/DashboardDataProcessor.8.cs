@@ -33,6 +33,9 @@ namespace Syncfusion.DashboardService
         {
             List<FilterColumn> filterColumns = new List<FilterColumn>();
 
+            // A widget's rows pass the data source's initial filters first, as the designer's widgets do.
+            filterColumns.AddRange(engine.InitialFilterList);
+
             List<SchemaInfo> originalAllColumnsInaDataSoruce = new List<SchemaInfo>();
 
             if (engine != null && engine.OriginalSchemaInfoCollection != null)

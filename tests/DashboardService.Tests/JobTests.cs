@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web.Script.Serialization;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Serialization;
 using Xunit;
 
 namespace DashboardService.Tests
@@ -88,6 +91,16 @@ namespace DashboardService.Tests
         {
             var unpackaged = new Syncfusion.Dashboard.Base.Serialization.DataSource { Name = "OnServer", ConnectionProperties = { ConnectionType = Syncfusion.Dashboard.Base.Data.ConnectionProviderType.File, ConnectionString = "FilePath = Targets.xlsx" }, TreeViewSchemaInfo = { new Syncfusion.Dashboard.Base.Serialization.Table { Header = "Targets" } } };
             Assert.Equal(new[] { "East 15", "West 30" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "unpackaged"), other: unpackaged)));
+        }
+
+        [Fact]
+        public void InitialFiltersOfTheDataSourceFilterTheServedWidget()
+        {
+            var product = new FilterColumnSettings { ColumnInfo = new FieldInfo { Key = "Sales.Product", ColumnName = "Product", UniqueColumnName = "Sales_Product", Caption = "Product", DataType = "String" } };
+            product.DimensionFilterInfo = new DimensionFilter { Text = { "Apples", "Pears" } };
+            var sales = new FilterColumnSettings { ColumnInfo = new FieldInfo { Key = "Sales.Sales", ColumnName = "Sales", UniqueColumnName = "Sales_Sales", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, SummaryType = "Sum" } };
+            sales.MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = { 12 } };
+            Assert.Equal(new[] { "East 15" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "filtered"), false, null, null, product, sales)));
         }
 
         /// <summary>

@@ -112,9 +112,10 @@ namespace DashboardService.Tests
         /// dashboard's layout and its columns in its own report (no widget names, no relational
         /// reports); a file source as the designer's Save keeps it: its file copied into
         /// Resources\Data, the source naming the file where it was designed, with no extract (or,
-        /// as a preview saves it, the given extract, encrypted); another data source may be added.
+        /// as a preview saves it, the given extract, encrypted); another data source may be added,
+        /// and initial filters, each with its column in the source's tree.
         /// </summary>
-        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null)
+        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, params FilterColumnSettings[] initialFilters)
         {
             Directory.CreateDirectory(Path.Combine(folder, "Resources", "Data"));
             string csv = Path.Combine(folder, "Sales.csv");
@@ -128,6 +129,8 @@ namespace DashboardService.Tests
             dataSource.ConnectionProperties.InternalConnectionString = ConnectionStringGenerator.EncryptConnectionString(extract);
             dataSource.ConnectionProperties.IsInternalEncrypted = fileSource;
             dataSource.TreeViewSchemaInfo.Add(new Table { Header = "Sales", Caption = "Sales" });
+            dataSource.TreeViewSchemaInfo[0].Fields.AddRange(initialFilters.Select(filter => filter.ColumnInfo));
+            dataSource.InitialFilters.AddRange(initialFilters);
             parameters.DataSources.Add(dataSource);
             parameters.DataSources.AddRange(new[] { other }.Where(source => source != null));
             var layout = new DashboardLayout { Title = "Designed", RowCount = 12, ColumnCount = 12 };

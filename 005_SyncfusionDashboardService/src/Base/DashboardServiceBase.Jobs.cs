@@ -483,14 +483,15 @@ namespace Syncfusion.DashboardService.Base
         }
 
         /// <summary>
-        /// One data engine per data source of the package, kept in the cache for the instance.
+        /// One data engine per data source of the package, with the source's initial filters as the
+        /// designer's Open gives them, kept in the cache for the instance.
         /// </summary>
         private static Dictionary<string, RelationalEngine> GetDataEngines(string instanceId, DashboardsPackage package)
         {
             CacheStore store = CacheManager.GetFromCache(instanceId);
             if (store == null)
             {
-                store = new CacheStore(package.DataSources.ToDictionary(dataSource => dataSource.Name, dataSource => new RelationalEngine(dataSource) { InternalConnectionString = ExtractFileSource(instanceId, dataSource) }), new List<MasterSlaveFilterAction>());
+                store = new CacheStore(package.DataSources.ToDictionary(dataSource => dataSource.Name, dataSource => new RelationalEngine(dataSource) { InternalConnectionString = ExtractFileSource(instanceId, dataSource), InitialFilterList = dataSource.InitialFilters.Select(filterSettings => FilterColumnSettings.GetInitialFilter(filterSettings, dataSource.ConnectionProperties.SchemaDetails)).ToList() }), new List<MasterSlaveFilterAction>());
                 CacheManager.AddToCache(instanceId, store);
             }
 

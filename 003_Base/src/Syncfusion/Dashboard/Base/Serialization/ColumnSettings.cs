@@ -48,6 +48,37 @@ namespace Syncfusion.Dashboard.Base.Serialization
         public int SelectedIndex { get; set; }
 
         public Filter.TopNFilterProperties TopProperties { get; set; }
+
+        /// <summary>
+        /// An initial filter of a data source from the settings that the serializer stored for it,
+        /// on the column of the schema that its stored column stands for (else on the stored column).
+        /// </summary>
+        public static Filter.FilterColumn GetInitialFilter(FilterColumnSettings filterSettings, List<SchemaInfo> schemaInfos)
+        {
+            Filter.FilterColumn filterColumn = new Filter.FilterColumn()
+            {
+                SelectedIndex = filterSettings.SelectedIndex,
+                ColumnInfo = OlapSchema.GetSchemaInfo(filterSettings.ColumnInfo, schemaInfos) ?? filterSettings.ColumnInfo?.ToSchemaInfo(null),
+                RelativeDateFilter = filterSettings.RelativeDateFilter,
+                HasNull = filterSettings.HasNull,
+                HasEmpty = filterSettings.HasEmpty,
+                IsTop = filterSettings.IsTop,
+                StartSequence = filterSettings.StartSequence,
+                EndSequence = filterSettings.EndSequence,
+                IsSequence = filterSettings.IsSequence,
+                IsExcept = filterSettings.IsExcept,
+                IsMultipleSequence = filterSettings.IsMultipleSequence,
+                SelectedOperator = filterSettings.SelectedOperator,
+                IsSelectedItemsSerialized = filterSettings.IsSelectedItemsSerialized,
+                MeasureFilterInfo = filterSettings.MeasureFilterInfo,
+                DimensionFilterInfo = filterSettings.DimensionFilterInfo,
+                DateFilterInfo = filterSettings.DateFilterInfo,
+                TopProperties = filterSettings.TopProperties
+            };
+            filterColumn.MultipleSequenceList.AddRange(filterSettings.MultipleSequence);
+            filterColumn.ExceptedValues.AddRange(filterSettings.ExceptedValues);
+            return filterColumn;
+        }
     }
 
     /// <summary>
