@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web.Script.Serialization;
+using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Serialization;
 using Xunit;
 
 namespace DashboardService.Tests
@@ -112,6 +115,20 @@ namespace DashboardService.Tests
                 source.TreeViewSchemaInfo[0].Header = source.TreeViewSchemaInfo[0].Caption = "keyed_sales";
             });
             Assert.Equal(new[] { "East 5", "West 40" }, this.DesignedGridRows(package).OrderBy(row => row));
+        }
+
+        [Fact]
+        public void InitialFiltersOfTheDataSourceFilterTheServedWidget()
+        {
+            var product = new FilterColumnSettings { ColumnInfo = new FieldInfo { Key = "Sales.Product", ColumnName = "Product", UniqueColumnName = "Sales_Product", Caption = "Product", DataType = "String" } };
+            product.DimensionFilterInfo = new DimensionFilter { Text = { "Apples", "Pears" } };
+            var sales = new FilterColumnSettings { ColumnInfo = new FieldInfo { Key = "Sales.Sales", ColumnName = "Sales", UniqueColumnName = "Sales_Sales", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, SummaryType = "Sum" } };
+            sales.MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = { 12 } };
+            Assert.Equal(new[] { "East 15" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "filtered"), design: source =>
+            {
+                source.TreeViewSchemaInfo[0].Fields.AddRange(new[] { product.ColumnInfo, sales.ColumnInfo });
+                source.InitialFilters.AddRange(new[] { product, sales });
+            })));
         }
 
         /// <summary>

@@ -113,7 +113,7 @@ namespace DashboardService.Tests
         /// reports); a file source as the designer's Save keeps it: its file copied into
         /// Resources\Data, the source naming the file where it was designed, with no extract (or,
         /// as a preview saves it, the given extract, encrypted); another data source may be added,
-        /// and the source may be designed otherwise.
+        /// and the source may be designed otherwise (another table, initial filters).
         /// </summary>
         internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, Action<DataSource> design = null)
         {
