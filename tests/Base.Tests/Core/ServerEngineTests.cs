@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using MySql.Data.MySqlClient;
 using Npgsql;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Serialization;
 using Xunit;
 
 namespace Base.Tests.Core
@@ -31,6 +34,24 @@ namespace Base.Tests.Core
             using (var engine = SalesData.Engine(ConnectionProviderType.PostgreSQL, connectionString))
             {
                 SalesData.AssertSummaryByRegion(engine);
+            }
+        }
+
+        /// <summary>A Date list parameter's dates (yyyy-MM-dd) compare with a date column of PostgreSQL, which refuses date = text.</summary>
+        [Fact]
+        public void DateListParametersDatesAreBoundAsDatesOnPostgreSql()
+        {
+            using (var connection = new NpgsqlConnection(Setting("DASHBOARD_POSTGRES", "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard")))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "CREATE TEMP TABLE days (day DATE, amount INT); INSERT INTO days VALUES ('2024-01-05', 10), ('2024-01-06', 20), ('2024-02-01', 100);";
+                command.ExecuteNonQuery();
+                command.CommandText = "SELECT SUM(amount) FROM days WHERE day IN (@{{:Days}})";
+                var days = new DashboardParameter { ParameterName = "Days", DataType = DashboardParameterDataType.Date, Mode = ParameterMode.List, DefaultValueCollection = { "2024-01-05", "2024-01-06" } };
+
+                RelationalEngine.ExecuteDashboardParameterCommandparamter(command, new List<DashboardParameter> { days }, ConnectionProviderType.PostgreSQL);
+                Assert.Equal(30L, command.ExecuteScalar());
             }
         }
 

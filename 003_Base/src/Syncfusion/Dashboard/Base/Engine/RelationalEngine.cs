@@ -266,7 +266,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// Binds the dashboard parameters a query names (as @{{:name}}) to the command: each place
         /// becomes a parameter of the command (a ? for ODBC, in the order they appear) holding the
         /// parameter's default value, or its first listed value; a list parameter's place becomes
-        /// one such parameter for each of its default values, separated by commas.
+        /// one such parameter for each of its default values, separated by commas. A Date
+        /// parameter's value is bound as a date, as filter values are (as its text on SQLite,
+        /// which keeps dates as text).
         /// </summary>
         public static DbCommand ExecuteDashboardParameterCommandparamter(DbCommand command, List<DashboardParameter> dashboardParameters, ConnectionProviderType connectionType)
         {
@@ -286,7 +288,8 @@ namespace Syncfusion.Dashboard.Base.Engine
                 {
                     var dbParameter = command.CreateParameter();
                     dbParameter.ParameterName = "@DashboardParameter" + (index++).ToString(CultureInfo.InvariantCulture);
-                    dbParameter.Value = (object)item ?? DBNull.Value;
+                    DateTime date;
+                    dbParameter.Value = parameter.DataType == DashboardParameterDataType.Date && !(command is SqliteCommand) && DateTime.TryParse(item, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? date : (object)item ?? DBNull.Value;
                     command.Parameters.Add(dbParameter);
                     return odbc ? "?" : dbParameter.ParameterName;
                 }));
