@@ -59,6 +59,9 @@ namespace DashboardApplication.ChildWindows.ViewModel
 
         public MainWindow MainWindow { get; set; }
 
+        /// <summary>The package the listed widgets were read from: their reports, and the Resources folder of their own files.</summary>
+        internal DashboardSerializableParameters Package { get; private set; }
+
         public RelayCommand BrowseCommand { get; set; }
 
         public RelayCommand ImportCommand { get; set; }
@@ -162,6 +165,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
                 return;
             }
 
+            this.Package = parameters;
             this._dataSources = parameters.DataSources.ToList();
             this._isOldSydx = false;
             this._isNewSydw = false;

@@ -100,7 +100,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
             {
                 mainWindow.isAlreadyOpened = true;
             }
-            _designer.DeserializeLayout(_dashboardCollection, _isOldSydx, _isNewSydw, true, false);
+            _designer.DeserializeLayout(_dashboardCollection, extractedPackage, _isOldSydx, _isNewSydw, true, false);
 
             if (!((Application.Current.MainWindow as MainWindow).IsActive)) (Application.Current.MainWindow as MainWindow).Activate();
             if (mainWindow.DesignerTab.SelectedItem is DesignerTabItem &&
@@ -156,6 +156,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
                 return;
             }
 
+            extractedPackage = extractedSerializableParameters;
             CopyCustomWidgetFiles(extractedFilePath + "Custom Widgets\\");
             if (Directory.GetFiles(extractedFilePath).Contains(extractedFilePath + "Settings.xml"))
             {

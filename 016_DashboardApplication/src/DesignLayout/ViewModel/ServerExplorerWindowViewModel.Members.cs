@@ -43,6 +43,9 @@ namespace DashboardApplication.DesignLayout.ViewModel
         private List<string> _dashboardNames = new List<string>();
         private List<DataSource> _appliedDataSources = new List<DataSource>();
 
+        /// <summary>The package of the server widget being imported, whose reports and Resources folder its import loads.</summary>
+        private DashboardSerializableParameters extractedPackage;
+
         public ServerExplorerWindowViewModel()
         {
             // The two roots of the tree; servers are added under them as the user signs in.

@@ -350,7 +350,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
             // thread.
             Application.Current.Dispatcher.Invoke(() =>
             {
-                this._designer.DeserializeLayout(importedDashboardItems, this._isOldSydx, this._isNewSydw, true, false, this._token);
+                this._designer.DeserializeLayout(importedDashboardItems, this._viewmodel.Package, this._isOldSydx, this._isNewSydw, true, false, this._token);
                 if (!(Application.Current.MainWindow as MainWindow).IsActive)
                 {
                     (Application.Current.MainWindow as MainWindow).Activate();

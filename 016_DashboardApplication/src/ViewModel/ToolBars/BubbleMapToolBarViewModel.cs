@@ -288,6 +288,8 @@ namespace DashboardApplication.ViewModel.ToolBars
                 // shape, the path is built from the file stem inside JsonShapes.
                 var filePath = EjBubbleMap.IsCustomShape ? (!string.IsNullOrEmpty(EjBubbleMap.ShapePath) ? EjBubbleMap.ShapePath : AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + EjBubbleMap.Shape.Name + ".json") : AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + EjBubbleMap.Shape.Name + ".json";
                 this.GetBubbleShapePropertyPath(filePath);
+                // The map is drawn again with the picked shape.
+                this.EjBubbleMap.Refresh();
             }
         }
 

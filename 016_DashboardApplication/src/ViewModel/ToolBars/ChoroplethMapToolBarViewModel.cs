@@ -280,6 +280,8 @@ namespace DashboardApplication.ViewModel.ToolBars
                 // the file stem inside JsonShapes.
                 var filePath = EjChoroplethMap.IsCustomShape ? (!string.IsNullOrEmpty(EjChoroplethMap.ShapePath) ? EjChoroplethMap.ShapePath : AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + EjChoroplethMap.Shape.Name + ".json") : AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + EjChoroplethMap.Shape.Name + ".json";
                 this.GetChoroplethShapePropertyPath(filePath);
+                // The map is drawn again with the picked shape.
+                this.EjChoroplethMap.Refresh();
             }
         }
 
