@@ -96,11 +96,11 @@ namespace DashboardService.Tests
         [Fact]
         public void DatabaseTableIsReadByTheKeyThatNamesItsSchema()
         {
-            // The source's table in a schema of its own, beside a table of its name in public with other numbers.
+            // The source's table (a name in capitals) in a schema of its own, beside a table of its name in public with other numbers.
             string connectionString = Environment.GetEnvironmentVariable("DASHBOARD_POSTGRES") ?? "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard";
             using (var connection = new Npgsql.NpgsqlConnection(connectionString))
-            using (var command = new Npgsql.NpgsqlCommand("DROP SCHEMA IF EXISTS keyed CASCADE; CREATE SCHEMA keyed; DROP TABLE IF EXISTS public.keyed_sales; CREATE TABLE keyed.keyed_sales (\"Region\" text, \"Sales\" float8);"
-                + "CREATE TABLE public.keyed_sales (LIKE keyed.keyed_sales); INSERT INTO keyed.keyed_sales VALUES ('East', 2), ('East', 3), ('West', 40); INSERT INTO public.keyed_sales VALUES ('East', 100), ('West', 1);", connection))
+            using (var command = new Npgsql.NpgsqlCommand("DROP SCHEMA IF EXISTS keyed CASCADE; CREATE SCHEMA keyed; DROP TABLE IF EXISTS public.\"Keyed_Sales\"; CREATE TABLE keyed.\"Keyed_Sales\" (\"Region\" text, \"Sales\" float8);"
+                + "CREATE TABLE public.\"Keyed_Sales\" (LIKE keyed.\"Keyed_Sales\"); INSERT INTO keyed.\"Keyed_Sales\" VALUES ('East', 2), ('East', 3), ('West', 40); INSERT INTO public.\"Keyed_Sales\" VALUES ('East', 100), ('West', 1);", connection))
             {
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -111,8 +111,8 @@ namespace DashboardService.Tests
             {
                 source.ConnectionProperties.ConnectionType = Syncfusion.Dashboard.Base.Data.ConnectionProviderType.PostgreSQL;
                 source.ConnectionProperties.ConnectionString = connectionString;
-                source.ConnectionProperties.TableName = source.TreeViewSchemaInfo[0].TableKey = "keyed.keyed_sales";
-                source.TreeViewSchemaInfo[0].Header = source.TreeViewSchemaInfo[0].Caption = "keyed_sales";
+                source.ConnectionProperties.TableName = source.TreeViewSchemaInfo[0].TableKey = "keyed.Keyed_Sales";
+                source.TreeViewSchemaInfo[0].Header = source.TreeViewSchemaInfo[0].Caption = "Keyed_Sales";
             });
             Assert.Equal(new[] { "East 5", "West 40" }, this.DesignedGridRows(package).OrderBy(row => row));
         }

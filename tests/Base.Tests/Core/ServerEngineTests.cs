@@ -48,6 +48,13 @@ namespace Base.Tests.Core
             {
                 SalesData.AssertSummaryByRegion(engine);
             }
+
+            // The same rows through the wizard's ODBC (MySQL) connection, the designer's one way to MariaDB.
+            using (var engine = SalesData.Engine(ConnectionProviderType.Odbc, "Driver={MariaDB Unicode};Server=localhost;Database=dashboard;Uid=dashboard;Pwd=dashboard"))
+            {
+                engine.OdbcDbmsServerType = OdbcDbmsType.MySql;
+                SalesData.AssertSummaryByRegion(engine);
+            }
         }
     }
 }

@@ -584,6 +584,9 @@ namespace Syncfusion.Dashboard.Base.Engine
                         return Dialect.PostgreSql;
                     case ConnectionProviderType.MySql:
                         return Dialect.MySql;
+                    case ConnectionProviderType.Odbc when this.OdbcDbmsServerType == OdbcDbmsType.MySql:
+                        // MySQL and MariaDB as the designer's wizard reaches them: through ODBC.
+                        return Dialect.MySql;
                     case ConnectionProviderType.SqlServer:
                     case ConnectionProviderType.AZURE:
                         return Dialect.SqlServer;
@@ -660,10 +663,10 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             // The placed table the name is the key of (the first one when the engine names none) is read by
-            // its key where that names its schema (schema.table), as a joined source reads it.
+            // its key where that names its schema (schema.table), each part quoted so that a name keeps its case.
             var name = this.SourceTableName();
             var table = Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).FirstOrDefault(t => t.Key == name || string.IsNullOrEmpty(this.TableName));
-            return table != null && !string.IsNullOrEmpty(table.Key) && table.Key != table.ColumnName ? table.Key : this.Quote(name);
+            return table != null && !string.IsNullOrEmpty(table.Key) && table.Key != table.ColumnName ? string.Join(".", table.Key.Split('.').Select(part => this.Quote(part.Trim('[', ']', '"', '`')))) : this.Quote(name);
         }
 
         /// <summary>Writes the tables and column keys of a source designed in several tables, quoted as the provider quotes names.</summary>
@@ -831,7 +834,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     connection = new Npgsql.NpgsqlConnection(this.DecryptedConnectionString());
                     break;
                 case Dialect.MySql:
-                    connection = new MySql.Data.MySqlClient.MySqlConnection(this.DecryptedConnectionString());
+                    connection = this.ConnectionType == ConnectionProviderType.Odbc ? (DbConnection)new System.Data.Odbc.OdbcConnection(this.DecryptedConnectionString()) : new MySql.Data.MySqlClient.MySqlConnection(this.DecryptedConnectionString());
                     break;
                 case Dialect.SqlServer:
                     connection = new System.Data.SqlClient.SqlConnection(this.DecryptedConnectionString());
