@@ -154,9 +154,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                     {
                         case OdbcDbmsType.MySql:
                             // Indexing [0] requires newSchemaCollections to be non-empty,
-                            // otherwise an ArgumentOutOfRangeException is thrown. Only the first
-                            // schema is used for this kind of database.
-                            schema = newSchemaCollections[0];
+                            // otherwise an ArgumentOutOfRangeException is thrown. Only one schema
+                            // is used for this kind of database: the database the new connection
+                            // names, else the first one listed.
+                            schema = newSchemaCollections.FirstOrDefault(s => new OdbcConnectionStringBuilder(newConnectionString).TryGetValue("Database", out object database) && s.ColumnName.Equals(database)) ?? newSchemaCollections[0];
                             OdbcConnection mysqlConnection = new OdbcConnection(newConnectionString);
                             if (items.ColumnName == Column.Tables && tableNames.Count > 0)
                             {

@@ -60,7 +60,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// Frame the new schema collection after edit mode
         /// </summary>
         /// <returns> newly framed schema collection</returns>
-        public static string GetNewSchema(DataTable datatable, string columnName, DbConnection connection, List<string> tableNames)
+        public string GetNewSchema(DataTable datatable, string columnName, DbConnection connection, List<string> tableNames)
         {
             string newSchema = string.Empty;
             var schemasAndTables = new Dictionary<string, List<string>>();
@@ -76,8 +76,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                     schemasAndTables.Add(gSchema, new List<string> { gTable });
             });
             // Every schema is checked with no early exit, so when an old table name occurs in
-            // several schemas the last matching schema in dictionary order wins; with no match, an
-            // empty string is returned.
+            // several schemas the last matching schema in dictionary order wins, unless one of them
+            // is the schema an old table's key names (schema.table); with no match, an empty string
+            // is returned.
             foreach (KeyValuePair<string, List<string>> keyValuePair in schemasAndTables)
             {
                 foreach (var oldTableName in tableNames)
@@ -91,6 +92,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                 }
             }
+            newSchema = schemasAndTables.Keys.LastOrDefault(schema => this.oldDatasource.TreeViewSchemaInfo.Any(old => old.TableKey == schema + "." + old.Header && schemasAndTables[schema].Contains(old.Header))) ?? newSchema;
             return newSchema;
         }
 
