@@ -106,15 +106,20 @@ namespace DashboardService.Tests
                 command.ExecuteNonQuery();
             }
 
-            // As the data design view places it and Save keeps it: the source's table named by the table's key.
-            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "keyed"), design: source =>
+            // As the data design view places it and Save keeps it: the source's table named by the table's key
+            // (a data source file, and a package of an earlier build, name it by its caption).
+            foreach (string tableName in new[] { "keyed.Keyed_Sales", "Keyed_Sales" })
             {
-                source.ConnectionProperties.ConnectionType = Syncfusion.Dashboard.Base.Data.ConnectionProviderType.PostgreSQL;
-                source.ConnectionProperties.ConnectionString = connectionString;
-                source.ConnectionProperties.TableName = source.TreeViewSchemaInfo[0].TableKey = "keyed.Keyed_Sales";
-                source.TreeViewSchemaInfo[0].Header = source.TreeViewSchemaInfo[0].Caption = "Keyed_Sales";
-            });
-            Assert.Equal(new[] { "East 5", "West 40" }, this.DesignedGridRows(package).OrderBy(row => row));
+                string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, tableName), design: source =>
+                {
+                    source.ConnectionProperties.ConnectionType = Syncfusion.Dashboard.Base.Data.ConnectionProviderType.PostgreSQL;
+                    source.ConnectionProperties.ConnectionString = connectionString;
+                    source.ConnectionProperties.TableName = tableName;
+                    source.TreeViewSchemaInfo[0].TableKey = "keyed.Keyed_Sales";
+                    source.TreeViewSchemaInfo[0].Header = source.TreeViewSchemaInfo[0].Caption = "Keyed_Sales";
+                });
+                Assert.Equal(new[] { "East 5", "West 40" }, this.DesignedGridRows(package).OrderBy(row => row));
+            }
         }
 
         [Fact]

@@ -662,10 +662,11 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return tables;
             }
 
-            // The placed table the name is the key of (the first one when the engine names none) is read by
-            // its key where that names its schema (schema.table), each part quoted so that a name keeps its case.
+            // The placed table the name is the key or the name of (the first one when the engine names none; a
+            // data source file and a package of an earlier build name it by its caption) is read by its key where
+            // that names its schema (schema.table), each part quoted so that a name keeps its case.
             var name = this.SourceTableName();
-            var table = Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).FirstOrDefault(t => t.Key == name || string.IsNullOrEmpty(this.TableName));
+            var table = Helpers.QueryBuilder.Tables(this.OriginalSchemaInfoCollection).FirstOrDefault(t => t.Key == name || t.ColumnName == name || string.IsNullOrEmpty(this.TableName));
             return table != null && !string.IsNullOrEmpty(table.Key) && table.Key != table.ColumnName ? string.Join(".", table.Key.Split('.').Select(part => this.Quote(part.Trim('[', ']', '"', '`')))) : this.Quote(name);
         }
 
