@@ -288,8 +288,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 {
                     var dbParameter = command.CreateParameter();
                     dbParameter.ParameterName = "@DashboardParameter" + (index++).ToString(CultureInfo.InvariantCulture);
-                    DateTime date;
-                    dbParameter.Value = parameter.DataType == DashboardParameterDataType.Date && !(command is SqliteCommand) && DateTime.TryParse(item, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? date : (object)item ?? DBNull.Value;
+                    dbParameter.Value = (parameter.DataType == DashboardParameterDataType.Date && !(command is SqliteCommand) ? Helpers.QueryBuilder.DateValue(item) : item) ?? DBNull.Value;
                     command.Parameters.Add(dbParameter);
                     return odbc ? "?" : dbParameter.ParameterName;
                 }));

@@ -394,13 +394,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private object DateValue(string text)
         {
-            DateTime date;
-            if (this.Dialect != RelationalEngine.Dialect.Sqlite && DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
-            {
-                return date;
-            }
-
-            return text;
+            return this.Dialect != RelationalEngine.Dialect.Sqlite ? Helpers.QueryBuilder.DateValue(text) : text;
         }
 
         private string MeasureCondition(FilterColumn filter, string expression)

@@ -471,7 +471,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
             }
         }
 
-        private static object DateValue(string text)
+        /// <summary>A date value as a command parameter takes it: a date where the text reads as one, else the text.</summary>
+        internal static object DateValue(string text)
         {
             DateTime date;
             return DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? (object)date : text;
