@@ -415,7 +415,8 @@ namespace DashboardApplication
         public DashboardApplication.Views.ImportGlobalFilter importGlobalWindow { get; set; }
         #region Save dashboard as syd file
         /// <summary>
-        /// Imports the dashboard to Dashboard designer based on Open Option.
+        /// Imports a dashboard package (the Import window's Computer tab) or a recent dashboard's
+        /// folder (its Recent tab) beside the open dashboards, as its Server tab does.
         /// </summary>
         /// <param name="filePath">The Filepath is passed.</param>
         public void CreateImportedDashboardDesinger(String filePath)
@@ -446,7 +447,15 @@ namespace DashboardApplication
                     importGlobalWindow = null;
             }
 
-            this.LoadReport(filePath);
+            // The package is unpacked into a folder of its own under DashboardsFolder, which a recent
+            // dashboard is already; LoadDashboardReport adds a folder's dashboards to the open ones.
+            if (!this.isRecentDashboard)
+            {
+                this.ImportedDashboard = this.DashboardsFolder + Path.GetFileNameWithoutExtension(filePath) + DateTime.Now.ToString("yyyyMMddHHmmssfff") + "\\";
+                System.IO.Compression.ZipFile.ExtractToDirectory(filePath, this.ImportedDashboard);
+            }
+
+            this.LoadReport(this.ImportedDashboard);
         }
 
         /// <summary>

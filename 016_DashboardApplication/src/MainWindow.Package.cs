@@ -170,7 +170,9 @@ namespace DashboardApplication
 
         /// <summary>
         /// Opens a package file: a dashboard (.sydx, .sydb) or widget (.sydw) package opens in the
-        /// designer, and a data source package (.syds) is imported into the open dashboard. Runs
+        /// designer, a data source package (.syds) is imported into the open dashboard, and the
+        /// folder an imported package was unpacked into (CreateImportedDashboardDesinger) adds its
+        /// dashboards to the open ones. Runs
         /// on a worker; the source cancels the loading.
         /// </summary>
         internal void LoadDashboardReport(string fileName, CancellationTokenSource source)
@@ -181,6 +183,12 @@ namespace DashboardApplication
             }
 
             this.source = source ?? new CancellationTokenSource();
+            if (Directory.Exists(fileName))
+            {
+                this.ImportDashboardFromComputer(fileName, FileAndDirectoryConstants.DashboardPackageExtension, fileName, new DashboardLayout(), new DashboardSettings(), this.source);
+                return;
+            }
+
             string extension = Path.GetExtension(fileName).ToLowerInvariant();
             if (extension.Equals(FileAndDirectoryConstants.DashboardDataSourceExtension))
             {

@@ -28,7 +28,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
             BrowseCommand = new RelayCommand(BrowseCommandExecuted);
             CloseCommand = new RelayCommand(i => IsClose = true);
             DashboardCollection = new ObservableCollection<RecentDashboard>();
-            RecentDashboards = new ObservableCollection<RecentDashboard>((mainWindow.RecentDashboardList ?? new List<RecentDashboard>()).Where(i => File.Exists(i.DashboardPath)).Select(i => new RecentDashboard { DashboardName = i.DashboardName, DashboardPath = i.DashboardPath }));
+            RecentDashboards = new ObservableCollection<RecentDashboard>((mainWindow.RecentDashboardList ?? new List<RecentDashboard>()).Where(i => Directory.Exists(i.DashboardPath)).Select(i => new RecentDashboard { DashboardName = i.DashboardName, DashboardPath = i.DashboardPath }));
             ServerDashboards = new List<ApiItemDetail>();
             CategoriesList = new ObservableCollection<DashboardCategory>();
             if (mainWindow.UserManager != null && mainWindow.UserManager.CurrentUser != null)
