@@ -211,12 +211,13 @@ namespace DashboardApplication.ChildWindows.ViewModel
 
         /// <summary>
         /// Imports the checked widgets of the listed file, or downloads the checked server widgets
-        /// and imports all of their widgets.
+        /// and imports all of their widgets, each package with its own data sources.
         /// </summary>
         private void ImportCommandExecuted(object parameter)
         {
             List<string> names = this.WidgetCollection.Where(widget => widget.IsChecked).Select(widget => widget.WidgetName).ToList();
             List<DashboardItem> items = names.Where(this._dashboardItems.ContainsKey).Select(name => this._dashboardItems[name]).ToList();
+            bool imported = this.ImportWidgets(items);
             if (items.Count == 0)
             {
                 foreach (ItemDetail serverWidget in this.ServerWidgets.Where(widget => widget.IsChecked))
@@ -231,20 +232,30 @@ namespace DashboardApplication.ChildWindows.ViewModel
                     File.WriteAllBytes(downloadedPath, response.FileContent);
                     this.FilePath = downloadedPath;
                     this.LoadWidgets(downloadedPath);
-                    items.AddRange(this._dashboardItems.Values);
+                    // The next download replaces ImportedWidgets, the data sources and Package, so each is imported now.
+                    imported |= this.ImportWidgets(this._dashboardItems.Values.ToList());
                 }
             }
 
+            if (imported)
+            {
+                this.IsClose = true;
+            }
+        }
+
+        /// <summary>Imports widgets of the package LoadWidgets read last, with its data sources.</summary>
+        private bool ImportWidgets(List<DashboardItem> items)
+        {
             if (items.Count == 0)
             {
-                return;
+                return false;
             }
 
             this.IsImportLoaderVisible = true;
             DashboardCommandManagerInformation.SetCommand(new ImportWidgetCommand(items, this._dataSources, this.MainWindow.DashboardDesigner, this, this._isOldSydx, this._isNewSydw, this.FilePath, new CancellationTokenSource().Token));
             new DashboardCommandManagerInformation().Execute();
             this.IsImportLoaderVisible = false;
-            this.IsClose = true;
+            return true;
         }
 
         private void LogOnCommandExecuted(object parameter)

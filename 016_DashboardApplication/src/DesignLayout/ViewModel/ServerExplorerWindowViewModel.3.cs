@@ -160,6 +160,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
             CopyCustomWidgetFiles(extractedFilePath + "Custom Widgets\\");
             if (Directory.GetFiles(extractedFilePath).Contains(extractedFilePath + "Settings.xml"))
             {
+                isNewSydw = false;
+                isOldSydx = false;
                 DataSources = new List<DataSource>();
                 DataSources = extractedSerializableParameters.DataSources.ToList();
                 string folder = extractedFilePath + "Dashboards\\";
