@@ -304,6 +304,7 @@ namespace DashboardApplication
 
             #region DashboardServerInformationCollection
             this.DashboardServerInformation = new ObservableCollection<DashboardApplication.DesignLayout.ViewModel.ServerExplorerCollection>();
+            this.UserInformation = new DashboardApplication.DesignLayout.ViewModel.ServerExplorerCollection();
             this.TotalControls = new ObservableCollection<ContainerItem>();
             #endregion
 

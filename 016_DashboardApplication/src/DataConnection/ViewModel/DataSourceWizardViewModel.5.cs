@@ -693,7 +693,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                       ForceRefresh = IsReconnect,
                       NewConnectionString = ConnectionString,
                       NewConnectionType = ConnectionType,
-                      NewOdbcDbmsType = OdbcDbmsType.None,
+                      NewOdbcDbmsType = OdbcViewModel.SelectedDbmsType,
                       SchemaInfoCollection = SchemaInfoCollection
                   });
                     (Application.Current.MainWindow as MainWindow).ViewModel.IsEdited = IsReconnect;
