@@ -192,7 +192,8 @@ namespace DashboardApplication
                         // Check during save dashboard or bookmark
                         // Checking during "Bookmark save" bcz of dashboard extract mode seperate we will copy the datasource.
                         // Also while publishing dashboard as ServerFile then we won't copy the DataSource.
-                        if (!fromPublish || model.IsExtractMode)
+                        // A published widget (a bookmark) has no publish model of its sources: it is copied.
+                        if (!fromPublish || isBookmark || model.IsExtractMode)
                         {
                             string sourceFileName = Path.GetFileName(temp);
                             string sourceString = Path.Combine(Path.GetDirectoryName(temp), sourceFileName);
@@ -228,10 +229,10 @@ namespace DashboardApplication
                 }
             }
 
-            // The resource location is attached only when extracting or not publishing, when at
-            // least one file-based source exists, and when the Resources folder is present on
-            // disk.
-            if (!fromPublish || publishServerModel.Any(k => k.IsExtractMode))
+            // The resource location is attached only when extracting, saving a bookmark or not
+            // publishing, when at least one file-based source exists, and when the Resources folder
+            // is present on disk.
+            if (!fromPublish || isBookmark || publishServerModel.Any(k => k.IsExtractMode))
             {
                 if (tempRdbDictionary.Any(i => i.Value.DataEngine.ConnectionType == ConnectionProviderType.File
                     || i.Value.DataEngine.ConnectionType == ConnectionProviderType.SQLite

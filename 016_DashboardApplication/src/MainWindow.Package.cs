@@ -484,6 +484,17 @@ namespace DashboardApplication
 
                 ConnectionSettings settings = dataSource.ConnectionProperties ?? new ConnectionSettings();
                 string connectionString = dataSource.IsEncrypted || settings.IsEncrypted ? RelationalEngine.DecryptConnectionString(settings.ConnectionString) : settings.ConnectionString;
+                // A SQLite file that an imported package holds (Resources\Data) is read from a copy of it
+                // beside the extracts (TempDB), not where the user's file stood.
+                string packagedDatabase = settings.ConnectionType == ConnectionProviderType.SQLite && Directory.Exists(filePath) ? filePath + "Resources\\Data\\" + Path.GetFileName(connectionString.Split(';')[0].Split('=')[1]) : null;
+                if (File.Exists(packagedDatabase))
+                {
+                    Directory.CreateDirectory(EnvironmentFolder + "TempDB\\");
+                    string database = EnvironmentFolder + "TempDB\\" + SQLiteExtracter.GenerateDBName() + ".db";
+                    File.Copy(packagedDatabase, database);
+                    connectionString = connectionString.Replace(connectionString.Split(';')[0], "Data Source=" + database);
+                }
+
                 List<SchemaInfo> schema = schemaInfos ?? GetSchemaInfos(dataSource);
 
                 RelationalEngine dataEngine = new RelationalEngine() { User = this.ViewModel.User };
