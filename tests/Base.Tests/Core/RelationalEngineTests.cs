@@ -206,15 +206,63 @@ namespace Base.Tests.Core
         [Fact]
         public void SourceSavedWithItsFirstTableAndItsJoinIsReadJoined()
         {
+            var dataSource = this.JoinedShop("INSERT INTO orders VALUES (1, 100.25), (2, 50.5), (2, 20), (3, 7.75), (1, 12); INSERT INTO stores VALUES (1, 'East'), (2, 'North'), (3, 'West');");
+            using (var engine = new RelationalEngine(dataSource))
+            {
+                var rows = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { dataSource.ConnectionProperties.SchemaDetails[1].SchemaInfoCollection[1], dataSource.ConnectionProperties.SchemaDetails[0].SchemaInfoCollection[1] });
+                Assert.Equal(new[] { "East 112.25", "North 70.5", "West 7.75" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + " " + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
+            }
+        }
+
+        [Fact]
+        public void FilterConditionsUnderEachNameTheDesignerWritesFilterAWidgetOfAJoinedSource()
+        {
+            // Amount by region: East 15, West 10, North 6, South 21.
+            var dataSource = this.JoinedShop("INSERT INTO orders VALUES (1, 10), (1, 5), (2, 10), (3, 4), (3, 2), (4, 20), (4, 1); INSERT INTO stores VALUES (1, 'East'), (2, 'West'), (3, 'North'), (4, 'South');");
+            var region = dataSource.ConnectionProperties.SchemaDetails[1].SchemaInfoCollection[1];
+            var amount = dataSource.ConnectionProperties.SchemaDetails[0].SchemaInfoCollection[1];
+            var report = new RelationalReport { ReportName = "Grid_1" };
+            report.RowElements.Add(region);
+            report.ColumnElements.Add(amount);
+            using (var engine = new RelationalEngine(dataSource))
+            {
+                // The data source's filter as the designer's engine takes it (its initial filters), the widget's rows as the designer asks for them.
+                Func<FilterColumn, string> rows = filter =>
+                {
+                    engine.InitialFilterList = new List<FilterColumn> { filter };
+                    var table = (DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource;
+                    return string.Join(" ", table.Rows.Cast<DataRow>().Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
+                };
+                Func<NumberFilterOption, double[], string> measure = (condition, values) => rows(new FilterColumn { ColumnInfo = amount, MeasureFilterInfo = new MeasureFilters { Conditions = condition, Values = values.ToList() } });
+                Func<TextFilterOption, string> dimension = condition => rows(new FilterColumn { ColumnInfo = region, DimensionFilterInfo = new DimensionFilter { Conditions = condition, Text = new List<string> { "East", "West" } } });
+
+                // The names of the Filter window (Filters.cs, FilterWindowViewModel.cs) and of a value's measure filter box (MainWindowViewModel.7.cs).
+                Assert.Equal("West=10", measure(NumberFilterOption.Equal_To, new double[] { 10 }));
+                Assert.Equal("East=15 North=6 South=21", measure(NumberFilterOption.Not_Equal_To, new double[] { 10 }));
+                Assert.Equal("North=6", measure(NumberFilterOption.Less_Than, new double[] { 10 }));
+                Assert.Equal("East=15 South=21", measure(NumberFilterOption.Greater_Than, new double[] { 10 }));
+                Assert.All(new[] { NumberFilterOption.Less_Than_Or_Equal, NumberFilterOption.LessThanEqualTo }, condition => Assert.Equal("North=6 West=10", measure(condition, new double[] { 10 })));
+                Assert.All(new[] { NumberFilterOption.Greater_Than_Or_Equal, NumberFilterOption.GreaterThanEqualTo }, condition => Assert.Equal("East=15 South=21", measure(condition, new double[] { 15 })));
+                Assert.All(new[] { NumberFilterOption.Is_Between, NumberFilterOption.InRange }, condition => Assert.Equal("East=15 North=6 West=10", measure(condition, new double[] { 6, 15 })));
+                Assert.All(new[] { NumberFilterOption.Is_Not_Between, NumberFilterOption.NotInRange }, condition => Assert.Equal("South=21", measure(condition, new double[] { 6, 15 })));
+                Assert.All(new[] { TextFilterOption.Is_In, TextFilterOption.Inclusion }, condition => Assert.Equal("East=15 West=10", dimension(condition)));
+                Assert.All(new[] { TextFilterOption.Is_Not_In, TextFilterOption.Exclusion }, condition => Assert.Equal("North=6 South=21", dimension(condition)));
+            }
+        }
+
+        /// <summary>
+        /// Orders (store_id, amount) joined to their stores (store_id, region), <paramref name="rows"/> inserted, as the designer
+        /// saves two joined tables of a SQLite file: the first one named as the source's table, the join beside them.
+        /// </summary>
+        private DataSource JoinedShop(string rows)
+        {
             var connectionString = "Data Source=" + Path.Combine(this.folder, "shop.db");
             using (var connection = new SqliteConnection(connectionString))
             {
                 connection.Open();
-                new SqliteCommand("CREATE TABLE orders (store_id INTEGER, amount REAL); CREATE TABLE stores (store_id INTEGER, region TEXT);"
-                    + "INSERT INTO orders VALUES (1, 100.25), (2, 50.5), (2, 20), (3, 7.75), (1, 12); INSERT INTO stores VALUES (1, 'East'), (2, 'North'), (3, 'West');", connection).ExecuteNonQuery();
+                new SqliteCommand("CREATE TABLE orders (store_id INTEGER, amount REAL); CREATE TABLE stores (store_id INTEGER, region TEXT);" + rows, connection).ExecuteNonQuery();
             }
 
-            // As the designer saves two joined tables: the first one named as the source's table, the join beside them.
             var helper = new Syncfusion.Dashboard.Base.Data.Helpers.SqliteSchemaInfoHelper(connectionString, true);
             helper.PopulateSchema();
             var orders = helper.ListOfSchema.Single(t => t.ColumnName == "orders");
@@ -230,11 +278,7 @@ namespace Base.Tests.Core
             var amount = orders.SchemaInfoCollection[1];
             amount.ColumnType = FieldType.Measure;
             amount.SummaryType = SummaryType.Sum;
-            using (var engine = new RelationalEngine(dataSource))
-            {
-                var rows = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { stores.SchemaInfoCollection[1], amount });
-                Assert.Equal(new[] { "East 112.25", "North 70.5", "West 7.75" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + " " + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
-            }
+            return dataSource;
         }
 
         [Fact]
@@ -267,6 +311,25 @@ namespace Base.Tests.Core
             Assert.Equal("Sales", engine.TableName);
             Assert.Equal("Amount", engine.OriginalSchemaInfoCollection[0].SchemaInfoCollection[0].Caption);
             Assert.Equal("Orders", copy.TableName);
+        }
+
+        [Fact]
+        public void MeasureFilterOfAValuesFilterMenuNarrowsTheWidgetAtDesignTime()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                // As the filter menu and its AddMeasureFilterCommand leave the value's column: marked, its measure filter in a FilterColumn naming no column.
+                var amount = SalesData.Amount(SummaryType.Sum);
+                amount.IsMeasureFilter = true;
+                amount.FilterInfo = new FilterColumn { MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = new List<double> { 4 } } };
+                var report = new RelationalReport { ReportName = "Chart_1" };
+                report.RowElements.Add(SalesData.Region());
+                report.ColumnElements.Add(amount);
+
+                var rows = (DataTable)engine.NotifyOnActiveColumnsChanged(report, null, new MinimalDataSetting()).ItemsSource;
+
+                Assert.Equal(new[] { "West", "North", "East" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["Region"]));
+            }
         }
 
         [Fact]

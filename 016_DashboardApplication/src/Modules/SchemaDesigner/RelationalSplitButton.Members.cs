@@ -438,7 +438,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                     var filterColumn = new Syncfusion.Dashboard.Base.Filter.FilterColumn { MeasureFilterInfo = new Syncfusion.Dashboard.Base.Filter.MeasureFilters() };
                     filterColumn.MeasureFilterInfo.Conditions = this._mainWindowViewModel.GetMeasureCondition(viewModel.SelectedConditionMeasure);
                     filterColumn.MeasureFilterInfo.Values.Add(Convert.ToDouble(viewModel.SelectedValue, CultureInfo.InvariantCulture));
-                    if (filterColumn.MeasureFilterInfo.Conditions == Syncfusion.Dashboard.Base.Filter.NumberFilterOption.Between)
+                    if (filterColumn.MeasureFilterInfo.Conditions == Syncfusion.Dashboard.Base.Filter.NumberFilterOption.Between || filterColumn.MeasureFilterInfo.Conditions == Syncfusion.Dashboard.Base.Filter.NumberFilterOption.NotBetween)
                     {
                         filterColumn.MeasureFilterInfo.Values.Add(Convert.ToDouble(viewModel.SelectedValue2, CultureInfo.InvariantCulture));
                     }

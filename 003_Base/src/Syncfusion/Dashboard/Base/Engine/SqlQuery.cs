@@ -28,8 +28,12 @@ namespace Syncfusion.Dashboard.Base.Engine
             var distinct = schemas.Where(i => i != null).GroupBy(i => i.UniqueColumnName).Select(g => g.First()).ToList();
             this.measures = distinct.Where(i => i.IsMeasure).ToList();
             this.dimensions = distinct.Where(i => !i.IsMeasure).ToList();
-            // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters.
-            this.filters = (filters ?? new List<FilterColumn>()).Concat(distinct.Where(i => i.GridAllowFilterInfo != null).Select(i => i.GridAllowFilterInfo)).ToList();
+            // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters, and so does a
+            // value's own measure filter (IsMeasureFilter: set from its filter menu, or a grid's KPI column), on that column
+            // where the filter names none (as the designer's filter menu, its Open and the service's KPI columns leave it).
+            var measureFilters = distinct.Where(i => i.IsMeasureFilter && i.FilterInfo != null)
+                .Select(i => i.FilterInfo.ColumnInfo != null ? i.FilterInfo : new FilterColumn { ColumnInfo = i, MeasureFilterInfo = i.FilterInfo.MeasureFilterInfo });
+            this.filters = (filters ?? new List<FilterColumn>()).Concat(distinct.Where(i => i.GridAllowFilterInfo != null).Select(i => i.GridAllowFilterInfo)).Concat(measureFilters).Distinct().ToList();
             this.Parameters = new List<KeyValuePair<string, object>>();
         }
 
@@ -329,7 +333,10 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case TextFilterOption.ExcludeAll:
                     return "1 = 0";
                 case TextFilterOption.Exclude:
+                case TextFilterOption.Exclusion:
                 case TextFilterOption.NotEquals:
+                case TextFilterOption.NotEqual:
+                case TextFilterOption.Is_Not_In:
                     condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + "))";
                     return this.WithNullAndEmpty(condition, filter, column, false);
                 case TextFilterOption.Contains:
@@ -406,26 +413,15 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var first = this.AddParameter(info.Values[0]);
-            switch (info.Conditions)
+            var comparison = Helpers.QueryBuilder.Comparison(info.Conditions);
+            if (comparison.EndsWith("BETWEEN", StringComparison.Ordinal))
             {
-                case NumberFilterOption.NotEquals:
-                    return "(" + expression + " <> " + first + ")";
-                case NumberFilterOption.GreaterThan:
-                    return "(" + expression + " > " + first + ")";
-                case NumberFilterOption.GreaterThanOrEqualTo:
-                    return "(" + expression + " >= " + first + ")";
-                case NumberFilterOption.LessThan:
-                    return "(" + expression + " < " + first + ")";
-                case NumberFilterOption.LessThanOrEqualTo:
-                    return "(" + expression + " <= " + first + ")";
-                case NumberFilterOption.Between:
-                case NumberFilterOption.NotBetween:
-                    var second = this.AddParameter(info.Values.Count > 1 ? info.Values[1] : info.Values[0]);
-                    return "(" + expression + (info.Conditions == NumberFilterOption.NotBetween ? " NOT" : string.Empty) + " BETWEEN " + first + " AND " + second + ")";
-                default:
-                    return info.Values.Count == 1 ? "(" + expression + " = " + first + ")"
-                        : "(" + expression + " IN (" + first + ", " + string.Join(", ", info.Values.Skip(1).Select(v => this.AddParameter(v))) + "))";
+                var second = this.AddParameter(info.Values.Count > 1 ? info.Values[1] : info.Values[0]);
+                return "(" + expression + " " + comparison + " " + first + " AND " + second + ")";
             }
+
+            return comparison != "=" || info.Values.Count == 1 ? "(" + expression + " " + comparison + " " + first + ")"
+                : "(" + expression + " IN (" + first + ", " + string.Join(", ", info.Values.Skip(1).Select(v => this.AddParameter(v))) + "))";
         }
 
         /// <summary>

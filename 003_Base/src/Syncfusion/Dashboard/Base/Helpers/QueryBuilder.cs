@@ -429,18 +429,17 @@ namespace Syncfusion.Dashboard.Base.Helpers
 
             var first = this.AddParameter(measure.Values[0]);
             var comparison = Comparison(measure.Conditions);
-            if (comparison == null)
+            if (comparison.EndsWith("BETWEEN", StringComparison.Ordinal))
             {
                 var second = this.AddParameter(measure.Values.Count > 1 ? measure.Values[1] : measure.Values[0]);
-                var not = measure.Conditions == NumberFilterOption.NotBetween || measure.Conditions == NumberFilterOption.NotInRange || measure.Conditions == NumberFilterOption.Is_Not_Between;
-                return "(" + column + (not ? " NOT" : string.Empty) + " BETWEEN " + first + " AND " + second + ")";
+                return "(" + column + " " + comparison + " " + first + " AND " + second + ")";
             }
 
             return "(" + column + " " + comparison + " " + first + ")";
         }
 
-        /// <summary>Returns the comparison of a measure filter option, or null for a range.</summary>
-        private static string Comparison(NumberFilterOption option)
+        /// <summary>Returns the comparison of a measure filter option under any of its names: BETWEEN or NOT BETWEEN for a range.</summary>
+        internal static string Comparison(NumberFilterOption option)
         {
             switch (option)
             {
@@ -460,12 +459,13 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 case NumberFilterOption.LessThanOrEqual:
                     return "<=";
                 case NumberFilterOption.Between:
-                case NumberFilterOption.NotBetween:
                 case NumberFilterOption.InRange:
-                case NumberFilterOption.NotInRange:
                 case NumberFilterOption.Is_Between:
+                    return "BETWEEN";
+                case NumberFilterOption.NotBetween:
+                case NumberFilterOption.NotInRange:
                 case NumberFilterOption.Is_Not_Between:
-                    return null;
+                    return "NOT BETWEEN";
                 default:
                     return "=";
             }
