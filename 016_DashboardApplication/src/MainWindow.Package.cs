@@ -492,9 +492,10 @@ namespace DashboardApplication
 
                 ConnectionSettings settings = dataSource.ConnectionProperties ?? new ConnectionSettings();
                 string connectionString = dataSource.IsEncrypted || settings.IsEncrypted ? RelationalEngine.DecryptConnectionString(settings.ConnectionString) : settings.ConnectionString;
-                // A SQLite file that an imported package holds (Resources\Data) is read from a copy of it
-                // beside the extracts (TempDB), not where the user's file stood.
-                string packagedDatabase = settings.ConnectionType == ConnectionProviderType.SQLite && Directory.Exists(filePath) ? filePath + "Resources\\Data\\" + Path.GetFileName(connectionString.Split(';')[0].Split('=')[1]) : null;
+                // A SQLite file gone from where the user's file stood is read from a copy, beside the
+                // extracts (TempDB), of the one an imported package holds (Resources\Data); a file that
+                // stands is read there, as File > Open reads it again once the import is saved.
+                string packagedDatabase = settings.ConnectionType == ConnectionProviderType.SQLite && Directory.Exists(filePath) && !File.Exists(connectionString.Split(';')[0].Split('=')[1]) ? filePath + "Resources\\Data\\" + Path.GetFileName(connectionString.Split(';')[0].Split('=')[1]) : null;
                 if (File.Exists(packagedDatabase))
                 {
                     Directory.CreateDirectory(EnvironmentFolder + "TempDB\\");
