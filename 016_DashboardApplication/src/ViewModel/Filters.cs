@@ -759,6 +759,16 @@ namespace DashboardApplication.ViewModel
                     filterDataSource.DimensionFilter.ItemsDimension = new List<string>();
                 }
 
+                // A Filter window's row knows its ticked values: the values its filter leaves out
+                // are the unticked ones (the ticked ones when the row excludes). A widget's filter
+                // box (server mode) hands its own.
+                if (!isCreateFilterServerMode && filterDataSource.DimensionFilter.IsCheckAllDimensions != true)
+                {
+                    filterDataSource.UnSelectedItems = filterDataSource.DimensionFilter.ItemsDimension.Where(
+                        i => filterDataSource.DimensionFilter.SelectedDimensionValues.Contains(i) != filterDataSource.DimensionFilter.IsIncludeDimension
+                        && i != this._nullString && i != this._emptyString).ToList();
+                }
+
                 viewModelFilter.SelectedIndexes.AddRange(filterDataSource.DimensionFilter.SelectedIndexes);
                 viewModelFilter.Source.AddRange(filterDataSource.DimensionFilter.ItemsDimension);
 

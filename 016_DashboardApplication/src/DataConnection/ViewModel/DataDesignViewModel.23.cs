@@ -171,6 +171,16 @@ namespace DashboardApplication.DataConnection.ViewModel
             this.ShowLoadingOverlay = Visibility.Collapsed;
             bool isSwitchToExtractMode = false;
             string _tempConnectionString = string.Empty;
+            // A table's number column is a measure, as a calculated field of a number is; a column
+            // whose schema reader gives no actual type (the initial filter window reads it) takes its
+            // data type.
+            foreach (SchemaInfo column in SchemaInfoCollectionDetails.Where(table => table.SchemaInfoCollection != null).SelectMany(table => table.SchemaInfoCollection).Where(column => !column.IsExpression))
+            {
+                TypeCode typeCode = Type.GetTypeCode(Type.GetType("System." + column.DataType));
+                column.ColumnType = typeCode >= TypeCode.SByte && typeCode <= TypeCode.Decimal ? FieldType.Measure : column.ColumnType;
+                column.ActualDataType = column.ActualDataType ?? column.DataType;
+            }
+
             // Works on clones so that later edits to SchemaInfoCollectionDetails do not change the
             // snapshot used for query generation; the details list then points at the same clones.
             this.OriginalSchemaCollection = new List<SchemaInfo>();

@@ -72,7 +72,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         public bool IsVisibleShowtimeCheckBox { get; set; }
 
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        public List<string> ItemsDate { get;internal set; }
+        public List<string> ItemsDate { get;set; }
 
         public Dictionary<string, string> DispalyValueForCustomDateFormat { get; set; }
 
@@ -85,14 +85,14 @@ namespace DashboardApplication.DataConnection.ViewModel
         public string SelectedConditionDate { get; set; }
 
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        public List<string> SelectedDateFilterValues { get; internal set; }
+        public List<string> SelectedDateFilterValues { get; set; }
 
         public string SelectedDateFormat { get; set; }
 
         public int SelectedDateFormatIndex { get; set; }
 
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        public List<int> SelectedIndexesDate { get; internal set; }
+        public List<int> SelectedIndexesDate { get; set; }
 
         public DateTime StartDate { get; set; }
 

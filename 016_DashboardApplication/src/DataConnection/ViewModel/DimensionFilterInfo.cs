@@ -71,7 +71,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         public bool IsTopEnabled { get; set; }
 
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        public List<string> ItemsDimension { get; internal set; }
+        public List<string> ItemsDimension { get; set; }
 
         public string SelectedBoolean { get; set; }
 
@@ -80,10 +80,10 @@ namespace DashboardApplication.DataConnection.ViewModel
         public int SelectedDimensionConditionIndex { get; set; }
 
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        public List<string> SelectedDimensionValues { get; internal set; }
+        public List<string> SelectedDimensionValues { get; set; }
 
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        public List<int> SelectedIndexes { get; internal set; }
+        public List<int> SelectedIndexes { get; set; }
         public int StartIndex { get; set; }
 
         public int EndIndex { get; set; }

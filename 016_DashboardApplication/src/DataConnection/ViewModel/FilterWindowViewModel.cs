@@ -537,6 +537,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     ds.MeasureFilter.FilterValue = filterCol.MeasureFilterInfo.Values[0];
                     break;
                 case NumberFilterOption.NotEquals:
+                case NumberFilterOption.Not_Equal_To:
                     ds.MeasureFilter.SelectedMeasureCondition = ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesNotEquals;
                     ds.MeasureFilter.FilterValue = filterCol.MeasureFilterInfo.Values[0];
                     break;
@@ -557,11 +558,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                     ds.MeasureFilter.FilterValue = filterCol.MeasureFilterInfo.Values[0];
                     break;
                 case NumberFilterOption.InRange:
+                case NumberFilterOption.Is_Between:
                     ds.MeasureFilter.SelectedMeasureCondition = ResourceWrapper.UserControlMultipleSelectionComboBoxIsBetween;
                     ds.MeasureFilter.FilterValue = filterCol.MeasureFilterInfo.Values[0];
                     ds.MeasureFilter.FilterValue2 = filterCol.MeasureFilterInfo.Values[1];
                     break;
                 case NumberFilterOption.NotInRange:
+                case NumberFilterOption.Is_Not_Between:
                     ds.MeasureFilter.SelectedMeasureCondition = ResourceWrapper.UserControlMultipleSelectionComboBoxIsNotBetween;
                     ds.MeasureFilter.FilterValue = filterCol.MeasureFilterInfo.Values[0];
                     ds.MeasureFilter.FilterValue2 = filterCol.MeasureFilterInfo.Values[1];
@@ -642,6 +645,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             switch (filterCol.DimensionFilterInfo.Conditions)
             {
                 case TextFilterOption.Inclusion:
+                case TextFilterOption.Is_In:
                     ds.DimensionFilter.SelectedIndexes.Clear();
                     ds.DimensionFilter.SelectedDimensionValues.Clear();
                     ds.DimensionFilter.IsIncludeDimension = true;
@@ -683,10 +687,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 {
                                     break;
                                 }
-                                // The complement flips the meaning, so the saved condition is
-                                // inverted unless the column is IsExcept. This mutates the saved
-                                // FilterColumn, not just the row.
-                                filterCol.DimensionFilterInfo.Conditions = TextFilterOption.Exclusion;
+                                // The complement flips the meaning, so the row excludes unless the
+                                // column is IsExcept. The saved FilterColumn, which the engine
+                                // still filters by, keeps its condition.
                                 ds.DimensionFilter.IsIncludeDimension = false;
                                 break;
                             }    
@@ -707,6 +710,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     ds.DimensionFilter.IsCheckAllDimensions = ds.DimensionFilter.SelectedDimensionValues.Count == 0 ? true : (bool?)null;
                     break;
                 case TextFilterOption.Exclusion:
+                case TextFilterOption.Is_Not_In:
                     ds.DimensionFilter.SelectedIndexes.Clear();
                     ds.DimensionFilter.SelectedDimensionValues.Clear();
                     ds.DimensionFilter.IsIncludeDimension = false;
@@ -739,7 +743,6 @@ namespace DashboardApplication.DataConnection.ViewModel
                             }
                             // Mirror of the inclusion case: a complement of an exclusion is
                             // restored as an inclusion.
-                            filterCol.DimensionFilterInfo.Conditions = TextFilterOption.Inclusion;
                             ds.DimensionFilter.IsIncludeDimension = true;
                             break;
                         }
@@ -881,6 +884,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         switch (filterCol.DateFilterInfo.Action)
                         {
                             case FilterColumnAction.Include:
+                            case FilterColumnAction.In:
                                 ds.DateFilter.SelectedIndexesDate.Clear();
                                 ds.DateFilter.SelectedDateFilterValues.Clear();
                                 // In include mode, the null marker is selected when nulls pass.
@@ -911,6 +915,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     ds.DateFilter.SelectedDateFilterValues.Count == 0 ? true : (bool?)null;
                                 break;
                             case FilterColumnAction.Exclude:
+                            case FilterColumnAction.Not_In:
                                 ds.DateFilter.SelectedIndexesDate.Clear();
                                 ds.DateFilter.SelectedDateFilterValues.Clear();
                                 // In exclude mode, the null marker is selected when nulls were

@@ -100,6 +100,7 @@ namespace DashboardApplication.DataConnection.Views
         public InitialFilterUC()
         {
             InitializeComponent();
+            cmbTopColumnDateFormat.ItemsSource = DateFormats;
             Loaded += InitialFilterUC_Loaded;
         }
 
