@@ -246,7 +246,7 @@ namespace Base.Tests.Core
                 Assert.All(new[] { NumberFilterOption.Is_Between, NumberFilterOption.InRange }, condition => Assert.Equal("East=15 North=6 West=10", measure(condition, new double[] { 6, 15 })));
                 Assert.All(new[] { NumberFilterOption.Is_Not_Between, NumberFilterOption.NotInRange }, condition => Assert.Equal("South=21", measure(condition, new double[] { 6, 15 })));
                 Assert.All(new[] { TextFilterOption.Is_In, TextFilterOption.Inclusion }, condition => Assert.Equal("East=15 West=10", dimension(condition)));
-                Assert.All(new[] { TextFilterOption.Is_Not_In, TextFilterOption.Exclusion }, condition => Assert.Equal("North=6 South=21", dimension(condition)));
+                Assert.All(new[] { TextFilterOption.Is_Not_In, TextFilterOption.Exclusion, TextFilterOption.Not_Contains }, condition => Assert.Equal("North=6 South=21", dimension(condition)));
             }
         }
 
@@ -328,6 +328,11 @@ namespace Base.Tests.Core
 
                 var rows = (DataTable)engine.NotifyOnActiveColumnsChanged(report, null, new MinimalDataSetting()).ItemsSource;
 
+                Assert.Equal(new[] { "West", "North", "East" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["Region"]));
+
+                // A grid's KPI column as the service adds it (GridWidget.AddDeltaSchema): its measure filter is on the grid's delta, no sum of the source.
+                report.KpiElements.Add(new SchemaInfo { IsKpiSchema = true, UniqueColumnName = "Delta", CustomColumnType = FieldType.Measure, IsMeasureFilter = true, FilterInfo = new FilterColumn { MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = new List<double> { 4 } } } });
+                rows = (DataTable)engine.NotifyOnActiveColumnsChanged(report, null, new MinimalDataSetting()).ItemsSource;
                 Assert.Equal(new[] { "West", "North", "East" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["Region"]));
             }
         }

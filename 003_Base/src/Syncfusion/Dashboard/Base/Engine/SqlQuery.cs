@@ -29,9 +29,10 @@ namespace Syncfusion.Dashboard.Base.Engine
             this.measures = distinct.Where(i => i.IsMeasure).ToList();
             this.dimensions = distinct.Where(i => !i.IsMeasure).ToList();
             // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters, and so does a
-            // value's own measure filter (IsMeasureFilter: set from its filter menu, or a grid's KPI column), on that column
-            // where the filter names none (as the designer's filter menu, its Open and the service's KPI columns leave it).
-            var measureFilters = distinct.Where(i => i.IsMeasureFilter && i.FilterInfo != null)
+            // value's own measure filter (IsMeasureFilter, set from its filter menu), on that column where the filter names
+            // none (as the designer's filter menu leaves it). A grid's KPI column is no column of the source: its measure
+            // filter is on the delta the grid works out (the designer's grid filters its rows by it), not on a sum of the source.
+            var measureFilters = distinct.Where(i => i.IsMeasureFilter && !i.IsKpiSchema && i.FilterInfo != null)
                 .Select(i => i.FilterInfo.ColumnInfo != null ? i.FilterInfo : new FilterColumn { ColumnInfo = i, MeasureFilterInfo = i.FilterInfo.MeasureFilterInfo });
             this.filters = (filters ?? new List<FilterColumn>()).Concat(distinct.Where(i => i.GridAllowFilterInfo != null).Select(i => i.GridAllowFilterInfo)).Concat(measureFilters).Distinct().ToList();
             this.Parameters = new List<KeyValuePair<string, object>>();
@@ -343,7 +344,12 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case TextFilterOption.IndexOf:
                     condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v + "%")));
                     break;
+                case TextFilterOption.NotContains:
+                case TextFilterOption.DoesNotContains:
+                    condition = string.Join(" AND ", values.Select(v => column + " NOT LIKE " + this.AddParameter("%" + v + "%")));
+                    break;
                 case TextFilterOption.StartsWith:
+                case TextFilterOption.Begins:
                     condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter(v + "%")));
                     break;
                 case TextFilterOption.EndsWith:
