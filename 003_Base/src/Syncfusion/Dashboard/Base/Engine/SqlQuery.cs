@@ -30,8 +30,8 @@ namespace Syncfusion.Dashboard.Base.Engine
             this.dimensions = distinct.Where(i => !i.IsMeasure).ToList();
             // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters, and so does a
             // value's own measure filter (IsMeasureFilter, set from its filter menu), on that column where the filter names
-            // none (as the designer's filter menu leaves it). A grid's KPI column is no column of the source: its measure
-            // filter is on the delta the grid works out (the designer's grid filters its rows by it), not on a sum of the source.
+            // none (as the designer's filter menu and its Open leave it). A grid's KPI column is no column of the source: its
+            // measure filter is on the delta the grid works out (the designer's grid filters its rows by it), no sum of the source.
             var measureFilters = distinct.Where(i => i.IsMeasureFilter && !i.IsKpiSchema && i.FilterInfo != null)
                 .Select(i => i.FilterInfo.ColumnInfo != null ? i.FilterInfo : new FilterColumn { ColumnInfo = i, MeasureFilterInfo = i.FilterInfo.MeasureFilterInfo });
             this.filters = (filters ?? new List<FilterColumn>()).Concat(distinct.Where(i => i.GridAllowFilterInfo != null).Select(i => i.GridAllowFilterInfo)).Concat(measureFilters).Distinct().ToList();
