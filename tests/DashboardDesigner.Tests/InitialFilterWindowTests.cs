@@ -1,16 +1,26 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using DashboardApplication.DataConnection.ViewModel;
+using DashboardApplication.Localization;
 using DashboardApplication.ViewModel;
+using Microsoft.Data.Sqlite;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Data.Helpers;
+using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Report;
 using Xunit;
 
 namespace DashboardDesigner.Tests
 {
     /// <summary>
     /// A row of the data source's Filter window (InitialFilterUC) as its value list leaves it, and
-    /// the filter its OK writes for it (Filters.CreateDimensionFilterColumn).
+    /// the filter its OK writes for it (Filters.CreateDimensionFilterColumn, CreateDateFilterColumn).
     /// </summary>
     public class InitialFilterWindowTests
     {
@@ -31,6 +41,66 @@ namespace DashboardDesigner.Tests
 
             Assert.Equal(TextFilterOption.Is_Not_In, written.DimensionFilterInfo.Conditions);
             Assert.Equal(leftOut, written.DimensionFilterInfo.Text);
+        }
+
+        [Fact]
+        public void DateByYearAndBooleanRowsKeepTheirTickedValuesInTheWidgetAndThePreview()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "initial-filter-" + Guid.NewGuid().ToString("N") + ".db");
+            var connectionString = "Data Source=" + file;
+            try
+            {
+                using (var connection = new SqliteConnection(connectionString))
+                {
+                    connection.Open();
+                    new SqliteCommand("CREATE TABLE sales (product TEXT, amount REAL, sold DATE, organic BOOLEAN); INSERT INTO sales VALUES ('Fig', 12, '2023-02-11', 1), ('Fig', 8.25, '2024-06-30', NULL),"
+                        + " ('Kiwi', 3.5, '2024-01-01', 0), ('Kiwi', 14, '2025-12-31', 1), ('Mango', 21, '2025-03-03', NULL), ('Mango', 2.5, '2024-04-04', 0)", connection).ExecuteNonQuery();
+                }
+
+                var helper = new SqliteSchemaInfoHelper(connectionString, true);
+                helper.PopulateSchema();
+                Func<string, SchemaInfo> column = name => helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == name);
+
+                // A row on the date column by year, 2024 ticked of its three years (the list keeps it); a row on the boolean column, False unticked.
+                var date = new FilterDataSource { SelectedSchemaItem = column("sold") };
+                date.DateFilter.SelectedDateFormat = ResourceWrapper.RelationalSplitButtonHeaderTextYear;
+                date.DateFilter.ItemsDate = new List<string> { "2023", "2024", "2025" };
+                date.DateFilter.SelectedDateFilterValues = new List<string> { "2024" };
+                date.DateFilter.SelectedIndexesDate = new List<int> { 1 };
+                var boolean = new FilterDataSource { SelectedSchemaItem = column("organic") };
+                boolean.BooleanFilter.HasFalse = false;
+                var filters = new Filters();
+                var byYear = (FilterColumn)typeof(Filters).GetMethod("CreateDateFilterColumn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filters, new object[] { date, false, true, false });
+                var notFalse = (FilterColumn)typeof(Filters).GetMethod("CreateDimensionFilterColumn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filters, new object[] { boolean, false });
+
+                var amount = column("amount");
+                amount.ColumnType = FieldType.Measure;
+                amount.SummaryType = SummaryType.Sum;
+                var report = new RelationalReport { ReportName = "Grid_1" };
+                report.RowElements.Add(column("product"));
+                report.ColumnElements.Add(amount);
+                using (var engine = new RelationalEngine { ConnectionString = connectionString, ConnectionType = ConnectionProviderType.SQLite, TableName = "sales" })
+                {
+                    // The designer's widget (its engine's initial filters) and the data design view's preview of the source.
+                    Func<FilterColumn, string> widget = filter =>
+                    {
+                        engine.InitialFilterList = new List<FilterColumn> { filter };
+                        return string.Join(" ", ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>().Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
+                    };
+                    Func<FilterColumn, string> preview = filter => string.Join(" ", new SchemaProvider(connectionString, ConnectionProviderType.SQLite).ExecuteQuery(new SqliteQueryHelper(connectionString)
+                        .GetQueryFromParent(helper.ListOfSchema, new List<FilterColumn> { filter }, new List<TableRelation>())).Rows.Cast<DataRow>().Select(r => Convert.ToString(r[amount.UniqueColumnName], CultureInfo.InvariantCulture)).OrderBy(r => r));
+
+                    Assert.Equal("Fig=8.25 Kiwi=3.5 Mango=2.5", widget(byYear));
+                    Assert.Equal("2.5 3.5 8.25", preview(byYear));
+                    Assert.Equal("Fig=20.25 Kiwi=14 Mango=21", widget(notFalse));
+                    Assert.Equal("12 14 21 8.25", preview(notFalse));
+                }
+            }
+            finally
+            {
+                SqliteConnection.ClearAllPools();
+                File.Delete(file);
+            }
         }
     }
 }

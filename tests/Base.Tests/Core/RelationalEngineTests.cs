@@ -171,6 +171,7 @@ namespace Base.Tests.Core
                 Assert.Equal("'East',null", regions(TextFilterOption.Include, true, false));
                 Assert.Equal("'West','South','North',''", regions(TextFilterOption.Exclude, false, true));
                 Assert.Equal("'West','South','North'", regions(TextFilterOption.Exclude, false, false));
+                Assert.Equal("'West','South','North',null", regions(TextFilterOption.Exclude, true, false));
             }
         }
 

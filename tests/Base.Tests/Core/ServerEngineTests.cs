@@ -4,6 +4,8 @@ using MySql.Data.MySqlClient;
 using Npgsql;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Report;
 using Syncfusion.Dashboard.Base.Serialization;
 using Xunit;
 
@@ -34,6 +36,10 @@ namespace Base.Tests.Core
             using (var engine = SalesData.Engine(ConnectionProviderType.PostgreSQL, connectionString))
             {
                 SalesData.AssertSummaryByRegion(engine);
+
+                // Years a date filter drops (PostgreSQL compares no timestamp with the empty text): 2021's regions stay.
+                var years = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "OrderDate", DataType = "DateTime" }, DateFilterInfo = new DateFilter { Action = FilterColumnAction.Exclude, DateFormat = DateTimeFormat.Year, DateFilterList = { "2020" } } };
+                Assert.Equal(3, engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { years }).Rows.Count);
             }
         }
 

@@ -122,7 +122,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             foreach (var filter in this.filters.Where(f => f != null && f.ColumnInfo != null))
             {
                 var schema = filter.ColumnInfo;
-                var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter);
+                var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter) ?? Helpers.QueryBuilder.BooleanCondition(filter, this.ColumnExpression(schema), this.AddParameter);
                 if (condition == null && !schema.IsMeasure)
                 {
                     condition = this.MeasureCondition(filter, this.ColumnExpression(schema));
@@ -236,13 +236,14 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string DimensionExpression(SchemaInfo schema)
         {
             var column = this.ColumnExpression(schema);
-            if (!IsDate(schema))
-            {
-                return column;
-            }
+            return IsDate(schema) ? DateExpression(this.Dialect, column, schema.DateTimeFormat) : column;
+        }
 
+        /// <summary>Returns the date column grouped by the date format (year, month…) in the dialect; the column itself for a format that groups none.</summary>
+        internal static string DateExpression(RelationalEngine.Dialect dialect, string column, DateTimeFormat format)
+        {
             string part;
-            switch (schema.DateTimeFormat)
+            switch (format)
             {
                 case DateTimeFormat.Year:
                 case DateTimeFormat.YYYY:
@@ -286,10 +287,10 @@ namespace Syncfusion.Dashboard.Base.Engine
                     return column;
             }
 
-            return this.DatePart(column, part);
+            return DatePart(dialect, column, part);
         }
 
-        private string DatePart(string column, string part)
+        private static string DatePart(RelationalEngine.Dialect dialect, string column, string part)
         {
             var formats = new Dictionary<string, string[]>
             {
@@ -301,7 +302,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 { "day", new[] { "%Y-%m-%d", "YYYY-MM-DD", "%Y-%m-%d", "yyyy-MM-dd" } },
                 { "hour", new[] { "%Y-%m-%d %H", "YYYY-MM-DD HH24", "%Y-%m-%d %H", "yyyy-MM-dd HH" } }
             };
-            switch (this.Dialect)
+            switch (dialect)
             {
                 case RelationalEngine.Dialect.Sqlite:
                     return part == "quarter"
@@ -400,9 +401,10 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             var expression = this.DimensionExpression(dateColumn);
             var list = string.Join(", ", info.DateFilterList.Select(v => this.AddParameter(v)));
-            return info.Action == FilterColumnAction.Exclude
-                ? this.WithNullAndEmpty("(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, column, false)
-                : this.WithNullAndEmpty("(" + expression + " IN (" + list + "))", filter, column, true);
+            // Null and empty are told by the grouped value (text), which every database compares with '' (PostgreSQL compares no date with it).
+            return Helpers.QueryBuilder.DropsDates(filter)
+                ? this.WithNullAndEmpty("(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, expression, false)
+                : this.WithNullAndEmpty("(" + expression + " IN (" + list + "))", filter, expression, true);
         }
 
         private object DateValue(string text)
@@ -457,7 +459,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
                 if (!filter.HasEmpty)
                 {
-                    condition = "(" + condition + " AND " + column + " <> " + this.AddParameter(string.Empty) + ")";
+                    condition = "(" + condition + " AND (" + column + " IS NULL OR " + column + " <> " + this.AddParameter(string.Empty) + "))";
                 }
             }
 

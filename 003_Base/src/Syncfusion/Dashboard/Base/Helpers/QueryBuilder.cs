@@ -399,6 +399,12 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 return "(" + condition + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
             }
 
+            var boolean = BooleanCondition(filter, column, this.AddParameter);
+            if (boolean != null)
+            {
+                return boolean;
+            }
+
             var date = filter.DateFilterInfo;
             if (date != null)
             {
@@ -416,8 +422,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
 
                 if (date.DateFilterList != null && date.DateFilterList.Count > 0)
                 {
-                    var list = string.Join(", ", date.DateFilterList.Select(value));
-                    return "(" + dateColumn + (date.Action == FilterColumnAction.Exclude ? " NOT IN (" : " IN (") + list + "))";
+                    // Values of a grouping (year, month…) are compared with the column grouped alike, as a widget's query groups it.
+                    var dialect = this.open == "[" ? Engine.RelationalEngine.Dialect.SqlServer : this.open == "`" ? Engine.RelationalEngine.Dialect.MySql : sqlite ? Engine.RelationalEngine.Dialect.Sqlite : Engine.RelationalEngine.Dialect.PostgreSql;
+                    var grouped = Engine.SqlQuery.DateExpression(dialect, column, date.DateFormat);
+                    var list = string.Join(", ", date.DateFilterList.Select(v => grouped == column ? value(v) : this.AddParameter(v)));
+                    return "(" + (grouped == column ? dateColumn : grouped) + (DropsDates(filter) ? " NOT IN (" : " IN (") + list + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
                 }
             }
 
@@ -469,6 +478,33 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 default:
                     return "=";
             }
+        }
+
+        /// <summary>
+        /// Whether the dates a date filter lists are the ones it drops: Exclude's; and those of the Filter window's In (its
+        /// ticked dates kept) and Not_In (dropped), whose list holds the unticked dates unless it holds the ticked ones
+        /// (IsSelectedItemsSerialized).
+        /// </summary>
+        internal static bool DropsDates(FilterColumn filter)
+        {
+            var action = filter.DateFilterInfo.Action;
+            return action == FilterColumnAction.Exclude || (action == FilterColumnAction.In && !filter.IsSelectedItemsSerialized) || (action == FilterColumnAction.Not_In && filter.IsSelectedItemsSerialized);
+        }
+
+        /// <summary>
+        /// The condition of a boolean filter (the Filter window's Null, True and False boxes): the column holds one of the values
+        /// it keeps; null where it keeps all.
+        /// </summary>
+        internal static string BooleanCondition(FilterColumn filter, string column, Func<object, string> addParameter)
+        {
+            var kept = filter.DimensionFilterInfo != null && filter.DimensionFilterInfo.IsBoolean ? filter.DimensionFilterInfo.SelectedBoolValues : null;
+            if (kept == null || kept.Count == 0)
+            {
+                return null;
+            }
+
+            var values = kept.Where(v => v != "Null").Select(v => addParameter(v == "True")).ToList();
+            return "(" + (values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values) + ")") + (kept.Contains("Null") ? " OR " + column + " IS NULL" : string.Empty) + ")";
         }
 
         /// <summary>A date value as a command parameter takes it: a date where the text reads as one, else the text.</summary>
