@@ -248,6 +248,15 @@ namespace Base.Tests.Core
                 Assert.All(new[] { NumberFilterOption.Is_Not_Between, NumberFilterOption.NotInRange }, condition => Assert.Equal("South=21", measure(condition, new double[] { 6, 15 })));
                 Assert.All(new[] { TextFilterOption.Is_In, TextFilterOption.Inclusion }, condition => Assert.Equal("East=15 West=10", dimension(condition)));
                 Assert.All(new[] { TextFilterOption.Is_Not_In, TextFilterOption.Exclusion, TextFilterOption.Not_Contains }, condition => Assert.Equal("North=6 South=21", dimension(condition)));
+
+                // The Filter window's list of 7 or more ticked values holds the unticked ones (IsExcept): Is_In drops them and
+                // Is_Not_In keeps them, in the widget and in the data design view's preview (the orders of North and South: 4 rows).
+                Func<TextFilterOption, FilterColumn> unticked = condition => new FilterColumn { ColumnInfo = region, IsExcept = true, DimensionFilterInfo = new DimensionFilter { Conditions = condition, Text = new List<string> { "East", "West" } } };
+                Assert.Equal("North=6 South=21", rows(unticked(TextFilterOption.Is_In)));
+                Assert.Equal("East=15 West=10", rows(unticked(TextFilterOption.Is_Not_In)));
+                var connectionString = dataSource.ConnectionProperties.ConnectionString;
+                Assert.Equal(4, new SchemaProvider(connectionString, ConnectionProviderType.SQLite).ExecuteQuery(new Syncfusion.Dashboard.Base.Data.Helpers.SqliteQueryHelper(connectionString)
+                    .GetQueryFromParent(dataSource.ConnectionProperties.SchemaDetails, new List<FilterColumn> { unticked(TextFilterOption.Is_In) }, dataSource.TableRelationshipInformation)).Rows.Count);
             }
         }
 

@@ -330,7 +330,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var column = this.ColumnExpression(filter.ColumnInfo);
             var values = info.Text.Where(t => t != null).ToList();
             string condition;
-            switch (info.Conditions)
+            switch (Helpers.QueryBuilder.DimensionConditions(filter))
             {
                 case TextFilterOption.ExcludeAll:
                     return "1 = 0";

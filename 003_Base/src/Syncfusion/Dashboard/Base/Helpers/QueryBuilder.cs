@@ -365,7 +365,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
             {
                 var values = text.Text.Where(t => t != null).ToList();
                 string condition;
-                switch (text.Conditions)
+                switch (DimensionConditions(filter))
                 {
                     case TextFilterOption.ExcludeAll:
                         return "1 = 0";
@@ -489,6 +489,17 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             var action = filter.DateFilterInfo.Action;
             return action == FilterColumnAction.Exclude || (action == FilterColumnAction.In && !filter.IsSelectedItemsSerialized) || (action == FilterColumnAction.Not_In && filter.IsSelectedItemsSerialized);
+        }
+
+        /// <summary>
+        /// The condition a dimension filter's value list is read by: the Filter window's list of 7 or more ticked values holds
+        /// the unticked ones (IsExcept, unless it holds the ticked ones: IsSelectedItemsSerialized), which its Is_In drops and
+        /// its Is_Not_In keeps.
+        /// </summary>
+        internal static TextFilterOption DimensionConditions(FilterColumn filter)
+        {
+            var conditions = filter.DimensionFilterInfo.Conditions;
+            return !filter.IsExcept || filter.IsSelectedItemsSerialized ? conditions : conditions == TextFilterOption.Is_In ? TextFilterOption.Is_Not_In : conditions == TextFilterOption.Is_Not_In ? TextFilterOption.Is_In : conditions;
         }
 
         /// <summary>
