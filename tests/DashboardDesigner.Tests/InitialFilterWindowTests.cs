@@ -43,6 +43,27 @@ namespace DashboardDesigner.Tests
             Assert.Equal(leftOut, written.DimensionFilterInfo.Text);
         }
 
+        [Theory]
+        [InlineData(true, TextFilterOption.Is_In)]
+        [InlineData(false, TextFilterOption.Is_Not_In)]
+        public void SevenOrMoreTickedValuesOfAListAreWrittenAsTheUntickedOnes(bool include, TextFilterOption condition)
+        {
+            // Nine values, all but C ticked: the list (IsExcept) holds C, which Is_In drops and Is_Not_In keeps (the restore ticks the others).
+            var items = new List<string> { "A", "B", "C", "D", "E", "F", "G", "H", "I" };
+            var row = new FilterDataSource { SelectedSchemaItem = new SchemaInfo { ColumnName = "code", UniqueColumnName = "sales_code", DataType = "String" } };
+            row.DimensionFilter.ItemsDimension = items;
+            row.DimensionFilter.SelectedDimensionValues = items.Where(item => item != "C").ToList();
+            row.DimensionFilter.SelectedIndexes = row.DimensionFilter.SelectedDimensionValues.Select(item => items.IndexOf(item)).ToList();
+            row.DimensionFilter.IsCheckAllDimensions = null;
+            row.DimensionFilter.IsIncludeDimension = include;
+
+            var written = (FilterColumn)typeof(Filters).GetMethod("CreateDimensionFilterColumn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Filters(), new object[] { row, false });
+
+            Assert.True(written.IsExcept);
+            Assert.Equal(condition, written.DimensionFilterInfo.Conditions);
+            Assert.Equal(new[] { "C" }, written.DimensionFilterInfo.Text);
+        }
+
         [Fact]
         public void DateByYearAndBooleanRowsKeepTheirTickedValuesInTheWidgetAndThePreview()
         {

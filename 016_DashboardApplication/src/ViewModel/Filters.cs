@@ -759,13 +759,13 @@ namespace DashboardApplication.ViewModel
                     filterDataSource.DimensionFilter.ItemsDimension = new List<string>();
                 }
 
-                // A Filter window's row knows its ticked values: the values its filter leaves out
-                // are the unticked ones (the ticked ones when the row excludes). A widget's filter
-                // box (server mode) hands its own.
+                // A Filter window's row knows its ticked values: the values its filter lists are the
+                // unticked ones; with fewer than 7 ticked, written as the values Is_Not_In leaves out,
+                // the ticked ones when the row excludes. A widget's filter box (server mode) hands its own.
                 if (!isCreateFilterServerMode && filterDataSource.DimensionFilter.IsCheckAllDimensions != true)
                 {
                     filterDataSource.UnSelectedItems = filterDataSource.DimensionFilter.ItemsDimension.Where(
-                        i => filterDataSource.DimensionFilter.SelectedDimensionValues.Contains(i) != filterDataSource.DimensionFilter.IsIncludeDimension
+                        i => filterDataSource.DimensionFilter.SelectedDimensionValues.Contains(i) != (filterDataSource.DimensionFilter.IsIncludeDimension || filterDataSource.DimensionFilter.SelectedIndexes.Count >= 7)
                         && i != this._nullString && i != this._emptyString).ToList();
                 }
 
