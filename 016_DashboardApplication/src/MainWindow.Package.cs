@@ -495,13 +495,15 @@ namespace DashboardApplication
                 // A SQLite file gone from where the user's file stood is read from a copy, beside the
                 // extracts (TempDB), of the one an imported package holds (Resources\Data); a file that
                 // stands is read there, as File > Open reads it again once the import is saved.
-                string packagedDatabase = settings.ConnectionType == ConnectionProviderType.SQLite && Directory.Exists(filePath) && !File.Exists(connectionString.Split(';')[0].Split('=')[1]) ? filePath + "Resources\\Data\\" + Path.GetFileName(connectionString.Split(';')[0].Split('=')[1]) : null;
+                string sqliteSource = settings.ConnectionType == ConnectionProviderType.SQLite ? connectionString.Split(';')[0] : null;
+                string sqliteFile = sqliteSource?.Split('=')[1];
+                string packagedDatabase = sqliteFile != null && Directory.Exists(filePath) && !File.Exists(sqliteFile) ? filePath + "Resources\\Data\\" + Path.GetFileName(sqliteFile) : null;
                 if (File.Exists(packagedDatabase))
                 {
                     Directory.CreateDirectory(EnvironmentFolder + "TempDB\\");
                     string database = EnvironmentFolder + "TempDB\\" + SQLiteExtracter.GenerateDBName() + ".db";
                     File.Copy(packagedDatabase, database);
-                    connectionString = connectionString.Replace(connectionString.Split(';')[0], "Data Source=" + database);
+                    connectionString = connectionString.Replace(sqliteSource, "Data Source=" + database);
                 }
 
                 List<SchemaInfo> schema = schemaInfos ?? GetSchemaInfos(dataSource);
