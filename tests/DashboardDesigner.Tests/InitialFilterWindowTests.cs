@@ -30,14 +30,9 @@ namespace DashboardDesigner.Tests
         public void TickedValuesOfAListAreWrittenAsTheValuesTheFilterLeavesOut(bool include, string[] leftOut)
         {
             // Four values, Pear and Plum ticked; the list keeps (include) or drops the ticked ones.
-            var row = new FilterDataSource { SelectedSchemaItem = new SchemaInfo { ColumnName = "product", UniqueColumnName = "sales_product", DataType = "String" } };
-            row.DimensionFilter.ItemsDimension = new List<string> { "Apple", "Pear", "Plum", "Quince" };
-            row.DimensionFilter.SelectedDimensionValues = new List<string> { "Pear", "Plum" };
-            row.DimensionFilter.SelectedIndexes = new List<int> { 1, 2 };
-            row.DimensionFilter.IsCheckAllDimensions = null;
-            row.DimensionFilter.IsIncludeDimension = include;
+            var row = ListRow("product", new List<string> { "Apple", "Pear", "Plum", "Quince" }, new List<string> { "Pear", "Plum" }, include);
 
-            var written = (FilterColumn)typeof(Filters).GetMethod("CreateDimensionFilterColumn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Filters(), new object[] { row, false });
+            var written = Write(new Filters(), "CreateDimensionFilterColumn", row, false);
 
             Assert.Equal(TextFilterOption.Is_Not_In, written.DimensionFilterInfo.Conditions);
             Assert.Equal(leftOut, written.DimensionFilterInfo.Text);
@@ -50,14 +45,9 @@ namespace DashboardDesigner.Tests
         {
             // Nine values, all but C ticked: the list (IsExcept) holds C, which Is_In drops and Is_Not_In keeps (the restore ticks the others).
             var items = new List<string> { "A", "B", "C", "D", "E", "F", "G", "H", "I" };
-            var row = new FilterDataSource { SelectedSchemaItem = new SchemaInfo { ColumnName = "code", UniqueColumnName = "sales_code", DataType = "String" } };
-            row.DimensionFilter.ItemsDimension = items;
-            row.DimensionFilter.SelectedDimensionValues = items.Where(item => item != "C").ToList();
-            row.DimensionFilter.SelectedIndexes = row.DimensionFilter.SelectedDimensionValues.Select(item => items.IndexOf(item)).ToList();
-            row.DimensionFilter.IsCheckAllDimensions = null;
-            row.DimensionFilter.IsIncludeDimension = include;
+            var row = ListRow("code", items, items.Where(item => item != "C").ToList(), include);
 
-            var written = (FilterColumn)typeof(Filters).GetMethod("CreateDimensionFilterColumn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Filters(), new object[] { row, false });
+            var written = Write(new Filters(), "CreateDimensionFilterColumn", row, false);
 
             Assert.True(written.IsExcept);
             Assert.Equal(condition, written.DimensionFilterInfo.Conditions);
@@ -91,8 +81,8 @@ namespace DashboardDesigner.Tests
                 var boolean = new FilterDataSource { SelectedSchemaItem = column("organic") };
                 boolean.BooleanFilter.HasFalse = false;
                 var filters = new Filters();
-                var byYear = (FilterColumn)typeof(Filters).GetMethod("CreateDateFilterColumn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filters, new object[] { date, false, true, false });
-                var notFalse = (FilterColumn)typeof(Filters).GetMethod("CreateDimensionFilterColumn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filters, new object[] { boolean, false });
+                var byYear = Write(filters, "CreateDateFilterColumn", date, false, true, false);
+                var notFalse = Write(filters, "CreateDimensionFilterColumn", boolean, false);
 
                 var amount = column("amount");
                 amount.ColumnType = FieldType.Measure;
@@ -122,6 +112,24 @@ namespace DashboardDesigner.Tests
                 SqliteConnection.ClearAllPools();
                 File.Delete(file);
             }
+        }
+
+        /// <summary>A row on a text column whose value list holds the items, the ticked ones checked; the list keeps (include) or drops them.</summary>
+        private static FilterDataSource ListRow(string column, List<string> items, List<string> ticked, bool include)
+        {
+            var row = new FilterDataSource { SelectedSchemaItem = new SchemaInfo { ColumnName = column, UniqueColumnName = "sales_" + column, DataType = "String" } };
+            row.DimensionFilter.ItemsDimension = items;
+            row.DimensionFilter.SelectedDimensionValues = ticked;
+            row.DimensionFilter.SelectedIndexes = ticked.Select(item => items.IndexOf(item)).ToList();
+            row.DimensionFilter.IsCheckAllDimensions = null;
+            row.DimensionFilter.IsIncludeDimension = include;
+            return row;
+        }
+
+        /// <summary>The filter the OK writes for a row, by the Filters method it calls.</summary>
+        private static FilterColumn Write(Filters filters, string method, params object[] arguments)
+        {
+            return (FilterColumn)typeof(Filters).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filters, arguments);
         }
     }
 }
