@@ -33,8 +33,11 @@ namespace Syncfusion.DashboardService
         {
             List<FilterColumn> filterColumns = new List<FilterColumn>();
 
-            // A widget's rows pass the data source's initial filters first, as the designer's widgets do.
+            // A widget's rows pass the data source's initial filters first, then its dimension columns' own filters (a field's
+            // Filter box), as the designer's widgets do (RelationalEngine.WidgetFilters; a value's measure filter the engine adds itself).
             filterColumns.AddRange(engine.InitialFilterList);
+            var widgetReport = this.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(reportName);
+            filterColumns.AddRange((widgetReport?.GridSchemaInfo ?? new List<SchemaInfo>()).Where(column => column?.FilterInfo != null && !column.IsMeasure).Select(column => column.FilterInfo));
 
             List<SchemaInfo> originalAllColumnsInaDataSoruce = new List<SchemaInfo>();
 

@@ -136,6 +136,14 @@ namespace DashboardService.Tests
             })));
         }
 
+        [Fact]
+        public void OwnFilterOfTheWidgetsDimensionFieldFiltersTheServedWidget()
+        {
+            // The region field's Filter box as the designer's Save writes it (FilterFieldInfo): Is_In East keeps East, 10 + 5.
+            var east = new FilterColumnSettings { DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "East" } } };
+            Assert.Equal(new[] { "East 15" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "own"), regionFilter: east)));
+        }
+
         /// <summary>
         /// The rows ("Region Sum(Sales)") that the grid of a package written as the designer saves it gives.
         /// </summary>
