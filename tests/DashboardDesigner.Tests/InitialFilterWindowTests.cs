@@ -20,7 +20,7 @@ namespace DashboardDesigner.Tests
 {
     /// <summary>
     /// A row of the data source's Filter window (InitialFilterUC) as its value list leaves it, and
-    /// the filter its OK writes for it (Filters.CreateDimensionFilterColumn, CreateDateFilterColumn).
+    /// the filter its OK writes for it (Filters.CreateDimensionFilterColumn, CreateDateFilterColumn, CreateMeasureFilterColumn).
     /// </summary>
     public class InitialFilterWindowTests
     {
@@ -52,6 +52,25 @@ namespace DashboardDesigner.Tests
             Assert.True(written.IsExcept);
             Assert.Equal(condition, written.DimensionFilterInfo.Conditions);
             Assert.Equal(new[] { "C" }, written.DimensionFilterInfo.Text);
+        }
+
+        [Theory]
+        [InlineData(3, NumberFilterOption.Greater_Than, new[] { 40.0 })]
+        [InlineData(7, NumberFilterOption.Is_Not_Between, new[] { 10.0, 40.0 })]
+        public void MeasureRowIsWrittenWithItsConditionsPlaceAndBothValuesOfARange(int place, NumberFilterOption condition, double[] values)
+        {
+            // A measure row's condition as either box leaves it (its place, which the restore reads, and its text), and its value boxes.
+            var row = new FilterDataSource { SelectedSchemaItem = new SchemaInfo { ColumnName = "amount", UniqueColumnName = "sales_amount", DataType = "Double", ColumnType = FieldType.Measure } };
+            row.MeasureFilter.SelectedMeasureConditionIndex = place;
+            row.MeasureFilter.SelectedMeasureCondition = row.MeasureFilter.MeasureConditions[place];
+            row.MeasureFilter.FilterValue = values.First();
+            row.MeasureFilter.FilterValue2 = values.Last();
+
+            var written = Write(null, "CreateMeasureFilterColumn", row);
+
+            Assert.Equal(place, written.MeasureFilterInfo.SelectedIndex);
+            Assert.Equal(condition, written.MeasureFilterInfo.Conditions);
+            Assert.Equal(values, written.MeasureFilterInfo.Values);
         }
 
         [Fact]
@@ -129,7 +148,7 @@ namespace DashboardDesigner.Tests
         /// <summary>The filter the OK writes for a row, by the Filters method it calls.</summary>
         private static FilterColumn Write(Filters filters, string method, params object[] arguments)
         {
-            return (FilterColumn)typeof(Filters).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filters, arguments);
+            return (FilterColumn)typeof(Filters).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(filters, arguments);
         }
     }
 }

@@ -38,9 +38,9 @@ namespace DashboardApplication.Converter
                     if (converterParameter.Equals("MeasureSingle"))
                     {
                         // Contains rather than Equals, so every localized condition whose text
-                        // includes the "is between" wording selects the two-value panel, and every
-                        // other condition selects the single-value panel.
-                        if (!selectedString.Contains(Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsBetween))
+                        // includes the "is between" or "is not between" wording selects the
+                        // two-value panel, and every other condition selects the single-value panel.
+                        if (!selectedString.Contains(Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsBetween) && !selectedString.Contains(Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsNotBetween))
                         {
                             return Visibility.Visible;
 
@@ -48,7 +48,7 @@ namespace DashboardApplication.Converter
                     }
                     else if (converterParameter.Equals("MeasureDouble"))
                     {
-                        if (selectedString.Contains(Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsBetween))
+                        if (selectedString.Contains(Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsBetween) || selectedString.Contains(Localization.ResourceWrapper.UserControlMultipleSelectionComboBoxIsNotBetween))
                         {
                             return Visibility.Visible;
                         }

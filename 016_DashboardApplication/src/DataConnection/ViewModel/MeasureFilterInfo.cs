@@ -32,6 +32,8 @@ namespace DashboardApplication.DataConnection.ViewModel
 
         private string _selectedmeasurecondition;
 
+        private int _selectedmeasureconditionindex;
+
         #endregion Declaration
 
         #region Constructor
@@ -164,7 +166,19 @@ namespace DashboardApplication.DataConnection.ViewModel
             }
         }
 
-        public int SelectedMeasureConditionIndex { get; set; }
+        public int SelectedMeasureConditionIndex
+        {
+            get
+            {
+                return _selectedmeasureconditionindex;
+            }
+
+            set
+            {
+                _selectedmeasureconditionindex = value;
+                OnPropertyChanged("SelectedMeasureConditionIndex");
+            }
+        }
 
         #endregion Public Properties
 
