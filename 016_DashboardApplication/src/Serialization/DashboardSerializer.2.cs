@@ -26,6 +26,24 @@ namespace DashboardApplication.Serialization
     {
         #region Public Methods
 
+        /// <summary>
+        /// Whether a data source published on its own with the publish model is read from the
+        /// target server it is moved to (the model is not in extract mode and the engine is one of
+        /// the listed providers).
+        /// </summary>
+        internal static bool IsExtract(PublishServerModel publishModel, RelationalEngine dataEngine)
+        {
+            return publishModel != null && !publishModel.IsExtractMode &&
+                           (dataEngine.ConnectionType == ConnectionProviderType.SQL ||
+                            dataEngine.ConnectionType == ConnectionProviderType.MYSQL ||
+                            (dataEngine.ConnectionType == ConnectionProviderType.ODBC && dataEngine.OdbcDbmsServerType == OdbcDbmsType.Drill) ||
+                            dataEngine.ConnectionType == ConnectionProviderType.ORACLE ||
+                            dataEngine.ConnectionType == ConnectionProviderType.OTHERS ||
+                            dataEngine.ConnectionType == ConnectionProviderType.POSTGRESGREENPLUM ||
+                            dataEngine.ConnectionType == ConnectionProviderType.JSON || (dataEngine.ConnectionType == ConnectionProviderType.SQLITE &&
+                            dataEngine.IsExtractMode));//ExtractAndLiveModel
+        }
+
         [SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals")]
         [SuppressMessage("Microsoft.Globalization", "CA1308:NormalizeStringsToUppercase")]
 
@@ -38,15 +56,7 @@ namespace DashboardApplication.Serialization
             // Drill, and SQLITE counts only when the engine is already in extract mode. A null
             // publishModel always gives false, which keeps every publishModel dereference guarded
             // by "isExtract && fromPublish" from running on null.
-            var isExtract = publishModel != null && !publishModel.IsExtractMode &&
-                           (connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.SQL ||
-                            connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.MYSQL ||
-                            (connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.ODBC && odbcType == OdbcDbmsType.Drill) ||
-                            connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.ORACLE ||
-                            connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.OTHERS ||
-                            connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.POSTGRESGREENPLUM ||
-                            connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.JSON || (connectionProperties.DataEngine.ConnectionType == ConnectionProviderType.SQLITE &&
-                            connectionProperties.DataEngine.IsExtractMode));//ExtractAndLiveModel
+            var isExtract = IsExtract(publishModel, connectionProperties.DataEngine);
             List<SchemaInfo> schemaInfos = new List<SchemaInfo>();
             // Falls back to an empty table name when the source has no schema details, so the
             // indexer below is never reached on an empty list.

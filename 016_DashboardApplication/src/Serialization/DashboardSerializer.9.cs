@@ -26,6 +26,16 @@ namespace DashboardApplication.Serialization
 
        #region Call methods
        /// <summary>
+       /// Whether a data source of a dashboard published with the publish model is read from the
+       /// target server it is moved to (the model is not in extract mode and the engine is one of
+       /// the listed providers; a JsonEmbedded engine only when it is in extract mode).
+       /// </summary>
+       internal static bool IsOffline(PublishServerModel publishInfoModel, RelationalEngine dataEngine)
+       {
+            return publishInfoModel != null && !publishInfoModel.IsExtractMode && (dataEngine.ConnectionType == ConnectionProviderType.OleDb || dataEngine.ConnectionType == ConnectionProviderType.Oracle || dataEngine.ConnectionType == ConnectionProviderType.MySql || dataEngine.ConnectionType == ConnectionProviderType.PostgreSQL || dataEngine.ConnectionType == ConnectionProviderType.SqLite || dataEngine.OdbcDbmsServerType == OdbcDbmsType.JavaDBExtract || dataEngine.ConnectionType == ConnectionProviderType.SQLServer || (dataEngine.ConnectionType == ConnectionProviderType.JsonEmbedded && dataEngine.IsExtractMode));
+       }
+
+       /// <summary>
        /// To Wrap DataSources.
        /// </summary>
       [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals")]
@@ -58,7 +68,7 @@ namespace DashboardApplication.Serialization
                     // in extract mode, and the engine is one of the listed providers. A
                     // JsonEmbedded engine counts only when it is already in extract mode. Every
                     // later "fromPublish && isOffline" branch depends on this flag.
-                    bool isOffline = publishInfoModel != null && !publishInfoModel.IsExtractMode && (rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.OleDb || rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.Oracle || rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.MySql || rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.PostgreSQL || rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.SqLite || rdbConnectionProp.Value.DataEngine.OdbcDbmsServerType == OdbcDbmsType.JavaDBExtract || rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.SQLServer || (rdbConnectionProp.Value.DataEngine.ConnectionType == ConnectionProviderType.JsonEmbedded && rdbConnectionProp.Value.DataEngine.IsExtractMode));
+                    bool isOffline = IsOffline(publishInfoModel, rdbConnectionProp.Value.DataEngine);
                     // A source with schema details goes through the full path below, with tables,
                     // fields and filters. A source without them takes the else branch, which
                     // writes only its connection settings.

@@ -1,17 +1,28 @@
 using System;
+using System.Data;
+using System.Data.Common;
+using System.Data.Odbc;
+using System.Data.SqlClient;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Windows;
 
+using DashboardApplication.ChildWindows.Model;
 using DashboardApplication.CustomControls;
+using DashboardApplication.DataConnection.Model;
 using DashboardApplication.Localization;
 
+using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.DataExtracter;
 using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Helpers;
+using Syncfusion.ThriftHive.Base;
+using ConnectionType = DashboardApplication.ChildWindows.Model.ConnectionType;
 
 namespace DashboardApplication.ViewModel
 {
@@ -586,6 +597,68 @@ namespace DashboardApplication.ViewModel
             {
                 ExceptionLog.WriteExceptionLog(ex, null, "FileExistsCheck");
                 AlertBox.Show(ex, MainWindow.GetExceptionMessage(ex), MessageBoxImage.Error);
+            }
+        }
+
+        /// <summary>
+        /// Moves each table of the publish model's data source into the target server chosen in the
+        /// publish window (SQL Server, Spark or ODBC), under its name plus one time stamp, which
+        /// ModifiedTableNames keeps by data source and table, and points the model's Modified* members
+        /// at that server: the published package reads the tables there.
+        /// </summary>
+        /// <param name="model">The publish model of the data source.</param>
+        internal void MoveDataToServer(PublishServerModel model)
+        {
+            var source = DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[model.DataSourceName];
+            string timeStamp = DateTime.UtcNow.ToString("yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
+            bool isSpark = model.ConnectionType == ConnectionType.Hive;
+            var odbc = model.SelectedDbmsType == OdbcDbmsType.MySql ? model.MySqlViewModel : model.SelectedDbmsType == OdbcDbmsType.Oracle ? model.OracleViewModel : model.SelectedDbmsType == OdbcDbmsType.Hive ? (ConnectionParameter)model.OdbcHiveViewModel : model.MsSqlViewModel;
+            var parameters = model.ConnectionType == ConnectionType.Odbc ? GetConnectionParameters(odbc) : new ConnectionParameters
+            {
+                ServerName = isSpark ? model.SparkCluster : model.SqlServerName,
+                PortNumber = model.SparkClusterPort,
+                ServerType = 1, // HiveServer2, which Spark's thrift server answers
+                UserName = isSpark ? model.SparkUsername : model.SqlUserName,
+                Password = model.SqlPassword,
+                Database = model.SqlDatabase,
+                AuthenticationType = model.AuthenticationType
+            };
+            parameters.IsDnsConnection = model.ConnectionType == ConnectionType.Odbc && model.IsDnsConnection;
+            parameters.DsnName = model.DsnName;
+            parameters.OdbcDriverName = model.DriverName;
+            model.ModifiedConnectionParameters = parameters;
+            model.ModifiedConnectionType = (ConnectionProviderType)Enum.Parse(typeof(ConnectionProviderType), model.ConnectionType.ToString());
+            model.ModifiedOdbcType = model.SelectedDbmsType;
+            model.ModifiedConnectionString = new ConnectionStringGenerator().GetConnectionString(parameters, model.ModifiedConnectionType, model.ModifiedOdbcType);
+            Func<DataColumn, string> columnType = c => isSpark || model.ModifiedOdbcType == OdbcDbmsType.MySql ? GetMySqlDataType(c.DataType.Name) : GetSqlDataType(c.DataType.Name);
+            foreach (var table in source.SchemaDetails.Where(t => !t.ColumnName.Equals("Expression Fields")))
+            {
+                string tableName = table.UniqueColumnName + timeStamp;
+                if (isSpark)
+                {
+                    // Spark reads the rows from a text file on the cluster's file system (WebHDFS), under the table's name.
+                    var rows = DataExtractEngine.ReadTable(source.DataEngine, table);
+                    FileExistsCheck(model.SparkCluster, "/" + tableName);
+                    using (var client = new WebClient())
+                    {
+                        client.UploadString("http://" + model.SparkCluster + ":50070/webhdfs/v1/" + tableName + "/rows.csv?user.name=SYSTEM&op=CREATE", "PUT", string.Join("\n", rows.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(v => Convert.ToString(v, CultureInfo.InvariantCulture))))));
+                    }
+
+                    var hive = ClientDataProvider.HiveConnection(model.ModifiedConnectionString);
+                    hive.Open();
+                    new HqlCommand("CREATE EXTERNAL TABLE " + RelationalEngine.GetKey(ConnectionProviderType.Hive, OdbcDbmsType.None, null, tableName, null) + " (" + string.Join(", ", rows.Columns.Cast<DataColumn>().Select(c => RelationalEngine.GetKey(ConnectionProviderType.Hive, OdbcDbmsType.None, null, c.ColumnName, null) + " " + columnType(c))) + ") ROW FORMAT DELIMITED FIELDS TERMINATED BY ',' LOCATION '/" + tableName + "'", hive).ExecuteNonQuery();
+                    hive.Close();
+                }
+                else
+                {
+                    using (DbConnection connection = model.ConnectionType == ConnectionType.SqlServer ? (DbConnection)new SqlConnection(model.ModifiedConnectionString) : new OdbcConnection(model.ModifiedConnectionString))
+                    {
+                        connection.Open();
+                        DataExtractEngine.MoveDataToServer(source.DataEngine, table, connection, model.ModifiedConnectionType, model.ModifiedOdbcType, tableName, columnType);
+                    }
+                }
+
+                this.ModifiedTableNames[source.DataEngine.DataSourceName + table.UniqueColumnName] = timeStamp;
             }
         }
 

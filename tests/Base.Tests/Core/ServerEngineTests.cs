@@ -1,8 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Odbc;
+using System.Globalization;
+using System.Linq;
 using MySql.Data.MySqlClient;
 using Npgsql;
+using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
+using Syncfusion.Dashboard.Base.Helpers;
+using Syncfusion.Dashboard.Base.DataExtracter;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
@@ -81,6 +87,53 @@ namespace Base.Tests.Core
             {
                 engine.OdbcDbmsServerType = OdbcDbmsType.MySql;
                 SalesData.AssertSummaryByRegion(engine);
+            }
+        }
+
+        /// <summary>
+        /// Publish in target server mode: a table of a PostgreSQL data source, as the designer's tree holds it, is
+        /// moved into MariaDB through the publish window's ODBC target under its name plus a time stamp, found there
+        /// as the serializer reads the target (DashboardSerializer.GetSchemaInfoList), and summed there by the engine
+        /// of the published package.
+        /// </summary>
+        [Fact]
+        public void TableMovedToAnOdbcTargetServerIsFoundAndSummedThere()
+        {
+            var connectionString = Setting("DASHBOARD_POSTGRES", "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard");
+            using (var connection = new NpgsqlConnection(connectionString))
+            {
+                connection.Open();
+                SalesData.Fill(connection, "\"MovedSales\"", "\"Region\" TEXT, \"Product\" TEXT, \"Amount\" NUMERIC(8,2), \"OrderDate\" TIMESTAMP");
+            }
+
+            var provider = new SchemaProvider(connectionString, ConnectionProviderType.PostgreSQL);
+            var tables = new SchemaInfo { ColumnName = "Tables", Parent = new SchemaInfo { ColumnName = "public" } };
+            SchemaInfo.GenerateTableInfo(provider.GetTables("public"), tables, NodeType.Table, ConnectionProviderType.PostgreSQL, OdbcDbmsType.None, new List<SchemaInfo>());
+            var table = tables.SchemaInfoCollection.Single(t => t.ColumnName == "MovedSales");
+            SchemaInfo.GenerateTableColumnInfo(provider.GetTableColumns("public", "MovedSales"), table, NodeType.TableColumn, ConnectionProviderType.PostgreSQL, OdbcDbmsType.None, new List<SchemaInfo>());
+            var source = SalesData.Engine(ConnectionProviderType.PostgreSQL, connectionString);
+            source.OriginalSchemaInfoCollection.Add(table);
+
+            var target = new ConnectionStringGenerator().GetConnectionString(new ConnectionParameters { OdbcDriverName = "MariaDB Unicode", ServerName = "localhost", PortNumber = "3306", UserName = "dashboard", Password = "dashboard", Database = "dashboard" }, ConnectionProviderType.Odbc, OdbcDbmsType.MySql);
+            var moved = table.UniqueColumnName + DateTime.UtcNow.ToString("yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
+            using (var connection = new OdbcConnection(target))
+            {
+                connection.Open();
+                DataExtractEngine.MoveDataToServer(source, table, connection, ConnectionProviderType.Odbc, OdbcDbmsType.MySql, moved, c => c.DataType == typeof(string) ? "VARCHAR(1024)" : c.DataType == typeof(DateTime) ? "DATE" : "FLOAT");
+                var listed = ClientDataProvider.GetSchemaTable(MySqlQueryHelper.GetSelectedTable(moved), connection);
+                var found = new SchemaInfo { ColumnName = "Tables", Parent = new SchemaInfo { UniqueColumnName = listed.Rows[0].ItemArray[0] as string } };
+                SchemaInfo.GenerateTableInfos(listed, found, NodeType.Tables, ConnectionProviderType.Odbc, OdbcDbmsType.MySql, new List<SchemaInfo>(), true, table.UniqueColumnName);
+                var movedTable = found.SchemaInfoCollection.Single(t => t.Caption.ToLower() == moved.ToLower());
+                SchemaInfo.GenerateTableColumnInfo(new SchemaProvider(target, ConnectionProviderType.Odbc, OdbcDbmsType.MySql).GetTableColumns(movedTable.Parent.Parent.UniqueColumnName, moved), movedTable, NodeType.Columns, ConnectionProviderType.Odbc, OdbcDbmsType.MySql, new List<SchemaInfo>());
+                Assert.Equal(table.SchemaInfoCollection.Select(c => c.ColumnName), movedTable.SchemaInfoCollection.Select(c => c.ColumnName));
+                using (var engine = SalesData.Engine(ConnectionProviderType.Odbc, target))
+                {
+                    engine.OdbcDbmsServerType = OdbcDbmsType.MySql;
+                    engine.TableName = moved;
+                    SalesData.AssertSummaryByRegion(engine);
+                }
+
+                new OdbcCommand("DROP TABLE `" + moved + "`", connection).ExecuteNonQuery();
             }
         }
     }

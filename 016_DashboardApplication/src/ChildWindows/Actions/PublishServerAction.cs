@@ -149,6 +149,8 @@ namespace DashboardApplication.ChildWindows.Actions
                 // boxes disabled below unless the combo is at index 1.
                 Target.PublishViewModel.PublishModelList[i].AuthenticationType = 0;
                 Target.PublishViewModel.PublishModelList[i].SqlUserName = Environment.MachineName + "\\" + Environment.UserName;
+                Target.PublishViewModel.PublishModelList[i].SetAllDriverList();
+                Target.PublishViewModel.PublishModelList[i].SetAllDnsList();
 
                 if (IsDashboard)
                 {

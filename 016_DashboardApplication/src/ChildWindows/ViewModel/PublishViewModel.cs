@@ -14,6 +14,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
     using DashboardApplication.Helpers;
     using DashboardApplication.Localization;
     using DashboardApplication.PublishHelpers;
+    using DashboardApplication.Serialization;
     using DashboardApplication.ViewModel;
     using Syncfusion.DashboardDesigner.Security.Model;
 
@@ -81,10 +82,13 @@ namespace DashboardApplication.ChildWindows.ViewModel
                 this.PublishType == PublishType.DataSource && designer != null && !string.IsNullOrEmpty(designer.DataSourceContainer.SelectedDataSource) ? new[] { designer.DataSourceContainer.SelectedDataSource } :
                 Enumerable.Empty<string>();
             this.DataSourceList = new ObservableCollection<string>(dataSources);
-            this.PublishModelList = new ObservableCollection<PublishServerModel>(this.DataSourceList.Select(name => new PublishServerModel { DataSourceName = name, PublishType = this.PublishType }));
+            // Each model starts in target server mode, the mode a model in no other mode publishes in
+            // (the serializer reads a model not in extract mode from the target server); the window's
+            // Loaded action fills in the target server's defaults.
+            this.PublishModelList = new ObservableCollection<PublishServerModel>(this.DataSourceList.Select(name => new PublishServerModel { DataSourceName = name, PublishType = this.PublishType, IsServerMode = true }));
             if (this.PublishModelList.Count == 0)
             {
-                this.PublishModelList.Add(new PublishServerModel { DataSourceName = string.Empty, PublishType = this.PublishType });
+                this.PublishModelList.Add(new PublishServerModel { DataSourceName = string.Empty, PublishType = this.PublishType, IsServerMode = true });
             }
 
             this.selectedDatasource = this.DataSourceList.FirstOrDefault();
@@ -222,6 +226,15 @@ namespace DashboardApplication.ChildWindows.ViewModel
 
             var mainWindow = Application.Current.MainWindow as MainWindow;
             var designer = mainWindow.DashboardDesigner;
+
+            // A data source published in target server or agent mode is moved to the target server
+            // first, where the package written below reads its tables.
+            foreach (var model in this.PublishModelList.Where(i => DataSourceWizardViewModel.RdbDictionary.ContainsKey(i.DataSourceName)
+                && (this.PublishType == PublishType.DataSource ? DashboardSerializer.IsExtract(i, DataSourceWizardViewModel.RdbDictionary[i.DataSourceName].DataEngine) : DashboardSerializer.IsOffline(i, DataSourceWizardViewModel.RdbDictionary[i.DataSourceName].DataEngine))))
+            {
+                mainWindow.ViewModel.MoveDataToServer(model);
+            }
+
             string folder = mainWindow.EnvironmentFolder + FileAndDirectoryConstants.TempPublishFolder;
             Directory.CreateDirectory(folder);
             string filePath;

@@ -120,6 +120,14 @@ namespace DashboardApplication.ChildWindows.Views
         }
 
         /// <summary>
+        /// Hands the SQL Server password of the target server to the shown publish model.
+        /// </summary>
+        private void SqlPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            this.PublishViewModel.PublishModel.SqlPassword = this.SqlPassword.Password;
+        }
+
+        /// <summary>
         /// Textbox_Text_Changed
         /// </summary>
         /// <param name="sender">Sender object</param>

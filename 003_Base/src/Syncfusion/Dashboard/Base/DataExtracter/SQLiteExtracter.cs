@@ -8,6 +8,7 @@ using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Table;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Json;
+using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.XlsIO;
 
 namespace Syncfusion.Dashboard.Base.DataExtracter
@@ -202,43 +203,53 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
         /// </summary>
         internal static string Write(DataTable data, SchemaInfo schema, string sqliteConnectionString)
         {
-            var columns = data.Columns.Cast<DataColumn>().ToList();
-            var quoted = columns.Select(c => Quote(c.ColumnName)).ToList();
             using (var connection = ClientDataProvider.CreateConnection(sqliteConnectionString, ConnectionProviderType.SQLite))
             {
                 connection.Open();
-                using (var transaction = connection.BeginTransaction())
-                {
-                    Execute(connection, transaction, "DROP TABLE IF EXISTS " + Quote(TableName(schema)));
-                    Execute(connection, transaction, "CREATE TABLE " + Quote(TableName(schema)) + " (" + string.Join(", ", columns.Select((c, i) => quoted[i] + " " + Affinity(c, schema))) + ")");
-                    using (var insert = connection.CreateCommand())
-                    {
-                        insert.Transaction = transaction;
-                        insert.CommandText = "INSERT INTO " + Quote(TableName(schema)) + " (" + string.Join(", ", quoted) + ") VALUES (" + string.Join(", ", columns.Select((c, i) => "@p" + i)) + ")";
-                        var parameters = columns.Select((c, i) =>
-                        {
-                            var parameter = insert.CreateParameter();
-                            parameter.ParameterName = "@p" + i;
-                            insert.Parameters.Add(parameter);
-                            return parameter;
-                        }).ToList();
-                        foreach (DataRow row in data.Rows)
-                        {
-                            for (int i = 0; i < columns.Count; i++)
-                            {
-                                var value = row[i];
-                                parameters[i].Value = value is string && ((string)value).Length == 0 ? DBNull.Value : value ?? DBNull.Value;
-                            }
-
-                            insert.ExecuteNonQuery();
-                        }
-                    }
-
-                    transaction.Commit();
-                }
+                Execute(connection, null, "DROP TABLE IF EXISTS " + Quote(TableName(schema)));
+                Insert(data, connection, TableName(schema), Quote, c => Affinity(c, schema));
             }
 
             return sqliteConnectionString;
+        }
+
+        /// <summary>
+        /// Makes the table on the open connection, each column of the rows named as <paramref name="quote"/>
+        /// writes it and typed as <paramref name="columnType"/> gives it, and inserts the rows, their values
+        /// bound as parameters (<c>?</c> in order over ODBC).
+        /// </summary>
+        internal static void Insert(DataTable data, System.Data.Common.DbConnection connection, string tableName, Func<string, string> quote, Func<DataColumn, string> columnType)
+        {
+            var columns = data.Columns.Cast<DataColumn>().ToList();
+            var quoted = columns.Select(c => quote(c.ColumnName)).ToList();
+            using (var transaction = connection.BeginTransaction())
+            {
+                Execute(connection, transaction, "CREATE TABLE " + quote(tableName) + " (" + string.Join(", ", columns.Select((c, i) => quoted[i] + " " + columnType(c))) + ")");
+                using (var insert = connection.CreateCommand())
+                {
+                    insert.Transaction = transaction;
+                    insert.CommandText = "INSERT INTO " + quote(tableName) + " (" + string.Join(", ", quoted) + ") VALUES (" + string.Join(", ", columns.Select((c, i) => connection is OdbcConnection ? "?" : "@p" + i)) + ")";
+                    var parameters = columns.Select((c, i) =>
+                    {
+                        var parameter = insert.CreateParameter();
+                        parameter.ParameterName = "@p" + i;
+                        insert.Parameters.Add(parameter);
+                        return parameter;
+                    }).ToList();
+                    foreach (DataRow row in data.Rows)
+                    {
+                        for (int i = 0; i < columns.Count; i++)
+                        {
+                            var value = row[i];
+                            parameters[i].Value = value is string && ((string)value).Length == 0 ? DBNull.Value : value ?? DBNull.Value;
+                        }
+
+                        insert.ExecuteNonQuery();
+                    }
+                }
+
+                transaction.Commit();
+            }
         }
 
         private static void Execute(System.Data.Common.DbConnection connection, System.Data.Common.DbTransaction transaction, string sql)
@@ -288,7 +299,7 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
         }
     }
 
-    /// <summary>Moves the rows of data sources into their extracts.</summary>
+    /// <summary>Moves the rows of data sources into their extracts, or into a database server.</summary>
     public static class DataExtractEngine
     {
         /// <summary>Copies the table of a server reached through any ODBC driver into the SQLite file of the connection string.</summary>
@@ -296,6 +307,29 @@ namespace Syncfusion.Dashboard.Base.DataExtracter
         {
             var data = SQLiteExtracter.Odbc(odbcConnectionString, "SELECT * FROM \"" + SQLiteExtracter.TableName(schema).Replace("\"", "\"\"") + "\"");
             SQLiteExtracter.Write(data, schema, sqliteConnectionString);
+        }
+
+        /// <summary>
+        /// Copies a table of a data source into a new table of the given name on the open connection of a
+        /// database server, where the designer's publish moves it: each column under its name in the data
+        /// source, quoted as the server's provider quotes names and typed as <paramref name="columnType"/> gives it.
+        /// </summary>
+        public static void MoveDataToServer(RelationalEngine source, SchemaInfo table, System.Data.Common.DbConnection target, ConnectionProviderType targetType, OdbcDbmsType targetOdbcType, string targetTable, Func<DataColumn, string> columnType)
+        {
+            SQLiteExtracter.Insert(ReadTable(source, table), target, targetTable, name => RelationalEngine.GetKey(targetType, targetOdbcType, null, name, null), columnType);
+        }
+
+        /// <summary>Returns the rows of a table of a data source as its engine reads them (none filtered), each column under its name in the data source.</summary>
+        public static DataTable ReadTable(RelationalEngine source, SchemaInfo table)
+        {
+            var engine = (RelationalEngine)source.Clone();
+            engine.TableName = table.Key;
+            engine.TableRelations = new List<TableRelation>();
+            engine.InitialFilterList = new List<Filter.FilterColumn>();
+            var columns = table.SchemaInfoCollection.Where(c => !c.IsExpression).ToList();
+            var data = engine.GetRawDataForWidgetsFromMainsource(columns, null, true, null, -1, -1, null, false);
+            columns.ForEach(c => data.Columns[c.UniqueColumnName].ColumnName = c.ColumnName);
+            return data;
         }
     }
 }
