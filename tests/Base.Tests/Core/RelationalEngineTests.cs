@@ -339,11 +339,6 @@ namespace Base.Tests.Core
                 var rows = (DataTable)engine.NotifyOnActiveColumnsChanged(report, null, new MinimalDataSetting()).ItemsSource;
 
                 Assert.Equal(new[] { "West", "North", "East" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["Region"]));
-
-                // A grid's KPI column as the service adds it (GridWidget.AddDeltaSchema): its measure filter is on the grid's delta, no sum of the source.
-                report.KpiElements.Add(new SchemaInfo { IsKpiSchema = true, UniqueColumnName = "Delta", CustomColumnType = FieldType.Measure, IsMeasureFilter = true, FilterInfo = new FilterColumn { MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = new List<double> { 4 } } } });
-                rows = (DataTable)engine.NotifyOnActiveColumnsChanged(report, null, new MinimalDataSetting()).ItemsSource;
-                Assert.Equal(new[] { "West", "North", "East" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["Region"]));
             }
         }
 

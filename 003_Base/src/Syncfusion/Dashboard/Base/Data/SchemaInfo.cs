@@ -259,11 +259,11 @@ namespace Syncfusion.Dashboard.Base.Data
             return fallback >= 0 && fallback < table.Columns.Count ? table.Columns[fallback] : null;
         }
 
-        /// <summary>Gets whether the column is summarised (a measure, a calculated measure or a calculated column that summarises rows itself).</summary>
+        /// <summary>Gets whether the column is summarised (a measure, a calculated measure, a calculated column that summarises rows itself, or a grid's KPI column: the delta of its actual and target summaries).</summary>
         [XmlIgnore]
         public bool IsMeasure
         {
-            get { return this.ColumnType == FieldType.Measure || this.ColumnType == FieldType.CalculatedMeasure || this.CustomColumnType == FieldType.Measure || (this.IsExpression && this.IsAggregation); }
+            get { return this.ColumnType == FieldType.Measure || this.ColumnType == FieldType.CalculatedMeasure || this.CustomColumnType == FieldType.Measure || (this.IsExpression && this.IsAggregation) || (this.IsKpiSchema && this.KpiInfo != null); }
         }
 
         public SchemaInfo Clone()

@@ -149,7 +149,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         public DataTable GetSelectedNumericSchemaValues(List<SchemaInfo> summaryElements, List<SchemaInfo> groupElements, List<FilterColumn> filters, RelationalReport report)
         {
             var widgetFilters = this.WidgetFilters(filters, (groupElements ?? new List<SchemaInfo>()).Concat(summaryElements ?? new List<SchemaInfo>()));
-            var table = this.GetDataFromMainSource(report, (summaryElements ?? new List<SchemaInfo>()).Where(i => i != null).ToList(), widgetFilters);
+            // A KPI column's summary takes its actual and target columns from the grid's columns.
+            var query = new SqlQuery(this, (summaryElements ?? new List<SchemaInfo>()).Where(i => i != null).ToList(), widgetFilters, groupElements);
+            var table = this.Execute(query.Select(true, -1, -1), query.Parameters);
             this.SetColumnCaption(table, summaryElements);
             return table;
         }

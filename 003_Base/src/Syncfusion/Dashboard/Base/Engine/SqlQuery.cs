@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
+using Syncfusion.Dashboard.Base.Serialization;
 
 namespace Syncfusion.Dashboard.Base.Engine
 {
@@ -22,17 +23,20 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private readonly List<FilterColumn> filters;
 
-        public SqlQuery(RelationalEngine engine, List<SchemaInfo> schemas, List<FilterColumn> filters)
+        /// <summary>The columns a KPI column's actual and target columns are found among: the query's, and the given ones.</summary>
+        private readonly List<SchemaInfo> columns;
+
+        public SqlQuery(RelationalEngine engine, List<SchemaInfo> schemas, List<FilterColumn> filters, IEnumerable<SchemaInfo> columns = null)
         {
             this.engine = engine;
             var distinct = schemas.Where(i => i != null).GroupBy(i => i.UniqueColumnName).Select(g => g.First()).ToList();
+            this.columns = distinct.Concat((columns ?? Enumerable.Empty<SchemaInfo>()).Where(i => i != null)).ToList();
             this.measures = distinct.Where(i => i.IsMeasure).ToList();
             this.dimensions = distinct.Where(i => !i.IsMeasure).ToList();
             // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters, and so does a
-            // value's own measure filter (IsMeasureFilter, set from its filter menu), on that column where the filter names
-            // none (as the designer's filter menu and its Open leave it). A grid's KPI column is no column of the source: its
-            // measure filter is on the delta the grid works out (the designer's grid filters its rows by it), no sum of the source.
-            var measureFilters = distinct.Where(i => i.IsMeasureFilter && !i.IsKpiSchema && i.FilterInfo != null)
+            // value's own measure filter (IsMeasureFilter, set from its filter menu, or a grid KPI column's measure filter box), on
+            // that column where the filter names none (as the designer's filter menu and its Open leave it).
+            var measureFilters = distinct.Where(i => i.IsMeasureFilter && i.FilterInfo != null)
                 .Select(i => i.FilterInfo.ColumnInfo != null ? i.FilterInfo : new FilterColumn { ColumnInfo = i, MeasureFilterInfo = i.FilterInfo.MeasureFilterInfo });
             this.filters = (filters ?? new List<FilterColumn>()).Concat(distinct.Where(i => i.GridAllowFilterInfo != null).Select(i => i.GridAllowFilterInfo)).Concat(measureFilters).Distinct().ToList();
             this.Parameters = new List<KeyValuePair<string, object>>();
@@ -140,6 +144,11 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Returns the expression of the column in the source (an expression column is taken as written).</summary>
         public string ColumnExpression(SchemaInfo schema)
         {
+            if (schema.IsKpiSchema && schema.KpiInfo != null)
+            {
+                return this.Delta(schema, this.ColumnExpression);
+            }
+
             if (this.engine.IsJoinedSource && !schema.IsExpression)
             {
                 return this.engine.JoinQueryBuilder().ColumnKey(schema);
@@ -178,6 +187,11 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private string Aggregate(SchemaInfo schema)
         {
+            if (schema.IsKpiSchema && schema.KpiInfo != null)
+            {
+                return this.Delta(schema, this.Aggregate);
+            }
+
             var column = this.ColumnExpression(schema);
             if (IsSummarisedExpression(schema))
             {
@@ -216,6 +230,34 @@ namespace Syncfusion.Dashboard.Base.Engine
 
                 default:
                     return "SUM(" + column + ")";
+            }
+        }
+
+        /// <summary>
+        /// Returns a grid KPI column's delta of its actual and target columns, each as <paramref name="side"/> writes it (its
+        /// summary, or a row's value), by its calculation type: the actual (AV), actual / target × 100 (AP), actual / target ×
+        /// 100 − 100 (AVP), under their other names alike, else actual − target (AvT, and the value of a combination); a
+        /// target of 0 gives NULL. A side the columns do not hold is NULL.
+        /// </summary>
+        private string Delta(SchemaInfo kpi, Func<SchemaInfo, string> side)
+        {
+            Func<KpiColumnInfo, string> value = c => this.columns.Where(i => i.UniqueColumnName == c.UniqueColumName).Select(side).FirstOrDefault() ?? "NULL";
+            string actual = value(kpi.KpiInfo.ActualColumn), target = value(kpi.KpiInfo.TargetColumn);
+            var percent = actual + " * 100.0 / NULLIF(" + target + ", 0)";
+            switch (kpi.KpiInfo.KpiCalculationType)
+            {
+                case DeltaCalculationType.AV:
+                case DeltaCalculationType.ActualValue:
+                    return actual;
+                case DeltaCalculationType.AP:
+                case DeltaCalculationType.PercentageOfTarget:
+                    return "(" + percent + ")";
+                case DeltaCalculationType.AVP:
+                case DeltaCalculationType.PercentageVariation:
+                case DeltaCalculationType.VariationPercent:
+                    return "(" + percent + " - 100)";
+                default:
+                    return "(" + actual + " - " + target + ")";
             }
         }
 
