@@ -14,6 +14,7 @@ using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Engine;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
+using Syncfusion.Dashboard.Base.Serialization;
 using Xunit;
 
 namespace DashboardDesigner.Tests
@@ -57,21 +58,9 @@ namespace DashboardDesigner.Tests
         [Fact]
         public void DateByYearAndBooleanRowsKeepTheirTickedValuesInTheWidgetAndThePreview()
         {
-            var file = Path.Combine(Path.GetTempPath(), "initial-filter-" + Guid.NewGuid().ToString("N") + ".db");
-            var connectionString = "Data Source=" + file;
-            try
+            OnSalesFile("CREATE TABLE sales (product TEXT, amount REAL, sold DATE, organic BOOLEAN); INSERT INTO sales VALUES ('Fig', 12, '2023-02-11', 1), ('Fig', 8.25, '2024-06-30', NULL),"
+                + " ('Kiwi', 3.5, '2024-01-01', 0), ('Kiwi', 14, '2025-12-31', 1), ('Mango', 21, '2025-03-03', NULL), ('Mango', 2.5, '2024-04-04', 0)", (column, widget, preview) =>
             {
-                using (var connection = new SqliteConnection(connectionString))
-                {
-                    connection.Open();
-                    new SqliteCommand("CREATE TABLE sales (product TEXT, amount REAL, sold DATE, organic BOOLEAN); INSERT INTO sales VALUES ('Fig', 12, '2023-02-11', 1), ('Fig', 8.25, '2024-06-30', NULL),"
-                        + " ('Kiwi', 3.5, '2024-01-01', 0), ('Kiwi', 14, '2025-12-31', 1), ('Mango', 21, '2025-03-03', NULL), ('Mango', 2.5, '2024-04-04', 0)", connection).ExecuteNonQuery();
-                }
-
-                var helper = new SqliteSchemaInfoHelper(connectionString, true);
-                helper.PopulateSchema();
-                Func<string, SchemaInfo> column = name => helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == name);
-
                 // A row on the date column by year, 2024 ticked of its three years (the list keeps it); a row on the boolean column, False unticked.
                 var date = new FilterDataSource { SelectedSchemaItem = column("sold") };
                 date.DateFilter.SelectedDateFormat = ResourceWrapper.RelationalSplitButtonHeaderTextYear;
@@ -81,9 +70,65 @@ namespace DashboardDesigner.Tests
                 var boolean = new FilterDataSource { SelectedSchemaItem = column("organic") };
                 boolean.BooleanFilter.HasFalse = false;
                 var filters = new Filters();
-                var byYear = Write(filters, "CreateDateFilterColumn", date, false, true, false);
-                var notFalse = Write(filters, "CreateDimensionFilterColumn", boolean, false);
+                var byYear = new List<FilterColumn> { Write(filters, "CreateDateFilterColumn", date, false, true, false) };
+                var notFalse = new List<FilterColumn> { Write(filters, "CreateDimensionFilterColumn", boolean, false) };
 
+                Assert.Equal("Fig=8.25 Kiwi=3.5 Mango=2.5", widget(byYear));
+                Assert.Equal("2.5 3.5 8.25", preview(byYear));
+                Assert.Equal("Fig=20.25 Kiwi=14 Mango=21", widget(notFalse));
+                Assert.Equal("12 14 21 8.25", preview(notFalse));
+            });
+        }
+
+        [Fact]
+        public void RowsJoinedByTheirOperatorsFilterTheWidgetAndThePreviewAlike()
+        {
+            OnSalesFile("CREATE TABLE sales (product TEXT, region TEXT, amount REAL); INSERT INTO sales VALUES ('Apple', 'East', 10), ('Apple', 'West', 4),"
+                + " ('Pear', 'East', 43.5), ('Pear', 'North', 6), ('Plum', 'West', 2.5), ('Fig', 'North', 9)", (column, widget, preview) =>
+            {
+                // A row whose list keeps one ticked value, its operator box at And (the first row's, hidden: None), Or, And not or Or not,
+                // which the box's LogicalOperatorIntoIndexConverter writes as LogicalAnd, LogicalEquals, LogicalGreater, LogicalGreaterOrEqual.
+                Func<string, string, OperatorType, FilterColumn> keeps = (name, value, operatorType) =>
+                {
+                    var row = ListRow(name, name == "product" ? new List<string> { "Apple", "Fig", "Pear", "Plum" } : new List<string> { "East", "North", "West" }, new List<string> { value }, true);
+                    row.SelectedOperatorType = operatorType;
+                    return Write(new Filters(), "CreateDimensionFilterColumn", row, false);
+                };
+
+                // Apple, then East by the second row's operator (Apple East 10 and West 4; East: Pear 43.5).
+                Func<OperatorType, string> appleThenEast = operatorType => widget(new List<FilterColumn> { keeps("product", "Apple", OperatorType.None), keeps("region", "East", operatorType) });
+                Assert.Equal("Apple=10", appleThenEast(OperatorType.LogicalAnd));
+                Assert.Equal("Apple=14 Pear=43.5", appleThenEast(OperatorType.LogicalEquals));
+                Assert.Equal("Apple=4", appleThenEast(OperatorType.LogicalGreater));
+                Assert.Equal("Apple=14 Fig=9 Pear=6 Plum=2.5", appleThenEast(OperatorType.LogicalGreaterOrEqual));
+
+                // Apple Or East And Pear, read as SQL reads it (AND first): Apple 10 and 4, Pear East 43.5, in the widget and the preview.
+                var threeRows = new List<FilterColumn> { keeps("product", "Apple", OperatorType.None), keeps("region", "East", OperatorType.LogicalEquals), keeps("product", "Pear", OperatorType.LogicalAnd) };
+                Assert.Equal("Apple=14 Pear=43.5", widget(threeRows));
+                Assert.Equal("10 4 43.5", preview(threeRows));
+            });
+        }
+
+        /// <summary>
+        /// Runs a test on a SQLite file holding the sales table the SQL writes (with a product and an amount column), read as the
+        /// designer reads it: the test gets its columns by name, and the rows that filters keep in the designer's widget of the
+        /// products and their sums of amount (the engine's initial filters) and in the data design view's preview (the amounts).
+        /// </summary>
+        private static void OnSalesFile(string sql, Action<Func<string, SchemaInfo>, Func<List<FilterColumn>, string>, Func<List<FilterColumn>, string>> test)
+        {
+            var file = Path.Combine(Path.GetTempPath(), "initial-filter-" + Guid.NewGuid().ToString("N") + ".db");
+            var connectionString = "Data Source=" + file;
+            try
+            {
+                using (var connection = new SqliteConnection(connectionString))
+                {
+                    connection.Open();
+                    new SqliteCommand(sql, connection).ExecuteNonQuery();
+                }
+
+                var helper = new SqliteSchemaInfoHelper(connectionString, true);
+                helper.PopulateSchema();
+                Func<string, SchemaInfo> column = name => helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == name);
                 var amount = column("amount");
                 amount.ColumnType = FieldType.Measure;
                 amount.SummaryType = SummaryType.Sum;
@@ -92,19 +137,13 @@ namespace DashboardDesigner.Tests
                 report.ColumnElements.Add(amount);
                 using (var engine = new RelationalEngine { ConnectionString = connectionString, ConnectionType = ConnectionProviderType.SQLite, TableName = "sales" })
                 {
-                    // The designer's widget (its engine's initial filters) and the data design view's preview of the source.
-                    Func<FilterColumn, string> widget = filter =>
+                    Func<List<FilterColumn>, string> widget = filters =>
                     {
-                        engine.InitialFilterList = new List<FilterColumn> { filter };
+                        engine.InitialFilterList = filters;
                         return string.Join(" ", ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>().Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
                     };
-                    Func<FilterColumn, string> preview = filter => string.Join(" ", new SchemaProvider(connectionString, ConnectionProviderType.SQLite).ExecuteQuery(new SqliteQueryHelper(connectionString)
-                        .GetQueryFromParent(helper.ListOfSchema, new List<FilterColumn> { filter }, new List<TableRelation>())).Rows.Cast<DataRow>().Select(r => Convert.ToString(r[amount.UniqueColumnName], CultureInfo.InvariantCulture)).OrderBy(r => r));
-
-                    Assert.Equal("Fig=8.25 Kiwi=3.5 Mango=2.5", widget(byYear));
-                    Assert.Equal("2.5 3.5 8.25", preview(byYear));
-                    Assert.Equal("Fig=20.25 Kiwi=14 Mango=21", widget(notFalse));
-                    Assert.Equal("12 14 21 8.25", preview(notFalse));
+                    test(column, widget, filters => string.Join(" ", new SchemaProvider(connectionString, ConnectionProviderType.SQLite).ExecuteQuery(new SqliteQueryHelper(connectionString)
+                        .GetQueryFromParent(helper.ListOfSchema, filters, new List<TableRelation>())).Rows.Cast<DataRow>().Select(r => Convert.ToString(r[amount.UniqueColumnName], CultureInfo.InvariantCulture)).OrderBy(r => r)));
                 }
             }
             finally

@@ -118,7 +118,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>Returns the WHERE clause of the dimension, date and row-level measure filters.</summary>
         public string Where()
         {
-            var conditions = new List<string>();
+            var conditions = new List<KeyValuePair<FilterColumn, string>>();
             foreach (var filter in this.filters.Where(f => f != null && f.ColumnInfo != null))
             {
                 var schema = filter.ColumnInfo;
@@ -128,13 +128,12 @@ namespace Syncfusion.Dashboard.Base.Engine
                     condition = this.MeasureCondition(filter, this.ColumnExpression(schema));
                 }
 
-                if (condition != null)
-                {
-                    conditions.Add(condition);
-                }
+                conditions.Add(new KeyValuePair<FilterColumn, string>(filter, condition));
             }
 
-            return conditions.Count == 0 ? string.Empty : " WHERE " + string.Join(" AND ", conditions);
+            // The data source's initial filters are joined as the rows of its Filter window join them.
+            var joined = Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
+            return joined.Length == 0 ? string.Empty : " WHERE " + joined;
         }
 
         /// <summary>Returns the expression of the column in the source (an expression column is taken as written).</summary>
@@ -171,9 +170,8 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string Having()
         {
             var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && f.ColumnInfo.IsMeasure)
-                .Select(f => this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo)))
-                .Where(c => c != null).ToList();
-            return string.Join(" AND ", conditions);
+                .Select(f => new KeyValuePair<FilterColumn, string>(f, this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo))));
+            return Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
         }
 
         private string Aggregate(SchemaInfo schema)

@@ -219,9 +219,9 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Returns the WHERE clause of the initial filters (empty when none keeps rows out).</summary>
         public string Where(List<FilterColumn> filters)
         {
-            var conditions = (filters ?? new List<FilterColumn>()).Where(f => f != null && f.ColumnInfo != null)
-                .Select(this.FilterCondition).Where(c => !string.IsNullOrEmpty(c)).ToList();
-            return conditions.Count == 0 ? string.Empty : " WHERE " + string.Join(" AND ", conditions);
+            var conditions = JoinConditions((filters ?? new List<FilterColumn>()).Where(f => f != null && f.ColumnInfo != null)
+                .Select(f => new KeyValuePair<FilterColumn, string>(f, this.FilterCondition(f))), filters);
+            return conditions.Length == 0 ? string.Empty : " WHERE " + conditions;
         }
 
         /// <summary>Returns the column as the query names it: its key, or its quoted table and name.</summary>
@@ -516,6 +516,33 @@ namespace Syncfusion.Dashboard.Base.Helpers
 
             var values = kept.Where(v => v != "Null").Select(v => addParameter(v == "True")).ToList();
             return "(" + (values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values) + ")") + (kept.Contains("Null") ? " OR " + column + " IS NULL" : string.Empty) + ")";
+        }
+
+        /// <summary>
+        /// Joins the filters' conditions (none for a filter that keeps every row) by AND, those of the data source's Filter
+        /// window rows (<paramref name="rows"/>: its initial filters) together in parentheses, in the rows' order: each after
+        /// the first by the operator its row shows above it (SelectedOperator LogicalEquals: OR, LogicalGreater: AND NOT,
+        /// LogicalGreaterOrEqual: OR NOT, any other: AND; the first row's is hidden), as SQL reads them (NOT, then AND, then OR).
+        /// </summary>
+        internal static string JoinConditions(IEnumerable<KeyValuePair<FilterColumn, string>> conditions, ICollection<FilterColumn> rows)
+        {
+            var joined = new List<string>();
+            var group = -1;
+            foreach (var condition in conditions.Where(c => !string.IsNullOrEmpty(c.Value)))
+            {
+                if (group >= 0 && rows.Contains(condition.Key))
+                {
+                    var operatorType = condition.Key.SelectedOperator;
+                    joined[group] += (operatorType == Serialization.OperatorType.LogicalEquals ? " OR " : operatorType == Serialization.OperatorType.LogicalGreater ? " AND NOT "
+                        : operatorType == Serialization.OperatorType.LogicalGreaterOrEqual ? " OR NOT " : " AND ") + condition.Value;
+                    continue;
+                }
+
+                group = rows.Contains(condition.Key) ? joined.Count : group;
+                joined.Add(condition.Value);
+            }
+
+            return string.Join(" AND ", joined.Select((condition, index) => index == group ? "(" + condition + ")" : condition));
         }
 
         /// <summary>A date value as a command parameter takes it: a date where the text reads as one, else the text.</summary>
