@@ -25,6 +25,10 @@ namespace DashboardDesigner.Tests
     /// </summary>
     public class InitialFilterWindowTests
     {
+        /// <summary>The sales of three products on days of 2023 to 2025, some organic.</summary>
+        private const string DatedSales = "CREATE TABLE sales (product TEXT, amount REAL, sold DATE, organic BOOLEAN); INSERT INTO sales VALUES ('Fig', 12, '2023-02-11', 1), ('Fig', 8.25, '2024-06-30', NULL),"
+            + " ('Kiwi', 3.5, '2024-01-01', 0), ('Kiwi', 14, '2025-12-31', 1), ('Mango', 21, '2025-03-03', NULL), ('Mango', 2.5, '2024-04-04', 0)";
+
         [Theory]
         [InlineData(true, new[] { "Apple", "Quince" })]
         [InlineData(false, new[] { "Pear", "Plum" })]
@@ -77,8 +81,7 @@ namespace DashboardDesigner.Tests
         [Fact]
         public void DateByYearAndBooleanRowsKeepTheirTickedValuesInTheWidgetAndThePreview()
         {
-            OnSalesFile("CREATE TABLE sales (product TEXT, amount REAL, sold DATE, organic BOOLEAN); INSERT INTO sales VALUES ('Fig', 12, '2023-02-11', 1), ('Fig', 8.25, '2024-06-30', NULL),"
-                + " ('Kiwi', 3.5, '2024-01-01', 0), ('Kiwi', 14, '2025-12-31', 1), ('Mango', 21, '2025-03-03', NULL), ('Mango', 2.5, '2024-04-04', 0)", (column, widget, preview) =>
+            OnSalesFile(DatedSales, (column, widget, preview) =>
             {
                 // A row on the date column by year, 2024 ticked of its three years (the list keeps it); a row on the boolean column, False unticked.
                 var date = new FilterDataSource { SelectedSchemaItem = column("sold") };
@@ -96,6 +99,44 @@ namespace DashboardDesigner.Tests
                 Assert.Equal("2.5 3.5 8.25", preview(byYear));
                 Assert.Equal("Fig=20.25 Kiwi=14 Mango=21", widget(notFalse));
                 Assert.Equal("12 14 21 8.25", preview(notFalse));
+            });
+        }
+
+        [Theory]
+        [InlineData(DateFilterType.StartToEnd, "2024-01-01", "2024-12-31", "Fig=8.25 Kiwi=3.5 Mango=2.5", "2.5 3.5 8.25")]
+        [InlineData(DateFilterType.StartToOtherDate, "2024-06-30", "2024-12-31", "Fig=8.25 Kiwi=14 Mango=21", "14 21 8.25")]
+        [InlineData(DateFilterType.OtherDateToEnd, "2024-01-01", "2024-01-01", "Fig=12 Kiwi=3.5", "12 3.5")]
+        public void ExactDateRangeAfterAndBeforeKeepTheirDaysInTheWidgetAndThePreview(DateFilterType operation, string start, string end, string sums, string amounts)
+        {
+            OnSalesFile(DatedSales, (column, widget, preview) =>
+            {
+                // A row on "Exact date" (the format its list maps the entry to), the range as the exact date box writes it
+                // and the OK bounds its days; after keeps its start only, before its end only.
+                var row = new FilterDataSource { SelectedSchemaItem = column("sold") };
+                row.DateFilter.SelectedDateFormat = ResourceWrapper.RelationalSplitButtonHeaderTextExactDate;
+                row.SelectedSchema.DateTimeFormat = Filters.GetDateFormatFromLocalizedString(row.DateFilter.SelectedDateFormat);
+                row.DateFilter.ExactDateFilterOperation = operation;
+                row.DateFilter.StartDate = DateTime.Parse(start, CultureInfo.InvariantCulture);
+                row.DateFilter.EndDate = DateTime.Parse(end, CultureInfo.InvariantCulture).AddDays(1).AddMilliseconds(-2);
+                var exact = new List<FilterColumn> { Write(new Filters(), "CreateDateFilterColumn", row, row.SelectedSchema.DateTimeFormat == DateTimeFormat.Exact, true, false) };
+
+                Assert.Equal(sums, widget(exact));
+                Assert.Equal(amounts, preview(exact));
+            });
+        }
+
+        [Fact]
+        public void RelativeDatesOfARowAreCountedInTheirUnitFromTheAnchorDate()
+        {
+            OnSalesFile(DatedSales, (column, widget, preview) =>
+            {
+                // The last 2 years before 2026-02-01, as the OK writes a relative date row (CreateRelativeDateColumn): 2024 and 2025.
+                var lastTwoYears = new FilterColumn { ColumnInfo = column("sold") };
+                lastTwoYears.RelativeDateFilter = new RelativeDateFilter { Instance = DateInstance.Last, Range = 2, UseAnchorDate = true, AnchorDate = new DateTime(2026, 2, 1).ToString("o", CultureInfo.InvariantCulture), RelativeDateFormatType = RelativeDateFormat.Year };
+                lastTwoYears.DateFilterInfo.DateFilterType = InitialDateType.RelativeDate;
+
+                Assert.Equal("Fig=8.25 Kiwi=17.5 Mango=23.5", widget(new List<FilterColumn> { lastTwoYears }));
+                Assert.Equal("14 2.5 21 3.5 8.25", preview(new List<FilterColumn> { lastTwoYears }));
             });
         }
 

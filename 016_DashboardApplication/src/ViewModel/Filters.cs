@@ -43,8 +43,8 @@ namespace DashboardApplication.ViewModel
         public static DateTimeFormat GetDateFormatFromLocalizedString(string selectedDateFormat)
         {
             // Any text that matches no known option, including null, yields NONE. The exact-date
-            // and relative-date entries also map to NONE, so NONE cannot be turned back into the
-            // same text.
+            // and relative-date entries both map to Exact, which the Filter window's row reads
+            // for either (relative dates by their RelativeDateData).
             var dateFormat = DateTimeFormat.NONE;
 
             if (selectedDateFormat == ResourceWrapper.RelationalSplitButtonHeaderTextYear)
@@ -122,7 +122,7 @@ namespace DashboardApplication.ViewModel
             else if (selectedDateFormat == ResourceWrapper.RelationalSplitButtonHeaderTextExactDate ||
                      selectedDateFormat == ResourceWrapper.InitialFilterUserControlDimensionConditionItemRelativeDates)
             {
-                dateFormat = DateTimeFormat.NONE;
+                dateFormat = DateTimeFormat.Exact;
             }
             else if (selectedDateFormat == ResourceWrapper.RelationalSplitButtonHeaderTextDateFormat)
             {
@@ -320,7 +320,8 @@ namespace DashboardApplication.ViewModel
         internal static FilterColumn CreateRelativeDateColumn(FilterDataSource filterDataSource)
         {
             // Builds a relative date filter. The anchor date uses the "o" round-trip format so it
-            // reads back the same under any culture.
+            // reads back the same under any culture. The dialog's counted periods (Last, Next N,
+            // Past, Upcoming) and the date range ones keep its count; every other one counts 1.
             var returnObject = new FilterColumn
             {
                 SelectedOperator = filterDataSource.SelectedOperatorType,
@@ -335,6 +336,10 @@ namespace DashboardApplication.ViewModel
                         Instance = filterDataSource.DateFilter.RelativeDateData.Instance,
                         Range =
                             filterDataSource.DateFilter.RelativeDateData.Instance ==
+                            DateInstance.Last || filterDataSource.DateFilter.RelativeDateData.Instance ==
+                            DateInstance.ThisAndNext || filterDataSource.DateFilter.RelativeDateData.Instance ==
+                            DateInstance.Past || filterDataSource.DateFilter.RelativeDateData.Instance ==
+                            DateInstance.Upcoming || filterDataSource.DateFilter.RelativeDateData.Instance ==
                             DateInstance.DateRangeForPast
                             || filterDataSource.DateFilter.RelativeDateData.Instance ==
                             DateInstance.DateRangeYtd || filterDataSource.DateFilter.RelativeDateData.Instance ==
@@ -656,20 +661,24 @@ namespace DashboardApplication.ViewModel
                                  ? "yyyy-MM-dd HH:mm:ss.fff"
                                  : "yyyy-MM-dd HH:mm:ss";
             // Between stores both ends, After stores only the start, and Before stores only the
-            // end. Any other operation stores no dates.
+            // end, under their names and the exact date box's (StartToEnd, StartToOtherDate,
+            // OtherDateToEnd). Any other operation stores no dates.
             switch (filterDataSource.DateFilter.ExactDateFilterOperation)
             {
                 case DateFilterType.Between:
+                case DateFilterType.StartToEnd:
                     filterData.DateFilterInfo.StartDate =
                         filterDataSource.DateFilter.StartDate.ToString(dateFormat, CultureInfo.InvariantCulture);
                     filterData.DateFilterInfo.EndDate =
                         filterDataSource.DateFilter.EndDate.ToString(dateFormat, CultureInfo.InvariantCulture);
                     break;
                 case DateFilterType.After:
+                case DateFilterType.StartToOtherDate:
                     filterData.DateFilterInfo.StartDate =
                         filterDataSource.DateFilter.StartDate.ToString(dateFormat, CultureInfo.InvariantCulture);
                     break;
                 case DateFilterType.Before:
+                case DateFilterType.OtherDateToEnd:
                     filterData.DateFilterInfo.EndDate =
                         filterDataSource.DateFilter.EndDate.ToString(dateFormat, CultureInfo.InvariantCulture);
                     break;

@@ -33,6 +33,10 @@ namespace DashboardApplication.Views
             CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.Cancel_Click));
             CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OK_Click));
             this.ViewModel.PropertyChanged += ViewModel_PropertyChanged;
+            // The unit and period lists hand each choice to the view model, which sets the unit's
+            // texts and the period's instance (Last, Past... with the count) and shows the range.
+            this.dateType.SelectionChanged += (sender, e) => this.ViewModel.DateTypeSelectionChange.Execute(null);
+            this.periodType.SelectionChanged += (sender, e) => this.ViewModel.PeriodTypeChange.Execute(null);
         }
 
         public RelativeDateFilterViewModel ViewModel

@@ -578,14 +578,15 @@ namespace DashboardApplication.DataConnection.ViewModel
         public FilterDataSource SetRelativeDateFields(FilterColumn column, FilterDataSource ds)
         {                      
             // The anchor date is stored as an invariant-culture string. LastCount keeps the saved
-            // range only for the "last N" instances and is 1 for every other instance. For
-            // example, LastNWeeks with range 4 gives LastCount 4, and Next gives 1.
+            // range only for the counted instances (the dialog's Last, Next N, Past and Upcoming,
+            // and the "last N" ones) and is 1 for every other instance. For example, LastNWeeks
+            // with range 4 gives LastCount 4, and Next gives 1.
             ds.DateFilter.RelativeDateData = new RelativeDateFilterViewModel
             {
                 AnchorDate = DateTime.Parse(column.RelativeDateFilter.AnchorDate,CultureInfo.InvariantCulture),
                 Instance = column.RelativeDateFilter.Instance,
                 UseAnchorDate = column.RelativeDateFilter.UseAnchorDate,
-                LastCount = column.RelativeDateFilter.Instance == DateInstance.LastNDays || column.RelativeDateFilter.Instance == DateInstance.LastNWeeks || column.RelativeDateFilter.Instance == DateInstance.LastNMonths || column.RelativeDateFilter.Instance == DateInstance.LastNYears ? column.RelativeDateFilter.Range : 1
+                LastCount = column.RelativeDateFilter.Instance == DateInstance.Last || column.RelativeDateFilter.Instance == DateInstance.ThisAndNext || column.RelativeDateFilter.Instance == DateInstance.Past || column.RelativeDateFilter.Instance == DateInstance.Upcoming || column.RelativeDateFilter.Instance == DateInstance.LastNDays || column.RelativeDateFilter.Instance == DateInstance.LastNWeeks || column.RelativeDateFilter.Instance == DateInstance.LastNMonths || column.RelativeDateFilter.Instance == DateInstance.LastNYears ? column.RelativeDateFilter.Range : 1
             };
             ds.DateFilter.RelativeDateData.SetSelectedDateType(column.RelativeDateFilter.RelativeDateFormatType);
             // For relative dates, the top state is restored into BooleanFilter rather than

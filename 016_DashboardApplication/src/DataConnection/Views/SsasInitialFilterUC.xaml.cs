@@ -543,7 +543,7 @@ namespace DashboardApplication.DataConnection.Views
                 {
                     this.SelectedSchema.DateTimeFormat = DashboardApplication.ViewModel.Filters.GetDateFormatFromLocalizedString(this.cmbDateOperations.SelectedItem.ToString());
                     ////if not exact date
-                    if (this.SelectedSchema.DateTimeFormat != DateTimeFormat.None)
+                    if (this.SelectedSchema.DateTimeFormat != DateTimeFormat.Exact)
                     {
                         ResizingAdorner.FindParent<FilterWindow>(this);
                         {
@@ -578,7 +578,7 @@ namespace DashboardApplication.DataConnection.Views
                     }
                     else if (this.cmbDateOperations.SelectedItem.ToString()
                              != ResourceWrapper.InitialFilterUserControlDimensionConditionItemRelativeDates
-                             && this.SelectedSchema.DateTimeFormat == DateTimeFormat.None
+                             && this.SelectedSchema.DateTimeFormat == DateTimeFormat.Exact
                              && !(this.DataContext as FilterDataSource).IsSavedFilter)
                     {
                         this.SetExacteDateInfo();

@@ -122,6 +122,7 @@ namespace DashboardApplication.Views.UserControls
                 switch ((DateFilterType)args.NewValue)
                 {
                     case DateFilterType.Range:
+                    case DateFilterType.StartToEnd:
                         ui.rdoRange.IsChecked = true;
                         // The row definitions sit inside the popup content, and during early
                         // property setting they may not be assigned yet. In that case only the
@@ -134,6 +135,7 @@ namespace DashboardApplication.Views.UserControls
 
                         break;
                     case DateFilterType.AtLeast:
+                    case DateFilterType.StartToOtherDate:
                         ui.rdoAtleast.IsChecked = true;
                         if (ui.startDateRow != null && ui.endDateRow != null)
                         {
@@ -146,6 +148,7 @@ namespace DashboardApplication.Views.UserControls
 
                         break;
                     case DateFilterType.AtMost:
+                    case DateFilterType.OtherDateToEnd:
                         ui.rdoAtmost.IsChecked = true;
                         if (ui.startDateRow != null && ui.endDateRow != null)
                         {
@@ -299,8 +302,8 @@ namespace DashboardApplication.Views.UserControls
             this.EndDate = this.dateTimePickerEnd.DateTime.Value;
             this.IsShowtime = (bool)this.chShowTime.IsChecked;
             // The radio buttons share one group, so when neither Range nor At least is checked the
-            // type falls through to AtMost.
-            this.FilterType = this.rdoRange.IsChecked == true ? DateFilterType.Range : this.rdoAtleast.IsChecked == true ? DateFilterType.AtLeast : DateFilterType.AtMost;
+            // type falls through to At most; each under the name the Filter window's OK reads.
+            this.FilterType = this.rdoRange.IsChecked == true ? DateFilterType.StartToEnd : this.rdoAtleast.IsChecked == true ? DateFilterType.StartToOtherDate : DateFilterType.OtherDateToEnd;
             this.ExactDateCombo.IsDropDownOpen = false;
             // The panel can sit inside either filter window. Each parent found is asked to refresh
             // its own apply button, and a parent that is absent is skipped.
@@ -390,12 +393,15 @@ namespace DashboardApplication.Views.UserControls
             switch (this.FilterType)
             {
                  case DateFilterType.Range:
+                case DateFilterType.StartToEnd:
                     this.rdoRange.IsChecked = true;
                     break;
                 case DateFilterType.AtLeast:
+                case DateFilterType.StartToOtherDate:
                     this.rdoAtleast.IsChecked = true;
                     break;
                 case DateFilterType.AtMost:
+                case DateFilterType.OtherDateToEnd:
                     this.rdoAtmost.IsChecked = true;
                     break;
             }

@@ -413,18 +413,13 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var column = this.ColumnExpression(filter.ColumnInfo);
-            if (info.Action == FilterColumnAction.Range || info.DateFilterType == InitialDateType.FromToDateTime || info.DateFilterType == InitialDateType.Relative)
+            var range = Helpers.QueryBuilder.DateRangeOf(filter, this.engine.ConnectionType);
+            if (range != null)
             {
-                var start = info.StartDate ?? info.DateFilterList?.FirstOrDefault();
-                var end = info.EndDate ?? info.DateFilterList?.LastOrDefault();
-                if (string.IsNullOrEmpty(start) || string.IsNullOrEmpty(end))
-                {
-                    return null;
-                }
-
                 // SQLite keeps dates as text ("2024-01-05", "2024-01-05 00:00:00"): both sides are compared as datetime() writes them.
                 Func<string, string> date = v => this.Dialect == RelationalEngine.Dialect.Sqlite ? "datetime(" + v + ")" : v;
-                return "(" + date(column) + " >= " + date(this.AddParameter(this.DateValue(start))) + " AND " + date(column) + " <= " + date(this.AddParameter(this.DateValue(end))) + ")";
+                return "(" + string.Join(" AND ", new[] { Tuple.Create(range.Start, " >= "), Tuple.Create(range.End, " <= ") }.Where(end => !string.IsNullOrEmpty(end.Item1))
+                    .Select(end => date(column) + end.Item2 + date(this.AddParameter(this.DateValue(end.Item1))))) + ")";
             }
 
             if (info.DateFilterList == null || info.DateFilterList.Count == 0)

@@ -412,12 +412,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 var sqlite = this is Serialization.HelperClasses.SqliteQueryBuilder || this.ConnectionType == ConnectionProviderType.SQLite;
                 Func<string, string> value = v => sqlite ? "datetime(" + this.AddParameter(DateValue(v)) + ")" : this.AddParameter(DateValue(v));
                 var dateColumn = sqlite ? "datetime(" + column + ")" : column;
-                var start = date.StartDate ?? date.DateFilterList?.FirstOrDefault();
-                var end = date.EndDate ?? date.DateFilterList?.LastOrDefault();
-                if (date.Action == FilterColumnAction.Range || date.DateFilterType == InitialDateType.FromToDateTime || date.DateFilterType == InitialDateType.Relative)
+                var range = DateRangeOf(filter, this.ConnectionType);
+                if (range != null)
                 {
-                    return string.IsNullOrEmpty(start) || string.IsNullOrEmpty(end) ? null
-                        : "(" + dateColumn + " >= " + value(start) + " AND " + dateColumn + " <= " + value(end) + ")";
+                    return "(" + string.Join(" AND ", new[] { Tuple.Create(range.Start, " >= "), Tuple.Create(range.End, " <= ") }.Where(end => !string.IsNullOrEmpty(end.Item1))
+                        .Select(end => dateColumn + end.Item2 + value(end.Item1))) + ")";
                 }
 
                 if (date.DateFilterList != null && date.DateFilterList.Count > 0)
@@ -478,6 +477,35 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 default:
                     return "=";
             }
+        }
+
+        /// <summary>
+        /// The dates a date filter keeps the rows between, null where it keeps no range (Range; FromToDateTime; the Filter
+        /// window's ExactDate, whose after or before has one end only; Relative and the window's RelativeDate): its start and
+        /// end, else its first and last listed dates, else those its relative date filter counts in its unit from today (or
+        /// from its anchor date).
+        /// </summary>
+        internal static DateRange DateRangeOf(FilterColumn filter, ConnectionProviderType connectionType)
+        {
+            var date = filter.DateFilterInfo;
+            if (date.Action != FilterColumnAction.Range && date.DateFilterType != InitialDateType.FromToDateTime && date.DateFilterType != InitialDateType.ExactDate
+                && date.DateFilterType != InitialDateType.Relative && date.DateFilterType != InitialDateType.RelativeDate)
+            {
+                return null;
+            }
+
+            var relative = filter.RelativeDateFilter;
+            var filtration = new RelativeDateFiltration();
+            var counted = relative == null ? null
+                : relative.RelativeDateFormatType == RelativeDateFormat.Year ? filtration.FilterRelativeDateByYear(relative, connectionType)
+                : relative.RelativeDateFormatType == RelativeDateFormat.Quarter ? filtration.FilterRelativeDateByQuarter(relative, connectionType)
+                : relative.RelativeDateFormatType == RelativeDateFormat.Month ? filtration.FilterRelativeDateByMonth(relative, connectionType)
+                : relative.RelativeDateFormatType == RelativeDateFormat.Week ? filtration.FilterRelativeDateByWeek(relative, connectionType)
+                : relative.RelativeDateFormatType == RelativeDateFormat.Day ? filtration.FilterRelativeDateByDay(relative, connectionType)
+                : relative.RelativeDateFormatType == RelativeDateFormat.Hour ? RelativeDateFiltration.FilterRelativeDateByHour(relative, connectionType)
+                : filtration.GetRelativeFilterRange(relative, connectionType);
+            var range = new DateRange { Start = date.StartDate ?? date.DateFilterList?.FirstOrDefault() ?? counted?.Start, End = date.EndDate ?? date.DateFilterList?.LastOrDefault() ?? counted?.End };
+            return string.IsNullOrEmpty(range.Start) && string.IsNullOrEmpty(range.End) ? null : range;
         }
 
         /// <summary>
