@@ -235,7 +235,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// Returns a grid KPI column's delta of its actual and target columns, each as <paramref name="side"/> writes it (its
         /// summary, or a row's value), by its calculation type: the actual (AV), actual / target × 100 (AP), actual / target ×
         /// 100 − 100 (AVP), under their other names alike, else actual − target (AvT, and the value of a combination); a
-        /// target of 0 gives NULL. A side the columns do not hold is NULL.
+        /// target of 0 gives the two percentages NULL. A side the columns do not hold is NULL.
         /// </summary>
         private string Delta(SchemaInfo kpi, Func<SchemaInfo, string> side)
         {
