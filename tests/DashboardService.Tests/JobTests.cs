@@ -199,8 +199,8 @@ namespace DashboardService.Tests
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"SortData\":[{\"FieldName\":\"SUMSALES\",\"Direction\":\"Descending\"}]}" }, new[] { "West", "East" })]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"AllowFilterData\":[{\"Field\":\"SUMSALES\",\"Operator\":\"equal\",\"Value\":\"15\"}]}" }, new[] { "East" })]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"AllowFilterData\":[{\"Field\":\"REGION\",\"Operator\":\"startswith\",\"Value\":\"W\"}]}" }, new[] { "West" })]
-        [InlineData("DeltaGrid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"SortData\":[{\"FieldName\":\"DELTA_1\",\"Direction\":\"Descending\"}]}" }, new[] { "West", "East" })]
-        [InlineData("DeltaGrid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"AllowFilterData\":[{\"Field\":\"DELTA_1\",\"Operator\":\"equal\",\"Value\":\"7.5\"}]}" }, new[] { "East" })]
+        [InlineData("Grid_2", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"SortData\":[{\"FieldName\":\"DELTA_1\",\"Direction\":\"Descending\"}]}" }, new[] { "West", "East" })]
+        [InlineData("Grid_2", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"AllowFilterData\":[{\"Field\":\"DELTA_1\",\"Operator\":\"equal\",\"Value\":\"7.5\"}]}" }, new[] { "East" })]
         [InlineData("DrillPivot_1", new[] { "ControlDrilldownSettings", "{\"IsDrilldown\":true,\"Action\":\"drillDownGrid\",\"MemberInfo\":\"East\",\"CellPosition\":\"0,1\"}" }, new[] { "Apples", "Pears" })]
         public void GridPagesSortsAndFiltersAndPivotExpandsAsCustomObjectAsks(string widget, string[] settings, string[] expected)
         {

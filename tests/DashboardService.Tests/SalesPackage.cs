@@ -87,9 +87,9 @@ namespace DashboardService.Tests
             Add(parameters, layout, new GridItem(), "SummaryGrid_1", 66, new[] { Dimension("Region") }, new[] { average });
             var deltaGrid = new GridItem();
             deltaGrid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = "Delta_1", DisplayName = "Delta" });
-            Add(parameters, layout, deltaGrid, "DeltaGrid_1", 90, new[] { Dimension("Region") }, new[] { Measure("Sales"), average });
+            Add(parameters, layout, deltaGrid, "Grid_2", 90, new[] { Dimension("Region") }, new[] { Measure("Sales"), average });
             // The KPI column the grid's Delta dialog makes (EjGridDeltaViewModel): Sum(Sales) less Avg(Sales), East 7.5, West 20.
-            parameters.RelationalReports.FindReportByName("DeltaGrid_1").KpiElements.Add(new SchemaInfo { IsKpiSchema = true, UniqueColumnName = "Delta_1", CustomColumnType = FieldType.MeasureField, KpiInfo = new KpiInformation(new KpiColumnInfo { UniqueColumName = "Sum(Sales)" }, new KpiColumnInfo { UniqueColumName = "Avg(Sales)" }) { KpiCalculationType = DeltaCalculationType.AvT } });
+            parameters.RelationalReports.FindReportByName("Grid_2").KpiElements.Add(new SchemaInfo { IsKpiSchema = true, UniqueColumnName = "Delta_1", CustomColumnType = FieldType.MeasureField, KpiInfo = new KpiInformation(new KpiColumnInfo { UniqueColumName = "Sum(Sales)" }, new KpiColumnInfo { UniqueColumName = "Avg(Sales)" }) { KpiCalculationType = DeltaCalculationType.AvT } });
             var byMonth = Date("OrderDate");
             byMonth.DateTimeFormat = DateTimeFormat.MonthYear;
             var monthChart = new ChartItem();
