@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Odbc;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.Data.Sqlite;
 using Npgsql;
+using Syncfusion.Dashboard.Base;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.DataExtracter;
+using Syncfusion.Dashboard.Base.Helpers;
 using Syncfusion.Dashboard.Base.Serialization;
 using Xunit;
 
@@ -64,6 +67,25 @@ namespace Base.Tests.Core
             var calls = tables.SchemaInfoCollection.Single(t => t.ColumnName == "calls");
             SchemaInfo.GenerateTableColumnInfo(provider.GetTableColumns(calls.Parent.Parent.ColumnName, calls.ColumnName), calls, NodeType.TableColumn, ConnectionProviderType.PostgreSQL, OdbcDbmsType.None, new List<SchemaInfo>());
             Assert.Equal(new[] { "berth_id:Int32", "tons:Decimal" }, calls.SchemaInfoCollection.Select(c => c.ColumnName + ":" + c.DataType));
+        }
+
+        /// <summary>
+        /// An ODBC MySQL source whose connection names no database (a DSN without one): the view lists each database
+        /// of the account, and the reload of a saved table (GenerateSourceSchemaInfoCollection) finds it under its database.
+        /// </summary>
+        [Fact]
+        public void OdbcMySqlTableIsFoundUnderItsDatabaseWhenTheConnectionNamesNone()
+        {
+            var connectionString = new ConnectionStringGenerator().GetConnectionString(new ConnectionParameters { OdbcDriverName = "MariaDB Unicode", ServerName = "localhost", PortNumber = "3306", UserName = "dashboard", Password = "dashboard" }, ConnectionProviderType.Odbc, OdbcDbmsType.MySql);
+            using (var connection = new OdbcConnection(connectionString))
+            {
+                connection.Open();
+                new OdbcCommand("DROP TABLE IF EXISTS dashboard.design_berths", connection).ExecuteNonQuery();
+                new OdbcCommand("CREATE TABLE dashboard.design_berths (id INTEGER, name VARCHAR(20))", connection).ExecuteNonQuery();
+                var tables = new SchemaInfo { ColumnName = "Tables", Parent = new SchemaInfo { ColumnName = "dashboard" } };
+                SchemaInfo.GenerateTableInfo(ClientDataProvider.GetSchemaTable(MySqlQueryHelper.GetSelectedTable("design_berths"), connection), tables, NodeType.Tables, ConnectionProviderType.Odbc, OdbcDbmsType.MySql, new List<SchemaInfo>());
+                Assert.Contains("dashboard.design_berths", tables.SchemaInfoCollection.Select(t => t.Key));
+            }
         }
 
         [Fact]

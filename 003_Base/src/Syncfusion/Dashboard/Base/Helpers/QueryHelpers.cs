@@ -136,12 +136,13 @@ namespace Syncfusion.Dashboard.Base.Helpers
         }
 
         /// <summary>
-        /// Lists the tables (TABLE_SCHEMA, TABLE_NAME) the table named is read among: those of the connection's
-        /// database, whose name the first row gives (the publish reads a table moved there by it).
+        /// Lists the tables (TABLE_SCHEMA, TABLE_NAME) the table named is read among: those of every database, the
+        /// data design view keeping a database node's own; the connection's database first, whose name the first
+        /// row gives (the publish reads a table moved there by it).
         /// </summary>
         public static string GetSelectedTable(string tableName)
         {
-            return "SELECT TABLE_SCHEMA, TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_TYPE = 'BASE TABLE' AND TABLE_SCHEMA = DATABASE() ORDER BY TABLE_NAME";
+            return "SELECT TABLE_SCHEMA, TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_TYPE = 'BASE TABLE' ORDER BY TABLE_SCHEMA = DATABASE() DESC, TABLE_SCHEMA, TABLE_NAME";
         }
 
         /// <summary>Lists the views (TABLE_SCHEMA, TABLE_NAME) the view named is read among.</summary>
