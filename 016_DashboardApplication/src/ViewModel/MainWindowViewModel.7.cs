@@ -511,10 +511,11 @@ namespace DashboardApplication.ViewModel
                     return "DATE";
                 case "real":
                 case "Double":
+                case "Decimal":
                 case "float":
                 case "COUNTER":
                 case "DOUBLE":
-                    return "FLOAT";
+                    return "DOUBLE";
                 case "int":
                 case "Int32":
                 case "Long":
@@ -616,7 +617,7 @@ namespace DashboardApplication.ViewModel
             var parameters = model.ConnectionType == ConnectionType.Odbc ? GetConnectionParameters(odbc) : new ConnectionParameters
             {
                 ServerName = isSpark ? model.SparkCluster : model.SqlServerName,
-                PortNumber = model.SparkClusterPort,
+                PortNumber = isSpark ? model.SparkClusterPort : null,
                 ServerType = 1, // HiveServer2, which Spark's thrift server answers
                 UserName = isSpark ? model.SparkUsername : model.SqlUserName,
                 Password = model.SqlPassword,
