@@ -125,6 +125,12 @@ namespace DashboardDesigner.Tests
                 var threeRows = new List<FilterColumn> { keeps("product", "Apple", OperatorType.None), keeps("region", "East", OperatorType.LogicalEquals), keeps("product", "Pear", OperatorType.LogicalAnd) };
                 Assert.Equal("Apple=14 Pear=43.5", widget(threeRows));
                 Assert.Equal("10 4 43.5", preview(threeRows));
+
+                // East, And not a sum above 12: the measure row comes first in the widget's HAVING and keeps its NOT (Apple 10, not Pear 43.5).
+                var aboveTwelve = new FilterDataSource { SelectedSchemaItem = column("amount"), SelectedOperatorType = OperatorType.LogicalGreater };
+                aboveTwelve.MeasureFilter.SelectedMeasureCondition = ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesGreaterThan;
+                aboveTwelve.MeasureFilter.FilterValue = 12;
+                Assert.Equal("Apple=10", widget(new List<FilterColumn> { keeps("region", "East", OperatorType.None), Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
             });
         }
 

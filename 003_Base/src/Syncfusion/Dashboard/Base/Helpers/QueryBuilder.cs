@@ -523,6 +523,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// window rows (<paramref name="rows"/>: its initial filters) together in parentheses, in the rows' order: each after
         /// the first by the operator its row shows above it (SelectedOperator LogicalEquals: OR, LogicalGreater: AND NOT,
         /// LogicalGreaterOrEqual: OR NOT, any other: AND; the first row's is hidden), as SQL reads them (NOT, then AND, then OR).
+        /// A row that comes first in its clause (the rows above it keep rows in the other clause, WHERE or HAVING) keeps its NOT.
         /// </summary>
         internal static string JoinConditions(IEnumerable<KeyValuePair<FilterColumn, string>> conditions, ICollection<FilterColumn> rows)
         {
@@ -530,16 +531,16 @@ namespace Syncfusion.Dashboard.Base.Helpers
             var group = -1;
             foreach (var condition in conditions.Where(c => !string.IsNullOrEmpty(c.Value)))
             {
+                var operatorType = rows.Contains(condition.Key) ? condition.Key.SelectedOperator : Serialization.OperatorType.None;
+                var not = operatorType == Serialization.OperatorType.LogicalGreater || operatorType == Serialization.OperatorType.LogicalGreaterOrEqual ? "NOT " : string.Empty;
                 if (group >= 0 && rows.Contains(condition.Key))
                 {
-                    var operatorType = condition.Key.SelectedOperator;
-                    joined[group] += (operatorType == Serialization.OperatorType.LogicalEquals ? " OR " : operatorType == Serialization.OperatorType.LogicalGreater ? " AND NOT "
-                        : operatorType == Serialization.OperatorType.LogicalGreaterOrEqual ? " OR NOT " : " AND ") + condition.Value;
+                    joined[group] += (operatorType == Serialization.OperatorType.LogicalEquals || operatorType == Serialization.OperatorType.LogicalGreaterOrEqual ? " OR " : " AND ") + not + condition.Value;
                     continue;
                 }
 
                 group = rows.Contains(condition.Key) ? joined.Count : group;
-                joined.Add(condition.Value);
+                joined.Add(not + condition.Value);
             }
 
             return string.Join(" AND ", joined.Select((condition, index) => index == group ? "(" + condition + ")" : condition));
