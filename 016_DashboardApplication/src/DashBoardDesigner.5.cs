@@ -192,7 +192,8 @@ namespace DashboardApplication
                         // Check during save dashboard or bookmark
                         // Checking during "Bookmark save" bcz of dashboard extract mode seperate we will copy the datasource.
                         // Also while publishing dashboard as ServerFile then we won't copy the DataSource.
-                        // A published widget (a bookmark) has no publish model of its sources: it is copied.
+                        // A published widget (a bookmark) copies its file sources in every mode, also a blended
+                        // source that has no publish model of its own.
                         if (!fromPublish || isBookmark || model.IsExtractMode)
                         {
                             string sourceFileName = Path.GetFileName(temp);

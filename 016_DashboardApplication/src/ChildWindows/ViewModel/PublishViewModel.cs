@@ -80,6 +80,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
             var designer = mainWindow.DashboardDesigner;
             IEnumerable<string> dataSources = this.PublishType == PublishType.Dashboard ? DataSourceWizardViewModel.RdbDictionary.Keys :
                 this.PublishType == PublishType.DataSource && designer != null && !string.IsNullOrEmpty(designer.DataSourceContainer.SelectedDataSource) ? new[] { designer.DataSourceContainer.SelectedDataSource } :
+                this.PublishType == PublishType.Widget && designer != null && designer.WidgetContainerProperty.SelectedContainer != null ? DataSourceWizardViewModel.RdbDictionary.Where(i => i.Value.Reports.Any(j => j.ReportName == designer.WidgetContainerProperty.SelectedContainer.Name)).Select(i => i.Key) :
                 Enumerable.Empty<string>();
             this.DataSourceList = new ObservableCollection<string>(dataSources);
             // Each model starts in target server mode, the mode a model in no other mode publishes in
