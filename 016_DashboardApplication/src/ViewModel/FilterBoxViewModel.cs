@@ -626,6 +626,9 @@ namespace DashboardApplication.ViewModel
                 filterInfo.DimensionFilter.SelectedIndexes = SelectedIndexes;
                 filterInfo.DimensionFilter.SelectedDimensionCondition = ResourceWrapper.UserControlMultipleSelectionComboBoxInclusion;
                 filterInfo.DimensionFilter.IsIncludeDimension = IsInclude;
+                // The values the filter lists when not serialized: the unticked ones, the ticked
+                // ones when fewer than 7 are ticked and the box excludes them.
+                UnSelectedItems = ItemSource.Where(item => SelectedItemsToFilter.Contains(item) != (IsInclude || SelectedIndexes.Count >= 7) && item != _nullString && item != _emptyString).ToList();
                 filterInfo.UnSelectedItems = UnSelectedItems;
                 filterInfo.IsSelectedItemsSerialized = IsSelectedItemsSerialized;
                 filterInfo.PrevSelectedItems = PrevSelectedItems;
@@ -1025,7 +1028,7 @@ namespace DashboardApplication.ViewModel
                 return this._selectedIndexes;
             }
 
-            private set
+            set
             {
                 this._selectedIndexes = value;
                 this.OnPropertyChanged("SelectedIndexes");
@@ -1040,7 +1043,7 @@ namespace DashboardApplication.ViewModel
                 return this._selectedItemsToFilter;
             }
 
-            private set
+            set
             {
                 this._selectedItemsToFilter = value;
                 this.OnPropertyChanged("SelectedItemsToFilter");

@@ -770,7 +770,8 @@ namespace DashboardApplication.ViewModel
 
                 // A Filter window's row knows its ticked values: the values its filter lists are the
                 // unticked ones; with fewer than 7 ticked, written as the values Is_Not_In leaves out,
-                // the ticked ones when the row excludes. A widget's filter box (server mode) hands its own.
+                // the ticked ones when the row excludes. A widget's Filter box (server mode) fills them alike in its
+                // view model (FilterBoxViewModel.FilterInfo).
                 if (!isCreateFilterServerMode && filterDataSource.DimensionFilter.IsCheckAllDimensions != true)
                 {
                     filterDataSource.UnSelectedItems = filterDataSource.DimensionFilter.ItemsDimension.Where(
