@@ -72,6 +72,12 @@ namespace DashboardDesigner.Tests
                     box.FilterCommand.Execute("OK");
 
                     Assert.Equal(sums, widget());
+
+                    // Opened again, the box lists every value: the field's filter shows as its ticks, it does not narrow the list.
+                    var reopened = new FilterBoxViewModel { SchemaNode = region, IsInclude = region.IsInclude };
+                    reopened.DataEngine = engine;
+                    Assert.True(SpinWait.SpinUntil(() => reopened.ItemSource != null, 10000));
+                    Assert.Equal(new[] { "East", "North", "South", "West" }, reopened.ItemSource);
                 }
             }
             finally

@@ -1799,10 +1799,9 @@ namespace DashboardApplication.ViewModel
 
                     if (this.SchemaNode.FilterInfo != null)
                     {
-                        // IsInclude becomes true only for a NotEqual dimension condition or a
-                        // Remove date action. Every other saved filter opens in exclude mode.
-                        this.IsInclude = (this.SchemaNode.FilterInfo.DimensionFilterInfo != null && this.SchemaNode.FilterInfo.DimensionFilterInfo.Conditions == TextFilterOption.NotEqual) ||
-                            (this.SchemaNode.FilterInfo.DateFilterInfo != null && this.SchemaNode.FilterInfo.DateFilterInfo.Action == FilterColumnAction.Remove);
+                        // The mode the OK kept on the field (the menu's handler, and Save, write it as IsInclude):
+                        // its filter writes Is_Not_In for both modes when fewer than 7 values are ticked.
+                        this.IsInclude = this.SchemaNode.IsInclude;
                         int emptyStringIndex = -1, nullStringIndex = -1;
 
                         if (this.ItemSource.Count > 0)
@@ -1863,10 +1862,11 @@ namespace DashboardApplication.ViewModel
                             }
                             else
                             {
-                                // If the saved list is not serialized, it holds the excluded
-                                // values, so the checked set is its complement in ItemSource. The
-                                // break stops the complement being added once per saved item.
-                                filterSelectedItemsToFilter.AddRange(this.ItemSource.Except(this.SchemaNode.FilterInfo.DimensionFilterInfo.Text));
+                                // If the saved list is not serialized, it holds the unticked values, or the
+                                // ticked ones when the box excluded fewer than 7 (the OK's UnSelectedItems), so
+                                // the checked set is its complement in ItemSource or the list itself. The
+                                // break stops the values being added once per saved item.
+                                filterSelectedItemsToFilter.AddRange(this.ItemSource.Where(i => this.SchemaNode.FilterInfo.DimensionFilterInfo.Text.Contains(i) != (this.IsInclude || this.SchemaNode.FilterInfo.IsExcept)));
                                 break;
                             }
                         }

@@ -360,6 +360,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
             }
 
             schemaInfo.IsFilter = true;
+            schemaInfo.IsSelectAllForAllowFilter = filterViewModel.IsCheckAll == true;
             schemaInfo.IsInclude = filterViewModel.IsInclude;
             schemaInfo.IsTop = filterViewModel.IsTopFilter;
             schemaInfo.IsCustomSortApplied = filterViewModel.IsCustomSort;

@@ -505,12 +505,13 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// Returns rows <paramref name="start"/> to <paramref name="end"/> of the given columns'
-        /// values, kept by the data source's initial filters and, when <paramref name="isFiltered"/>
-        /// is set, by the columns' own filters (as a filter box lists a column's values).
+        /// values, kept by the data source's initial filters when <paramref name="isFiltered"/> is set
+        /// (as a field's filter box lists all its values: not narrowed by the field's own filter, which
+        /// its ticks show).
         /// </summary>
         public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, bool isFiltered, int start, int end)
         {
-            return this.GetDataFromMainSource(report, schemas, this.WidgetFilters(null, isFiltered ? (schemas ?? new List<SchemaInfo>()).Where(i => i != null) : null), start, end);
+            return this.GetDataFromMainSource(report, schemas, isFiltered ? this.WidgetFilters(null, null) : null, start, end);
         }
 
         /// <summary>Returns the number of summarised rows of the given columns that pass the filters.</summary>
