@@ -418,8 +418,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 // SQLite keeps dates as text ("2024-01-05", "2024-01-05 00:00:00"): both sides are compared as datetime() writes them.
                 Func<string, string> date = v => this.Dialect == RelationalEngine.Dialect.Sqlite ? "datetime(" + v + ")" : v;
-                return "(" + string.Join(" AND ", new[] { Tuple.Create(range.Start, " >= "), Tuple.Create(range.End, " <= ") }.Where(end => !string.IsNullOrEmpty(end.Item1))
-                    .Select(end => date(column) + end.Item2 + date(this.AddParameter(this.DateValue(end.Item1))))) + ")";
+                return Helpers.QueryBuilder.RangeCondition(range, date(column), v => date(this.AddParameter(this.DateValue(v))));
             }
 
             if (info.DateFilterList == null || info.DateFilterList.Count == 0)

@@ -415,8 +415,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 var range = DateRangeOf(filter, this.ConnectionType);
                 if (range != null)
                 {
-                    return "(" + string.Join(" AND ", new[] { Tuple.Create(range.Start, " >= "), Tuple.Create(range.End, " <= ") }.Where(end => !string.IsNullOrEmpty(end.Item1))
-                        .Select(end => dateColumn + end.Item2 + value(end.Item1))) + ")";
+                    return RangeCondition(range, dateColumn, value);
                 }
 
                 if (date.DateFilterList != null && date.DateFilterList.Count > 0)
@@ -506,6 +505,16 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 : filtration.GetRelativeFilterRange(relative, connectionType);
             var range = new DateRange { Start = date.StartDate ?? date.DateFilterList?.FirstOrDefault() ?? counted?.Start, End = date.EndDate ?? date.DateFilterList?.LastOrDefault() ?? counted?.End };
             return string.IsNullOrEmpty(range.Start) && string.IsNullOrEmpty(range.End) ? null : range;
+        }
+
+        /// <summary>
+        /// The condition that the column lies in the range: from its start and up to its end, each where the range has
+        /// it, as <paramref name="value"/> writes it (a parameter).
+        /// </summary>
+        internal static string RangeCondition(DateRange range, string column, Func<string, string> value)
+        {
+            return "(" + string.Join(" AND ", new[] { Tuple.Create(range.Start, " >= "), Tuple.Create(range.End, " <= ") }.Where(end => !string.IsNullOrEmpty(end.Item1))
+                .Select(end => column + end.Item2 + value(end.Item1))) + ")";
         }
 
         /// <summary>
