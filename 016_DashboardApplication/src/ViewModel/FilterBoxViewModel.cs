@@ -626,9 +626,9 @@ namespace DashboardApplication.ViewModel
                 filterInfo.DimensionFilter.SelectedIndexes = SelectedIndexes;
                 filterInfo.DimensionFilter.SelectedDimensionCondition = ResourceWrapper.UserControlMultipleSelectionComboBoxInclusion;
                 filterInfo.DimensionFilter.IsIncludeDimension = IsInclude;
-                // The values the filter lists when not serialized: the unticked ones, the ticked
-                // ones when fewer than 7 are ticked and the box excludes them.
-                UnSelectedItems = ItemSource.Where(item => SelectedItemsToFilter.Contains(item) != (IsInclude || SelectedIndexes.Count >= 7) && item != _nullString && item != _emptyString).ToList();
+                // Whether all, some or none are ticked, as a Filter window's row hands it: the helper
+                // then lists the values the filter leaves out (UnSelectedItems).
+                filterInfo.DimensionFilter.IsCheckAllDimensions = IsCheckAll;
                 filterInfo.UnSelectedItems = UnSelectedItems;
                 filterInfo.IsSelectedItemsSerialized = IsSelectedItemsSerialized;
                 filterInfo.PrevSelectedItems = PrevSelectedItems;

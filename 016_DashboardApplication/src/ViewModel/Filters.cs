@@ -768,11 +768,10 @@ namespace DashboardApplication.ViewModel
                     filterDataSource.DimensionFilter.ItemsDimension = new List<string>();
                 }
 
-                // A Filter window's row knows its ticked values: the values its filter lists are the
-                // unticked ones; with fewer than 7 ticked, written as the values Is_Not_In leaves out,
-                // the ticked ones when the row excludes. A widget's Filter box (server mode) fills them alike in its
-                // view model (FilterBoxViewModel.FilterInfo).
-                if (!isCreateFilterServerMode && filterDataSource.DimensionFilter.IsCheckAllDimensions != true)
+                // A Filter window's row and a widget's Filter box know their ticked values: the values
+                // the filter lists are the unticked ones; with fewer than 7 ticked, written as the values
+                // Is_Not_In leaves out, the ticked ones when the row or box excludes.
+                if (filterDataSource.DimensionFilter.IsCheckAllDimensions != true)
                 {
                     filterDataSource.UnSelectedItems = filterDataSource.DimensionFilter.ItemsDimension.Where(
                         i => filterDataSource.DimensionFilter.SelectedDimensionValues.Contains(i) != (filterDataSource.DimensionFilter.IsIncludeDimension || filterDataSource.DimensionFilter.SelectedIndexes.Count >= 7)
