@@ -335,11 +335,8 @@ namespace DashboardApplication.ViewModel
                             filterDataSource.DateFilter.RelativeDateData.AnchorDate.ToString("o", CultureInfo.InvariantCulture),
                         Instance = filterDataSource.DateFilter.RelativeDateData.Instance,
                         Range =
-                            filterDataSource.DateFilter.RelativeDateData.Instance ==
-                            DateInstance.Last || filterDataSource.DateFilter.RelativeDateData.Instance ==
-                            DateInstance.ThisAndNext || filterDataSource.DateFilter.RelativeDateData.Instance ==
-                            DateInstance.Past || filterDataSource.DateFilter.RelativeDateData.Instance ==
-                            DateInstance.Upcoming || filterDataSource.DateFilter.RelativeDateData.Instance ==
+                            RelativeDateFilterViewModel.IsCounted(filterDataSource.DateFilter.RelativeDateData.Instance)
+                            || filterDataSource.DateFilter.RelativeDateData.Instance ==
                             DateInstance.DateRangeForPast
                             || filterDataSource.DateFilter.RelativeDateData.Instance ==
                             DateInstance.DateRangeYtd || filterDataSource.DateFilter.RelativeDateData.Instance ==

@@ -657,6 +657,12 @@ namespace DashboardApplication.ViewModel
             this.CalculateDate();
         }
 
+        /// <summary>Whether the period is counted (Last, Next N, Past, Upcoming): it keeps the dialog's count as its range.</summary>
+        internal static bool IsCounted(DateInstance instance)
+        {
+            return instance == DateInstance.Last || instance == DateInstance.ThisAndNext || instance == DateInstance.Past || instance == DateInstance.Upcoming;
+        }
+
         /// <summary>
         /// The CalculateDate
         /// </summary>
@@ -670,7 +676,7 @@ namespace DashboardApplication.ViewModel
             };
             // The count applies only to the counted instances; single-period choices always use a
             // range of 1. For example, Last with LastCount 3 on Month passes Range 3.
-            relativeDateFilter.Range = this.Instance == DateInstance.Last || this.Instance == DateInstance.ThisAndNext || this.Instance == DateInstance.Past || this.Instance == DateInstance.Upcoming ? this.LastCount : 1;
+            relativeDateFilter.Range = IsCounted(this.Instance) ? this.LastCount : 1;
 
             DateRange range = null;
             RelativeDateFiltration filtration = new RelativeDateFiltration();

@@ -586,7 +586,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 AnchorDate = DateTime.Parse(column.RelativeDateFilter.AnchorDate,CultureInfo.InvariantCulture),
                 Instance = column.RelativeDateFilter.Instance,
                 UseAnchorDate = column.RelativeDateFilter.UseAnchorDate,
-                LastCount = column.RelativeDateFilter.Instance == DateInstance.Last || column.RelativeDateFilter.Instance == DateInstance.ThisAndNext || column.RelativeDateFilter.Instance == DateInstance.Past || column.RelativeDateFilter.Instance == DateInstance.Upcoming || column.RelativeDateFilter.Instance == DateInstance.LastNDays || column.RelativeDateFilter.Instance == DateInstance.LastNWeeks || column.RelativeDateFilter.Instance == DateInstance.LastNMonths || column.RelativeDateFilter.Instance == DateInstance.LastNYears ? column.RelativeDateFilter.Range : 1
+                LastCount = RelativeDateFilterViewModel.IsCounted(column.RelativeDateFilter.Instance) || column.RelativeDateFilter.Instance == DateInstance.LastNDays || column.RelativeDateFilter.Instance == DateInstance.LastNWeeks || column.RelativeDateFilter.Instance == DateInstance.LastNMonths || column.RelativeDateFilter.Instance == DateInstance.LastNYears ? column.RelativeDateFilter.Range : 1
             };
             ds.DateFilter.RelativeDateData.SetSelectedDateType(column.RelativeDateFilter.RelativeDateFormatType);
             // For relative dates, the top state is restored into BooleanFilter rather than
