@@ -504,18 +504,27 @@ namespace Syncfusion.DashboardService.Base
         /// its tables as the designer's extract copies that kind of file, into a SQLite file of the
         /// instance's folder (a source whose file the package does not hold gets none, so the other
         /// sources are still read). An extract the package names (a previewed package's, stored
-        /// encrypted) is read as the designer opens it.
+        /// encrypted) is read as the designer opens it. A SQLite source whose file the package holds
+        /// (Save, Publish with extract) is read from that copy, not where the designer's file stood.
         /// </summary>
         private static string ExtractFileSource(string instanceId, DataSource dataSource)
         {
             ConnectionSettings settings = dataSource.ConnectionProperties;
+            string folder = Path.Combine(DashboardDirectory, instanceId) + Path.DirectorySeparatorChar;
+            string connectionString = dataSource.IsEncrypted || settings.IsEncrypted ? RelationalEngine.DecryptConnectionString(settings.ConnectionString) : settings.ConnectionString;
+            string sqliteSource = settings.ConnectionType == ConnectionProviderType.SQLite ? connectionString.Split(';')[0] : null;
+            string packedDatabase = sqliteSource == null ? null : Path.Combine(folder, DashboardOrganizer.ResourceFolder, "Data", Path.GetFileName(sqliteSource.Split('=')[1].Trim()));
+            if (File.Exists(packedDatabase))
+            {
+                settings.ConnectionString = connectionString.Replace(sqliteSource, "Data Source=" + packedDatabase);
+                settings.IsEncrypted = false;
+            }
+
             if (settings.ConnectionType != ConnectionProviderType.File || !string.IsNullOrEmpty(settings.InternalConnectionString))
             {
                 return settings.IsInternalEncrypted ? RelationalEngine.DecryptConnectionString(settings.InternalConnectionString) : settings.InternalConnectionString;
             }
 
-            string folder = Path.Combine(DashboardDirectory, instanceId) + Path.DirectorySeparatorChar;
-            string connectionString = dataSource.IsEncrypted || settings.IsEncrypted ? RelationalEngine.DecryptConnectionString(settings.ConnectionString) : settings.ConnectionString;
             string path = Path.Combine(folder, DashboardOrganizer.ResourceFolder, "Data", Path.GetFileName(connectionString.Replace("FilePath = ", string.Empty).Split(';')[0]));
             if (!File.Exists(path))
             {
