@@ -292,7 +292,7 @@ namespace Syncfusion.DashboardService
                     Page = DashboardDataProcessor.GetPageNumber(this.DashboardItem.Row),
                     RowSpan = this.DashboardItem.RowSpan,
                     ColumnSpan = this.DashboardItem.ColumnSpan,
-                    BackgroundType = cardControl.Properties.CardBGProperties != null ? cardControl.Properties.CardBGProperties.PropertyType.ToString().ToUpperInvariant() : string.Empty,
+                    BackgroundType = cardControl.Properties.CardBGProperties?.PropertyType?.ToUpperInvariant() ?? string.Empty,
                     IsApplied = cardControl.Properties.IsApplied,
                     cardRangeSettings = cardControl.Properties.CustomRangeSettings,
                     IsCustomRange = cardControl.Properties.IsCustomRange,
@@ -532,7 +532,8 @@ namespace Syncfusion.DashboardService
                 {
                     filterColumn.Add(dashboardReport.Calculations[0]);
                 }
-                sparklineTable = this.DashboardDataProcessor.DataEngine?.GetDataFromMainSource(dashboardReport, filterColumn, null);
+                // The sparkline passes the filters the card's value passes (initial, own and master filters).
+                sparklineTable = this.DashboardDataProcessor.DataEngine?.GetDataFromMainSource(dashboardReport, filterColumn, this.DashboardDataProcessor.GetFilterColumnsRevamp(this.DashboardDataProcessor.DataEngine, dashboardItem.ReportName));
             }
 
             List<object> cardData = new List<object>();
@@ -827,9 +828,9 @@ namespace Syncfusion.DashboardService
         }
 
         /// <summary>
-        /// The clone gets the same changes as the one in GetCardDataOnDemand. The query itself goes
-        /// through ApplyFilter by report name, so the sort changes below reach it only if
-        /// ApplyFilter reads them from this clone.
+        /// The clone gets the same changes as the one in GetCardDataOnDemand. The query goes
+        /// through ApplyFilter by report name with the stored report's columns but the sparkline's
+        /// axis, so the value sums all the card's rows.
         /// </summary>
         private DataTable GetProcessedCardData(DashboardItem dashboardItem, out List<SchemaInfo> schemaInfo, bool isDefault)
         {
@@ -856,7 +857,8 @@ namespace Syncfusion.DashboardService
             List<SchemaInfo> originalReportColumns = report.Calculations.Concat(report.ColumnElements).Concat(report.RowElements).Distinct().ToList();
             schemaInfo = originalReportColumns;
             var isServerCacheNeed = true;
-            return this.DashboardDataProcessor.ApplyFilter(this.DashboardDataProcessor.DataEngine, dashboardItem.ReportName, false, isServerCacheNeed, false, null, isDefault).Table;
+            List<SchemaInfo> valueColumns = dashboardReport.ColumnElements.Where(i => i.AxisType != AxisType.Axis).Concat(dashboardReport.RowElements).Concat(dashboardReport.Calculations).Concat(dashboardReport.KpiElements).Distinct().ToList();
+            return this.DashboardDataProcessor.ApplyFilter(this.DashboardDataProcessor.DataEngine, dashboardItem.ReportName, false, isServerCacheNeed, false, valueColumns, isDefault).Table;
         }
 
     }

@@ -144,6 +144,55 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "East 15" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "own"), regionFilter: east)));
         }
 
+        [Fact]
+        public void SQLiteSourcePublishedAsExtractIsReadFromItsPackedFileOnceTheDesignersFileIsGone()
+        {
+            // File > Publish with Extract: the user's SQLite file copied into Resources\Data, the source naming it where it stood.
+            string user = Path.Combine(this.folder, "user") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(user);
+            string database = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite("Region,Sales\nEast,1\nEast,2\nWest,4\n", new SchemaInfo { ColumnName = "Sales" }, "Sales", user);
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "extract"), design: source =>
+            {
+                File.Move(user + "Sales.db", Path.Combine(this.folder, "extract", "Resources", "Data", "Sales.db"));
+                source.ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
+                source.ConnectionProperties.ConnectionString = Syncfusion.Dashboard.Base.ConnectionStringGenerator.EncryptConnectionString(database);
+                source.ConnectionProperties.IsEncrypted = true;
+            });
+            Assert.Equal(new[] { "East 3", "West 4" }, this.DesignedGridRows(package));
+            Assert.False(File.Exists(user + "Sales.db"));
+        }
+
+        [Fact]
+        public void CardSavedWithNoBackgroundServesItsValue()
+        {
+            // 10 + 5 + 7 + 3 + 20.
+            Assert.Equal("45", ((Dictionary<string, object>)this.DesignedCard(SalesPackage.WriteCardAsDesigner(Path.Combine(this.folder, "card")))["label"])["value"]);
+        }
+
+        [Fact]
+        public void CardWithASparklineShowsTheValueOfAllItsRowsAndNarrowsItsSparklineAsItsValue()
+        {
+            // The source's initial filter keeps Apples and Pears: the value 10 + 5 + 7 + 3, by month January 10 + 7, February 5, March 3.
+            var product = new FilterColumnSettings { ColumnInfo = new FieldInfo { Key = "Sales.Product", ColumnName = "Product", UniqueColumnName = "Sales_Product", Caption = "Product", DataType = "String" }, DimensionFilterInfo = new DimensionFilter { Text = { "Apples", "Pears" } } };
+            var card = this.DesignedCard(SalesPackage.WriteCardAsDesigner(Path.Combine(this.folder, "sparkline"), true, source =>
+            {
+                source.TreeViewSchemaInfo[0].Fields.Add(product.ColumnInfo);
+                source.InitialFilters.Add(product);
+            }));
+            Assert.Equal("25", ((Dictionary<string, object>)card["label"])["value"]);
+            var points = ((object[])((Dictionary<string, object>)card["sparkline"])["Data"]).Cast<Dictionary<string, object>>().Select(point => point["name"] + " " + point["value"]);
+            Assert.Equal(new[] { "2024-01 17", "2024-02 5", "2024-03 3" }, points.OrderBy(point => point));
+        }
+
+        /// <summary>
+        /// The card (its label and sparkline) that Card_1 of a package written as the designer saves it gives.
+        /// </summary>
+        private Dictionary<string, object> DesignedCard(string package)
+        {
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, package))["InstanceId"];
+            return ((object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Card_1", instanceId: instanceId))["Data"])).Cast<Dictionary<string, object>>().First();
+        }
+
         /// <summary>
         /// The rows ("Region Sum(Sales)") that the grid of a package written as the designer saves it gives.
         /// </summary>

@@ -157,6 +157,38 @@ namespace DashboardService.Tests
         }
 
         /// <summary>
+        /// Writes a card over the sales CSV as the designer's Save writes it: its value Sum(Sales),
+        /// no background chosen (the card settings' empty background), with a sparkline of the value
+        /// by month if asked; the source may be designed otherwise (initial filters).
+        /// </summary>
+        internal static string WriteCardAsDesigner(string folder, bool sparkline = false, Action<DataSource> design = null)
+        {
+            Directory.CreateDirectory(folder);
+            string csv = Path.Combine(folder, "Sales.csv");
+            File.WriteAllText(csv, Csv);
+            var parameters = new DashboardSerializableParameters();
+            var dataSource = new DataSource { Name = "Sales", ConnectionProperties = { ConnectionType = ConnectionProviderType.Csv, ConnectionString = csv, TableName = "Sales" }, TreeViewSchemaInfo = { new Table { Header = "Sales", Caption = "Sales" } } };
+            design?.Invoke(dataSource);
+            parameters.DataSources.Add(dataSource);
+            var card = new CardItem { Name = "Card_1", ReportName = "Card_1", DisplayName = "Card_1", DataSource = "Sales", DashboardLinks = new DashboardLink(), IsControlConfigured = true, RowSpan = 4, ColumnSpan = 4 };
+            card.Properties.VariationType = "Percentage";
+            parameters.DashboardLayouts.Add(new DashboardLayout { Title = "Designed", RowCount = 12, ColumnCount = 12, Layout = { card } });
+            parameters.Settings.SettingCollection.Add(new Settings { DashboardName = "Designed" });
+            var report = new Report { DashboardItem = card };
+            report.RelationalReport.ReportName = "Card_1";
+            report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Sales", UniqueColumnName = "Sum(Sales)", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, AxisType = AxisType.FactorValue, SummaryType = "Sum", FormatProperties = new MeasureFormat { Culture = "en-US" } });
+            if (sparkline)
+            {
+                report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "OrderDate", UniqueColumnName = "OrderDate", Caption = "OrderDate", DataType = "DateTime", ColumnType = FieldType.Dimension, AxisType = AxisType.Axis, DateTimeFormat = DateTimeFormat.MonthYear, FormatProperties = new MeasureFormat { Culture = "en-US" } });
+            }
+
+            parameters.Reports.Add(report);
+            string path = Path.Combine(folder, "Card.sydx");
+            new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
+            return path;
+        }
+
+        /// <summary>
         /// The shapes (GeoJSON) of the two regions, read by the map widgets.
         /// </summary>
         /// <summary>
