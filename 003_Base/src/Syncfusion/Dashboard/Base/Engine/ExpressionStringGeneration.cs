@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -23,6 +24,20 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>The text a user filter's <see cref="ReturnExpression"/> holds where the signed-in user's value goes.</summary>
         public const string UserValuePlaceholder = "@{{:DashboardCurrentUser}}";
+
+        /// <summary>The date parts of DATEPART and DATENAME as numbers, in SQLite, PostgreSQL and MySQL ({0} is the date; weekday 1 is Sunday).</summary>
+        private static readonly Dictionary<string, string[]> DateParts = new Dictionary<string, string[]>
+        {
+            { "year", new[] { "CAST(strftime('%Y', {0}) AS INTEGER)", "CAST(EXTRACT(YEAR FROM {0}) AS INTEGER)", "YEAR({0})" } },
+            { "quarter", new[] { "((CAST(strftime('%m', {0}) AS INTEGER) + 2) / 3)", "CAST(EXTRACT(QUARTER FROM {0}) AS INTEGER)", "QUARTER({0})" } },
+            { "month", new[] { "CAST(strftime('%m', {0}) AS INTEGER)", "CAST(EXTRACT(MONTH FROM {0}) AS INTEGER)", "MONTH({0})" } },
+            { "dayofyear", new[] { "CAST(strftime('%j', {0}) AS INTEGER)", "CAST(EXTRACT(DOY FROM {0}) AS INTEGER)", "DAYOFYEAR({0})" } },
+            { "day", new[] { "CAST(strftime('%d', {0}) AS INTEGER)", "CAST(EXTRACT(DAY FROM {0}) AS INTEGER)", "DAY({0})" } },
+            { "weekday", new[] { "(CAST(strftime('%w', {0}) AS INTEGER) + 1)", "(CAST(EXTRACT(DOW FROM {0}) AS INTEGER) + 1)", "DAYOFWEEK({0})" } },
+            { "hour", new[] { "CAST(strftime('%H', {0}) AS INTEGER)", "CAST(EXTRACT(HOUR FROM {0}) AS INTEGER)", "HOUR({0})" } },
+            { "minute", new[] { "CAST(strftime('%M', {0}) AS INTEGER)", "CAST(EXTRACT(MINUTE FROM {0}) AS INTEGER)", "MINUTE({0})" } },
+            { "second", new[] { "CAST(strftime('%S', {0}) AS INTEGER)", "CAST(FLOOR(EXTRACT(SECOND FROM {0})) AS INTEGER)", "SECOND({0})" } }
+        };
 
         private static readonly Regex Reference = new Regex(@"\[([^\[\]]+)\]");
 
@@ -237,11 +252,12 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// Writes the functions of an expression in the database's dialect (COUNTD, STDEV, VAR,
-        /// IF, TOTAL); the texts that <paramref name="stringExpression"/> keys stand for are left as they are.
+        /// the text, number, date and logical functions of <see cref="ScalarFunctions"/>, IF, TOTAL); the texts that <paramref name="stringExpression"/> keys stand for are left as they are.
         /// </summary>
         public string GenerateExpression(string expression, Dictionary<string, string> stringExpression)
         {
             var text = this.GetAggregatedExpressionFunction(expression);
+            text = this.ScalarFunctions(text);
             text = Rewrite(text, "IF", arguments => arguments.Count == 3 ? "CASE WHEN " + arguments[0] + " THEN " + arguments[1] + " ELSE " + arguments[2] + " END" : null);
             return Rewrite(text, "TOTAL", arguments => arguments.Count == 1 ? TotalIndicator + arguments[0].Trim() : null);
         }
@@ -259,6 +275,98 @@ namespace Syncfusion.Dashboard.Base.Engine
         public string GetExpressionColumnsInExpression(List<SchemaInfo> schemaInfoCollection, SchemaInfo expressionColumn, bool isFormatted)
         {
             return this.MultipleTableExpressionFormat(schemaInfoCollection, expressionColumn.Expression?.DisplayText ?? expressionColumn.Expression?.Expression, isFormatted, null);
+        }
+
+        /// <summary>
+        /// Writes the editor's text, number, date and logical functions that SQLite, PostgreSQL or
+        /// MySQL name or take otherwise in the database's dialect, by their signatures in the editor:
+        /// CHAR, CONCAT, CONTAINS, STARTSWITH, ENDSWITH, LEFT, RIGHT, LEN (without trailing blanks), LOG (natural), ROUND (a half away from zero), TODAY, NOW,
+        /// DATEADD and DATESUB (a number of days, a date), DAYDIFF (the days from the first date to the
+        /// second), DATEPART and DATENAME (a part: year, quarter, month, dayofyear, day, weekday, hour,
+        /// minute or second; a date), YEAR, MONTH, DAY, HOUR, MINUTE, ISNULL, ISNOTNULL and IFNULL.
+        /// Other calls, and the calls of other databases, are left as typed.
+        /// </summary>
+        private string ScalarFunctions(string expression)
+        {
+            var names = new[] { "STARTSWITH", "ENDSWITH", "YEAR", "MONTH", "DAY", "HOUR", "MINUTE", "DATESUB", "DATENAME", "DATEPART", "DATEADD", "DAYDIFF", "TODAY", "NOW", "LEFT", "RIGHT", "LEN", "CHAR", "CONCAT", "LOG", "ROUND", "CONTAINS", "ISNULL", "ISNOTNULL", "IFNULL" };
+            var kind = this.Kind;
+            return kind != Dialect.Sqlite && kind != Dialect.PostgreSql && kind != Dialect.MySql ? expression
+                : names.Aggregate(expression, (text, name) => Rewrite(text, name, a => ScalarFunction(kind, name, a)));
+        }
+
+        /// <summary>Returns the call of a function of <see cref="ScalarFunctions"/> in the dialect (the editor's own name where another function of the list writes it), or null.</summary>
+        private static string ScalarFunction(Dialect kind, string name, List<string> a)
+        {
+            Func<string, string, string, string> pick = (sqlite, postgreSql, mySql) => kind == Dialect.Sqlite ? sqlite : kind == Dialect.PostgreSql ? postgreSql : mySql;
+            var length = pick("length(", "LENGTH(", "CHAR_LENGTH(");
+            switch (name + "/" + a.Count)
+            {
+                case "STARTSWITH/2":
+                    return "(LEFT(" + a[0] + ", " + length + a[1] + ")) = " + a[1] + ")";
+                case "ENDSWITH/2":
+                    return "(RIGHT(" + a[0] + ", " + length + a[1] + ")) = " + a[1] + ")";
+                case "YEAR/1":
+                case "MONTH/1":
+                case "DAY/1":
+                case "HOUR/1":
+                case "MINUTE/1":
+                    return "DATEPART(" + name + ", " + a[0] + ")";
+                case "DATESUB/2":
+                    return "DATEADD(-(" + a[0] + "), " + a[1] + ")";
+                case "DATENAME/2":
+                    var named = DatePart(a[0]);
+                    if (named == "month" || named == "weekday")
+                    {
+                        var names = named == "month" ? CultureInfo.InvariantCulture.DateTimeFormat.MonthNames.Take(12) : CultureInfo.InvariantCulture.DateTimeFormat.DayNames;
+                        var number = named == "month" ? "CAST(strftime('%m', " + a[1] + ") AS INTEGER)" : "(CAST(strftime('%w', " + a[1] + ") AS INTEGER) + 1)";
+                        return pick("CASE " + number + string.Concat(names.Select((n, i) => " WHEN " + (i + 1) + " THEN '" + n + "'")) + " END",
+                            "TO_CHAR(" + a[1] + (named == "month" ? ", 'FMMonth')" : ", 'FMDay')"), (named == "month" ? "MONTHNAME(" : "DAYNAME(") + a[1] + ")");
+                    }
+
+                    return named == null ? null : "CAST(DATEPART(" + named + ", " + a[1] + ") AS " + pick("TEXT", "TEXT", "CHAR") + ")";
+                case "DATEPART/2":
+                    string[] forms;
+                    return DateParts.TryGetValue(DatePart(a[0]) ?? string.Empty, out forms) ? string.Format(CultureInfo.InvariantCulture, pick(forms[0], forms[1], forms[2]), a[1]) : null;
+                case "DATEADD/2":
+                    return pick("datetime(" + a[1] + ", (" + a[0] + ") || ' days')", "(" + a[1] + " + (" + a[0] + ") * INTERVAL '1 day')", "DATE_ADD(" + a[1] + ", INTERVAL (" + a[0] + ") DAY)");
+                case "DAYDIFF/2":
+                    return pick("CAST(julianday(date(" + a[1] + ")) - julianday(date(" + a[0] + ")) AS INTEGER)", "(CAST(" + a[1] + " AS DATE) - CAST(" + a[0] + " AS DATE))", "DATEDIFF(" + a[1] + ", " + a[0] + ")");
+                case "TODAY/0":
+                    return pick("date('now', 'localtime')", "CURRENT_DATE", "CURDATE()");
+                case "NOW/0":
+                    return pick("datetime('now', 'localtime')", null, null);
+                case "LEFT/2":
+                    return pick("substr(" + a[0] + ", 1, " + a[1] + ")", null, null);
+                case "RIGHT/2":
+                    return pick("substr(" + a[0] + ", -(" + a[1] + "))", null, null);
+                case "LEN/1":
+                    return length + "RTRIM(" + a[0] + "))";
+                case "CHAR/1":
+                    return pick(null, "CHR(" + a[0] + ")", "CHAR(" + a[0] + " USING utf8mb4)");
+                case "LOG/1":
+                    return pick("ln(" + a[0] + ")", "LN(" + a[0] + ")", null);
+                case "ROUND/1":
+                    // PostgreSQL and MySQL round a half of a real number to the even one; as decimals, away from zero.
+                    return pick(null, "ROUND(CAST(" + a[0] + " AS NUMERIC))", "ROUND(CAST(" + a[0] + " AS DECIMAL(65, 30)))");
+                case "CONTAINS/2":
+                    return pick("(instr(" + a[0] + ", " + a[1] + ") > 0)", "(strpos(" + a[0] + ", " + a[1] + ") > 0)", "(LOCATE(" + a[1] + ", " + a[0] + ") > 0)");
+                case "ISNULL/1":
+                    return "(" + a[0] + " IS NULL)";
+                case "ISNOTNULL/1":
+                    return "(" + a[0] + " IS NOT NULL)";
+                case "IFNULL/2":
+                    return "COALESCE(" + a[0] + ", " + a[1] + ")";
+                default:
+                    // CONCAT takes any number of values, a missing one as empty text: SQLite joins them with ||, MySQL with CONCAT_WS.
+                    return name != "CONCAT" || a.Count == 0 ? null : pick("(" + string.Join(" || ", a.Select(v => "COALESCE(" + v + ", '')")) + ")", null, "CONCAT_WS(''," + string.Join(",", a) + ")");
+            }
+        }
+
+        /// <summary>Returns the date part a DATEPART or DATENAME call names (in quotes or not) in lower case, or null.</summary>
+        private static string DatePart(string argument)
+        {
+            var part = argument.Trim().Trim('"', '\'', ' ').ToLowerInvariant();
+            return DateParts.ContainsKey(part) ? part : null;
         }
 
         private static string SqliteVariance(string x)
