@@ -382,11 +382,15 @@ namespace Syncfusion.DashboardService
                                                                 filter.DateFilterInfo.SelectedDateList.Add(filter.DateFilterInfo.DateFormat == DateTimeFormat.DateWithNameOfDay ? this.GetServerDateForSingle(filter.DateFilterInfo.DateFilterList.First()) : filter.DateFilterInfo.DateFilterList.First());
 
                                                                 filter.DateFilterInfo.SelectedDateList.Add(filter.DateFilterInfo.DateFormat == DateTimeFormat.DateWithNameOfDay ? this.GetServerDateForSingle(filter.DateFilterInfo.DateFilterList.Last()) : filter.DateFilterInfo.DateFilterList.Last());
+
+                                                                // The engine keeps the rows from the first date's start to the last date's end, as for an exact range.
+                                                                filter.DateFilterInfo.StartDate = this.GetStdDateForRange(filter.DateFilterInfo.DateFilterList.First(), resultStartDatetime);
+                                                                filter.DateFilterInfo.EndDate = this.GetStdDateForRange(filter.DateFilterInfo.DateFilterList.Last(), resultEndDatetime);
                                                             }
 
                                                             // The list is cleared once it has been turned into
-                                                            // StartDate/EndDate or SelectedDateList, so the
-                                                            // Range filter relies only on those fields.
+                                                            // StartDate/EndDate (and, from-to, SelectedDateList), so the
+                                                            // Range filter relies only on StartDate/EndDate.
                                                             filter.DateFilterInfo.DateFilterList.Clear();
                                                         }
 
@@ -398,7 +402,7 @@ namespace Syncfusion.DashboardService
 
                                             #region Convert the slave report's measure filter value to standard measurevalue
 
-                                            else if (schemaInfo.CustomColumnType != FieldType.DimensionText && schemaInfo.CustomColumnType != FieldType.CalculatedText)
+                                            else if (schemaInfo.IsMeasure && schemaInfo.CustomColumnType != FieldType.DimensionText && schemaInfo.CustomColumnType != FieldType.CalculatedText)
                                             {
                                                 // The measure filter object from CorrectedFilterData
                                                 // is shared by reference, not copied. Any later

@@ -6,6 +6,7 @@ using System.Web.Script.Serialization;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Serialization;
+using Syncfusion.Dashboard.Serialization.Miscellaneous.Organizer;
 using Xunit;
 
 namespace DashboardService.Tests
@@ -144,14 +145,82 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "East 15" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "own"), regionFilter: east)));
         }
 
+        [Fact]
+        public void MasterLinksTheDesignerSavesOnItsDashboardFilterTheSlaves()
+        {
+            // The designer's Save keeps a list box master's link to the grid on the dashboard's own Settings: East keeps 10 + 5.
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "linked"), widgets: parameters =>
+            {
+                SalesPackage.AddAsDesigner(parameters, new ListBoxItem(), "ListBox_1", new FieldInfo[0], new[] { SalesPackage.Field("Region", FieldType.Dimension) });
+                Link(parameters, "ListBox_1", "Region", "Grid_1");
+            });
+            Assert.Equal(new[] { "East 15" }, this.DesignedGridRows(package, Masters("ListBox_1", "Region", new { Text = new[] { "East" } })));
+        }
+
+        [Fact]
+        public void ChartAndGridMastersFilterEachOtherOnTheSameColumn()
+        {
+            // Each master sends its selected region (a dimension field): the chart's West keeps the grid's 7 + 3 + 20, the grid's East the chart's 10 + 5.
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "masters"), widgets: parameters =>
+            {
+                parameters.Settings.Version = "3.1.0.1";
+                SalesPackage.AddAsDesigner(parameters, new ChartItem { Properties = { ChartType = "Column" } }, "Chart_1", new[] { SalesPackage.Field("Region", FieldType.Dimension) }, new[] { SalesPackage.Field("Sales", FieldType.Measure) });
+                Link(parameters, "Chart_1", "Region", "Grid_1");
+                Link(parameters, "Grid_1", "Region", "Chart_1");
+            });
+            Assert.Equal(new[] { "West 30" }, this.DesignedGridRows(package, Masters("Chart_1", "Region", new { Text = new[] { "West" } })));
+            string chart = Json.Serialize(this.DesignedWidgetInfo(package, "Chart_1", Masters("Grid_1", "Region", new { Text = new[] { "East" } })));
+            Assert.Contains("15", chart);
+            Assert.DoesNotContain("West", chart);
+        }
+
+        [Fact]
+        public void DatePickerRangeFiltersItsSlaves()
+        {
+            // The date picker's from-to range, January: East 10 (01-05), West 7 (01-20).
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "dates"), widgets: parameters =>
+            {
+                SalesPackage.AddAsDesigner(parameters, new DatePickerItem(), "DatePicker_1", new FieldInfo[0], new[] { SalesPackage.Field("OrderDate", FieldType.Date) });
+                Link(parameters, "DatePicker_1", "OrderDate", "Grid_1");
+            });
+            var range = new { DateFilterList = new[] { "01/01/2024", "01/31/2024" }, Action = "Range", DateFilterType = "FromToDateTime" };
+            Assert.Equal(new[] { "East 10", "West 7" }, this.DesignedGridRows(package, Masters("DatePicker_1", "OrderDate", dates: range)));
+        }
+
+        /// <summary>
+        /// The master's selection as the served page hands it to its slaves (customObject masterFilters).
+        /// </summary>
+        private static object Masters(string master, string column, object text = null, object dates = null)
+        {
+            return new { masterFilters = Json.Serialize(new[] { new { ReportName = master, UniqueColumnName = column, DimensionFilterInfo = text, DateFilterInfo = dates } }) };
+        }
+
+        /// <summary>
+        /// A master/slave link on a column of the Sales source as the designer's Save keeps it: on the dashboard's own Settings.
+        /// </summary>
+        private static void Link(DashboardSerializableParameters parameters, string master, string column, params string[] slaves)
+        {
+            var field = new FilterShellColumn { UniqueColumn = column, Caption = column };
+            var filterCase = new FilterShell { SourceColumn = field, TargetColumn = field, SourceDataSource = "Sales", TargetDataSource = "Sales" };
+            parameters.Settings.SettingCollection[0].MasterSlaveFilterActions.Add(new MasterSlaveFilterAction { MasterControlName = master, FilterActions = { new FilterAction { FilterActionName = "Filter", Slaves = slaves.ToList(), FilterCases = { filterCase } } } });
+        }
+
         /// <summary>
         /// The rows ("Region Sum(Sales)") that the grid of a package written as the designer saves it gives.
         /// </summary>
-        private IEnumerable<string> DesignedGridRows(string package)
+        private IEnumerable<string> DesignedGridRows(string package, object customObject = null)
+        {
+            var rows = (object[])Json.DeserializeObject((string)this.DesignedWidgetInfo(package, "Grid_1", customObject)["Data"]);
+            return rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]);
+        }
+
+        /// <summary>
+        /// What GetWidgetInfo answers for a widget of a package written as the designer saves it.
+        /// </summary>
+        private Dictionary<string, object> DesignedWidgetInfo(string package, string widget, object customObject)
         {
             string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, package))["InstanceId"];
-            var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Grid_1", instanceId: instanceId))["Data"]);
-            return rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Sum(Sales)"]);
+            return (Dictionary<string, object>)this.Run("GetWidgetInfo", widget, customObject, instanceId: instanceId);
         }
 
         [Theory]

@@ -118,9 +118,10 @@ namespace DashboardService.Tests
         /// reports); a file source as the designer's Save keeps it: its file copied into
         /// Resources\Data, the source naming the file where it was designed, with no extract (or,
         /// as a preview saves it, the given extract, encrypted); another data source may be added,
-        /// and the source may be designed otherwise (another table, initial filters), the region field given its own filter.
+        /// and the source may be designed otherwise (another table, initial filters), the region field given its own filter,
+        /// and widgets and links added (AddAsDesigner, the dashboard's own Settings).
         /// </summary>
-        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, Action<DataSource> design = null, FilterColumnSettings regionFilter = null)
+        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, Action<DataSource> design = null, FilterColumnSettings regionFilter = null, Action<DashboardSerializableParameters> widgets = null)
         {
             Directory.CreateDirectory(Path.Combine(folder, "Resources", "Data"));
             string csv = Path.Combine(folder, "Sales.csv");
@@ -151,9 +152,39 @@ namespace DashboardService.Tests
             }
 
             parameters.Reports.Add(report);
+            widgets?.Invoke(parameters);
             string path = Path.Combine(folder, "Designed.sydx");
             new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();
             return path;
+        }
+
+        /// <summary>
+        /// Adds a widget of the Sales source to the dashboard of WriteAsDesigner as the designer's Save writes it: its place in
+        /// the layout, and its report of the given row and value fields (the fields the designer makes, whose act-as type
+        /// (CustomColumnType) is Dimension, Date or Measure).
+        /// </summary>
+        internal static void AddAsDesigner(DashboardSerializableParameters parameters, DashboardItem item, string name, FieldInfo[] rows, FieldInfo[] columns)
+        {
+            var place = (DashboardItem)Activator.CreateInstance(item.GetType());
+            place.Name = place.ReportName = item.Name = item.ReportName = item.DisplayName = name;
+            place.RowSpan = place.ColumnSpan = 3;
+            parameters.DashboardLayouts[0].Layout.Add(place);
+            item.DataSource = "Sales";
+            item.DashboardLinks = new DashboardLink();
+            var report = new Report { DashboardItem = item };
+            report.RelationalReport.ReportName = name;
+            report.RelationalReport.RowElements.AddRange(rows);
+            report.RelationalReport.ColumnElements.AddRange(columns);
+            parameters.Reports.Add(report);
+        }
+
+        /// <summary>
+        /// A field of the Sales source (its key the table's and its name) as the designer places it: a Dimension (String), Date (DateTime) or Measure (Double, summed).
+        /// </summary>
+        internal static FieldInfo Field(string column, FieldType type)
+        {
+            bool measure = type == FieldType.Measure;
+            return new FieldInfo { Key = "Sales." + column, ColumnName = column, UniqueColumnName = measure ? "Sum(" + column + ")" : column, Caption = column, DataType = measure ? "Double" : type == FieldType.Date ? "DateTime" : "String", ColumnType = measure ? FieldType.Measure : FieldType.Dimension, CustomColumnType = type, AxisType = measure ? AxisType.Value : AxisType.Row, SummaryType = measure ? "Sum" : null, FormatProperties = new MeasureFormat { Culture = "en-US" } };
         }
 
         /// <summary>

@@ -245,7 +245,8 @@ namespace Syncfusion.DashboardService.Base
                 processor.IsMultipleDashboard = Directory.Exists(Path.Combine(reportLocation, DashboardOrganizer.ResourceFolder));
                 processor.Context = System.ServiceModel.Web.WebOperationContext.Current;
                 processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
-                processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions;
+                // The designer saves a dashboard's master/slave links on that dashboard's own settings; a package may also keep them package-wide.
+                processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions.Concat(processor.CurrentDashboardSettings?.MasterSlaveFilterActions ?? new List<MasterSlaveFilterAction>()).ToList();
                 processor.DashboardItem = item;
                 RelationalEngine engine;
                 processor.DataEngine = item.DataSource != null && processor.RelationalDataManagerList.TryGetValue(item.DataSource, out engine) ? engine : null;
