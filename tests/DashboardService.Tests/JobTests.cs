@@ -186,6 +186,14 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void PivotGrandTotalsOfCountAverageAndDistinctCountAreThoseOfAllRows()
+        {
+            // Count(Sales), Avg(Sales) and DCount(Product) by region: East 2, 7.5, 2; West 3, 10, 3; all five rows 5, 9, 3.
+            var cells = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "TotalsPivot_1"))["Data"]);
+            Assert.Equal(new[] { "2", "3", "5", "7.5", "10", "9", "2", "3", "3" }, cells.Cast<Dictionary<string, object>>().Where(cell => cell["Tag"] != null).Select(cell => (string)cell["FormattedText"]));
+        }
+
+        [Fact]
         public void FilterPanelWidgetIsLaidOutAndAnswersItsValues()
         {
             var item = ((object[])this.Run("LoadLayout")).Cast<Dictionary<string, object>>().Single(widget => widget.ContainsKey("FilterPanel"));

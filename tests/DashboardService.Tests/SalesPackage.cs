@@ -96,6 +96,13 @@ namespace DashboardService.Tests
             monthChart.Properties.ChartType = "Column";
             Add(parameters, layout, monthChart, "MonthChart_1", 72, new[] { byMonth }, new[] { Measure("Sales") });
             Add(parameters, layout, new PivotGridItem(), "DrillPivot_1", 84, new[] { Dimension("Region"), Dimension("Product") }, new[] { Measure("Sales") });
+            var count = Measure("Sales");
+            count.SummaryType = SummaryType.Count;
+            count.UniqueColumnName = "Count(Sales)";
+            var products = Measure("Product");
+            products.SummaryType = SummaryType.DistinctCount;
+            products.UniqueColumnName = "DCount(Product)";
+            Add(parameters, layout, new PivotGridItem(), "TotalsPivot_1", 96, new[] { Dimension("Region") }, new[] { count, average, products });
             Add(parameters, layout, new CustomWidgetItem(), "CustomWidget_1", 78, new SchemaInfo[0], new SchemaInfo[0]);
             parameters.RelationalReports.FindReportByName("CustomWidget_1").CustomWidgetElements.Add(new SchemaInfo { UniqueColumnName = "Axis", CustomElements = new List<SchemaInfo> { Dimension("Region"), Measure("Sales") } });
             var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };

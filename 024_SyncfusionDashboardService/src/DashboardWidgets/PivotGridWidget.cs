@@ -534,6 +534,12 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                         ItemsSource = resultTable,
                         ShowSingleCalculationHeader = false,
                         IsFromDesigner = false,
+                        // The totals are summarised from the source's rows by the engine, as the pivot's rows are.
+                        Totals = fields =>
+                        {
+                            var summarised = fields.Concat(currentReport.ColumnElements).ToList();
+                            return RelationalEngine.AdvancedCustomDateFormatValues(GetNullandEmptyCustomizedData(this.DashboardDataProcessor.ApplyFilter(dataEngine, controlObj.ReportName, false, true, false, summarised, false).Table, summarised), summarised);
+                        },
                     };
 
                     pivotEngine.Measures.Clear();

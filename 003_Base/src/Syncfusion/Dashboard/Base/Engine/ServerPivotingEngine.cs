@@ -99,6 +99,14 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         public PivotCellInfoCollection PivotValues { get; private set; }
 
+        /// <summary>
+        /// Gets or sets where totals come from, when <see cref="ItemsSource"/> holds rows already summarised by the row
+        /// and column fields: given the fields a total is grouped by (none for the grand total), the source's rows
+        /// summarised by them. Each cell is then the value of its one row, as a count, average or distinct count of
+        /// summarised rows is not that of the rows they summarise.
+        /// </summary>
+        public Func<List<SchemaInfo>, DataTable> Totals { get; set; }
+
         /// <summary>Gets the properties of the source rows, one per column of the table.</summary>
         public PropertyDescriptorCollection ItemProperties
         {
@@ -183,11 +191,16 @@ namespace Syncfusion.Dashboard.Base.Engine
                 values.Add(line);
             }
 
+            Func<List<SchemaInfo>, List<DataRow>> totals = fields => this.Totals == null ? rows : this.Totals(fields).Rows.Cast<DataRow>().ToList();
+            // The totals by the row fields (the grand total columns) and the grand total are read only where there are column fields.
+            var columnTotals = totals(columnFields);
+            List<DataRow> rowTotals = columnFields.Count > 0 ? totals(rowFields) : null, grandTotals = columnFields.Count > 0 ? totals(new List<SchemaInfo>()) : null;
+
             // Body rows, then the grand total row.
             foreach (var key in rowKeys.Concat(new[] { (string[])null }))
             {
                 var grand = key == null;
-                var group = grand ? rows : rows.Where(r => Matches(r, rowFields, key)).ToList();
+                var group = grand ? columnTotals : rows.Where(r => Matches(r, rowFields, key)).ToList();
                 var line = new List<PivotCellInfo>();
                 for (int i = 0; i < rowHeaderCount; i++)
                 {
@@ -212,7 +225,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
                 foreach (var measure in totalMeasures.Where(measure => measure != null))
                 {
-                    line.Add(this.ValueCell(group, measure, PivotCellTypes.Value | PivotCellTypes.GrandTotal, key, null));
+                    line.Add(this.ValueCell(grand ? grandTotals : rowTotals.Where(r => Matches(r, rowFields, key)).ToList(), measure, PivotCellTypes.Value | PivotCellTypes.GrandTotal, key, null));
                 }
 
                 values.Add(line);
@@ -250,7 +263,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         private PivotCellInfo ValueCell(List<DataRow> rows, SchemaInfo measure, PivotCellTypes type, string[] rowKey, string[] columnKey)
         {
             var values = rows.Select(r => r[measure.UniqueColumnName]).Where(v => v != DBNull.Value && v != null).ToList();
-            var value = values.Count == 0 ? null : SummaryEngine.Summarise(measure.SummaryType, values);
+            var value = values.Count == 0 ? null : this.Totals != null ? Convert.ToDouble(values[0], CultureInfo.InvariantCulture) : SummaryEngine.Summarise(measure.SummaryType, values);
             return new PivotCellInfo
             {
                 CellType = type,
