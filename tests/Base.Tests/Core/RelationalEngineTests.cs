@@ -116,6 +116,27 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void WeightedAverageIsWeighedByTheColumnItsWindowSet()
+        {
+            var connectionString = "Data Source=" + Path.Combine(this.folder, "weights.db");
+            using (var connection = new SqliteConnection(connectionString))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE Sales (Region TEXT, Amount REAL, Weight INTEGER); INSERT INTO Sales VALUES ('North', 40, 3), ('North', 60, 1), ('South', 10, 2);", connection).ExecuteNonQuery();
+            }
+
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, connectionString))
+            {
+                var amount = SalesData.Amount(SummaryType.WeightedAverage);
+                amount.WeightColumn = new SchemaInfo { UniqueColumnName = "Weight", ColumnName = "Weight", DataType = "Int32", ColumnType = FieldType.Measure };
+                var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), amount }, null);
+
+                // North (40 × 3 + 60 × 1) / 4 = 45, not the average 50.
+                Assert.Equal(new[] { "South:10", "North:45" }, table.Rows.Cast<DataRow>().Select(r => r["Region"] + ":" + r["Amount"]));
+            }
+        }
+
+        [Fact]
         public void MeasureFiltersApplyToSummariesAndPagesCutTheRows()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))

@@ -154,6 +154,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 new { Header = ResourceWrapper.RelationalSplitButtonHeaderTextMax, Tag = "Max" },
                 new { Header = ResourceWrapper.RelationalSplitButtonHeaderTextStandardDeviation, Tag = "StdDev" },
                 new { Header = ResourceWrapper.RelationalSplitButtonHeaderTextVar, Tag = "Var" },
+                new { Header = ResourceWrapper.RelationalSplitButtonHeaderTextWeightedAverage, Tag = "WeightedAverage" },
             };
             for (int i = 0; i < summaries.Length; i++)
             {

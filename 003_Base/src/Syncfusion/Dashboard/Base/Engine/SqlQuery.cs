@@ -202,6 +202,10 @@ namespace Syncfusion.Dashboard.Base.Engine
                     return "COUNT(" + column + ")";
                 case SummaryType.DistinctCount:
                     return "COUNT(DISTINCT " + column + ")";
+                case SummaryType.Weighted when schema.WeightColumn != null:
+                    // Weighted by the column its window set: sum(x × w) / sum(w).
+                    var weight = this.ColumnExpression(schema.WeightColumn);
+                    return "(SUM(" + column + " * " + weight + ") * 1.0 / NULLIF(SUM(" + weight + "), 0))";
                 case SummaryType.Average:
                 case SummaryType.Weighted:
                     return "AVG(" + column + ")";
