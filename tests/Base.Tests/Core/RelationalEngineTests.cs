@@ -137,6 +137,19 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void BinColumnGroupsRowsIntoItsBins()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                // As the Create bin window writes a bin of Amount, size 10 (SqlBinDataProvider.GenerateBinKey), placed as a row.
+                var bin = new SchemaInfo { UniqueColumnName = "Amount Bins", ColumnName = "Amount Bins", Caption = "Amount Bins", DataType = "String", ColumnType = FieldType.Measure, IsBin = true, Key = "FLOOR(\"Sales\".\"Amount\"/10)*10", SortDirection = SortDirection.Ascending };
+                var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { bin, SalesData.Amount(SummaryType.Count) }, null);
+
+                Assert.Equal(new[] { "0:5", "10:1" }, table.Rows.Cast<DataRow>().Select(r => r["Amount Bins"] + ":" + r["Amount"]));
+            }
+        }
+
+        [Fact]
         public void MeasureFiltersApplyToSummariesAndPagesCutTheRows()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))

@@ -31,8 +31,9 @@ namespace Syncfusion.Dashboard.Base.Engine
             this.engine = engine;
             var distinct = schemas.Where(i => i != null).GroupBy(i => i.UniqueColumnName).Select(g => g.First()).ToList();
             this.columns = distinct.Concat((columns ?? Enumerable.Empty<SchemaInfo>()).Where(i => i != null)).ToList();
-            this.measures = distinct.Where(i => i.IsMeasure).ToList();
-            this.dimensions = distinct.Where(i => !i.IsMeasure).ToList();
+            // A bin column (made by the Create bin window) groups rows into its bins wherever it is placed.
+            this.measures = distinct.Where(i => i.IsMeasure && !i.IsBin).ToList();
+            this.dimensions = distinct.Where(i => !i.IsMeasure || i.IsBin).ToList();
             // A column's grid filter (the filter the viewer's grid sets on it) counts as one of the filters, and so does a
             // value's own measure filter (IsMeasureFilter, set from its filter menu, or a grid KPI column's measure filter box), on
             // that column where the filter names none (as the designer's filter menu and its Open leave it).
@@ -69,7 +70,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 sql.Append(" HAVING ").Append(having);
             }
 
-            Func<SchemaInfo, string> sortExpression = i => i.IsMeasure ? this.Aggregate(i) : this.DimensionExpression(i);
+            Func<SchemaInfo, string> sortExpression = i => this.measures.Contains(i) ? this.Aggregate(i) : this.DimensionExpression(i);
             return this.OrderAndPage(sql, ordered ? sortExpression : null, start, end);
         }
 
@@ -146,6 +147,12 @@ namespace Syncfusion.Dashboard.Base.Engine
             if (schema.IsKpiSchema && schema.KpiInfo != null)
             {
                 return this.Delta(schema, this.ColumnExpression);
+            }
+
+            if (schema.IsBin && !string.IsNullOrEmpty(schema.Key))
+            {
+                // A bin is read by the key its window wrote: its column's key floored to the bin size.
+                return "(" + schema.Key + ")";
             }
 
             if (this.engine.IsJoinedSource && !schema.IsExpression)
