@@ -390,6 +390,30 @@ namespace DashboardService.Tests
             Assert.Equal("ann@example.test", filter["Value"]);
         }
 
+        /// <summary>
+        /// A running sum and a user filter (in the editor's hint form) as calculated fields of the grid of a package saved the
+        /// designer's way, served for the user the request names: East 15, West 15 + 30 = 45, only West's rows the user's.
+        /// </summary>
+        [Fact]
+        public void RunningAndUserFieldsAreServedForTheSignedInUser()
+        {
+            var columns = new[] { "Region", "Sales" }.Select(c => new SchemaInfo { ColumnName = c, Caption = c, UniqueColumnName = c, Key = Syncfusion.Dashboard.Base.Engine.RelationalEngine.GetKey(ConnectionProviderType.Csv, OdbcDbmsType.None, "Sales", c, null) }).ToList();
+            Func<string, string, bool, FieldInfo> field = (name, text, measure) => new FieldInfo
+            {
+                ColumnName = name, UniqueColumnName = name, Caption = name, IsExpression = true, IsAggregation = measure, DataType = measure ? "Double" : "String", SummaryType = "Sum",
+                ColumnType = measure ? FieldType.Measure : FieldType.Dimension, AxisType = measure ? AxisType.Value : AxisType.Row, FormatProperties = new MeasureFormat { Culture = "en-US" },
+                Expression = new ExpressionColumn { Expression = text, DisplayText = text, FormattedExpression = new Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration(ConnectionProviderType.Csv, OdbcDbmsType.None).MultipleTableExpressionFormat(new List<SchemaInfo>(), text, true, columns) },
+            };
+            var mine = field("Mine", "CURRENTUSER()=[Region]", false);
+            Assert.Equal(string.Empty, Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.IsValidServerExpression(mine.Expression.Expression, columns));
+            mine.Expression.IsUserFilter = true;
+            mine.Expression.UserFormattedExpression = Syncfusion.Dashboard.Base.Engine.ExpressionStringGeneration.ReturnExpression;
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, SalesPackage.WriteAsDesigner(this.folder, fields: new[] { field("Running", "RUNNINGSUM(SUM([Sales]))", true), mine })))["InstanceId"];
+            var answer = HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName = "GetWidgetInfo", instanceId, controlName = "Grid_1", currentUser = Json.Serialize(new { UserName = "West" }) }));
+            var rows = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)Json.DeserializeObject((string)answer["Data"]))["Data"]);
+            Assert.Equal(new[] { "East 15 False", "West 45 True" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + row["Running"] + " " + row["Mine"]));
+        }
+
         [Fact]
         public void ExpressionTypesHaveTheirTexts()
         {

@@ -125,10 +125,10 @@ namespace DashboardService.Tests
         /// reports); a file source as the designer's Save keeps it: its file copied into
         /// Resources\Data, the source naming the file where it was designed, with no extract (or,
         /// as a preview saves it, the given extract, encrypted); another data source may be added,
-        /// and the source may be designed otherwise (another table, initial filters), the region field given its own filter,
+        /// and the source may be designed otherwise (another table, initial filters), the region field given its own filter, the grid given further fields,
         /// and widgets and links added (AddAsDesigner, the dashboard's own Settings).
         /// </summary>
-        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, Action<DataSource> design = null, FilterColumnSettings regionFilter = null, Action<DashboardSerializableParameters> widgets = null)
+        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, Action<DataSource> design = null, FilterColumnSettings regionFilter = null, Action<DashboardSerializableParameters> widgets = null, IEnumerable<FieldInfo> fields = null)
         {
             Directory.CreateDirectory(Path.Combine(folder, "Resources", "Data"));
             string csv = Path.Combine(folder, "Sales.csv");
@@ -153,6 +153,7 @@ namespace DashboardService.Tests
             report.RelationalReport.ReportName = "Grid_1";
             report.RelationalReport.RowElements.Add(new FieldInfo { ColumnName = "Region", UniqueColumnName = "Region", Caption = "Region", DataType = "String", ColumnType = FieldType.Dimension, AxisType = AxisType.Row, FormatProperties = new MeasureFormat { Culture = "en-US" }, FilterFieldInfo = regionFilter });
             report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Sales", UniqueColumnName = "Sum(Sales)", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, AxisType = AxisType.Value, SummaryType = "Sum", FormatProperties = new MeasureFormat { Culture = "en-US" } });
+            report.RelationalReport.ColumnElements.AddRange(fields ?? new FieldInfo[0]);
             foreach (FieldInfo column in report.RelationalReport.RowElements.Concat(report.RelationalReport.ColumnElements))
             {
                 ((GridItem)report.DashboardItem).Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = column.UniqueColumnName, DisplayName = column.Caption });

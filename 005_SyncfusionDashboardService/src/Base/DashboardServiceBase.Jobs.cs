@@ -245,6 +245,13 @@ namespace Syncfusion.DashboardService.Base
                 processor.IsMultipleDashboard = Directory.Exists(Path.Combine(reportLocation, DashboardOrganizer.ResourceFolder));
                 processor.Context = System.ServiceModel.Web.WebOperationContext.Current;
                 processor.RelationalDataManagerList = GetDataEngines(arguments.InstanceId, package);
+                // The widgets' user filters compare with the signed-in user the request names.
+                CurrentUserData user = string.IsNullOrEmpty(arguments.CurrentUser) ? new CurrentUserData() : JsonConvert.DeserializeObject<CurrentUserData>(arguments.CurrentUser);
+                foreach (RelationalEngine dataEngine in processor.RelationalDataManagerList.Values)
+                {
+                    dataEngine.User = new CurrentUser { UserName = user.UserName, FullName = user.FullName, Email = user.Email };
+                }
+
                 // The designer saves a dashboard's master/slave links on that dashboard's own settings; a package may also keep them package-wide.
                 processor.MasterSlaveFilterActions = settings.MasterSlaveFilterActions.Concat(processor.CurrentDashboardSettings?.MasterSlaveFilterActions ?? new List<MasterSlaveFilterAction>()).ToList();
                 processor.DashboardItem = item;

@@ -109,6 +109,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // INDEX() is swapped for the constant 1, so the row-number function validates as a
                 // plain literal in the one-row test query.
                 expressionFormat = expressionFormat.Replace("INDEX()", "1");
+                // A running function is checked as the summary it runs (RUNNINGSUM(SUM(x)) as (SUM(x))):
+                // the widget's query writes it over its rows, which the test query has none of.
+                expressionFormat = System.Text.RegularExpressions.Regex.Replace(expressionFormat, @"(?<![\w.])RUNNING(SUM|AVG|COUNT|MAX|MIN|VAR|STDEV)\s*\(", "(", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 // The parameter flag is set again here from the formatted text. A parameter ID can
                 // appear after formatting even when the earlier name check found nothing.

@@ -44,7 +44,8 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>A dashboard parameter's place in an expression or query, @{{:Name}} or @{{:Id}}.</summary>
         internal static readonly Regex Parameter = new Regex(@"@\{\{:(.*?)\}\}");
 
-        private static readonly Regex UserFunction = new Regex(@"^\s*\[([^\[\]]+)\]\s*(=|<>|!=)\s*(CURRENTUSER|FULLNAME|EMAIL)\s*\(\s*\)\s*$", RegexOptions.IgnoreCase);
+        /// <summary>A user filter: a column compared with a user function, either side first (the editor's hint writes CURRENTUSER()=[column_name]).</summary>
+        private static readonly Regex UserFunction = new Regex(@"^\s*(?:\[(?<column>[^\[\]]+)\]\s*(?<operator>=|<>|!=)\s*(?<function>CURRENTUSER|FULLNAME|EMAIL)\s*\(\s*\)|(?<function>CURRENTUSER|FULLNAME|EMAIL)\s*\(\s*\)\s*(?<operator>=|<>|!=)\s*\[(?<column>[^\[\]]+)\])\s*$", RegexOptions.IgnoreCase);
 
         public ExpressionStringGeneration(ConnectionProviderType connectionType, OdbcDbmsType odbcDbmsServerType)
         {
@@ -134,18 +135,18 @@ namespace Syncfusion.Dashboard.Base.Engine
             var match = UserFunction.Match(expression ?? string.Empty);
             if (!match.Success)
             {
-                return "A user filter compares one column with CURRENTUSER(), FULLNAME() or EMAIL(), as [Column] = CURRENTUSER().";
+                return "A user filter compares one column with CURRENTUSER(), FULLNAME() or EMAIL(), as [Column] = CURRENTUSER() or CURRENTUSER() = [Column].";
             }
 
-            var column = (columns ?? Enumerable.Empty<SchemaInfo>()).FirstOrDefault(c => c.Caption == match.Groups[1].Value || c.UniqueColumnName == match.Groups[1].Value);
+            var column = (columns ?? Enumerable.Empty<SchemaInfo>()).FirstOrDefault(c => c.Caption == match.Groups["column"].Value || c.UniqueColumnName == match.Groups["column"].Value);
             if (column == null)
             {
-                return "The column [" + match.Groups[1].Value + "] is not in the data source.";
+                return "The column [" + match.Groups["column"].Value + "] is not in the data source.";
             }
 
-            var function = match.Groups[3].Value.ToUpperInvariant();
+            var function = match.Groups["function"].Value.ToUpperInvariant();
             FunctionType = function == "FULLNAME" ? UserFunctionType.CurrentFullName : function == "EMAIL" ? UserFunctionType.CurrentEmail : UserFunctionType.CurrentUsername;
-            ReturnExpression = (string.IsNullOrEmpty(column.Key) ? "[" + column.ColumnName + "]" : column.Key) + (match.Groups[2].Value == "=" ? " = " : " <> ") + UserValuePlaceholder;
+            ReturnExpression = (string.IsNullOrEmpty(column.Key) ? "[" + column.ColumnName + "]" : column.Key) + (match.Groups["operator"].Value == "=" ? " = " : " <> ") + UserValuePlaceholder;
             return string.Empty;
         }
 
@@ -367,6 +368,28 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             var part = argument.Trim().Trim('"', '\'', ' ').ToLowerInvariant();
             return DateParts.ContainsKey(part) ? part : null;
+        }
+
+        /// <summary>
+        /// Writes the row functions of a calculated column's SQL over a widget's summarised rows in
+        /// the order <paramref name="order"/> gives (none: all rows at once): each RUNNING function
+        /// as its summary of the rows up to the row, INDEX() as the row's number.
+        /// </summary>
+        internal static string RowFunctions(string expression, RelationalEngine.Dialect dialect, string order)
+        {
+            var window = string.IsNullOrEmpty(order) ? " OVER ()" : " OVER (ORDER BY " + order + " ROWS BETWEEN UNBOUNDED PRECEDING AND CURRENT ROW)";
+            Func<string, string> variance = x => dialect == RelationalEngine.Dialect.Sqlite
+                ? "((1.0 * SUM((" + x + ") * (" + x + "))" + window + " - 1.0 * SUM(" + x + ")" + window + " * SUM(" + x + ")" + window + " / COUNT(" + x + ")" + window + ") / (COUNT(" + x + ")" + window + " - 1))"
+                : (dialect == RelationalEngine.Dialect.SqlServer ? "VAR(" : "VAR_SAMP(") + x + ")" + window;
+            var text = Rewrite(expression, "INDEX", a => a.Count == 0 ? "ROW_NUMBER() OVER (" + (string.IsNullOrEmpty(order) ? string.Empty : "ORDER BY " + order) + ")" : null);
+            foreach (var summary in new[] { "SUM", "AVG", "COUNT", "MAX", "MIN" })
+            {
+                text = Rewrite(text, "RUNNING" + summary, a => a.Count == 1 ? summary + "(" + a[0] + ")" + window : null);
+            }
+
+            text = Rewrite(text, "RUNNINGVAR", a => a.Count == 1 ? variance(a[0]) : null);
+            return Rewrite(text, "RUNNINGSTDEV", a => a.Count != 1 ? null : dialect == RelationalEngine.Dialect.Sqlite ? "dashboard_sqrt(" + variance(a[0]) + ")"
+                : (dialect == RelationalEngine.Dialect.SqlServer ? "STDEV(" : "STDDEV_SAMP(") + a[0] + ")" + window);
         }
 
         private static string SqliteVariance(string x)

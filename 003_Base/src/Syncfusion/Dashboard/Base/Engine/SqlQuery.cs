@@ -15,6 +15,9 @@ namespace Syncfusion.Dashboard.Base.Engine
     /// </summary>
     internal class SqlQuery
     {
+        /// <summary>A call of a function that numbers the widget's rows or runs over them.</summary>
+        private static readonly System.Text.RegularExpressions.Regex RowFunction = new System.Text.RegularExpressions.Regex(@"(?<![\w.])(INDEX|RUNNING(SUM|AVG|COUNT|MAX|MIN|VAR|STDEV))\s*\(", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
         private readonly RelationalEngine engine;
 
         private readonly List<SchemaInfo> dimensions;
@@ -25,6 +28,9 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>The columns a KPI column's actual and target columns are found among: the query's, and the given ones.</summary>
         private readonly List<SchemaInfo> columns;
+
+        /// <summary>The parameters that hold the signed-in user's details in the query, by value (a user filter's column is written alike wherever it stands).</summary>
+        private readonly Dictionary<string, string> userValues = new Dictionary<string, string>();
 
         public SqlQuery(RelationalEngine engine, List<SchemaInfo> schemas, List<FilterColumn> filters, IEnumerable<SchemaInfo> columns = null)
         {
@@ -99,6 +105,11 @@ namespace Syncfusion.Dashboard.Base.Engine
             var paged = start > 0 && end >= start;
             var order = sortExpression == null ? new List<string>() : this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
                 .Select(i => sortExpression(i) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
+            if (order.Count == 0 && sortExpression != null)
+            {
+                order = this.RowOrder();
+            }
+
             if (order.Count > 0)
             {
                 sql.Append(" ORDER BY ").Append(string.Join(", ", order));
@@ -161,6 +172,11 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var name = string.IsNullOrEmpty(schema.ColumnName) ? schema.UniqueColumnName : schema.ColumnName;
+            if (schema.IsExpression && schema.Expression != null && schema.Expression.IsUserFilter && !string.IsNullOrEmpty(schema.Expression.UserFormattedExpression))
+            {
+                return "(" + Helpers.QueryBuilder.UserFilter(schema.Expression, this.engine.User, this.UserValue) + ")";
+            }
+
             if (schema.IsExpression)
             {
                 // A calculated column is queried by the SQL the designer wrote for it, when it has one.
@@ -175,6 +191,43 @@ namespace Syncfusion.Dashboard.Base.Engine
         private static bool IsSummarisedExpression(SchemaInfo schema)
         {
             return schema.IsExpression && schema.IsAggregation;
+        }
+
+        /// <summary>Whether the column is a calculated column that numbers the widget's rows or runs over them (INDEX, RUNNINGSUM...).</summary>
+        private static bool HasRowFunctions(SchemaInfo schema)
+        {
+            return IsSummarisedExpression(schema) && RowFunction.IsMatch(schema.Expression?.FormattedExpression ?? string.Empty);
+        }
+
+        /// <summary>
+        /// Writes a summarised calculated column's TOTAL functions (marked by
+        /// <see cref="ExpressionStringGeneration.TotalIndicator"/>), each as its summary of all the
+        /// rows that pass the filters, and its row functions over the widget's rows in their order.
+        /// </summary>
+        private string RowFunctions(string column)
+        {
+            foreach (var total in ExpressionStringGeneration.FindInnerFunctions(column, ExpressionStringGeneration.TotalIndicator.ToString()))
+            {
+                column = column.Replace(total, "(SELECT " + total.Substring(1) + " FROM " + this.engine.Source(this.Parameters) + this.Where() + ")");
+            }
+
+            return RowFunction.IsMatch(column) ? ExpressionStringGeneration.RowFunctions(column, this.Dialect, string.Join(", ", this.RowOrder())) : column;
+        }
+
+        /// <summary>
+        /// The order of the widget's rows that row functions run in: its sorted columns (but those
+        /// that run over the rows), else its dimensions as they are grouped; none when no column runs over the rows.
+        /// </summary>
+        private List<string> RowOrder()
+        {
+            if (!this.measures.Any(HasRowFunctions))
+            {
+                return new List<string>();
+            }
+
+            var order = this.dimensions.Concat(this.measures).Where(i => (i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending) && !HasRowFunctions(i))
+                .Select(i => (i.IsMeasure ? this.Aggregate(i) : this.DimensionExpression(i)) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
+            return order.Count > 0 ? order : this.dimensions.Select(d => this.DimensionExpression(d) + " ASC").ToList();
         }
 
         private static bool IsDate(SchemaInfo schema)
@@ -200,7 +253,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var column = this.ColumnExpression(schema);
             if (IsSummarisedExpression(schema))
             {
-                return column;
+                return this.RowFunctions(column);
             }
 
             switch (schema.SummaryType)
@@ -509,6 +562,17 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             return condition;
+        }
+
+        private string UserValue(object value)
+        {
+            string name;
+            if (!this.userValues.TryGetValue((string)value, out name))
+            {
+                this.userValues[(string)value] = name = this.AddParameter(value);
+            }
+
+            return name;
         }
 
         private string AddParameter(object value)

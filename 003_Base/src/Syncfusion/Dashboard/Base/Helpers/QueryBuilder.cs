@@ -156,11 +156,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 var text = expression.Expression?.FormattedExpression ?? expression.Expression?.Expression;
                 if (expression.Expression != null && expression.Expression.IsUserFilter && !string.IsNullOrEmpty(expression.Expression.UserFormattedExpression))
                 {
-                    // A user filter is true on the rows of the signed-in user, whose detail is a parameter.
-                    var user = this.User ?? new CurrentUser();
-                    var value = expression.Expression.UserFunctionType == UserFunctionType.CurrentEmail ? user.Email
-                        : expression.Expression.UserFunctionType == UserFunctionType.CurrentFullName ? user.FullName : user.UserName;
-                    text = "CASE WHEN " + expression.Expression.UserFormattedExpression.Replace(Engine.ExpressionStringGeneration.UserValuePlaceholder, this.AddParameter(value ?? string.Empty)) + " THEN 'True' ELSE 'False' END";
+                    text = UserFilter(expression.Expression, this.User, this.AddParameter);
                 }
 
                 if (!string.IsNullOrEmpty(text))
@@ -174,6 +170,18 @@ namespace Syncfusion.Dashboard.Base.Helpers
             sql.Append(" FROM ").Append(this.From(relations, schemaInfoCollection));
             sql.Append(this.Where(filters));
             return sql.ToString();
+        }
+
+        /// <summary>
+        /// Returns a user filter's column: 'True' on the rows of the signed-in user, whose detail
+        /// (name, full name or e-mail, as the filter asks) is the parameter <paramref name="addParameter"/> names, else 'False'.
+        /// </summary>
+        internal static string UserFilter(ExpressionColumn expression, CurrentUser user, Func<object, string> addParameter)
+        {
+            user = user ?? new CurrentUser();
+            var value = expression.UserFunctionType == UserFunctionType.CurrentEmail ? user.Email
+                : expression.UserFunctionType == UserFunctionType.CurrentFullName ? user.FullName : user.UserName;
+            return "CASE WHEN " + expression.UserFormattedExpression.Replace(Engine.ExpressionStringGeneration.UserValuePlaceholder, addParameter(value ?? string.Empty)) + " THEN 'True' ELSE 'False' END";
         }
 
         /// <summary>
