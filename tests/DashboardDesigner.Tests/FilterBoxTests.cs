@@ -11,6 +11,7 @@ using Microsoft.Data.Sqlite;
 using Syncfusion.Dashboard.Base.Data;
 using Syncfusion.Dashboard.Base.Data.Helpers;
 using Syncfusion.Dashboard.Base.Engine;
+using Syncfusion.Dashboard.Base.Filter;
 using Syncfusion.Dashboard.Base.Report;
 using Xunit;
 
@@ -85,6 +86,94 @@ namespace DashboardDesigner.Tests
                 SqliteConnection.ClearAllPools();
                 File.Delete(file);
             }
+        }
+
+        /// <summary>
+        /// The box's Top N (Top 3, Bottom 3 and, as a proportion chart's row takes it by default, Top 5 by Sum of the first measure)
+        /// and measure condition (Sum greater than 65, between 45 and 80) as its OK writes them on the field, in the designer's widget:
+        /// 8 regions whose sums are 100, 90 … 30.
+        /// </summary>
+        [Theory]
+        [InlineData(true, "Top", 3, NumberFilterOption.Equals, "East=80 North=100 South=90")]
+        [InlineData(true, "Bottom", 3, NumberFilterOption.Equals, "Coast=50 Hills=40 Lakes=30")]
+        [InlineData(true, "Top", 5, NumberFilterOption.Equals, "Central=60 East=80 North=100 South=90 West=70")]
+        [InlineData(false, null, 0, NumberFilterOption.GreaterThan, "East=80 North=100 South=90 West=70")]
+        [InlineData(false, null, 0, NumberFilterOption.Between, "Central=60 Coast=50 East=80 West=70")]
+        public void TopNAndMeasureConditionOfTheFieldsFilterBoxKeepTheirMembersInTheWidget(bool top, string mode, int count, NumberFilterOption condition, string sums)
+        {
+            var file = Path.Combine(Path.GetTempPath(), "filter-box-top-" + Guid.NewGuid().ToString("N") + ".db");
+            var connectionString = "Data Source=" + file;
+            try
+            {
+                using (var connection = new SqliteConnection(connectionString))
+                {
+                    connection.Open();
+                    new SqliteCommand("CREATE TABLE sales (region TEXT, amount REAL); INSERT INTO sales VALUES ('North', 60), ('North', 40), ('South', 90), ('East', 80), ('West', 70), ('Central', 25), ('Central', 35), ('Coast', 50), ('Hills', 40), ('Lakes', 30)", connection).ExecuteNonQuery();
+                }
+
+                var helper = new SqliteSchemaInfoHelper(connectionString, true);
+                helper.PopulateSchema();
+                var region = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "region");
+                var amount = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "amount");
+                amount.ColumnType = FieldType.Measure;
+                amount.SummaryType = SummaryType.Sum;
+                var report = new RelationalReport { ReportName = "Grid_1" };
+                report.RowElements.Add(region);
+                report.ColumnElements.Add(amount);
+
+                // The menu lists the source's measures (the first one is chosen for both parts); the user sets Top N or the condition.
+                var box = new FilterBoxViewModel { SchemaNode = region, IsCheckAll = true };
+                box.Measures.Add(new Measures { AliasName = "amount", UniqueColumnName = amount.UniqueColumnName });
+                box.SelectedSummaryForTop = box.SelectedSummaryForCondition = SummaryType.Sum;
+                box.IsTopFilter = top;
+                box.Mode = mode ?? box.Mode;
+                box.TopCount = count;
+                box.HasCondition = !top;
+                box.SelectedValue = condition == NumberFilterOption.Between ? "45" : "65";
+                box.SecondValue = condition == NumberFilterOption.Between ? "80" : null;
+                Assert.True(box.HasValidFilter);
+
+                // The OK's handler (RelationalSplitButton.ViewModel_FilterExecuted) writes them on the field.
+                var filterExecuted = typeof(FilterBoxViewModel).GetEvent("FilterExecuted", BindingFlags.NonPublic | BindingFlags.Instance);
+                Action<object, FieldCustomizationEventArgs> applied = (sender, e) =>
+                {
+                    region.IsTop = box.IsTopFilter;
+                    region.SortingOrder = box.Mode;
+                    region.TopCount = box.TopCount;
+                    region.TopMeasureName = box.SelectedMeasureForTop.UniqueColumnName;
+                    region.TopNSummaryType = box.SelectedSummaryForTop;
+                    region.HasCondition = box.HasCondition;
+                    region.ConditionMeasureName = box.SelectedMeasureForCondition.UniqueColumnName;
+                    region.ConditionSummaryType = box.SelectedSummaryForCondition;
+                    region.MeasureConditions = condition;
+                    region.Values = new[] { box.SelectedValue, box.SecondValue }.Where(v => v != null).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToList();
+                };
+                filterExecuted.GetAddMethod(true).Invoke(box, new object[] { Delegate.CreateDelegate(filterExecuted.EventHandlerType, applied.Target, applied.Method) });
+                box.FilterCommand.Execute("OK");
+
+                using (var engine = new RelationalEngine { ConnectionString = connectionString, ConnectionType = ConnectionProviderType.SQLite, TableName = "sales" })
+                {
+                    var rows = ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>();
+                    Assert.Equal(sums, string.Join(" ", rows.Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r)));
+                }
+            }
+            finally
+            {
+                SqliteConnection.ClearAllPools();
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>The box's OK (bound to HasValidFilter) is told when it turns off: nothing or all ticked, no Top N and no condition.</summary>
+        [Fact]
+        public void OkOfTheFilterBoxIsDisabledWhileItWouldWriteNoFilter()
+        {
+            var box = new FilterBoxViewModel { IsCheckAll = null };
+            var changed = new List<string>();
+            box.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            box.IsCheckAll = false;
+            Assert.False(box.HasValidFilter);
+            Assert.Contains("HasValidFilter", changed);
         }
     }
 }

@@ -679,8 +679,8 @@ namespace DashboardApplication.ViewModel
             set
             {
                 _hasValidFilter = value;
-                // Notification is raised for "IsOkEnabled", not for this property's own name.
-                OnPropertyChanged("IsOkEnabled");
+                // The box's OK is enabled by it.
+                OnPropertyChanged("HasValidFilter");
             }
         }
 

@@ -137,7 +137,58 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             // The data source's initial filters are joined as the rows of its Filter window join them.
             var joined = Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
+            var members = this.MemberConditions(joined);
+            joined = members.Length == 0 ? joined : joined.Length == 0 ? members : "(" + joined + ") AND " + members;
             return joined.Length == 0 ? string.Empty : " WHERE " + joined;
+        }
+
+        /// <summary>
+        /// Returns the conditions of the dimensions' Top N (IsTop: the TopCount members whose TopNSummaryType of TopMeasureName
+        /// ranks highest, or lowest for a Bottom SortingOrder) and measure condition (HasCondition: the members whose
+        /// ConditionSummaryType of ConditionMeasureName meets MeasureConditions with Values), each member summarised over the
+        /// rows that pass <paramref name="where"/> (read from the source as the query's FROM reads it, whose values it added).
+        /// </summary>
+        private string MemberConditions(string where)
+        {
+            var conditions = new List<string>();
+            foreach (var dimension in this.dimensions)
+            {
+                var expression = this.DimensionExpression(dimension);
+                Func<string, string> members = tail => expression + " IN (SELECT " + this.engine.Quote("Member") + " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
+                    + " FROM " + this.engine.Source(null) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + tail + ") " + this.engine.Quote("Members") + ")";
+                var top = dimension.IsTop && dimension.TopCount > 0 ? this.SummaryOf(dimension.TopMeasureName, dimension.TopNSummaryType) : null;
+                if (top != null)
+                {
+                    var count = this.AddParameter(dimension.TopCount);
+                    var order = " ORDER BY " + top + (string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase) ? " ASC" : " DESC");
+                    conditions.Add(members(order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
+                }
+
+                var summary = dimension.HasCondition ? this.SummaryOf(dimension.ConditionMeasureName, dimension.ConditionSummaryType) : null;
+                var condition = summary == null ? null : this.MeasureCondition(new FilterColumn { MeasureFilterInfo = new MeasureFilters { Conditions = dimension.MeasureConditions, Values = dimension.Values } }, summary);
+                if (condition != null)
+                {
+                    conditions.Add(members(" HAVING " + condition));
+                }
+            }
+
+            return string.Join(" AND ", conditions);
+        }
+
+        /// <summary>
+        /// Returns the summary of the named column (of the query or the data source's tables, else the source's column of that
+        /// name, as a package keeps no tables' columns) that a member is ranked or compared by.
+        /// </summary>
+        private string SummaryOf(string name, SummaryType summaryType)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return null;
+            }
+
+            var column = this.columns.Concat(this.engine.ColumnSchemaCollection).FirstOrDefault(i => i.UniqueColumnName == name)?.Clone() ?? new SchemaInfo { ColumnName = name, UniqueColumnName = name };
+            column.SummaryType = summaryType;
+            return this.Aggregate(column);
         }
 
         /// <summary>Returns the expression of the column in the source (an expression column is taken as written).</summary>
