@@ -144,6 +144,28 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "East 15" }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "own"), regionFilter: east)));
         }
 
+        [Theory]
+        [InlineData("Top", "Sales", false, "West 30")]
+        [InlineData("Bottom", "Sum(Sales)", false, "East 15")]
+        [InlineData(null, "Sales", true, "West 30")]
+        public void TopNAndMeasureConditionOfTheWidgetsDimensionFieldFilterTheServedWidget(string mode, string measure, bool condition, string rows)
+        {
+            // The region field's Filter box as the designer's Save writes it: Top or Bottom 1 by Sum of the source's Sales (the box)
+            // or of the widget's value (an accumulation chart's default), or Sum of Sales greater than 20 (East 15, West 30).
+            Action<FieldInfo> region = field =>
+            {
+                field.IsTop = mode != null;
+                field.SortingOrder = mode;
+                field.TopCount = 1;
+                field.TopMeasureName = field.ConditionMeasureName = measure;
+                field.TopNSummaryType = field.ConditionSummaryType = Syncfusion.Dashboard.Base.Engine.SummaryType.Sum;
+                field.HasCondition = condition;
+                field.MeasureConditions = NumberFilterOption.GreaterThan;
+                field.Values.Add(20);
+            };
+            Assert.Equal(new[] { rows }, this.DesignedGridRows(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "top" + mode + measure), regionField: region)));
+        }
+
         /// <summary>
         /// The rows ("Region Sum(Sales)") that the grid of a package written as the designer saves it gives.
         /// </summary>

@@ -120,7 +120,7 @@ namespace DashboardService.Tests
         /// as a preview saves it, the given extract, encrypted); another data source may be added,
         /// and the source may be designed otherwise (another table, initial filters), the region field given its own filter.
         /// </summary>
-        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, Action<DataSource> design = null, FilterColumnSettings regionFilter = null)
+        internal static string WriteAsDesigner(string folder, bool fileSource = false, string extract = null, DataSource other = null, Action<DataSource> design = null, FilterColumnSettings regionFilter = null, Action<FieldInfo> regionField = null)
         {
             Directory.CreateDirectory(Path.Combine(folder, "Resources", "Data"));
             string csv = Path.Combine(folder, "Sales.csv");
@@ -144,6 +144,7 @@ namespace DashboardService.Tests
             var report = new Report { DashboardItem = new GridItem { Name = "Grid_1", ReportName = "Grid_1", DisplayName = "Grid_1", DataSource = "Sales", DashboardLinks = new DashboardLink() } };
             report.RelationalReport.ReportName = "Grid_1";
             report.RelationalReport.RowElements.Add(new FieldInfo { ColumnName = "Region", UniqueColumnName = "Region", Caption = "Region", DataType = "String", ColumnType = FieldType.Dimension, AxisType = AxisType.Row, FormatProperties = new MeasureFormat { Culture = "en-US" }, FilterFieldInfo = regionFilter });
+            regionField?.Invoke(report.RelationalReport.RowElements[0]);
             report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Sales", UniqueColumnName = "Sum(Sales)", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, AxisType = AxisType.Value, SummaryType = "Sum", FormatProperties = new MeasureFormat { Culture = "en-US" } });
             foreach (FieldInfo column in report.RelationalReport.RowElements.Concat(report.RelationalReport.ColumnElements))
             {
