@@ -155,6 +155,13 @@ namespace DashboardDesigner.Tests
                 {
                     var rows = ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>();
                     Assert.Equal(sums, string.Join(" ", rows.Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r)));
+
+                    // Opened again, the box still lists all 8 regions.
+                    engine.ServerModeDataProvider = new ServerDataProvider(connectionString, ConnectionProviderType.SQLite, default(OdbcDbmsType));
+                    var reopened = new FilterBoxViewModel { SchemaNode = region };
+                    reopened.DataEngine = engine;
+                    Assert.True(SpinWait.SpinUntil(() => reopened.ItemSource != null, 10000));
+                    Assert.Equal(8, reopened.ItemSource.Count);
                 }
             }
             finally

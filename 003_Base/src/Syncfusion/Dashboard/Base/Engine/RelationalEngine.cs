@@ -507,10 +507,12 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// Returns rows <paramref name="start"/> to <paramref name="end"/> of the given columns'
         /// values, kept by the data source's initial filters when <paramref name="isFiltered"/> is set
         /// (as a field's filter box lists all its values: not narrowed by the field's own filter, which
-        /// its ticks show).
+        /// its ticks show, nor by its Top N and measure condition, which its boxes show).
         /// </summary>
         public DataTable GetDataFromMainSource(RelationalReport report, List<SchemaInfo> schemas, bool isFiltered, int start, int end)
         {
+            schemas = schemas?.Select(i => i?.Clone()).ToList();
+            schemas?.Where(i => i != null).ToList().ForEach(i => i.IsTop = i.HasCondition = false);
             return this.GetDataFromMainSource(report, schemas, isFiltered ? this.WidgetFilters(null, null) : null, start, end);
         }
 
