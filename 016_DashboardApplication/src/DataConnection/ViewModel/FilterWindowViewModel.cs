@@ -995,7 +995,9 @@ namespace DashboardApplication.DataConnection.ViewModel
             var selectSchemaInfoCollection = new List<SchemaInfo>();
             // Two clones of the column are queried as Min and Max measures. The single row
             // returned holds the earliest value in column 0 and the latest in column 1. The clones
-            // keep the real column's schema untouched.
+            // keep the real column's schema untouched, and are named apart by their summary type
+            // (as the row's own query, InitialFilterUC.SetExacteDateInfo, names them), since the
+            // engine keeps one column per unique name.
             var schemaInfo1 = (filterCol.ColumnInfo.Clone()) as SchemaInfo;
             var schemaInfo2 = (filterCol.ColumnInfo.Clone()) as SchemaInfo;
             if (schemaInfo1 != null)
@@ -1006,6 +1008,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 schemaInfo1.CustomColumnType = FieldType.Measure;
             if (schemaInfo2 != null)
                 schemaInfo2.CustomColumnType = FieldType.Measure;
+            if (schemaInfo1 != null)
+                schemaInfo1.UniqueColumnName = schemaInfo1.UniqueColumnName + "_" + schemaInfo1.SummaryType;
+            if (schemaInfo2 != null)
+                schemaInfo2.UniqueColumnName = schemaInfo2.UniqueColumnName + "_" + schemaInfo2.SummaryType;
             selectSchemaInfoCollection.Add(schemaInfo1);
             selectSchemaInfoCollection.Add(schemaInfo2);
             var serverDataProviderParameters = new ServerDataProviderParameters
