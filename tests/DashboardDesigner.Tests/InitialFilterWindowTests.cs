@@ -172,6 +172,10 @@ namespace DashboardDesigner.Tests
                 aboveTwelve.MeasureFilter.SelectedMeasureCondition = ResourceWrapper.GridCustomizationConditionalFormattingHeaderTextConditionTypeValuesGreaterThan;
                 aboveTwelve.MeasureFilter.FilterValue = 12;
                 Assert.Equal("Apple=10", widget(new List<FilterColumn> { keeps("region", "East", OperatorType.None), Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
+
+                // Fig, Or a sum above 12: a product is kept when it is Fig or its sum is above 12 (Plum 2.5 is neither).
+                aboveTwelve.SelectedOperatorType = OperatorType.LogicalEquals;
+                Assert.Equal("Apple=14 Fig=9 Pear=49.5", widget(new List<FilterColumn> { keeps("product", "Fig", OperatorType.None), Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
             });
         }
 

@@ -57,7 +57,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var sql = new StringBuilder("SELECT ");
             sql.Append(columns.Count == 0 ? "COUNT(*) AS " + this.engine.Quote("Count") : string.Join(", ", columns));
             sql.Append(" FROM ").Append(this.engine.Source(this.Parameters));
-            sql.Append(this.Where());
+            sql.Append(this.Where(true));
             if (this.dimensions.Count > 0 && this.measures.Count + this.dimensions.Count > 0)
             {
                 sql.Append(" GROUP BY ").Append(string.Join(", ", this.dimensions.Select(this.DimensionExpression)));
@@ -119,20 +119,17 @@ namespace Syncfusion.Dashboard.Base.Engine
             return sql.ToString();
         }
 
-        /// <summary>Returns the WHERE clause of the dimension, date and row-level measure filters.</summary>
-        public string Where()
+        /// <summary>
+        /// Returns the WHERE clause of the dimension, date and row-level measure filters (of a <paramref name="grouped"/>
+        /// query, without the Filter window's value rows that <see cref="ValueRowsInHaving"/> leaves to HAVING).
+        /// </summary>
+        public string Where(bool grouped = false)
         {
             var conditions = new List<KeyValuePair<FilterColumn, string>>();
-            foreach (var filter in this.filters.Where(f => f != null && f.ColumnInfo != null))
+            var inHaving = grouped && this.ValueRowsInHaving();
+            foreach (var filter in this.filters.Where(f => f != null && f.ColumnInfo != null && !(inHaving && this.engine.InitialFilterList.Contains(f))))
             {
-                var schema = filter.ColumnInfo;
-                var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter) ?? Helpers.QueryBuilder.BooleanCondition(filter, this.ColumnExpression(schema), this.AddParameter);
-                if (condition == null && !schema.IsMeasure)
-                {
-                    condition = this.MeasureCondition(filter, this.ColumnExpression(schema));
-                }
-
-                conditions.Add(new KeyValuePair<FilterColumn, string>(filter, condition));
+                conditions.Add(new KeyValuePair<FilterColumn, string>(filter, this.RowCondition(filter)));
             }
 
             // The data source's initial filters are joined as the rows of its Filter window join them.
@@ -176,10 +173,36 @@ namespace Syncfusion.Dashboard.Base.Engine
             return type.Equals("DateTime", StringComparison.OrdinalIgnoreCase) || type.Equals("date", StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>The condition of a filter on the source's rows; none for a filter on a measure, which HAVING reads.</summary>
+        private string RowCondition(FilterColumn filter)
+        {
+            var schema = filter.ColumnInfo;
+            var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter) ?? Helpers.QueryBuilder.BooleanCondition(filter, this.ColumnExpression(schema), this.AddParameter);
+            return condition == null && !schema.IsMeasure ? this.MeasureCondition(filter, this.ColumnExpression(schema)) : condition;
+        }
+
+        /// <summary>
+        /// Whether the data source's Filter window joins value rows and measure rows with an Or (or Or not), which WHERE and
+        /// HAVING joined by AND cannot read: its value rows are then read in HAVING among its measure rows, in their order.
+        /// </summary>
+        private bool ValueRowsInHaving()
+        {
+            var rows = (this.engine.InitialFilterList ?? new List<FilterColumn>()).Where(f => f != null && f.ColumnInfo != null && this.filters.Contains(f)).ToList();
+            return rows.Any(f => f.ColumnInfo.IsMeasure) && rows.Any(f => !f.ColumnInfo.IsMeasure)
+                && rows.Skip(1).Any(f => f.SelectedOperator == OperatorType.LogicalEquals || f.SelectedOperator == OperatorType.LogicalGreaterOrEqual);
+        }
+
+        /// <summary>
+        /// Returns the HAVING clause of the measure filters, with the Filter window's value rows where <see cref="ValueRowsInHaving"/>
+        /// puts them there: a member (a group of rows) meets a value row when one of its rows does.
+        /// </summary>
         private string Having()
         {
-            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && f.ColumnInfo.IsMeasure)
-                .Select(f => new KeyValuePair<FilterColumn, string>(f, this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo))));
+            var valueRows = this.ValueRowsInHaving();
+            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && (f.ColumnInfo.IsMeasure || valueRows && this.engine.InitialFilterList.Contains(f)))
+                .Select(f => new KeyValuePair<FilterColumn, string>(f, f.ColumnInfo.IsMeasure
+                    ? this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo))
+                    : this.RowCondition(f) is string row ? "MAX(CASE WHEN " + row + " THEN 1 ELSE 0 END) = 1" : null));
             return Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
         }
 
