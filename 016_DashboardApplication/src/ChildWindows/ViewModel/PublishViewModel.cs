@@ -92,8 +92,10 @@ namespace DashboardApplication.ChildWindows.ViewModel
                 this.PublishModelList.Add(new PublishServerModel { DataSourceName = string.Empty, PublishType = this.PublishType, IsServerMode = true });
             }
 
-            this.selectedDatasource = this.DataSourceList.FirstOrDefault();
+            // The selected data source names the shown model, which the mode and combo actions look up by it: the
+            // first source's, or the model "" of an item with no data source (a text or image widget only).
             this.PublishModel = this.PublishModelList[0];
+            this.selectedDatasource = this.PublishModel.DataSourceName;
         }
 
         #endregion
