@@ -620,7 +620,7 @@ namespace DashboardApplication.ViewModel
                 PortNumber = isSpark ? model.SparkClusterPort : null,
                 ServerType = 1, // HiveServer2, which Spark's thrift server answers
                 UserName = isSpark ? model.SparkUsername : model.SqlUserName,
-                Password = model.SqlPassword,
+                Password = isSpark ? model.SparkPassword : model.SqlPassword,
                 Database = model.SqlDatabase,
                 AuthenticationType = model.AuthenticationType
             };

@@ -61,6 +61,7 @@ namespace DashboardApplication.ChildWindows.Model
         private string _sparkClusterPort;
         private bool _sparkSecureLogin;
         private string _sparkUsername;
+        private string _sparkPassword;
         private string _sqlDatabase;
         private string _sqlPassword;
         private string _sqlServerName;
@@ -589,6 +590,16 @@ namespace DashboardApplication.ChildWindows.Model
             {
                 _sparkUsername = value;
                 OnPropertyChanged("SparkUsername");
+            }
+        }
+
+        public string SparkPassword
+        {
+            get { return _sparkPassword; }
+            set
+            {
+                _sparkPassword = value;
+                OnPropertyChanged("SparkPassword");
             }
         }
 

@@ -128,6 +128,14 @@ namespace DashboardApplication.ChildWindows.Views
         }
 
         /// <summary>
+        /// Hands the Spark panel's password to the shown publish model, as the SQL Server panel's is.
+        /// </summary>
+        private void SparkPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            this.PublishViewModel.PublishModel.SparkPassword = this.SparkPassword.Password;
+        }
+
+        /// <summary>
         /// Textbox_Text_Changed
         /// </summary>
         /// <param name="sender">Sender object</param>
