@@ -18,7 +18,7 @@ namespace Base.Tests.Core
     /// <summary>
     /// The expression editor's text, number, date and logical functions in a calculated field made as the
     /// calculated field window makes it (its SQL by ExpressionStringGeneration), used by a grid widget beside
-    /// Region, its rows asked of the engine: the value on the one West row (Pen, 7, 2021-03-10, a Wednesday)
+    /// Region, its rows asked of the engine: the value on the one West row (Pen, 7, 2021-03-10, a Wednesday, no Rep's, Region)
     /// on SQLite, PostgreSQL and MariaDB.
     /// </summary>
     public class CalculatedFieldFunctionTests : IDisposable
@@ -37,7 +37,7 @@ namespace Base.Tests.Core
             this.AssertValues(new Dictionary<string, object>
             {
                 { "CHAR(65)", "A" }, { "CONCAT([Region], '-', [Product])", "West-Pen" }, { "CONTAINS([Region], 'es')", true }, { "STARTSWITH([Region], 'es')", false },
-                { "ENDSWITH([Region], 'st')", true }, { "LEFT([Region], 2)", "We" }, { "RIGHT([Region], 3)", "est" }, { "LEN([Product])", 3.0 }
+                { "ENDSWITH([Region], 'st')", true }, { "LEFT([Region], 2)", "We" }, { "RIGHT([Region], 3)", "est" }, { "LEN([Product])", 3.0 }, { "CONCAT('Day(1) ', [Region])", "Day(1) West" }
             });
         }
 
@@ -65,7 +65,7 @@ namespace Base.Tests.Core
         {
             this.AssertValues(new Dictionary<string, object>
             {
-                { "ISNULL([Product])", false }, { "ISNOTNULL([Product])", true }, { "IFNULL(NULL, [Region])", "West" }, { "IF(ISNULL([Product]), 'none', [Product])", "Pen" }
+                { "ISNULL([Product])", false }, { "ISNOTNULL([Product])", true }, { "IFNULL(NULL, [Region])", "West" }, { "IF(ISNULL([Product]), 'none', [Product])", "Pen" }, { "IFNULL([Rep's, Region], 'none')", "none" }
             });
         }
 
@@ -79,23 +79,26 @@ namespace Base.Tests.Core
             {
                 connection.Open();
                 SalesData.Fill(connection, "FunctionSales", "Region TEXT, Product TEXT, Amount REAL, OrderDate TEXT");
+                new SqliteCommand("ALTER TABLE FunctionSales ADD COLUMN \"Rep's, Region\" TEXT", connection).ExecuteNonQuery();
             }
 
             using (var connection = new NpgsqlConnection(postgreSql))
             {
                 connection.Open();
                 SalesData.Fill(connection, "\"FunctionSales\"", "\"Region\" TEXT, \"Product\" TEXT, \"Amount\" DOUBLE PRECISION, \"OrderDate\" TIMESTAMP");
+                new NpgsqlCommand("ALTER TABLE \"FunctionSales\" ADD COLUMN \"Rep's, Region\" TEXT", connection).ExecuteNonQuery();
             }
 
             using (var connection = new MySqlConnection(mySql))
             {
                 connection.Open();
                 SalesData.Fill(connection, "FunctionSales", "Region VARCHAR(20), Product VARCHAR(20), Amount DOUBLE, OrderDate DATETIME");
+                new MySqlCommand("ALTER TABLE FunctionSales ADD COLUMN `Rep's, Region` TEXT", connection).ExecuteNonQuery();
             }
 
             foreach (var source in new Dictionary<ConnectionProviderType, string> { { ConnectionProviderType.SQLite, "Data Source=" + this.file }, { ConnectionProviderType.PostgreSQL, postgreSql }, { ConnectionProviderType.MySql, mySql } })
             {
-                var columns = new[] { "Region", "Product", "Amount", "OrderDate" }.Select(c => new SchemaInfo { TableName = "FunctionSales", ColumnName = c, Caption = c, UniqueColumnName = c }).ToList();
+                var columns = new[] { "Region", "Product", "Amount", "OrderDate", "Rep's, Region" }.Select(c => new SchemaInfo { TableName = "FunctionSales", ColumnName = c, Caption = c, UniqueColumnName = c }).ToList();
                 using (var engine = SalesData.Engine(source.Key, source.Value))
                 {
                     engine.TableName = "FunctionSales";

@@ -415,7 +415,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
         }
 
-        /// <summary>Replaces each call of the function by what <paramref name="write"/> makes of its arguments (a null leaves the call).</summary>
+        /// <summary>Replaces each call of the function (not in a text value) by what <paramref name="write"/> makes of its arguments (a null leaves the call).</summary>
         private static string Rewrite(string text, string name, Func<List<string>, string> write)
         {
             var pattern = new Regex(@"(?<![\w.])" + name + @"\s*\(", RegexOptions.IgnoreCase);
@@ -424,6 +424,13 @@ namespace Syncfusion.Dashboard.Base.Engine
             var match = pattern.Match(text ?? string.Empty, 0);
             while (match.Success)
             {
+                if (text.Take(match.Index).Aggregate('\0', Quote) == '\'')
+                {
+                    // The name stands in a text value, such as 'Day(1)': not a call.
+                    match = pattern.Match(text, match.Index + match.Length);
+                    continue;
+                }
+
                 var open = match.Index + match.Length - 1;
                 var close = MatchingBracket(text, open);
                 if (close < 0)
@@ -441,29 +448,30 @@ namespace Syncfusion.Dashboard.Base.Engine
             return result.Append((text ?? string.Empty).Substring(Math.Min(index, (text ?? string.Empty).Length))).ToString();
         }
 
-        /// <summary>Splits the arguments of a call at its top-level commas (not inside brackets or quotes).</summary>
+        /// <summary>Splits the arguments of a call at its top-level commas (not inside brackets, text values or quoted names).</summary>
         private static List<string> Split(string arguments)
         {
             var parts = new List<string>();
             var depth = 0;
-            var quoted = false;
+            var quote = '\0';
             var start = 0;
             for (int i = 0; i < arguments.Length; i++)
             {
                 var c = arguments[i];
-                if (c == '\'')
+                quote = Quote(quote, c);
+                if (quote != '\0')
                 {
-                    quoted = !quoted;
+                    continue;
                 }
-                else if (!quoted && (c == '(' || c == '['))
+                else if (c == '(' || c == '[')
                 {
                     depth++;
                 }
-                else if (!quoted && (c == ')' || c == ']'))
+                else if (c == ')' || c == ']')
                 {
                     depth--;
                 }
-                else if (!quoted && depth == 0 && c == ',')
+                else if (depth == 0 && c == ',')
                 {
                     parts.Add(arguments.Substring(start, i - start));
                     start = i + 1;
@@ -474,22 +482,29 @@ namespace Syncfusion.Dashboard.Base.Engine
             return parts.Count == 1 && parts[0].Trim().Length == 0 ? new List<string>() : parts;
         }
 
+        /// <summary>Returns the quote open after <paramref name="c"/>: of a text value ('), or of a column's name (" or `), whose brackets and commas are not the call's.</summary>
+        private static char Quote(char quote, char c)
+        {
+            return quote == '\0' && (c == '\'' || c == '"' || c == '`') ? c : c == quote ? '\0' : quote;
+        }
+
         /// <summary>Returns the index of the bracket that closes the one at <paramref name="open"/>, or -1.</summary>
         private static int MatchingBracket(string text, int open)
         {
             var depth = 0;
-            var quoted = false;
+            var quote = '\0';
             for (int i = open; i < text.Length; i++)
             {
-                if (text[i] == '\'')
+                quote = Quote(quote, text[i]);
+                if (quote != '\0')
                 {
-                    quoted = !quoted;
+                    continue;
                 }
-                else if (!quoted && text[i] == '(')
+                else if (text[i] == '(')
                 {
                     depth++;
                 }
-                else if (!quoted && text[i] == ')' && --depth == 0)
+                else if (text[i] == ')' && --depth == 0)
                 {
                     return i;
                 }
