@@ -299,12 +299,14 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             Func<string, string, string, string> pick = (sqlite, postgreSql, mySql) => kind == Dialect.Sqlite ? sqlite : kind == Dialect.PostgreSql ? postgreSql : mySql;
             var length = pick("length(", "LENGTH(", "CHAR_LENGTH(");
+            // PostgreSQL's text functions take no number, and SQLite's text never equals a number.
+            Func<string, string> text = value => kind == Dialect.MySql ? value : "CAST(" + value + " AS TEXT)";
             switch (name + "/" + a.Count)
             {
                 case "STARTSWITH/2":
-                    return "(LEFT(" + a[0] + ", " + length + a[1] + ")) = " + a[1] + ")";
+                    return "(LEFT(" + a[0] + ", " + length + text(a[1]) + ")) = " + text(a[1]) + ")";
                 case "ENDSWITH/2":
-                    return "(RIGHT(" + a[0] + ", " + length + a[1] + ")) = " + a[1] + ")";
+                    return "(RIGHT(" + a[0] + ", " + length + text(a[1]) + ")) = " + text(a[1]) + ")";
                 case "YEAR/1":
                 case "MONTH/1":
                 case "DAY/1":
@@ -336,11 +338,11 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case "NOW/0":
                     return pick("datetime('now', 'localtime')", null, null);
                 case "LEFT/2":
-                    return pick("substr(" + a[0] + ", 1, " + a[1] + ")", null, null);
+                    return pick("substr(" + a[0] + ", 1, " + a[1] + ")", "LEFT(" + text(a[0]) + ", " + a[1] + ")", null);
                 case "RIGHT/2":
-                    return pick("substr(" + a[0] + ", -(" + a[1] + "))", null, null);
+                    return pick("substr(" + a[0] + ", -(" + a[1] + "))", "RIGHT(" + text(a[0]) + ", " + a[1] + ")", null);
                 case "LEN/1":
-                    return length + "RTRIM(" + a[0] + "))";
+                    return length + "RTRIM(" + text(a[0]) + "))";
                 case "CHAR/1":
                     return pick(null, "CHR(" + a[0] + ")", "CHAR(" + a[0] + " USING utf8mb4)");
                 case "LOG/1":
@@ -349,7 +351,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     // PostgreSQL and MySQL round a half of a real number to the even one; as decimals, away from zero.
                     return pick(null, "ROUND(CAST(" + a[0] + " AS NUMERIC))", "ROUND(CAST(" + a[0] + " AS DECIMAL(65, 30)))");
                 case "CONTAINS/2":
-                    return pick("(instr(" + a[0] + ", " + a[1] + ") > 0)", "(strpos(" + a[0] + ", " + a[1] + ") > 0)", "(LOCATE(" + a[1] + ", " + a[0] + ") > 0)");
+                    return pick("(instr(" + a[0] + ", " + a[1] + ") > 0)", "(strpos(" + text(a[0]) + ", " + text(a[1]) + ") > 0)", "(LOCATE(" + a[1] + ", " + a[0] + ") > 0)");
                 case "ISNULL/1":
                     return "(" + a[0] + " IS NULL)";
                 case "ISNOTNULL/1":
