@@ -300,12 +300,14 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             Func<string, string, string, string> pick = (sqlite, postgreSql, mySql) => kind == Dialect.Sqlite ? sqlite : kind == Dialect.PostgreSql ? postgreSql : mySql;
             var length = pick("length(", "LENGTH(", "CHAR_LENGTH(");
+            // PostgreSQL's text functions take no number, and SQLite's text never equals a number.
+            Func<string, string> text = value => kind == Dialect.MySql ? value : "CAST(" + value + " AS TEXT)";
             switch (name + "/" + a.Count)
             {
                 case "STARTSWITH/2":
-                    return "(LEFT(" + a[0] + ", " + length + a[1] + ")) = " + a[1] + ")";
+                    return "(LEFT(" + a[0] + ", " + length + text(a[1]) + ")) = " + text(a[1]) + ")";
                 case "ENDSWITH/2":
-                    return "(RIGHT(" + a[0] + ", " + length + a[1] + ")) = " + a[1] + ")";
+                    return "(RIGHT(" + a[0] + ", " + length + text(a[1]) + ")) = " + text(a[1]) + ")";
                 case "YEAR/1":
                 case "MONTH/1":
                 case "DAY/1":
@@ -337,11 +339,11 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case "NOW/0":
                     return pick("datetime('now', 'localtime')", null, null);
                 case "LEFT/2":
-                    return pick("substr(" + a[0] + ", 1, " + a[1] + ")", null, null);
+                    return pick("substr(" + a[0] + ", 1, " + a[1] + ")", "LEFT(" + text(a[0]) + ", " + a[1] + ")", null);
                 case "RIGHT/2":
-                    return pick("substr(" + a[0] + ", -(" + a[1] + "))", null, null);
+                    return pick("substr(" + a[0] + ", -(" + a[1] + "))", "RIGHT(" + text(a[0]) + ", " + a[1] + ")", null);
                 case "LEN/1":
-                    return length + "RTRIM(" + a[0] + "))";
+                    return length + "RTRIM(" + text(a[0]) + "))";
                 case "CHAR/1":
                     return pick(null, "CHR(" + a[0] + ")", "CHAR(" + a[0] + " USING utf8mb4)");
                 case "LOG/1":
@@ -350,7 +352,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     // PostgreSQL and MySQL round a half of a real number to the even one; as decimals, away from zero.
                     return pick(null, "ROUND(CAST(" + a[0] + " AS NUMERIC))", "ROUND(CAST(" + a[0] + " AS DECIMAL(65, 30)))");
                 case "CONTAINS/2":
-                    return pick("(instr(" + a[0] + ", " + a[1] + ") > 0)", "(strpos(" + a[0] + ", " + a[1] + ") > 0)", "(LOCATE(" + a[1] + ", " + a[0] + ") > 0)");
+                    return pick("(instr(" + a[0] + ", " + a[1] + ") > 0)", "(strpos(" + text(a[0]) + ", " + text(a[1]) + ") > 0)", "(LOCATE(" + a[1] + ", " + a[0] + ") > 0)");
                 case "ISNULL/1":
                     return "(" + a[0] + " IS NULL)";
                 case "ISNOTNULL/1":
@@ -438,7 +440,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
         }
 
-        /// <summary>Replaces each call of the function by what <paramref name="write"/> makes of its arguments (a null leaves the call).</summary>
+        /// <summary>Replaces each call of the function (not in a text value) by what <paramref name="write"/> makes of its arguments (a null leaves the call).</summary>
         private static string Rewrite(string text, string name, Func<List<string>, string> write)
         {
             var pattern = new Regex(@"(?<![\w.])" + name + @"\s*\(", RegexOptions.IgnoreCase);
@@ -447,6 +449,13 @@ namespace Syncfusion.Dashboard.Base.Engine
             var match = pattern.Match(text ?? string.Empty, 0);
             while (match.Success)
             {
+                if (text.Take(match.Index).Aggregate('\0', Quote) == '\'')
+                {
+                    // The name stands in a text value, such as 'Day(1)': not a call.
+                    match = pattern.Match(text, match.Index + match.Length);
+                    continue;
+                }
+
                 var open = match.Index + match.Length - 1;
                 var close = MatchingBracket(text, open);
                 if (close < 0)
@@ -464,29 +473,30 @@ namespace Syncfusion.Dashboard.Base.Engine
             return result.Append((text ?? string.Empty).Substring(Math.Min(index, (text ?? string.Empty).Length))).ToString();
         }
 
-        /// <summary>Splits the arguments of a call at its top-level commas (not inside brackets or quotes).</summary>
+        /// <summary>Splits the arguments of a call at its top-level commas (not inside brackets, text values or quoted names).</summary>
         private static List<string> Split(string arguments)
         {
             var parts = new List<string>();
             var depth = 0;
-            var quoted = false;
+            var quote = '\0';
             var start = 0;
             for (int i = 0; i < arguments.Length; i++)
             {
                 var c = arguments[i];
-                if (c == '\'')
+                quote = Quote(quote, c);
+                if (quote != '\0')
                 {
-                    quoted = !quoted;
+                    continue;
                 }
-                else if (!quoted && (c == '(' || c == '['))
+                else if (c == '(' || c == '[')
                 {
                     depth++;
                 }
-                else if (!quoted && (c == ')' || c == ']'))
+                else if (c == ')' || c == ']')
                 {
                     depth--;
                 }
-                else if (!quoted && depth == 0 && c == ',')
+                else if (depth == 0 && c == ',')
                 {
                     parts.Add(arguments.Substring(start, i - start));
                     start = i + 1;
@@ -497,22 +507,29 @@ namespace Syncfusion.Dashboard.Base.Engine
             return parts.Count == 1 && parts[0].Trim().Length == 0 ? new List<string>() : parts;
         }
 
+        /// <summary>Returns the quote open after <paramref name="c"/>: of a text value ('), or of a column's name (" or `), whose brackets and commas are not the call's.</summary>
+        private static char Quote(char quote, char c)
+        {
+            return quote == '\0' && (c == '\'' || c == '"' || c == '`') ? c : c == quote ? '\0' : quote;
+        }
+
         /// <summary>Returns the index of the bracket that closes the one at <paramref name="open"/>, or -1.</summary>
         private static int MatchingBracket(string text, int open)
         {
             var depth = 0;
-            var quoted = false;
+            var quote = '\0';
             for (int i = open; i < text.Length; i++)
             {
-                if (text[i] == '\'')
+                quote = Quote(quote, text[i]);
+                if (quote != '\0')
                 {
-                    quoted = !quoted;
+                    continue;
                 }
-                else if (!quoted && text[i] == '(')
+                else if (text[i] == '(')
                 {
                     depth++;
                 }
-                else if (!quoted && text[i] == ')' && --depth == 0)
+                else if (text[i] == ')' && --depth == 0)
                 {
                     return i;
                 }
