@@ -277,6 +277,41 @@ namespace DashboardService.Tests
         }
 
         /// <summary>
+        /// The order date field of the designed grid: served Day month year, an Advanced display options mode (Month) and a
+        /// fiscal year start (April) group and label its rows as the designer shows them (10 + 7 in January 2024; every
+        /// order in the fiscal year 2023/24).
+        /// </summary>
+        [Fact]
+        public void DateGroupingsDisplayModesAndFiscalYearsOfTheDesignedGridAreServed()
+        {
+            Func<Action<FieldInfo>, IEnumerable<string>> rows = design =>
+            {
+                var info = this.DesignedWidgetInfo(SalesPackage.WriteAsDesigner(Path.Combine(this.folder, Guid.NewGuid().ToString("N")), regionField: date =>
+                {
+                    date.ColumnName = date.UniqueColumnName = date.Caption = "OrderDate";
+                    date.DataType = "DateTime";
+                    design(date);
+                }), "Grid_1", null);
+                var data = (object[])Json.DeserializeObject((string)info["Data"]);
+                return data.Cast<Dictionary<string, object>>().Select(row => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy-MM-dd} {1}", row["OrderDate"], row["Sum(Sales)"]));
+            };
+
+            Assert.Equal(new[] { "2024-01-05 10", "2024-02-10 5", "2024-03-15 3", "2024-01-20 7", "2024-03-30 20" }, rows(date => date.DateTimeFormat = DateTimeFormat.DayMonthYear));
+            Assert.Equal(new[] { "January 17", "February 5", "March 23" }, rows(date =>
+            {
+                date.DateTimeFormat = DateTimeFormat.MMMM;
+                date.IsCustomDateApplied = true;
+                date.AdvancedDateTimeFormatSettings = new AdvancedCustomDateTimeFormat { ModeType = CustomDateTimeDisplayMode.Month };
+            }));
+            Assert.Equal(new[] { "FY 2023/24 45" }, rows(date =>
+            {
+                date.DateTimeFormat = DateTimeFormat.Year;
+                date.FiscalYearStart = "April";
+                date.IsFiscalYearStartChanged = true;
+            }));
+        }
+
+        /// <summary>
         /// The rows ("Region Sum(Sales)") that the grid of a package written as the designer saves it gives.
         /// </summary>
         private IEnumerable<string> DesignedGridRows(string package, object customObject = null)

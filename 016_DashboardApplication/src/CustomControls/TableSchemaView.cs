@@ -863,9 +863,10 @@ namespace DashboardApplication.CustomControls
                         // because afterwards the two values would always be equal.
                         schemaInfo.IsFiscalYearStartChanged = menuItem.Tag.ToString() != schemaInfo.FiscalYearStart;
                         schemaInfo.FiscalYearStart = menuItem.Tag.ToString();
-                        // The month name is parsed into FiscalFormat. A tag that is not an enum
-                        // member name throws here.
-                        schemaInfo.FiscalYearFormat = (FiscalFormat)Enum.Parse(typeof(FiscalFormat), menuItem.Tag.ToString());
+                        // The month is kept as a FiscalFormat where one is named so (January); another month
+                        // (April) leaves the calendar format, and the engine reads the month from FiscalYearStart.
+                        FiscalFormat month;
+                        schemaInfo.FiscalYearFormat = Enum.TryParse(menuItem.Tag.ToString(), out month) ? month : FiscalFormat.Calendar;
                         schema.IsFiscalYearStartChanged = menuItem.Tag.ToString() != schema.FiscalYearStart;
                         schema.FiscalYearStart = menuItem.Tag.ToString();
                         // The old month passed here is read after the assignment above, so it

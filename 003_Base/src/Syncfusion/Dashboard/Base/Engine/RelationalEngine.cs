@@ -439,7 +439,22 @@ namespace Syncfusion.Dashboard.Base.Engine
         }
 
         /// <summary>
-        /// Writes the date columns that have a custom display (long date, long date and time) as text
+        /// The display pattern of each custom display mode whose grouped value is a date (the engine groups a month by a
+        /// date of that month, see SqlQuery.DateExpression); null for a mode whose grouped value is its label already
+        /// (quarter, week, year, day of the month); any other mode shows the full date and time.
+        /// </summary>
+        private static readonly Dictionary<CustomDateTimeDisplayMode, string> DisplayPatterns = new Dictionary<CustomDateTimeDisplayMode, string>
+        {
+            { CustomDateTimeDisplayMode.CustomLongDate, "D" }, { CustomDateTimeDisplayMode.Month, "MMMM" }, { CustomDateTimeDisplayMode.YearMonth, "yyyy MMMM" },
+            { CustomDateTimeDisplayMode.YearMonthDay, "yyyy MMMM dd" }, { CustomDateTimeDisplayMode.MonthDay, "MMMM dd" }, { CustomDateTimeDisplayMode.MonthYear, "MMMM yyyy" },
+            { CustomDateTimeDisplayMode.TimeOnly, "T" }, { CustomDateTimeDisplayMode.YearMonthName, "yyyy MMM" }, { CustomDateTimeDisplayMode.ShortDate, "d" },
+            { CustomDateTimeDisplayMode.ShortDateTime, "g" }, { CustomDateTimeDisplayMode.MediumDate, "dd MMM yyyy" }, { CustomDateTimeDisplayMode.MediumDateTime, "dd MMM yyyy HH:mm" },
+            { CustomDateTimeDisplayMode.QuarterOnly, null }, { CustomDateTimeDisplayMode.QuaterOnly, null }, { CustomDateTimeDisplayMode.WeekofYear, null },
+            { CustomDateTimeDisplayMode.WeekOnly, null }, { CustomDateTimeDisplayMode.YearOnly, null }, { CustomDateTimeDisplayMode.YearQuater, null }, { CustomDateTimeDisplayMode.DayOnly, null }
+        };
+
+        /// <summary>
+        /// Writes the date columns that have a custom display (long date, month name, time…) as text
         /// in that display. Other columns are kept.
         /// </summary>
         public static DataTable AdvancedCustomDateFormatValues(DataTable table, List<SchemaInfo> schemas)
@@ -452,12 +467,17 @@ namespace Syncfusion.Dashboard.Base.Engine
             foreach (var schema in schemas.Where(i => i.IsCustomDateApplied && i.AdvancedDateTimeFormatSettings != null && table.Columns.Contains(i.UniqueColumnName)))
             {
                 var mode = schema.AdvancedDateTimeFormatSettings.ModeType;
-                if (mode == CustomDateTimeDisplayMode.None)
+                string pattern;
+                if (!DisplayPatterns.TryGetValue(mode, out pattern))
+                {
+                    pattern = "F";
+                }
+
+                if (mode == CustomDateTimeDisplayMode.None || pattern == null)
                 {
                     continue;
                 }
 
-                var pattern = mode == CustomDateTimeDisplayMode.CustomLongDate ? "D" : "F";
                 var column = table.Columns[schema.UniqueColumnName];
                 var text = new DataColumn(column.ColumnName + "\u0001", typeof(string));
                 table.Columns.Add(text);

@@ -414,15 +414,92 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string DimensionExpression(SchemaInfo schema)
         {
             var column = this.ColumnExpression(schema);
-            return IsDate(schema) ? DateExpression(this.Dialect, column, schema.DateTimeFormat) : column;
+            return IsDate(schema) ? DateExpression(this.Dialect, column, schema.DateTimeFormat, FiscalStartMonth(schema), schema.FiscalYearFormat) : column;
         }
 
-        /// <summary>Returns the date column grouped by the date format (year, month…) in the dialect; the column itself for a format that groups none.</summary>
-        internal static string DateExpression(RelationalEngine.Dialect dialect, string column, DateTimeFormat format)
+        /// <summary>
+        /// The month (1 to 12) the date column's fiscal year starts in: the month its fiscal year start names (the data
+        /// design view's Fiscal Year Start, a month name as its menu shows it), once it is changed; January otherwise.
+        /// </summary>
+        internal static int FiscalStartMonth(SchemaInfo schema)
         {
+            var name = schema.IsFiscalYearStartChanged && schema.FiscalYearStart != null ? schema.FiscalYearStart.Trim().Split(' ').Last() : string.Empty;
+            var month = name.Length < 3 ? -1 : Array.FindIndex(DateTimeFormatInfo.InvariantInfo.AbbreviatedMonthNames, m => m.Length > 0 && string.Equals(m, name.Substring(0, 3), StringComparison.OrdinalIgnoreCase));
+            return month < 0 ? 1 : month + 1;
+        }
+
+        /// <summary>
+        /// Returns the date column grouped by the date format (year, month…) in the dialect; the column itself for a format that
+        /// groups none. A fiscal format (FY, FYQ … FQMW: the periods its letters name), or a year, quarter year or quarter
+        /// grouping of a fiscal year that starts after January, groups by fiscal periods.
+        /// </summary>
+        internal static string DateExpression(RelationalEngine.Dialect dialect, string column, DateTimeFormat format, int fiscalStart = 1, FiscalFormat fiscal = FiscalFormat.Calendar)
+        {
+            var levels = fiscal >= FiscalFormat.FY && fiscal <= FiscalFormat.FQMW ? fiscal.ToString().Substring(1)
+                : fiscalStart == 1 ? null
+                : format == DateTimeFormat.Year || format == DateTimeFormat.YYYY ? "Y"
+                : format == DateTimeFormat.QuarterYear || format == DateTimeFormat.YearWithQuarter || format == DateTimeFormat.YYYYQQ ? "YQ"
+                : format == DateTimeFormat.Quarter || format == DateTimeFormat.Q || format == DateTimeFormat.QQ ? "Q" : null;
+            if (levels != null)
+            {
+                return FiscalPeriod(dialect, column, fiscalStart, levels);
+            }
+
             string part;
             switch (format)
             {
+                case DateTimeFormat.Quarter:
+                case DateTimeFormat.Q:
+                case DateTimeFormat.QQ:
+                    part = "quarteronly";
+                    break;
+                case DateTimeFormat.Hour:
+                    part = "houronly";
+                    break;
+                case DateTimeFormat.Minute:
+                    part = "minuteonly";
+                    break;
+                case DateTimeFormat.Second:
+                    part = "secondonly";
+                    break;
+                case DateTimeFormat.Time:
+                case DateTimeFormat.T:
+                    part = "time";
+                    break;
+                case DateTimeFormat.WeekYear:
+                    return Concat(dialect, IsoWeekDate(dialect, column, "%Y", "IYYY", "%x"), "'-W'", IsoWeekDate(dialect, column, null, "IW", "%v"));
+                case DateTimeFormat.WeekOfYear:
+                case DateTimeFormat.Week:
+                case DateTimeFormat.WW:
+                    return Concat(dialect, "'W'", IsoWeekDate(dialect, column, null, "IW", "%v"));
+                case DateTimeFormat.DayOfWeek:
+                    return dialect == RelationalEngine.Dialect.Sqlite ? "trim(substr('Sunday   Monday   Tuesday  WednesdayThursday Friday   Saturday ', strftime('%w', " + column + ") * 9 + 1, 9))"
+                        : dialect == RelationalEngine.Dialect.PostgreSql ? "to_char(" + column + ", 'FMDay')"
+                        : dialect == RelationalEngine.Dialect.MySql ? "DAYNAME(" + column + ")" : "DATENAME(weekday, " + column + ")";
+                case DateTimeFormat.DayMonthYear:
+                    part = "daymonthyear";
+                    break;
+                case DateTimeFormat.MonthDayYear:
+                    part = "monthdayyear";
+                    break;
+                case DateTimeFormat.MMMM:
+                    part = "monthofyear";
+                    break;
+                case DateTimeFormat.MMMMdd:
+                    part = "monthday";
+                    break;
+                case DateTimeFormat.YYYYMMMM:
+                case DateTimeFormat.MMMMYYYY:
+                case DateTimeFormat.YYYYMMM:
+                    part = "monthstart";
+                    break;
+                case DateTimeFormat.DD:
+                    part = "dayonly";
+                    break;
+                case DateTimeFormat.ShortDateTime:
+                case DateTimeFormat.MediumDateTime:
+                    part = "minute";
+                    break;
                 case DateTimeFormat.Year:
                 case DateTimeFormat.YYYY:
                     part = "year";
@@ -445,14 +522,15 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case DateTimeFormat.Day:
                     part = "dayonly";
                     break;
-                case DateTimeFormat.DayMonthYear:
                 case DateTimeFormat.DateMonthYear:
-                case DateTimeFormat.MonthDayYear:
                 case DateTimeFormat.YearMonthDay:
                 case DateTimeFormat.YYYYMMDD:
                 case DateTimeFormat.Year_Month_Day:
                 case DateTimeFormat.Date:
                 case DateTimeFormat.ShortDate:
+                case DateTimeFormat.ExactDate:
+                case DateTimeFormat.YYYYMMMMDD:
+                case DateTimeFormat.MediumDate:
                     part = "day";
                     break;
                 case DateTimeFormat.DateHour:
@@ -478,8 +556,26 @@ namespace Syncfusion.Dashboard.Base.Engine
                 { "monthonly", new[] { "%m", "MM", "%m", "MM" } },
                 { "dayonly", new[] { "%d", "DD", "%d", "dd" } },
                 { "day", new[] { "%Y-%m-%d", "YYYY-MM-DD", "%Y-%m-%d", "yyyy-MM-dd" } },
-                { "hour", new[] { "%Y-%m-%d %H", "YYYY-MM-DD HH24", "%Y-%m-%d %H", "yyyy-MM-dd HH" } }
+                { "hour", new[] { "%Y-%m-%d %H", "YYYY-MM-DD HH24", "%Y-%m-%d %H", "yyyy-MM-dd HH" } },
+                { "minute", new[] { "%Y-%m-%d %H:%M", "YYYY-MM-DD HH24:MI", "%Y-%m-%d %H:%i", "yyyy-MM-dd HH:mm" } },
+                { "houronly", new[] { "%H", "HH24", "%H", "HH" } },
+                { "minuteonly", new[] { "%M", "MI", "%i", "mm" } },
+                { "secondonly", new[] { "%S", "SS", "%s", "ss" } },
+                { "time", new[] { "%H:%M:%S", "HH24:MI:SS", "%H:%i:%s", "HH:mm:ss" } },
+                { "daymonthyear", new[] { "%d/%m/%Y", "DD/MM/YYYY", "%d/%m/%Y", "dd/MM/yyyy" } },
+                { "monthdayyear", new[] { "%m/%d/%Y", "MM/DD/YYYY", "%m/%d/%Y", "MM/dd/yyyy" } },
+                // A month, a month's day, a year's month, as a date of that month (year 2000, day 1) for their labels.
+                { "monthofyear", new[] { "2000-%m-01", "2000-MM-01", "2000-%m-01", "2000-MM-01" } },
+                { "monthday", new[] { "2000-%m-%d", "2000-MM-DD", "2000-%m-%d", "2000-MM-dd" } },
+                { "monthstart", new[] { "%Y-%m-01", "YYYY-MM-01", "%Y-%m-01", "yyyy-MM-01" } }
             };
+            if (part == "quarteronly")
+            {
+                return Concat(dialect, "'Q'", dialect == RelationalEngine.Dialect.Sqlite ? "((CAST(strftime('%m', " + column + ") AS INTEGER) + 2) / 3)"
+                    : dialect == RelationalEngine.Dialect.PostgreSql ? "to_char(" + column + ", 'Q')"
+                    : dialect == RelationalEngine.Dialect.MySql ? "QUARTER(" + column + ")" : "DATEPART(quarter, " + column + ")");
+            }
+
             switch (dialect)
             {
                 case RelationalEngine.Dialect.Sqlite:
@@ -494,6 +590,73 @@ namespace Syncfusion.Dashboard.Base.Engine
                     return part == "quarter"
                         ? "CONCAT(YEAR(" + column + "), '-Q', DATEPART(quarter, " + column + "))"
                         : "FORMAT(" + column + ", '" + formats[part][3] + "')";
+            }
+        }
+
+        /// <summary>
+        /// Returns the fiscal periods <paramref name="levels"/> names (Y year, H half, Q quarter, M month, W week, in that
+        /// order) of the date column, the fiscal year starting in month <paramref name="start"/>: "FY 2023/24 Q4 03 W11"
+        /// (a year that starts in January "FY 2024"; the month is the calendar month, the week the ISO week).
+        /// </summary>
+        private static string FiscalPeriod(RelationalEngine.Dialect dialect, string column, int start, string levels)
+        {
+            var sqlite = dialect == RelationalEngine.Dialect.Sqlite;
+            var year = sqlite ? "CAST(strftime('%Y', " + column + ") AS INTEGER)" : dialect == RelationalEngine.Dialect.PostgreSql ? "CAST(EXTRACT(YEAR FROM " + column + ") AS INTEGER)" : "YEAR(" + column + ")";
+            var month = sqlite ? "CAST(strftime('%m', " + column + ") AS INTEGER)" : dialect == RelationalEngine.Dialect.PostgreSql ? "CAST(EXTRACT(MONTH FROM " + column + ") AS INTEGER)" : "MONTH(" + column + ")";
+            var fiscalMonth = "((" + month + " + " + (12 - start) + ") % 12)";
+            var divide = dialect == RelationalEngine.Dialect.MySql ? " DIV " : " / ";
+            var fiscalYear = "(" + year + " - CASE WHEN " + month + " < " + start + " THEN 1 ELSE 0 END)";
+            var next = "((" + fiscalYear + " + 1) % 100)";
+            var parts = new List<string>();
+            foreach (var level in levels)
+            {
+                switch (level)
+                {
+                    case 'Y':
+                        parts.Add(start == 1 ? Concat(dialect, "'FY '", fiscalYear)
+                            : Concat(dialect, "'FY '", fiscalYear, "'/'", sqlite ? "substr('0' || " + next + ", -2)" : "RIGHT(CONCAT('0', " + next + "), 2)"));
+                        break;
+                    case 'H':
+                        parts.Add(Concat(dialect, "'H'", "(" + fiscalMonth + divide + "6 + 1)"));
+                        break;
+                    case 'Q':
+                        parts.Add(Concat(dialect, "'Q'", "(" + fiscalMonth + divide + "3 + 1)"));
+                        break;
+                    case 'M':
+                        parts.Add(DatePart(dialect, column, "monthonly"));
+                        break;
+                    default:
+                        parts.Add(DateExpression(dialect, column, DateTimeFormat.WeekOfYear));
+                        break;
+                }
+            }
+
+            return Concat(dialect, parts.SelectMany((p, i) => i == 0 ? new[] { p } : new[] { "' '", p }).ToArray());
+        }
+
+        /// <summary>Joins the texts in the dialect (SQLite has no CONCAT).</summary>
+        private static string Concat(RelationalEngine.Dialect dialect, params string[] parts)
+        {
+            return parts.Length == 1 ? parts[0] : dialect == RelationalEngine.Dialect.Sqlite ? "(" + string.Join(" || ", parts) + ")" : "CONCAT(" + string.Join(", ", parts) + ")";
+        }
+
+        /// <summary>
+        /// Returns the ISO week number (two digits) of the date column, or, with the SQLite format <paramref name="sqlite"/>,
+        /// its ISO week's date so written (the year of its Thursday); the other dialects write it with their own format.
+        /// </summary>
+        private static string IsoWeekDate(RelationalEngine.Dialect dialect, string column, string sqlite, string postgreSql, string mySql)
+        {
+            switch (dialect)
+            {
+                case RelationalEngine.Dialect.Sqlite:
+                    var thursday = "date(" + column + ", '-3 days', 'weekday 4')";
+                    return sqlite != null ? "strftime('" + sqlite + "', " + thursday + ")" : "printf('%02d', (CAST(strftime('%j', " + thursday + ") AS INTEGER) - 1) / 7 + 1)";
+                case RelationalEngine.Dialect.PostgreSql:
+                    return "to_char(" + column + ", '" + postgreSql + "')";
+                case RelationalEngine.Dialect.MySql:
+                    return "DATE_FORMAT(" + column + ", '" + mySql + "')";
+                default:
+                    return sqlite != null ? "YEAR(DATEADD(day, 3 - (DATEPART(weekday, " + column + ") + @@DATEFIRST + 5) % 7, " + column + "))" : "RIGHT(CONCAT('0', DATEPART(iso_week, " + column + ")), 2)";
             }
         }
 
