@@ -428,9 +428,9 @@ namespace Syncfusion.Dashboard.Base.Helpers
 
                 if (date.DateFilterList != null && date.DateFilterList.Count > 0)
                 {
-                    // Values of a grouping (year, month…) are compared with the column grouped alike, as a widget's query groups it.
+                    // Values of a grouping (year, month…, fiscal periods) are compared with the column grouped alike, as a widget's query groups it.
                     var dialect = this.open == "[" ? Engine.RelationalEngine.Dialect.SqlServer : this.open == "`" ? Engine.RelationalEngine.Dialect.MySql : sqlite ? Engine.RelationalEngine.Dialect.Sqlite : Engine.RelationalEngine.Dialect.PostgreSql;
-                    var grouped = Engine.SqlQuery.DateExpression(dialect, column, date.DateFormat);
+                    var grouped = Engine.SqlQuery.DateExpression(dialect, column, date.DateFormat, Engine.SqlQuery.FiscalStartMonth(filter.ColumnInfo), filter.ColumnInfo.FiscalYearFormat);
                     var list = string.Join(", ", date.DateFilterList.Select(v => grouped == column ? value(v) : this.AddParameter(v)));
                     return "(" + (grouped == column ? dateColumn : grouped) + (DropsDates(filter) ? " NOT IN (" : " IN (") + list + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
                 }
