@@ -132,7 +132,7 @@ namespace DashboardApplication.ViewModel
             set { this.targetColumns = value; this.OnPropertyChanged("TargetColumns"); }
         }
 
-        /// <summary>Gets or sets the data sources other than the master's.</summary>
+        /// <summary>Gets or sets the data sources a case may target, the master's own included.</summary>
         public ObservableCollection<string> TargetDataSources
         {
             get { return this.targetDataSources; }
@@ -326,13 +326,13 @@ namespace DashboardApplication.ViewModel
             return 0;
         }
 
-        /// <summary>Makes a master current: its data source's columns and the other data sources.</summary>
+        /// <summary>Makes a master current: its data source's columns and the data sources its cases may target.</summary>
         internal void SetActiveMaster(MasterInformation master)
         {
             this.CrearFitlerCaseEditMode();
             string dataSource = GetDataSourceName(master.ReportName);
             this.SourceColumns = GetColumns(dataSource);
-            this.TargetDataSources = new ObservableCollection<string>(DataSourceWizardViewModel.RdbDictionary.Keys.Where(i => i != dataSource));
+            this.TargetDataSources = new ObservableCollection<string>(DataSourceWizardViewModel.RdbDictionary.Keys);
             this.TargetColumns = GetColumns(this.TargetDataSources.FirstOrDefault());
         }
 
@@ -421,7 +421,8 @@ namespace DashboardApplication.ViewModel
 
         /// <summary>
         /// Builds the cases of a profile from the master's columns: each column joins the column of
-        /// the same caption in every other data source.
+        /// the same caption in every data source, the master's own included, whose widgets the
+        /// service filters only through a case that targets their data source.
         /// </summary>
         internal void GenerateFilterCasesForFilter(string name, bool isSchemeChanged)
         {

@@ -3,8 +3,8 @@ using System.Collections.ObjectModel;
 namespace Syncfusion.Dashboard.Base.Serialization
 {
     /// <summary>
-    /// A filter that a master widget passes to a widget of another data source: the columns that
-    /// join the two.
+    /// A filter that a master widget passes to the widgets of a data source, its own or another:
+    /// the columns that join the two.
     /// </summary>
     public class FilterShell
     {
