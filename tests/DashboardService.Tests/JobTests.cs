@@ -207,6 +207,31 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void MasterFiltersASlaveOfAnotherSourceThroughTheCaseThatTargetsIt()
+        {
+            // A list box on the Regions source (the sales CSV) is master of the grid of Sales, a SQLite table; the filter action window's case joins the two Region columns: West keeps 7 + 3 + 20.
+            string database = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite(SalesPackage.Csv, new SchemaInfo { ColumnName = "Sales" }, "Sales", this.folder + Path.DirectorySeparatorChar);
+            var regions = new DataSource { Name = "Regions", ConnectionProperties = { ConnectionType = ConnectionProviderType.Csv, ConnectionString = Path.Combine(this.folder, "crossed", "Sales.csv"), TableName = "Regions" }, TreeViewSchemaInfo = { new Table { Header = "Regions", Caption = "Regions" } } };
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "crossed"), other: regions, design: source =>
+            {
+                source.ConnectionProperties.ConnectionString = database;
+                source.TreeViewSchemaInfo[0].Fields.Add(SalesPackage.Field("Region", FieldType.Dimension));
+            }, widgets: parameters =>
+            {
+                parameters.DataSources[0].ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
+                var listBox = new ListBoxItem();
+                var region = SalesPackage.Field("Region", FieldType.Dimension);
+                region.Key = "Regions.Region";
+                SalesPackage.AddAsDesigner(parameters, listBox, "ListBox_1", new FieldInfo[0], new[] { region });
+                listBox.DataSource = "Regions";
+                var field = new FilterShellColumn { UniqueColumn = "Region", Caption = "Region" };
+                var filterCase = new FilterShell { SourceColumn = field, TargetColumn = field, SourceDataSource = "Regions", TargetDataSource = "Sales" };
+                parameters.Settings.SettingCollection[0].MasterSlaveFilterActions.Add(new MasterSlaveFilterAction { MasterControlName = "ListBox_1", FilterActions = { new FilterAction { FilterActionName = "Filter", Slaves = { "Grid_1" }, FilterCases = { filterCase } } } });
+            });
+            Assert.Equal(new[] { "West 30" }, this.DesignedGridRows(package, Masters("ListBox_1", "Region", new { Text = new[] { "West" } })));
+        }
+
+        [Fact]
         public void ChartAndGridMastersFilterEachOtherOnTheSameColumn()
         {
             // Each master sends its selected region (a dimension field): the chart's West keeps the grid's 7 + 3 + 20, the grid's East the chart's 10 + 5.
@@ -245,7 +270,8 @@ namespace DashboardService.Tests
         }
 
         /// <summary>
-        /// A master/slave link on a column of the Sales source as the designer's Save keeps it: on the dashboard's own Settings.
+        /// A master/slave link on a column of the Sales source as the designer's Save keeps it: on the dashboard's own Settings, with
+        /// the case toward the master's own source that the filter action window makes (FilterActionViewModel.GenerateFilterCasesForFilter).
         /// </summary>
         private static void Link(DashboardSerializableParameters parameters, string master, string column, params string[] slaves)
         {

@@ -325,6 +325,12 @@ namespace Syncfusion.DashboardService.Base
                 if (master != null)
                 {
                     processor.ColumnElements[action.MasterControlName] = new Dictionary<string, List<SchemaInfo>> { { master.DataSourceName, master.RowElements.Concat(master.ColumnElements).ToList() } };
+                    // A case toward another data source joins the master to that source's column, which its slaves there are filtered by.
+                    foreach (var target in action.FilterActions.SelectMany(filterAction => filterAction.FilterCases).Where(filterCase => filterCase.TargetDataSource != master.DataSourceName && processor.RelationalDataManagerList.ContainsKey(filterCase.TargetDataSource)).GroupBy(filterCase => filterCase.TargetDataSource))
+                    {
+                        processor.ColumnElements[action.MasterControlName][target.Key] = processor.RelationalDataManagerList[target.Key].ColumnSchemaCollection.Where(column => target.Any(filterCase => filterCase.TargetColumn.UniqueColumn == column.UniqueColumnName)).Select(column => (SchemaInfo)column.Clone()).ToList();
+                        processor.ColumnElements[action.MasterControlName][target.Key].ForEach(column => column.DataSourceName = target.Key);
+                    }
                 }
             }
 
