@@ -86,6 +86,14 @@ namespace Base.Tests.Core
                 var rows = ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>()
                     .Select(r => r["Region"] + " " + string.Join(" ", functions.Select((f, i) => r["F" + i] is DBNull ? "-" : Math.Round(Convert.ToDouble(r["F" + i], CultureInfo.InvariantCulture), 2).ToString(CultureInfo.InvariantCulture))));
                 Assert.Equal(new[] { "West 7 7 1 7 7 - - 1 25", "South 8 4 2 7 1 18 4.24 2 3.57", "North 13 4.33 3 7 1 9.33 3.06 3 17.86", "East 28 7 4 15 1 34.67 5.89 4 53.57" }, rows);
+
+                // Sorted by Product alone, each product's regions are shown and run in Region's order.
+                var region = SalesData.Region();
+                region.SortDirection = SortDirection.None;
+                var running = new RelationalReport { RowElements = { region, new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", Caption = "Product", DataType = "String", ColumnType = FieldType.Dimension, SortDirection = SortDirection.Ascending } } };
+                running.ColumnElements.Add(Field(engine, "R", "RUNNINGSUM(SUM([Amount]))"));
+                Assert.Equal(new[] { "Ink East 4.5", "Ink North 6.5", "Pad South 7.5", "Pen East 18", "Pen North 21", "Pen West 28" }, ((DataTable)engine.NotifyOnActiveColumnsChanged(running).ItemsSource).Rows.Cast<DataRow>()
+                    .Select(r => r["Product"] + " " + r["Region"] + " " + Convert.ToDouble(r["R"], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture)));
             }
         }
 

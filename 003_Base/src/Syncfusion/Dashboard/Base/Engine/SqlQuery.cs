@@ -105,9 +105,10 @@ namespace Syncfusion.Dashboard.Base.Engine
             var paged = start > 0 && end >= start;
             var order = sortExpression == null ? new List<string>() : this.dimensions.Concat(this.measures).Where(i => i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending)
                 .Select(i => sortExpression(i) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
-            if (order.Count == 0 && sortExpression != null)
+            if (sortExpression != null && this.measures.Any(HasRowFunctions))
             {
-                order = this.RowOrder();
+                // Rows that row functions run over are shown in the order they run in: the dimensions not sorted break ties.
+                order.AddRange(this.dimensions.Where(d => d.SortDirection != SortDirection.Ascending && d.SortDirection != SortDirection.Descending).Select(d => sortExpression(d) + " ASC"));
             }
 
             if (order.Count > 0)
@@ -264,7 +265,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// The order of the widget's rows that row functions run in: its sorted columns (but those
-        /// that run over the rows), else its dimensions as they are grouped; none when no column runs over the rows.
+        /// that run over the rows), then its dimensions not sorted, as they are grouped; none when no column runs over the rows.
         /// </summary>
         private List<string> RowOrder()
         {
@@ -275,7 +276,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             var order = this.dimensions.Concat(this.measures).Where(i => (i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending) && !HasRowFunctions(i))
                 .Select(i => (i.IsMeasure ? this.Aggregate(i) : this.DimensionExpression(i)) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
-            return order.Count > 0 ? order : this.dimensions.Select(d => this.DimensionExpression(d) + " ASC").ToList();
+            return order.Concat(this.dimensions.Where(d => d.SortDirection != SortDirection.Ascending && d.SortDirection != SortDirection.Descending).Select(d => this.DimensionExpression(d) + " ASC")).ToList();
         }
 
         private static bool IsDate(SchemaInfo schema)
