@@ -358,7 +358,7 @@ namespace DashboardApplication
 
                             if (connectionProperties.DataEngine.ServerModeDataProvider == null)
                             {
-                                connectionProperties.DataEngine.ServerModeDataProvider = new Syncfusion.Dashboard.Base.Data.ServerDataProvider(connectionString, connectionProperties.DataEngine.ConnectionType, connectionProperties.DataEngine.OdbcDbmsServerType);
+                                connectionProperties.DataEngine.ServerModeDataProvider = new Syncfusion.Dashboard.Base.Data.ServerDataProvider(connectionString, connectionProperties.DataEngine.ConnectionType, connectionProperties.DataEngine.OdbcDbmsServerType, true, connectionProperties.DataEngine.User);
 
                             }
                             // A source is listed only after its query succeeded, and the first

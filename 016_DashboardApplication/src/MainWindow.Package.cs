@@ -568,7 +568,7 @@ namespace DashboardApplication
 
                 if (settings.ConnectionType != ConnectionProviderType.Internal)
                 {
-                    dataEngine.ServerModeDataProvider = new ServerDataProvider(connectionString, settings.ConnectionType, settings.OdbcDbmsServerType);
+                    dataEngine.ServerModeDataProvider = new ServerDataProvider(connectionString, settings.ConnectionType, settings.OdbcDbmsServerType, true, dataEngine.User);
                 }
 
                 RelationalConnectionProperties connectionProperties = new RelationalConnectionProperties();
