@@ -312,6 +312,23 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void ExpandedPivotNodeCountsTheRowsOfItsChildren()
+        {
+            // A pivot of Region > Product saved with East expanded, East Apples twice: Count(Sales) Apples 2, Pears 1.
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "expanded"), widgets: parameters =>
+            {
+                var count = SalesPackage.Field("Sales", FieldType.Measure);
+                count.SummaryType = "Count";
+                count.UniqueColumnName = "Count(Sales)";
+                var pivot = new PivotGridItem { ExpandedNodeValues = { new ExpandedNodeInfo { Column = "Region", Values = { "East" } } } };
+                SalesPackage.AddAsDesigner(parameters, pivot, "Pivot_1", new[] { SalesPackage.Field("Region", FieldType.Dimension), SalesPackage.Field("Product", FieldType.Dimension) }, new[] { count });
+            });
+            File.AppendAllText(Path.Combine(this.folder, "expanded", "Sales.csv"), "East,Apples,2,2024-04-01\n");
+            var east = (string)((Dictionary<string, object>)this.DesignedWidgetInfo(package, "Pivot_1", null)["ExpandedData"])["East"];
+            Assert.Equal(new[] { "Apples 2", "Pears 1" }, ((object[])Json.DeserializeObject(east)).Cast<Dictionary<string, object>>().Where(cell => cell["Tag"] != null).Select(cell => cell["RowHeader"] + " " + cell["FormattedText"]));
+        }
+
+        [Fact]
         public void FilterPanelWidgetIsLaidOutAndAnswersItsValues()
         {
             var item = ((object[])this.Run("LoadLayout")).Cast<Dictionary<string, object>>().Single(widget => widget.ContainsKey("FilterPanel"));

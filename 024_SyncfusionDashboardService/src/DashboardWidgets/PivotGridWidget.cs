@@ -708,7 +708,8 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                             {
                                 ItemsSource = this.GetExpandedNodeTable(expandedData[expandedMembers[i].Column] as DataTable, expandedMembers[i].Values[j], expandedColumns),
                                 ShowSingleCalculationHeader = (this.DashboardItem as PivotGridItem).EnableMeasureSorting,
-                                IsFromDesigner = false
+                                IsFromDesigner = false,
+                                Totals = this.ExpandedNodeTotals(expandedNodeReport, currentReport, expandedMembers[i].Values[j], expandedColumns)
                             };
 
                             PivotEngine.Measures.Clear();
@@ -769,6 +770,35 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// The totals of an expanded node's child level: the source's rows under the node's path summarised by the engine by
+        /// the path and the given fields, as the main level's totals are.
+        /// </summary>
+        private Func<List<SchemaInfo>, DataTable> ExpandedNodeTotals(RelationalReport expandedNodeReport, RelationalReport currentReport, string path, List<string> expandedColumns)
+        {
+            return fields =>
+            {
+                string[] values = path.Split(new[] { "|~|" }, StringSplitOptions.None);
+                List<SchemaInfo> pathFields = expandedColumns.Select(column => expandedNodeReport.RowElements.Find(row => row.UniqueColumnName == column)).ToList();
+                List<FilterColumn> filters;
+                this.DashboardDataProcessor.PivotVirtualLoadingSettings.TryGetValue(currentReport.ReportName, out filters);
+                this.DashboardDataProcessor.PivotVirtualLoadingSettings[currentReport.ReportName] = (filters ?? new List<FilterColumn>()).Concat(pathFields.Select((field, k) => GetFilterItem(new List<string> { values[k] }, field, false))).ToList();
+                try
+                {
+                    var summarised = pathFields.Concat(fields).Concat(currentReport.ColumnElements).ToList();
+                    return this.GetExpandedNodeTable(RelationalEngine.AdvancedCustomDateFormatValues(GetNullandEmptyCustomizedData(this.DashboardDataProcessor.ApplyFilter(this.DashboardDataProcessor.DataEngine, currentReport.ReportName, false, true, false, summarised, false).Table, summarised), summarised), path, expandedColumns);
+                }
+                finally
+                {
+                    this.DashboardDataProcessor.PivotVirtualLoadingSettings.Remove(currentReport.ReportName);
+                    if (filters != null)
+                    {
+                        this.DashboardDataProcessor.PivotVirtualLoadingSettings.Add(currentReport.ReportName, filters);
+                    }
+                }
+            };
         }
 
         private Dictionary<string, object> GetExpandedData(DashboardItem controlObj, List<ExpandedNodeInfo> expandedMembers, RelationalReport currentReport)
@@ -850,7 +880,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             // Value segment i must line up with expandedColumns[i]. A path shorter than the column
             // list throws.
             string[] values = expandedNodeValues.Split(new[] { "|~|" }, StringSplitOptions.None);
-            DataView view = table.AsDataView();
+            DataView view = new DataView(table);
             int count = 0;
             string rowFilter = string.Empty;
             foreach (string item in expandedColumns)
