@@ -146,6 +146,12 @@ namespace Base.Tests.Core
                 var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { bin, SalesData.Amount(SummaryType.Count) }, null);
 
                 Assert.Equal(new[] { "0:5", "10:1" }, table.Rows.Cast<DataRow>().Select(r => r["Amount Bins"] + ":" + r["Amount"]));
+
+                // The bin's own filter keeps the bins under 3 (by 2: 0 and 2, the 2 of two rows), not the groups whose bins add up under 3.
+                bin.Key = "FLOOR(\"Sales\".\"Amount\"/2)*2";
+                var filter = new FilterColumn { ColumnInfo = bin, MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.LessThan, Values = new List<double> { 3 } } };
+                table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { bin, SalesData.Amount(SummaryType.Count) }, new List<FilterColumn> { filter });
+                Assert.Equal(new[] { "0:1", "2:2" }, table.Rows.Cast<DataRow>().Select(r => r["Amount Bins"] + ":" + r["Amount"]));
             }
         }
 

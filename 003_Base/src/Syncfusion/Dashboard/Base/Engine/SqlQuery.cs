@@ -128,7 +128,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 var schema = filter.ColumnInfo;
                 var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter) ?? Helpers.QueryBuilder.BooleanCondition(filter, this.ColumnExpression(schema), this.AddParameter);
-                if (condition == null && !schema.IsMeasure)
+                if (condition == null && (!schema.IsMeasure || schema.IsBin))
                 {
                     condition = this.MeasureCondition(filter, this.ColumnExpression(schema));
                 }
@@ -185,7 +185,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private string Having()
         {
-            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && f.ColumnInfo.IsMeasure)
+            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin)
                 .Select(f => new KeyValuePair<FilterColumn, string>(f, this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo))));
             return Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
         }
