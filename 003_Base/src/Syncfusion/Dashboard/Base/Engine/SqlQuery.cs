@@ -290,7 +290,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         {
             var schema = filter.ColumnInfo;
             var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter) ?? Helpers.QueryBuilder.BooleanCondition(filter, this.ColumnExpression(schema), this.AddParameter);
-            return condition == null && !schema.IsMeasure ? this.MeasureCondition(filter, this.ColumnExpression(schema)) : condition;
+            return condition == null && (!schema.IsMeasure || schema.IsBin) ? this.MeasureCondition(filter, this.ColumnExpression(schema)) : condition;
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         private bool ValueRowsInHaving()
         {
             var rows = (this.engine.InitialFilterList ?? new List<FilterColumn>()).Where(f => f != null && f.ColumnInfo != null && this.filters.Contains(f)).ToList();
-            return rows.Any(f => f.ColumnInfo.IsMeasure) && rows.Any(f => !f.ColumnInfo.IsMeasure)
+            return rows.Any(f => f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin) && rows.Any(f => !f.ColumnInfo.IsMeasure || f.ColumnInfo.IsBin)
                 && rows.Skip(1).Any(f => f.SelectedOperator == OperatorType.LogicalEquals || f.SelectedOperator == OperatorType.LogicalGreaterOrEqual);
         }
 
@@ -311,8 +311,8 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string Having()
         {
             var valueRows = this.ValueRowsInHaving();
-            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && (f.ColumnInfo.IsMeasure || valueRows && this.engine.InitialFilterList.Contains(f)))
-                .Select(f => new KeyValuePair<FilterColumn, string>(f, f.ColumnInfo.IsMeasure
+            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && (f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin || valueRows && this.engine.InitialFilterList.Contains(f)))
+                .Select(f => new KeyValuePair<FilterColumn, string>(f, f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin
                     ? this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo))
                     : this.RowCondition(f) is string row ? "MAX(CASE WHEN " + row + " THEN 1 ELSE 0 END) = 1" : null));
             return Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
