@@ -167,6 +167,23 @@ namespace Base.Tests.Core
             }
         }
 
+        /// <summary>A region's Top 1 by its count of orders (East and North 2) keeps the first region of the tie by name, alike in every database.</summary>
+        [Fact]
+        public void TopNOfMembersThatTieKeepsTheFirstByName()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                var region = SalesData.Region();
+                region.IsTop = true;
+                region.SortingOrder = "Top";
+                region.TopCount = 1;
+                region.TopMeasureName = "Amount";
+                region.TopNSummaryType = SummaryType.Count;
+                var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) });
+                Assert.Equal("East", (string)table.Rows.Cast<DataRow>().Single()["Region"]);
+            }
+        }
+
         [Fact]
         public void FilterValuesTravelAsParameters()
         {

@@ -169,7 +169,8 @@ namespace Syncfusion.Dashboard.Base.Engine
                 if (top != null)
                 {
                     var count = this.AddParameter(dimension.TopCount);
-                    var order = " ORDER BY " + top + (string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase) ? " ASC" : " DESC");
+                    // Members whose summaries tie keep the first of them by name, alike in every database.
+                    var order = " ORDER BY " + top + (string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase) ? " ASC" : " DESC") + ", " + expression;
                     conditions.Add(members(order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
                 }
 
