@@ -300,6 +300,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
             }
 
             this.SchemaInfoNode.IsTop = false;
+            this.SchemaInfoNode.HasCondition = false;
             this.SchemaInfoNode.FilterExpression = string.Empty;
             // The field leaves the report's top-N list and its cached rows are emptied, so the
             // next render cannot reuse stale top-N results. The table can be null when no top-N
