@@ -40,11 +40,11 @@ namespace Base.Tests.Core
                     Assert.Equal("00=90;05=20;10=150;30=190;45=70", Rows(engine, DateTimeFormat.Minute));
                     Assert.Equal("00=300;05=150;30=70", Rows(engine, DateTimeFormat.Second));
                     Assert.Equal("09:00:00=90;09:10:05=150;14:30:00=190;18:05:00=20;18:45:30=70", Rows(engine, DateTimeFormat.Time));
-                    Assert.Equal("Friday=115;Monday=90;Saturday=50;Thursday=80;Tuesday=120;Wednesday=65", Rows(engine, DateTimeFormat.DayOfWeek));
+                    Assert.Equal("Monday=90;Tuesday=120;Wednesday=65;Thursday=80;Friday=115;Saturday=50", Rows(engine, DateTimeFormat.DayOfWeek));
                     Assert.Equal("W03=30;W07=80;W08=30;W10=25;W15=40;W17=60;W20=35;W23=40;W31=50;W37=40;W45=10;W49=80", Rows(engine, DateTimeFormat.WeekOfYear));
                     Assert.StartsWith("2024-W03=30;2024-W08=30;", Rows(engine, DateTimeFormat.WeekYear));
                     Assert.Equal(12, Rows(engine, DateTimeFormat.ExactDate).Split(';').Length);
-                    Assert.StartsWith("02/12/2025=80;03/08/2024=50;", Rows(engine, DateTimeFormat.DayMonthYear));
+                    Assert.StartsWith("15/01/2024=30;20/02/2024=30;", Rows(engine, DateTimeFormat.DayMonthYear));
                     Assert.StartsWith("01/15/2024=30;02/14/2025=80;", Rows(engine, DateTimeFormat.MonthDayYear));
 
                     // Advanced display options: the mode's format (SetDateTimeFormat) groups, its pattern labels.
@@ -78,6 +78,24 @@ namespace Base.Tests.Core
             }
         }
 
+        /// <summary>A row without a date groups as no period (empty), not as "Q", "W00" or "FY /0" (PostgreSQL's CONCAT skips a null).</summary>
+        [Fact]
+        public void ARowWithoutADateIsInNoPeriod()
+        {
+            foreach (var engine in Engines("NULL 5"))
+            {
+                using (engine)
+                {
+                    foreach (var format in new[] { DateTimeFormat.Quarter, DateTimeFormat.WeekYear, DateTimeFormat.WeekOfYear })
+                    {
+                        Assert.Contains("=5", Rows(engine, format).Split(';'));
+                    }
+
+                    Assert.Contains("=5", Rows(engine, DateTimeFormat.Year, fiscal: FiscalFormat.FYQ).Split(';'));
+                }
+            }
+        }
+
         private static string Rows(RelationalEngine engine, DateTimeFormat format, CustomDateTimeDisplayMode mode = CustomDateTimeDisplayMode.None, FiscalFormat fiscal = FiscalFormat.Calendar)
         {
             var date = new SchemaInfo { UniqueColumnName = "OrderDate", ColumnName = "OrderDate", DataType = "DateTime", ColumnType = FieldType.Dimension, DateTimeFormat = format, SortDirection = SortDirection.Ascending };
@@ -88,31 +106,31 @@ namespace Base.Tests.Core
             date.AdvancedDateTimeFormatSettings.ModeType = mode;
             var amount = SalesData.Amount(SummaryType.Sum);
             var table = RelationalEngine.AdvancedCustomDateFormatValues(engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { date, amount }), new List<SchemaInfo> { date });
-            return string.Join(";", table.Rows.Cast<DataRow>().Select(r => r["OrderDate"] + "=" + Convert.ToDouble(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(r => mode == CustomDateTimeDisplayMode.YearMonth ? string.Empty : r, StringComparer.Ordinal));
+            return string.Join(";", table.Rows.Cast<DataRow>().Select(r => r["OrderDate"] + "=" + Convert.ToDouble(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(r => mode == CustomDateTimeDisplayMode.YearMonth || format == DateTimeFormat.DayOfWeek || format == DateTimeFormat.DayMonthYear ? string.Empty : r, StringComparer.Ordinal));
         }
 
         /// <summary>The orders in a SQLite file, a PostgreSQL and a MariaDB table (the servers of .ci/services).</summary>
-        internal static IEnumerable<RelationalEngine> Engines()
+        internal static IEnumerable<RelationalEngine> Engines(params string[] more)
         {
             var file = Path.Combine(Path.GetTempPath(), "dates-" + Guid.NewGuid().ToString("N") + ".db");
             var sqlite = "Data Source=" + file;
             using (var connection = new Microsoft.Data.Sqlite.SqliteConnection(sqlite))
             {
-                Fill(connection, "OrderDate TEXT, Amount REAL");
+                Fill(connection, "OrderDate TEXT, Amount REAL", more);
             }
 
             yield return Engine(ConnectionProviderType.SQLite, sqlite);
             var postgres = ServerEngineTests.Setting("DASHBOARD_POSTGRES", "Host=localhost;Username=dashboard;Password=dashboard;Database=dashboard");
             using (var connection = new NpgsqlConnection(postgres))
             {
-                Fill(connection, "\"OrderDate\" TIMESTAMP, \"Amount\" DOUBLE PRECISION");
+                Fill(connection, "\"OrderDate\" TIMESTAMP, \"Amount\" DOUBLE PRECISION", more);
             }
 
             yield return Engine(ConnectionProviderType.PostgreSQL, postgres);
             var mysql = ServerEngineTests.Setting("DASHBOARD_MYSQL", "Server=localhost;User Id=dashboard;Password=dashboard;Database=dashboard;SslMode=none");
             using (var connection = new MySqlConnection(mysql))
             {
-                Fill(connection, "OrderDate DATETIME, Amount DOUBLE");
+                Fill(connection, "OrderDate DATETIME, Amount DOUBLE", more);
             }
 
             yield return Engine(ConnectionProviderType.MySql, mysql);
@@ -125,14 +143,14 @@ namespace Base.Tests.Core
             return engine;
         }
 
-        private static void Fill(DbConnection connection, string columns)
+        private static void Fill(DbConnection connection, string columns, string[] more)
         {
             connection.Open();
             var table = connection is NpgsqlConnection ? "\"dates_orders\"" : "dates_orders";
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = "DROP TABLE IF EXISTS " + table + "; CREATE TABLE " + table + " (" + columns + "); INSERT INTO " + table + " VALUES "
-                    + string.Join(", ", Orders.Select(o => "('" + o.Substring(0, 19) + "', " + o.Substring(20) + ")"));
+                    + string.Join(", ", Orders.Concat(more).Select(o => o.StartsWith("NULL") ? "(NULL, " + o.Substring(5) + ")" : "('" + o.Substring(0, 19) + "', " + o.Substring(20) + ")"));
                 command.ExecuteNonQuery();
             }
         }

@@ -76,7 +76,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 sql.Append(" HAVING ").Append(having);
             }
 
-            Func<SchemaInfo, string> sortExpression = i => this.measures.Contains(i) ? this.Aggregate(i) : this.DimensionExpression(i);
+            Func<SchemaInfo, string> sortExpression = i => this.measures.Contains(i) ? this.Aggregate(i) : this.SortExpression(i);
             return this.OrderAndPage(sql, ordered ? sortExpression : null, start, end);
         }
 
@@ -276,6 +276,21 @@ namespace Syncfusion.Dashboard.Base.Engine
             var order = this.dimensions.Concat(this.measures).Where(i => (i.SortDirection == SortDirection.Ascending || i.SortDirection == SortDirection.Descending) && !HasRowFunctions(i))
                 .Select(i => (i.IsMeasure ? this.Aggregate(i) : this.DimensionExpression(i)) + (i.SortDirection == SortDirection.Descending ? " DESC" : " ASC")).ToList();
             return order.Count > 0 ? order : this.dimensions.Select(d => this.DimensionExpression(d) + " ASC").ToList();
+        }
+
+        /// <summary>
+        /// The grouped dimension as its rows sort: a weekday (Day of week) by its number, Sunday first, and a day written day
+        /// or month first (Day month year, Month day year) by its date, as the designer's grid sorts them; else its grouped value.
+        /// </summary>
+        private string SortExpression(SchemaInfo schema)
+        {
+            var format = !IsDate(schema) || (schema.FiscalYearFormat >= FiscalFormat.FY && schema.FiscalYearFormat <= FiscalFormat.FQMW) ? DateTimeFormat.None : schema.DateTimeFormat;
+            var column = this.ColumnExpression(schema);
+            return format == DateTimeFormat.DayMonthYear || format == DateTimeFormat.MonthDayYear ? "MIN(" + column + ")"
+                : format != DateTimeFormat.DayOfWeek ? this.DimensionExpression(schema)
+                : this.Dialect == RelationalEngine.Dialect.Sqlite ? "MIN(strftime('%w', " + column + "))"
+                : this.Dialect == RelationalEngine.Dialect.PostgreSql ? "MIN(EXTRACT(DOW FROM " + column + "))"
+                : this.Dialect == RelationalEngine.Dialect.MySql ? "MIN(DAYOFWEEK(" + column + "))" : "MIN(DATEPART(weekday, " + column + "))";
         }
 
         private static bool IsDate(SchemaInfo schema)
@@ -634,10 +649,10 @@ namespace Syncfusion.Dashboard.Base.Engine
             return Concat(dialect, parts.SelectMany((p, i) => i == 0 ? new[] { p } : new[] { "' '", p }).ToArray());
         }
 
-        /// <summary>Joins the texts in the dialect (SQLite has no CONCAT).</summary>
+        /// <summary>Joins the texts in the dialect, null where one is null (SQLite has no CONCAT, PostgreSQL's skips a null).</summary>
         private static string Concat(RelationalEngine.Dialect dialect, params string[] parts)
         {
-            return parts.Length == 1 ? parts[0] : dialect == RelationalEngine.Dialect.Sqlite ? "(" + string.Join(" || ", parts) + ")" : "CONCAT(" + string.Join(", ", parts) + ")";
+            return parts.Length == 1 ? parts[0] : dialect == RelationalEngine.Dialect.Sqlite || dialect == RelationalEngine.Dialect.PostgreSql ? "(" + string.Join(" || ", parts) + ")" : "CONCAT(" + string.Join(", ", parts) + ")";
         }
 
         /// <summary>
@@ -650,7 +665,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             {
                 case RelationalEngine.Dialect.Sqlite:
                     var thursday = "date(" + column + ", '-3 days', 'weekday 4')";
-                    return sqlite != null ? "strftime('" + sqlite + "', " + thursday + ")" : "printf('%02d', (CAST(strftime('%j', " + thursday + ") AS INTEGER) - 1) / 7 + 1)";
+                    return sqlite != null ? "strftime('" + sqlite + "', " + thursday + ")" : "substr('0' || ((CAST(strftime('%j', " + thursday + ") AS INTEGER) - 1) / 7 + 1), -2)";
                 case RelationalEngine.Dialect.PostgreSql:
                     return "to_char(" + column + ", '" + postgreSql + "')";
                 case RelationalEngine.Dialect.MySql:
