@@ -402,7 +402,9 @@ namespace Syncfusion.DashboardService
 
                                             #region Convert the slave report's measure filter value to standard measurevalue
 
-                                            else if (schemaInfo.IsMeasure && schemaInfo.CustomColumnType != FieldType.DimensionText && schemaInfo.CustomColumnType != FieldType.CalculatedText)
+                                            // A measure column takes the master's measure selection; members the master selected keep the
+                                            // rows as on a dimension, also on a number column of another source (a measure in its tree).
+                                            else if (schemaInfo.IsMeasure && this.CorrectedFilterData[index].MeasureFilterInfo != null && schemaInfo.CustomColumnType != FieldType.DimensionText && schemaInfo.CustomColumnType != FieldType.CalculatedText)
                                             {
                                                 // The measure filter object from CorrectedFilterData
                                                 // is shared by reference, not copied. Any later

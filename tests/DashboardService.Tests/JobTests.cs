@@ -210,25 +210,32 @@ namespace DashboardService.Tests
         public void MasterFiltersASlaveOfAnotherSourceThroughTheCaseThatTargetsIt()
         {
             // A list box on the Regions source (the sales CSV) is master of the grid of Sales, a SQLite table; the filter action window's case joins the two Region columns: West keeps 7 + 3 + 20.
+            // A second list box shows the Sales numbers as members, joined to Sales' number column (a measure in the source's tree): 20 keeps West's 20.
             string database = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite(SalesPackage.Csv, new SchemaInfo { ColumnName = "Sales" }, "Sales", this.folder + Path.DirectorySeparatorChar);
             var regions = new DataSource { Name = "Regions", ConnectionProperties = { ConnectionType = ConnectionProviderType.Csv, ConnectionString = Path.Combine(this.folder, "crossed", "Sales.csv"), TableName = "Regions" }, TreeViewSchemaInfo = { new Table { Header = "Regions", Caption = "Regions" } } };
             string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "crossed"), other: regions, design: source =>
             {
                 source.ConnectionProperties.ConnectionString = database;
                 source.TreeViewSchemaInfo[0].Fields.Add(SalesPackage.Field("Region", FieldType.Dimension));
+                source.TreeViewSchemaInfo[0].Fields.Add(new FieldInfo { Key = "Sales.Sales", ColumnName = "Sales", UniqueColumnName = "Sales", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure });
             }, widgets: parameters =>
             {
                 parameters.DataSources[0].ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
-                var listBox = new ListBoxItem();
-                var region = SalesPackage.Field("Region", FieldType.Dimension);
-                region.Key = "Regions.Region";
-                SalesPackage.AddAsDesigner(parameters, listBox, "ListBox_1", new FieldInfo[0], new[] { region });
-                listBox.DataSource = "Regions";
-                var field = new FilterShellColumn { UniqueColumn = "Region", Caption = "Region" };
-                var filterCase = new FilterShell { SourceColumn = field, TargetColumn = field, SourceDataSource = "Regions", TargetDataSource = "Sales" };
-                parameters.Settings.SettingCollection[0].MasterSlaveFilterActions.Add(new MasterSlaveFilterAction { MasterControlName = "ListBox_1", FilterActions = { new FilterAction { FilterActionName = "Filter", Slaves = { "Grid_1" }, FilterCases = { filterCase } } } });
+                foreach (string column in new[] { "Region", "Sales" })
+                {
+                    var listBox = new ListBoxItem();
+                    var member = SalesPackage.Field(column, FieldType.Dimension);
+                    member.Key = "Regions." + column;
+                    string name = column == "Region" ? "ListBox_1" : "ListBox_2";
+                    SalesPackage.AddAsDesigner(parameters, listBox, name, new FieldInfo[0], new[] { member });
+                    listBox.DataSource = "Regions";
+                    var field = new FilterShellColumn { UniqueColumn = column, Caption = column };
+                    var filterCase = new FilterShell { SourceColumn = field, TargetColumn = field, SourceDataSource = "Regions", TargetDataSource = "Sales" };
+                    parameters.Settings.SettingCollection[0].MasterSlaveFilterActions.Add(new MasterSlaveFilterAction { MasterControlName = name, FilterActions = { new FilterAction { FilterActionName = "Filter", Slaves = { "Grid_1" }, FilterCases = { filterCase } } } });
+                }
             });
             Assert.Equal(new[] { "West 30" }, this.DesignedGridRows(package, Masters("ListBox_1", "Region", new { Text = new[] { "West" } })));
+            Assert.Equal(new[] { "West 20" }, this.DesignedGridRows(package, Masters("ListBox_2", "Sales", new { Text = new[] { "20" } })));
         }
 
         [Fact]
