@@ -46,6 +46,10 @@ namespace Base.Tests.Core
                 // Years a date filter drops (PostgreSQL compares no timestamp with the empty text): 2021's regions stay.
                 var years = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "OrderDate", DataType = "DateTime" }, DateFilterInfo = new DateFilter { Action = FilterColumnAction.Exclude, DateFormat = DateTimeFormat.Year, DateFilterList = { "2020" } } };
                 Assert.Equal(3, engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { years }).Rows.Count);
+
+                // Members of a number column (a master's selection on it), given as text, which PostgreSQL compares with no number: 10.5 and 4.5 keep East.
+                var amounts = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "10.5", "4.5" } } };
+                Assert.Equal(1, engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { amounts }).Rows.Count);
             }
         }
 

@@ -669,6 +669,12 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             var column = this.ColumnExpression(filter.ColumnInfo);
+            // The members are text; PostgreSQL compares no number with text, so there a number column's text is compared.
+            if (this.Dialect == RelationalEngine.Dialect.PostgreSql && filter.ColumnInfo.DataType != null && filter.ColumnInfo.DataType != "String" && filter.ColumnInfo.DataType != "DateTime")
+            {
+                column = "CAST(" + column + " AS TEXT)";
+            }
+
             var values = info.Text.Where(t => t != null).ToList();
             string condition;
             switch (Helpers.QueryBuilder.DimensionConditions(filter))
