@@ -321,8 +321,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     if (named == "month" || named == "weekday")
                     {
                         var names = named == "month" ? CultureInfo.InvariantCulture.DateTimeFormat.MonthNames.Take(12) : CultureInfo.InvariantCulture.DateTimeFormat.DayNames;
-                        var number = named == "month" ? "CAST(strftime('%m', " + a[1] + ") AS INTEGER)" : "(CAST(strftime('%w', " + a[1] + ") AS INTEGER) + 1)";
-                        return pick("CASE " + number + string.Concat(names.Select((n, i) => " WHEN " + (i + 1) + " THEN '" + n + "'")) + " END",
+                        return pick("CASE " + string.Format(CultureInfo.InvariantCulture, DateParts[named][0], a[1]) + string.Concat(names.Select((n, i) => " WHEN " + (i + 1) + " THEN '" + n + "'")) + " END",
                             "TO_CHAR(" + a[1] + (named == "month" ? ", 'FMMonth')" : ", 'FMDay')"), (named == "month" ? "MONTHNAME(" : "DAYNAME(") + a[1] + ")");
                     }
 

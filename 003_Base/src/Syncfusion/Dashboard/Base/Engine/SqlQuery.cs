@@ -289,10 +289,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var format = !IsDate(schema) || (schema.FiscalYearFormat >= FiscalFormat.FY && schema.FiscalYearFormat <= FiscalFormat.FQMW) ? DateTimeFormat.None : schema.DateTimeFormat;
             var column = this.ColumnExpression(schema);
             return format == DateTimeFormat.DayMonthYear || format == DateTimeFormat.MonthDayYear ? "MIN(" + column + ")"
-                : format != DateTimeFormat.DayOfWeek ? this.DimensionExpression(schema)
-                : this.Dialect == RelationalEngine.Dialect.Sqlite ? "MIN(strftime('%w', " + column + "))"
-                : this.Dialect == RelationalEngine.Dialect.PostgreSql ? "MIN(EXTRACT(DOW FROM " + column + "))"
-                : this.Dialect == RelationalEngine.Dialect.MySql ? "MIN(DAYOFWEEK(" + column + "))" : "MIN(DATEPART(weekday, " + column + "))";
+                : format != DateTimeFormat.DayOfWeek ? this.DimensionExpression(schema) : "MIN(" + DateNumber(this.Dialect, column, "weekday") + ")";
         }
 
         private static bool IsDate(SchemaInfo schema)
@@ -588,16 +585,14 @@ namespace Syncfusion.Dashboard.Base.Engine
             };
             if (part == "quarteronly")
             {
-                return Concat(dialect, "'Q'", dialect == RelationalEngine.Dialect.Sqlite ? "((CAST(strftime('%m', " + column + ") AS INTEGER) + 2) / 3)"
-                    : dialect == RelationalEngine.Dialect.PostgreSql ? "to_char(" + column + ", 'Q')"
-                    : dialect == RelationalEngine.Dialect.MySql ? "QUARTER(" + column + ")" : "DATEPART(quarter, " + column + ")");
+                return Concat(dialect, "'Q'", DateNumber(dialect, column, "quarter"));
             }
 
             switch (dialect)
             {
                 case RelationalEngine.Dialect.Sqlite:
                     return part == "quarter"
-                        ? "(strftime('%Y', " + column + ") || '-Q' || ((CAST(strftime('%m', " + column + ") AS INTEGER) + 2) / 3))"
+                        ? "(strftime('%Y', " + column + ") || '-Q' || " + DateNumber(dialect, column, "quarter") + ")"
                         : "strftime('" + formats[part][0] + "', " + column + ")";
                 case RelationalEngine.Dialect.PostgreSql:
                     return part == "quarter" ? "to_char(" + column + ", 'YYYY-\"Q\"Q')" : "to_char(" + column + ", '" + formats[part][1] + "')";
@@ -618,8 +613,8 @@ namespace Syncfusion.Dashboard.Base.Engine
         private static string FiscalPeriod(RelationalEngine.Dialect dialect, string column, int start, string levels)
         {
             var sqlite = dialect == RelationalEngine.Dialect.Sqlite;
-            var year = sqlite ? "CAST(strftime('%Y', " + column + ") AS INTEGER)" : dialect == RelationalEngine.Dialect.PostgreSql ? "CAST(EXTRACT(YEAR FROM " + column + ") AS INTEGER)" : "YEAR(" + column + ")";
-            var month = sqlite ? "CAST(strftime('%m', " + column + ") AS INTEGER)" : dialect == RelationalEngine.Dialect.PostgreSql ? "CAST(EXTRACT(MONTH FROM " + column + ") AS INTEGER)" : "MONTH(" + column + ")";
+            var year = DateNumber(dialect, column, "year");
+            var month = DateNumber(dialect, column, "month");
             var fiscalMonth = "((" + month + " + " + (12 - start) + ") % 12)";
             var divide = dialect == RelationalEngine.Dialect.MySql ? " DIV " : " / ";
             var fiscalYear = "(" + year + " - CASE WHEN " + month + " < " + start + " THEN 1 ELSE 0 END)";
@@ -649,6 +644,23 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             return Concat(dialect, parts.SelectMany((p, i) => i == 0 ? new[] { p } : new[] { "' '", p }).ToArray());
+        }
+
+        /// <summary>Returns the number of the date column's year, quarter, month or weekday (Sunday first) in the dialect.</summary>
+        private static string DateNumber(RelationalEngine.Dialect dialect, string column, string part)
+        {
+            switch (dialect)
+            {
+                case RelationalEngine.Dialect.Sqlite:
+                    return part == "quarter" ? "((CAST(strftime('%m', " + column + ") AS INTEGER) + 2) / 3)"
+                        : "CAST(strftime('" + (part == "year" ? "%Y" : part == "month" ? "%m" : "%w") + "', " + column + ") AS INTEGER)";
+                case RelationalEngine.Dialect.PostgreSql:
+                    return "CAST(EXTRACT(" + (part == "weekday" ? "DOW" : part.ToUpperInvariant()) + " FROM " + column + ") AS INTEGER)";
+                case RelationalEngine.Dialect.MySql:
+                    return part == "weekday" ? "DAYOFWEEK(" + column + ")" : part.ToUpperInvariant() + "(" + column + ")";
+                default:
+                    return "DATEPART(" + part + ", " + column + ")";
+            }
         }
 
         /// <summary>Joins the texts in the dialect, null where one is null (SQLite has no CONCAT, PostgreSQL's skips a null).</summary>
