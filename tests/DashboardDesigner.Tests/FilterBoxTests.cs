@@ -33,26 +33,11 @@ namespace DashboardDesigner.Tests
             var connectionString = "Data Source=" + file;
             try
             {
-                using (var connection = new SqliteConnection(connectionString))
-                {
-                    connection.Open();
-                    new SqliteCommand("CREATE TABLE sales (region TEXT, amount REAL); INSERT INTO sales VALUES ('East', 7), ('East', 8.5), ('West', 4), ('North', 12.25), ('South', 3), ('South', 3)", connection).ExecuteNonQuery();
-                }
-
-                var helper = new SqliteSchemaInfoHelper(connectionString, true);
-                helper.PopulateSchema();
-                var region = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "region");
-                var amount = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "amount");
-                amount.ColumnType = FieldType.Measure;
-                amount.SummaryType = SummaryType.Sum;
-                var report = new RelationalReport { ReportName = "Grid_1" };
-                report.RowElements.Add(region);
-                report.ColumnElements.Add(amount);
+                var report = Grid(connectionString, "('East', 7), ('East', 8.5), ('West', 4), ('North', 12.25), ('South', 3), ('South', 3)");
+                var region = report.RowElements[0];
                 using (var engine = new RelationalEngine { ConnectionString = connectionString, ConnectionType = ConnectionProviderType.SQLite, TableName = "sales" })
                 {
                     engine.ServerModeDataProvider = new ServerDataProvider(connectionString, ConnectionProviderType.SQLite, default(OdbcDbmsType));
-                    Func<string> widget = () => string.Join(" ", ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>().Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
-
                     // The menu fills the box: the field, its include mode, the widget's rows, then the engine, which lists the values.
                     var box = new FilterBoxViewModel { SchemaNode = region, IsInclude = include, Table = (DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource };
                     box.DataEngine = engine;
@@ -67,12 +52,10 @@ namespace DashboardDesigner.Tests
                     box.SelectedItemsToFilter = new List<string> { "East", "West" };
                     box.SelectedIndexes = box.SelectedItemsToFilter.Select(item => box.ItemSource.IndexOf(item)).ToList();
                     box.IsCheckAll = null;
-                    var filterExecuted = typeof(FilterBoxViewModel).GetEvent("FilterExecuted", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Action<object, FieldCustomizationEventArgs> applied = (sender, e) => region.FilterInfo = box.IsCheckAll == true ? null : box.FilterInfo;
-                    filterExecuted.GetAddMethod(true).Invoke(box, new object[] { Delegate.CreateDelegate(filterExecuted.EventHandlerType, applied.Target, applied.Method) });
+                    OnOk(box, (sender, e) => region.FilterInfo = box.IsCheckAll == true ? null : box.FilterInfo);
                     box.FilterCommand.Execute("OK");
 
-                    Assert.Equal(sums, widget());
+                    Assert.Equal(sums, Widget(engine, report));
 
                     // Opened again, the box lists every value: the field's filter shows as its ticks, it does not narrow the list.
                     var reopened = new FilterBoxViewModel { SchemaNode = region, IsInclude = region.IsInclude };
@@ -105,21 +88,9 @@ namespace DashboardDesigner.Tests
             var connectionString = "Data Source=" + file;
             try
             {
-                using (var connection = new SqliteConnection(connectionString))
-                {
-                    connection.Open();
-                    new SqliteCommand("CREATE TABLE sales (region TEXT, amount REAL); INSERT INTO sales VALUES ('North', 60), ('North', 40), ('South', 90), ('East', 80), ('West', 70), ('Central', 25), ('Central', 35), ('Coast', 50), ('Hills', 40), ('Lakes', 30)", connection).ExecuteNonQuery();
-                }
-
-                var helper = new SqliteSchemaInfoHelper(connectionString, true);
-                helper.PopulateSchema();
-                var region = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "region");
-                var amount = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "amount");
-                amount.ColumnType = FieldType.Measure;
-                amount.SummaryType = SummaryType.Sum;
-                var report = new RelationalReport { ReportName = "Grid_1" };
-                report.RowElements.Add(region);
-                report.ColumnElements.Add(amount);
+                var report = Grid(connectionString, "('North', 60), ('North', 40), ('South', 90), ('East', 80), ('West', 70), ('Central', 25), ('Central', 35), ('Coast', 50), ('Hills', 40), ('Lakes', 30)");
+                var region = report.RowElements[0];
+                var amount = report.ColumnElements[0];
 
                 // The menu lists the source's measures (the first one is chosen for both parts); the user sets Top N or the condition.
                 var box = new FilterBoxViewModel { SchemaNode = region, IsCheckAll = true };
@@ -134,8 +105,7 @@ namespace DashboardDesigner.Tests
                 Assert.True(box.HasValidFilter);
 
                 // The OK's handler (RelationalSplitButton.ViewModel_FilterExecuted) writes them on the field.
-                var filterExecuted = typeof(FilterBoxViewModel).GetEvent("FilterExecuted", BindingFlags.NonPublic | BindingFlags.Instance);
-                Action<object, FieldCustomizationEventArgs> applied = (sender, e) =>
+                OnOk(box, (sender, e) =>
                 {
                     region.IsTop = box.IsTopFilter;
                     region.SortingOrder = box.Mode;
@@ -147,14 +117,12 @@ namespace DashboardDesigner.Tests
                     region.ConditionSummaryType = box.SelectedSummaryForCondition;
                     region.MeasureConditions = condition;
                     region.Values = new[] { box.SelectedValue, box.SecondValue }.Where(v => v != null).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToList();
-                };
-                filterExecuted.GetAddMethod(true).Invoke(box, new object[] { Delegate.CreateDelegate(filterExecuted.EventHandlerType, applied.Target, applied.Method) });
+                });
                 box.FilterCommand.Execute("OK");
 
                 using (var engine = new RelationalEngine { ConnectionString = connectionString, ConnectionType = ConnectionProviderType.SQLite, TableName = "sales" })
                 {
-                    var rows = ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>();
-                    Assert.Equal(sums, string.Join(" ", rows.Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r)));
+                    Assert.Equal(sums, Widget(engine, report));
 
                     // Opened again, the box still lists all 8 regions.
                     engine.ServerModeDataProvider = new ServerDataProvider(connectionString, ConnectionProviderType.SQLite, default(OdbcDbmsType));
@@ -181,6 +149,44 @@ namespace DashboardDesigner.Tests
             box.IsCheckAll = false;
             Assert.False(box.HasValidFilter);
             Assert.Contains("HasValidFilter", changed);
+        }
+
+        /// <summary>
+        /// Makes the table sales (region, amount) of the given rows in the SQLite file, and a grid of its region and Sum(amount)
+        /// on the fields the designer's schema reader gives.
+        /// </summary>
+        private static RelationalReport Grid(string connectionString, string rows)
+        {
+            using (var connection = new SqliteConnection(connectionString))
+            {
+                connection.Open();
+                new SqliteCommand("CREATE TABLE sales (region TEXT, amount REAL); INSERT INTO sales VALUES " + rows, connection).ExecuteNonQuery();
+            }
+
+            var helper = new SqliteSchemaInfoHelper(connectionString, true);
+            helper.PopulateSchema();
+            var region = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "region");
+            var amount = helper.ListOfSchema.Single().SchemaInfoCollection.Single(c => c.ColumnName == "amount");
+            amount.ColumnType = FieldType.Measure;
+            amount.SummaryType = SummaryType.Sum;
+            var report = new RelationalReport { ReportName = "Grid_1" };
+            report.RowElements.Add(region);
+            report.ColumnElements.Add(amount);
+            return report;
+        }
+
+        /// <summary>The widget's rows as the engine gives them to the designer's grid, "region=sum" in order.</summary>
+        private static string Widget(RelationalEngine engine, RelationalReport report)
+        {
+            var rows = ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>();
+            return string.Join(" ", rows.Select(r => r[0] + "=" + Convert.ToString(r[1], CultureInfo.InvariantCulture)).OrderBy(r => r));
+        }
+
+        /// <summary>Has the box's OK run the handler, as the Filter menu hands it RelationalSplitButton.ViewModel_FilterExecuted.</summary>
+        private static void OnOk(FilterBoxViewModel box, Action<object, FieldCustomizationEventArgs> handler)
+        {
+            var filterExecuted = typeof(FilterBoxViewModel).GetEvent("FilterExecuted", BindingFlags.NonPublic | BindingFlags.Instance);
+            filterExecuted.GetAddMethod(true).Invoke(box, new object[] { Delegate.CreateDelegate(filterExecuted.EventHandlerType, handler.Target, handler.Method) });
         }
     }
 }
