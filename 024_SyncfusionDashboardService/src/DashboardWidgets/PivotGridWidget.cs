@@ -535,11 +535,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                         ShowSingleCalculationHeader = false,
                         IsFromDesigner = false,
                         // The totals are summarised from the source's rows by the engine, as the pivot's rows are.
-                        Totals = fields =>
-                        {
-                            var summarised = fields.Concat(currentReport.ColumnElements).ToList();
-                            return RelationalEngine.AdvancedCustomDateFormatValues(GetNullandEmptyCustomizedData(this.DashboardDataProcessor.ApplyFilter(dataEngine, controlObj.ReportName, false, true, false, summarised, false).Table, summarised), summarised);
-                        },
+                        Totals = fields => this.SummarisedTable(dataEngine, controlObj.ReportName, fields.Concat(currentReport.ColumnElements).ToList()),
                     };
 
                     pivotEngine.Measures.Clear();
@@ -787,8 +783,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 this.DashboardDataProcessor.PivotVirtualLoadingSettings[currentReport.ReportName] = (filters ?? new List<FilterColumn>()).Concat(pathFields.Select((field, k) => GetFilterItem(new List<string> { values[k] }, field, false))).ToList();
                 try
                 {
-                    var summarised = pathFields.Concat(fields).Concat(currentReport.ColumnElements).ToList();
-                    return this.GetExpandedNodeTable(RelationalEngine.AdvancedCustomDateFormatValues(GetNullandEmptyCustomizedData(this.DashboardDataProcessor.ApplyFilter(this.DashboardDataProcessor.DataEngine, currentReport.ReportName, false, true, false, summarised, false).Table, summarised), summarised), path, expandedColumns);
+                    return this.GetExpandedNodeTable(this.SummarisedTable(this.DashboardDataProcessor.DataEngine, currentReport.ReportName, pathFields.Concat(fields).Concat(currentReport.ColumnElements).ToList()), path, expandedColumns);
                 }
                 finally
                 {
@@ -799,6 +794,15 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                     }
                 }
             };
+        }
+
+        /// <summary>
+        /// The source's rows summarised by the engine by the given fields under the pivot's filters, their empty values and
+        /// custom dates written as the pivot's rows are.
+        /// </summary>
+        private DataTable SummarisedTable(RelationalEngine dataEngine, string reportName, List<SchemaInfo> fields)
+        {
+            return RelationalEngine.AdvancedCustomDateFormatValues(GetNullandEmptyCustomizedData(this.DashboardDataProcessor.ApplyFilter(dataEngine, reportName, false, true, false, fields, false).Table, fields), fields);
         }
 
         private Dictionary<string, object> GetExpandedData(DashboardItem controlObj, List<ExpandedNodeInfo> expandedMembers, RelationalReport currentReport)
