@@ -267,6 +267,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
         private void ClearExpression()
         {
             this.SchemaInfoNode.FilterValues.Clear();
+            this.SchemaInfoNode.FilterInfo = null;
             this.SchemaInfoNode.IsFilter = false;
         }
 
