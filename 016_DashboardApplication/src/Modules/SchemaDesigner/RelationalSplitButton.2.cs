@@ -90,10 +90,10 @@ namespace DashboardApplication.Modules.SchemaDesigner
                     }
                 }
 
-                // Show All Records starts collapsed. It is added after Allow Filtering, so it
-                // stays the last item in the menu. The relative-date insertions below rely on that
-                // position.
-                var menuItem = new MenuItem { Header = DashboardApplication.Localization.ResourceWrapper.RelationalSplitButtonHeaderTextShowAllRecords, Visibility = Visibility.Collapsed };
+                // Show All Records shows only while the field has a filter. It is added after Allow
+                // Filtering, so it stays the last item in the menu. The relative-date insertions below
+                // rely on that position.
+                var menuItem = new MenuItem { Header = DashboardApplication.Localization.ResourceWrapper.RelationalSplitButtonHeaderTextShowAllRecords, Visibility = schemaInfo.IsFilter ? Visibility.Visible : Visibility.Collapsed };
                 var menuItem1 = new MenuItem { Header = DashboardApplication.Localization.ResourceWrapper.RelationalSplitButtonHeaderTextAllowFiltering };
                 menuItem1.Click += this.menuItem_Click;
                 contextMenu.Items.Add(menuItem1);
