@@ -176,6 +176,19 @@ namespace DashboardDesigner.Tests
                 // Fig, Or a sum above 12: a product is kept when it is Fig or its sum is above 12 (Plum 2.5 is neither).
                 aboveTwelve.SelectedOperatorType = OperatorType.LogicalEquals;
                 Assert.Equal("Apple=14 Fig=9 Pear=49.5", widget(new List<FilterColumn> { keeps("product", "Fig", OperatorType.None), Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
+
+                // The product's Bottom 2 by Sum of amount ranks the products these rows keep (Fig 9, Apple 14; not Plum 2.5), and its
+                // Top 2 under Fig, Or not a sum above 12 ranks Fig and Plum (not Pear and Apple, which the rows drop).
+                var product = column("product");
+                product.IsTop = true;
+                product.SortingOrder = "Bottom";
+                product.TopCount = 2;
+                product.TopMeasureName = column("amount").UniqueColumnName;
+                product.TopNSummaryType = SummaryType.Sum;
+                Assert.Equal("Apple=14 Fig=9", widget(new List<FilterColumn> { keeps("product", "Fig", OperatorType.None), Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
+                product.SortingOrder = "Top";
+                aboveTwelve.SelectedOperatorType = OperatorType.LogicalGreaterOrEqual;
+                Assert.Equal("Fig=9 Plum=2.5", widget(new List<FilterColumn> { keeps("product", "Fig", OperatorType.None), Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
             });
         }
 

@@ -147,7 +147,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             // The data source's initial filters are joined as the rows of its Filter window join them.
             var joined = Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
-            var members = this.MemberConditions(joined);
+            var members = this.MemberConditions(joined, inHaving ? this.Having(true) : string.Empty);
             joined = members.Length == 0 ? joined : joined.Length == 0 ? members : "(" + joined + ") AND " + members;
             return joined.Length == 0 ? string.Empty : " WHERE " + joined;
         }
@@ -156,30 +156,31 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// Returns the conditions of the dimensions' Top N (IsTop: the TopCount members whose TopNSummaryType of TopMeasureName
         /// ranks highest, or lowest for a Bottom SortingOrder) and measure condition (HasCondition: the members whose
         /// ConditionSummaryType of ConditionMeasureName meets MeasureConditions with Values), each member summarised over the
-        /// rows that pass <paramref name="where"/> (read from the source as the query's FROM reads it, whose values it added).
+        /// rows that pass <paramref name="where"/> (read from the source as the query's FROM reads it, whose values it added),
+        /// among the members that meet <paramref name="window"/> (the Filter window's rows that <see cref="ValueRowsInHaving"/> puts in HAVING).
         /// </summary>
-        private string MemberConditions(string where)
+        private string MemberConditions(string where, string window)
         {
             var conditions = new List<string>();
             foreach (var dimension in this.dimensions)
             {
                 var expression = this.DimensionExpression(dimension);
-                Func<string, string> members = tail => expression + " IN (SELECT " + this.engine.Quote("Member") + " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
-                    + " FROM " + this.engine.Source(null) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + tail + ") " + this.engine.Quote("Members") + ")";
+                Func<string, string, string> members = (having, tail) => expression + " IN (SELECT " + this.engine.Quote("Member") + " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
+                    + " FROM " + this.engine.Source(null) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + (having.Length == 0 ? string.Empty : " HAVING " + having) + tail + ") " + this.engine.Quote("Members") + ")";
                 var top = dimension.IsTop && dimension.TopCount > 0 ? this.SummaryOf(dimension.TopMeasureName, dimension.TopNSummaryType) : null;
                 if (top != null)
                 {
                     var count = this.AddParameter(dimension.TopCount);
                     // Members whose summaries tie keep the first of them by name, alike in every database.
                     var order = " ORDER BY " + top + (string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase) ? " ASC" : " DESC") + ", " + expression;
-                    conditions.Add(members(order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
+                    conditions.Add(members(window, order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
                 }
 
                 var summary = dimension.HasCondition ? this.SummaryOf(dimension.ConditionMeasureName, dimension.ConditionSummaryType) : null;
                 var condition = summary == null ? null : this.MeasureCondition(new FilterColumn { MeasureFilterInfo = new MeasureFilters { Conditions = dimension.MeasureConditions, Values = dimension.Values } }, summary);
                 if (condition != null)
                 {
-                    conditions.Add(members(" HAVING " + condition));
+                    conditions.Add(members(window.Length == 0 ? condition : "(" + window + ") AND " + condition, string.Empty));
                 }
             }
 
@@ -319,12 +320,12 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// Returns the HAVING clause of the measure filters, with the Filter window's value rows where <see cref="ValueRowsInHaving"/>
-        /// puts them there: a member (a group of rows) meets a value row when one of its rows does.
+        /// puts them there: a member (a group of rows) meets a value row when one of its rows does; of those rows alone for <paramref name="windowRows"/>.
         /// </summary>
-        private string Having()
+        private string Having(bool windowRows = false)
         {
             var valueRows = this.ValueRowsInHaving();
-            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && (f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin || valueRows && this.engine.InitialFilterList.Contains(f)))
+            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && (f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin && !windowRows || valueRows && this.engine.InitialFilterList.Contains(f)))
                 .Select(f => new KeyValuePair<FilterColumn, string>(f, f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin
                     ? this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo))
                     : this.RowCondition(f) is string row ? "MAX(CASE WHEN " + row + " THEN 1 ELSE 0 END) = 1" : null));
