@@ -36,7 +36,7 @@ namespace Base.Tests.Core
         {
             this.AssertValues(new Dictionary<string, object>
             {
-                { "CHAR(65)", "A" }, { "CONCAT([Region], '-', [Product])", "West-Pen" }, { "CONTAINS([Region], 'es')", true }, { "STARTSWITH([Region], 'es')", false },
+                { "CHAR(65)", "A" }, { "CHAR([Amount] * 10)", "F" }, { "CONCAT([Region], '-', [Product])", "West-Pen" }, { "CONTAINS([Region], 'es')", true }, { "STARTSWITH([Region], 'es')", false },
                 { "ENDSWITH([Region], 'st')", true }, { "STARTSWITH([Amount], 7)", true }, { "LEFT([Region], 2)", "We" }, { "RIGHT([Region], 3)", "est" }, { "LEN([Product])", 3.0 }, { "CONCAT('Day(1) ', [Region])", "Day(1) West" }
             });
         }

@@ -344,7 +344,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case "LEN/1":
                     return length + "RTRIM(" + text(a[0]) + "))";
                 case "CHAR/1":
-                    return pick(null, "CHR(" + a[0] + ")", "CHAR(" + a[0] + " USING utf8mb4)");
+                    return pick(null, "CHR(CAST(" + a[0] + " AS INTEGER))", "CHAR(" + a[0] + " USING utf8mb4)");
                 case "LOG/1":
                     return pick("ln(" + a[0] + ")", "LN(" + a[0] + ")", null);
                 case "ROUND/1":
