@@ -92,10 +92,15 @@ namespace DashboardDesigner.Tests
                 var region = report.RowElements[0];
                 var amount = report.ColumnElements[0];
 
-                // The menu lists the source's measures (the first one is chosen for both parts); the user sets Top N or the condition.
+                // The menu lists the source's measures (the first one is chosen for both parts). A value's summaries, the first of them
+                // the default (a dimension offers Count and Distinct count, an aggregated expression its own); the user sets Top N or
+                // the condition.
                 var box = new FilterBoxViewModel { SchemaNode = region, IsCheckAll = true };
                 box.Measures.Add(new Measures { AliasName = "amount", UniqueColumnName = amount.UniqueColumnName });
-                box.SelectedSummaryForTop = box.SelectedSummaryForCondition = SummaryType.Sum;
+                Assert.Equal(new List<SummaryType> { SummaryType.Sum, SummaryType.Count, SummaryType.DistinctCount, SummaryType.Min, SummaryType.Max, SummaryType.Average, SummaryType.StandardDeviation, SummaryType.Variance, SummaryType.None }, box.MeasureSummary);
+                Assert.Equal(new List<SummaryType> { SummaryType.Count, SummaryType.DistinctCount }, box.DimensionSummary);
+                Assert.Equal(new List<SummaryType> { SummaryType.Expression }, box.AggregationExpressionSummary);
+                box.SelectedSummaryForTop = box.SelectedSummaryForCondition = box.MeasureSummary[0];
                 box.IsTopFilter = top;
                 box.Mode = mode ?? box.Mode;
                 box.TopCount = count;

@@ -22,6 +22,8 @@ namespace Syncfusion.Dashboard.Base.Data
             this.AdvancedDateTimeFormatSettings = new AdvancedCustomDateTimeFormat();
             this.SchemaInfoCollection = new List<SchemaInfo>();
             this.Expression = new ExpressionColumn();
+            // A field is summed unless it is told otherwise (SummaryType numbers None first).
+            this.SummaryType = SummaryType.Sum;
         }
 
         /// <summary>Gets or sets the key that ties a KPI column to its source column.</summary>

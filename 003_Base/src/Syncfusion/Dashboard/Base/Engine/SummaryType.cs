@@ -1,22 +1,22 @@
 namespace Syncfusion.Dashboard.Base.Engine
 {
     /// <summary>
-    /// How a measure column is summarised.
+    /// How a measure column is summarised. The designer's Filter box lists the first eleven by number (FilterBoxViewModel).
     /// </summary>
     public enum SummaryType
     {
+        None,
         Sum,
-        Count,
-        DistinctCount,
         Average,
         Min,
         Max,
         StandardDeviation,
         Variance,
+        Count,
+        DistinctCount,
         Weighted,
-        Custom,
-        None,
         Expression,
+        Custom,
         Union,
         Concatenate,
         Raw,
