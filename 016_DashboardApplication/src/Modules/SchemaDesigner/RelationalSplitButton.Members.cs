@@ -108,7 +108,9 @@ namespace DashboardApplication.Modules.SchemaDesigner
         }
 
         /// <summary>
-        /// A click builds the field's menu (measures or dimensions) and opens it under the button.
+        /// A click builds the field's menu and opens it under the button: the value menu for a field
+        /// the widget summarises (SchemaInfo.IsMeasure, as the engine reads it), the dimension menu
+        /// for a field it groups by.
         /// </summary>
         protected override void OnClick()
         {
@@ -119,7 +121,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 return;
             }
 
-            if (schemaInfo.AxisType == Syncfusion.Dashboard.Base.Data.AxisType.Measure)
+            if (schemaInfo.IsMeasure)
             {
                 this.GetMesureSetting(schemaInfo, this);
                 if (schemaInfo.ColumnType == FieldType.Measure && this.Host.ControlType != RelationalControlType.RangeNavigator)
