@@ -91,6 +91,23 @@ namespace Base.Tests.Core
             {
                 engine.OdbcDbmsServerType = OdbcDbmsType.MySql;
                 SalesData.AssertSummaryByRegion(engine);
+
+                // Filter window rows North, Or a sum above 12, on a widget's cells of region × product: North's (no cell's sum is above 12),
+                // also under region's Top 1 by Sum, which ranks the regions over those cells (not East, whose 15 is in no cell).
+                var region = SalesData.Region();
+                var amount = SalesData.Amount(SummaryType.Sum);
+                engine.InitialFilterList = new List<FilterColumn>
+                {
+                    new FilterColumn { ColumnInfo = region, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "North" } } },
+                    new FilterColumn { ColumnInfo = amount, SelectedOperator = OperatorType.LogicalEquals, MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.Greater_Than, Values = { 12 } } },
+                };
+                Func<string> cells = () => string.Join(" ", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", DataType = "String" }, amount }, engine.InitialFilterList)
+                    .Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "/" + r["Product"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(c => c));
+                Assert.Equal("North/Ink=2 North/Pen=3", cells());
+                region.IsTop = true;
+                region.TopCount = 1;
+                region.TopMeasureName = "Amount";
+                Assert.Equal("North/Ink=2 North/Pen=3", cells());
             }
         }
 

@@ -147,7 +147,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             // The data source's initial filters are joined as the rows of its Filter window join them.
             var joined = Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
-            var members = this.MemberConditions(joined, inHaving ? this.Having(true) : string.Empty);
+            var members = this.MemberConditions(joined, () => inHaving ? this.Having(true) : string.Empty);
             joined = members.Length == 0 ? joined : joined.Length == 0 ? members : "(" + joined + ") AND " + members;
             return joined.Length == 0 ? string.Empty : " WHERE " + joined;
         }
@@ -156,35 +156,45 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// Returns the conditions of the dimensions' Top N (IsTop: the TopCount members whose TopNSummaryType of TopMeasureName
         /// ranks highest, or lowest for a Bottom SortingOrder) and measure condition (HasCondition: the members whose
         /// ConditionSummaryType of ConditionMeasureName meets MeasureConditions with Values), each member summarised over the
-        /// rows that pass <paramref name="where"/> (read from the source as the query's FROM reads it, whose values it added),
-        /// among the members that meet <paramref name="window"/> (the Filter window's rows that <see cref="ValueRowsInHaving"/> puts in HAVING).
+        /// rows that pass <paramref name="where"/> (read from the source as the query's FROM reads it, whose values it added)
+        /// in the widget's rows (its dimensions' cells) that meet <paramref name="window"/> (the Filter window's rows that <see cref="ValueRowsInHaving"/> puts in HAVING).
         /// </summary>
-        private string MemberConditions(string where, string window)
+        private string MemberConditions(string where, Func<string> window)
         {
             var conditions = new List<string>();
+            string source = null;
             foreach (var dimension in this.dimensions)
             {
                 var expression = this.DimensionExpression(dimension);
-                Func<string, string, string> members = (having, tail) => expression + " IN (SELECT " + this.engine.Quote("Member") + " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
-                    + " FROM " + this.engine.Source(null) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + (having.Length == 0 ? string.Empty : " HAVING " + having) + tail + ") " + this.engine.Quote("Members") + ")";
+                Func<string, string> members = tail => expression + " IN (SELECT " + this.engine.Quote("Member") + " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
+                    + " FROM " + (source = source ?? this.KeptCells(where, window())) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + tail + ") " + this.engine.Quote("Members") + ")";
                 var top = dimension.IsTop && dimension.TopCount > 0 ? this.SummaryOf(dimension.TopMeasureName, dimension.TopNSummaryType) : null;
                 if (top != null)
                 {
                     var count = this.AddParameter(dimension.TopCount);
                     // Members whose summaries tie keep the first of them by name, alike in every database.
                     var order = " ORDER BY " + top + (string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase) ? " ASC" : " DESC") + ", " + expression;
-                    conditions.Add(members(window, order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
+                    conditions.Add(members(order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
                 }
 
                 var summary = dimension.HasCondition ? this.SummaryOf(dimension.ConditionMeasureName, dimension.ConditionSummaryType) : null;
                 var condition = summary == null ? null : this.MeasureCondition(new FilterColumn { MeasureFilterInfo = new MeasureFilters { Conditions = dimension.MeasureConditions, Values = dimension.Values } }, summary);
                 if (condition != null)
                 {
-                    conditions.Add(members(window.Length == 0 ? condition : "(" + window + ") AND " + condition, string.Empty));
+                    conditions.Add(members(" HAVING " + condition));
                 }
             }
 
             return string.Join(" AND ", conditions);
+        }
+
+        /// <summary>The source joined to its widget's rows (grouped by all its dimensions, over the rows that pass <paramref name="where"/>) that meet <paramref name="window"/>, when it is not empty.</summary>
+        private string KeptCells(string where, string window)
+        {
+            var cells = this.dimensions.Select(this.DimensionExpression).ToList();
+            return this.engine.Source(null) + (window.Length == 0 ? string.Empty : " INNER JOIN (SELECT " + string.Join(", ", cells.Select((c, i) => c + " AS " + this.engine.Quote("Cell" + i))) + " FROM " + this.engine.Source(null)
+                + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + string.Join(", ", cells) + " HAVING " + window + ") " + this.engine.Quote("Kept") + " ON "
+                + string.Join(" AND ", cells.Select((c, i) => c + " = " + this.engine.Quote("Kept") + "." + this.engine.Quote("Cell" + i))));
         }
 
         /// <summary>
