@@ -189,6 +189,11 @@ namespace DashboardDesigner.Tests
                 product.SortingOrder = "Top";
                 aboveTwelve.SelectedOperatorType = OperatorType.LogicalGreaterOrEqual;
                 Assert.Equal("Fig=9 Plum=2.5", widget(new List<FilterColumn> { keeps("product", "Fig", OperatorType.None), Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
+
+                // A sum above 12 as the one row keeps Apple 14 and Pear 49.5, which its Bottom 2 ranks (not Plum and Fig, which the row drops).
+                product.SortingOrder = "Bottom";
+                aboveTwelve.SelectedOperatorType = OperatorType.None;
+                Assert.Equal("Apple=14 Pear=49.5", widget(new List<FilterColumn> { Write(null, "CreateMeasureFilterColumn", aboveTwelve) }));
             });
         }
 

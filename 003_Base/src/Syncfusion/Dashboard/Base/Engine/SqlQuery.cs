@@ -147,7 +147,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             // The data source's initial filters are joined as the rows of its Filter window join them.
             var joined = Helpers.QueryBuilder.JoinConditions(conditions, this.engine.InitialFilterList ?? new List<FilterColumn>());
-            var members = this.MemberConditions(joined, () => inHaving ? this.Having(true) : string.Empty);
+            var members = this.MemberConditions(joined, () => grouped ? this.Having(true) : string.Empty);
             joined = members.Length == 0 ? joined : joined.Length == 0 ? members : "(" + joined + ") AND " + members;
             return joined.Length == 0 ? string.Empty : " WHERE " + joined;
         }
@@ -157,7 +157,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// ranks highest, or lowest for a Bottom SortingOrder) and measure condition (HasCondition: the members whose
         /// ConditionSummaryType of ConditionMeasureName meets MeasureConditions with Values), each member summarised over the
         /// rows that pass <paramref name="where"/> (read from the source as the query's FROM reads it, whose values it added)
-        /// in the widget's rows (its dimensions' cells) that meet <paramref name="window"/> (the Filter window's rows that <see cref="ValueRowsInHaving"/> puts in HAVING).
+        /// in the widget's rows (its dimensions' cells) that meet <paramref name="window"/> (the Filter window's rows that HAVING reads).
         /// </summary>
         private string MemberConditions(string where, Func<string> window)
         {
@@ -330,12 +330,12 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// Returns the HAVING clause of the measure filters, with the Filter window's value rows where <see cref="ValueRowsInHaving"/>
-        /// puts them there: a member (a group of rows) meets a value row when one of its rows does; of those rows alone for <paramref name="windowRows"/>.
+        /// puts them there: a member (a group of rows) meets a value row when one of its rows does; the Filter window's rows alone for <paramref name="windowRows"/>.
         /// </summary>
         private string Having(bool windowRows = false)
         {
             var valueRows = this.ValueRowsInHaving();
-            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && (f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin && !windowRows || valueRows && this.engine.InitialFilterList.Contains(f)))
+            var conditions = this.filters.Where(f => f != null && f.ColumnInfo != null && (f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin && (!windowRows || this.engine.InitialFilterList.Contains(f)) || valueRows && this.engine.InitialFilterList.Contains(f)))
                 .Select(f => new KeyValuePair<FilterColumn, string>(f, f.ColumnInfo.IsMeasure && !f.ColumnInfo.IsBin
                     ? this.MeasureCondition(f, this.Aggregate(this.measures.FirstOrDefault(m => m.UniqueColumnName == f.ColumnInfo.UniqueColumnName) ?? f.ColumnInfo))
                     : this.RowCondition(f) is string row ? "MAX(CASE WHEN " + row + " THEN 1 ELSE 0 END) = 1" : null));
