@@ -294,6 +294,12 @@ namespace DashboardApplication
             {
                 isMeasure = schemaInfo.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.Measure || schemaInfo.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.CalculatedMeasure || (schemaInfo.IsExpression && schemaInfo.IsAggregation);
             }
+            else if (axisType == AxisElementType.Columns || axisType == AxisElementType.Rows)
+            {
+                // The first box holds the values of the widgets that title it so (a filter widget's
+                // holds its display columns); the second a card's and a gauge's target value.
+                isMeasure = axisType == AxisElementType.Columns ? ValueWidgets.Contains(controlType) : controlType == Modules.SchemaDesigner.RelationalControlType.Card || controlType == Modules.SchemaDesigner.RelationalControlType.Gauge;
+            }
             else
             {
                 isMeasure = MeasureBoxes.Contains(axisType);
@@ -331,9 +337,19 @@ namespace DashboardApplication
             AxisElementType.Measure, AxisElementType.ValueElement, AxisElementType.Value, AxisElementType.Values,
             AxisElementType.PrimaryValues, AxisElementType.SecondaryValues, AxisElementType.RowValues, AxisElementType.ColumnValues,
             AxisElementType.Size, AxisElementType.LowValue, AxisElementType.HighValue, AxisElementType.FromValueElement,
-            AxisElementType.DifferenceElement, AxisElementType.Target, AxisElementType.Calculation, AxisElementType.Calculations,
+            AxisElementType.DifferenceElement, AxisElementType.Target, AxisElementType.Calculation,
             AxisElementType.X, AxisElementType.Y, AxisElementType.FromRange, AxisElementType.ToRange,
-            AxisElementType.Lowvaluerangeaxis, AxisElementType.Highvaluerangeaxis, AxisElementType.Additionalaxis
+            AxisElementType.Lowvaluerangeaxis, AxisElementType.Highvaluerangeaxis, AxisElementType.Additionalaxis,
+            AxisElementType.SecondaryColumns, AxisElementType.BubbleColumns
+        };
+
+        /// <summary>The widgets whose first box (Columns) holds their values.</summary>
+        private static readonly HashSet<Modules.SchemaDesigner.RelationalControlType> ValueWidgets = new HashSet<Modules.SchemaDesigner.RelationalControlType>
+        {
+            Modules.SchemaDesigner.RelationalControlType.Chart, Modules.SchemaDesigner.RelationalControlType.ProportionChart, Modules.SchemaDesigner.RelationalControlType.ComparisonChart,
+            Modules.SchemaDesigner.RelationalControlType.BubbleMap, Modules.SchemaDesigner.RelationalControlType.ChoroplethMap, Modules.SchemaDesigner.RelationalControlType.Card,
+            Modules.SchemaDesigner.RelationalControlType.Gauge, Modules.SchemaDesigner.RelationalControlType.PivotGrid, Modules.SchemaDesigner.RelationalControlType.RangeNavigator,
+            Modules.SchemaDesigner.RelationalControlType.TreeMap
         };
     
         /// <summary>

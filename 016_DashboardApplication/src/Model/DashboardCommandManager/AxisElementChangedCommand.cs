@@ -74,6 +74,12 @@ namespace DashboardApplication.Model.DashboardCommandManager
             {
                 _schema.AxisType = AxisType.GeoFilter;
             }
+            // A field of a box that shares ColumnElements carries the box's kind, which the box lists
+            // it by (RefreshAxisElement).
+            else if (_axisType == AxisElementType.Columns || _axisType == AxisElementType.SecondaryColumns || _axisType == AxisElementType.BubbleColumns || _axisType == AxisElementType.SparklineTooltip || _axisType == AxisElementType.Additionalaxis)
+            {
+                _schema.AxisType = (AxisType)Enum.Parse(typeof(AxisType), _axisType.ToString(), true);
+            }
             if (_isAdd)
             {
             // A clone, not the live schema, is kept on the designer. Later edits to the schema
@@ -107,7 +113,12 @@ namespace DashboardApplication.Model.DashboardCommandManager
                 switch (_axisType)
                 {
                     case AxisElementType.Column:
+                    case AxisElementType.Columns:
                     case AxisElementType.SecondaryColumn:
+                    case AxisElementType.SecondaryColumns:
+                    case AxisElementType.BubbleColumns:
+                    case AxisElementType.SparklineTooltip:
+                    case AxisElementType.Additionalaxis:
                     case AxisElementType.Filter:
                     case AxisElementType.GeoFilter:
                     case AxisElementType.GeoLocation:
@@ -166,6 +177,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                         }
                         break;
                     case AxisElementType.Calculation:
+                    case AxisElementType.Calculations:
                         if (_hasDropIndex)
                         {
                             if (!_axisElementBox.SchemaInfos.Any(i => i.UniqueColumnName != null && i.UniqueColumnName.Equals(_schema.UniqueColumnName)))
@@ -183,6 +195,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                         }
                         break;
                     case AxisElementType.Row:
+                    case AxisElementType.Rows:
                         if (_hasDropIndex)
                         {
                             if (!_axisElementBox.SchemaInfos.Any(i => i.UniqueColumnName != null && i.UniqueColumnName.Equals(_schema.UniqueColumnName)))

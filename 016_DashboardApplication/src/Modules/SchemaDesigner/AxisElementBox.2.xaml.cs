@@ -549,7 +549,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                             }
                         }
 
-                        if (!hasAxisAlert && (this.ControlType == RelationalControlType.Card || this.ControlType == RelationalControlType.Gauge) && this.AxisType == AxisElementType.Columns && (!isStringOrDatetime || isAxisValueAssignedMeasureValueChanged))
+                        if (!hasAxisAlert && (this.ControlType == RelationalControlType.Card || this.ControlType == RelationalControlType.Gauge) && this.AxisType == AxisElementType.Calculations && (!isStringOrDatetime || isAxisValueAssignedMeasureValueChanged))
                         {
                             if (schemaInfo1.ColumnType == FieldType.Measure || schemaInfo1.ColumnType == FieldType.Calculation)
                             {
@@ -901,7 +901,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                     {
                                         if (ControlType == RelationalControlType.Chart || ControlType == RelationalControlType.ComparisonChart)
                                         {
-                                            if (AxisType == AxisElementType.Rows || AxisType == AxisElementType.Columns)
+                                            if (AxisType == AxisElementType.Rows || AxisType == AxisElementType.Calculations)
                                             {
                                                 if (!isNotGlobal)
                                                 {
@@ -1252,12 +1252,12 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                                         SchemaInfos.RemoveAt(0);
                                                     }
                                                 }
-                                                else if (AxisType == AxisElementType.Columns)
+                                                else if (AxisType == AxisElementType.Calculations)
                                                 {
                                                     if (schemaInfo1.ColumnType == FieldType.Measure)
                                                     {
-                                                        // A measure dropped on columns is treated as a
-                                                        // category attribute.
+                                                        // A measure dropped on the series box (a pivot's
+                                                        // columns) is treated as a category attribute.
                                                         schemaInfo1.ColumnType = FieldType.CategoryAttribute;
                                                     }
                                                     if (schemaInfo1 != null && columnInfo1 != null)
