@@ -75,8 +75,14 @@ namespace DashboardApplication.Model.DashboardCommandManager
                 _schema.AxisType = AxisType.GeoFilter;
             }
             // A field of a box that shares ColumnElements carries the box's kind, which the box lists
-            // it by (RefreshAxisElement).
-            else if (_axisType == AxisElementType.Columns || _axisType == AxisElementType.SecondaryColumns || _axisType == AxisElementType.BubbleColumns || _axisType == AxisElementType.SparklineTooltip || _axisType == AxisElementType.Additionalaxis)
+            // it by (RefreshAxisElement); a value box's field the kind its widget reads its value by.
+            else if (_axisType == AxisElementType.Columns)
+            {
+                var controlType = _relationalSchemaDesigner.ControlType;
+                _schema.AxisType = controlType == RelationalControlType.Chart || controlType == RelationalControlType.ProportionChart ? AxisType.PlotAxis
+                    : controlType == RelationalControlType.Card ? AxisType.FactorValue : controlType == RelationalControlType.Gauge ? AxisType.ActualValue : AxisType.Columns;
+            }
+            else if (_axisType == AxisElementType.SecondaryColumns || _axisType == AxisElementType.BubbleColumns || _axisType == AxisElementType.SparklineTooltip || _axisType == AxisElementType.Additionalaxis)
             {
                 _schema.AxisType = (AxisType)Enum.Parse(typeof(AxisType), _axisType.ToString(), true);
             }

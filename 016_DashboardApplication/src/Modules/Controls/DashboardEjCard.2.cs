@@ -51,14 +51,14 @@ namespace DashboardApplication.Modules.Controls
                 CardRangeSettings.Clear();
                 IsApplied = false;
             }
-            if (report.ColumnElements.Count > 0 && report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault() != null)
+            if (report.ColumnElements.Count > 0 && report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() != null)
             {
                 actualValue.Value = "0.0";
-                actualValue.Name = report.ColumnElements.Count > 0 ? (report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault().IsAggregation ? "AGG of " : GetAggregationText(report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault().SummaryType)) + report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault().Caption : "Value";
+                actualValue.Name = report.ColumnElements.Count > 0 ? (report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().IsAggregation ? "AGG of " : GetAggregationText(report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().SummaryType)) + report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().Caption : "Value";
                 // A DBNull cell becomes the text of a boxed 0.0 in the current culture. When row
                 // is null, the first itemSource row is read instead, so itemSource needs at least
                 // one row on that path. An empty cell text falls back to "0".
-                actualValue.Value = row != null ? (row[report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault().UniqueColumnName] != DBNull.Value ? row[report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault().UniqueColumnName].ToString() : (0.0 as double?).ToString()) : (!string.IsNullOrEmpty(itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault().UniqueColumnName].ToString()) ? itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.Value).FirstOrDefault().UniqueColumnName].ToString() : "0");
+                actualValue.Value = row != null ? (row[report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().UniqueColumnName] != DBNull.Value ? row[report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().UniqueColumnName].ToString() : (0.0 as double?).ToString()) : (!string.IsNullOrEmpty(itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().UniqueColumnName].ToString()) ? itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().UniqueColumnName].ToString() : "0");
                 // The colour text is expected as "#AARRGGBB". Removing two characters at index 1
                 // drops the alpha pair, so "#FF336699" becomes "#336699". The same trimming is
                 // used for every colour below.
@@ -102,7 +102,7 @@ namespace DashboardApplication.Modules.Controls
             SchemaInfo indicatoringElement = null;
 
             if (report.ColumnElements.Count > 0)
-                indicatoringElement = report.ColumnElements.FirstOrDefault(i => i.AxisType == AxisType.Value);
+                indicatoringElement = report.ColumnElements.FirstOrDefault(i => i.AxisType == AxisType.FactorValue);
 
 			// The branches below set cardDefaultData. The first three apply when calculations
 			// exist and read aggregated defaults through GetDefaultValues. The last three read the
@@ -263,7 +263,7 @@ namespace DashboardApplication.Modules.Controls
             if (!IsUserSet)
             {
                 if (itemSource.Rows.Count > 0 && (report.ColumnElements.Count == 0 || report.RowElements.Count == 0))
-                    ActualValueAlignment = actualValue.Position = targetValue.Position = (report.ColumnElements.Count == 0 || !report.ColumnElements.Any(i => i.AxisType == AxisType.Value) ? "right" : "center");
+                    ActualValueAlignment = actualValue.Position = targetValue.Position = (report.ColumnElements.Count == 0 || !report.ColumnElements.Any(i => i.AxisType == AxisType.FactorValue) ? "right" : "center");
                 else
                     actualValue.Position = targetValue.Position = ActualValueAlignment = "right";
                 if (itemSource.Rows.Count > 0 && (report.ColumnElements.Count == 0 || report.RowElements.Count == 0))

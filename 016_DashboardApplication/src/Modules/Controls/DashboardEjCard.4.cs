@@ -68,7 +68,7 @@ namespace DashboardApplication.Modules.Controls
                 // same holds for the "ForAdditional" fields and the last non-value column.
                 foreach (SchemaInfo info in report.ColumnElements)
                 {
-                    if (info.AxisType == AxisType.Values)
+                    if (info.AxisType == AxisType.FactorValue)
                     {
                             // An unmatched format leaves Format at its previous value. That is the
                             // reset default "number" or whatever an earlier field set.

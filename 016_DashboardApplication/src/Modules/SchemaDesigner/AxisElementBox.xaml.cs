@@ -37,7 +37,10 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 {
                     foreach (SchemaInfo schmaInfo in relationalReport.ColumnElements)
                     {
-                        if (schmaInfo.AxisType == Syncfusion.Dashboard.Base.Data.AxisType.Columns)
+                        // A widget's values carry the kind the widget reads them by (a chart's
+                        // PlotAxis, a card's FactorValue, a gauge's ActualValue).
+                        if (schmaInfo.AxisType == Syncfusion.Dashboard.Base.Data.AxisType.Columns || schmaInfo.AxisType == Syncfusion.Dashboard.Base.Data.AxisType.PlotAxis
+                            || schmaInfo.AxisType == Syncfusion.Dashboard.Base.Data.AxisType.FactorValue || schmaInfo.AxisType == Syncfusion.Dashboard.Base.Data.AxisType.ActualValue)
                         {
                             this.SchemaInfos.Add(schmaInfo);
                         }
