@@ -394,11 +394,11 @@ namespace DashboardService.Tests
         }
 
         [Fact]
-        public void PivotGrandTotalsOfCountAverageAndDistinctCountAreThoseOfAllRows()
+        public void PivotGrandTotalsOfCountAverageVarianceAndDistinctCountAreThoseOfAllRows()
         {
-            // Count(Sales), Avg(Sales) and DCount(Product) by region: East 2, 7.5, 2; West 3, 10, 3; all five rows 5, 9, 3.
+            // Count(Sales), Avg(Sales), Var(Sales) and DCount(Product) by region: East 2, 7.5, 12.5, 2; West 3, 10, 79, 3; all five rows 5, 9, 44.5, 3.
             var cells = (object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "TotalsPivot_1"))["Data"]);
-            Assert.Equal(new[] { "2", "3", "5", "7.5", "10", "9", "2", "3", "3" }, cells.Cast<Dictionary<string, object>>().Where(cell => cell["Tag"] != null).Select(cell => (string)cell["FormattedText"]));
+            Assert.Equal(new[] { "2", "3", "5", "7.5", "10", "9", "12.5", "79", "44.5", "2", "3", "3" }, cells.Cast<Dictionary<string, object>>().Where(cell => cell["Tag"] != null).Select(cell => (string)cell["FormattedText"]));
         }
 
         [Fact]

@@ -102,7 +102,10 @@ namespace DashboardService.Tests
             var products = Measure("Product");
             products.SummaryType = SummaryType.DistinctCount;
             products.UniqueColumnName = "DCount(Product)";
-            Add(parameters, layout, new PivotGridItem(), "TotalsPivot_1", 96, new[] { Dimension("Region") }, new[] { count, average, products });
+            var variance = Measure("Sales");
+            variance.SummaryType = SummaryType.Variance;
+            variance.UniqueColumnName = "Var(Sales)";
+            Add(parameters, layout, new PivotGridItem(), "TotalsPivot_1", 96, new[] { Dimension("Region") }, new[] { count, average, variance, products });
             Add(parameters, layout, new CustomWidgetItem(), "CustomWidget_1", 78, new SchemaInfo[0], new SchemaInfo[0]);
             parameters.RelationalReports.FindReportByName("CustomWidget_1").CustomWidgetElements.Add(new SchemaInfo { UniqueColumnName = "Axis", CustomElements = new List<SchemaInfo> { Dimension("Region"), Measure("Sales") } });
             var action = new MasterSlaveFilterAction { MasterControlName = "ListBox_1" };

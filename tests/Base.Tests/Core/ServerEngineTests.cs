@@ -50,6 +50,14 @@ namespace Base.Tests.Core
                 // Members of a number column (a master's selection on it), given as text, which PostgreSQL compares with no number: 10.5 and 4.5 keep East.
                 var amounts = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "10.5", "4.5" } } };
                 Assert.Equal(1, engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { amounts }).Rows.Count);
+
+                // The region of the highest variance of its amounts (East 18, North 0.5): West and South, of one order each, have none.
+                var region = SalesData.Region();
+                region.IsTop = true;
+                region.TopCount = 1;
+                region.TopMeasureName = "Amount";
+                region.TopNSummaryType = SummaryType.Variance;
+                Assert.Equal("East", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) }).Rows.Cast<System.Data.DataRow>().Single()["Region"]);
             }
         }
 

@@ -395,7 +395,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private static string SqliteVariance(string x)
         {
-            return "((SUM((" + x + ") * (" + x + ")) - SUM(" + x + ") * SUM(" + x + ") / COUNT(" + x + ")) / (COUNT(" + x + ") - 1))";
+            return "((SUM((" + x + ") * (" + x + ")) - SUM(" + x + ") * 1.0 * SUM(" + x + ") / COUNT(" + x + ")) / (COUNT(" + x + ") - 1))";
         }
 
         /// <summary>Returns the column as the SQL names it, cast to the type the user chose when changed.</summary>

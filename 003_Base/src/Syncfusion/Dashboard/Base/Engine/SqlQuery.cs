@@ -172,8 +172,10 @@ namespace Syncfusion.Dashboard.Base.Engine
                 if (top != null)
                 {
                     var count = this.AddParameter(dimension.TopCount);
-                    // Members whose summaries tie keep the first of them by name, alike in every database.
-                    var order = " ORDER BY " + top + (string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase) ? " ASC" : " DESC") + ", " + expression;
+                    // Members whose summaries tie keep the first of them by name, and a member without one (NULL: the variance of a
+                    // single row) ranks lowest, alike in every database (PostgreSQL is told so).
+                    var bottom = string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase);
+                    var order = " ORDER BY " + top + (bottom ? " ASC" : " DESC") + (this.Dialect == RelationalEngine.Dialect.PostgreSql ? (bottom ? " NULLS FIRST" : " NULLS LAST") : string.Empty) + ", " + expression;
                     conditions.Add(members(order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
                 }
 
@@ -429,7 +431,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case RelationalEngine.Dialect.SqlServer:
                     return "VAR(" + column + ")";
                 case RelationalEngine.Dialect.Sqlite:
-                    return "((SUM(" + column + " * " + column + ") - SUM(" + column + ") * SUM(" + column + ") / COUNT(" + column + ")) / (COUNT(" + column + ") - 1))";
+                    return "((SUM(" + column + " * " + column + ") - SUM(" + column + ") * 1.0 * SUM(" + column + ") / COUNT(" + column + ")) / (COUNT(" + column + ") - 1))";
                 default:
                     return "VAR_SAMP(" + column + ")";
             }
