@@ -686,30 +686,30 @@ namespace DashboardApplication.Modules.Controls
         /// <returns>description of summary</returns>
         public static string GetSummaryString(string summary)
         {
-            switch (summary)
+            // The summary is read by value: its name (SummaryType.ToString()) is any one of its names, Min or Minimum alike.
+            SummaryType summaryType;
+            switch (Enum.TryParse(summary, out summaryType) ? summaryType : SummaryType.None)
             {
-                case "Sum":
+                case SummaryType.Sum:
                     return "Sum of ";
-                case "StandardDeviation":
+                case SummaryType.StandardDeviation:
                     return "Std.dev. of ";
-                case "Count":
+                case SummaryType.Count:
                     return "Count of ";
-                case "Average":
+                case SummaryType.Average:
                     return "Avg. ";
-                case "Maximum":
+                case SummaryType.Maximum:
                     return "Max of ";
-                case "Minimum":
+                case SummaryType.Minimum:
                     return "Min of ";
-                case "Variance":
+                case SummaryType.Variance:
                     return "Variation of ";
-                case "DistinctCount":
+                case SummaryType.DistinctCount:
                     return "Distinct Count of ";
-                case "WeightedAverage":
+                case SummaryType.WeightedAverage:
                     return "Wgt.Avg. ";
-                case "AGG":
-                    return "AGG of ";
                 default:
-                    return "Sum of ";
+                    return summary == "AGG" ? "AGG of " : "Sum of ";
             }
         }
 

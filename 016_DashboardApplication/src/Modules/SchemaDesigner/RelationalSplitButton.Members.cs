@@ -312,17 +312,19 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 return string.Empty;
             }
 
-            switch (summaryType)
+            // Read by value: SummaryType.ToString() gives any one of a summary's names (Min or Minimum alike).
+            SummaryType summary;
+            switch (Enum.TryParse(summaryType, out summary) ? summary : SummaryType.None)
             {
-                case "Sum": return "SUM";
-                case "Count": return "COUNT";
-                case "DistinctCount": return "DISTINCTCOUNT";
-                case "Average": return "AVG";
-                case "Minimum": return "MIN";
-                case "Maximum": return "MAX";
-                case "StDev": return "STDEV";
-                case "Var": return "VAR";
-                case "WeightedAverage": return "WGT.AVG";
+                case SummaryType.Sum: return "SUM";
+                case SummaryType.Count: return "COUNT";
+                case SummaryType.DistinctCount: return "DISTINCTCOUNT";
+                case SummaryType.Average: return "AVG";
+                case SummaryType.Minimum: return "MIN";
+                case SummaryType.Maximum: return "MAX";
+                case SummaryType.StDev: return "STDEV";
+                case SummaryType.Var: return "VAR";
+                case SummaryType.WeightedAverage: return "WGT.AVG";
                 default: return string.Empty;
             }
         }
