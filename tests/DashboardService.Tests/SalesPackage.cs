@@ -95,6 +95,12 @@ namespace DashboardService.Tests
             var monthChart = new ChartItem();
             monthChart.Properties.ChartType = "Column";
             Add(parameters, layout, monthChart, "MonthChart_1", 72, new[] { byMonth }, new[] { Measure("Sales") });
+            // The designer's chart: its values PlotAxis (the Values box), with a series (Product).
+            var series = new ChartItem();
+            series.Properties.ChartType = "Column";
+            series.Properties.PlotAxisColumn.Add("Sum(Sales)");
+            series.Properties.PlotAxisTypes.Add("PrimaryAxis");
+            Add(parameters, layout, series, "SeriesChart_1", 102, new[] { Dimension("Region") }, new[] { Measure("Sales", AxisType.PlotAxis) }, new[] { Dimension("Product") });
             Add(parameters, layout, new PivotGridItem(), "DrillPivot_1", 84, new[] { Dimension("Region"), Dimension("Product") }, new[] { Measure("Sales") });
             var count = Measure("Sales");
             count.SummaryType = SummaryType.Count;

@@ -189,7 +189,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 // are still built, so the client gets axes and titles.
                 if (resultTable.Rows.Count != 0)
                 {
-                    var chartElements = reportWithNoColumns.ColumnElements.FindAll(i => i.AxisType == AxisType.Column);
+                    var chartElements = reportWithNoColumns.ColumnElements.FindAll(i => i.AxisType == AxisType.Column || i.AxisType == AxisType.PlotAxis);
                     // The series builder depends on the element mix: only column elements; rows
                     // and columns without calculations; columns and calculations without rows; or
                     // all three. The order of these tests matters, because the second branch
@@ -327,7 +327,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             // This is the shared report, so after SetRelationalReportForInitialChart has run on
             // the top-level path it holds only its first row element.
             var currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(chartControl.ReportName);
-            List<SchemaInfo> chartElements = currentReport.ColumnElements.FindAll(i => i.AxisType == AxisType.Column);
+            List<SchemaInfo> chartElements = currentReport.ColumnElements.FindAll(i => i.AxisType == AxisType.Column || i.AxisType == AxisType.PlotAxis);
             List<SchemaInfo> measureElements = currentReport.ColumnElements.FindAll(i => i.AxisType == AxisType.Measure);
             List<FormatSettings> columnNames = new List<FormatSettings>();
 
@@ -601,7 +601,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
         public void SetChartSeriesFromColumnsCalculatedElements(RelationalEngine dataEngine, DataTable resultTable, Dictionary<string, object> dictionary, ChartItem chartControl, List<SchemaInfo> schema)
         {
             var currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(chartControl.ReportName);
-            List<SchemaInfo> chartElements = currentReport.ColumnElements.FindAll(i => i.AxisType == AxisType.Column);
+            List<SchemaInfo> chartElements = currentReport.ColumnElements.FindAll(i => i.AxisType == AxisType.Column || i.AxisType == AxisType.PlotAxis);
             List<SchemaInfo> measureElements = currentReport.ColumnElements.FindAll(i => i.AxisType == AxisType.Measure);
             Dictionary<string, object> sum = new Dictionary<string, object>();
 
