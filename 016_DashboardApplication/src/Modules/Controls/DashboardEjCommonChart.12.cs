@@ -2801,12 +2801,12 @@ namespace DashboardApplication.Modules.Controls
                                 {
                                     var report = chart.CurrentDashboardReport.ActiveReport;
 
-                                    // For the standard chart, only measure-axis column elements
+                                    // For the standard chart, only the Values box's (PlotAxis) column elements
                                     // are collected, and then all row elements and calculations
                                     // are added.
                                     var columnElements = report.ColumnElements.FindAll(
                                                                                             i =>
-                                                                                                i.AxisType == AxisType.Measure)
+                                                                                                i.AxisType == AxisType.PlotAxis)
                                                                .ToList();
                                     columnElements.AddRange(report.RowElements);
                                     columnElements.AddRange(report.Calculations);

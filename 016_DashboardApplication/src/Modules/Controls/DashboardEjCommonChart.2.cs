@@ -34,7 +34,7 @@ namespace DashboardApplication.Modules.Controls
             var elements = new List<SchemaInfo>();
             elements.AddRange(report.ColumnElements);
             //try to get the top level measurd
-            var measures = report.ColumnElements.FindAll(i => i.AxisType == AxisType.Measure);
+            var measures = report.ColumnElements.FindAll(i => i.AxisType == AxisType.PlotAxis);
             
             // Adding first row column info to find the detailed count of records to apply filter
             if (report.RowElements.Count > 0)
@@ -364,7 +364,7 @@ namespace DashboardApplication.Modules.Controls
         /// </summary>
         protected static void ApplyDefaultTopForAccumulationChart(RelationalReport report)
         {
-            var measures = report.ColumnElements.FindAll(i => i.AxisType == AxisType.Measure);
+            var measures = report.ColumnElements.FindAll(i => i.AxisType == AxisType.PlotAxis);
             foreach (var element in report.RowElements)
             {
                 // Only filtered row elements with no top measure yet get the default. Elements

@@ -32,7 +32,7 @@ namespace DashboardApplication.Modules.Controls
             crumbsValue.Add(report.RowElements[0].Caption.ToString());
             crumbsValue.AddRange(selectedValues);
             SerializeObject serializer = new SerializeObject();
-            var columnElement = report.ColumnElements.FindAll(i => i.AxisType == AxisType.Y);
+            var columnElement = report.ColumnElements.FindAll(i => i.AxisType == AxisType.PlotAxis);
 
             foreach (var item in columnElement)
             {

@@ -191,7 +191,7 @@ namespace DashboardApplication.Modules.Controls
                     // other columns for the sum.
                     dTable.Columns.Remove(columnValues);
                     double sumByColumnValues = 0;
-                    var measureCollection = report.ColumnElements.FindAll(i => i.AxisType == AxisType.Measure);
+                    var measureCollection = report.ColumnElements.FindAll(i => i.AxisType == AxisType.PlotAxis);
 
                     for (int j = 0; j < measureCollection.Count; j++)
                     {

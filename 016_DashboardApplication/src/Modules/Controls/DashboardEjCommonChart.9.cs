@@ -131,7 +131,7 @@ namespace DashboardApplication.Modules.Controls
                 // bindExpression. Only the first match is changed, because of the break.
                 foreach (var row in list)
                 {
-                    var weight = data.SchemaInfoCollection.FirstOrDefault(s => s.AxisType == AxisType.Measure && s.TopMeasureName == row.Caption);
+                    var weight = data.SchemaInfoCollection.FirstOrDefault(s => s.AxisType == AxisType.PlotAxis && s.TopMeasureName == row.Caption);
                     if (row.IsExpression && weight != null)
                     {
                         bindExpression.Add(row.UniqueColumnName, weight.TopMeasureName);
@@ -146,7 +146,7 @@ namespace DashboardApplication.Modules.Controls
                 // up by the expression's unique name.
                 foreach (var row in list)
                 {
-                    var weight = data.SchemaInfoCollection.FirstOrDefault(s => s.AxisType == AxisType.Measure && s.TopMeasureName == row.UniqueColumnName);
+                    var weight = data.SchemaInfoCollection.FirstOrDefault(s => s.AxisType == AxisType.PlotAxis && s.TopMeasureName == row.UniqueColumnName);
                     if (row.IsExpression && weight != null)
                     {
                         weight.TopMeasureName = bindExpression[row.UniqueColumnName];
