@@ -241,15 +241,24 @@ namespace DashboardService.Tests
         [Fact]
         public void ChartAndGridMastersFilterEachOtherOnTheSameColumn()
         {
-            // Each master sends its selected region (a dimension field): the chart's West keeps the grid's 7 + 3 + 20, the grid's East the chart's 10 + 5.
+            // Each master sends its selected region (a dimension field): the chart's West keeps the grid's 7 + 3 + 20, the grid's East the chart's 10 + 5;
+            // a chart with a series sends its point's region and product: West / Plums keeps 20.
             string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "masters"), widgets: parameters =>
             {
                 parameters.Settings.Version = "3.1.0.1";
                 SalesPackage.AddAsDesigner(parameters, new ChartItem { Properties = { ChartType = "Column" } }, "Chart_1", new[] { SalesPackage.Field("Region", FieldType.Dimension) }, new[] { SalesPackage.Field("Sales", FieldType.Measure) });
                 Link(parameters, "Chart_1", "Region", "Grid_1");
                 Link(parameters, "Grid_1", "Region", "Chart_1");
+                // A chart with a series (Calculations) selects a point, its category and series, and its link has a case for each.
+                SalesPackage.AddAsDesigner(parameters, new ChartItem { Properties = { ChartType = "Column" } }, "Chart_2", new[] { SalesPackage.Field("Region", FieldType.Dimension) }, new[] { SalesPackage.Field("Sales", FieldType.Measure) });
+                parameters.Reports.Last().RelationalReport.Calculations.Add(SalesPackage.Field("Product", FieldType.Dimension));
+                Link(parameters, "Chart_2", "Region", "Grid_1");
+                var product = new FilterShellColumn { UniqueColumn = "Product", Caption = "Product" };
+                parameters.Settings.SettingCollection[0].MasterSlaveFilterActions.Last().FilterActions[0].FilterCases.Add(new FilterShell { SourceColumn = product, TargetColumn = product, SourceDataSource = "Sales", TargetDataSource = "Sales" });
             });
             Assert.Equal(new[] { "West 30" }, this.DesignedGridRows(package, Masters("Chart_1", "Region", new { Text = new[] { "West" } })));
+            var point = new[] { new { ReportName = "Chart_2", UniqueColumnName = "Region", DimensionFilterInfo = new { Text = new[] { "West" } } }, new { ReportName = "Chart_2", UniqueColumnName = "Product", DimensionFilterInfo = new { Text = new[] { "Plums" } } } };
+            Assert.Equal(new[] { "West 20" }, this.DesignedGridRows(package, new { masterFilters = Json.Serialize(point) }));
             string chart = Json.Serialize(this.DesignedWidgetInfo(package, "Chart_1", Masters("Grid_1", "Region", new { Text = new[] { "East" } })));
             Assert.Contains("15", chart);
             Assert.DoesNotContain("West", chart);

@@ -331,7 +331,7 @@ namespace Syncfusion.DashboardService.Base
                 var master = package.CurrentDashboard.GetRelationalReportByName(action.MasterControlName);
                 if (master != null)
                 {
-                    processor.ColumnElements[action.MasterControlName] = new Dictionary<string, List<SchemaInfo>> { { master.DataSourceName, master.RowElements.Concat(master.ColumnElements).ToList() } };
+                    processor.ColumnElements[action.MasterControlName] = new Dictionary<string, List<SchemaInfo>> { { master.DataSourceName, master.RowElements.Concat(master.ColumnElements).Concat(master.Calculations).ToList() } };
                     // A case toward another data source joins the master to that source's column, which its slaves there are filtered by.
                     foreach (var target in action.FilterActions.SelectMany(filterAction => filterAction.FilterCases).Where(filterCase => filterCase.TargetDataSource != master.DataSourceName && processor.RelationalDataManagerList.ContainsKey(filterCase.TargetDataSource)).GroupBy(filterCase => filterCase.TargetDataSource))
                     {
