@@ -87,6 +87,7 @@ namespace Base.Tests.Core
             {
                 connection.Open();
                 SalesData.Fill(connection, "Sales", "Region VARCHAR(20), Product VARCHAR(20), Amount DOUBLE, OrderDate DATETIME");
+                new MySqlCommand("INSERT INTO Sales (Region, Amount) VALUES ('West', 13)", connection).ExecuteNonQuery();
             }
 
             using (var engine = SalesData.Engine(ConnectionProviderType.MySql, connectionString))
@@ -100,8 +101,8 @@ namespace Base.Tests.Core
                 engine.OdbcDbmsServerType = OdbcDbmsType.MySql;
                 SalesData.AssertSummaryByRegion(engine);
 
-                // Filter window rows North, Or a sum above 12, on a widget's cells of region × product: North's (no cell's sum is above 12),
-                // also under region's Top 1 by Sum, which ranks the regions over those cells (not East, whose 15 is in no cell).
+                // Filter window rows North, Or a sum above 12, on a widget's cells of region × product: North's and West's blank product 13,
+                // and under region's Top 1 by Sum, which ranks the regions over those cells, blank ones too: West 13 (not East, whose 15 is in no cell; not North 5).
                 var region = SalesData.Region();
                 var amount = SalesData.Amount(SummaryType.Sum);
                 engine.InitialFilterList = new List<FilterColumn>
@@ -111,11 +112,11 @@ namespace Base.Tests.Core
                 };
                 Func<string> cells = () => string.Join(" ", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", DataType = "String" }, amount }, engine.InitialFilterList)
                     .Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "/" + r["Product"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(c => c));
-                Assert.Equal("North/Ink=2 North/Pen=3", cells());
+                Assert.Equal("North/Ink=2 North/Pen=3 West/=13", cells());
                 region.IsTop = true;
                 region.TopCount = 1;
                 region.TopMeasureName = "Amount";
-                Assert.Equal("North/Ink=2 North/Pen=3", cells());
+                Assert.Equal("West/=13", cells());
             }
         }
 
