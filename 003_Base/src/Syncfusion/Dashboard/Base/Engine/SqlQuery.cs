@@ -196,7 +196,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var cells = this.dimensions.Select(this.DimensionExpression).ToList();
             return this.engine.Source(null) + (window.Length == 0 ? string.Empty : " INNER JOIN (SELECT " + string.Join(", ", cells.Select((c, i) => c + " AS " + this.engine.Quote("Cell" + i))) + " FROM " + this.engine.Source(null)
                 + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + string.Join(", ", cells) + " HAVING " + window + ") " + this.engine.Quote("Kept") + " ON "
-                + string.Join(" AND ", cells.Select((c, i) => c + (this.Dialect == RelationalEngine.Dialect.MySql ? " <=> " : this.Dialect == RelationalEngine.Dialect.Sqlite ? " IS " : " IS NOT DISTINCT FROM ") + this.engine.Quote("Kept") + "." + this.engine.Quote("Cell" + i))));
+                + string.Join(" AND ", cells.Select((c, i) => "(" + c + " = " + this.engine.Quote("Kept") + "." + this.engine.Quote("Cell" + i) + " OR " + c + " IS NULL AND " + this.engine.Quote("Kept") + "." + this.engine.Quote("Cell" + i) + " IS NULL)")));
         }
 
         /// <summary>
