@@ -141,25 +141,25 @@ namespace Syncfusion.DashboardService
                 switch (column.SummaryType)
                 {
                     case SummaryType.Sum:
-                        // Double quotes in the resource text are replaced by spaces so the prefix
-                        // can be placed directly before the caption.
-                        return _resourceWrapper.ResourceWrapper("ExpressionSum").Replace("\"", " ");
+                        // The designer's chart legend prefixes (saved legends are compared with
+                        // them), each ending with a space before the caption: "Sum of Sales".
+                        return "Sum of ";
                     case SummaryType.StandardDeviation:
-                        return _resourceWrapper.ResourceWrapper("ExpressionStandardDeviation").Replace("\"", " ");
+                        return "Std.dev. of ";
                     case SummaryType.Count:
-                        return _resourceWrapper.ResourceWrapper("ExpressionCount").Replace("\"", " ");
+                        return "Count of ";
                     case SummaryType.Average:
-                        return _resourceWrapper.ResourceWrapper("ExpressionAverage").Replace("\"", " ");
+                        return "Avg. ";
                     case SummaryType.Max:
-                        return _resourceWrapper.ResourceWrapper("ExpressionMax").Replace("\"", " ");
+                        return "Max of ";
                     case SummaryType.Min:
-                        return _resourceWrapper.ResourceWrapper("ExpressionMin").Replace("\"", " ");
+                        return "Min of ";
                     case SummaryType.Var:
-                        return _resourceWrapper.ResourceWrapper("ExpressionVar").Replace("\"", " ");
+                        return "Variation of ";
                     case SummaryType.DistinctCount:
-                        return _resourceWrapper.ResourceWrapper("ExpressionDCount").Replace("\"", " ");
+                        return "Distinct Count of ";
                     case SummaryType.WeightedAverage:
-                     return _resourceWrapper.ResourceWrapper("ExpressionWeightedAverage").Replace("\"", " ");
+                     return "Wgt.Avg. ";
                     case SummaryType.None:
                     default:
                         break;
@@ -167,7 +167,7 @@ namespace Syncfusion.DashboardService
             }
             else if (column.SummaryType != SummaryType.Custom)
             {
-                return _resourceWrapper.ResourceWrapper("ExpressionAggregationText").Replace("\"", " ");
+                return "AGG of ";
             }
 
             return string.Empty;

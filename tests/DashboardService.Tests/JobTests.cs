@@ -384,7 +384,7 @@ namespace DashboardService.Tests
         [InlineData("SummaryGrid_1", new[] { "East", "7.5", "West", "10" })]
         [InlineData("CustomWidget_1", new[] { "East", "15", "West", "30" })]
         [InlineData("MonthChart_1", new[] { "2024-01", "17", "2024-02", "5", "2024-03", "23" })]
-        [InlineData("SeriesChart_1", new[] { "Apples", "Plums", "SumSales" })]
+        [InlineData("SeriesChart_1", new[] { "Apples", "Plums", "Sum of Sales" })]
         public void WidgetDataIsComputedFromTheDataSource(string widget, string[] expected)
         {
             string data = Json.Serialize(this.Run("GetWidgetInfo", widget));
