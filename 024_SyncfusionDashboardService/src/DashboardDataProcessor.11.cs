@@ -64,7 +64,7 @@ namespace Syncfusion.DashboardService
             // The report is looked up by the gauge's report name; the value column and the single
             // row column give the captions used in tooltip and annotation text.
             RelationalReport relationalReport = this.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(gaugeItem.ReportName);
-            SchemaInfo valueColumn = relationalReport.ColumnElements.Find(i => i.AxisType == AxisType.Value);
+            SchemaInfo valueColumn = relationalReport.ColumnElements.Find(i => i.AxisType == AxisType.ActualValue);
             string valueColumnName = valueColumn != null ? GetAggregationText(valueColumn, reportDetail.ConnectionType) + valueColumn.Caption : string.Empty;
             // A key column caption is produced only when the report has exactly one row element;
             // otherwise it stays empty.
@@ -104,7 +104,7 @@ namespace Syncfusion.DashboardService
                     bool isColumnBind = dashboardItem.Properties.CustomRange.IsColumnBind;
                     bool isMaximumColumnBinding = dashboardItem.Properties.CustomRange.IsMaximumColumnBinding;
                     bool isMinimumColumnBinding = dashboardItem.Properties.CustomRange.IsMinimumColumnBinding;
-                    SchemaInfo customColun = relationalReport.ColumnElements.Find(i => i.AxisType == AxisType.Value);
+                    SchemaInfo customColun = relationalReport.ColumnElements.Find(i => i.AxisType == AxisType.ActualValue);
                     if (customColun != null && relationalReport.RowElements.Count > 0)
                     {
                         columnDescription = FormattingEngine.GetFormattedText(pointerStartValue, customColun);

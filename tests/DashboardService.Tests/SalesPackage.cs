@@ -51,7 +51,8 @@ namespace DashboardService.Tests
             card.Properties.VariationType = "Percentage";
             card.Properties.CardBGProperties.PropertyType = "None";
             Add(parameters, layout, card, "Card_1", 12, new SchemaInfo[0], new[] { Measure("Sales", AxisType.FactorValue) });
-            Add(parameters, layout, new GaugeItem(), "CircularGauge_1", 12, new[] { Dimension("Region") }, new[] { Measure("Sales") });
+            // The designer's gauge: its value ActualValue (Actual value box), its titles the series (Region), a target (Target value box) in its rows.
+            Add(parameters, layout, new GaugeItem(), "CircularGauge_1", 12, new SchemaInfo[0], new[] { Measure("Sales", AxisType.ActualValue) }, new[] { Dimension("Region") });
             Add(parameters, layout, new PivotGridItem(), "PivotGrid_1", 18, new[] { Dimension("Region") }, new[] { Measure("Sales") });
             Add(parameters, layout, new ProportionChartItem(), "ProportionChart_1", 24, new[] { Dimension("Region") }, new[] { Measure("Sales") });
             Add(parameters, layout, new ComparisonChartItem(), "ComparisonChart_1", 24, new[] { Dimension("Region") }, new[] { Measure("Sales", AxisType.Primary) }, new[] { Dimension("Product") });
@@ -85,6 +86,7 @@ namespace DashboardService.Tests
             average.SummaryType = SummaryType.Average;
             average.UniqueColumnName = "Avg(Sales)";
             Add(parameters, layout, new GridItem(), "SummaryGrid_1", 66, new[] { Dimension("Region") }, new[] { average });
+            Add(parameters, layout, new GaugeItem(), "TargetGauge_1", 108, new[] { average }, new[] { Measure("Sales", AxisType.ActualValue) }, new[] { Dimension("Region") });
             var deltaGrid = new GridItem();
             deltaGrid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = "Delta_1", DisplayName = "Delta" });
             Add(parameters, layout, deltaGrid, "Grid_2", 90, new[] { Dimension("Region") }, new[] { Measure("Sales"), average });

@@ -15,8 +15,8 @@ using Syncfusion.DashboardService.Model;
 namespace Syncfusion.DashboardService.DashboardWidgets
 {
     /// <summary>
-    /// The gauge widget: one circular or linear gauge per row value, comparing the actual
-    /// (value) column with the target column.
+    /// The gauge widget: one circular or linear gauge per series value, comparing the actual
+    /// value column with the target value (row) column.
     /// </summary>
     public class GaugeWidget : IFactory
     {
@@ -45,14 +45,14 @@ namespace Syncfusion.DashboardService.DashboardWidgets
         public Dictionary<string, object> GetData()
         {
             var report = this.DashboardItem.DataSource == null || this.DashboardDataProcessor.DataEngine == null ? null : this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(this.DashboardItem.ReportName);
-            if (report == null || report.ColumnElements.Count == 0)
+            SchemaInfo actual = report?.ColumnElements.Find(i => i.AxisType == AxisType.ActualValue);
+            if (actual == null)
             {
                 return this.DashboardDataProcessor.SetWidgetNotConfigured(this.DashboardItem);
             }
 
-            SchemaInfo actual = report.ColumnElements.Find(i => i.AxisType == AxisType.Value) ?? report.ColumnElements[0];
-            SchemaInfo target = report.ColumnElements.FirstOrDefault(i => i != actual);
-            SchemaInfo title = report.RowElements.FirstOrDefault();
+            SchemaInfo target = report.RowElements.FirstOrDefault();
+            SchemaInfo title = report.Calculations.FirstOrDefault();
             var properties = new CommonGaugeProperties
             {
                 ReportName = this.DashboardItem.ReportName,
