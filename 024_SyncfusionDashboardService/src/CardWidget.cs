@@ -189,7 +189,7 @@ namespace Syncfusion.DashboardService
             parameterColumns = parameterColumns.Distinct().ToList();
             // Additional value is looked up only when there are at least two column elements; a
             // single column element is treated as the actual value alone.
-            SchemaInfo additionalValue = report.ColumnElements.Count > 1 ? report.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault() : null;
+            SchemaInfo additionalValue = report.ColumnElements.Count > 1 ? report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() : null;
             SchemaInfo actualValue = report.ColumnElements.Count != 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() : null;
 
             if (cardControl.Properties.CustomRangeSettings != null && cardControl.Properties.CustomRangeSettings.CardRangeSettings.Count > 0 && cardControl.Properties.IsCustomRange)
@@ -265,10 +265,10 @@ namespace Syncfusion.DashboardService
             allowFilterSettings.Add("secondaryValue", string.IsNullOrEmpty(cardControl.Version) || cardControl.Properties.ShowSecondaryValue);
             allowFilterSettings.Add("primaryValue", string.IsNullOrEmpty(cardControl.Version) || cardControl.Properties.ShowPrimaryValue);
             allowFilterSettings.Add("indicator", string.IsNullOrEmpty(cardControl.Version) || cardControl.Properties.ShowIndicator);
-            // These two flags come from the stored report, because the Axis column has been
+            // These two flags come from the stored report, because the sparkline column has been
             // removed from the cloned report used for data.
-            allowFilterSettings.Add("additionalValue", dashboardReport.ColumnElements.Any(i => i.AxisType == AxisType.Library));
-            allowFilterSettings.Add("sparkline", dashboardReport.ColumnElements.Any(i => i.AxisType == AxisType.Axis));
+            allowFilterSettings.Add("additionalValue", dashboardReport.ColumnElements.Any(i => i.AxisType == AxisType.AdditionalAxis));
+            allowFilterSettings.Add("sparkline", dashboardReport.ColumnElements.Any(i => i.AxisType == AxisType.SparklineTooltip));
             allowFilterSettings.Add("compactView", cardControl.Properties.EnableCompactView);
 
             var cardPropertyDataSettings = new CardPropSettings();
@@ -463,12 +463,12 @@ namespace Syncfusion.DashboardService
             }
 
             RelationalReport dashboardReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(this.DashboardItem.ReportName);
-            // The stored report is cloned so that removing the Axis column and changing column
+            // The stored report is cloned so that removing the sparkline column and changing column
             // types below does not alter the dashboard definition.
             relationalReport = dashboardReport?.Clone() as RelationalReport;
-            // The Axis column feeds only the sparkline, which is queried separately below; it is
+            // The sparkline column feeds only the sparkline, which is queried separately below; it is
             // removed here so it does not split the card values.
-            relationalReport?.ColumnElements?.Remove(relationalReport?.ColumnElements.FirstOrDefault(i => i != null && i.AxisType == AxisType.Axis));
+            relationalReport?.ColumnElements?.Remove(relationalReport?.ColumnElements.FirstOrDefault(i => i != null && i.AxisType == AxisType.SparklineTooltip));
            
             this.UpdateReportName(relationalReport);
             // With no measures left there is nothing to show. With a shared data source this is
@@ -512,9 +512,9 @@ namespace Syncfusion.DashboardService
                 dataTable = RelationalEngine.AdvancedCustomDateFormatValues(dataTable, aggregations);
             }
 
-            var columnElementschema = dashboardReport?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.Axis);
+            var columnElementschema = dashboardReport?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.SparklineTooltip);
             var rowElementschema = dashboardReport?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.FactorValue);
-            // A sparkline needs both an Axis column for its points and a FactorValue column for
+            // A sparkline needs both a sparkline column for its points and a FactorValue column for
             // its values.
             if (columnElementschema != null && rowElementschema != null)
             {
@@ -524,7 +524,7 @@ namespace Syncfusion.DashboardService
                 indexCalSchema.SortDirection = SortDirection.Descending;
                 filterColumn.Add(indexCalSchema);
                 var rowSchema = columnElementschema.Clone() as SchemaInfo;
-                // The Axis column is queried as a FactorValue, so each axis point comes back as
+                // The sparkline column is queried as a FactorValue, so each axis point comes back as
                 // its own row.
                 rowSchema.AxisType = AxisType.FactorValue;
                 filterColumn.Add(rowSchema);
@@ -541,7 +541,7 @@ namespace Syncfusion.DashboardService
             // column key. Lines that read it check for the column first.
             var columnElement = relationalReport.ColumnElements.Count == 0 || relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() == null ? ResourceWrapper.ResourceWrapper("CardActualText") : relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().UniqueColumnName;
             var rowElement = relationalReport.RowElements.Count != 0 ? relationalReport.RowElements[0].UniqueColumnName : ResourceWrapper.ResourceWrapper("CardActualText");
-            var libraryElement = relationalReport.ColumnElements.Count == 0 || relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault() == null ? ResourceWrapper.ResourceWrapper("CardActualText") : relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault().UniqueColumnName;
+            var libraryElement = relationalReport.ColumnElements.Count == 0 || relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() == null ? ResourceWrapper.ResourceWrapper("CardActualText") : relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().UniqueColumnName;
             if (dataTable != null && (relationalReport.ColumnElements.Count > 0 || relationalReport.RowElements.Count > 0))
             {
                 // With no calculation, the card is a single summary, so only the first data row is
@@ -565,8 +565,8 @@ namespace Syncfusion.DashboardService
                         },
                         valueLabel = new
                         {
-                            text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault().Caption : string.Empty),
-                            value = relationalReport.ColumnElements.Count > 0 && dataTable.Rows.Count != 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault() != null ? string.IsNullOrEmpty(dataTable.Rows[0][libraryElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTable.Rows[0][libraryElement].ToString() : string.Empty,
+                            text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().Caption : string.Empty),
+                            value = relationalReport.ColumnElements.Count > 0 && dataTable.Rows.Count != 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? string.IsNullOrEmpty(dataTable.Rows[0][libraryElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTable.Rows[0][libraryElement].ToString() : string.Empty,
                             valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                             valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
                             ValueAlignment = cardControl.Properties.AdditionalValueAlignment == null ? string.Empty : cardControl.Properties.AdditionalValueAlignment.ToLowerInvariant()
@@ -592,7 +592,7 @@ namespace Syncfusion.DashboardService
                             placement = cardControl.Properties.HeaderTextAlignment != null ? cardControl.Properties.HeaderTextAlignment.ToUpperInvariant() : "left",
                             showPopup = cardControl.Properties.ShowHeader,
                         },
-                        sparkline = dashboardReport?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.Axis) == null ? null : new Syncfusion.Dashboard.Base.Serialization.SparklineSettings()
+                        sparkline = dashboardReport?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.SparklineTooltip) == null ? null : new Syncfusion.Dashboard.Base.Serialization.SparklineSettings()
                         {
                             Data = sparklineTable != null && sparklineTable.Rows.Count != 0 ? this.getSparkLineValue(string.Empty, sparklineTable, dashboardReport) : null,
                             Type = cardControl.Properties.SparklineSettings.Type,
@@ -600,7 +600,7 @@ namespace Syncfusion.DashboardService
                             LowValueColor = cardControl.Properties.SparklineSettings.LowValueColor,
                             HighValueColor = cardControl.Properties.SparklineSettings.HighValueColor,
                             Opacity = cardControl.Properties.SparklineSettings.Opacity,
-                            SparklineName = dashboardReport.ColumnElements.Where(i => i.AxisType == AxisType.Axis).FirstOrDefault().Caption
+                            SparklineName = dashboardReport.ColumnElements.Where(i => i.AxisType == AxisType.SparklineTooltip).FirstOrDefault().Caption
                         }
                     });
                 }
@@ -618,7 +618,7 @@ namespace Syncfusion.DashboardService
                     {
                         actualValue = relationalReport.ColumnElements.Count > 0 ? string.IsNullOrEmpty(dataRow[columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[columnElement].ToString() : string.Empty;
                         secondaryValue = relationalReport.RowElements.Count > 0 ? string.IsNullOrEmpty(dataRow[rowElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[rowElement].ToString() : string.Empty;
-                        additionalValue = relationalReport.ColumnElements.Count > 0 && dataTable.Rows.Count != 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault() != null ? string.IsNullOrEmpty(dataRow[libraryElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[libraryElement].ToString() : string.Empty;
+                        additionalValue = relationalReport.ColumnElements.Count > 0 && dataTable.Rows.Count != 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? string.IsNullOrEmpty(dataRow[libraryElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[libraryElement].ToString() : string.Empty;
                         cardData.Add(new
                         {
                             label = new
@@ -640,7 +640,7 @@ namespace Syncfusion.DashboardService
                             },
                             valueLabel = new
                             {
-                                text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.Library).FirstOrDefault().Caption : string.Empty),
+                                text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().Caption : string.Empty),
                                 value = additionalValue,
                                 valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                                 valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
@@ -660,7 +660,7 @@ namespace Syncfusion.DashboardService
                                 placement = cardControl.Properties.HeaderTextAlignment != null ? cardControl.Properties.HeaderTextAlignment.ToUpperInvariant() : "left",
                                 showPopup = cardControl.Properties.ShowHeader,
                             },
-                            sparkline = dashboardReport?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.Axis) == null ? null : new Syncfusion.Dashboard.Base.Serialization.SparklineSettings()
+                            sparkline = dashboardReport?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.SparklineTooltip) == null ? null : new Syncfusion.Dashboard.Base.Serialization.SparklineSettings()
                             {
                                 Data = sparklineTable != null && sparklineTable.Rows.Count != 0 ? this.getSparkLineValue(dataRow[idenifier].ToString(), sparklineTable, dashboardReport) : null,
                                 Type = cardControl.Properties.SparklineSettings.Type,
@@ -668,7 +668,7 @@ namespace Syncfusion.DashboardService
                                 LowValueColor = cardControl.Properties.SparklineSettings.LowValueColor,
                                 HighValueColor = cardControl.Properties.SparklineSettings.HighValueColor,
                                 Opacity = cardControl.Properties.SparklineSettings.Opacity,
-                                SparklineName = dashboardReport.ColumnElements.Where(i => i.AxisType == AxisType.Axis).FirstOrDefault().Caption
+                                SparklineName = dashboardReport.ColumnElements.Where(i => i.AxisType == AxisType.SparklineTooltip).FirstOrDefault().Caption
                             }
                         });
                     }
@@ -809,7 +809,7 @@ namespace Syncfusion.DashboardService
         {
             string seriesColumnName = report.Calculations.Count > 0 ? report.Calculations[0].UniqueColumnName : string.Empty;
             string actualValue = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().UniqueColumnName : string.Empty;
-            string sparklineDataName = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.Axis).FirstOrDefault().UniqueColumnName : string.Empty;
+            string sparklineDataName = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.SparklineTooltip).FirstOrDefault().UniqueColumnName : string.Empty;
             if (!string.IsNullOrEmpty(seriesColumnName))
             {
                 // CopyToDataTable throws when no row matches, so a series with no sparkline rows
@@ -836,7 +836,7 @@ namespace Syncfusion.DashboardService
         {
             var dashboardReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(this.DashboardItem.ReportName);
             RelationalReport report = dashboardReport?.Clone() as RelationalReport;
-            report?.ColumnElements?.Remove(report?.ColumnElements.FirstOrDefault(i => i != null && i.AxisType == AxisType.Axis));
+            report?.ColumnElements?.Remove(report?.ColumnElements.FirstOrDefault(i => i != null && i.AxisType == AxisType.SparklineTooltip));
             report.RowElements.ForEach(i => i.ColumnType = FieldType.MeasureValues);
             report.ColumnElements.ForEach(i => i.ColumnType = FieldType.MeasureValues);
 
@@ -857,7 +857,7 @@ namespace Syncfusion.DashboardService
             List<SchemaInfo> originalReportColumns = report.Calculations.Concat(report.ColumnElements).Concat(report.RowElements).Distinct().ToList();
             schemaInfo = originalReportColumns;
             var isServerCacheNeed = true;
-            List<SchemaInfo> valueColumns = dashboardReport.ColumnElements.Where(i => i.AxisType != AxisType.Axis).Concat(dashboardReport.RowElements).Concat(dashboardReport.Calculations).Concat(dashboardReport.KpiElements).Distinct().ToList();
+            List<SchemaInfo> valueColumns = dashboardReport.ColumnElements.Where(i => i.AxisType != AxisType.SparklineTooltip).Concat(dashboardReport.RowElements).Concat(dashboardReport.Calculations).Concat(dashboardReport.KpiElements).Distinct().ToList();
             return this.DashboardDataProcessor.ApplyFilter(this.DashboardDataProcessor.DataEngine, dashboardItem.ReportName, false, isServerCacheNeed, false, valueColumns, isDefault).Table;
         }
 

@@ -173,7 +173,7 @@ namespace DashboardService.Tests
         [Fact]
         public void CardWithASparklineShowsTheValueOfAllItsRowsAndNarrowsItsSparklineAsItsValue()
         {
-            // The source's initial filter keeps Apples and Pears: the value 10 + 5 + 7 + 3, by month January 10 + 7, February 5, March 3.
+            // The source's initial filter keeps Apples and Pears: the value 10 + 5 + 7 + 3 (additional value: 4 rows counted), by month January 10 + 7, February 5, March 3.
             var product = new FilterColumnSettings { ColumnInfo = new FieldInfo { Key = "Sales.Product", ColumnName = "Product", UniqueColumnName = "Sales_Product", Caption = "Product", DataType = "String" }, DimensionFilterInfo = new DimensionFilter { Text = { "Apples", "Pears" } } };
             var card = this.DesignedCard(SalesPackage.WriteCardAsDesigner(Path.Combine(this.folder, "sparkline"), true, source =>
             {
@@ -181,6 +181,7 @@ namespace DashboardService.Tests
                 source.InitialFilters.Add(product);
             }));
             Assert.Equal("25", ((Dictionary<string, object>)card["label"])["value"]);
+            Assert.Equal("4", ((Dictionary<string, object>)card["valueLabel"])["value"]);
             var points = ((object[])((Dictionary<string, object>)card["sparkline"])["Data"]).Cast<Dictionary<string, object>>().Select(point => point["name"] + " " + point["value"]);
             Assert.Equal(new[] { "2024-01 17", "2024-02 5", "2024-03 3" }, points.OrderBy(point => point));
         }

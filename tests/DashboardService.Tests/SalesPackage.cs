@@ -179,7 +179,8 @@ namespace DashboardService.Tests
         /// <summary>
         /// Writes a card over the sales CSV as the designer's Save writes it: its value Sum(Sales),
         /// no background chosen (the card settings' empty background), with a sparkline of the value
-        /// by month if asked; the source may be designed otherwise (initial filters).
+        /// by month (its Sparkline box) and Count(Sales) (its Additional value box) if asked; the
+        /// source may be designed otherwise (initial filters).
         /// </summary>
         internal static string WriteCardAsDesigner(string folder, bool sparkline = false, Action<DataSource> design = null)
         {
@@ -199,7 +200,8 @@ namespace DashboardService.Tests
             report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Sales", UniqueColumnName = "Sum(Sales)", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, AxisType = AxisType.FactorValue, SummaryType = "Sum", FormatProperties = new MeasureFormat { Culture = "en-US" } });
             if (sparkline)
             {
-                report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "OrderDate", UniqueColumnName = "OrderDate", Caption = "OrderDate", DataType = "DateTime", ColumnType = FieldType.Dimension, AxisType = AxisType.Axis, DateTimeFormat = DateTimeFormat.MonthYear, FormatProperties = new MeasureFormat { Culture = "en-US" } });
+                report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "OrderDate", UniqueColumnName = "OrderDate", Caption = "OrderDate", DataType = "DateTime", ColumnType = FieldType.Dimension, AxisType = AxisType.SparklineTooltip, DateTimeFormat = DateTimeFormat.MonthYear, FormatProperties = new MeasureFormat { Culture = "en-US" } });
+                report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Sales", UniqueColumnName = "Count(Sales)", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, AxisType = AxisType.AdditionalAxis, SummaryType = "Count", FormatProperties = new MeasureFormat { Culture = "en-US" } });
             }
 
             parameters.Reports.Add(report);

@@ -504,7 +504,7 @@ namespace DashboardApplication.Views
                         case AxisType.GeoColumn:
                             this.RelationalSchemaDesigner.BubbleAxisBox.SchemaInfos.Add(sourceData);
                             return;
-                        case AxisType.Sparkline:
+                        case AxisType.SparklineTooltip:
                             this.RelationalSchemaDesigner.SparklineAxisBox.SchemaInfos.Add(sourceData);
                             return;
                     }

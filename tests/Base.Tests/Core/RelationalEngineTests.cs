@@ -400,6 +400,19 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void CardWithASparklineGetsTheValueOfAllItsRows()
+        {
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
+            {
+                // A card of Sum(Amount) with Region in its Sparkline box, as the data panel stamps them: 10.5 + 4.5 + 7 + 3 + 2 + 1.
+                var region = SalesData.Region();
+                region.AxisType = AxisType.SparklineTooltip;
+                var report = new RelationalReport { ReportName = "Card_1", ColumnElements = { SalesData.Amount(SummaryType.Sum), region } };
+                Assert.Equal(new[] { "28" }, ((DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource).Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0], CultureInfo.InvariantCulture)));
+            }
+        }
+
+        [Fact]
         public void MeasureFilterOptionsBecomeTheComparisonsOfADataViewFilter()
         {
             Assert.Equal("Is not between", RelationalEngine.GetSelectedCondition(NumberFilterOption.Is_Not_Between));

@@ -68,11 +68,11 @@ namespace DashboardApplication.Modules.Controls
                 actualValue.CustomText = ActualValuePrefix != null && !string.IsNullOrEmpty(ActualValuePrefix.Trim()) ? ActualValuePrefix : "";
                 HasActual = true;
             }
-            if (report.ColumnElements.Count > 0 && report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault() != null)
+            if (report.ColumnElements.Count > 0 && report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null)
             {
                 variance.Value = "0.0";
-                variance.Name = report.ColumnElements.Count > 0 ? (report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault().IsAggregation ? "AGG of " : GetAggregationText(report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault().SummaryType)) + report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault().Caption : "Value";
-                variance.Value = row != null ? (row[report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault().UniqueColumnName] != DBNull.Value ? row[report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault().UniqueColumnName].ToString() : (0.0 as double?).ToString()) : (!string.IsNullOrEmpty(itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault().UniqueColumnName].ToString()) ? itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalValue).FirstOrDefault().UniqueColumnName].ToString() : "0");
+                variance.Name = report.ColumnElements.Count > 0 ? (report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().IsAggregation ? "AGG of " : GetAggregationText(report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().SummaryType)) + report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().Caption : "Value";
+                variance.Value = row != null ? (row[report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().UniqueColumnName] != DBNull.Value ? row[report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().UniqueColumnName].ToString() : (0.0 as double?).ToString()) : (!string.IsNullOrEmpty(itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().UniqueColumnName].ToString()) ? itemSource.Rows[0][report.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().UniqueColumnName].ToString() : "0");
                 variance.Color = ActualValueForeground.ToString().Remove(1, 2);
                 variance.FontSize = ActualValueFontSize;
                 variance.Position = AdditionalValueAlignment;
@@ -242,7 +242,7 @@ namespace DashboardApplication.Modules.Controls
                 else
                     CustomRangeSettings.RangeType = CustomRangeSettings.RangeType;
             }
-            if (report?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.Sparkline) != null)
+            if (report?.ColumnElements?.FirstOrDefault(i => i.AxisType == AxisType.SparklineTooltip) != null)
             {
                 // Sparkline data is requested only when the table has rows; otherwise Data is
                 // null.
@@ -254,7 +254,7 @@ namespace DashboardApplication.Modules.Controls
                     LowValueColor = SparklineLowValueColor.ToString().Remove(1, 2),
                     HighValueColor = SparklineHighValueColor.ToString().Remove(1, 2),
                     Opacity = SparklineOpacity,
-                    SparklineName = report.ColumnElements.Where(i => i.AxisType == AxisType.Sparkline).FirstOrDefault().Caption
+                    SparklineName = report.ColumnElements.Where(i => i.AxisType == AxisType.SparklineTooltip).FirstOrDefault().Caption
                 };
             }
             // The automatic alignment is skipped once the user has set alignments. With only one
@@ -267,7 +267,7 @@ namespace DashboardApplication.Modules.Controls
                 else
                     actualValue.Position = targetValue.Position = ActualValueAlignment = "right";
                 if (itemSource.Rows.Count > 0 && (report.ColumnElements.Count == 0 || report.RowElements.Count == 0))
-                    AdditionalValueAlignment = variance.Position = (report.ColumnElements.Count == 0 || !report.ColumnElements.Any(i => i.AxisType == AxisType.AdditionalValue) ? "right" : "center");
+                    AdditionalValueAlignment = variance.Position = (report.ColumnElements.Count == 0 || !report.ColumnElements.Any(i => i.AxisType == AxisType.AdditionalAxis) ? "right" : "center");
                 else
                     variance.Position = AdditionalValueAlignment = "right";
             }
@@ -423,7 +423,7 @@ namespace DashboardApplication.Modules.Controls
             visibility.Add("additionalElement", !string.IsNullOrEmpty(variance.Value));
             // The sparkline flag depends on the column existing, not on whether the sparkline
             // table had rows. The Data property may therefore be null while the flag is true.
-            visibility.Add("sparkline", report.ColumnElements.Any(i => i.AxisType == AxisType.Sparkline));
+            visibility.Add("sparkline", report.ColumnElements.Any(i => i.AxisType == AxisType.SparklineTooltip));
             properties.CustomVisbility = visibility;
             properties.ShowIndicatorOnly = ShowIndicatorOnly;
             return properties;

@@ -127,8 +127,8 @@ namespace DashboardApplication.Modules.Controls
             // Only the first calculation is used as the series column. With no calculations, the
             // table is not filtered and every row is plotted.
             string seriesColumnName = report.Calculations.Count > 0 ? report.Calculations[0].UniqueColumnName : string.Empty;
-            string measurebookmark = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.Measure).FirstOrDefault().UniqueColumnName : string.Empty;
-            string dimensionbookmark = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.Dimension).FirstOrDefault().UniqueColumnName : string.Empty;
+            string measurebookmark = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().UniqueColumnName : string.Empty;
+            string dimensionbookmark = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.SparklineTooltip).FirstOrDefault().UniqueColumnName : string.Empty;
 
 
             if (!string.IsNullOrEmpty(seriesColumnName))

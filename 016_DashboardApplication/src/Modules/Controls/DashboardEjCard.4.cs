@@ -65,7 +65,7 @@ namespace DashboardApplication.Modules.Controls
                 this.FinalizedDt = new DataTable();
                 // When several value fields exist, each one overwrites the same card fields, so
                 // the last value field in ColumnElements decides the main number's format. The
-                // same holds for the "ForAdditional" fields and the last non-value column.
+                // "ForAdditional" fields are set from the Additional value field.
                 foreach (SchemaInfo info in report.ColumnElements)
                 {
                     if (info.AxisType == AxisType.FactorValue)
@@ -175,9 +175,9 @@ namespace DashboardApplication.Modules.Controls
                         // result stable under culture-specific casing rules.
                         _negativeValueFormatting = info.FormatProperties.NegativeValueFormat.ToString().ToLower(CultureInfo.InvariantCulture);
                     }
-                    else
+                    else if (info.AxisType == AxisType.AdditionalAxis)
                     {
-                        // Non-value column fields, such as the Extra axis, feed the separate
+                        // The Additional value field feeds the separate
                         // "ForAdditional" settings. This branch does not assign decimal or group
                         // separators.
                         if (info.Format == DataValueFormat.Fixed || info.Format == DataValueFormat.Numeric)
@@ -371,22 +371,22 @@ namespace DashboardApplication.Modules.Controls
                 this.IsMultipleCard = false;
                 this.CardList = new List<EjCardProperties>();
                 DataTable schemaDataTable = null;
-                // Schema data is fetched only when a Values field and an Extra field both exist.
+                // Schema data is fetched only when the value and sparkline fields both exist.
                 // This is the same condition that sets HasSparkline below.
-                if (report.ColumnElements.Any(i => i.AxisType == AxisType.Values))
+                if (report.ColumnElements.Any(i => i.AxisType == AxisType.FactorValue))
                 {
-                if (report.ColumnElements.Any(i => i.AxisType == AxisType.Extra))
+                if (report.ColumnElements.Any(i => i.AxisType == AxisType.SparklineTooltip))
                 {
                     var deepCloned = new List<SchemaInfo>();
                     // The value field is cloned and sorted descending so the report's own elements
                     // keep their sort. FirstOrDefault cannot return null here because the outer
-                    // check guarantees a Values field.
-                    SchemaInfo sortField = report.ColumnElements.Where(i => i.AxisType == AxisType.Values).Select(i => i.Clone() as SchemaInfo).FirstOrDefault();
+                    // check guarantees a value field.
+                    SchemaInfo sortField = report.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).Select(i => i.Clone() as SchemaInfo).FirstOrDefault();
                     sortField.SortDirection = Syncfusion.Dashboard.Base.Data.SortDirection.Descending;
                     deepCloned.Add(sortField);
-                    // The Extra field is cloned and promoted to the Values axis so the engine
-                    // aggregates it as a measure for the sparkline query.
-                    SchemaInfo deepcloneValue = report.ColumnElements.FirstOrDefault(i => i.AxisType == AxisType.Extra).Clone() as SchemaInfo;
+                    // The sparkline field is cloned, so the engine groups the value by it
+                    // for the sparkline query (one row a point).
+                    SchemaInfo deepcloneValue = report.ColumnElements.FirstOrDefault(i => i.AxisType == AxisType.SparklineTooltip).Clone() as SchemaInfo;
                     deepcloneValue.AxisType = AxisType.Values;
                     deepCloned.Add(deepcloneValue);
                     // Only the first calculation is sent as the grouping field. This matches the
@@ -697,9 +697,9 @@ namespace DashboardApplication.Modules.Controls
                 fromDataBind = true;
                 // A target value exists only when both column and row fields are present.
                 this.HasTarget = report.ColumnElements.Count > 0 && report.RowElements.Count > 0 ? true : false;
-                // A sparkline needs at least two column fields, including one Values field and one
-                // Extra field. This matches the schema query built above.
-                HasSparkline = report.ColumnElements.Count > 1 && report.ColumnElements.Any(i => i.AxisType == AxisType.Values) && report.ColumnElements.Any(i => i.AxisType == AxisType.Extra);
+                // A sparkline needs at least two column fields, including the value field and the
+                // sparkline field. This matches the schema query built above.
+                HasSparkline = report.ColumnElements.Count > 1 && report.ColumnElements.Any(i => i.AxisType == AxisType.FactorValue) && report.ColumnElements.Any(i => i.AxisType == AxisType.SparklineTooltip);
                 this.Refresh();
             }
             else

@@ -97,6 +97,8 @@ namespace Syncfusion.Dashboard.Base.Engine
 
             var schemas = WidgetSchemas(report);
             var filters = this.WidgetFilters(null, schemas.Concat(report.FilterElements));
+            // A card's sparkline field gives the points of its own query (the card's), not the rows of the card's value.
+            schemas.RemoveAll(i => i.AxisType == AxisType.SparklineTooltip);
             DataTable table;
             if (schemas.Count == 0)
             {
