@@ -239,6 +239,9 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 }
 
 
+                // The widget's first value stands in the list as its source column, found by name (its box renames the field).
+                var value = report.ColumnElements.FirstOrDefault(i => i.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.Measure);
+                var valueName = value == null ? null : dbProperties.SchemaDetails.SelectMany(s => s.SchemaInfoCollection).FirstOrDefault(i => i.ColumnName == value.ColumnName)?.UniqueColumnName;
                 if (this.SchemaInfoNode.IsTop)
                 {
                     filterPopup.ViewModel.Mode = this.SchemaInfoNode.SortingOrder;
@@ -262,7 +265,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                     {
                         // The first measure column of the report is preferred; if it is not among
                         // the offered measures, the first offered measure is used.
-                        Measures topMeasure = filterPopup.ViewModel.Measures.FirstOrDefault(head => head.UniqueColumnName == Convert.ToString(report.ColumnElements.FirstOrDefault(i => i.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.Measure).UniqueColumnName, System.Globalization.CultureInfo.InvariantCulture));
+                        Measures topMeasure = filterPopup.ViewModel.Measures.FirstOrDefault(head => head.UniqueColumnName == valueName);
                         filterPopup.ViewModel.SelectedMeasureForTop = topMeasure != null ? topMeasure : filterPopup.ViewModel.Measures[0];
                     }
                     else
@@ -289,9 +292,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 }
                 else if (report.ColumnElements.Count > 0 && filterPopup.ViewModel.Measures.Count != 0)
                 {
-                    // Convert.ToString is applied here to the column element and not to its
-                    // UniqueColumnName, unlike the top-N branch.
-                    Measures by = filterPopup.ViewModel.Measures.FirstOrDefault(head => head.UniqueColumnName == Convert.ToString(report.ColumnElements.FirstOrDefault(i => i.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.Measure), System.Globalization.CultureInfo.InvariantCulture));
+                    Measures by = filterPopup.ViewModel.Measures.FirstOrDefault(head => head.UniqueColumnName == valueName);
                     filterPopup.ViewModel.SelectedMeasureForCondition = by != null ? by : filterPopup.ViewModel.Measures[0];
                 }
                 else if (filterPopup.ViewModel.Measures.Count > 0)

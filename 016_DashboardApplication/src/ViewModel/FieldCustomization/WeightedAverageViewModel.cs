@@ -110,13 +110,13 @@ namespace DashboardApplication.ViewModel.FieldCustomization
                 foreach (SchemaInfo measure in haveChildren.Where<SchemaInfo>((SchemaInfo i) =>
                 {
                     // Only selected measures and calculated measures qualify, and never the field
-                    // being averaged.
+                    // being averaged: its source column, by name (its box renames the field).
                     if (!i.IsSelected ||
                         (i.ColumnType != FieldType.Measure && i.ColumnType != FieldType.CalculatedMeasure))
                     {
                         return false;
                     }
-                    return i.UniqueColumnName != SchemaNode.UniqueColumnName;
+                    return i.ColumnName != SchemaNode.ColumnName;
                 }))
                 {
                     // Aggregation measures are never offered as weights.
