@@ -56,6 +56,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             var properties = new CommonGaugeProperties
             {
                 ReportName = this.DashboardItem.ReportName,
+                ValueDirection = (this.DashboardItem as GaugeItem)?.Properties.ValueDirection,
                 GaugeType = this.DashboardItem.Name != null && this.DashboardItem.Name.IndexOf("LinearGauge", StringComparison.Ordinal) != -1 ? "LinearGauge" : "CircularGauge"
             };
             DataTable table = this.DashboardDataProcessor.GetProcessedControlData(this.DashboardDataProcessor.DataEngine, this.DashboardItem);
