@@ -105,17 +105,25 @@ namespace Base.Tests.Core
                 // and under region's Top 1 by Sum, which ranks the regions over those cells, blank ones too: West 13 (not East, whose 15 is in no cell; not North 5).
                 var region = SalesData.Region();
                 var amount = SalesData.Amount(SummaryType.Sum);
+                var product = new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", DataType = "String" };
                 engine.InitialFilterList = new List<FilterColumn>
                 {
                     new FilterColumn { ColumnInfo = region, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "North" } } },
                     new FilterColumn { ColumnInfo = amount, SelectedOperator = OperatorType.LogicalEquals, MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.Greater_Than, Values = { 12 } } },
                 };
-                Func<string> cells = () => string.Join(" ", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", DataType = "String" }, amount }, engine.InitialFilterList)
+                Func<string> cells = () => string.Join(" ", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, product, amount }, engine.InitialFilterList)
                     .Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "/" + r["Product"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(c => c));
                 Assert.Equal("North/Ink=2 North/Pen=3 West/=13", cells());
                 region.IsTop = true;
                 region.TopCount = 1;
                 region.TopMeasureName = "Amount";
+                Assert.Equal("West/=13", cells());
+
+                // Product's Top 1 over those cells is its blank member (13; Pen 3, Ink 2).
+                region.IsTop = false;
+                product.IsTop = true;
+                product.TopCount = 1;
+                product.TopMeasureName = "Amount";
                 Assert.Equal("West/=13", cells());
             }
         }

@@ -166,8 +166,10 @@ namespace Syncfusion.Dashboard.Base.Engine
             foreach (var dimension in this.dimensions)
             {
                 var expression = this.DimensionExpression(dimension);
-                Func<string, string> members = tail => expression + " IN (SELECT " + this.engine.Quote("Member") + " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
-                    + " FROM " + (source = source ?? this.KeptCells(where, window())) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + tail + ") " + this.engine.Quote("Members") + ")";
+                // A blank (NULL) member, which IN never meets, is kept when the kept members hold one.
+                Func<string, string> kept = tail => " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
+                    + " FROM " + (source = source ?? this.KeptCells(where, window())) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + tail + ") " + this.engine.Quote("Members");
+                Func<string, string> members = tail => "(" + expression + " IN (SELECT " + this.engine.Quote("Member") + kept(tail) + ") OR " + expression + " IS NULL AND EXISTS (SELECT 1" + kept(tail) + " WHERE " + this.engine.Quote("Member") + " IS NULL))";
                 var top = dimension.IsTop && dimension.TopCount > 0 ? this.SummaryOf(dimension.TopMeasureName, dimension.TopNSummaryType) : null;
                 if (top != null)
                 {
