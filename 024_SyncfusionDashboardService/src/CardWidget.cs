@@ -623,7 +623,7 @@ namespace Syncfusion.DashboardService
                         {
                             label = new
                             {
-                                text = (relationalReport.ColumnElements.Count > 0 ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements[0], this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption : string.Empty),
+                                text = (relationalReport.ColumnElements.Any(i => i.AxisType == AxisType.FactorValue) ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.First(i => i.AxisType == AxisType.FactorValue), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.First(i => i.AxisType == AxisType.FactorValue).Caption : string.Empty),
                                 value = actualValue,
                                 valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                                 valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
@@ -812,9 +812,10 @@ namespace Syncfusion.DashboardService
             string sparklineDataName = report.ColumnElements.Count > 0 ? report.ColumnElements.Where(i => i.AxisType == AxisType.SparklineTooltip).FirstOrDefault().UniqueColumnName : string.Empty;
             if (!string.IsNullOrEmpty(seriesColumnName))
             {
-                // CopyToDataTable throws when no row matches, so a series with no sparkline rows
-                // fails here.
-                sparklineTable = sparklineTable.AsEnumerable().Where(row => row[seriesColumnName].ToString() == seriesValue).CopyToDataTable();
+                // A series member with no sparkline rows (its points all outside the value's measure
+                // filter) gets no points.
+                var seriesRows = sparklineTable.AsEnumerable().Where(row => row[seriesColumnName].ToString() == seriesValue);
+                sparklineTable = seriesRows.Any() ? seriesRows.CopyToDataTable() : sparklineTable.Clone();
             }
             List<object> sparkLineData = new List<object>();
             foreach (DataRow row in sparklineTable.Rows)

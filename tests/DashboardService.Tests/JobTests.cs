@@ -186,13 +186,32 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "2024-01 17", "2024-02 5", "2024-03 3" }, points.OrderBy(point => point));
         }
 
+        [Fact]
+        public void CardWithASeriesLabelsEachCardByItsValueAndGivesAMemberWithNoSparklineRowsNoPoints()
+        {
+            // By region, the Additional value dropped first, the value's measure filter Sum above 12: East 10 + 5 (no month above 12), West 7 + 3 + 20 (March 23).
+            var cards = this.DesignedCards(SalesPackage.WriteCardAsDesigner(Path.Combine(this.folder, "series"), true, widget: report =>
+            {
+                report.ColumnElements.Reverse();
+                report.Calculations.Add(SalesPackage.Field("Region", FieldType.Dimension));
+                report.ColumnElements[2].IsMeasureFilter = true;
+                report.ColumnElements[2].FilterFieldInfo = new FilterColumnSettings { MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = { 12 } } };
+            }));
+            Assert.Equal(new[] { "Sum of Sales 15 ", "Sum of Sales 30 2024-03 23" }, cards.Select(card => ((Dictionary<string, object>)card["label"])["text"] + " " + ((Dictionary<string, object>)card["label"])["value"] + " " + string.Join(",", ((object[])((Dictionary<string, object>)card["sparkline"])["Data"]).Cast<Dictionary<string, object>>().Select(point => point["name"] + " " + point["value"]))));
+        }
+
         /// <summary>
         /// The card (its label and sparkline) that Card_1 of a package written as the designer saves it gives.
         /// </summary>
         private Dictionary<string, object> DesignedCard(string package)
         {
+            return this.DesignedCards(package).First();
+        }
+
+        private IEnumerable<Dictionary<string, object>> DesignedCards(string package)
+        {
             string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, package))["InstanceId"];
-            return ((object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Card_1", instanceId: instanceId))["Data"])).Cast<Dictionary<string, object>>().First();
+            return ((object[])Json.DeserializeObject((string)((Dictionary<string, object>)this.Run("GetWidgetInfo", "Card_1", instanceId: instanceId))["Data"])).Cast<Dictionary<string, object>>();
         }
 
         [Fact]

@@ -182,9 +182,9 @@ namespace DashboardService.Tests
         /// Writes a card over the sales CSV as the designer's Save writes it: its value Sum(Sales),
         /// no background chosen (the card settings' empty background), with a sparkline of the value
         /// by month (its Sparkline box) and Count(Sales) (its Additional value box) if asked; the
-        /// source may be designed otherwise (initial filters).
+        /// source may be designed otherwise (initial filters), and the card's report too.
         /// </summary>
-        internal static string WriteCardAsDesigner(string folder, bool sparkline = false, Action<DataSource> design = null)
+        internal static string WriteCardAsDesigner(string folder, bool sparkline = false, Action<DataSource> design = null, Action<RelationalReportSettings> widget = null)
         {
             Directory.CreateDirectory(folder);
             string csv = Path.Combine(folder, "Sales.csv");
@@ -206,6 +206,7 @@ namespace DashboardService.Tests
                 report.RelationalReport.ColumnElements.Add(new FieldInfo { ColumnName = "Sales", UniqueColumnName = "Count(Sales)", Caption = "Sales", DataType = "Double", ColumnType = FieldType.Measure, AxisType = AxisType.AdditionalAxis, SummaryType = "Count", FormatProperties = new MeasureFormat { Culture = "en-US" } });
             }
 
+            widget?.Invoke(report.RelationalReport);
             parameters.Reports.Add(report);
             string path = Path.Combine(folder, "Card.sydx");
             new DashboardOrganizer(parameters, path).SerializeDashboardPackageObject();

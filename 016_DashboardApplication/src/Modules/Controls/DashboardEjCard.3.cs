@@ -136,9 +136,10 @@ namespace DashboardApplication.Modules.Controls
                 // Null cells convert to an empty string through ToString, so the "(Null)" display
                 // label has to be mapped back to match them.
                 seriesValue = seriesValue == "(Null)" ? "" : seriesValue;
-                // CopyToDataTable throws InvalidOperationException when no row matches the series
-                // value.
-                sparklineTable = sparklineTable.AsEnumerable().Where(row => row[seriesColumnName].ToString() == seriesValue).CopyToDataTable();
+                // A series member with no sparkline rows (its points all outside the value's
+                // measure filter) gets no points.
+                var seriesRows = sparklineTable.AsEnumerable().Where(row => row[seriesColumnName].ToString() == seriesValue);
+                sparklineTable = seriesRows.Any() ? seriesRows.CopyToDataTable() : sparklineTable.Clone();
             }
             List<dynamic> graphvalue =new List<dynamic>();
             foreach (DataRow item in  sparklineTable.Rows)
