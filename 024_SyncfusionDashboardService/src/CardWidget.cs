@@ -556,7 +556,7 @@ namespace Syncfusion.DashboardService
                     {
                         label = new
                         {
-                            text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().Caption : string.Empty),
+                            text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().Caption : string.Empty),
                             value = actualValue,
                             valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                             valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
@@ -565,7 +565,7 @@ namespace Syncfusion.DashboardService
                         },
                         valueLabel = new
                         {
-                            text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().Caption : string.Empty),
+                            text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().Caption : string.Empty),
                             value = relationalReport.ColumnElements.Count > 0 && dataTable.Rows.Count != 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? string.IsNullOrEmpty(dataTable.Rows[0][libraryElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTable.Rows[0][libraryElement].ToString() : string.Empty,
                             valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                             valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
@@ -573,7 +573,7 @@ namespace Syncfusion.DashboardService
                         },
                         indicatorLabel = new
                         {
-                            text = relationalReport.RowElements.Count > 0 ? DashboardDataProcessor.GetAggregationText(relationalReport.RowElements[0], this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.RowElements[0].Caption : string.Empty,
+                            text = relationalReport.RowElements.Count > 0 ? DashboardDataProcessor.GetAggregationText(relationalReport.RowElements[0], this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.RowElements[0].Caption : string.Empty,
                             value = secondaryValue,
                             labelFontSize = string.IsNullOrWhiteSpace(cardControl.Properties.HeaderTextFontSize) ? string.Empty : cardControl.Properties.HeaderTextFontSize,
                             labelColor = string.IsNullOrWhiteSpace(cardControl.Properties.HeaderForeground) ? string.Empty : cardControl.Properties.HeaderForeground,
@@ -623,7 +623,7 @@ namespace Syncfusion.DashboardService
                         {
                             label = new
                             {
-                                text = (relationalReport.ColumnElements.Count > 0 ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements[0], this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements[0].Caption : string.Empty),
+                                text = (relationalReport.ColumnElements.Count > 0 ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements[0], this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.ColumnElements[0].Caption : string.Empty),
                                 value = actualValue,
                                 valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                                 valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
@@ -632,7 +632,7 @@ namespace Syncfusion.DashboardService
                             },
                             indicatorLabel = new
                             {
-                                text = relationalReport.RowElements.Count > 0 ? DashboardDataProcessor.GetAggregationText(relationalReport.RowElements[0], this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.RowElements[0].Caption : string.Empty,
+                                text = relationalReport.RowElements.Count > 0 ? DashboardDataProcessor.GetAggregationText(relationalReport.RowElements[0], this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.RowElements[0].Caption : string.Empty,
                                 value = secondaryValue,
                                 labelFontSize = string.IsNullOrWhiteSpace(cardControl.Properties.HeaderTextFontSize) ? string.Empty : cardControl.Properties.HeaderTextFontSize,
                                 labelColor = string.IsNullOrWhiteSpace(cardControl.Properties.HeaderForeground) ? string.Empty : cardControl.Properties.HeaderForeground,
@@ -640,7 +640,7 @@ namespace Syncfusion.DashboardService
                             },
                             valueLabel = new
                             {
-                                text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().Caption : string.Empty),
+                                text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().Caption : string.Empty),
                                 value = additionalValue,
                                 valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                                 valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,

@@ -65,10 +65,10 @@ namespace Syncfusion.DashboardService
             // row column give the captions used in tooltip and annotation text.
             RelationalReport relationalReport = this.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(gaugeItem.ReportName);
             SchemaInfo valueColumn = relationalReport.ColumnElements.Find(i => i.AxisType == AxisType.ActualValue);
-            string valueColumnName = valueColumn != null ? GetAggregationText(valueColumn, reportDetail.ConnectionType) + valueColumn.Caption : string.Empty;
+            string valueColumnName = valueColumn != null ? GetAggregationText(valueColumn, reportDetail.ConnectionType, true) + valueColumn.Caption : string.Empty;
             // A key column caption is produced only when the report has exactly one row element;
             // otherwise it stays empty.
-            string keyColumnName = relationalReport.RowElements.Count == 1 ? GetAggregationText(relationalReport.RowElements[0], reportDetail.ConnectionType) + relationalReport.RowElements[0].Caption : string.Empty;
+            string keyColumnName = relationalReport.RowElements.Count == 1 ? GetAggregationText(relationalReport.RowElements[0], reportDetail.ConnectionType, true) + relationalReport.RowElements[0].Caption : string.Empty;
 
             if (gaugeItem.GaugeType == "CircularGauge" && relationalReport != null)
             {

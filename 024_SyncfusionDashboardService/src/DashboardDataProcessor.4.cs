@@ -124,8 +124,9 @@ namespace Syncfusion.DashboardService
         /// </summary>
         /// <param name="column">column detail instance</param>
         /// <param name="connectionType">connection type</param>
+        /// <param name="shortMinMax">true for the card and gauge, which the designer words "Max. " and "Min. "</param>
         /// <returns>returns the aggregation text</returns>
-        public static string GetAggregationText(SchemaInfo column, ConnectionProviderType connectionType)
+        public static string GetAggregationText(SchemaInfo column, ConnectionProviderType connectionType, bool shortMinMax = false)
         {
             // Excel connections never get an aggregation prefix.
             if (connectionType == ConnectionProviderType.Excel)
@@ -151,9 +152,9 @@ namespace Syncfusion.DashboardService
                     case SummaryType.Average:
                         return "Avg. ";
                     case SummaryType.Max:
-                        return "Max of ";
+                        return shortMinMax ? "Max. " : "Max of ";
                     case SummaryType.Min:
-                        return "Min of ";
+                        return shortMinMax ? "Min. " : "Min of ";
                     case SummaryType.Var:
                         return "Variation of ";
                     case SummaryType.DistinctCount:

@@ -376,7 +376,7 @@ namespace DashboardService.Tests
         [InlineData("Grid_1", new[] { "East", "15", "West", "30" })]
         [InlineData("Chart_1", new[] { "Apples", "17", "Pears", "8" })]
         [InlineData("CircularGauge_1", new[] { "East", "15", "West", "30" })]
-        [InlineData("TargetGauge_1", new[] { "East", "15", "pointerEndValue\\\":7.5,", "West", "30", "pointerEndValue\\\":10," })]
+        [InlineData("TargetGauge_1", new[] { "East", "15", "pointerEndValue\\\":5,", "West", "30", "pointerEndValue\\\":3,", "Min. Sales" })]
         [InlineData("PivotGrid_1", new[] { "East", "15", "West", "30", "Grand Total", "45" })]
         [InlineData("ProportionChart_1", new[] { "East", "15", "West", "30" })]
         [InlineData("ListBox_1", new[] { "Apples", "Pears", "Plums" })]

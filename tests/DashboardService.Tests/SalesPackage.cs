@@ -86,7 +86,10 @@ namespace DashboardService.Tests
             average.SummaryType = SummaryType.Average;
             average.UniqueColumnName = "Avg(Sales)";
             Add(parameters, layout, new GridItem(), "SummaryGrid_1", 66, new[] { Dimension("Region") }, new[] { average });
-            Add(parameters, layout, new GaugeItem(), "TargetGauge_1", 108, new[] { average }, new[] { Measure("Sales", AxisType.ActualValue) }, new[] { Dimension("Region") });
+            var least = Measure("Sales");
+            least.SummaryType = SummaryType.Min;
+            least.UniqueColumnName = "Min(Sales)";
+            Add(parameters, layout, new GaugeItem(), "TargetGauge_1", 108, new[] { least }, new[] { Measure("Sales", AxisType.ActualValue) }, new[] { Dimension("Region") });
             var deltaGrid = new GridItem();
             deltaGrid.Properties.DisplayNames.Add(new ColumnDisplayName { UniqueColumnName = "Delta_1", DisplayName = "Delta" });
             Add(parameters, layout, deltaGrid, "Grid_2", 90, new[] { Dimension("Region") }, new[] { Measure("Sales"), average });
