@@ -31,13 +31,13 @@ namespace DashboardDesigner.Tests
                 using (var connection = new SqliteConnection(connectionString))
                 {
                     connection.Open();
-                    new SqliteCommand("CREATE TABLE sales (region TEXT, amount REAL, qty INTEGER); INSERT INTO sales VALUES ('North', 10, 3), ('North', 40, 1), ('South', 20, 1), ('South', 30, 1)", connection).ExecuteNonQuery();
+                    new SqliteCommand("CREATE TABLE sales (region TEXT, amount REAL, qty INTEGER); INSERT INTO sales VALUES ('North', 10, 3), ('North', 40, 1), ('South', 20, 1), ('South', 30, 1); CREATE TABLE targets (region TEXT, amount REAL)", connection).ExecuteNonQuery();
                 }
 
                 var helper = new SqliteSchemaInfoHelper(connectionString, true);
                 helper.PopulateSchema();
-                var columns = helper.ListOfSchema.Single().SchemaInfoCollection;
-                columns.ForEach(c => { c.IsSelected = true; c.ColumnType = c.ColumnName == "region" ? FieldType.Dimension : FieldType.Measure; });
+                var columns = helper.ListOfSchema.Single(t => t.ColumnName == "sales").SchemaInfoCollection;
+                helper.ListOfSchema.SelectMany(t => t.SchemaInfoCollection).ToList().ForEach(c => { c.IsSelected = true; c.ColumnType = c.ColumnName == "region" ? FieldType.Dimension : FieldType.Measure; });
 
                 // amount dropped in the grid's Columns box, renamed by the box, summarised by its weighted average.
                 var amount = columns[1].Clone();
@@ -53,8 +53,8 @@ namespace DashboardDesigner.Tests
                     // does not load under Mono) with GenerateMeasure.
                     typeof(WeightedAverageViewModel).GetMethod("GenerateMeasure", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { helper.ListOfSchema });
 
-                    // Only qty is offered (and so preselected): amount is the field being averaged.
-                    Assert.Equal(new[] { "qty" }, window.Measures.Select(f => f.Measure.ColumnName));
+                    // qty (the first, so preselected) and the joined table's amount are offered: sales' amount is the field being averaged.
+                    Assert.Equal(new[] { "sales_qty", "targets_amount" }, window.Measures.Select(f => f.Measure.UniqueColumnName));
                     amount.WeightColumn = window.WeightSchema;
 
                     // North (10 × 3 + 40 × 1) / 4 = 17.5 (by amount itself: 34), South (20 + 30) / 2 = 25.

@@ -239,9 +239,9 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 }
 
 
-                // The widget's first value stands in the list as its source column, found by name (its box renames the field).
+                // The widget's first value stands in the list as its source column, found by key and name (its box renames the field; joined tables may share a column name).
                 var value = report.ColumnElements.FirstOrDefault(i => i.ColumnType == Syncfusion.Dashboard.Base.Data.FieldType.Measure);
-                var valueName = value == null ? null : dbProperties.SchemaDetails.SelectMany(s => s.SchemaInfoCollection).FirstOrDefault(i => i.ColumnName == value.ColumnName)?.UniqueColumnName;
+                var valueName = value == null ? null : dbProperties.SchemaDetails.SelectMany(s => s.SchemaInfoCollection).FirstOrDefault(i => i.Key == value.Key && i.ColumnName == value.ColumnName)?.UniqueColumnName;
                 if (this.SchemaInfoNode.IsTop)
                 {
                     filterPopup.ViewModel.Mode = this.SchemaInfoNode.SortingOrder;

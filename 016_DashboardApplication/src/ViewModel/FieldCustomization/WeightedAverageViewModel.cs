@@ -110,13 +110,14 @@ namespace DashboardApplication.ViewModel.FieldCustomization
                 foreach (SchemaInfo measure in haveChildren.Where<SchemaInfo>((SchemaInfo i) =>
                 {
                     // Only selected measures and calculated measures qualify, and never the field
-                    // being averaged: its source column, by name (its box renames the field).
+                    // being averaged: its source column, by key and name (its box renames the field;
+                    // joined tables may share a column name).
                     if (!i.IsSelected ||
                         (i.ColumnType != FieldType.Measure && i.ColumnType != FieldType.CalculatedMeasure))
                     {
                         return false;
                     }
-                    return i.ColumnName != SchemaNode.ColumnName;
+                    return i.ColumnName != SchemaNode.ColumnName || i.Key != SchemaNode.Key;
                 }))
                 {
                     // Aggregation measures are never offered as weights.
