@@ -58,6 +58,30 @@ namespace Base.Tests.Core
                 region.TopMeasureName = "Amount";
                 region.TopNSummaryType = SummaryType.Variance;
                 Assert.Equal("East", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) }).Rows.Cast<System.Data.DataRow>().Single()["Region"]);
+
+                // Blank regions 9 (Pen), 3 (no product), 30 (Ink) and South's blank product 5: a Filter window list row of "(null)" alone
+                // keeps the blank regions, with Include off all but them; Top 2 of "product Pen, Pad, (null); And not region East, West"
+                // keeps the blank region (not in the And not row's values): blank 12, South 6 (not North 3); the preview's rows alike.
+                using (var connection = new NpgsqlConnection(connectionString))
+                {
+                    connection.Open();
+                    new NpgsqlCommand("INSERT INTO \"Sales\" (\"Region\", \"Product\", \"Amount\") VALUES (NULL, 'Pen', 9), (NULL, NULL, 3), (NULL, 'Ink', 30), ('South', NULL, 5)", connection).ExecuteNonQuery();
+                }
+
+                Func<SchemaInfo, TextFilterOption, bool, OperatorType, string[], FilterColumn> row = (column, condition, hasNull, join, values) =>
+                    new FilterColumn { ColumnInfo = column, HasNull = hasNull, SelectedOperator = join, IsSelectedItemsSerialized = true, DimensionFilterInfo = new DimensionFilter { Conditions = condition, Text = values.ToList() } };
+                Func<SchemaInfo, FilterColumn[], string> shown = (dimension, rows) => string.Join(" ", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { dimension, SalesData.Amount(SummaryType.Sum) }, engine.InitialFilterList = rows.ToList())
+                    .Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(r => r));
+                Assert.Equal("=42", shown(SalesData.Region(), new[] { row(SalesData.Region(), TextFilterOption.Is_In, true, OperatorType.None, new string[0]) }));
+                Assert.Equal("East=15 North=5 South=6 West=7", shown(SalesData.Region(), new[] { row(SalesData.Region(), TextFilterOption.Is_Not_In, false, OperatorType.None, new string[0]) }));
+                var notEastWest = new[] { row(new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", DataType = "String" }, TextFilterOption.Is_In, true, OperatorType.None, new[] { "Pen", "Pad" }), row(SalesData.Region(), TextFilterOption.Is_In, false, OperatorType.LogicalGreater, new[] { "East", "West" }) };
+                region.TopCount = 2;
+                region.TopNSummaryType = SummaryType.Sum;
+                Assert.Equal("=12 South=6", shown(region, notEastWest));
+                Func<FilterColumn[], int> preview = rows => new SchemaProvider(connectionString, ConnectionProviderType.PostgreSQL).ExecuteQuery(
+                    new Syncfusion.Dashboard.Base.Data.Helpers.PostgreSqlQueryHelper().GenerateQueryFromParent(new List<SchemaInfo> { new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales" } }, rows.ToList(), null)).Rows.Count;
+                Assert.Equal(5, preview(notEastWest));
+                Assert.Equal(7, preview(new[] { row(SalesData.Region(), TextFilterOption.Is_Not_In, false, OperatorType.None, new string[0]) }));
             }
         }
 

@@ -707,7 +707,9 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string DimensionCondition(FilterColumn filter)
         {
             var info = filter.DimensionFilterInfo;
-            if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll))
+            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them).
+            if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll
+                && Helpers.QueryBuilder.DimensionConditions(filter) != (filter.HasNull ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In)))
             {
                 return null;
             }
@@ -819,21 +821,19 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         /// <summary>
         /// Lets null and empty values pass the filter when it says they do (HasNull, HasEmpty), and
-        /// keeps them out otherwise, both for a filter that keeps its values and one that drops them.
+        /// keeps them out otherwise, both for a filter that keeps its values and one that drops them: false, not NULL, for a
+        /// null value it keeps out, so that a NOT before it (an And not or Or not row) keeps that value.
         /// </summary>
         private string WithNullAndEmpty(string condition, FilterColumn filter, string column, bool include)
         {
             if (include)
             {
-                if (filter.HasNull)
-                {
-                    condition = "(" + condition + " OR " + column + " IS NULL)";
-                }
-
                 if (filter.HasEmpty)
                 {
                     condition = "(" + condition + " OR " + column + " = " + this.AddParameter(string.Empty) + ")";
                 }
+
+                condition = "(" + condition + (filter.HasNull ? " OR " + column + " IS NULL)" : " AND " + column + " IS NOT NULL)");
             }
             else
             {

@@ -369,7 +369,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             var column = this.ColumnKey(filter.ColumnInfo);
             var text = filter.DimensionFilterInfo;
-            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll))
+            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them).
+            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || DimensionConditions(filter) == (filter.HasNull ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In)))
             {
                 var values = text.Text.Where(t => t != null).ToList();
                 string condition;
@@ -383,11 +384,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
                     case TextFilterOption.NotEqual:
                     case TextFilterOption.Is_Not_In:
                         condition = values.Count == 0 ? "1 = 1" : column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + ")";
-                        return "(" + condition + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
+                        break;
                     case TextFilterOption.NotContains:
                     case TextFilterOption.DoesNotContains:
                         condition = string.Join(" AND ", values.Select(v => column + " NOT LIKE " + this.AddParameter("%" + v + "%")));
-                        return "(" + condition + ")";
+                        break;
                     case TextFilterOption.Contains:
                     case TextFilterOption.IndexOf:
                         condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v + "%")));
@@ -404,7 +405,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
                         break;
                 }
 
-                return "(" + condition + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
+                // False, not NULL, for a null value the row keeps out, so that a NOT before it (an And not or Or not row) keeps it.
+                return "((" + condition + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
             }
 
             var boolean = BooleanCondition(filter, column, this.AddParameter);
@@ -432,7 +434,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
                     var dialect = this.open == "[" ? Engine.RelationalEngine.Dialect.SqlServer : this.open == "`" ? Engine.RelationalEngine.Dialect.MySql : sqlite ? Engine.RelationalEngine.Dialect.Sqlite : Engine.RelationalEngine.Dialect.PostgreSql;
                     var grouped = Engine.SqlQuery.DateExpression(dialect, column, date.DateFormat, Engine.SqlQuery.FiscalStartMonth(filter.ColumnInfo), filter.ColumnInfo.FiscalYearFormat);
                     var list = string.Join(", ", date.DateFilterList.Select(v => grouped == column ? value(v) : this.AddParameter(v)));
-                    return "(" + (grouped == column ? dateColumn : grouped) + (DropsDates(filter) ? " NOT IN (" : " IN (") + list + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : string.Empty) + ")";
+                    return "(" + (grouped == column ? dateColumn : grouped) + (DropsDates(filter) ? " NOT IN (" : " IN (") + list + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
                 }
             }
 
