@@ -58,6 +58,16 @@ namespace Base.Tests.Core
                 region.TopMeasureName = "Amount";
                 region.TopNSummaryType = SummaryType.Variance;
                 Assert.Equal("East", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) }).Rows.Cast<System.Data.DataRow>().Single()["Region"]);
+
+                // A blank region whose Max ties East's (10.5) is kept, first by name as on SQLite and MariaDB (PostgreSQL sorts NULL last).
+                using (var connection = new NpgsqlConnection(connectionString))
+                {
+                    connection.Open();
+                    new NpgsqlCommand("INSERT INTO \"Sales\" (\"Region\", \"Amount\") VALUES (NULL, 10.5)", connection).ExecuteNonQuery();
+                }
+
+                region.TopNSummaryType = SummaryType.Max;
+                Assert.Equal(DBNull.Value, engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) }).Rows.Cast<System.Data.DataRow>().Single()["Region"]);
             }
         }
 

@@ -174,10 +174,10 @@ namespace Syncfusion.Dashboard.Base.Engine
                 if (top != null)
                 {
                     var count = this.AddParameter(dimension.TopCount);
-                    // Members whose summaries tie keep the first of them by name, and a member without one (NULL: the variance of a
-                    // single row) ranks lowest, alike in every database (PostgreSQL is told so).
+                    // Members whose summaries tie keep the first of them by name, the blank (NULL) member first, and a member without
+                    // one (NULL: the variance of a single row) ranks lowest, alike in every database (PostgreSQL is told so).
                     var bottom = string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase);
-                    var order = " ORDER BY " + top + (bottom ? " ASC" : " DESC") + (this.Dialect == RelationalEngine.Dialect.PostgreSql ? (bottom ? " NULLS FIRST" : " NULLS LAST") : string.Empty) + ", " + expression;
+                    var order = " ORDER BY " + top + (bottom ? " ASC" : " DESC") + (this.Dialect == RelationalEngine.Dialect.PostgreSql ? (bottom ? " NULLS FIRST" : " NULLS LAST") : string.Empty) + ", " + expression + (this.Dialect == RelationalEngine.Dialect.PostgreSql ? " NULLS FIRST" : string.Empty);
                     conditions.Add(members(order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
                 }
 
