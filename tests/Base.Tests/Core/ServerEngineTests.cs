@@ -92,6 +92,12 @@ namespace Base.Tests.Core
                     new Syncfusion.Dashboard.Base.Data.Helpers.PostgreSqlQueryHelper().GenerateQueryFromParent(new List<SchemaInfo> { new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales" } }, rows.ToList(), null)).Rows.Count;
                 Assert.Equal(6, preview(notEastWest));
                 Assert.Equal(7, preview(new[] { row(SalesData.Region(), TextFilterOption.Is_Not_In, false, OperatorType.None, new string[0]) }));
+
+                // Every value ticked, the row kept for its Top N, is written alike but not as ticked items: every region, the blank one too.
+                var all = row(SalesData.Region(), TextFilterOption.Is_Not_In, false, OperatorType.None, new string[0]);
+                all.IsSelectedItemsSerialized = false;
+                Assert.Equal("=52.5 East=15 North=5 South=6 West=7", shown(SalesData.Region(), new[] { all }));
+                Assert.Equal(11, preview(new[] { all }));
             }
         }
 

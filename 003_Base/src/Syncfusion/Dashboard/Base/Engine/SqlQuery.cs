@@ -707,9 +707,10 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string DimensionCondition(FilterColumn filter)
         {
             var info = filter.DimensionFilterInfo;
-            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them).
+            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them),
+            // written as its ticked items (IsSelectedItemsSerialized); a row of every value ticked (kept for its Top N) is Is_Not_In without them.
             if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll
-                && Helpers.QueryBuilder.DimensionConditions(filter) != (filter.HasNull ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In)))
+                && Helpers.QueryBuilder.DimensionConditions(filter) != (filter.HasNull ? TextFilterOption.Is_In : filter.IsSelectedItemsSerialized ? TextFilterOption.Is_Not_In : (TextFilterOption?)null)))
             {
                 return null;
             }

@@ -369,8 +369,9 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             var column = this.ColumnKey(filter.ColumnInfo);
             var text = filter.DimensionFilterInfo;
-            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them).
-            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || DimensionConditions(filter) == (filter.HasNull ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In)))
+            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them),
+            // written as its ticked items (IsSelectedItemsSerialized); a row of every value ticked (kept for its Top N) is Is_Not_In without them.
+            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || DimensionConditions(filter) == (filter.HasNull ? TextFilterOption.Is_In : filter.IsSelectedItemsSerialized ? TextFilterOption.Is_Not_In : (TextFilterOption?)null)))
             {
                 var values = text.Text.Where(t => t != null).ToList();
                 string condition;
