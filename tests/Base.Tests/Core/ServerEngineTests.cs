@@ -92,6 +92,13 @@ namespace Base.Tests.Core
                     new Syncfusion.Dashboard.Base.Data.Helpers.PostgreSqlQueryHelper().GenerateQueryFromParent(new List<SchemaInfo> { new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales" } }, rows.ToList(), null)).Rows.Count;
                 Assert.Equal(6, preview(notEastWest));
                 Assert.Equal(7, preview(new[] { row(SalesData.Region(), TextFilterOption.Is_Not_In, false, OperatorType.None, new string[0]) }));
+
+                // A date list row of "(null)" alone (by year) keeps the undated rows, blank 52.5 and South 5, with Include off all but them; the preview's 5 rows alike.
+                Func<FilterColumnAction, bool, FilterColumn> nullDates = (action, hasNull) => new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "OrderDate", DataType = "DateTime" }, HasNull = hasNull,
+                    IsSelectedItemsSerialized = true, DateFilterInfo = new DateFilter { Action = action, DateFormat = DateTimeFormat.Year, DateFilterType = InitialDateType.InitialFilter } };
+                Assert.Equal("=52.5 South=5", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.In, true) }));
+                Assert.Equal("East=15 North=5 South=1 West=7", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.Not_In, false) }));
+                Assert.Equal(5, preview(new[] { nullDates(FilterColumnAction.In, true) }));
             }
         }
 
@@ -159,6 +166,18 @@ namespace Base.Tests.Core
                 product.TopCount = 1;
                 product.TopMeasureName = "Amount";
                 Assert.Equal("West/=13", cells());
+
+                // A Filter window row of nothing ticked with Include off on a column of no "(null)" item (amount: Is_Not_In, no values, unmarked)
+                // keeps all 8 rows, North's 0 too (0 <> '' is false on MariaDB).
+                using (var connection = new MySqlConnection(connectionString))
+                {
+                    connection.Open();
+                    new MySqlCommand("INSERT INTO Sales (Region, Amount) VALUES ('North', 0)", connection).ExecuteNonQuery();
+                }
+
+                engine.InitialFilterList = new List<FilterColumn> { new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_Not_In } } };
+                Assert.Equal(8, engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Count) }, engine.InitialFilterList)
+                    .Rows.Cast<System.Data.DataRow>().Sum(r => Convert.ToInt32(r["Amount"], CultureInfo.InvariantCulture)));
             }
         }
 

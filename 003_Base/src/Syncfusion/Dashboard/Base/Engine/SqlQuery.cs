@@ -707,9 +707,10 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string DimensionCondition(FilterColumn filter)
         {
             var info = filter.DimensionFilterInfo;
-            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them).
+            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them), which the
+            // window marks IsSelectedItemsSerialized (its list holds "(null)"); unmarked, such an Is_Not_In row ticks nothing and keeps every row.
             if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll
-                && Helpers.QueryBuilder.DimensionConditions(filter) != (filter.HasNull ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In)))
+                && (Helpers.QueryBuilder.DimensionConditions(filter) != (filter.HasNull ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In) || !(filter.HasNull || filter.IsSelectedItemsSerialized))))
             {
                 return null;
             }
@@ -774,7 +775,9 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return Helpers.QueryBuilder.RangeCondition(range, date(column), v => date(this.AddParameter(this.DateValue(v))));
             }
 
-            if (info.DateFilterList == null || info.DateFilterList.Count == 0)
+            // The Filter window's list row of the "(null)" item alone (marked IsSelectedItemsSerialized) lists no dates: In with HasNull (the blank rows), Not_In without (all but them).
+            var drops = Helpers.QueryBuilder.DropsDates(filter);
+            if (info.DateFilterList == null || (info.DateFilterList.Count == 0 && !(info.DateFilterType == InitialDateType.InitialFilter && filter.IsSelectedItemsSerialized && filter.HasNull != drops)))
             {
                 return null;
             }
@@ -789,9 +792,9 @@ namespace Syncfusion.Dashboard.Base.Engine
             var expression = this.DimensionExpression(dateColumn);
             var list = string.Join(", ", info.DateFilterList.Select(v => this.AddParameter(v)));
             // Null and empty are told by the grouped value (text), which every database compares with '' (PostgreSQL compares no date with it).
-            return Helpers.QueryBuilder.DropsDates(filter)
-                ? this.WithNullAndEmpty("(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, expression, false)
-                : this.WithNullAndEmpty("(" + expression + " IN (" + list + "))", filter, expression, true);
+            return drops
+                ? this.WithNullAndEmpty(list.Length == 0 ? "(1 = 1)" : "(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, expression, false)
+                : this.WithNullAndEmpty(list.Length == 0 ? "(1 = 0)" : "(" + expression + " IN (" + list + "))", filter, expression, true);
         }
 
         private object DateValue(string text)

@@ -428,13 +428,14 @@ namespace Syncfusion.Dashboard.Base.Helpers
                     return RangeCondition(range, dateColumn, value);
                 }
 
-                if (date.DateFilterList != null && date.DateFilterList.Count > 0)
+                // The Filter window's list row of the "(null)" item alone (marked IsSelectedItemsSerialized) lists no dates: In with HasNull (the blank rows), Not_In without (all but them).
+                if (date.DateFilterList != null && (date.DateFilterList.Count > 0 || (date.DateFilterType == InitialDateType.InitialFilter && filter.IsSelectedItemsSerialized && filter.HasNull != DropsDates(filter))))
                 {
                     // Values of a grouping (year, month…, fiscal periods) are compared with the column grouped alike, as a widget's query groups it.
                     var dialect = this.open == "[" ? Engine.RelationalEngine.Dialect.SqlServer : this.open == "`" ? Engine.RelationalEngine.Dialect.MySql : sqlite ? Engine.RelationalEngine.Dialect.Sqlite : Engine.RelationalEngine.Dialect.PostgreSql;
                     var grouped = Engine.SqlQuery.DateExpression(dialect, column, date.DateFormat, Engine.SqlQuery.FiscalStartMonth(filter.ColumnInfo), filter.ColumnInfo.FiscalYearFormat);
                     var list = string.Join(", ", date.DateFilterList.Select(v => grouped == column ? value(v) : this.AddParameter(v)));
-                    return "(" + (grouped == column ? dateColumn : grouped) + (DropsDates(filter) ? " NOT IN (" : " IN (") + list + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
+                    return "(" + (list.Length == 0 ? (DropsDates(filter) ? "1 = 1" : "1 = 0") : (grouped == column ? dateColumn : grouped) + (DropsDates(filter) ? " NOT IN (" : " IN (") + list + ")") + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
                 }
             }
 
