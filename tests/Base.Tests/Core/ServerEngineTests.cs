@@ -98,6 +98,13 @@ namespace Base.Tests.Core
                 all.IsSelectedItemsSerialized = false;
                 Assert.Equal("=52.5 East=15 North=5 South=6 West=7", shown(SalesData.Region(), new[] { all }));
                 Assert.Equal(11, preview(new[] { all }));
+
+                // A date list row of "(null)" alone (by year) keeps the undated rows, blank 52.5 and South 5, with Include off all but them; the preview's 5 rows alike.
+                Func<FilterColumnAction, bool, FilterColumn> nullDates = (action, hasNull) => new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "OrderDate", DataType = "DateTime" }, HasNull = hasNull,
+                    IsSelectedItemsSerialized = true, DateFilterInfo = new DateFilter { Action = action, DateFormat = DateTimeFormat.Year, DateFilterType = InitialDateType.InitialFilter } };
+                Assert.Equal("=52.5 South=5", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.In, true) }));
+                Assert.Equal("East=15 North=5 South=1 West=7", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.Not_In, false) }));
+                Assert.Equal(5, preview(new[] { nullDates(FilterColumnAction.In, true) }));
             }
         }
 
