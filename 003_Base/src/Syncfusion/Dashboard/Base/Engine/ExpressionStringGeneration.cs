@@ -393,7 +393,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 : (dialect == RelationalEngine.Dialect.SqlServer ? "STDEV(" : "STDDEV_SAMP(") + a[0] + ")" + window);
         }
 
-        private static string SqliteVariance(string x)
+        internal static string SqliteVariance(string x)
         {
             return "((SUM((" + x + ") * (" + x + ")) - SUM(" + x + ") * 1.0 * SUM(" + x + ") / COUNT(" + x + ")) / (COUNT(" + x + ") - 1))";
         }

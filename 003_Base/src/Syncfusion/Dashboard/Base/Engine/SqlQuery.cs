@@ -433,7 +433,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case RelationalEngine.Dialect.SqlServer:
                     return "VAR(" + column + ")";
                 case RelationalEngine.Dialect.Sqlite:
-                    return "((SUM(" + column + " * " + column + ") - SUM(" + column + ") * 1.0 * SUM(" + column + ") / COUNT(" + column + ")) / (COUNT(" + column + ") - 1))";
+                    return ExpressionStringGeneration.SqliteVariance(column);
                 default:
                     return "VAR_SAMP(" + column + ")";
             }
