@@ -707,10 +707,7 @@ namespace Syncfusion.Dashboard.Base.Engine
         private string DimensionCondition(FilterColumn filter)
         {
             var info = filter.DimensionFilterInfo;
-            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them),
-            // written as its ticked items (IsSelectedItemsSerialized); a row of every value ticked (kept for its Top N) is Is_Not_In without them.
-            if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll
-                && Helpers.QueryBuilder.DimensionConditions(filter) != (filter.HasNull ? TextFilterOption.Is_In : filter.IsSelectedItemsSerialized ? TextFilterOption.Is_Not_In : (TextFilterOption?)null)))
+            if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll && !Helpers.QueryBuilder.TicksNullAlone(filter)))
             {
                 return null;
             }
@@ -775,9 +772,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return Helpers.QueryBuilder.RangeCondition(range, date(column), v => date(this.AddParameter(this.DateValue(v))));
             }
 
-            // The Filter window's list row of the "(null)" item alone (marked IsSelectedItemsSerialized) lists no dates: In with HasNull (the blank rows), Not_In without (all but them).
-            var drops = Helpers.QueryBuilder.DropsDates(filter);
-            if (info.DateFilterList == null || (info.DateFilterList.Count == 0 && !(info.DateFilterType == InitialDateType.InitialFilter && filter.IsSelectedItemsSerialized && filter.HasNull != drops)))
+            if (info.DateFilterList == null || (info.DateFilterList.Count == 0 && !Helpers.QueryBuilder.TicksNullDateAlone(filter)))
             {
                 return null;
             }
@@ -792,7 +787,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             var expression = this.DimensionExpression(dateColumn);
             var list = string.Join(", ", info.DateFilterList.Select(v => this.AddParameter(v)));
             // Null and empty are told by the grouped value (text), which every database compares with '' (PostgreSQL compares no date with it).
-            return drops
+            return Helpers.QueryBuilder.DropsDates(filter)
                 ? this.WithNullAndEmpty(list.Length == 0 ? "(1 = 1)" : "(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, expression, false)
                 : this.WithNullAndEmpty(list.Length == 0 ? "(1 = 0)" : "(" + expression + " IN (" + list + "))", filter, expression, true);
         }

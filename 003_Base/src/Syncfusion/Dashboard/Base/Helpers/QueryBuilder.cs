@@ -369,9 +369,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             var column = this.ColumnKey(filter.ColumnInfo);
             var text = filter.DimensionFilterInfo;
-            // A list row of the "(null)" item alone lists no values: Is_In with HasNull (the blank rows), Is_Not_In without (all but them),
-            // written as its ticked items (IsSelectedItemsSerialized); a row of every value ticked (kept for its Top N) is Is_Not_In without them.
-            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || DimensionConditions(filter) == (filter.HasNull ? TextFilterOption.Is_In : filter.IsSelectedItemsSerialized ? TextFilterOption.Is_Not_In : (TextFilterOption?)null)))
+            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || TicksNullAlone(filter)))
             {
                 var values = text.Text.Where(t => t != null).ToList();
                 string condition;
@@ -429,8 +427,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
                     return RangeCondition(range, dateColumn, value);
                 }
 
-                // The Filter window's list row of the "(null)" item alone (marked IsSelectedItemsSerialized) lists no dates: In with HasNull (the blank rows), Not_In without (all but them).
-                if (date.DateFilterList != null && (date.DateFilterList.Count > 0 || (date.DateFilterType == InitialDateType.InitialFilter && filter.IsSelectedItemsSerialized && filter.HasNull != DropsDates(filter))))
+                if (date.DateFilterList != null && (date.DateFilterList.Count > 0 || TicksNullDateAlone(filter)))
                 {
                     // Values of a grouping (year, month…, fiscal periods) are compared with the column grouped alike, as a widget's query groups it.
                     var dialect = this.open == "[" ? Engine.RelationalEngine.Dialect.SqlServer : this.open == "`" ? Engine.RelationalEngine.Dialect.MySql : sqlite ? Engine.RelationalEngine.Dialect.Sqlite : Engine.RelationalEngine.Dialect.PostgreSql;
@@ -549,6 +546,25 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             var conditions = filter.DimensionFilterInfo.Conditions;
             return !filter.IsExcept || filter.IsSelectedItemsSerialized ? conditions : conditions == TextFilterOption.Is_In ? TextFilterOption.Is_Not_In : conditions == TextFilterOption.Is_Not_In ? TextFilterOption.Is_In : conditions;
+        }
+
+        /// <summary>
+        /// Whether a value list row that lists no values is the Filter window's row of the "(null)" item alone, written as its
+        /// ticked items (IsSelectedItemsSerialized): Is_In with HasNull (the blank rows), Is_Not_In without (all but them). A row
+        /// of every value ticked (kept for its Top N) is Is_Not_In without them, not so written, and keeps every row.
+        /// </summary>
+        internal static bool TicksNullAlone(FilterColumn filter)
+        {
+            return DimensionConditions(filter) == (filter.HasNull ? TextFilterOption.Is_In : filter.IsSelectedItemsSerialized ? TextFilterOption.Is_Not_In : (TextFilterOption?)null);
+        }
+
+        /// <summary>
+        /// Whether a date list row that lists no dates is the Filter window's list row of the "(null)" item alone (marked
+        /// IsSelectedItemsSerialized): In with HasNull (the blank rows), Not_In without (all but them).
+        /// </summary>
+        internal static bool TicksNullDateAlone(FilterColumn filter)
+        {
+            return filter.DateFilterInfo.DateFilterType == InitialDateType.InitialFilter && filter.IsSelectedItemsSerialized && filter.HasNull != DropsDates(filter);
         }
 
         /// <summary>
