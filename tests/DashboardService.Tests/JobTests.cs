@@ -151,15 +151,24 @@ namespace DashboardService.Tests
             // File > Publish with Extract: the user's SQLite file copied into Resources\Data, the source naming it where it stood.
             string user = Path.Combine(this.folder, "user") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(user);
-            string database = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite("Region,Sales\nEast,1\nEast,2\nWest,4\n", new SchemaInfo { ColumnName = "Sales" }, "Sales", user);
+            // A row with no region (NULL): a gauge by region (its Series box) titles that member "(Null)", as the designer's gauge does.
+            string database = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite("Region,Sales\nEast,1\nEast,2\nWest,4\n,8\n", new SchemaInfo { ColumnName = "Sales" }, "Sales", user);
             string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "extract"), design: source =>
             {
                 File.Move(user + "Sales.db", Path.Combine(this.folder, "extract", "Resources", "Data", "Sales.db"));
                 source.ConnectionProperties.ConnectionType = ConnectionProviderType.SQLite;
                 source.ConnectionProperties.ConnectionString = Syncfusion.Dashboard.Base.ConnectionStringGenerator.EncryptConnectionString(database);
                 source.ConnectionProperties.IsEncrypted = true;
+            }, widgets: parameters =>
+            {
+                var actual = SalesPackage.Field("Sales", FieldType.Measure);
+                actual.AxisType = AxisType.ActualValue;
+                SalesPackage.AddAsDesigner(parameters, new GaugeItem(), "Gauge_1", new FieldInfo[0], new[] { actual });
+                parameters.Reports.Last().RelationalReport.Calculations.Add(SalesPackage.Field("Region", FieldType.Dimension));
             });
-            Assert.Equal(new[] { "East 3", "West 4" }, this.DesignedGridRows(package));
+            Assert.Equal(new[] { " 8", "East 3", "West 4" }, this.DesignedGridRows(package));
+            var gauges = (object[])Json.DeserializeObject((string)this.DesignedWidgetInfo(package, "Gauge_1", null)["Data"]);
+            Assert.Equal(new[] { "(Null)", "East", "West" }, gauges.Cast<Dictionary<string, object>>().Select(gauge => (string)gauge["Title"]));
             Assert.False(File.Exists(user + "Sales.db"));
         }
 
