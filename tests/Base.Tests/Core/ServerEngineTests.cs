@@ -105,6 +105,21 @@ namespace Base.Tests.Core
                 Assert.Equal("=52.5 South=5", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.In, true) }));
                 Assert.Equal("East=15 North=5 South=1 West=7", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.Not_In, false) }));
                 Assert.Equal(5, preview(new[] { nullDates(FilterColumnAction.In, true) }));
+
+                // The preview of a list row on a number column (amounts 10.5 and 4.5, given as text) gives the widget's rows: East's two and the blank 10.5.
+                Assert.Equal(3, preview(new[] { row(new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "10.5", "4.5" }) }));
+
+                // Paid: East true, North false, the others blank. "Product Pen; And not Paid True" keeps the blank flags with North: West 7, blank 9, North 3.
+                using (var connection = new NpgsqlConnection(connectionString))
+                {
+                    connection.Open();
+                    new NpgsqlCommand("ALTER TABLE \"Sales\" ADD \"Paid\" BOOLEAN; UPDATE \"Sales\" SET \"Paid\" = \"Region\" = 'East' WHERE \"Region\" IN ('East', 'North')", connection).ExecuteNonQuery();
+                }
+
+                var notPaid = new[] { row(new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", DataType = "String" }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "Pen" }),
+                    new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Paid", DataType = "Boolean" }, SelectedOperator = OperatorType.LogicalGreater, DimensionFilterInfo = new DimensionFilter { IsBoolean = true, SelectedBoolValues = { "True" } } } };
+                Assert.Equal("=9 North=3 West=7", shown(SalesData.Region(), notPaid));
+                Assert.Equal(3, preview(notPaid));
             }
         }
 

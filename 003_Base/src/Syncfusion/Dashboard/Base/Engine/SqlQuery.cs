@@ -712,12 +712,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return null;
             }
 
-            var column = this.ColumnExpression(filter.ColumnInfo);
-            // The members are text; PostgreSQL compares no number with text, so there a number column's text is compared.
-            if (this.Dialect == RelationalEngine.Dialect.PostgreSql && filter.ColumnInfo.DataType != null && filter.ColumnInfo.DataType != "String" && filter.ColumnInfo.DataType != "DateTime")
-            {
-                column = "CAST(" + column + " AS TEXT)";
-            }
+            var column = Helpers.QueryBuilder.MemberColumn(this.ColumnExpression(filter.ColumnInfo), filter.ColumnInfo, this.Dialect == RelationalEngine.Dialect.PostgreSql);
 
             var values = info.Text.Where(t => t != null).ToList();
             string condition;

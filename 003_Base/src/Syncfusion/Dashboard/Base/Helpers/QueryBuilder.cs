@@ -371,6 +371,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
             var text = filter.DimensionFilterInfo;
             if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || TicksNullAlone(filter)))
             {
+                column = MemberColumn(column, filter.ColumnInfo, this is Serialization.HelperClasses.PostgreSqlQueryBuilder || this.ConnectionType == ConnectionProviderType.PostgreSQL);
                 var values = text.Text.Where(t => t != null).ToList();
                 string condition;
                 switch (DimensionConditions(filter))
@@ -549,6 +550,15 @@ namespace Syncfusion.Dashboard.Base.Helpers
         }
 
         /// <summary>
+        /// The column as a value list row compares it with its members, which are text: PostgreSQL (<paramref name="postgreSql"/>)
+        /// compares no number with text, so there a column of another type than text or date gives its text.
+        /// </summary>
+        internal static string MemberColumn(string column, SchemaInfo schema, bool postgreSql)
+        {
+            return postgreSql && schema.DataType != null && schema.DataType != "String" && schema.DataType != "DateTime" ? "CAST(" + column + " AS TEXT)" : column;
+        }
+
+        /// <summary>
         /// Whether a value list row that lists no values is the Filter window's row of the "(null)" item alone, written as its
         /// ticked items (IsSelectedItemsSerialized): Is_In with HasNull (the blank rows), Is_Not_In without (all but them). A row
         /// of every value ticked (kept for its Top N) is Is_Not_In without them, not so written, and keeps every row.
@@ -569,7 +579,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
 
         /// <summary>
         /// The condition of a boolean filter (the Filter window's Null, True and False boxes): the column holds one of the values
-        /// it keeps; null where it keeps all.
+        /// it keeps; null where it keeps all. False, not NULL, for a null value it keeps out, so that a NOT before it (an And not
+        /// or Or not row) keeps that value.
         /// </summary>
         internal static string BooleanCondition(FilterColumn filter, string column, Func<object, string> addParameter)
         {
@@ -580,7 +591,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
             }
 
             var values = kept.Where(v => v != "Null").Select(v => addParameter(v == "True")).ToList();
-            return "(" + (values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values) + ")") + (kept.Contains("Null") ? " OR " + column + " IS NULL" : string.Empty) + ")";
+            return "(" + (values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values) + ")") + (kept.Contains("Null") ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
         }
 
         /// <summary>
