@@ -105,6 +105,29 @@ namespace Base.Tests.Core
                 Assert.Equal("=52.5 South=5", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.In, true) }));
                 Assert.Equal("East=15 North=5 South=1 West=7", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.Not_In, false) }));
                 Assert.Equal(5, preview(new[] { nullDates(FilterColumnAction.In, true) }));
+
+                // A row's own Top N (IsTop, TopProperties) keeps the members of its column it ranks: every region ticked, Top 2 by Sum(Amount), blank 52.5 and
+                // East 15; "And not" its Bottom 2 (North 5, South 6) beside product Pen, Pad keeps the blank region's Pen 9; a row of OrderDate's months, Top 2 by
+                // OrderDate's year, keeps 2021's first two months (West 7, North 3, not South's June); the preview's rows alike.
+                Func<FilterColumn, int, string, SummaryType, FilterRange, FilterColumn> top = (r, count, column, summary, mode) =>
+                {
+                    r.IsTop = true;
+                    r.TopProperties = new TopNFilterProperties { NoOfRecords = count, TopMeasureName = column, SummaryType = summary, Mode = mode };
+                    return r;
+                };
+                Func<OperatorType, FilterColumn> regions = join => new FilterColumn { ColumnInfo = SalesData.Region(), SelectedOperator = join, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_Not_In } };
+                var top2 = new[] { top(regions(OperatorType.None), 2, "Amount", SummaryType.Sum, FilterRange.Top) };
+                Assert.Equal("=52.5 East=15", shown(SalesData.Region(), top2));
+                Assert.Equal(6, preview(top2));
+                var notBottom2 = new[] { row(new SchemaInfo { UniqueColumnName = "Product", ColumnName = "Product", DataType = "String" }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "Pen", "Pad" }), top(regions(OperatorType.LogicalGreater), 2, "Amount", SummaryType.Sum, FilterRange.Bottom) };
+                Assert.Equal("=9 East=10.5 West=7", shown(SalesData.Region(), notBottom2));
+                Assert.Equal(3, preview(notBottom2));
+                var orderDate = new SchemaInfo { UniqueColumnName = "OrderDate", ColumnName = "OrderDate", DataType = "DateTime" };
+                engine.OriginalSchemaInfoCollection.Add(new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales", SchemaInfoCollection = new List<SchemaInfo> { orderDate } });
+                var months = top(new FilterColumn { ColumnInfo = orderDate, DateFilterInfo = new DateFilter { Action = FilterColumnAction.In, DateFormat = DateTimeFormat.MonthYear, DateFilterType = InitialDateType.InitialFilter } }, 2, "OrderDate", SummaryType.None, FilterRange.Top);
+                months.TopProperties.IsTopNDateFormat = true;
+                months.TopProperties.TopNDateFormat = DateTimeFormat.Year;
+                Assert.Equal("North=3 West=7", shown(SalesData.Region(), new[] { months }));
             }
         }
 

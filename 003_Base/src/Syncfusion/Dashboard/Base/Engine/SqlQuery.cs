@@ -166,19 +166,11 @@ namespace Syncfusion.Dashboard.Base.Engine
             foreach (var dimension in this.dimensions)
             {
                 var expression = this.DimensionExpression(dimension);
-                // A blank (NULL) member, which IN never meets, is kept when the kept members hold one.
-                Func<string, string> kept = tail => " FROM (SELECT " + expression + " AS " + this.engine.Quote("Member")
-                    + " FROM " + (source = source ?? this.KeptCells(where, window())) + (where.Length == 0 ? string.Empty : " WHERE " + where) + " GROUP BY " + expression + tail + ") " + this.engine.Quote("Members");
-                Func<string, string> members = tail => "(" + expression + " IN (SELECT " + this.engine.Quote("Member") + kept(tail) + ") OR " + expression + " IS NULL AND EXISTS (SELECT 1" + kept(tail) + " WHERE " + this.engine.Quote("Member") + " IS NULL))";
+                Func<string, string> members = tail => Members(this.engine.Quote, expression, source = source ?? this.KeptCells(where, window()), where, tail);
                 var top = dimension.IsTop && dimension.TopCount > 0 ? this.SummaryOf(dimension.TopMeasureName, dimension.TopNSummaryType) : null;
                 if (top != null)
                 {
-                    var count = this.AddParameter(dimension.TopCount);
-                    // Members whose summaries tie keep the first of them by name, the blank (NULL) member first, and a member without
-                    // one (NULL: the variance of a single row) ranks lowest, alike in every database (PostgreSQL is told so).
-                    var bottom = string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase);
-                    var order = " ORDER BY " + top + (bottom ? " ASC" : " DESC") + (this.Dialect == RelationalEngine.Dialect.PostgreSql ? (bottom ? " NULLS FIRST" : " NULLS LAST") : string.Empty) + ", " + expression + (this.Dialect == RelationalEngine.Dialect.PostgreSql ? " NULLS FIRST" : string.Empty);
-                    conditions.Add(members(order + (this.Dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count)));
+                    conditions.Add(members(TopMembers(this.Dialect, expression, top, string.Equals(dimension.SortingOrder, "Bottom", StringComparison.OrdinalIgnoreCase), this.AddParameter(dimension.TopCount))));
                 }
 
                 var summary = dimension.HasCondition ? this.SummaryOf(dimension.ConditionMeasureName, dimension.ConditionSummaryType) : null;
@@ -190,6 +182,55 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
 
             return string.Join(" AND ", conditions);
+        }
+
+        /// <summary>
+        /// The condition that <paramref name="expression"/> is one of the members that the rows of <paramref name="from"/> that pass <paramref name="where"/>,
+        /// grouped by it, keep by <paramref name="tail"/> (a HAVING, or an order and a count): a blank (NULL) member, which IN never meets, where the kept
+        /// members hold one; false, not NULL, for a member they do not hold, so that a NOT before it (an And not or Or not row) keeps that member.
+        /// </summary>
+        internal static string Members(Func<string, string> quote, string expression, string from, string where, string tail)
+        {
+            Func<string, string> kept = member => " FROM (SELECT " + expression + " AS " + quote("Member") + " FROM " + from + (where.Length == 0 ? string.Empty : " WHERE " + where)
+                + " GROUP BY " + expression + tail + ") " + quote("Members") + " WHERE " + quote("Member") + member;
+            return "(" + expression + " IS NULL AND EXISTS (SELECT 1" + kept(" IS NULL") + ") OR " + expression + " IS NOT NULL AND " + expression + " IN (SELECT " + quote("Member") + kept(" IS NOT NULL") + "))";
+        }
+
+        /// <summary>
+        /// The order and count that keep the <paramref name="count"/> members (of <paramref name="expression"/>) that rank highest by <paramref name="rank"/>,
+        /// lowest for <paramref name="bottom"/>: members whose ranks tie keep the first of them by name, the blank (NULL) member first, and a member without
+        /// one (NULL: the variance of a single row) ranks lowest, alike in every database (PostgreSQL is told so).
+        /// </summary>
+        internal static string TopMembers(RelationalEngine.Dialect dialect, string expression, string rank, bool bottom, string count)
+        {
+            var order = " ORDER BY " + rank + (bottom ? " ASC" : " DESC") + (dialect == RelationalEngine.Dialect.PostgreSql ? (bottom ? " NULLS FIRST" : " NULLS LAST") : string.Empty) + ", " + expression + (dialect == RelationalEngine.Dialect.PostgreSql ? " NULLS FIRST" : string.Empty);
+            return order + (dialect == RelationalEngine.Dialect.SqlServer ? " OFFSET 0 ROWS FETCH NEXT " + count + " ROWS ONLY" : " LIMIT " + count);
+        }
+
+        /// <summary>
+        /// The condition of a Filter window row with its own Top N (IsTop with TopProperties; else <paramref name="condition"/> as it is): of the rows
+        /// that pass <paramref name="condition"/> (the row's values; none: every row), those whose member of the row's column (a date row's grouped as
+        /// its list groups it) is one of the NoOfRecords members of those rows that rank highest (lowest for Bottom) by the SummaryType of the column
+        /// TopMeasureName names (of <paramref name="columns"/>), or, with IsTopNDateFormat, by that date column grouped by TopNDateFormat (a member's
+        /// latest period, its earliest for Bottom). The rows are read from <paramref name="from"/>; <paramref name="column"/> writes a column, and
+        /// <paramref name="summary"/> its summary.
+        /// </summary>
+        internal static string TopRow(FilterColumn filter, string condition, RelationalEngine.Dialect dialect, Func<string, string> quote, string from, Func<SchemaInfo, string> column, Func<SchemaInfo, string> summary, IEnumerable<SchemaInfo> columns, Func<object, string> addParameter)
+        {
+            var top = filter.IsTop ? filter.TopProperties : null;
+            if (top == null || top.NoOfRecords <= 0 || string.IsNullOrEmpty(top.TopMeasureName))
+            {
+                return condition;
+            }
+
+            Func<SchemaInfo, DateTimeFormat, string> grouped = (c, format) => IsDate(c) ? DateExpression(dialect, column(c), format == DateTimeFormat.None ? c.DateTimeFormat : format, FiscalStartMonth(c), c.FiscalYearFormat) : column(c);
+            var ranked = columns.FirstOrDefault(i => i != null && i.UniqueColumnName == top.TopMeasureName)?.Clone() ?? new SchemaInfo { ColumnName = top.TopMeasureName, UniqueColumnName = top.TopMeasureName };
+            ranked.SummaryType = top.SummaryType;
+            var bottom = top.Mode == FilterRange.Bottom;
+            var member = grouped(filter.ColumnInfo, filter.DateFilterInfo?.DateFormat ?? DateTimeFormat.None);
+            var rank = top.IsTopNDateFormat ? (bottom ? "MIN(" : "MAX(") + grouped(ranked, top.TopNDateFormat) + ")" : summary(ranked);
+            var members = Members(quote, member, from, condition ?? string.Empty, TopMembers(dialect, member, rank, bottom, addParameter(top.NoOfRecords)));
+            return condition == null ? members : "(" + condition + " AND " + members + ")";
         }
 
         /// <summary>The source joined to its widget's rows (grouped by all its dimensions, over the rows that pass <paramref name="where"/>) that meet <paramref name="window"/>, when it is not empty (a blank cell meets a blank one).</summary>
@@ -313,12 +354,13 @@ namespace Syncfusion.Dashboard.Base.Engine
             return type.Equals("DateTime", StringComparison.OrdinalIgnoreCase) || type.Equals("date", StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>The condition of a filter on the source's rows; none for a filter on a measure, which HAVING reads.</summary>
+        /// <summary>The condition of a filter on the source's rows, with its row's own Top N (see <see cref="TopRow"/>); none for a filter on a measure, which HAVING reads.</summary>
         private string RowCondition(FilterColumn filter)
         {
             var schema = filter.ColumnInfo;
             var condition = this.DimensionCondition(filter) ?? this.DateCondition(filter) ?? Helpers.QueryBuilder.BooleanCondition(filter, this.ColumnExpression(schema), this.AddParameter);
-            return condition == null && (!schema.IsMeasure || schema.IsBin) ? this.MeasureCondition(filter, this.ColumnExpression(schema)) : condition;
+            condition = condition == null && (!schema.IsMeasure || schema.IsBin) ? this.MeasureCondition(filter, this.ColumnExpression(schema)) : condition;
+            return !filter.IsTop ? condition : TopRow(filter, condition, this.Dialect, this.engine.Quote, this.engine.Source(null), this.ColumnExpression, this.Aggregate, this.columns.Concat(this.engine.ColumnSchemaCollection), this.AddParameter);
         }
 
         /// <summary>
@@ -359,15 +401,20 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return this.RowFunctions(column);
             }
 
-            switch (schema.SummaryType)
+            return Summary(this.Dialect, schema.SummaryType, column, schema.WeightColumn == null ? null : this.ColumnExpression(schema.WeightColumn));
+        }
+
+        /// <summary>Returns the summary of the column in the dialect; a weighted one by the column <paramref name="weight"/> writes, where it has one.</summary>
+        internal static string Summary(RelationalEngine.Dialect dialect, SummaryType summaryType, string column, string weight)
+        {
+            switch (summaryType)
             {
                 case SummaryType.Count:
                     return "COUNT(" + column + ")";
                 case SummaryType.DistinctCount:
                     return "COUNT(DISTINCT " + column + ")";
-                case SummaryType.Weighted when schema.WeightColumn != null:
+                case SummaryType.Weighted when weight != null:
                     // Weighted by the column its window set: sum(x × w) / sum(w).
-                    var weight = this.ColumnExpression(schema.WeightColumn);
                     return "(SUM(" + column + " * " + weight + ") * 1.0 / NULLIF(SUM(" + weight + "), 0))";
                 case SummaryType.Average:
                 case SummaryType.Weighted:
@@ -381,14 +428,14 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case SummaryType.DateTimeMaximum:
                     return "MAX(" + column + ")";
                 case SummaryType.Variance:
-                    return this.Variance(column);
+                    return Variance(dialect, column);
                 case SummaryType.StandardDeviation:
-                    switch (this.Dialect)
+                    switch (dialect)
                     {
                         case RelationalEngine.Dialect.SqlServer:
                             return "STDEV(" + column + ")";
                         case RelationalEngine.Dialect.Sqlite:
-                            return "dashboard_sqrt(" + this.Variance(column) + ")";
+                            return "dashboard_sqrt(" + Variance(dialect, column) + ")";
                         default:
                             return "STDDEV_SAMP(" + column + ")";
                     }
@@ -426,9 +473,9 @@ namespace Syncfusion.Dashboard.Base.Engine
             }
         }
 
-        private string Variance(string column)
+        private static string Variance(RelationalEngine.Dialect dialect, string column)
         {
-            switch (this.Dialect)
+            switch (dialect)
             {
                 case RelationalEngine.Dialect.SqlServer:
                     return "VAR(" + column + ")";

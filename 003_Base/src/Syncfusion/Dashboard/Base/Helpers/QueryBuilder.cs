@@ -62,6 +62,16 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// <summary>Gets the values of the parameters of the last query written, in the order they stand in it.</summary>
         public List<KeyValuePair<string, object>> Parameters { get; private set; }
 
+        /// <summary>Gets the dialect the queries are written in, told by the quotes (SQL Server's [ ], MySQL's ` `) and the client (SQLite), else PostgreSQL's.</summary>
+        private Engine.RelationalEngine.Dialect Dialect
+        {
+            get
+            {
+                var sqlite = this is Serialization.HelperClasses.SqliteQueryBuilder || this.ConnectionType == ConnectionProviderType.SQLite;
+                return this.open == "[" ? Engine.RelationalEngine.Dialect.SqlServer : this.open == "`" ? Engine.RelationalEngine.Dialect.MySql : sqlite ? Engine.RelationalEngine.Dialect.Sqlite : Engine.RelationalEngine.Dialect.PostgreSql;
+            }
+        }
+
         /// <summary>
         /// Binds to the command the value of each name of a written query that its text holds.
         /// An ODBC command takes its values by place: each name it holds (of a written query, or of
@@ -167,8 +177,9 @@ namespace Syncfusion.Dashboard.Base.Helpers
 
             var sql = new StringBuilder("SELECT ");
             sql.Append(columns.Count == 0 ? "*" : string.Join(", ", columns));
-            sql.Append(" FROM ").Append(this.From(relations, schemaInfoCollection));
-            sql.Append(this.Where(filters));
+            var from = this.From(relations, schemaInfoCollection);
+            sql.Append(" FROM ").Append(from);
+            sql.Append(this.Where(filters, from, schemaInfoCollection));
             return sql.ToString();
         }
 
@@ -224,11 +235,17 @@ namespace Syncfusion.Dashboard.Base.Helpers
             return from.ToString();
         }
 
-        /// <summary>Returns the WHERE clause of the initial filters (empty when none keeps rows out).</summary>
-        public string Where(List<FilterColumn> filters)
+        /// <summary>
+        /// Returns the WHERE clause of the initial filters (empty when none keeps rows out); a row's own Top N ranks the members of the rows of
+        /// <paramref name="from"/> (the tables of <paramref name="schemaInfoCollection"/>), none without it.
+        /// </summary>
+        public string Where(List<FilterColumn> filters, string from = null, List<SchemaInfo> schemaInfoCollection = null)
         {
+            var columns = (schemaInfoCollection ?? new List<SchemaInfo>()).SelectMany(t => t.SchemaInfoCollection ?? new List<SchemaInfo>()).ToList();
+            Func<FilterColumn, string> condition = f => !f.IsTop || string.IsNullOrEmpty(from) ? this.FilterCondition(f)
+                : Engine.SqlQuery.TopRow(f, this.FilterCondition(f), this.Dialect, this.Quote, from, this.ColumnKey, c => c.IsExpression && c.IsAggregation ? this.ColumnKey(c) : Engine.SqlQuery.Summary(this.Dialect, c.SummaryType, this.ColumnKey(c), null), columns, this.AddParameter);
             var conditions = JoinConditions((filters ?? new List<FilterColumn>()).Where(f => f != null && f.ColumnInfo != null)
-                .Select(f => new KeyValuePair<FilterColumn, string>(f, this.FilterCondition(f))), filters);
+                .Select(f => new KeyValuePair<FilterColumn, string>(f, condition(f))), filters);
             return conditions.Length == 0 ? string.Empty : " WHERE " + conditions;
         }
 
@@ -430,7 +447,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
                 if (date.DateFilterList != null && (date.DateFilterList.Count > 0 || TicksNullDateAlone(filter)))
                 {
                     // Values of a grouping (year, month…, fiscal periods) are compared with the column grouped alike, as a widget's query groups it.
-                    var dialect = this.open == "[" ? Engine.RelationalEngine.Dialect.SqlServer : this.open == "`" ? Engine.RelationalEngine.Dialect.MySql : sqlite ? Engine.RelationalEngine.Dialect.Sqlite : Engine.RelationalEngine.Dialect.PostgreSql;
+                    var dialect = this.Dialect;
                     var grouped = Engine.SqlQuery.DateExpression(dialect, column, date.DateFormat, Engine.SqlQuery.FiscalStartMonth(filter.ColumnInfo), filter.ColumnInfo.FiscalYearFormat);
                     var list = string.Join(", ", date.DateFilterList.Select(v => grouped == column ? value(v) : this.AddParameter(v)));
                     return "(" + (list.Length == 0 ? (DropsDates(filter) ? "1 = 1" : "1 = 0") : (grouped == column ? dateColumn : grouped) + (DropsDates(filter) ? " NOT IN (" : " IN (") + list + ")") + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";

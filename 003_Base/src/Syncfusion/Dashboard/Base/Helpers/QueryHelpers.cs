@@ -38,7 +38,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
         public System.Text.StringBuilder GenerateInitialFilterQuery(System.Text.StringBuilder query, string table, List<FilterColumn> filters, List<SchemaInfo> schemaInfoCollection)
         {
             this.SqlQueryBuilder.Parameters.Clear();
-            return query.Append(this.SqlQueryBuilder.Where(filters));
+            return query.Append(this.SqlQueryBuilder.Where(filters, table, schemaInfoCollection));
         }
 
         /// <summary>Returns the tables of the data source joined as the relations say (the FROM of its queries).</summary>
