@@ -105,6 +105,21 @@ namespace Base.Tests.Core
                 Assert.Equal("=52.5 South=5", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.In, true) }));
                 Assert.Equal("East=15 North=5 South=1 West=7", shown(SalesData.Region(), new[] { nullDates(FilterColumnAction.Not_In, false) }));
                 Assert.Equal(5, preview(new[] { nullDates(FilterColumnAction.In, true) }));
+
+                // Empty regions 4 (Pad) and 2 (Pen): a Filter window list row of "(blank)" alone (written as no values with HasEmpty) keeps them,
+                // with Include off (HasNull, no HasEmpty) all but them; "(null)" and "(blank)" ticked keeps both, the preview's 6 rows too.
+                using (var connection = new NpgsqlConnection(connectionString))
+                {
+                    connection.Open();
+                    new NpgsqlCommand("INSERT INTO \"Sales\" (\"Region\", \"Product\", \"Amount\") VALUES ('', 'Pad', 4), ('', 'Pen', 2)", connection).ExecuteNonQuery();
+                }
+
+                Func<TextFilterOption, bool, bool, FilterColumn[]> blanks = (condition, hasNull, hasEmpty) => new[] { new FilterColumn { ColumnInfo = SalesData.Region(), HasNull = hasNull, HasEmpty = hasEmpty, IsSelectedItemsSerialized = true, DimensionFilterInfo = new DimensionFilter { Conditions = condition } } };
+                Assert.Equal("=6", shown(SalesData.Region(), blanks(TextFilterOption.Is_In, false, true)));
+                Assert.Equal(2, preview(blanks(TextFilterOption.Is_In, false, true)));
+                Assert.Equal("=52.5 East=15 North=5 South=6 West=7", shown(SalesData.Region(), blanks(TextFilterOption.Is_Not_In, true, false)));
+                Assert.Equal(11, preview(blanks(TextFilterOption.Is_Not_In, true, false)));
+                Assert.Equal(6, preview(blanks(TextFilterOption.Is_In, true, true)));
             }
         }
 
@@ -172,6 +187,24 @@ namespace Base.Tests.Core
                 product.TopCount = 1;
                 product.TopMeasureName = "Amount";
                 Assert.Equal("West/=13", cells());
+
+                // A number's 0 is no empty text, as MariaDB reads it (0 <> '' is false): amount's Filter window list row of "(null)" alone with
+                // Include off (no HasEmpty, amount has no "(blank)") keeps region Nil's one order of 0, through ODBC and MySql.Data alike.
+                using (var connection = new MySqlConnection(connectionString))
+                {
+                    connection.Open();
+                    new MySqlCommand("INSERT INTO Sales (Region, Amount) VALUES ('Nil', 0)", connection).ExecuteNonQuery();
+                }
+
+                var notNull = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, IsSelectedItemsSerialized = true, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_Not_In } };
+                using (var mySql = SalesData.Engine(ConnectionProviderType.MySql, connectionString))
+                {
+                    foreach (var server in new[] { engine, mySql })
+                    {
+                        Assert.Equal("East=15 Nil=0 North=5 South=1 West=20", string.Join(" ", server.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, server.InitialFilterList = new List<FilterColumn> { notNull })
+                            .Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(r => r)));
+                    }
+                }
             }
         }
 

@@ -820,13 +820,14 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// <summary>
         /// Lets null and empty values pass the filter when it says they do (HasNull, HasEmpty), and
         /// keeps them out otherwise, both for a filter that keeps its values and one that drops them: false, not NULL, for a
-        /// null value it keeps out, so that a NOT before it (an And not or Or not row) keeps that value.
+        /// null value it keeps out, so that a NOT before it (an And not or Or not row) keeps that value. Only text is empty
+        /// (MariaDB reads 0 as '').
         /// </summary>
         private string WithNullAndEmpty(string condition, FilterColumn filter, string column, bool include)
         {
             if (include)
             {
-                if (filter.HasEmpty)
+                if (filter.HasEmpty && Helpers.QueryBuilder.IsText(filter.ColumnInfo))
                 {
                     condition = "(" + condition + " OR " + column + " = " + this.AddParameter(string.Empty) + ")";
                 }
@@ -840,7 +841,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     condition = "(" + condition + " AND " + column + " IS NOT NULL)";
                 }
 
-                if (!filter.HasEmpty)
+                if (!filter.HasEmpty && Helpers.QueryBuilder.IsText(filter.ColumnInfo))
                 {
                     condition = "(" + condition + " AND (" + column + " IS NULL OR " + column + " <> " + this.AddParameter(string.Empty) + "))";
                 }

@@ -404,8 +404,12 @@ namespace Syncfusion.Dashboard.Base.Helpers
                         break;
                 }
 
-                // False, not NULL, for a null value the row keeps out, so that a NOT before it (an And not or Or not row) keeps it.
-                return "((" + condition + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
+                // False, not NULL, for a null value the row keeps out, so that a NOT before it (an And not or Or not row) keeps it; an
+                // empty text passes as HasEmpty says, as the widget's SqlQuery.WithNullAndEmpty lets it.
+                var drops = new[] { TextFilterOption.Exclude, TextFilterOption.Exclusion, TextFilterOption.NotEquals, TextFilterOption.NotEqual, TextFilterOption.Is_Not_In }.Contains(DimensionConditions(filter));
+                var empty = !IsText(filter.ColumnInfo) || filter.HasEmpty == drops ? string.Empty
+                    : drops ? " AND (" + column + " IS NULL OR " + column + " <> " + this.AddParameter(string.Empty) + ")" : " OR " + column + " = " + this.AddParameter(string.Empty);
+                return "(((" + condition + ")" + empty + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
             }
 
             var boolean = BooleanCondition(filter, column, this.AddParameter);
@@ -549,13 +553,25 @@ namespace Syncfusion.Dashboard.Base.Helpers
         }
 
         /// <summary>
-        /// Whether a value list row that lists no values is the Filter window's row of the "(null)" item alone, written as its
-        /// ticked items (IsSelectedItemsSerialized): Is_In with HasNull (the blank rows), Is_Not_In without (all but them). A row
-        /// of every value ticked (kept for its Top N) is Is_Not_In without them, not so written, and keeps every row.
+        /// Whether a value list row that lists no values is the Filter window's row of the "(null)" or "(blank)" item alone (or of
+        /// both), written as its ticked items (IsSelectedItemsSerialized): Is_In with HasNull or HasEmpty (the null or empty rows),
+        /// Is_Not_In without one of them (all but those). A row of nothing ticked is Is_In without both, or Is_Not_In with both (with
+        /// HasNull alone where the list has no "(blank)" item, so no empty text), and a row of every value ticked (kept for its Top
+        /// N) is Is_Not_In without them, not so written: each keeps every row.
         /// </summary>
         internal static bool TicksNullAlone(FilterColumn filter)
         {
-            return DimensionConditions(filter) == (filter.HasNull ? TextFilterOption.Is_In : filter.IsSelectedItemsSerialized ? TextFilterOption.Is_Not_In : (TextFilterOption?)null);
+            var conditions = DimensionConditions(filter);
+            return conditions == TextFilterOption.Is_In ? filter.HasNull || filter.HasEmpty : conditions == TextFilterOption.Is_Not_In && filter.IsSelectedItemsSerialized && !(filter.HasNull && filter.HasEmpty);
+        }
+
+        /// <summary>
+        /// Whether the column's values are compared with the empty text as text: a text or date column (a date's grouped value is
+        /// text), or one of no known type; MariaDB and SQL Server read a number's 0 as equal to ''.
+        /// </summary>
+        internal static bool IsText(SchemaInfo column)
+        {
+            return column.DataType == null || column.DataType == "String" || column.DataType == "DateTime";
         }
 
         /// <summary>
