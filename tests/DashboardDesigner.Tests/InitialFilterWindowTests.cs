@@ -41,6 +41,14 @@ namespace DashboardDesigner.Tests
 
             Assert.Equal(TextFilterOption.Is_Not_In, written.DimensionFilterInfo.Conditions);
             Assert.Equal(leftOut, written.DimensionFilterInfo.Text);
+
+            // Nothing ticked, on a list with no (null) item (a number column's 0, 1, 2): no values, kept (Is_In) or dropped, as a row
+            // whose list has a (null) item writes it, which keeps every row.
+            row = ListRow("qty", new List<string> { "0", "1", "2" }, new List<string>(), include);
+            row.DimensionFilter.IsCheckAllDimensions = false;
+            written = Write(new Filters(), "CreateDimensionFilterColumn", row, false);
+            Assert.Equal(include ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In, written.DimensionFilterInfo.Conditions);
+            Assert.Empty(written.DimensionFilterInfo.Text);
         }
 
         [Theory]

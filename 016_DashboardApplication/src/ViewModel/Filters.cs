@@ -805,10 +805,11 @@ namespace DashboardApplication.ViewModel
                 }
 
                 // Fewer than seven selections are stored directly. When the selection is not
-                // serialized, the unselected items are stored as a Not In list.
+                // serialized, the unselected items are stored as a Not In list; a row of nothing
+                // ticked lists none, as where its list has a (null) item (every row).
                 if (filterDataSource.DimensionFilter.SelectedIndexes.Count < 7 && !viewModelFilter.IsSequence)
                 {
-                    if (filterDataSource.IsSelectedItemsSerialized)
+                    if (filterDataSource.IsSelectedItemsSerialized || filterDataSource.DimensionFilter.IsCheckAllDimensions == false)
                     {
                         viewModelFilter.DimensionFilterInfo.Text.AddRange(
                             filterDataSource.DimensionFilter.SelectedDimensionValues);
