@@ -49,6 +49,14 @@ namespace DashboardDesigner.Tests
             written = Write(new Filters(), "CreateDimensionFilterColumn", row, false);
             Assert.Equal(include ? TextFilterOption.Is_In : TextFilterOption.Is_Not_In, written.DimensionFilterInfo.Conditions);
             Assert.Empty(written.DimensionFilterInfo.Text);
+
+            // Some ticked though IsCheckAll is false (a widget's Filter box ticks the values its table shows so): written as above,
+            // the values it leaves out, which the box's and window's restore read as the unticked ones (include) or the ticked ones.
+            row = ListRow("qty", new List<string> { "0", "1", "2" }, new List<string> { "1", "2" }, include);
+            row.DimensionFilter.IsCheckAllDimensions = false;
+            written = Write(new Filters(), "CreateDimensionFilterColumn", row, true);
+            Assert.Equal(TextFilterOption.Is_Not_In, written.DimensionFilterInfo.Conditions);
+            Assert.Equal(include ? new[] { "0" } : new[] { "1", "2" }, written.DimensionFilterInfo.Text);
         }
 
         [Theory]

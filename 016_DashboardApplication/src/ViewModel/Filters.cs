@@ -809,7 +809,7 @@ namespace DashboardApplication.ViewModel
                 // ticked lists none, as where its list has a (null) item (every row).
                 if (filterDataSource.DimensionFilter.SelectedIndexes.Count < 7 && !viewModelFilter.IsSequence)
                 {
-                    if (filterDataSource.IsSelectedItemsSerialized || filterDataSource.DimensionFilter.IsCheckAllDimensions == false)
+                    if (filterDataSource.IsSelectedItemsSerialized || (filterDataSource.DimensionFilter.IsCheckAllDimensions == false && filterDataSource.DimensionFilter.SelectedDimensionValues.Count == 0))
                     {
                         viewModelFilter.DimensionFilterInfo.Text.AddRange(
                             filterDataSource.DimensionFilter.SelectedDimensionValues);
