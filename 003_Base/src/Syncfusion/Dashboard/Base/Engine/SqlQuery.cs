@@ -773,7 +773,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case TextFilterOption.NotEqual:
                 case TextFilterOption.Is_Not_In:
                     condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + "))";
-                    return this.WithNullAndEmpty(condition, filter, column, false);
+                    return WithNullAndEmpty(condition, filter, column, false, this.AddParameter);
                 case TextFilterOption.Contains:
                 case TextFilterOption.IndexOf:
                     condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v + "%")));
@@ -794,7 +794,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     break;
             }
 
-            return this.WithNullAndEmpty("(" + condition + ")", filter, column, true);
+            return WithNullAndEmpty("(" + condition + ")", filter, column, true, this.AddParameter);
         }
 
         private string DateCondition(FilterColumn filter)
@@ -830,8 +830,8 @@ namespace Syncfusion.Dashboard.Base.Engine
             var list = string.Join(", ", info.DateFilterList.Select(v => this.AddParameter(v)));
             // Null and empty are told by the grouped value (text), which every database compares with '' (PostgreSQL compares no date with it).
             return Helpers.QueryBuilder.DropsDates(filter)
-                ? this.WithNullAndEmpty(list.Length == 0 ? "(1 = 1)" : "(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, expression, false)
-                : this.WithNullAndEmpty(list.Length == 0 ? "(1 = 0)" : "(" + expression + " IN (" + list + "))", filter, expression, true);
+                ? WithNullAndEmpty(list.Length == 0 ? "(1 = 1)" : "(" + column + " IS NULL OR " + expression + " NOT IN (" + list + "))", filter, expression, false, this.AddParameter)
+                : WithNullAndEmpty(list.Length == 0 ? "(1 = 0)" : "(" + expression + " IN (" + list + "))", filter, expression, true, this.AddParameter);
         }
 
         private object DateValue(string text)
@@ -865,13 +865,13 @@ namespace Syncfusion.Dashboard.Base.Engine
         /// null value it keeps out, so that a NOT before it (an And not or Or not row) keeps that value. Only text is empty
         /// (MariaDB reads 0 as '').
         /// </summary>
-        private string WithNullAndEmpty(string condition, FilterColumn filter, string column, bool include)
+        internal static string WithNullAndEmpty(string condition, FilterColumn filter, string column, bool include, Func<object, string> addParameter)
         {
             if (include)
             {
                 if (filter.HasEmpty && Helpers.QueryBuilder.IsText(filter.ColumnInfo))
                 {
-                    condition = "(" + condition + " OR " + column + " = " + this.AddParameter(string.Empty) + ")";
+                    condition = "(" + condition + " OR " + column + " = " + addParameter(string.Empty) + ")";
                 }
 
                 condition = "(" + condition + (filter.HasNull ? " OR " + column + " IS NULL)" : " AND " + column + " IS NOT NULL)");
@@ -885,7 +885,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
                 if (!filter.HasEmpty && Helpers.QueryBuilder.IsText(filter.ColumnInfo))
                 {
-                    condition = "(" + condition + " AND (" + column + " IS NULL OR " + column + " <> " + this.AddParameter(string.Empty) + "))";
+                    condition = "(" + condition + " AND (" + column + " IS NULL OR " + column + " <> " + addParameter(string.Empty) + "))";
                 }
             }
 

@@ -400,8 +400,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
                     case TextFilterOption.NotEquals:
                     case TextFilterOption.NotEqual:
                     case TextFilterOption.Is_Not_In:
-                        condition = values.Count == 0 ? "1 = 1" : column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + ")";
-                        break;
+                        condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + "))";
+                        return Engine.SqlQuery.WithNullAndEmpty(condition, filter, column, false, this.AddParameter);
                     case TextFilterOption.NotContains:
                     case TextFilterOption.DoesNotContains:
                         condition = string.Join(" AND ", values.Select(v => column + " NOT LIKE " + this.AddParameter("%" + v + "%")));
@@ -422,12 +422,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
                         break;
                 }
 
-                // False, not NULL, for a null value the row keeps out, so that a NOT before it (an And not or Or not row) keeps it; an
-                // empty text passes as HasEmpty says, as the widget's SqlQuery.WithNullAndEmpty lets it.
-                var drops = new[] { TextFilterOption.Exclude, TextFilterOption.Exclusion, TextFilterOption.NotEquals, TextFilterOption.NotEqual, TextFilterOption.Is_Not_In }.Contains(DimensionConditions(filter));
-                var empty = !IsText(filter.ColumnInfo) || filter.HasEmpty == drops ? string.Empty
-                    : drops ? " AND (" + column + " IS NULL OR " + column + " <> " + this.AddParameter(string.Empty) + ")" : " OR " + column + " = " + this.AddParameter(string.Empty);
-                return "(((" + condition + ")" + empty + ")" + (filter.HasNull ? " OR " + column + " IS NULL" : " AND " + column + " IS NOT NULL") + ")";
+                // Null and empty values pass as HasNull and HasEmpty say, as in the widget's query.
+                return Engine.SqlQuery.WithNullAndEmpty("(" + condition + ")", filter, column, true, this.AddParameter);
             }
 
             var boolean = BooleanCondition(filter, column, this.AddParameter);
