@@ -151,8 +151,14 @@ namespace DashboardService.Tests
             // File > Publish with Extract: the user's SQLite file copied into Resources\Data, the source naming it where it stood.
             string user = Path.Combine(this.folder, "user") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(user);
-            // A row with no region (NULL): a gauge by region (its Series box) titles that member "(Null)", as the designer's gauge does.
+            // A row with no region (NULL) and one with the region '': a gauge by region (its Series box) titles those members "(Null)" and "(Blank)", as the designer's gauge does.
             string database = Syncfusion.Dashboard.Base.DataExtracter.SQLiteExtracter.WebCSVToSQLite("Region,Sales\nEast,1\nEast,2\nWest,4\n,8\n", new SchemaInfo { ColumnName = "Sales" }, "Sales", user);
+            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + user + "Sales.db;Pooling=False"))
+            {
+                connection.Open();
+                new Microsoft.Data.Sqlite.SqliteCommand("INSERT INTO Sales (Region, Sales) VALUES ('', 16)", connection).ExecuteNonQuery();
+            }
+
             string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "extract"), design: source =>
             {
                 File.Move(user + "Sales.db", Path.Combine(this.folder, "extract", "Resources", "Data", "Sales.db"));
@@ -166,9 +172,9 @@ namespace DashboardService.Tests
                 SalesPackage.AddAsDesigner(parameters, new GaugeItem(), "Gauge_1", new FieldInfo[0], new[] { actual });
                 parameters.Reports.Last().RelationalReport.Calculations.Add(SalesPackage.Field("Region", FieldType.Dimension));
             });
-            Assert.Equal(new[] { " 8", "East 3", "West 4" }, this.DesignedGridRows(package));
+            Assert.Equal(new[] { " 8", " 16", "East 3", "West 4" }, this.DesignedGridRows(package));
             var gauges = (object[])Json.DeserializeObject((string)this.DesignedWidgetInfo(package, "Gauge_1", null)["Data"]);
-            Assert.Equal(new[] { "(Null)", "East", "West" }, gauges.Cast<Dictionary<string, object>>().Select(gauge => (string)gauge["Title"]));
+            Assert.Equal(new[] { "(Null)", "(Blank)", "East", "West" }, gauges.Cast<Dictionary<string, object>>().Select(gauge => (string)gauge["Title"]));
             Assert.False(File.Exists(user + "Sales.db"));
         }
 

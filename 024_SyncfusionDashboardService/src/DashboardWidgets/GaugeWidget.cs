@@ -65,7 +65,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 var value = new CommonGaugeValue
                 {
-                    Title = title == null ? actual.Caption : row[title.UniqueColumnName] is DBNull ? DashboardConstants.Null : Convert.ToString(row[title.UniqueColumnName], CultureInfo.InvariantCulture),
+                    Title = title == null ? actual.Caption : row[title.UniqueColumnName] is DBNull ? DashboardConstants.Null : string.IsNullOrEmpty(row[title.UniqueColumnName].ToString()) ? "(Blank)" : Convert.ToString(row[title.UniqueColumnName], CultureInfo.InvariantCulture),
                     ActualValue = row[actual.UniqueColumnName] is DBNull ? 0 : Convert.ToDouble(row[actual.UniqueColumnName], CultureInfo.InvariantCulture),
                     HasTarget = target != null
                 };
