@@ -188,6 +188,21 @@ namespace Base.Tests.Core
                 var table = engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { region, SalesData.Amount(SummaryType.Sum) });
                 Assert.Equal("East", (string)table.Rows.Cast<DataRow>().Single()["Region"]);
             }
+
+            // A Filter window row's Top 1 by Standard deviation of Amount (East 4.24, North 0.71; West and South, of one order each, have none)
+            // keeps East in the widget, and East's two orders in the data design view's SQLite preview.
+            var connectionString = this.SqliteFile();
+            var row = new FilterColumn { ColumnInfo = SalesData.Region(), IsTop = true, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_Not_In },
+                TopProperties = new TopNFilterProperties { NoOfRecords = 1, TopMeasureName = "Amount", SummaryType = SummaryType.StandardDeviation, Mode = FilterRange.Top } };
+            using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, connectionString))
+            {
+                Assert.Equal("East=15", string.Join(" ", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, engine.InitialFilterList = new List<FilterColumn> { row })
+                    .Rows.Cast<DataRow>().Select(r => r["Region"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture))));
+            }
+
+            var preview = new SchemaProvider(connectionString, ConnectionProviderType.SQLite).ExecuteQuery(Syncfusion.Dashboard.Base.Data.Helpers.SqliteQueryHelper.SelectTopQuery(
+                new Syncfusion.Dashboard.Base.Data.Helpers.SqliteQueryHelper(connectionString).GetQueryFromParent(new List<SchemaInfo> { new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales" } }, new List<FilterColumn> { row }, null), 100));
+            Assert.Equal("East East", string.Join(" ", preview.Rows.Cast<DataRow>().Select(r => r["Region"])));
         }
 
         [Fact]

@@ -102,7 +102,9 @@ namespace Syncfusion.Dashboard.Base.Data
                 case ConnectionProviderType.MySql:
                     return new MySql.Data.MySqlClient.MySqlConnection(connectionString);
                 case ConnectionProviderType.SQLite:
-                    return new SqliteConnection(SqliteConnectionString(connectionString));
+                    var sqlite = new SqliteConnection(SqliteConnectionString(connectionString));
+                    Engine.RelationalEngine.RegisterFunctions(sqlite);
+                    return sqlite;
                 case ConnectionProviderType.Odbc:
                 case ConnectionProviderType.OdbcAnsiSqlExternalData:
                     return new OdbcConnection(connectionString);

@@ -876,7 +876,7 @@ namespace Syncfusion.Dashboard.Base.Engine
             return connection;
         }
 
-        private static void RegisterFunctions(SqliteConnection connection)
+        internal static void RegisterFunctions(SqliteConnection connection)
         {
             connection.CreateFunction("dashboard_sqrt", (double? value) => value.HasValue ? Math.Sqrt(value.Value) : (double?)null);
         }
