@@ -115,6 +115,18 @@ namespace DashboardDesigner.Tests
                 Assert.Equal("2.5 3.5 8.25", preview(byYear));
                 Assert.Equal("Fig=20.25 Kiwi=14 Mango=21", widget(notFalse));
                 Assert.Equal("12 14 21 8.25", preview(notFalse));
+
+                // A product row's Top 1, its date box ticked on the date column, then ranked by the Min of amount (its date box hidden):
+                // Fig (8.25; Kiwi 3.5, Mango 2.5), not by the date box's MAX(amount) nor the summary box's first item, Sum (Mango).
+                var product = ListRow("product", new List<string> { "Fig", "Kiwi", "Mango" }, new List<string> { "Fig", "Kiwi", "Mango" }, true);
+                product.DimensionFilter.IsTopEnabled = true;
+                product.TopFilter.TopMode = "Top";
+                product.TopFilter.NumberOfRecords = 1;
+                product.TopFilter.SelectedTopNSchema = column("sold");
+                product.TopFilter.IsTopNDateFormat = true;
+                product.TopFilter.SelectedTopNSchema = column("amount");
+                product.TopFilter.SelectedTopSummary = SummaryType.Min;
+                Assert.Equal("Fig=20.25", widget(new List<FilterColumn> { Write(filters, "CreateDimensionFilterColumn", product, false) }));
             });
         }
 

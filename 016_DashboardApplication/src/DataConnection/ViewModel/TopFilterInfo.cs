@@ -55,10 +55,13 @@ namespace DashboardApplication.DataConnection.ViewModel
             set { _topMode = value; OnPropertyChanged("TopMode"); }
         }
 
+        /// <summary>
+        /// The column the top-N ranks by. Another column unticks the date box (IsTopNDateFormat), which a column that is not a date hides.
+        /// </summary>
         public SchemaInfo SelectedTopNSchema
         {
             get { return _selectedTopNSchema; }
-            set { _selectedTopNSchema = value; OnPropertyChanged("SelectedTopNSchema"); }
+            set { if (value != _selectedTopNSchema) { IsTopNDateFormat = false; } _selectedTopNSchema = value; OnPropertyChanged("SelectedTopNSchema"); }
         }
 
         public SummaryType SelectedTopSummary
