@@ -242,6 +242,29 @@ namespace Base.Tests.Core
                         Assert.Equal("East=15 Nil=0 North=5 South=1 West=20", string.Join(" ", server.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, server.InitialFilterList = new List<FilterColumn> { notNull })
                             .Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(r => r)));
                     }
+
+                    // MariaDB reads a text that is no number as 0: a chart drilled at amount's "(Null)" point (its label beside HasNull) keeps Void's blank
+                    // amount, not Nil's 0; a list row of paid (BOOLEAN: East true, North false), which MySql.Data lists True and False, ticked True keeps
+                    // East; through ODBC and MySql.Data, their previews alike.
+                    using (var connection = new MySqlConnection(connectionString))
+                    {
+                        connection.Open();
+                        new MySqlCommand("INSERT INTO Sales (Region) VALUES ('Void'); ALTER TABLE Sales ADD Paid BOOLEAN; UPDATE Sales SET Paid = Region = 'East' WHERE Region IN ('East', 'North')", connection).ExecuteNonQuery();
+                    }
+
+                    var drilled = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, HasNull = true, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "(Null)" } } };
+                    var paid = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Paid", DataType = "Byte" }, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "True" } } };
+                    foreach (var server in new[] { engine, mySql })
+                    {
+                        Func<FilterColumn, string> shown = filter => string.Join(" ", server.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, server.InitialFilterList = new List<FilterColumn> { filter })
+                            .Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)));
+                        Func<FilterColumn, string> preview = filter => string.Join(" ", new SchemaProvider(server.ConnectionString, server.ConnectionType, server.OdbcDbmsServerType).ExecuteQuery(new MySqlQueryHelper { MySqlQueryBuilder = { ConnectionType = server.ConnectionType, OdbcDbmsServerType = server.OdbcDbmsServerType } }
+                            .GetQueryFromParent(new List<SchemaInfo> { new SchemaInfo { ColumnName = "Sales", UniqueColumnName = "Sales" } }, new List<FilterColumn> { filter }, null)).Rows.Cast<System.Data.DataRow>().Select(r => r["Region"] + "=" + Convert.ToString(r["Amount"], CultureInfo.InvariantCulture)).OrderBy(r => r));
+                        Assert.Equal("Void=", shown(drilled));
+                        Assert.Equal("East=15", shown(paid));
+                        Assert.Equal("Void=", preview(drilled));
+                        Assert.Equal("East=10.5 East=4.5", preview(paid));
+                    }
                 }
             }
         }

@@ -759,9 +759,9 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return null;
             }
 
-            var column = Helpers.QueryBuilder.MemberColumn(this.ColumnExpression(filter.ColumnInfo), filter.ColumnInfo, this.Dialect == RelationalEngine.Dialect.PostgreSql);
+            var column = Helpers.QueryBuilder.MemberColumn(this.ColumnExpression(filter.ColumnInfo), filter.ColumnInfo, this.Dialect == RelationalEngine.Dialect.PostgreSql ? "TEXT" : this.Dialect == RelationalEngine.Dialect.MySql ? "CHAR" : null);
 
-            var values = info.Text.Where(t => t != null).ToList();
+            var values = Helpers.QueryBuilder.MemberValues(filter, this.Dialect == RelationalEngine.Dialect.MySql);
             string condition;
             switch (Helpers.QueryBuilder.DimensionConditions(filter))
             {

@@ -388,8 +388,9 @@ namespace Syncfusion.Dashboard.Base.Helpers
             var text = filter.DimensionFilterInfo;
             if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || TicksNullAlone(filter)))
             {
-                column = MemberColumn(column, filter.ColumnInfo, this is Serialization.HelperClasses.PostgreSqlQueryBuilder || this.ConnectionType == ConnectionProviderType.PostgreSQL);
-                var values = text.Text.Where(t => t != null).ToList();
+                var mySql = this.Dialect == Engine.RelationalEngine.Dialect.MySql && !(this is Serialization.HelperClasses.HiveQueryBuilder);
+                column = MemberColumn(column, filter.ColumnInfo, this is Serialization.HelperClasses.PostgreSqlQueryBuilder || this.ConnectionType == ConnectionProviderType.PostgreSQL ? "TEXT" : mySql ? "CHAR" : null);
+                var values = MemberValues(filter, mySql);
                 string condition;
                 switch (DimensionConditions(filter))
                 {
@@ -567,12 +568,22 @@ namespace Syncfusion.Dashboard.Base.Helpers
         }
 
         /// <summary>
-        /// The column as a value list row compares it with its members, which are text: PostgreSQL (<paramref name="postgreSql"/>)
-        /// compares no number with text, so there a column of another type than text or date gives its text.
+        /// The column as a value list row compares it with its members, which are text: PostgreSQL compares no number with text,
+        /// and MySQL (MariaDB) reads a text that is no number (a drilled "(Null)" point) as 0, so there a column of another type
+        /// than text or date gives its text, of the dialect's type <paramref name="text"/> (TEXT, CHAR; null in another dialect).
         /// </summary>
-        internal static string MemberColumn(string column, SchemaInfo schema, bool postgreSql)
+        internal static string MemberColumn(string column, SchemaInfo schema, string text)
         {
-            return postgreSql && !IsText(schema) ? "CAST(" + column + " AS TEXT)" : column;
+            return text != null && !IsText(schema) ? "CAST(" + column + " AS " + text + ")" : column;
+        }
+
+        /// <summary>
+        /// A value list row's values as <see cref="MemberColumn"/> gives them: in MySQL (<paramref name="mySql"/>) a BOOLEAN
+        /// (TINYINT(1)) column, which MySql.Data lists True and False, gives 1 and 0.
+        /// </summary>
+        internal static List<string> MemberValues(FilterColumn filter, bool mySql)
+        {
+            return filter.DimensionFilterInfo.Text.Where(t => t != null).Select(t => !mySql || IsText(filter.ColumnInfo) ? t : t == "True" ? "1" : t == "False" ? "0" : t).ToList();
         }
 
         /// <summary>
