@@ -544,6 +544,9 @@ namespace Syncfusion.DashboardService
             var libraryElement = relationalReport.ColumnElements.Count == 0 || relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() == null ? ResourceWrapper.ResourceWrapper("CardActualText") : relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault().UniqueColumnName;
             if (dataTable != null && (relationalReport.ColumnElements.Count > 0 || relationalReport.RowElements.Count > 0))
             {
+                // Each card's label: the value's summary and caption (empty with no value).
+                var factorValue = relationalReport.ColumnElements.FirstOrDefault(i => i.AxisType == AxisType.FactorValue);
+                var labelText = factorValue == null ? string.Empty : DashboardDataProcessor.GetAggregationText(factorValue, this.DashboardDataProcessor.DataEngine.ConnectionType, true) + factorValue.Caption;
                 // With no calculation, the card is a single summary, so only the first data row is
                 // used; an empty table gives empty strings.
                 if (relationalReport.Calculations.Count == 0)
@@ -556,7 +559,7 @@ namespace Syncfusion.DashboardService
                     {
                         label = new
                         {
-                            text = (relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() != null ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault(), this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault().Caption : string.Empty),
+                            text = labelText,
                             value = actualValue,
                             valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                             valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
@@ -623,7 +626,7 @@ namespace Syncfusion.DashboardService
                         {
                             label = new
                             {
-                                text = (relationalReport.ColumnElements.Any(i => i.AxisType == AxisType.FactorValue) ? DashboardDataProcessor.GetAggregationText(relationalReport.ColumnElements.First(i => i.AxisType == AxisType.FactorValue), this.DashboardDataProcessor.DataEngine.ConnectionType, true) + relationalReport.ColumnElements.First(i => i.AxisType == AxisType.FactorValue).Caption : string.Empty),
+                                text = labelText,
                                 value = actualValue,
                                 valueFontSize = cardControl.Properties.ActualValueTextFontSize,
                                 valueColor = string.IsNullOrWhiteSpace(cardControl.Properties.ActualValueForeground) ? string.Empty : cardControl.Properties.ActualValueForeground,
