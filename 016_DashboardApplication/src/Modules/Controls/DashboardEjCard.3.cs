@@ -133,9 +133,9 @@ namespace DashboardApplication.Modules.Controls
 
             if (!string.IsNullOrEmpty(seriesColumnName))
             {
-                // Null cells convert to an empty string through ToString, so the "(Null)" display
-                // label has to be mapped back to match them.
-                seriesValue = seriesValue == "(Null)" ? "" : seriesValue;
+                // Null and empty cells convert to an empty string through ToString, so the "(Null)"
+                // and "(Blank)" display labels have to be mapped back to match them.
+                seriesValue = seriesValue == "(Null)" || seriesValue == "(Blank)" ? "" : seriesValue;
                 // A series member with no sparkline rows (its points all outside the value's
                 // measure filter) gets no points.
                 var seriesRows = sparklineTable.AsEnumerable().Where(row => row[seriesColumnName].ToString() == seriesValue);
