@@ -158,6 +158,20 @@ namespace Base.Tests.Core
                 Assert.Equal("=52.5 East=15 North=5 South=6 West=7", shown(SalesData.Region(), blanks(TextFilterOption.Is_Not_In, true, false)));
                 Assert.Equal(11, preview(blanks(TextFilterOption.Is_Not_In, true, false)));
                 Assert.Equal(6, preview(blanks(TextFilterOption.Is_In, true, true)));
+
+                // Npgsql lists Paid's true True and Tiny's 0.00001 1E-05 (PostgreSQL's texts true, 1e-05): each keeps its rows, the preview's too.
+                using (var connection = new NpgsqlConnection(connectionString))
+                {
+                    connection.Open();
+                    new NpgsqlCommand("INSERT INTO \"Sales\" (\"Region\", \"Amount\") VALUES ('Tiny', 0.00001)", connection).ExecuteNonQuery();
+                }
+
+                var paid = row(new SchemaInfo { ColumnName = "Paid", DataType = "Boolean" }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "True" });
+                var tiny = row(new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "1E-05" });
+                Assert.Equal("East=15", shown(SalesData.Region(), new[] { paid }));
+                Assert.Equal("Tiny=1E-05", shown(SalesData.Region(), new[] { tiny }));
+                Assert.Equal(2, preview(new[] { paid }));
+                Assert.Equal(1, preview(new[] { tiny }));
             }
         }
 
@@ -245,15 +259,16 @@ namespace Base.Tests.Core
 
                     // MariaDB reads a text that is no number as 0: a chart drilled at amount's "(Null)" point (its label beside HasNull) keeps Void's blank
                     // amount, not Nil's 0; a list row of paid (BOOLEAN: East true, North false), which MySql.Data lists True and False, ticked True keeps
-                    // East; through ODBC and MySql.Data, their previews alike.
+                    // East; Tiny's 0.00001, listed 1E-05 (the server's text 0.00001), keeps Tiny; through ODBC and MySql.Data, their previews alike.
                     using (var connection = new MySqlConnection(connectionString))
                     {
                         connection.Open();
-                        new MySqlCommand("INSERT INTO Sales (Region) VALUES ('Void'); ALTER TABLE Sales ADD Paid BOOLEAN; UPDATE Sales SET Paid = Region = 'East' WHERE Region IN ('East', 'North')", connection).ExecuteNonQuery();
+                        new MySqlCommand("INSERT INTO Sales (Region, Amount) VALUES ('Void', NULL), ('Tiny', 0.00001); ALTER TABLE Sales ADD Paid BOOLEAN; UPDATE Sales SET Paid = Region = 'East' WHERE Region IN ('East', 'North')", connection).ExecuteNonQuery();
                     }
 
                     var drilled = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, HasNull = true, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "(Null)" } } };
                     var paid = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Paid", DataType = "Byte" }, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "True" } } };
+                    var tiny = new FilterColumn { ColumnInfo = new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, DimensionFilterInfo = new DimensionFilter { Conditions = TextFilterOption.Is_In, Text = { "1E-05" } } };
                     foreach (var server in new[] { engine, mySql })
                     {
                         Func<FilterColumn, string> shown = filter => string.Join(" ", server.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, server.InitialFilterList = new List<FilterColumn> { filter })
@@ -264,6 +279,8 @@ namespace Base.Tests.Core
                         Assert.Equal("East=15", shown(paid));
                         Assert.Equal("Void=", preview(drilled));
                         Assert.Equal("East=10.5 East=4.5", preview(paid));
+                        Assert.Equal("Tiny=1E-05", shown(tiny));
+                        Assert.Equal("Tiny=1E-05", preview(tiny));
                     }
                 }
             }

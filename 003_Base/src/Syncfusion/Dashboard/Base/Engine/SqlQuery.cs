@@ -759,9 +759,11 @@ namespace Syncfusion.Dashboard.Base.Engine
                 return null;
             }
 
-            var column = Helpers.QueryBuilder.MemberColumn(this.ColumnExpression(filter.ColumnInfo), filter.ColumnInfo, this.Dialect == RelationalEngine.Dialect.PostgreSql ? "TEXT" : this.Dialect == RelationalEngine.Dialect.MySql ? "CHAR" : null);
+            var cast = this.Dialect == RelationalEngine.Dialect.PostgreSql ? "TEXT" : this.Dialect == RelationalEngine.Dialect.MySql ? "CHAR" : null;
+            var own = this.ColumnExpression(filter.ColumnInfo);
+            var column = Helpers.QueryBuilder.MemberColumn(own, filter.ColumnInfo, cast);
 
-            var values = Helpers.QueryBuilder.MemberValues(filter, this.Dialect == RelationalEngine.Dialect.MySql);
+            var values = Helpers.QueryBuilder.MemberValues(filter, cast);
             string condition;
             switch (Helpers.QueryBuilder.DimensionConditions(filter))
             {
@@ -772,7 +774,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                 case TextFilterOption.NotEquals:
                 case TextFilterOption.NotEqual:
                 case TextFilterOption.Is_Not_In:
-                    condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + "))";
+                    condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + Helpers.QueryBuilder.MemberIn(own, column, filter.ColumnInfo, values, "NOT IN", this.AddParameter) + ")";
                     return WithNullAndEmpty(condition, filter, column, false, this.AddParameter);
                 case TextFilterOption.Contains:
                 case TextFilterOption.IndexOf:
@@ -790,7 +792,7 @@ namespace Syncfusion.Dashboard.Base.Engine
                     condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v)));
                     break;
                 default:
-                    condition = values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + ")";
+                    condition = values.Count == 0 ? "1 = 0" : Helpers.QueryBuilder.MemberIn(own, column, filter.ColumnInfo, values, "IN", this.AddParameter);
                     break;
             }
 

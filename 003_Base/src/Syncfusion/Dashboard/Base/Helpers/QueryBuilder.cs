@@ -389,8 +389,10 @@ namespace Syncfusion.Dashboard.Base.Helpers
             if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || TicksNullAlone(filter)))
             {
                 var mySql = this.Dialect == Engine.RelationalEngine.Dialect.MySql && !(this is Serialization.HelperClasses.HiveQueryBuilder);
-                column = MemberColumn(column, filter.ColumnInfo, this is Serialization.HelperClasses.PostgreSqlQueryBuilder || this.ConnectionType == ConnectionProviderType.PostgreSQL ? "TEXT" : mySql ? "CHAR" : null);
-                var values = MemberValues(filter, mySql);
+                var cast = this is Serialization.HelperClasses.PostgreSqlQueryBuilder || this.ConnectionType == ConnectionProviderType.PostgreSQL ? "TEXT" : mySql ? "CHAR" : null;
+                var own = column;
+                column = MemberColumn(column, filter.ColumnInfo, cast);
+                var values = MemberValues(filter, cast);
                 string condition;
                 switch (DimensionConditions(filter))
                 {
@@ -401,7 +403,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
                     case TextFilterOption.NotEquals:
                     case TextFilterOption.NotEqual:
                     case TextFilterOption.Is_Not_In:
-                        condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + column + " NOT IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + "))";
+                        condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + MemberIn(own, column, filter.ColumnInfo, values, "NOT IN", this.AddParameter) + ")";
                         return Engine.SqlQuery.WithNullAndEmpty(condition, filter, column, false, this.AddParameter);
                     case TextFilterOption.NotContains:
                     case TextFilterOption.DoesNotContains:
@@ -419,7 +421,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
                         condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v)));
                         break;
                     default:
-                        condition = values.Count == 0 ? "1 = 0" : column + " IN (" + string.Join(", ", values.Select(v => this.AddParameter(v))) + ")";
+                        condition = values.Count == 0 ? "1 = 0" : MemberIn(own, column, filter.ColumnInfo, values, "IN", this.AddParameter);
                         break;
                 }
 
@@ -578,12 +580,28 @@ namespace Syncfusion.Dashboard.Base.Helpers
         }
 
         /// <summary>
-        /// A value list row's values as <see cref="MemberColumn"/> gives them: in MySQL (<paramref name="mySql"/>) a BOOLEAN
-        /// (TINYINT(1)) column, which MySql.Data lists True and False, gives 1 and 0.
+        /// A value list row's values as <see cref="MemberColumn"/> gives the column (as its text type <paramref name="text"/>): a
+        /// boolean, which MySql.Data and Npgsql list True and False, gives 1 and 0 in MySQL (BOOLEAN is TINYINT(1)), true and false
+        /// in PostgreSQL.
         /// </summary>
-        internal static List<string> MemberValues(FilterColumn filter, bool mySql)
+        internal static List<string> MemberValues(FilterColumn filter, string text)
         {
-            return filter.DimensionFilterInfo.Text.Where(t => t != null).Select(t => !mySql || IsText(filter.ColumnInfo) ? t : t == "True" ? "1" : t == "False" ? "0" : t).ToList();
+            var mySql = text == "CHAR";
+            return filter.DimensionFilterInfo.Text.Where(t => t != null).Select(t => text == null || IsText(filter.ColumnInfo) ? t : t == "True" ? (mySql ? "1" : "true") : t == "False" ? (mySql ? "0" : "false") : t).ToList();
+        }
+
+        /// <summary>
+        /// The condition that a value list row's column, as <see cref="MemberColumn"/> gives it (<paramref name="member"/>), is
+        /// (<paramref name="operation"/> IN) or is not (NOT IN) one of the values. A number column given as its text is also
+        /// compared as a number (its own <paramref name="column"/>) with each value that reads as one, as the list may write it
+        /// otherwise than the server (1E-05: MariaDB's 0.00001, PostgreSQL's 1e-05; a MariaDB FLOAT's 1234567 through ODBC: 1234570).
+        /// </summary>
+        internal static string MemberIn(string column, string member, SchemaInfo schema, List<string> values, string operation, Func<object, string> addParameter)
+        {
+            var numbers = member == column || schema.DataType == "Boolean" ? new double?[0]
+                : values.Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var number) ? number : (double?)null).Where(n => n != null).ToArray();
+            return member + " " + operation + " (" + string.Join(", ", values.Select(v => addParameter(v))) + ")"
+                + (numbers.Length == 0 ? string.Empty : (operation == "IN" ? " OR " : " AND ") + column + " " + operation + " (" + string.Join(", ", numbers.Select(n => addParameter(n.Value))) + ")");
         }
 
         /// <summary>
