@@ -159,19 +159,23 @@ namespace Base.Tests.Core
                 Assert.Equal(11, preview(blanks(TextFilterOption.Is_Not_In, true, false)));
                 Assert.Equal(6, preview(blanks(TextFilterOption.Is_In, true, true)));
 
-                // Npgsql lists Paid's true True and Tiny's 0.00001 1E-05 (PostgreSQL's texts true, 1e-05): each keeps its rows, the preview's too.
+                // Npgsql lists Paid's true True and Tiny's 0.00001 1E-05 (PostgreSQL's texts true, 1e-05): each keeps its rows, the preview's too;
+                // so does Tiny's product text 1E-05 of a Product the designer made Double (its column still text).
                 using (var connection = new NpgsqlConnection(connectionString))
                 {
                     connection.Open();
-                    new NpgsqlCommand("INSERT INTO \"Sales\" (\"Region\", \"Amount\") VALUES ('Tiny', 0.00001)", connection).ExecuteNonQuery();
+                    new NpgsqlCommand("INSERT INTO \"Sales\" (\"Region\", \"Product\", \"Amount\") VALUES ('Tiny', '1E-05', 0.00001)", connection).ExecuteNonQuery();
                 }
 
                 var paid = row(new SchemaInfo { ColumnName = "Paid", DataType = "Boolean" }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "True" });
                 var tiny = row(new SchemaInfo { ColumnName = "Amount", DataType = "Double" }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "1E-05" });
+                var typed = row(new SchemaInfo { ColumnName = "Product", DataType = "Double", IsDataTypeChanged = true }, TextFilterOption.Is_In, false, OperatorType.None, new[] { "1E-05" });
                 Assert.Equal("East=15", shown(SalesData.Region(), new[] { paid }));
                 Assert.Equal("Tiny=1E-05", shown(SalesData.Region(), new[] { tiny }));
+                Assert.Equal("Tiny=1E-05", shown(SalesData.Region(), new[] { typed }));
                 Assert.Equal(2, preview(new[] { paid }));
                 Assert.Equal(1, preview(new[] { tiny }));
+                Assert.Equal(1, preview(new[] { typed }));
             }
         }
 

@@ -594,11 +594,12 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// The condition that a value list row's column, as <see cref="MemberColumn"/> gives it (<paramref name="member"/>), is
         /// (<paramref name="operation"/> IN) or is not (NOT IN) one of the values. A floating-point column given as its text is also
         /// compared as a number (its own <paramref name="column"/>) with each value that reads as one, as the list may write it
-        /// otherwise than the server (1E-05: MariaDB's 0.00001, PostgreSQL's 1e-05; a MariaDB FLOAT's 1234567 through ODBC: 1234570).
+        /// otherwise than the server (1E-05: MariaDB's 0.00001, PostgreSQL's 1e-05; a MariaDB FLOAT's 1234567 through ODBC: 1234570);
+        /// not one the designer made Double (IsDataTypeChanged), whose own column is another type (PostgreSQL compares no text with a number).
         /// </summary>
         internal static string MemberIn(string column, string member, SchemaInfo schema, List<string> values, string operation, Func<object, string> addParameter)
         {
-            var numbers = member == column || schema.DataType != "Double" && schema.DataType != "Single" ? new double?[0]
+            var numbers = member == column || schema.IsDataTypeChanged || schema.DataType != "Double" && schema.DataType != "Single" ? new double?[0]
                 : values.Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var number) ? number : (double?)null).Where(n => n != null).ToArray();
             return member + " " + operation + " (" + string.Join(", ", values.Select(v => addParameter(v))) + ")"
                 + (numbers.Length == 0 ? string.Empty : (operation == "IN" ? " OR " : " AND ") + column + " " + operation + " (" + string.Join(", ", numbers.Select(n => addParameter(n.Value))) + ")");
