@@ -753,50 +753,7 @@ namespace Syncfusion.Dashboard.Base.Engine
 
         private string DimensionCondition(FilterColumn filter)
         {
-            var info = filter.DimensionFilterInfo;
-            if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll && !Helpers.QueryBuilder.TicksNullAlone(filter)))
-            {
-                return null;
-            }
-
-            var cast = this.Dialect == RelationalEngine.Dialect.PostgreSql ? "TEXT" : this.Dialect == RelationalEngine.Dialect.MySql ? "CHAR" : null;
-            var own = this.ColumnExpression(filter.ColumnInfo);
-            var column = Helpers.QueryBuilder.MemberColumn(own, filter.ColumnInfo, cast);
-
-            var values = Helpers.QueryBuilder.MemberValues(filter, cast);
-            string condition;
-            switch (Helpers.QueryBuilder.DimensionConditions(filter))
-            {
-                case TextFilterOption.ExcludeAll:
-                    return "1 = 0";
-                case TextFilterOption.Exclude:
-                case TextFilterOption.Exclusion:
-                case TextFilterOption.NotEquals:
-                case TextFilterOption.NotEqual:
-                case TextFilterOption.Is_Not_In:
-                    condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + Helpers.QueryBuilder.MemberIn(own, column, filter.ColumnInfo, values, "NOT IN", this.AddParameter) + ")";
-                    return WithNullAndEmpty(condition, filter, column, false, this.AddParameter);
-                case TextFilterOption.Contains:
-                case TextFilterOption.IndexOf:
-                    condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v + "%")));
-                    break;
-                case TextFilterOption.NotContains:
-                case TextFilterOption.DoesNotContains:
-                    condition = string.Join(" AND ", values.Select(v => column + " NOT LIKE " + this.AddParameter("%" + v + "%")));
-                    break;
-                case TextFilterOption.StartsWith:
-                case TextFilterOption.Begins:
-                    condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter(v + "%")));
-                    break;
-                case TextFilterOption.EndsWith:
-                    condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v)));
-                    break;
-                default:
-                    condition = values.Count == 0 ? "1 = 0" : Helpers.QueryBuilder.MemberIn(own, column, filter.ColumnInfo, values, "IN", this.AddParameter);
-                    break;
-            }
-
-            return WithNullAndEmpty("(" + condition + ")", filter, column, true, this.AddParameter);
+            return Helpers.QueryBuilder.MemberCondition(filter, this.ColumnExpression, this.Dialect == RelationalEngine.Dialect.PostgreSql ? "TEXT" : this.Dialect == RelationalEngine.Dialect.MySql ? "CHAR" : null, this.AddParameter);
         }
 
         private string DateCondition(FilterColumn filter)

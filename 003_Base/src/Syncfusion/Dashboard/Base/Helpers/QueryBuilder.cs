@@ -385,48 +385,11 @@ namespace Syncfusion.Dashboard.Base.Helpers
         private string FilterCondition(FilterColumn filter)
         {
             var column = this.ColumnKey(filter.ColumnInfo);
-            var text = filter.DimensionFilterInfo;
-            if (text != null && text.Text != null && (text.Text.Count > 0 || text.Conditions == TextFilterOption.ExcludeAll || TicksNullAlone(filter)))
+            var mySql = this.Dialect == Engine.RelationalEngine.Dialect.MySql && !(this is Serialization.HelperClasses.HiveQueryBuilder);
+            var members = MemberCondition(filter, c => column, this is Serialization.HelperClasses.PostgreSqlQueryBuilder || this.ConnectionType == ConnectionProviderType.PostgreSQL ? "TEXT" : mySql ? "CHAR" : null, this.AddParameter);
+            if (members != null)
             {
-                var mySql = this.Dialect == Engine.RelationalEngine.Dialect.MySql && !(this is Serialization.HelperClasses.HiveQueryBuilder);
-                var cast = this is Serialization.HelperClasses.PostgreSqlQueryBuilder || this.ConnectionType == ConnectionProviderType.PostgreSQL ? "TEXT" : mySql ? "CHAR" : null;
-                var own = column;
-                column = MemberColumn(column, filter.ColumnInfo, cast);
-                var values = MemberValues(filter, cast);
-                string condition;
-                switch (DimensionConditions(filter))
-                {
-                    case TextFilterOption.ExcludeAll:
-                        return "1 = 0";
-                    case TextFilterOption.Exclude:
-                    case TextFilterOption.Exclusion:
-                    case TextFilterOption.NotEquals:
-                    case TextFilterOption.NotEqual:
-                    case TextFilterOption.Is_Not_In:
-                        condition = values.Count == 0 ? "1 = 1" : "(" + column + " IS NULL OR " + MemberIn(own, column, filter.ColumnInfo, values, "NOT IN", this.AddParameter) + ")";
-                        return Engine.SqlQuery.WithNullAndEmpty(condition, filter, column, false, this.AddParameter);
-                    case TextFilterOption.NotContains:
-                    case TextFilterOption.DoesNotContains:
-                        condition = string.Join(" AND ", values.Select(v => column + " NOT LIKE " + this.AddParameter("%" + v + "%")));
-                        break;
-                    case TextFilterOption.Contains:
-                    case TextFilterOption.IndexOf:
-                        condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v + "%")));
-                        break;
-                    case TextFilterOption.StartsWith:
-                    case TextFilterOption.Begins:
-                        condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter(v + "%")));
-                        break;
-                    case TextFilterOption.EndsWith:
-                        condition = string.Join(" OR ", values.Select(v => column + " LIKE " + this.AddParameter("%" + v)));
-                        break;
-                    default:
-                        condition = values.Count == 0 ? "1 = 0" : MemberIn(own, column, filter.ColumnInfo, values, "IN", this.AddParameter);
-                        break;
-                }
-
-                // Null and empty values pass as HasNull and HasEmpty say, as in the widget's query.
-                return Engine.SqlQuery.WithNullAndEmpty("(" + condition + ")", filter, column, true, this.AddParameter);
+                return members;
             }
 
             var boolean = BooleanCondition(filter, column, this.AddParameter);
@@ -567,6 +530,59 @@ namespace Syncfusion.Dashboard.Base.Helpers
         {
             var conditions = filter.DimensionFilterInfo.Conditions;
             return !filter.IsExcept || filter.IsSelectedItemsSerialized ? conditions : conditions == TextFilterOption.Is_In ? TextFilterOption.Is_Not_In : conditions == TextFilterOption.Is_Not_In ? TextFilterOption.Is_In : conditions;
+        }
+
+        /// <summary>
+        /// The condition of a value list row (its Text, read as <see cref="DimensionConditions"/> says) in the widget's query and the
+        /// preview: the column that <paramref name="column"/> writes, as <see cref="MemberColumn"/> gives it in the dialect's text type
+        /// <paramref name="text"/>, holds its values or not, null and empty values passing as HasNull and HasEmpty say; null for a row
+        /// that lists no values and is no row of the "(null)" or "(blank)" item alone (see <see cref="TicksNullAlone"/>).
+        /// </summary>
+        internal static string MemberCondition(FilterColumn filter, Func<SchemaInfo, string> column, string text, Func<object, string> addParameter)
+        {
+            var info = filter.DimensionFilterInfo;
+            if (info == null || info.Text == null || (info.Text.Count == 0 && info.Conditions != TextFilterOption.ExcludeAll && !TicksNullAlone(filter)))
+            {
+                return null;
+            }
+
+            var own = column(filter.ColumnInfo);
+            var member = MemberColumn(own, filter.ColumnInfo, text);
+            var values = MemberValues(filter, text);
+            string condition;
+            switch (DimensionConditions(filter))
+            {
+                case TextFilterOption.ExcludeAll:
+                    return "1 = 0";
+                case TextFilterOption.Exclude:
+                case TextFilterOption.Exclusion:
+                case TextFilterOption.NotEquals:
+                case TextFilterOption.NotEqual:
+                case TextFilterOption.Is_Not_In:
+                    condition = values.Count == 0 ? "1 = 1" : "(" + member + " IS NULL OR " + MemberIn(own, member, filter.ColumnInfo, values, "NOT IN", addParameter) + ")";
+                    return Engine.SqlQuery.WithNullAndEmpty(condition, filter, member, false, addParameter);
+                case TextFilterOption.NotContains:
+                case TextFilterOption.DoesNotContains:
+                    condition = string.Join(" AND ", values.Select(v => member + " NOT LIKE " + addParameter("%" + v + "%")));
+                    break;
+                case TextFilterOption.Contains:
+                case TextFilterOption.IndexOf:
+                    condition = string.Join(" OR ", values.Select(v => member + " LIKE " + addParameter("%" + v + "%")));
+                    break;
+                case TextFilterOption.StartsWith:
+                case TextFilterOption.Begins:
+                    condition = string.Join(" OR ", values.Select(v => member + " LIKE " + addParameter(v + "%")));
+                    break;
+                case TextFilterOption.EndsWith:
+                    condition = string.Join(" OR ", values.Select(v => member + " LIKE " + addParameter("%" + v)));
+                    break;
+                default:
+                    condition = values.Count == 0 ? "1 = 0" : MemberIn(own, member, filter.ColumnInfo, values, "IN", addParameter);
+                    break;
+            }
+
+            // Null and empty values pass as HasNull and HasEmpty say.
+            return Engine.SqlQuery.WithNullAndEmpty("(" + condition + ")", filter, member, true, addParameter);
         }
 
         /// <summary>
