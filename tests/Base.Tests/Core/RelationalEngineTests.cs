@@ -248,6 +248,32 @@ namespace Base.Tests.Core
         }
 
         [Fact]
+        public void MembersOfACalculatedFieldOfNumbersKeepTheirRowsOnSqliteAndACsvExtract()
+        {
+            var path = Path.Combine(this.folder, "Sales.csv");
+            SalesData.WriteCsv(path);
+            foreach (var engine in new[] { SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()), SalesData.Engine(ConnectionProviderType.Csv, "FilePath=" + path) })
+            {
+                using (engine)
+                {
+                    var columns = new[] { "Region", "Amount" }.Select(c => new SchemaInfo { ColumnName = c, UniqueColumnName = c, Caption = c, Key = RelationalEngine.GetKey(engine.ConnectionType, OdbcDbmsType.None, "Sales", c, null) }).ToList();
+                    Func<string, string, TextFilterOption, string, string> regions = (expression, type, condition, members) =>
+                    {
+                        var field = new SchemaInfo { UniqueColumnName = "Field", ColumnName = "Field", DataType = type, ColumnType = FieldType.Dimension, IsExpression = true };
+                        field.Expression.FormattedExpression = new ExpressionStringGeneration(engine.ConnectionType, OdbcDbmsType.None).MultipleTableExpressionFormat(new List<SchemaInfo>(), expression, true, columns);
+                        var filter = new FilterColumn { ColumnInfo = field, DimensionFilterInfo = new DimensionFilter { Conditions = condition, Text = members.Split(' ').ToList() } };
+                        return string.Join(" ", engine.GetDataFromMainSource(new RelationalReport(), new List<SchemaInfo> { SalesData.Region(), SalesData.Amount(SummaryType.Sum) }, new List<FilterColumn> { filter }).Rows.Cast<DataRow>().Select(r => r["Region"] + "=" + r["Amount"]));
+                    };
+
+                    // Members as the Filter box lists them: [Amount] / 2 is 3.5 on West's 7 and 1 on North's 2, LEN([Region]) 5 on North and South.
+                    Assert.Equal("West=7 North=2", regions("[Amount] / 2", "Double", TextFilterOption.Include, "3.5 1"));
+                    Assert.Equal("South=1 North=3 East=15", regions("[Amount] / 2", "Double", TextFilterOption.Exclude, "3.5 1"));
+                    Assert.Equal("South=1 North=5", regions("LEN([Region])", "Int64", TextFilterOption.Include, "5"));
+                }
+            }
+        }
+
+        [Fact]
         public void MinAndMaxOfAColumnAndOfItsSummaries()
         {
             using (var engine = SalesData.Engine(ConnectionProviderType.SQLite, this.SqliteFile()))
