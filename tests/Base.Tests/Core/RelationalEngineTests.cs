@@ -269,6 +269,9 @@ namespace Base.Tests.Core
                     Assert.Equal("West=7 North=2", regions("[Amount] / 2", "Double", TextFilterOption.Include, "3.5 1"));
                     Assert.Equal("South=1 North=3 East=15", regions("[Amount] / 2", "Double", TextFilterOption.Exclude, "3.5 1"));
                     Assert.Equal("South=1 North=5", regions("LEN([Region])", "Int64", TextFilterOption.Include, "5"));
+
+                    // The designer types a field by its first row: one whole there (a NUMERIC column's 3 * 2) may give West's 3.5.
+                    Assert.Equal("West=7", regions("[Amount] / 2", "Int64", TextFilterOption.Include, "3.5"));
                 }
             }
         }

@@ -612,7 +612,8 @@ namespace Syncfusion.Dashboard.Base.Helpers
         /// compared as a number (its own <paramref name="column"/>) with each value that reads as one, as the list may write it
         /// otherwise than the server (1E-05: MariaDB's 0.00001, PostgreSQL's 1e-05; a MariaDB FLOAT's 1234567 through ODBC: 1234570);
         /// not one the designer made Double (IsDataTypeChanged), whose own column is another type (PostgreSQL compares no text with a number).
-        /// A calculated field of numbers that is not cast (SQLite) is compared so too, a whole number's with whole numbers: SQLite
+        /// A calculated field of numbers that is not cast (SQLite) is compared so too, a whole number's with whole numbers where the
+        /// value reads as one (the designer types a field by its first row, and a NUMERIC column's 3 * 2 is whole, its 1.25 * 2 not): SQLite
         /// compares a column with a text by the column's type, but an expression has none, so its 10.0 or 4 is never '10' or '4'.
         /// </summary>
         internal static string MemberIn(string column, string member, SchemaInfo schema, List<string> values, string operation, Func<object, string> addParameter)
@@ -620,7 +621,7 @@ namespace Syncfusion.Dashboard.Base.Helpers
             var type = ManagedType.GetManagedType(schema.DataType);
             var whole = type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte);
             var numbers = schema.IsDataTypeChanged || (member == column ? !schema.IsExpression || !Engine.CommonConstants.IsNumeric(type) : schema.DataType != "Double" && schema.DataType != "Single") ? new object[0]
-                : values.Select(v => whole ? (long.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out var integer) ? integer : (object)null)
+                : values.Select(v => whole && long.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out var integer) ? integer
                     : double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var number) ? number : (object)null).Where(n => n != null).ToArray();
             return member + " " + operation + " (" + string.Join(", ", values.Select(v => addParameter(v))) + ")"
                 + (numbers.Length == 0 ? string.Empty : (operation == "IN" ? " OR " : " AND ") + column + " " + operation + " (" + string.Join(", ", numbers.Select(addParameter)) + ")");
