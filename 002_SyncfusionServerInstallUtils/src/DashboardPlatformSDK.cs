@@ -15,8 +15,8 @@ namespace Syncfusion.ServerInstall.Utils
         private static string verionsInstalled = null;
         private static string installPaths = null;
         /// <summary>
-        /// Key slots shared by the loops below. Both loops write into this one array and advance
-        /// their own index from 0.
+        /// Key slots filled by the loops below. Each entry gets a new array of this size and its
+        /// index starts from 0.
         /// </summary>
         private static string[] key = new string[100];
         public static Version CurrentVersion = null;
@@ -70,9 +70,9 @@ namespace Syncfusion.ServerInstall.Utils
             int index = 0;
             XmlNodeReader reader;
             XmlDocument xd = new XmlDocument();
-            // If the file cannot be loaded, this is returned. It holds whatever the shared fields
-            // contain at that point.
-            Version version = new Version(verionsInstalled, installPaths, key);
+            // If the file cannot be loaded or no entry matches, this is returned. It holds no
+            // version, path or keys.
+            Version version = new Version(null, null, new string[key.Length]);
             xd = new XMLParser().GetXmlFileDocument();
             if (xd == null)
             {
@@ -98,11 +98,14 @@ namespace Syncfusion.ServerInstall.Utils
                         // version text is used. If several match, the last one wins.
                         if (verionsInstalled == currentVersion)
                         {
+                            key = new string[key.Length];
+                            index = 0;
                             foreach (XmlNode childnode in node.ChildNodes)
                             {
-                                // The cast requires every child to be an element. A comment or
-                                // text node here throws InvalidCastException.
-                                XmlElement element = (XmlElement)childnode;
+                                // Children that are not elements, such as comments, are skipped.
+                                XmlElement element = childnode as XmlElement;
+                                if (element == null)
+                                    continue;
                                 if (element.Name == "InstalledPath")
                                 {
                                     installPaths = element.InnerText;
@@ -111,8 +114,10 @@ namespace Syncfusion.ServerInstall.Utils
                                 {
                                     foreach (XmlNode keyNode in childnode.ChildNodes)
                                     {
-                                        element = (XmlElement)keyNode;
-                                        // More than 100 keys in total cause an
+                                        element = keyNode as XmlElement;
+                                        if (element == null)
+                                            continue;
+                                        // More than 100 keys in one entry cause an
                                         // IndexOutOfRangeException.
                                         key[index] = element.InnerText;
                                         index = index + 1;
@@ -152,12 +157,16 @@ namespace Syncfusion.ServerInstall.Utils
                         reader.Read();
                         verionsInstalled = reader.GetAttribute(attribName);
                         reader.Close();
+                        key = new string[key.Length];
+                        index = 0;
 
                         // If an entry has no InstalledPath, installPaths keeps the value from the
                         // previous entry.
                         foreach (XmlNode childnode in node.ChildNodes)
                         {
-                            XmlElement element = (XmlElement)childnode;
+                            XmlElement element = childnode as XmlElement;
+                            if (element == null)
+                                continue;
                             if (element.Name == "InstalledPath")
                             {
                                 installPaths = element.InnerText;
@@ -166,14 +175,15 @@ namespace Syncfusion.ServerInstall.Utils
                             {
                                 foreach (XmlNode keyNode in childnode.ChildNodes)
                                 {
-                                    element = (XmlElement)keyNode;
+                                    element = keyNode as XmlElement;
+                                    if (element == null)
+                                        continue;
                                     key[index] = element.InnerText;
                                     index = index + 1;
                                 }
                             }
                         }
-                        // Every Version added here gets a reference to the same key array, not a
-                        // copy.
+                        // Every Version added here gets its own key array.
                         versionList.Add(new Version(verionsInstalled, installPaths, key));
                     }
                 }
