@@ -158,11 +158,11 @@ namespace Syncfusion.ServerInstall.Utils
                 {
                     return false;
                 }
-                else if (Convert.ToInt32(frameworkVersionSplit(frameworkversion)) >= Convert.ToInt32(frameworkVersionSplit(framework46StartVersion)) && frameworkversion.StartsWith("4.5"))
+                else if ((Convert.ToInt32(frameworkVersionSplit(frameworkversion)) >= Convert.ToInt32(frameworkVersionSplit(framework46StartVersion)) && frameworkversion.StartsWith("4.5")) || frameworkversion.StartsWith("4.6"))
                 {                 
-                    // Requires a "4.5" prefix and a third part of at least 53323. "4.5.53323" is
-                    // true and "4.5.50709" is false. A non-numeric third part throws
-                    // FormatException.
+                    // True for a "4.5" prefix with a third part of at least 53323, or any "4.6"
+                    // text. "4.5.53323" is true and "4.5.50709" is false. A non-numeric third
+                    // part throws FormatException.
                     return true;
                 }
                 else
