@@ -24,8 +24,12 @@ namespace Syncfusion.ServerInstall.Utils
         /// <returns>VSIDE Enum value</returns>
         public static VSIDE GetHighestVersionOfDevenvInstalled()
         {
-            // Only 2015, 2013 and 2012 are checked. VS2012 is also the result when none of them is
+            // 2017, 2015, 2013 and 2012 are checked. VS2012 is also the result when none of them is
             // recorded.
+            if (IsVS2017Installed)
+            {
+                return VSIDE.VS2017;
+            }
             if (IsVS2015Installed)
             {
                 return VSIDE.VS2015;
@@ -49,7 +53,7 @@ namespace Syncfusion.ServerInstall.Utils
         /// <returns>VSIDE Enum value</returns>
         public static VSIDE GetHighestVersionOfVWDInstalled()
         {
-            // Same checks and fallback as GetHighestVersionOfDevenvInstalled.
+            // Checks 2015, 2013 and 2012. VS2012 is also the fallback.
             if (IsVS2015Installed)
             {
                 return VSIDE.VS2015;
@@ -70,7 +74,7 @@ namespace Syncfusion.ServerInstall.Utils
         /// <returns>VSIDE Enum value</returns>
         public static VSIDE GetMinimumVersionOfDevenvInstalled()
         {
-            // Only 2012 and 2013 are checked. VS2012 is also the result when neither is recorded.
+            // 2012, 2013 and 2015 are checked. VS2012 is also the result when none is recorded.
             if (IsVS2012Installed)
             {
                 return VSIDE.VS2012;
@@ -78,6 +82,10 @@ namespace Syncfusion.ServerInstall.Utils
             if (IsVS2013Installed)
             {
                 return VSIDE.VS2013;
+            }
+            if (IsVS2015Installed)
+            {
+                return VSIDE.VS2015;
             }
             
             return VSIDE.VS2012;
@@ -180,13 +188,15 @@ namespace Syncfusion.ServerInstall.Utils
         /// <returns>bool</returns>
         public static bool IsIDEAvailable(VSIDE version)
         {
-            // VS2013 has no case and falls through to false.
+            // Values without a case fall through to false.
             switch (version)
             {
                 case VSIDE.VS2017:
                     return IsVS2017Installed;
                 case VSIDE.VS2015:
                     return IsVS2015Installed;
+                case VSIDE.VS2013:
+                    return IsVS2013Installed;
                 case VSIDE.VS2012:
                     return IsVS2012Installed;
                 default:
@@ -348,8 +358,8 @@ namespace Syncfusion.ServerInstall.Utils
         /// </summary>
         public static string GetVS2017IDEInstalledPath()
         {
-            // Empty stays empty. Any other value, including "False", is returned as the path.
-            if (new XMLParser().XMLParses(0, tagName) == "")
+            // Empty and "False" return empty. Any other value is returned as the path.
+            if (new XMLParser().XMLParses(0, tagName) == "" || new XMLParser().XMLParses(0, tagName) == "False")
             {
                 return "";
             }
