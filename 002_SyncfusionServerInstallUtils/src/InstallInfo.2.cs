@@ -51,9 +51,8 @@ namespace Syncfusion.ServerInstall.Utils
         private static string verionsInstalled;
         private static string installPaths = null;
         /// <summary>
-        /// One shared array of 100 slots: every Version built here gets this same array reference,
-        /// so all entries see the same keys, and more than 100 keys across the file throws
-        /// IndexOutOfRangeException.
+        /// An array of 100 slots, replaced by a fresh array for each Version read here, so entries
+        /// do not share keys; more than 100 keys in one entry throws IndexOutOfRangeException.
         /// </summary>
         private static string[] key = new string[100];
         public static Version CurrentVersion = null;
@@ -136,6 +135,8 @@ namespace Syncfusion.ServerInstall.Utils
                         xmlnodereader.Close();
                         if (verionsInstalled == executingAssemblyVersion)
                         {
+                            key = new string[key.Length];
+                            i = 0;
                             foreach (XmlNode child in childNode.ChildNodes)
                             {
                                 XmlElement element = (XmlElement)child;
@@ -187,6 +188,8 @@ namespace Syncfusion.ServerInstall.Utils
                         xmlnodereader.Read();
                         verionsInstalled = xmlnodereader.GetAttribute(attribName);
                         xmlnodereader.Close();
+                        key = new string[key.Length];
+                        i = 0;
                         // An entry without its own InstalledPath reuses the path read for the
                         // previous entry, because installPaths is a static field.
                         foreach (XmlNode child in childNode.ChildNodes)
@@ -297,18 +300,21 @@ namespace Syncfusion.ServerInstall.Utils
                     }
                 }
             }
-            else
+            else if (root.Parent != null)
             {
                FindUtilitiesFolder(root.Parent);
+            }
+            else
+            {
+                Level = 0;
             }
             // When no Utilities folder was found, the sample layout is tried instead, and the file
             // is then looked for directly inside folderPath.
             if (folderPath == null)
             {
                 sampleStatus = true;
-                GetXmlFileDocument();
             }
-            return new DirectoryInfo(folderPath);
+            return new DirectoryInfo(folderPath ?? Directory.GetCurrentDirectory());
         }
         /// <summary>
         /// Same upward search as FindUtilitiesFolder, but for a Config folder and without the

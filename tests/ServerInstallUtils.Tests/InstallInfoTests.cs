@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ServiceInstaller.Tests;
 using Syncfusion.ServerInstall.Utils;
 using Xunit;
 
@@ -45,20 +51,50 @@ namespace ServerInstallUtils.Tests
         }
 
         [Fact]
-        public void WithoutInstallInfoTheSearchRunsOffTheTopOfTheDisk()
+        public void WithoutInstallInfoTheSearchStopsAtTheTopOfTheDiskAndSaysSo()
         {
             var work = NewFolder();
             var old = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(work);
-            try
+            XvfbDisplay.Ensure();
+            var messages = new List<string>();
+            List<DashboardServer.Version> versions = null;
+            Exception failure = null;
+            // The message boxes run on a UI thread of their own; a timer reads and closes them.
+            var ui = new Thread(() =>
             {
-                var error = Assert.Throws<TypeInitializationException>(() => DashboardServer.Versions);
-                Assert.IsType<NullReferenceException>(error.InnerException);
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(old);
-            }
+                try
+                {
+                    using (var closer = new System.Windows.Forms.Timer { Interval = 200 })
+                    {
+                        closer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+                            {
+                                messages.Add((string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
+                                dialog.Close();
+                            }
+                        };
+                        closer.Start();
+                        Directory.SetCurrentDirectory(work);
+                        versions = DashboardServer.Versions;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            bool ended = ui.Join(TimeSpan.FromSeconds(60));
+            Directory.SetCurrentDirectory(old);
+
+            Assert.True(ended, "The search is still running");
+            Assert.Null(failure);
+            Assert.Empty(versions);
+            // Versions, then CurrentVersion: one message for each search.
+            Assert.Equal(2, messages.Count);
+            Assert.All(messages, m => Assert.StartsWith("Configuration file is not found.", m));
         }
     }
 }
