@@ -57,6 +57,8 @@ namespace Syncfusion.ThriftHive.Base
                     // error suggests switching servers.
                     if (ex.Message == "Invalid method name: 'execute'")
                         throw new HqlException("Could not execute the query in HiveServer, try using HiveServer2");
+                    else
+                        throw new HqlException(ex.Message);
                 }
                 return;
             }
@@ -88,6 +90,8 @@ namespace Syncfusion.ThriftHive.Base
             {
                 if (ex.Message == "Invalid method name: 'execute'")
                     throw new HqlException("Could not execute the query in HiveServer2, try using HiveServer");
+                else
+                    throw new HqlException(ex.Message);
             }
         }
 
@@ -128,6 +132,8 @@ namespace Syncfusion.ThriftHive.Base
                 {
                     if (ex.Message == "Invalid method name: 'execute'")
                         throw new HqlException("Could not execute the query in HiveServer, try using HiveServer2");
+                    else
+                        throw new HqlException(ex.Message);
                 }
                 // The reader is built on the same client after execute, so it fetches this
                 // statement's results.
@@ -159,6 +165,8 @@ namespace Syncfusion.ThriftHive.Base
                 {
                     if (ex.Message == "Invalid method name: 'execute'")
                         throw new HqlException("Could not execute the query in HiveServer2, try using HiveServer");
+                    else
+                        throw new HqlException(ex.Message);
                 }
             }
             return hqldr;
