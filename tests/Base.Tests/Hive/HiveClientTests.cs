@@ -83,6 +83,30 @@ namespace Base.Tests.Hive
         }
 
         [Fact]
+        public void HiveServerTextRowsKeepTheirNullsAndFractionsUnderACommaCulture()
+        {
+            var connection = new HqlConnection("127.0.0.1", servers.HiveServerPort, HiveServer.HiveServer);
+            connection.Open();
+            new HqlCommand("CREATE TABLE sparse (region STRING, units INT, price DOUBLE)", connection).ExecuteNonQuery();
+            new HqlCommand("INSERT INTO TABLE sparse VALUES ('north', NULL, 2.5)", connection).ExecuteNonQuery();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                HiveResultSet rows = new HqlCommand("SELECT region, units, price FROM sparse", connection).ExecuteReader().FetchResult();
+
+                Assert.Single(rows);
+                Assert.Null(rows[0][1]);
+                Assert.Equal(2.5, rows[0][2]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                connection.Close();
+            }
+        }
+
+        [Fact]
         public async Task SaslLoginRunsAQueryAndFetchesAsync()
         {
             var connection = new HqlConnection("127.0.0.1", servers.SecuredPort, HiveServer.HiveServer2, "hive", "secret");

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using System.Collections;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Syncfusion.ThriftHive.Base
 {
@@ -368,6 +369,11 @@ namespace Syncfusion.ThriftHive.Base
         /// </summary>
         private void GetHiveServerColumnType(HiveRecord rowCollection, string columnValue, string columnTypeName)
         {
+            if (columnValue == "NULL" && new[] { "tinyint", "smallint", "int", "bigint", "float", "double", "decimal", "date", "boolean" }.Contains(columnTypeName))
+            {
+                rowCollection.Add(null);
+                return;
+            }
             switch (columnTypeName)
             {
                 case "tinyint":
@@ -383,13 +389,13 @@ namespace Syncfusion.ThriftHive.Base
                     rowCollection.Add(Convert.ToInt64(columnValue));
                     break;
                 case "float":
-                    rowCollection.Add(Convert.ToDouble(columnValue));
+                    rowCollection.Add(Convert.ToDouble(columnValue, CultureInfo.InvariantCulture));
                     break;
                 case "double":
-                    rowCollection.Add(Convert.ToDouble(columnValue));
+                    rowCollection.Add(Convert.ToDouble(columnValue, CultureInfo.InvariantCulture));
                     break;
                 case "decimal":
-                    rowCollection.Add(Convert.ToDecimal(columnValue));
+                    rowCollection.Add(Convert.ToDecimal(columnValue, CultureInfo.InvariantCulture));
                     break;
                 case "char":
                     rowCollection.Add(columnValue);
@@ -634,8 +640,7 @@ namespace Syncfusion.ThriftHive.Base
                             TColumnValue columnValue = rows.ColVals[k];
                             if (columnValue.__isset.stringVal)
                             {
-                                string columnTypeName = m_columnType[k];
-                                object column = GetColumnType(columnValue.StringVal.Value, columnTypeName);
+                                object column = m_columnType.Count != 0 ? GetColumnType(columnValue.StringVal.Value, m_columnType[k]) : columnValue.StringVal.Value;
                                 rowCollection1.Add(column);
                             }
                             else if (columnValue.__isset.doubleVal)
@@ -1370,7 +1375,7 @@ namespace Syncfusion.ThriftHive.Base
                 case "DECIMAL_TYPE":
                     decimal result;
                     // When parsing fails, the result is 0 and no error is raised.
-                    decimal.TryParse(columnValue, out result);
+                    decimal.TryParse(columnValue, NumberStyles.Number, CultureInfo.InvariantCulture, out result);
                     objectValue = result;
                     break;
                 case "STRING_TYPE":
@@ -1378,10 +1383,9 @@ namespace Syncfusion.ThriftHive.Base
                     break;
                 case "CHAR_TYPE":
                     char value;
-                    // This yields a char only for a one-character value. Otherwise the result is
-                    // '\0'.
-                    char.TryParse(columnValue, out value);
-                    objectValue = value;
+                    // This yields a char only for a one-character value. Otherwise the string is
+                    // kept.
+                    objectValue = char.TryParse(columnValue, out value) ? (object)value : columnValue;
                     break;
                 case "VARCHAR_TYPE":
                     objectValue = columnValue;
@@ -1407,9 +1411,8 @@ namespace Syncfusion.ThriftHive.Base
                     objectValue = columnValue.ToArray();
                     break;
                 case "MAP_TYPE":
-                    // Keys are the string's characters. A repeated character throws, because
-                    // ToDictionary rejects duplicate keys.
-                    objectValue = columnValue.ToDictionary(k => k, v => v);
+                    // The raw map text is kept as a string.
+                    objectValue = columnValue;
                     break;
                 case "STRUCT_TYPE":
                     objectValue = columnValue;
