@@ -23,7 +23,6 @@ namespace Syncfusion.DashboardService.Authorization
 {
     public class DashboardAuthorizationManager : ServiceAuthorizationManager
     {
-        private HttpRequestMessageProperty _request;
         protected override bool CheckAccessCore(OperationContext operationContext)
         {
             string auth = ConfigurationManager.AppSettings["enableSecurity"];
@@ -62,11 +61,11 @@ namespace Syncfusion.DashboardService.Authorization
                 }
                 else
                 {
-                    _request = operationContext.IncomingMessageProperties["httpRequest"] as HttpRequestMessageProperty;
-                    if (_request.Method == "GET")
+                    var request = operationContext.IncomingMessageProperties["httpRequest"] as HttpRequestMessageProperty;
+                    if (request.Method == "GET")
                     {
 
-                        System.Collections.Specialized.NameValueCollection nvc = HttpUtility.ParseQueryString(HttpUtility.UrlDecode(_request.QueryString));
+                        System.Collections.Specialized.NameValueCollection nvc = HttpUtility.ParseQueryString(HttpUtility.UrlDecode(request.QueryString));
                         string jsonString = nvc["argument"] ?? nvc["arguments"];
                         if (string.IsNullOrEmpty(jsonString))
                         {
@@ -88,17 +87,18 @@ namespace Syncfusion.DashboardService.Authorization
         }
         protected bool Validate(OperationContext context, string param)
         {
+            HttpRequestMessageProperty request = null;
             if (context.IncomingMessageProperties.ContainsKey("httpRequest"))
             {
-                _request = context.IncomingMessageProperties["httpRequest"] as HttpRequestMessageProperty;
-                if (_request.Method == "OPTIONS")
+                request = context.IncomingMessageProperties["httpRequest"] as HttpRequestMessageProperty;
+                if (request.Method == "OPTIONS")
                 {
                     return true;
                 }
             }
-            if (_request.Method == "GET")
+            if (request.Method == "GET")
             {
-                System.Collections.Specialized.NameValueCollection nvc = HttpUtility.ParseQueryString(HttpUtility.UrlDecode(_request.QueryString));
+                System.Collections.Specialized.NameValueCollection nvc = HttpUtility.ParseQueryString(HttpUtility.UrlDecode(request.QueryString));
                 string jsonString = nvc["argument"] ?? nvc["arguments"];
                 if (string.IsNullOrEmpty(jsonString))
                 {
@@ -127,7 +127,7 @@ namespace Syncfusion.DashboardService.Authorization
                 doc.LoadXml(context.RequestContext.RequestMessage.ToString());
                 if (doc.DocumentElement != null && doc.DocumentElement.Name == "Binary")
                 {
-                    return true;
+                    return false;
                 }
                 var binaryNodeconnectionString = doc.GetElementsByTagName(param);
                 if (binaryNodeconnectionString.Count > 0)
@@ -231,9 +231,9 @@ namespace Syncfusion.DashboardService.Authorization
                                 }
                             }
                         }
-                        else if (hourVal != 0 && (timeDiff.Days == 0))
+                        else if (hourVal != 0)
                         {
-                            return DashboardAuthorizationManager.IsValidDateTime(hourVal, minVal, timeDiff.Hours, timeDiff.Minutes, isDomainName);
+                            return DashboardAuthorizationManager.IsValidDateTime(hourVal, minVal, (int)timeDiff.TotalHours, timeDiff.Minutes, isDomainName);
                         }
                         else if (minVal != 0)
                         {
