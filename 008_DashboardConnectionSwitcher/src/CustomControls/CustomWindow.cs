@@ -32,6 +32,15 @@ namespace DashboardConnectionSwitcher.CustomControls
         private RowDefinition headerRow;
         
         /// <summary>
+        /// Initializes static members of the <see cref="CustomWindow"/> class.
+        /// </summary>
+        static CustomWindow()
+        {
+            // This is a class-level binding for every Button and is registered once for the type.
+            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(Commands.CloseUserControl, CloseUserControl));
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="CustomWindow"/> class. 
         /// </summary>
         public CustomWindow()
@@ -40,10 +49,6 @@ namespace DashboardConnectionSwitcher.CustomControls
             // makes CenterOwner place the window over it.
             this.Owner = Application.Current.MainWindow;
             this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            
-            // This is a class-level binding for every Button and is registered again on each
-            // window construction, so each new window adds another handler for the same command.
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(Commands.CloseUserControl, CloseUserControl));
         }
 
         /// <summary>
@@ -103,7 +108,7 @@ namespace DashboardConnectionSwitcher.CustomControls
         /// </summary>
         /// <param name="sender">Sender object.</param>
         /// <param name="e">Event argument instance.</param>
-        private void CloseUserControl(object sender, ExecutedRoutedEventArgs e)
+        private static void CloseUserControl(object sender, ExecutedRoutedEventArgs e)
         {
             // The command parameter is expected to be the window to close; an error report window
             // is additionally marked as cancelled before closing.
