@@ -139,10 +139,15 @@ namespace DashboardConnectionSwitcher.ViewModel
 
             set
             {
+                if (this.connectionString == value)
+                {
+                    return;
+                }
+
                 this.connectionString = value;
-                // The notification is raised under the name "ConnectionString", so bindings must
-                // listen for that name, not the property's own name.
-                this.OnPropertyChanged("ConnectionString");
+                // The notification is raised under the property's own name, so bindings to this
+                // property refresh when the value changes.
+                this.OnPropertyChanged("AzureTableStorageConnectionString");
             }
         }
 
