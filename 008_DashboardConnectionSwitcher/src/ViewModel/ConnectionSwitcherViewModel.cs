@@ -2194,10 +2194,12 @@ namespace DashboardConnectionSwitcher.ViewModel
                 catch (OdbcException ex)
                 {
                     this.IsFirstCall = true;
+                    IsConnectionSuccess = false;
                     AlertBox.Show(ex.Message,MessageBoxButton.OK,MessageBoxImage.Error,MessageBoxResult.OK, MessageBoxOptions.None);
                 }
                 catch (Exception ex)
                 {
+                    this.IsFirstCall = true;
                     IsConnectionSuccess = false;
                     if (ex.HResult == -2146232060)
                     {
