@@ -1905,7 +1905,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <summary>
         /// Test sql connection
         /// </summary>
-        public async void TestSqlConnectionAsync()
+        public async Task TestSqlConnectionAsync()
         {
             // Every test method sets IsFirstCall back to true on each path, so the waiting state
             // ends whatever the outcome.
@@ -1957,7 +1957,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <summary>
         /// Test Postgre sql connection
         /// </summary>
-        public async void TestPostgreSqlConnection()
+        public async Task TestPostgreSqlConnection()
         {
             string testConnection = this.Model.PostgreSqlViewModel.PostgreSqlTestConnectionString;
             if (string.IsNullOrEmpty(testConnection))
@@ -2021,7 +2021,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <summary>
         /// Test SSAS connection.
         /// </summary>
-        public async void TestSsasConnection()
+        public async Task TestSsasConnection()
         {
             try
             {
@@ -2095,7 +2095,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <summary>
         /// Test sales force connection
         /// </summary>
-        public async void TestSalesForceConnection()
+        public async Task TestSalesForceConnection()
         {
             try
             {
@@ -2132,7 +2132,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <summary>
         /// Test odbc ANSI sql connection
         /// </summary>
-        public async void TestOdbcAnsiSqlConnection()
+        public async Task TestOdbcAnsiSqlConnection()
         {
             try
             {
@@ -2175,7 +2175,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <summary>
         /// Test odbc connection.
         /// </summary>
-        public async void TestOdbcConnection()
+        public async Task TestOdbcConnection()
         {
             // Hive over ODBC is tested through a Thrift connection instead of an ODBC driver.
             if (this.Model.OdbcViewModel.ODBCModel.SelectedDbmsType != OdbcDbmsType.Hive)
@@ -2290,7 +2290,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <summary>
         /// Test Hive connection.
         /// </summary>
-        public async void TestHiveConnection()
+        public async Task TestHiveConnection()
         {
             string[] hiveConnectionString = this.Model.HiveViewModel.HiveConnectionString.Split(',');
             try

@@ -627,21 +627,20 @@ namespace DashboardConnectionSwitcher.ViewModel
                         else if (dataSourceItem.ConnectionProperties.IsQueryMode)
                         {
                             // A query-mode data source is judged by running its query on the new
-                            // connection. Mismatched columns are reported only when that query
-                            // fails and the list from an earlier comparison is not empty.
+                            // connection. The data source is reported when that query fails.
                             var validateQuery = this.CheckValidQueryForReconnect(dataSourceItem.ConnectionProperties.QueryText, dataSourceItem.ConnectionProperties.QueryParameters, dataSourceItem.ConnectionProperties.DashboardParameters, this.SwitcherViewModel.ConnectionString, this.SwitcherViewModel.Model.ConnectionType, this.SwitcherViewModel.Model.OdbcDbmsType);
-                            if (!string.IsNullOrEmpty(validateQuery) && this.ListOfInvalidColumns.Count > 0)
+                            if (!string.IsNullOrEmpty(validateQuery))
                             {
-                                List<string> tempColumns = this.ListOfInvalidColumns.Select(i => i.ColumnName).ToList();
+                                List<string> tempColumns = new List<string>();
                                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
                                 {
                                     errorDataSourceReports.Add(new ErrorDataSourceReport { DataSourceName = dataSourceItem.Name, MisMatchedColumns = tempColumns, IsIgnore = true, IsOverWrite = false });
                                 });
                             }
 
-                            // This break ends the loop over data sources for this dashboard, so
-                            // data sources after a query-mode one are not compared.
-                            break;
+                            // Query-mode data sources skip the table comparison below, and the
+                            // loop goes on with the next data source.
+                            continue;
                         }
                         else
                         {
@@ -659,8 +658,7 @@ namespace DashboardConnectionSwitcher.ViewModel
                         }
 
                         // The result replaces ListOfInvalidColumns for every compared data source.
-                        // The query-mode branch above reads whatever this left behind from an
-                        // earlier data source.
+                        // The query-mode branch above does not read it.
                         this.ListOfInvalidColumns = MainwindowDataProvider.CompareReconnectedTableInformation(dataSourceItem, this.Model.NewSchemaCollections, this.SwitcherViewModel.Model.ConnectionType, sqliteOrExcelFile);
                         if (this.ListOfInvalidColumns.Count > 0)
                         {
@@ -1473,40 +1471,7 @@ namespace DashboardConnectionSwitcher.ViewModel
             {
                 this.SwitcherViewModel.ProcessingIndicatorVisibility = true;
                 this.SwitcherViewModel.IsConnectionSuccess = false;
-                switch (this.SwitcherViewModel.Model.ConnectionType)
-                {
-                    case ConnectionProviderType.File:
-                    case ConnectionProviderType.Web:
-                    case ConnectionProviderType.SQLite:
-                        // File, Web and SQLite are marked successful without a live test. Their
-                        // schema is read later, during conversion.
-                        this.SwitcherViewModel.IsConnectionSuccess = true;
-                        break;
-                    case ConnectionProviderType.SQL:
-                        this.SwitcherViewModel.TestSqlConnectionAsync();
-                        break;
-                    case ConnectionProviderType.PostGresSQL:
-                        this.SwitcherViewModel.TestPostgreSqlConnection();
-                        break;
-                    case ConnectionProviderType.Hive:
-                        this.SwitcherViewModel.TestHiveConnection();
-                        break;
-                    case ConnectionProviderType.OdbcAnsiSQL:
-                        this.SwitcherViewModel.TestOdbcConnection();
-                        break;
-                    case ConnectionProviderType.OdbcAnsiSQL_ExternalData:
-                        this.SwitcherViewModel.TestOdbcAnsiSqlConnection();
-                        break;
-                    case ConnectionProviderType.Salesforce:
-                        this.SwitcherViewModel.TestSalesForceConnection();
-                        break;
-                    case ConnectionProviderType.AzureStorageTable:
-                        this.SwitcherViewModel.TestAzureTableStorageConnection();
-                        break;
-                    case ConnectionProviderType.Ssas:
-                        this.SwitcherViewModel.TestSsasConnection();
-                        break;
-                }
+                this.TestConnectionForSelectedType();
             };
 
             background.RunWorkerCompleted += (obje, args) =>
@@ -1521,6 +1486,47 @@ namespace DashboardConnectionSwitcher.ViewModel
             };
 
             background.RunWorkerAsync(this);
+        }
+
+        /// <summary>
+        /// Tests the connection of the selected type and returns when the test has ended.
+        /// </summary>
+        private void TestConnectionForSelectedType()
+        {
+            switch (this.SwitcherViewModel.Model.ConnectionType)
+            {
+                case ConnectionProviderType.File:
+                case ConnectionProviderType.Web:
+                case ConnectionProviderType.SQLite:
+                    // File, Web and SQLite are marked successful without a live test. Their
+                    // schema is read later, during conversion.
+                    this.SwitcherViewModel.IsConnectionSuccess = true;
+                    break;
+                case ConnectionProviderType.SQL:
+                    this.SwitcherViewModel.TestSqlConnectionAsync().Wait();
+                    break;
+                case ConnectionProviderType.PostGresSQL:
+                    this.SwitcherViewModel.TestPostgreSqlConnection().Wait();
+                    break;
+                case ConnectionProviderType.Hive:
+                    this.SwitcherViewModel.TestHiveConnection().Wait();
+                    break;
+                case ConnectionProviderType.OdbcAnsiSQL:
+                    this.SwitcherViewModel.TestOdbcConnection().Wait();
+                    break;
+                case ConnectionProviderType.OdbcAnsiSQL_ExternalData:
+                    this.SwitcherViewModel.TestOdbcAnsiSqlConnection().Wait();
+                    break;
+                case ConnectionProviderType.Salesforce:
+                    this.SwitcherViewModel.TestSalesForceConnection().Wait();
+                    break;
+                case ConnectionProviderType.AzureStorageTable:
+                    this.SwitcherViewModel.TestAzureTableStorageConnection();
+                    break;
+                case ConnectionProviderType.Ssas:
+                    this.SwitcherViewModel.TestSsasConnection().Wait();
+                    break;
+            }
         }
 
         /// <summary>
@@ -1545,7 +1551,8 @@ namespace DashboardConnectionSwitcher.ViewModel
                     return;
                 }
 
-                this.TestConnectionStringForEachConnectionType(false);
+                this.SwitcherViewModel.IsConnectionSuccess = false;
+                this.TestConnectionForSelectedType();
             };
 
             background.RunWorkerCompleted += (obje, args) =>
