@@ -207,10 +207,10 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
         /// </summary>
         public override void ValidateFieldValues()
         {
-            // A password is required only when IsSecureLogin is false, while a user name is
+            // A password is required only when IsSecureLogin is true, while a user name is
             // required in both cases; the port is checked here but not in
             // IsInvalidConnectionString.
-            ValidateField = (!string.IsNullOrEmpty(ServerName) && !string.IsNullOrEmpty(PortNumber) && (IsSecureLogin || !string.IsNullOrEmpty(Password)) && !string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Database));
+            ValidateField = (!string.IsNullOrEmpty(ServerName) && !string.IsNullOrEmpty(PortNumber) && (!IsSecureLogin || !string.IsNullOrEmpty(Password)) && !string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Database));
         }
 
         /// <summary>
