@@ -55,7 +55,7 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
             get
             {
                  // A cloud source is resolved to a file path only once; after that FilePath is no
-                 // longer empty and is reused even if the cloud fields change.
+                 // longer empty and is reused until a cloud field changes.
                  if (IsCloud && string.IsNullOrEmpty(FilePath))
                  {
                     ConnectionParameters conParams = new ConnectionParameters();
@@ -191,6 +191,10 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
             set
             {
                 cloudType = value;
+                if (IsCloud)
+                {
+                    FilePath = string.Empty;
+                }
                 OnPropertyChanged("CloudType");
             }
         }
@@ -211,6 +215,10 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
             set
             {
                 cloudLink = value;
+                if (IsCloud)
+                {
+                    FilePath = string.Empty;
+                }
                 OnPropertyChanged("CloudLink");
             }
         }
@@ -231,6 +239,10 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
             set
             {
                 cloudUserName = value;
+                if (IsCloud)
+                {
+                    FilePath = string.Empty;
+                }
                 OnPropertyChanged("CloudUserName");
             }
         }
@@ -251,6 +263,10 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
             set
             {
                 cloudPassword = value;
+                if (IsCloud)
+                {
+                    FilePath = string.Empty;
+                }
                 OnPropertyChanged("CloudPassword");
             }
         }
