@@ -128,10 +128,9 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
 
         public override void ValidateFieldValues()
         {
-            // The user name is required here even for a trusted connection, while the password is
-            // required only for untrusted ones.
-            ValidateField = !string.IsNullOrEmpty(ServerName) && !string.IsNullOrEmpty(UserName) &&
-                            (IsTrustedConnection || !string.IsNullOrEmpty(Password)) && !string.IsNullOrEmpty(Database);
+            // The user name and password are required only for untrusted connections.
+            ValidateField = !string.IsNullOrEmpty(ServerName) &&
+                            (IsTrustedConnection || (!string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Password))) && !string.IsNullOrEmpty(Database);
         }
 
         /// <summary>
@@ -222,7 +221,7 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
 
         public void GetDataConnectionDatabases()
         {
-            Databases = ConnectionProvider.GetDataProviderDatabases(OdbcMsSqlConnectionString, ConnectionProviderType.Odbc, OdbcDbmsType.MsSql);
+            Databases = ConnectionProvider.GetDataProviderDatabases(ConnectionStringWithoutDatabase, ConnectionProviderType.Odbc, OdbcDbmsType.MsSql);
             // A null result gives no alert. Only an empty list warns, because the user may still
             // type a database name.
             if (Databases != null && Databases.Count == 0)
@@ -306,8 +305,8 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
                 }
 
             }
-            // The list is fetched with OdbcMsSqlConnectionString, which is rebuilt from the
-            // fields. The server-level string is only tested here for being non-empty.
+            // The list is fetched with ConnectionStringWithoutDatabase, which leaves out the
+            // database. The server-level string is only tested here for being non-empty.
             if (!string.IsNullOrEmpty(odbcConnectionString))
             {
                 IsLoaded = false;
