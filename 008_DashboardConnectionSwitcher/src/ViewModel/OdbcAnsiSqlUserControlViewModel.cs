@@ -390,8 +390,16 @@ namespace DashboardConnectionSwitcher.ViewModel
                 // key=value; form, which SetConnectionAttributes produces.
                 string completeConnectionString = driverConnectionString + AdditionalString;
                 // The builder throws on a malformed string, so hand-edited AdditionalString text
-                // can make this getter throw.
-                OdbcConnectionStringBuilder connectionStringBuilder = string.IsNullOrWhiteSpace(completeConnectionString) ? new OdbcConnectionStringBuilder() : new OdbcConnectionStringBuilder(completeConnectionString);
+                // that cannot be parsed yields an empty connection string.
+                OdbcConnectionStringBuilder connectionStringBuilder;
+                try
+                {
+                    connectionStringBuilder = string.IsNullOrWhiteSpace(completeConnectionString) ? new OdbcConnectionStringBuilder() : new OdbcConnectionStringBuilder(completeConnectionString);
+                }
+                catch (ArgumentException)
+                {
+                    return string.Empty;
+                }
 
                 // A field is written only when both its keyword and its value are set; Add
                 // overwrites a same-named key from AdditionalString, so the dedicated fields win.
