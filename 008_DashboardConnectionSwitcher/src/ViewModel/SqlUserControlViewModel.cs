@@ -384,7 +384,7 @@ namespace DashboardConnectionSwitcher.ViewModel
             MessageBoxResult result;
             // Test mode, so no database is required at this stage.
             ValidateCredentials(out result, this.Model, true);
-            if (!string.IsNullOrEmpty(SqlConnectionString))
+            if (result == MessageBoxResult.None && !string.IsNullOrEmpty(SqlConnectionString))
             {
                 try
                 {
