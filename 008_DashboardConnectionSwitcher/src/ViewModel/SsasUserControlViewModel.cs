@@ -211,11 +211,17 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// </summary>
         public void GetDataConnectionDatabases()
         {
-            // The flag is cleared around the lookup and restored only if the provider returns. An
-            // exception leaves it false.
+            // The flag is cleared around the lookup and restored when it ends, even when the
+            // provider throws.
             IsServerNamesLoaded = false;
-            Databases = this.ConnectionProvider.GetDataProviderDatabases(this.SsasConnectionString, ConnectionProviderType.SSAS, OdbcDbmsType.ALL);
-            IsServerNamesLoaded = true;
+            try
+            {
+                Databases = this.ConnectionProvider.GetDataProviderDatabases(this.SsasConnectionString, ConnectionProviderType.SSAS, OdbcDbmsType.ALL);
+            }
+            finally
+            {
+                IsServerNamesLoaded = true;
+            }
 
             // An empty list has two possible causes, so the message covers both and lets the user
             // type the name. A null result shows nothing.
@@ -240,8 +246,14 @@ namespace DashboardConnectionSwitcher.ViewModel
             // Same loading-flag pattern as the database lookup, and the provider receives a
             // freshly built string.
             IsServerNamesLoaded = false;
-            this.Cubes = this.ConnectionProvider.GetCube(this.SsasConnectionString, ConnectionProviderType.SSAS);
-            IsServerNamesLoaded = true;
+            try
+            {
+                this.Cubes = this.ConnectionProvider.GetCube(this.SsasConnectionString, ConnectionProviderType.SSAS);
+            }
+            finally
+            {
+                IsServerNamesLoaded = true;
+            }
         }
 
         /// <summary>
@@ -305,8 +317,7 @@ namespace DashboardConnectionSwitcher.ViewModel
             // The getter rebuilds the string on its next read, so GetCube still receives a value
             // built from the current Model.
             this.SsasConnectionString = string.Empty;
-            // Only the two exception types caught below become alerts. Any other exception leaves
-            // this method.
+            // Every exception caught below becomes an alert showing its message.
             try
             {
                 this.GetCube();
@@ -316,6 +327,10 @@ namespace DashboardConnectionSwitcher.ViewModel
                 AlertBox.Show(exception.Message, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.None);
             }
             catch (InvalidCastException exception)
+            {
+                AlertBox.Show(exception.Message, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.None);
+            }
+            catch (Exception exception)
             {
                 AlertBox.Show(exception.Message, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.None);
             }
