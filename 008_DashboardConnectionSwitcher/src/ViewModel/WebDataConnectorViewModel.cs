@@ -1783,8 +1783,8 @@ namespace DashboardConnectionSwitcher.ViewModel
             dataCollection.AuthorizationUrl = param.AuthorizationUrl;
             dataCollection.AccessTokenUrl = param.AccessTokenUrl;
             dataCollection.OAuthUserName = param.OAuthUserName;
-            // OAuthPassword receives the user name, not the password.
-            dataCollection.OAuthPassword = param.OAuthUserName;
+            // OAuthPassword receives the password.
+            dataCollection.OAuthPassword = param.OAuthPassword;
             dataCollection.TokenName = param.TokenName;
             if (loggedUserNameList != null)
             {
@@ -1801,14 +1801,14 @@ namespace DashboardConnectionSwitcher.ViewModel
                 }
             }
 
-            // Caps the list at 25 by dropping the entry at position 24 before inserting. With an
-            // insert index of 25 or more, Insert then throws.
+            // Caps the list at 25 by dropping the entry at position 24 before inserting. An
+            // insert index past the end of the list places the entry at the end.
             if (userDataCollectionList.Count >= 25)
             {
                 userDataCollectionList.RemoveAt(24);
             }
 
-            userDataCollectionList.Insert(index, dataCollection);
+            userDataCollectionList.Insert(Math.Min(index, userDataCollectionList.Count), dataCollection);
             // The doubled backslash after Syncfusion is harmless on Windows paths.
             string directoryPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Syncfusion\\" + "\\DashboardDesigner\\UserTokenCollection\\";
             if (!Directory.Exists(directoryPath))
@@ -2034,6 +2034,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <param name="index">The index.</param>
         public void AddUserDataCollection(Syncfusion.Dashboard.Base.Data.ConnectionParameters param, int index)
         {
+            dataCollection = new UserTokenCollection();
             dataCollection.ClientID = param.ClientID;
             dataCollection.ClientSecret = param.ClientSecret;
             dataCollection.OAuthRedirectURL = param.OAuthRedirectURL;
@@ -2047,7 +2048,7 @@ namespace DashboardConnectionSwitcher.ViewModel
             dataCollection.AuthorizationUrl = param.AuthorizationUrl;
             dataCollection.AccessTokenUrl = param.AccessTokenUrl;
             dataCollection.OAuthUserName = param.OAuthUserName;
-            dataCollection.OAuthPassword = param.OAuthUserName;
+            dataCollection.OAuthPassword = param.OAuthPassword;
             dataCollection.ParametersQueryList = param.ParametersQueryList;
             dataCollection.RawValue = param.RawValue;
             dataCollection.Headers = param.Headers;
@@ -2069,7 +2070,7 @@ namespace DashboardConnectionSwitcher.ViewModel
             {
                 userDataCollectionList.RemoveAt(24);
             }
-            // Inserts the shared static dataCollection, so later calls change this entry too.
+            // Inserts the dataCollection instance created for this call.
             this.UserTokenCollectionList.Insert(index, dataCollection);
             string directoryPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Syncfusion\\" + "\\DashboardDesigner\\UserTokenCollection\\";
             if (!Directory.Exists(directoryPath))
@@ -2251,9 +2252,9 @@ namespace DashboardConnectionSwitcher.ViewModel
                     requestBytes = Encoding.ASCII.GetBytes("grant_type=client_credentials&client_id=" + this.ClientID + "&client_secret=" + this.ClientSecret);
                 }
                 webRequest.ContentLength = requestBytes.Length;
-                webRequest.GetRequestStream().Write(requestBytes, 0, requestBytes.Length);
                 try
                 {
+                    webRequest.GetRequestStream().Write(requestBytes, 0, requestBytes.Length);
                     Stream respStream = webRequest.GetResponse().GetResponseStream();
                     if (respStream != null)
                     {
@@ -2263,8 +2264,14 @@ namespace DashboardConnectionSwitcher.ViewModel
                 catch(WebException exception)
                 {
                     // exception.Response is null for failures with no HTTP reply, such as DNS or
-                    // connection errors, and then this throws. Other exception types are not
-                    // caught.
+                    // connection errors; then its own message is shown. Other exception types are
+                    // not caught.
+                    if (exception.Response == null)
+                    {
+                        DashboardConnectionSwitcher.Alertbox.AlertBox.Show(exception.Message, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None);
+                        return;
+                    }
+
                     using (Stream stream = exception.Response.GetResponseStream())
                     using (StreamReader reader = new StreamReader(stream))
                     {
