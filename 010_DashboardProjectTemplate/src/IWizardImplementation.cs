@@ -192,8 +192,6 @@ namespace DashboardProjectTemplate
                     // Runs even when copying was declined, so template placeholders are always
                     // replaced. Those links can then point at files that were not copied.
                     ModifyLayoutandIndexFile();
-                    // selctedFeatures is checked for null here, but the MVC/Web Forms branch below
-                    // calls Contains on it without a check.
                     if (ProjectConfigurator.selctedFeatures != null)
                     {
                         AddFeatures(MainWindowViewModel.featureDocument, _languageID, indexFilePath, controllerFilePath);
@@ -237,7 +235,7 @@ namespace DashboardProjectTemplate
                         // References marked IsConnectionString="true" are used only when the
                         // ChangeConnectionString feature is selected. If the attribute is absent,
                         // .Value throws.
-                        bool includeReference = (!ProjectConfigurator.selctedFeatures.Contains("ChangeConnectionString")) ? ((reference.Attribute("IsConnectionString").Value.ToLower() == "false") ? true : false) : true;
+                        bool includeReference = (ProjectConfigurator.selctedFeatures == null || !ProjectConfigurator.selctedFeatures.Contains("ChangeConnectionString")) ? ((reference.Attribute("IsConnectionString").Value.ToLower() == "false") ? true : false) : true;
                         // Only references whose Platform matches the current target are
                         // considered, compared without regard to case. A matching dll that is not
                         // on disk is listed as missing instead. The Contains checks stop
@@ -388,9 +386,9 @@ namespace DashboardProjectTemplate
                 layoutFileContents = layoutFileContents.Replace("<!--Themesreferences-->", layoutThemesEntries);
                 layoutFileContents = layoutFileContents.Replace("<!--scriptreferences-->", layoutFileEntries);
                 // This edits the file on disk, but the in-memory contents read earlier are written
-                // back below. So this replacement is overwritten, and a "$DeskTheme$" token that
-                // was in those contents stays.
+                // back below. So the same replacement is also applied to those contents.
                 _projectWizardBase.FindAndReplace(layoutFilePath, "$DeskTheme$", "default-theme", true);
+                layoutFileContents = layoutFileContents.Replace("$DeskTheme$", "default-theme");
                 //to remove blank lines
                 layoutFileContents = Regex.Replace(layoutFileContents, @"^(?:[\t ]*(?:\r?\n|\r))+", string.Empty, RegexOptions.Multiline);
                 // The return value is discarded, so this line does not change layoutFileContents.
@@ -441,15 +439,13 @@ namespace DashboardProjectTemplate
             if (ProjectConfigurator.selctedFeatures.Contains("Localization"))
             {
                 string localefile = "Resources.de-DE.xml";
-                // Path.Combine(dir, "Locale") + name joins with no separator. So the file lands
-                // beside the Locale folder as "LocaleResources.de-DE.xml", not inside it.
-                // File.Copy throws if that file already exists.
-                File.Copy(resourcePath + localefile, Path.Combine(Path.GetDirectoryName(wizardproject.FullName), "Locale") + localefile);
+                // The file is copied into the Locale folder.
+                File.Copy(resourcePath + localefile, Path.Combine(Path.GetDirectoryName(wizardproject.FullName), "Locale", localefile), true);
                 // ASP.NET Core and Empty Web Forms projects are left out. Here the platform is
                 // compared with the lowercase literal "aspnetcore", so this only works if
                 // ProjectConfigurator keeps that exact case.
                 if (!ProjectConfigurator.targetPlatform.Equals("aspnetcore") && !IWizardImplementationRoot._aspprojectType.Equals(ASPProjectTemplate.EmptyWebForms))
-                    wizardproject.ProjectItems.AddFromFile(Path.Combine(Path.GetDirectoryName(wizardproject.FullName), "Locale") + localefile);
+                    wizardproject.ProjectItems.AddFromFile(Path.Combine(Path.GetDirectoryName(wizardproject.FullName), "Locale", localefile));
             }
             foreach (string featureName in ProjectConfigurator.selctedFeatures)
             {
