@@ -14,10 +14,10 @@ namespace Syncfusion.DashboardService.Configuration.CustomControl
     public class CustomWindow : Window
     {
         /// <summary>
-        /// Registered per instance rather than as a static field; registering the same name twice
-        /// for this owner type throws, so a second CustomWindow would fail at construction.
+        /// Registered once as a static field; registering the same name twice for this owner type
+        /// throws.
         /// </summary>
-        readonly DependencyProperty showHeaderProperty = DependencyProperty.Register("ShowHeader", typeof(bool), typeof(CustomWindow), new PropertyMetadata(true));
+        static readonly DependencyProperty showHeaderProperty = DependencyProperty.Register("ShowHeader", typeof(bool), typeof(CustomWindow), new PropertyMetadata(true));
 
         Rectangle dragRectangle;
         RowDefinition headerRow;
@@ -45,12 +45,12 @@ namespace Syncfusion.DashboardService.Configuration.CustomControl
         {
             get
             {
-                return (bool)GetValue(this.showHeaderProperty);
+                return (bool)GetValue(showHeaderProperty);
             }
 
             set
             {
-                SetValue(this.showHeaderProperty, value);
+                SetValue(showHeaderProperty, value);
             }
         }
 
