@@ -120,7 +120,7 @@ namespace WindowsFormsApplication1
             this.statusLbl.Text = DashboardWindowsServiceInstaller.Properties.Resources.Restarting;
             try
             {
-                if (this.service.Status == ServiceControllerStatus.Running)
+                if (this.service.Status == ServiceControllerStatus.Running || this.service.Status == ServiceControllerStatus.Paused)
                 {
                     this.service.Stop();
                 }
