@@ -31,7 +31,7 @@ namespace Syncfusion.DashboardSDK.SampleBrowser.Controllers
                 if (filterContext.ActionParameters["secondsubcategory"] != null && (filterContext.ActionParameters["secondsubcategory"].ToString() == "code" || filterContext.ActionParameters["secondsubcategory"].ToString() == "info") || filterContext.ActionParameters["secondsubcategory"] == null)
                     {
                         var parentName = filterContext.ActionParameters["category"].ToString();
-                        var dashboardName = filterContext.ActionParameters["subcategory"].ToString();
+                        var dashboardName = Convert.ToString(filterContext.ActionParameters["subcategory"]);
                         if (MvcApplication.SamplesCollection.Any(i => i.ParentName == parentName && i.Name == dashboardName))
                         {
                             // Session.Add overwrites an existing "sample" entry, so each matching
