@@ -73,10 +73,12 @@ namespace DashboardWidget
                             // Substring(6) and Substring(4) drop "create" and "pack" from the
                             // trimmed command, leaving the path; a trailing backslash is added so
                             // the last segment is treated as a folder.
-                            Commands.CreateNewWidget(splitedCommand, GetParentDirectoryPath(trimedCommand.Trim().Substring(6).Trim() + @"\"));
+                            string createPath = GetParentDirectoryPath(trimedCommand.Trim().Substring(6).Trim() + @"\");
+                            if (createPath != "") Commands.CreateNewWidget(splitedCommand, createPath);
                             break;
                         case "pack":
-                            Commands.PackWidget(splitedCommand, GetParentDirectoryPath(trimedCommand.Trim().Substring(4).Trim() + @"\"));
+                            string packPath = GetParentDirectoryPath(trimedCommand.Trim().Substring(4).Trim() + @"\");
+                            if (packPath != "") Commands.PackWidget(splitedCommand, packPath);
                             break;
                         default:
                             ApplyErrorForeground(); /*To change the foreground color to red*/
@@ -165,6 +167,7 @@ namespace DashboardWidget
                     Console.WriteLine("\nInvalid command. Please enter the widget name to be created along with the proper path.\n");
                     RemoveErrorForeground();
                     Main(null);
+                    return "";
                 }
 
                 /*Remove folder name from absolute path alone for parent directory*/
