@@ -50,7 +50,6 @@ namespace DashboardApplication.Actions.Customization
                 // The custom path is remembered so that checking the box again can restore it.
                 this.Target.ViewModel.EjBubbleMap.CustomShapePath = this.Target.ViewModel.EjBubbleMap.IsCustomShape ? this.Target.ViewModel.EjBubbleMap.ShapePath : "";
                 this.Target.ViewModel.EjBubbleMap.IsCustomShape = false;
-                this.Target.ViewModel.EjBubbleMap.CustomShapePath = this.Target.ViewModel.EjBubbleMap.ShapePath;
                 foreach (ShapeDataItem dataItem in this.Target.shapeData.Items)
                 {
                     // The built-in item with the same display name is selected again, as a new
