@@ -329,9 +329,9 @@ namespace DashboardApplication.Actions.Customization
                 string[] names = Target.customShapeFile.Text.Split('\\');
                 string name = names[names.Length - 1];
                 // The shape name is the file name before its last ".json", compared
-                // case-sensitively; a name without ".json" makes LastIndexOf return -1 and
-                // Substring throw.
-                Target.ViewModel.EjChoroplethMap.Shape.Name = name.Substring(0, name.LastIndexOf(".json", StringComparison.Ordinal));
+                // case-insensitively; a name without ".json" is used whole.
+                int jsonIndex = name.LastIndexOf(".json", StringComparison.OrdinalIgnoreCase);
+                Target.ViewModel.EjChoroplethMap.Shape.Name = jsonIndex < 0 ? name : name.Substring(0, jsonIndex);
                 Target.ViewModel.EjChoroplethMap.ShapeProperties = Target.ViewModel.GetChoroplethAlternatePropertyPath(Target.customShapeFile.Text, false);
                 // The file is copied only after the shape name and properties are set from the
                 // typed path.
