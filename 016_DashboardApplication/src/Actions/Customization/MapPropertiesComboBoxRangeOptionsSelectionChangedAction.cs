@@ -68,7 +68,10 @@ namespace DashboardApplication.Actions.Customization
                                     var calculationFields = new List<SchemaInfo>();
                                     // The linked field lists are rebuilt as column elements, then
                                     // row elements, then the now-empty calculations.
-                                    calculationFields = ((DashboardLinking)Target.LinkContent.Content).DashboardLink.SelectedItem.CurrentDashboardReport.ActiveReport.ColumnElements.Concat(((DashboardLinking)Target.LinkContent.Content).DashboardLink.SelectedItem.CurrentDashboardReport.ActiveReport.RowElements.Concat(((DashboardLinking)Target.LinkContent.Content).DashboardLink.SelectedItem.CurrentDashboardReport.ActiveReport.Calculations)).ToList();
+                                    if (((DashboardLinking)Target.LinkContent.Content).DashboardLink.SelectedItem.DataEngine != null)
+                                    {
+                                        calculationFields = ((DashboardLinking)Target.LinkContent.Content).DashboardLink.SelectedItem.CurrentDashboardReport.ActiveReport.ColumnElements.Concat(((DashboardLinking)Target.LinkContent.Content).DashboardLink.SelectedItem.CurrentDashboardReport.ActiveReport.RowElements.Concat(((DashboardLinking)Target.LinkContent.Content).DashboardLink.SelectedItem.CurrentDashboardReport.ActiveReport.Calculations)).ToList();
+                                    }
                                     ((DashboardLinking)Target.LinkContent.Content).FieldList.ItemsSource = calculationFields;
                                     ((DashboardLinking)Target.LinkContent.Content).FieldList1.ItemsSource = calculationFields;
                                 }
