@@ -100,6 +100,10 @@ namespace DashboardApplication.Actions
                                   mainWindow.AddDashboard(false);
                                   mainWindow.LoadReport(reportFilePath);
                               }
+                              else if (args.Error != null)
+                              {
+                                  AlertBox.Show(args.Error, MessageBoxImage.Error);
+                              }
                           }
                           finally
                           {
