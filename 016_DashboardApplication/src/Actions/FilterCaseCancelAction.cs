@@ -22,7 +22,7 @@ namespace DashboardApplication.Actions
                 Target.ViewModel.IsNewFilterCreate = false;
                 Target.filterCases.SelectedIndex = 0;
             }
-            else
+            else if (Target.filterCases.SelectedValue != null)
             {
                 ((Syncfusion.Dashboard.Base.Serialization.FilterShell)Target.filterCases.SelectedValue).IsEdit = false;
             }
