@@ -169,7 +169,16 @@ namespace DashboardApplication.Actions
                     ((Application.Current.MainWindow) as MainWindow).EnableLightBoxEffect = true;
                     // Returning here on cancel skips closing the workbook and disposing the
                     // engine.
-                    if (args.Cancelled) { return; }
+                    if (args.Error != null)
+                    {
+                        ExceptionLog.WriteExceptionLog(args.Error);
+                        AlertBox.Show(args.Error.Message, MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.None, MessageBoxOptions.None);
+                    }
+                    if (args.Cancelled || args.Error != null)
+                    {
+                        ((Application.Current.MainWindow) as MainWindow).EnableLightBoxEffect = false;
+                        return;
+                    }
                     if (!string.IsNullOrEmpty(openDialog.FileName))
                     {
                         if (AlertBox.Show(ResourceWrapper.DataPreviewViewWorkbook, MessageBoxButton.YesNo, MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.Yes)
