@@ -344,6 +344,7 @@ namespace DashboardApplication.Actions
                         {
                             Target.IsHitTestVisible = false;
                             int prevUserFilterCount = Target.ViewModel.UserFilters != null ? Target.ViewModel.UserFilters.Count : 0;
+                            bool isInEditMode = Target.ViewModel.IsInEditMode;
                             var worker = new DashboardApplication.DataConnection.Helpers.CancelSupportedBackgroundWorker { WorkerSupportsCancellation = true };
                             var alertBox = new AlertBox()
                             {
@@ -358,6 +359,9 @@ namespace DashboardApplication.Actions
                             // first remaining filter becomes active. The previous data source and
                             // column are restored last.
                             alertBox.AbortButton.Click += (s, a) => {
+                                worker.CancelAsync();
+                                worker.Abort();
+                                worker.Dispose();
                                 if (Target.ViewModel.UserFilters != null && prevUserFilterCount != Target.ViewModel.UserFilters.Count)
                                 {
                                     UserFilterInformation workingUserFilter = Target.ViewModel.UserFilters.Last();
@@ -393,16 +397,13 @@ namespace DashboardApplication.Actions
                                 Target.ViewModel.SelectedDataSource = prevSelectedDataSource;
                                 Target.ViewModel.SelectedSchema = prevSelectedSchema;
                                 Target.IsHitTestVisible = true;
-                                worker.CancelAsync();
-                                worker.Abort();
-                                worker.Dispose();
                             };
                             worker.DoWork += (obj, args) =>
                             {
                                 try
                                 {
                                     var targetWindow = args.Argument as UserFilterWindow;
-                                    if (!targetWindow.ViewModel.IsInEditMode)
+                                    if (!isInEditMode)
                                         targetWindow.ViewModel.CreateUserFilter(true, false);
                                     else
                                     {
