@@ -64,8 +64,8 @@ namespace DashboardApplication.Actions
                     };
                     Menu.Items.Add(SetTimerMenuItem);
                     // Copying needs at least one other widget with a visible timer, so the count
-                    // must exceed one including this widget.
-                    if (Target.ScheduleViewModel.ActiveRefreshSettings.Widgets.Where(i => i.IsTimerVisible).Count() > 1)
+                    // excludes this widget.
+                    if (Target.ScheduleViewModel.ActiveRefreshSettings.Widgets.Where(i => i.IsTimerVisible && !i.DisplayName.Equals(UniqueName)).Count() > 0)
                     {
                         Menu.Items.Add(ApplyMenuItem);
                     }
