@@ -186,6 +186,8 @@ namespace DashboardApplication
                 EventLogger.LogMachineDetails();
                 EventLogger.LogEvent("An Exception occurred while creating the MainWindow Constructor.", EventLogger.Module.Application, EventLogger.LogLevel.Debug);
                 EventLogger.LogExceptions(ex);
+                this.Shutdown();
+                return;
             }
 
             // The recent-dashboard log is emptied only after its path property has been set.
@@ -211,7 +213,7 @@ namespace DashboardApplication
                     dashboardReportPath = mainWindow.DecryptDesignerArgument(argumentFileName);
                     this.Properties["ArgumentFileName"] = dashboardReportPath;
                 }
-                else if (!argumentFileName.Contains(resource.OrganizationName.ToLowerInvariant() + "Datasource:"))
+                else if (argumentFileName.IndexOf(resource.OrganizationName.ToLowerInvariant() + "Datasource:", StringComparison.OrdinalIgnoreCase) < 0)
                 {
                     dashboardReportPath = argumentFileName;
                     this.Properties["ArgumentFileName"] = dashboardReportPath;
@@ -297,7 +299,7 @@ namespace DashboardApplication
             {
                 // Data-source launches are handled after the window is shown and the service check
                 // has started. The test uses the raw argument, not the unescaped one.
-                if (e.Args[0].Contains(resource.OrganizationName.ToLowerInvariant() + "Datasource:"))
+                if (e.Args[0].IndexOf(resource.OrganizationName.ToLowerInvariant() + "Datasource:", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     mainWindow.LoadDashboardDatasources(App.DeserializeParameters(e.Args[0]));
                 }
@@ -394,10 +396,14 @@ namespace DashboardApplication
             DashboardApplication.CustomControls.AlertBox.Show(e.ExceptionObject as Exception, MessageBoxImage.Error);
             // The open dashboard is saved before the crash is logged. This handler cannot stop the
             // process from ending once the exception is terminating.
-            if ((Application.Current.MainWindow as MainWindow).DashboardDesigner.CurrentDashboardReport != null)
+            this.Dispatcher.Invoke(() =>
             {
-                (Application.Current.MainWindow as MainWindow).DashboardDesigner.SerializeDashboard(true);
-            }
+                MainWindow window = this.MainWindow as MainWindow;
+                if (window != null && window.DashboardDesigner.CurrentDashboardReport != null)
+                {
+                    window.DashboardDesigner.SerializeDashboard(true);
+                }
+            });
 
             ExceptionLog.WriteExceptionLog(e.ExceptionObject as Exception);
         }
