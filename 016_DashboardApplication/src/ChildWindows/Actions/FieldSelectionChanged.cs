@@ -33,9 +33,12 @@ namespace DashboardApplication.ChildWindows.Actions
                     if (Target.ParameterSettingViewModel.BindingCollection.FirstOrDefault(j => j.SourceDetail.ControlName == parent.SelectedSourceWidget.ReportName && j.TargetDetail.Caption == item.MasterDimensionName) != null)
                         Target.ParameterSettingViewModel.BindingCollection.First(j => j.SourceDetail.ControlName == parent.SelectedSourceWidget.ReportName && j.TargetDetail.Caption == item.MasterDimensionName).SourceDetail.UniqueColumnName = item.MasterDimensionName == parent.MasterDimensionName ? ((SchemaInfo)selectedItem).UniqueColumnName : actualValue;
                 }
-                // Resolves the master control by display name; if none matches, FirstOrDefault
-                // returns null and this line throws.
-                var selectedMasterControl = Target.ParameterSettingViewModel.MasterControlSource.FirstOrDefault(j => j.DisplayName == Target.MasterControl.Text).ReportName;
+                // Resolves the master control by display name; if none matches, there is no
+                // master widget entry to update.
+                var masterControl = Target.ParameterSettingViewModel.MasterControlSource.FirstOrDefault(j => j.DisplayName == Target.MasterControl.Text);
+                if (masterControl == null)
+                    return;
+                var selectedMasterControl = masterControl.ReportName;
                 if (Target.ParameterSettingViewModel.MasterWidgetDetail.Any(i => i.TargetControlName == selectedMasterControl))
                 {
                     var masterWidget = Target.ParameterSettingViewModel.MasterWidgetDetail.First(i => i.TargetControlName == selectedMasterControl);
