@@ -119,6 +119,7 @@ namespace DashboardApplication.ChildWindows.Actions
                                         {
                                             ItemResponse downloadItem = DashboardServerUtilities.DownloadItem(item.Id, PublishType.Dashboard, null);
                                             string newtime = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                                            EventLogger.ParameterDictionary.Clear();
                                             if (item.CategoryName != null)
                                             {
                                                 EventLogger.ParameterDictionary.Add("Selected server category name", item.CategoryName);
