@@ -246,9 +246,9 @@ namespace DashboardApplication.ChildWindows.Actions
                 {
                     // The selected widget is refreshed from the list box first, so the name lookup
                     // below uses the current selection; if the list box item is not a
-                    // ContainerItem, the lookup's .Name dereferences null.
+                    // ContainerItem, no widget property is matched.
                     dashboardDesigner.WidgetContainerProperty.SelectedContainer = dashboardDesigner.WidgetContainerProperty.ControlsHolderListbox.SelectedItem as ContainerItem;
-                    var widgetProperty = mainWindowViewModel.PublishProperties.WidgetProperty.FirstOrDefault(j => j.Name == dashboardDesigner.WidgetContainerProperty.SelectedContainer.Name);
+                    var widgetProperty = mainWindowViewModel.PublishProperties.WidgetProperty.FirstOrDefault(j => dashboardDesigner.WidgetContainerProperty.SelectedContainer != null && j.Name == dashboardDesigner.WidgetContainerProperty.SelectedContainer.Name);
                     
                     // Falls back to an empty title when no widget container is selected.
                     Target.PublishViewModel.Title = widgetProperty != null ? widgetProperty.Title : dashboardDesigner.WidgetContainerProperty.SelectedContainer != null ?
