@@ -108,8 +108,7 @@ namespace DashboardApplication.ChildWindows.Actions
             // earlier value.
             if (Target.ParameterSettingViewModel.MasterFields.Count > 0)
             {
-                // An existing field selection is kept; otherwise the first field is chosen, and
-                // its data type filters the candidate source fields below.
+                // An existing field selection is kept; otherwise the first field is chosen.
                 Target.ParameterSettingViewModel.SelectedMasterField = Target.ParameterSettingViewModel.SelectedMasterField == null ? Target.ParameterSettingViewModel.MasterFields[0] : Target.ParameterSettingViewModel.SelectedMasterField;
                 Collection<MasterControlParameterClass> collection1 = new Collection<MasterControlParameterClass>();
                 Target.ParameterSettingViewModel.BindingCollection = new List<BindingDetail>();
@@ -143,7 +142,7 @@ namespace DashboardApplication.ChildWindows.Actions
                     else
                         schemaList = ((reportNam.ColumnElements.Concat(reportNam.RowElements).Concat(reportNam.Calculations)).ToList());
                     var masterWidgetDetail = selectMasterControl != null ? selectMasterControl.BindingDetails.FirstOrDefault(j => j.SourceDetail.ControlName == reportNam.ReportName) : (Target.ParameterSettingViewModel.BindingCollection.Count > 0 ? Target.ParameterSettingViewModel.BindingCollection.FirstOrDefault(j => j.SourceDetail.ControlName == reportNam.ReportName) : null);
-                    var schemaInfos = new Collection<Syncfusion.Dashboard.Base.Data.SchemaInfo>(schemaList.Where(j => (j.CustomColumnType == FieldType.CustomDimension || j.CustomColumnType == FieldType.CustomHierarchy) && j.DataType == Target.ParameterSettingViewModel.SelectedMasterField.DataType).Select(currentSchema => currentSchema).ToList());
+                    var schemaInfos = new Collection<Syncfusion.Dashboard.Base.Data.SchemaInfo>(schemaList.Where(j => (j.CustomColumnType == FieldType.CustomDimension || j.CustomColumnType == FieldType.CustomHierarchy) && j.DataType == field.DataType).Select(currentSchema => currentSchema).ToList());
                     // The entry with a null column name is the "default" choice that every row
                     // falls back to when no source field is bound.
                     schemaInfos.Insert(0, new Syncfusion.Dashboard.Base.Data.SchemaInfo { UniqueColumnName = null, Caption = ResourceWrapper.DefaultDataType });
