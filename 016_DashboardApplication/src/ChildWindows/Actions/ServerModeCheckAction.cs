@@ -22,9 +22,12 @@ namespace DashboardApplication.ChildWindows.Actions
             if (Target != null)
             {
                 // The entry is found by matching its data source name to the selected data source.
-                // If none matches, IndexOf receives null, returns -1, and the indexer below
-                // throws.
+                // If none matches, IndexOf receives null, returns -1, and nothing is changed.
                 var index = Target.PublishViewModel.PublishModelList.IndexOf(Target.PublishViewModel.PublishModelList.Where(i => i.DataSourceName == Target.PublishViewModel.SelectedDatasource).FirstOrDefault());
+                if (index < 0)
+                {
+                    return;
+                }
                 // The three mode flags are set together so that exactly one mode, server, is true
                 // for this data source.
                 this.Target.PublishViewModel.PublishModelList[index].IsExtractMode = false;
