@@ -19,9 +19,13 @@ namespace DashboardApplication.ChildWindows.Actions
             // Nothing changes when the action has no target window.
             if (Target != null)
             {
-                // The entry is matched by data source name. A missing match gives -1 and the
-                // indexer throws.
+                // The entry is matched by data source name. A missing match gives -1 and nothing
+                // is stored.
                 var index = Target.PublishViewModel.PublishModelList.IndexOf(Target.PublishViewModel.PublishModelList.Where(i => i.DataSourceName == Target.PublishViewModel.SelectedDatasource).FirstOrDefault());
+                if (index < 0)
+                {
+                    return;
+                }
                 // A selected value that is not a ConnectionInfo is stored as null through the as
                 // cast.
                 this.Target.PublishViewModel.PublishModelList[index].SelectedConnectionInfo = this.Target.targetConnectionCombo.SelectedValue as ConnectionInfo;
