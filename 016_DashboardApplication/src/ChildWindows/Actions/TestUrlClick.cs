@@ -145,9 +145,6 @@ namespace DashboardApplication.ChildWindows.Actions
                         // NextMatch continues from the position found in the original text; later
                         // offsets can be wrong once a replacement changes the length.
                         match = match.NextMatch();
-                        // The browser opens once per placeholder, each time with the address as
-                        // filled so far.
-                        Navigate(comboBoxValue);
                         Target.DashboardLink.ButtonPath = comboBoxValue;
                     }
                     else
@@ -155,6 +152,11 @@ namespace DashboardApplication.ChildWindows.Actions
                         break;
                     }
 
+                }
+                // The browser opens once, after every placeholder has been filled.
+                if (!match.Success)
+                {
+                    Navigate(comboBoxValue);
                 }
             }
             else if (comboBoxValue.Length>0)
@@ -239,12 +241,14 @@ namespace DashboardApplication.ChildWindows.Actions
                     }
                     break;
                 case "var(":
+                case "variance(":
                     {
                         summaryType = SummaryType.Variance;
                         hasDateFormatOrAggregateFunction = true;
                     }
                     break;
                 case "stdev(":
+                case "standarddeviation(":
                     {
                         summaryType = SummaryType.StandardDeviation;
                         hasDateFormatOrAggregateFunction = true;
