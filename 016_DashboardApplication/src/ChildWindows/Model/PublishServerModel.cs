@@ -481,7 +481,7 @@ namespace DashboardApplication.ChildWindows.Model
             set
             {
                 _isVisibilityServerMode = value;
-                OnPropertyChanged("IsEnabledServerMode");
+                OnPropertyChanged("IsVisibilityerverMode");
             }
         }
 
@@ -1019,7 +1019,7 @@ namespace DashboardApplication.ChildWindows.Model
             set
             {
                 _dailyStartime = value;
-                OnPropertyChanged("DailyStartTimes");
+                OnPropertyChanged("DailyStartTime");
             }
         }
 
@@ -1485,7 +1485,7 @@ namespace DashboardApplication.ChildWindows.Model
             set
             {
                 _monthlyStartTime = value;
-                OnPropertyChanged("MonthlyStartTimes");
+                OnPropertyChanged("MonthlyStartTime");
             }
         }
 
@@ -2263,7 +2263,7 @@ namespace DashboardApplication.ChildWindows.Model
             set
             {
                 _postgreSQLUCViewModel = value;
-                OnPropertyChanged("PostgreSQLUCViewModel");
+                OnPropertyChanged("PostgreSqlUserControlViewModel");
             }
         }
     }
