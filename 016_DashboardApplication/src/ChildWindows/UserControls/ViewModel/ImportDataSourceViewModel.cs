@@ -210,8 +210,7 @@ namespace DashboardApplication.ChildWindows.UserControls.ViewModel
         }
 
         /// <summary>
-        /// The change notification raised in this setter uses "ServerDatasource", with a lower-case
-        /// s, as the property name.
+        /// Gets or sets the server's items that the user may download.
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
         [SuppressMessage("Microsoft.Design", "CA1002:CollectionPropertyShouldBeReadOnly")]
@@ -221,7 +220,7 @@ namespace DashboardApplication.ChildWindows.UserControls.ViewModel
             set
             {
                 this._serverDataSource = value;
-                this.OnPropertyChanged("ServerDatasource");
+                this.OnPropertyChanged("ServerDataSource");
             }
         }
 
@@ -463,8 +462,8 @@ namespace DashboardApplication.ChildWindows.UserControls.ViewModel
                 {
 
                     // Runs on the worker thread. IsServerConnected and ServerDataSource are
-                    // changed from here, and items are added to the existing list without raising
-                    // change notification for ServerDataSource.
+                    // changed from here; ServerDataSource is replaced by a new list and change
+                    // notification is raised for it.
                     if (this.MainWindow.UserManager.CurrentUser != null)
                     {
                         this.IsServerConnected = Visibility.Visible;
@@ -475,12 +474,14 @@ namespace DashboardApplication.ChildWindows.UserControls.ViewModel
                         // runs safely.
                         if (items == null)
                             items = new List<ApiItemDetail>();
+                        List<ApiItemDetail> downloadableItems = new List<ApiItemDetail>();
                         foreach (var item in items)
                         {
                             // Only items the user is allowed to download are listed.
                             if (item.CanDownload)
-                                ServerDataSource.Add(item);
+                                downloadableItems.Add(item);
                         }
+                        ServerDataSource = downloadableItems;
                     }
                 }
                 catch (ThreadAbortException)
