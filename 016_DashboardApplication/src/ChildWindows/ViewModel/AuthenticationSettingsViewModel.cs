@@ -41,7 +41,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
         private ObservableCollection<string> _dataSources;
 
         private PublishType publishType;
-        private ObservableCollection<string> collection;
+        private ObservableCollection<string> collection = new ObservableCollection<string>();
 
         /// <summary>
         /// Holds the value of the impersonate visibility.
@@ -116,7 +116,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
             }
             else if (this.publishType == PublishType.Widget)
             {
-                string selectedWidget = _mainWindow.DashboardDesigner.WidgetContainerProperty.SelectedContainer.Name;
+                string selectedWidget = _mainWindow.DashboardDesigner.WidgetContainerProperty.SelectedContainer != null ? _mainWindow.DashboardDesigner.WidgetContainerProperty.SelectedContainer.Name : null;
                 if (!string.IsNullOrEmpty(selectedWidget))
                 {
                     this.collection = new ObservableCollection<string>();
