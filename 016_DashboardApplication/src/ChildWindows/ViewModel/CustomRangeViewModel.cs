@@ -65,13 +65,13 @@ namespace DashboardApplication.ChildWindows.ViewModel
                 }
             }
 
-            // When saved ranges exist, the working list is replaced by the saved collection
-            // instance itself, so edits in the window go straight to that collection. The clones
+            // When saved ranges exist, the working list is replaced by clones of the saved ranges,
+            // so edits in the window stay off the saved collection until Apply. The clones
             // added above are dropped at this point. An empty saved list keeps the working list,
             // e.g. the defaults.
             if (DashboardEjCard.CustomRangeSettings.CardRangeSettings.Count > 0)
             {
-                this.EjCard.CardRangeSettings = DashboardEjCard.CustomRangeSettings.CardRangeSettings;
+                this.EjCard.CardRangeSettings = new ObservableCollection<CardRangeSettings>(DashboardEjCard.CustomRangeSettings.CardRangeSettings.Select(r => r.Clone() as CardRangeSettings));
             }
 
             // The range type always comes from the saved settings, even when no saved ranges
