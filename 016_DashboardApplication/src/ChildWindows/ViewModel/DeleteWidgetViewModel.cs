@@ -602,6 +602,23 @@ namespace DashboardApplication.ChildWindows.ViewModel
                     return;
                 }
 
+                // The source file is checked, and a replace of an existing Guid is confirmed,
+                // before any installed files are changed.
+                if (!HasSourceFile(properties, tempSaveDir))
+                {
+                    aler.IsBusy = false;
+                    AlertBox.Show("DD007", ResourceWrapper.InvalidWidgetMessage, ResourceWrapper.InvalidWidgetDetail, null, MessageBoxImage.Hand);
+                    Directory.Delete(tempSaveDir, true);
+                    return;
+                }
+
+                bool replaceConfirmed = !mainwindow.CustomWidgets.Keys.Contains(properties.Guid) || AlertBox.Show(ResourceWrapper.CustomWidgetUpdatedTextWhileAdding, MessageBoxButton.YesNo, MessageBoxImage.Exclamation, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.Yes;
+                if (!replaceConfirmed)
+                {
+                    aler.IsBusy = false;
+                    return;
+                }
+
                 // Importing action
                 if (fileExtension.Equals(".sycw"))
                 {
@@ -711,16 +728,16 @@ namespace DashboardApplication.ChildWindows.ViewModel
                                 return;
                             }
 
-                            // A new Guid is added to the toolbox. An existing Guid asks the user
-                            // whether to replace the installed widget, and declining keeps the
-                            // current registration.
+                            // A new Guid is added to the toolbox. An existing Guid replaces the
+                            // installed widget once the user has confirmed it before the install;
+                            // declining there keeps the current registration.
                             if (!mainwindow.CustomWidgets.Keys.Contains(CustomWidgetConfiguration.Guid))
                             {
                                 this.SetCustomWidgetCollection(CustomWidgetConfiguration, mainwindow, expanderToolbox);
                             }
                             else
                             {
-                                if (AlertBox.Show(ResourceWrapper.CustomWidgetUpdatedTextWhileAdding, MessageBoxButton.YesNo, MessageBoxImage.Exclamation, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.Yes)
+                                if (replaceConfirmed)
                                 {
                                     this.SetCustomWidgetUpdatedCollections(CustomWidgetConfiguration, expanderToolbox);
                                 }
@@ -793,6 +810,17 @@ namespace DashboardApplication.ChildWindows.ViewModel
             // has passed its config checks. A package rejected later in OpenCustomWidget still
             // stays at the head of the recent list.
             UpdateCustomWidgetWhenImport(properties);
+        }
+
+        private static bool HasSourceFile(CustomWidgetProperties properties, string tempSaveDir)
+        {
+            if (string.IsNullOrEmpty(properties.SrcFile))
+            {
+                return false;
+            }
+
+            string sourceFile = properties.SrcFile.Substring(properties.SrcFile.IndexOf('/') + 1);
+            return Directory.GetDirectories(tempSaveDir).Any(item => File.Exists(item + "\\" + sourceFile));
         }
 
         private static bool IsInsideFolder(string baseFolder, string path)
@@ -945,6 +973,8 @@ namespace DashboardApplication.ChildWindows.ViewModel
                 {
                     if (widget.Guid == CustomWidgetConfiguration.Guid)
                     {
+                        widget.Category = CustomWidgetConfiguration.Category;
+                        widget.DisplayName = CustomWidgetConfiguration.DisplayName;
                         widget.EditedCategoryName = CustomWidgetConfiguration.Category;
                         widget.EditedDisplayName = CustomWidgetConfiguration.DisplayName;
                     }
