@@ -1110,7 +1110,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
         private void LogOnCommandExecuted(object obj)
         {
             var login = obj as LogOn;
-            bool isLoginResult = true;
+            bool isLoginResult = this.mainWindow.LogOnMenu != null && object.Equals(this.mainWindow.LogOnMenu.Header, ResourceWrapper.DashboardDesignerHeaderMenuItemLogOff);
             // Requires both a live alertBox and a LogOn window as the parameter. Without either,
             // the click is ignored silently. alertBox is nulled after every finished attempt, so a
             // retry needs Server to be set again.
