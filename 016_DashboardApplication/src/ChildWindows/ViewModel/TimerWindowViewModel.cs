@@ -1273,6 +1273,14 @@ namespace DashboardApplication.ChildWindows.ViewModel
                     }
                     else if (SelectedMode == ResourceWrapper.SchedularMonthMode)
                     {
+                        //Warning!For days beyond 28 and before 31
+                        if (DailyScheduling && SelectedDayMonthValue > 28)
+                        {
+                            // On Cancel the method returns before any field is copied to
+                            // TimeSettings and before IsClose, so the dialog stays open.
+                            if (AlertBox.Show((ResourceWrapper.RefreshsettingsMonthshavinglesserthan + SelectedDayMonthValue + ResourceWrapper.Refreshsettingsoccurenceonlastday), MessageBoxButton.OKCancel, MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.Cancel)
+                                return;
+                        }
                         ScheduleViewModel.ActiveRefreshSettings.TimeSettings.SelectedMode = SelectedMode;
 
                         ScheduleViewModel.ActiveRefreshSettings.TimeSettings.DailyScheduling = this.DailyScheduling;
@@ -1280,15 +1288,6 @@ namespace DashboardApplication.ChildWindows.ViewModel
                         {
                             ScheduleViewModel.ActiveRefreshSettings.TimeSettings.DayMonthValue = this.SelectedDayMonthValue;
                             ScheduleViewModel.ActiveRefreshSettings.TimeSettings.MonthValue = this.SelectedmonthValue;
-                            //Warning!For days beyond 28 and before 31
-                            if (SelectedDayMonthValue > 28)
-                            {
-                                // On Cancel the method returns before the summary is rebuilt and
-                                // before IsClose, so the dialog stays open. The fields copied
-                                // above remain on TimeSettings.
-                                if (AlertBox.Show((ResourceWrapper.RefreshsettingsMonthshavinglesserthan + SelectedDayMonthValue + ResourceWrapper.Refreshsettingsoccurenceonlastday), MessageBoxButton.OKCancel, MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.Cancel)
-                                    return;
-                            }
                         }
                         else
                         {
@@ -1315,6 +1314,13 @@ namespace DashboardApplication.ChildWindows.ViewModel
                 }
                 else
                 {
+                    if (SelectedMode == ResourceWrapper.SchedularMonthMode && DailyScheduling && SelectedDayMonthValue > 28)
+                    {
+                        // The widget branch builds this message from fixed English text,
+                        // while the dashboard branch uses resource strings.
+                        if (AlertBox.Show(("Some months have fewer than "+SelectedDayMonthValue + " days. For these months, the occurrence will fall on the last day of month."), MessageBoxButton.OKCancel, MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.Cancel)
+                            return;
+                    }
                     // A new TimeSettings replaces the widget's previous one, so fields from a
                     // former mode are not carried over.
                     this.ScheduleViewModel.ActiveRefreshSettings.SelectedWidget.TimerSettings = new TimeSettings();
@@ -1358,13 +1364,6 @@ namespace DashboardApplication.ChildWindows.ViewModel
                         {
                             ScheduleViewModel.ActiveRefreshSettings.SelectedWidget.TimerSettings.DayMonthValue = this.SelectedDayMonthValue;
                             ScheduleViewModel.ActiveRefreshSettings.SelectedWidget.TimerSettings.MonthValue = this.SelectedmonthValue;
-                            if (SelectedDayMonthValue > 28)
-                            {
-                                // The widget branch builds this message from fixed English text,
-                                // while the dashboard branch uses resource strings.
-                                if (AlertBox.Show(("Some months have fewer than "+SelectedDayMonthValue + " days. For these months, the occurrence will fall on the last day of month."), MessageBoxButton.OKCancel, MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.Cancel)
-                                    return;
-                            }
                         }
                         else
                         {
