@@ -75,6 +75,7 @@ namespace DashboardApplication.ChildWindows.Views
                         if (_widgetItem != null && _widgetItem.Count == 1)
                         {
                             _widgetItem[0].IsChecked = true;
+                            importControl.listofWidget.Items.Refresh();
                             importControl.import.IsEnabled = true;
                         }
                         importControl.widgetListSection.IsEnabled = true;
