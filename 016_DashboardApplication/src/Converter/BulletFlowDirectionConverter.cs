@@ -11,13 +11,13 @@ namespace DashboardApplication.Converter
 
     /// <summary>
     /// Converts the stored direction text to the gauge's FlowDirection. Any value other than
-    /// "Forward" becomes Backward.
+    /// "Forward" or its localized header text becomes Backward.
     /// </summary>
     public class BulletFlowDirectionConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value.ToString().Equals("Forward"))
+            if (value.ToString().Equals("Forward") || value.ToString().Equals(ResourceWrapper.PropertiesWindowHeaderTextScaleDirectionForward))
             {
                 return FlowDirection.Forward;
             }
