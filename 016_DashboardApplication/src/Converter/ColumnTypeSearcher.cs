@@ -28,13 +28,12 @@ namespace DashboardApplication.Converter
                 // The schemas collection is the bound instance itself, so the parameter schemas
                 // added below stay in the source collection.
                 schemas = schemainfo;
-                foreach(var dashboardparameter in dashboardParameters)
+                foreach(var dashboardparameter in dashboardParameters ?? new List<DashboardParameter>())
                 {
-                    // Stops at the first parameter already present as a column-less schema entry;
-                    // this keeps repeated conversions from adding the same entries twice, but also
-                    // skips every parameter after it.
+                    // Skips a parameter already present as a column-less schema entry;
+                    // this keeps repeated conversions from adding the same entries twice.
                     if (schemas.Any(i => i.DashboardParameters.ParameterID == dashboardparameter.ParameterID && string.IsNullOrEmpty(i.ColumnName)))
-                        break;
+                        continue;
                     DynamicParameterViewModel.SetOriginalSchemainfoForParameters(dashboardparameter).ToList().ForEach(i =>
                     {
                         schemas.Add(i);
