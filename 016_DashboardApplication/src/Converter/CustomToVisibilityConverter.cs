@@ -64,7 +64,7 @@ namespace DashboardApplication.Converter
             // Values are copied into the widget only on the first load. A saved dashboard that is
             // already loaded keeps its own values.
             if (!widget.IsPropertyLoaded
-                && widget.CustomProperties.All(i => i.PropertyName != prop.PropertyName && i.PropertyValue != prop.PropertyValue))
+                && widget.CustomProperties.All(i => i.PropertyName != prop.PropertyName))
             {
                 widget.CustomProperties.Add(prop.Clone() as CustomProperty);
                 // The copy is appended and then moved to slot i, so the entry's position matches
@@ -168,7 +168,7 @@ namespace DashboardApplication.Converter
                         MinValue = property.Min,
                         MaxValue = property.Max,
                         NumberDecimalDigits = property.DecimalCount,
-                        Value = System.Convert.ToInt64(property.DefaultValue)
+                        Value = System.Convert.ToDouble(property.DefaultValue)
                     };
 
                     updown.SetBinding(UpDown.ValueProperty, new Binding("PropertyValue") { Source = widget.CustomProperties[this.i], Mode = BindingMode.TwoWay });
