@@ -19,6 +19,7 @@ namespace DashboardApplication.Converter
                     if (str != null)
                     {
                         if (str == "editDelete") return true;
+                        if (values[1] == System.Windows.DependencyProperty.UnsetValue) return false;
                         int index = (int)values[1];
                         return (int)values[0] != 1 && (index == 0 ? str == "Down" : index == (int)values[0] - 1 ? str == "Up" : true);
                     }
