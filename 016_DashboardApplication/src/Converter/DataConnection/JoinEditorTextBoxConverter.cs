@@ -131,7 +131,7 @@ namespace DashboardApplication.Converter.DataConnection
             {
                 // Besides bracket sources, this branch also serves backtick sources and the
                 // generic provider, yet the fallback below removes only square brackets.
-                if (convertedjoinField.Length > 6)
+                if (convertedjoinField.Length > 6 && sourceType != ConnectionProviderType.Any)
                 {
                     return convertedjoinField[6];
                 }
@@ -175,7 +175,7 @@ namespace DashboardApplication.Converter.DataConnection
                             return convertedjoinField[2];
                         }
 
-                        return convertedjoinField[1];
+                        return convertedjoinField.Length > 1 ? convertedjoinField[1] : convertedjoinField[0];
                     case OdbcDbmsType.Sybase:// Sybase
                         if (convertedjoinField.Length > 6)
                         {
