@@ -40,7 +40,7 @@ namespace DashboardApplication.Converter
                     return Visibility.Visible;
                 }
 
-                if (dataColumnType.Equals(0) || dataColumnType.Equals(1) || dataColumnType.Equals(2) || dataColumnType.Equals(1))
+                if (dataColumnType.Equals(0) || dataColumnType.Equals(1) || dataColumnType.Equals(2) || dataColumnType.Equals(3))
                 {
                     // The static list editor is shown only for parameter types other than 0 and 2.
                     if (parameterSelectorFlag.Equals("StaticListDataType") && !parameterType.Equals(0) && !parameterType.Equals(2))
