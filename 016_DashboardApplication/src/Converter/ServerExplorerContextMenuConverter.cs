@@ -50,15 +50,15 @@ namespace DashboardApplication.Converter
                         server = new Server { ServerNodeType = (ServerNode)value[0], Name = (string)value[1], Sname = (string)value[2], Uname = (string)value[3], Pwd = (string)value[4], ProcessName = (string)value[5] };
                     }
                 }
-                // Connection nodes reach this lookup even when the credentials were unset, and
-                // still cast value[6] to the authentication type.
-                if ((ServerNode)value[0] == ServerNode.Connection && window1.ServerExplorerViewModel != null)
+                // Connection nodes reach this lookup only when the credentials and the
+                // authentication type are set.
+                if ((ServerNode)value[0] == ServerNode.Connection && window1.ServerExplorerViewModel != null && server != null && value[6] != DependencyProperty.UnsetValue)
                 {
                     var JSON = window1.ServerExplorerViewModel.GetDataSource((string)value[2], (string)value[3], (string)value[4], (DIPAuthenticationType)value[6]);
                     List<DipServer> DipServers = new JavaScriptSerializer().Deserialize<List<DipServer>>(JSON);
-                    // Every connection in the matching process group is visited and each match
-                    // overwrites the previous one, so the last match wins. A name match can
-                    // therefore be replaced by a later file-based connection.
+                    // Every connection in the matching process group is visited. A file-based
+                    // connection is taken, the last one winning, until the connection of the
+                    // node's name is found; that one is kept.
                     foreach (var dipServer in DipServers)
                     {
                         foreach (var analytics in dipServer.ProcessDetails)
@@ -69,7 +69,7 @@ namespace DashboardApplication.Converter
                                 {
                                     sourceConnection = connection;
                                 }
-                                else if (analytics.ProcessGroupName == value[5].ToString() && connection.FilePath != null)
+                                else if (analytics.ProcessGroupName == value[5].ToString() && connection.FilePath != null && sourceConnection.ConnectionName != value[1].ToString())
                                 {
                                     sourceConnection = connection;
                                 }
