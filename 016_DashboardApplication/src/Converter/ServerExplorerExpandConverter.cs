@@ -47,8 +47,8 @@ namespace DashboardApplication.Converter
 
                     // This is always true right after the assignment above, so the container size
                     // is forced to 45. The 30-wide check cannot pass here because the canvas was
-                    // just set to 230, and this step uses the designer even when it is null.
-                    if (mainWindow.DesignerTab.ControlsContainer.CollapsedContainer.Visibility == Visibility.Visible)
+                    // just set to 230, and this step is skipped when the designer is null.
+                    if (mainWindow.DesignerTab.ControlsContainer.CollapsedContainer.Visibility == Visibility.Visible && mainWindow.DashboardDesigner != null)
                     {
                         mainWindow.DashboardDesigner.DesignCanvas._controlContainerSize = 45.00;
                         if (mainWindow.DashboardDesigner.DesignCanvas.expanderSize == 30 && mainWindow.DashboardDesigner.DesignCanvas._controlContainerSize == 45)
@@ -76,7 +76,7 @@ namespace DashboardApplication.Converter
             if (mainWindow.DesignerTab != null && mainWindow.DesignerTab.ControlsContainer != null)
             {
                 mainWindow.DesignerTab.ControlsContainer.ExpandedContainer.Visibility = Visibility.Visible;
-                if (mainWindow.DesignerTab.ControlsContainer.ExpandedContainer.Visibility == Visibility.Visible)
+                if (mainWindow.DesignerTab.ControlsContainer.ExpandedContainer.Visibility == Visibility.Visible && mainWindow.DashboardDesigner != null)
                 {
                     mainWindow.DashboardDesigner.DesignCanvas._controlContainerSize = 210.00;
                     mainWindow.DashboardDesigner.DesignCanvas.SetDesignerSize();
