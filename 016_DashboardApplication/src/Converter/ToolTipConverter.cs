@@ -776,10 +776,9 @@ namespace DashboardApplication.Converter
                             return ResourceWrapper.ControlDataRequirementLabel;
                         }
 
-                        // This compares against ControlTitleFilterPanel. The first stage maps
-                        // "FilterArea" to ToolboxFilterPanelControlName, so this only matches when
-                        // both resources hold the same text.
-                        if (value.ToString() == ResourceWrapper.ControlTitleFilterPanel)
+                        // This compares against ToolboxFilterPanelControlName, which the first stage
+                        // maps "FilterArea" to, as well as ControlTitleFilterPanel.
+                        if (value.ToString() == ResourceWrapper.ToolboxFilterPanelControlName || value.ToString() == ResourceWrapper.ControlTitleFilterPanel)
                         {
                             return ResourceWrapper.ControlDataRequirementFilterPanel;
                         }
