@@ -340,7 +340,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
                 MessageLabelDetails.Inlines.Add("\n");
                 MessageLabelDetails.Inlines.Add(details);
             }
-            (Owner as MainWindow).EnableLightBoxEffect = true;
+            (Application.Current.MainWindow as MainWindow).EnableLightBoxEffect = true;
             ApplyOptions(options);
             Closed += AlertBox_Closed;
             MouseDown += AlertBox_MouseDown;
