@@ -37,12 +37,12 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowError(Exception exception, string message, MessageBoxOptions options)
         {
-            return AlertBox.ShowError(exception, string.Empty, MessageBoxOptions.None);
+            return AlertBox.ShowError(exception, message, options);
         }
 
         public MessageBoxResult ShowError(string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowError(message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowError(message, details, showCancel, options);
         }
 
         public MessageBoxResult ShowError(Window owner, Exception exception, string message, MessageBoxOptions options)
@@ -52,12 +52,12 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowError(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowError(owner, message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowError(owner, message, details, showCancel, options);
         }
 
         public MessageBoxResult ShowInformation(string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowInformation(message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowInformation(message, details, showCancel, options);
         }
 
         public MessageBoxResult ShowInformation(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
@@ -67,7 +67,7 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowQuestion(string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowQuestion(message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowQuestion(message, details, showCancel, options);
         }
 
         public MessageBoxResult ShowQuestion(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
@@ -77,7 +77,7 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowWarning(string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowWarning(message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowWarning(message, details, showCancel, options);
         }
 
         public MessageBoxResult ShowWarning(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
