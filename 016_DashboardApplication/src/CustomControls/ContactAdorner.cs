@@ -38,7 +38,7 @@ namespace DashboardApplication.CustomControls
         /// <summary>
         /// Holds ToggleButton.
         /// </summary>
-        private static ToggleButton _btn;
+        private ToggleButton _btn;
         /// <summary>
         /// Holds Path.
         /// </summary>
@@ -92,9 +92,8 @@ namespace DashboardApplication.CustomControls
                 if (btn.IsChecked==true)
                 {
                     _adornerLayer = adornerLayer;
-                    // The toggle and path are held in static fields, so the newest instance
-                    // replaces them for every live adorner; HideAndSetToggleCheckedState on an
-                    // older one unchecks the newest toggle.
+                    // The toggle is held per instance; the path is held in a static field, so the
+                    // newest instance replaces it for every live adorner.
                     _btn = btn;
                     // The anonymous handlers cannot be removed, so each new adorner adds another
                     // subscription to the shared layer that keeps the old one repositioning.
