@@ -66,6 +66,10 @@ namespace DashboardApplication.CustomControls
             // This makes WPF look up the default style keyed by DDModalWindow. Without it, the
             // template parts that OnApplyTemplate looks for would not be found.
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(DDModalWindow), new FrameworkPropertyMetadata(typeof(DDModalWindow)));
+
+            // RegisterClassCommandBinding adds a class-wide handler for every Button. It is
+            // registered once here so that constructing windows does not add more bindings.
+            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(DashboardCommands.CloseUserControl, new ExecutedRoutedEventHandler(CloseUserControl)));
         }
 
         /// <summary>
@@ -84,11 +88,6 @@ namespace DashboardApplication.CustomControls
             this.Loaded += new RoutedEventHandler(this.DDModalWindow_Loaded);
 
             this.Closed += new EventHandler(this.DDModalWindow_Closed);
-
-            // RegisterClassCommandBinding adds a class-wide handler for every Button each time a
-            // DDModalWindow is constructed. Instances therefore add bindings rather than replace
-            // them.
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(DashboardCommands.CloseUserControl, new ExecutedRoutedEventHandler(this.CloseUserControl)));
 
             // Touching a text or password box opens the touch keyboard. Touching anything else
             // closes a keyboard this window opened.
@@ -165,7 +164,7 @@ namespace DashboardApplication.CustomControls
         /// </summary>
         /// <param name="sender">Source of the event.</param>
         /// <param name="e">ExecutedRoutedEventArgs arguments</param>
-        private void CloseUserControl(object sender, ExecutedRoutedEventArgs e)
+        private static void CloseUserControl(object sender, ExecutedRoutedEventArgs e)
         {
             // The command parameter is the window to close. A null parameter does nothing.
             if (e.Parameter != null)
@@ -293,9 +292,26 @@ namespace DashboardApplication.CustomControls
                 if (this.touchKeyboardProcess != null)
                 {
                     Process[] p = System.Diagnostics.Process.GetProcessesByName("TabTip");
+                    this.touchKeyboardProcess.Dispose();
                     foreach (Process proc in p)
                     {
-                        proc.Kill();
+                        try
+                        {
+                            proc.Kill();
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // The process has already exited.
+                        }
+                        catch (System.ComponentModel.Win32Exception)
+                        {
+                            // The process could not be ended, for example when it runs with higher rights.
+                        }
+                        finally
+                        {
+                            proc.Dispose();
+                        }
+
                         this.touchKeyboardProcess = null;
                     }
                 }
