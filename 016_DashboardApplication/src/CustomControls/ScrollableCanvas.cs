@@ -23,8 +23,8 @@ namespace DashboardApplication.CustomControls
             {
                 item.Measure(constraint);
 
-                height = Math.Max(height, Canvas.GetTop(item) + item.DesiredSize.Height);
-                width = Math.Max(width, Canvas.GetLeft(item) + item.DesiredSize.Width);
+                height = Math.Max(height, (double.IsNaN(Canvas.GetTop(item)) ? 0 : Canvas.GetTop(item)) + item.DesiredSize.Height);
+                width = Math.Max(width, (double.IsNaN(Canvas.GetLeft(item)) ? 0 : Canvas.GetLeft(item)) + item.DesiredSize.Width);
             }
 
             return new Size(width, height);
