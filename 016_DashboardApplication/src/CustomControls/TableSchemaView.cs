@@ -97,10 +97,10 @@ namespace DashboardApplication.CustomControls
                                 // The list is rebuilt from the selected table's current columns,
                                 // so columns added since the last build show up.
                                 schemainfo.AddRange(tableSchemaView.SelectedTable.SchemaInfoCollection);
-                                if (args.NewValue as SchemaInfo != null)
+                                if (tableSchemaView.ExpressionTable != null)
                                 {
                                     schemainfo.AddRange(
-                                        (args.NewValue as SchemaInfo).SchemaInfoCollection);
+                                        tableSchemaView.ExpressionTable.SchemaInfoCollection);
                                 }
                                 tableSchemaView.FieldList.ItemsSource = schemainfo;
                             }
@@ -182,10 +182,10 @@ namespace DashboardApplication.CustomControls
 
         public TableSchemaView()
         {
-            // The class binding is registered on FrameworkElement each time an instance is
-            // created, so every new panel adds another handler for the menu button command.
-            CommandManager.RegisterClassCommandBinding(typeof(FrameworkElement),
-                new CommandBinding(DashboardCommands.SsasMenuButtonCommand, SettingsButton_Click));
+            // The binding is held by this panel, so the menu button command is handled once by
+            // the panel that contains the button.
+            ssasMenuButtonCommandBinding = new CommandBinding(DashboardCommands.SsasMenuButtonCommand, SettingsButton_Click);
+            CommandBindings.Add(ssasMenuButtonCommandBinding);
             // Starting size. The resize thumbs keep width within 200–800 and height within 200–500
             // once Width and Height are set.
             this.MaxHeight = 400d;
@@ -380,8 +380,8 @@ namespace DashboardApplication.CustomControls
                 else
                 {
                     FieldList.ItemsSource = null;
+                    FieldList.ItemsSource = SelectedTable.SchemaInfoCollection;
                 }
-                FieldList.ItemsSource = SelectedTable.SchemaInfoCollection;
             }
             else
             {
@@ -475,7 +475,7 @@ namespace DashboardApplication.CustomControls
         /// </summary>
         private void SettingsButton_Click(object sender, RoutedEventArgs e)
         {
-            Button button = sender as Button;
+            Button button = e.OriginalSource as Button;
             if (button != null)
             {
                 SchemaInfo schema = button.Tag as SchemaInfo;
@@ -565,6 +565,7 @@ namespace DashboardApplication.CustomControls
                     arithmetic.Items.Add(fiscalYearStart);
 
                 }
+                contextMenu.Items.Add(arithmetic);
 
 
                 // Only items whose Tag matches a known header are processed. Every item Tag must
@@ -862,6 +863,7 @@ namespace DashboardApplication.CustomControls
                         // The changed flag is computed before FiscalYearStart is overwritten,
                         // because afterwards the two values would always be equal.
                         schemaInfo.IsFiscalYearStartChanged = menuItem.Tag.ToString() != schemaInfo.FiscalYearStart;
+                        string oldFiscalYearStart = schemaInfo.FiscalYearStart;
                         schemaInfo.FiscalYearStart = menuItem.Tag.ToString();
                         // The month is kept as a FiscalFormat where one is named so (January); another month
                         // (April) leaves the calendar format, and the engine reads the month from FiscalYearStart.
@@ -869,9 +871,9 @@ namespace DashboardApplication.CustomControls
                         schemaInfo.FiscalYearFormat = Enum.TryParse(menuItem.Tag.ToString(), out month) ? month : FiscalFormat.Calendar;
                         schema.IsFiscalYearStartChanged = menuItem.Tag.ToString() != schema.FiscalYearStart;
                         schema.FiscalYearStart = menuItem.Tag.ToString();
-                        // The old month passed here is read after the assignment above, so it
-                        // already equals the new month.
-                        DashboardCommandManagerInformation.SetCommand(new FiscalYearChangeCommand(dataDesignView, schemaInfo, schema, schemaInfo.FiscalYearStart, menuItem.Tag.ToString()));
+                        // The old month passed here was saved before the assignment above, so
+                        // undo can restore it.
+                        DashboardCommandManagerInformation.SetCommand(new FiscalYearChangeCommand(dataDesignView, schemaInfo, schema, oldFiscalYearStart, menuItem.Tag.ToString()));
                         command.Execute();
                     }
                 }
