@@ -330,10 +330,15 @@ namespace DashboardApplication.CustomControls
                     TitleAndDescription.dashboardTitle.Text = Title = dashboardTitle.Text;
                     return;
                 }
+                if (mainWindow != null && mainWindow.DashboardDesignerCollection.Any(i => i != designerObj && i.CurrentDashboardReport.DashboardDisplayName.Equals(TitleAndDescription.dashboardTitle.Text)))
+                {
+                    AlertBox.Show(ResourceWrapper.DashboardAlreadyExists, MessageBoxButton.OK, MessageBoxImage.Information);
+                    return;
+                }
                 Title = TitleAndDescription.dashboardTitle.Text;
                 DashboardDescription = TitleAndDescription.dashboardDescription.Text;
-                // Only this branch renames the dashboard; no duplicate check is done here, unlike
-                // the lost-focus path.
+                // Only this branch renames the dashboard; it is renamed only if the name is not used
+                // by another open dashboard, as in the lost-focus path.
                 designerObj.UpdateDashboardName(Title, designerObj);
             }
             else if (ToolBarType == DesignerTabItemType.DataSource)
@@ -355,7 +360,7 @@ namespace DashboardApplication.CustomControls
                         (Application.Current.MainWindow as MainWindow).DesignerTab.DataSourceContainer;
                     if (parentContainer.AddedDataSourceList.SelectedItem != null)
                     {
-                        // The duplicate check only runs for names already in the dictionary, and a
+                        // This duplicate check runs for names already in the dictionary, and a
                         // name equal to the selected data source is allowed, so saving an
                         // unchanged name passes.
                         if (DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Title))
@@ -367,6 +372,12 @@ namespace DashboardApplication.CustomControls
                                 return;
                             }
                         }
+                    }
+
+                    if ((parentContainer.AddedDataSourceList.SelectedItem == null || !DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Title)) && DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(TitleAndDescription.dashboardTitle.Text) && (!Title.Equals(TitleAndDescription.dashboardTitle.Text)))
+                    {
+                        AlertBox.Show(ResourceWrapper.DataSourceAlreadyExists, MessageBoxButton.OK, MessageBoxImage.Information);
+                        return;
                     }
 
                     // Title still holds the old name here, so the rename receives new and old
