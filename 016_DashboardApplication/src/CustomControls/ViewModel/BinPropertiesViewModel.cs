@@ -431,6 +431,7 @@ namespace DashboardApplication.CustomControls.ViewModel
                         RelationalReport relationalReport = dataControl.CurrentDashboardReport.Reports.FindReportByName(dataControl.Tag.ToString());
                         if (relationalReport != null && UpdateExistingRelationReports(basedOnColumn, relationalReport))
                         {
+                            dataControl.CurrentDashboardReport.SetActiveReport(relationalReport.ReportName);
                             EngineChangedEventArgs eventArgs = new EngineChangedEventArgs();
                             eventArgs.CurrentReportName = dataControl.CurrentDashboardReport.ActiveReport.ReportName;
                             try
@@ -667,12 +668,12 @@ namespace DashboardApplication.CustomControls.ViewModel
         private void CreatedBinsSelectionChanged(object obj)
         {
             // Leaving an unsaved new bin offers to save it, but only if it would pass validation.
-            // SelectedBinListSelectedItem is set to the typed name, because SaveBin renames the
-            // list entry whose text equals that property.
+            // SelectedBinListSelectedItem is set to the unsaved list entry, because SaveBin renames
+            // the list entry whose text equals that property.
             if (IsSaveEnabled)
             {
                 string selectedBinListItemName = BinListSelectedItem;
-                SelectedBinListSelectedItem = BinName;
+                SelectedBinListSelectedItem = CreatedBins.FirstOrDefault(bin => !BinPropertiesParameters.SchemaInfoConnection.Any(table => table.SchemaInfoCollection.Any(column => column.Caption.ToLower().Equals(bin.ToLower())))) ?? BinName;
                 if (ValidateBin())
                 {
                     if (AlertBox.Show(ResourceWrapper.UnsavedBinAlert, MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
