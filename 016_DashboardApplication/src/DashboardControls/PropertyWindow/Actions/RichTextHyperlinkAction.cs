@@ -42,6 +42,8 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
         }
         #endregion
 
+        private Hyperlink editHyperlink;
+
         /// <summary>
         /// Invokes the hyperlink window.
         /// </summary>
@@ -77,6 +79,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
                     hyperLink = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink;
                 }
 
+                this.editHyperlink = hyperLink;
                 if (hyperLink != null && !string.IsNullOrEmpty(hyperLink.TargetName))
                 {
                     // TargetName stores '\x7F'-separated fields in the order written by the Closed
@@ -124,9 +127,10 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
 
                 try
                 {
-                    // Edit mode restyles the first hyperlink in the paragraph at the selection
-                    // start. Insert mode wraps the selected range in a new Hyperlink.
-                    var hyperlink = this.IsEdit ? selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink : new Hyperlink(range.Start, range.End);
+                    // Edit mode restyles the hyperlink found when the dialog opened, else the first
+                    // hyperlink in the paragraph at the selection start. Insert mode wraps the
+                    // selected range in a new Hyperlink.
+                    var hyperlink = this.IsEdit ? (this.editHyperlink ?? selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink) : new Hyperlink(range.Start, range.End);
 
                     if (!this.IsEdit)
                     {
