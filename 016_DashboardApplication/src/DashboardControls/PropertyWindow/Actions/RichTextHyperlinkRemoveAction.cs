@@ -23,8 +23,8 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
             TextSelection selection = this.Target.TextItem.Selection;
             Hyperlink hyperLink = null;
             // With a caret only, the hyperlink is found only when the caret's run sits directly
-            // inside it. With a selection, the first hyperlink in the starting paragraph is used,
-            // even when it lies outside the selection.
+            // inside it. With a selection, the first hyperlink in the starting paragraph that
+            // overlaps the selection is used.
             if (selection.IsEmpty)
             {
                 Inline inline = selection.Start.Parent as Inline;
@@ -33,7 +33,9 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
             }
             else
             {
-                hyperLink = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink;
+                hyperLink = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink
+                    && i.ContentEnd.CompareTo(selection.Start) > 0
+                    && i.ContentStart.CompareTo(selection.End) < 0) as Hyperlink;
             }
 
             if (hyperLink != null)
@@ -46,10 +48,10 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
                     string[] textlabel = hyperLink.TargetName.Split(new char[] { '\u007F' });
                     if (textlabel.Length == 5)
                         run.Text = textlabel[0];
-                    // Fields 3 and 4 are read whether or not the split gave five parts.
-                    if (!string.IsNullOrEmpty(textlabel[3]))
+                    // Fields 3 and 4 are read only when the split gave five parts.
+                    if (textlabel.Length == 5 && !string.IsNullOrEmpty(textlabel[3]))
                         run.Foreground = (SolidColorBrush)new BrushConverter().ConvertFromString(textlabel[3]);
-                    if (!string.IsNullOrEmpty(textlabel[4]))
+                    if (textlabel.Length == 5 && !string.IsNullOrEmpty(textlabel[4]))
                         run.TextDecorations = (textlabel[4] == "True") ? new TextDecorationCollection(TextDecorations.Underline) : new TextDecorationCollection();
                 }
                 run.FontSize = hyperLink.FontSize;
