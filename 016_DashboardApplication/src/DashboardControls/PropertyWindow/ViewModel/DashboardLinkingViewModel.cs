@@ -597,6 +597,10 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.ViewModel
             {
                 // The package is a zip archive. ExtractToDirectory throws if a target file already
                 // exists, which is why this folder is deleted once the tabs are read.
+                if (Directory.Exists(tempDirPath))
+                {
+                    Directory.Delete(tempDirPath, true);
+                }
                 ZipFile.ExtractToDirectory(tempDownloadPath, tempDirPath);
             }
             catch (Exception ex)
