@@ -342,9 +342,9 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.ViewModel
                         {
                             // Restores the previous selection by Id when it is still present,
                             // otherwise falls back to the first item.
-                            if (selectedItem != null && this.DashboardFilterArea.FilterItems.Any(i => i.Id == selectedItem.Id))
+                            if (selectedItem != null && this.DashboardFilterArea.FilterItems.Any(i => i != null && i.Id == selectedItem.Id))
                             {
-                                this.DashboardFilterArea.SelectedItem = this.DashboardFilterArea.FilterItems.FirstOrDefault(i => i.Id == selectedItem.Id);
+                                this.DashboardFilterArea.SelectedItem = this.DashboardFilterArea.FilterItems.FirstOrDefault(i => i != null && i.Id == selectedItem.Id);
                             }                           
                             else if (this.DashboardFilterArea.FilterItems.Count > 0)
                             {
@@ -364,7 +364,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.ViewModel
             DashboardReport currentReport = (this.DashboardFilterArea.IsGlobalFilter) ? mainWindow.GlobalFilterDashboardReport : mainWindow.DashboardDesigner.CurrentDashboardReport;
             if (currentReport.AddedControls != null)
             {
-                foreach (var item in currentReport.AddedControls.Values.Where(i => (i as DashboardDataControl).IsInFilterArea))
+                foreach (var item in currentReport.AddedControls.Values.Where(i => i is DashboardDataControl && (i as DashboardDataControl).IsInFilterArea))
                 {
                     DashboardDataControl element = item as DashboardDataControl;
                     // Matching is by display name, so every filter-area control that carried the
