@@ -38,8 +38,8 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
         /// </summary>
         public DashboardLabel ParentLabelControl { get; set; }
         /// <summary>
-        /// When true, the hyperlink dialog is seeded from and writes to the paragraph's first
-        /// existing hyperlink instead of wrapping the selection in a new one.
+        /// When true, the hyperlink dialog is seeded from and writes to the selected existing
+        /// hyperlink instead of wrapping the selection in a new one.
         /// </summary>
         public static readonly DependencyProperty IsEditProperty = DependencyProperty.Register("IsEdit", typeof(System.Boolean), typeof(LabelEditWindow), new PropertyMetadata(false));
         public bool IsEdit
@@ -163,7 +163,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
 
         /// <summary>
         /// Opens the hyperlink dialog. In edit mode its URL and target come from the TargetName of
-        /// the hyperlink under the caret, or the paragraph's first hyperlink when text is selected.
+        /// the hyperlink under the caret, or the hyperlink overlapping the selection when text is selected.
         /// </summary>
         public void HyperlinkOpen()
         {
@@ -186,9 +186,9 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
                 }
                 else
                 {
-                    // Only the first hyperlink in the start paragraph is found, even if the
-                    // selection covers a different one.
-                    hyper = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink;
+                    // The hyperlink overlapping the selection in the start paragraph is used,
+                    // falling back to the paragraph's first hyperlink.
+                    hyper = FindSelectedHyperlink(selection);
                 }
                 if (hyper != null)
                 {
@@ -339,7 +339,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
                     }
                     else
                     {
-                        hyper = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink;
+                        hyper = FindSelectedHyperlink(selection);
                     }
                     // Fields 3 and 4 record the label's current foreground and underline, which
                     // removing the link restores.
@@ -379,6 +379,13 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
             }
         }
 
+        private static Hyperlink FindSelectedHyperlink(TextSelection selection)
+        {
+            var hyperlinks = selection.Start.Paragraph.Inlines.OfType<Hyperlink>().ToList();
+            return hyperlinks.FirstOrDefault(h => h.ContentStart.CompareTo(selection.End) < 0 && h.ContentEnd.CompareTo(selection.Start) > 0)
+                ?? hyperlinks.FirstOrDefault();
+        }
+
         /// <summary>
         /// Re-enables formatting handlers only after load, so control initialisation does not
         /// trigger style changes.
@@ -416,10 +423,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
                         }
                         // The edit button's visibility decides whether the dialog edits an
                         // existing link or creates a new one.
-                        if (this.HyperLinkEdit.Visibility == Visibility.Visible)
-                        {
-                            this.IsEdit = true;
-                        }
+                        this.IsEdit = this.HyperLinkEdit.Visibility == Visibility.Visible;
                         this.HyperlinkOpen();
                         e.Handled = true;
                         break;
