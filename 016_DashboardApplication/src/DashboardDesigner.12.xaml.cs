@@ -523,7 +523,7 @@ namespace DashboardApplication
 
             // An undo/redo gauge without a data engine has no state worth restoring, so it is
             // rebuilt as a new gauge from the frame type.
-            if (controlOrigin == ControlOrigin.UndoRedo && dashboardEjGauge.DataEngine == null)
+            if (controlOrigin == ControlOrigin.UndoRedo && dashboardEjGauge != null && dashboardEjGauge.DataEngine == null)
             {
                 controlOrigin = ControlOrigin.New;
             }
@@ -739,7 +739,10 @@ namespace DashboardApplication
                                             tileInformation);
             }
 
-            ejGaugeControl.Refresh();
+            if (ejGaugeControl != null)
+            {
+                ejGaugeControl.Refresh();
+            }
 
             return container;
         }
