@@ -115,10 +115,10 @@ namespace DashboardApplication
                     // Each user field is placed inside single quotes, and IsGroup is passed as the
                     // text of the bool, not as a script boolean.
                     string setUserData = "function setUserData(args){ " +
-                        "args.data.Id = '"+ this.MainWindow.DesignerTab.SelectedUserGroup.Name +"'; " +
-                        " args.data.FullName = '"+this.MainWindow.DesignerTab.SelectedUserGroup.FullName+"'; " +
-                        "args.data.Email = '"+ this.MainWindow.DesignerTab.SelectedUserGroup.Email+"'; " +
-                        "args.data.UserName = '"+this.MainWindow.DesignerTab.SelectedUserGroup.UserName+"';   " +
+                        "args.data.Id = '"+ EscapeScriptValue(this.MainWindow.DesignerTab.SelectedUserGroup.Name) +"'; " +
+                        " args.data.FullName = '"+EscapeScriptValue(this.MainWindow.DesignerTab.SelectedUserGroup.FullName)+"'; " +
+                        "args.data.Email = '"+ EscapeScriptValue(this.MainWindow.DesignerTab.SelectedUserGroup.Email)+"'; " +
+                        "args.data.UserName = '"+EscapeScriptValue(this.MainWindow.DesignerTab.SelectedUserGroup.UserName)+"';   " +
                         "args.data.IsGroup = '"+this.MainWindow.DesignerTab.SelectedUserGroup.IsGroup.ToString()+"';}";
 
                     sb.Append(setUserData);
@@ -198,7 +198,7 @@ namespace DashboardApplication
             // This picks the designer whose report holds the selected gadget. The whole report of
             // that designer is then saved under the bookmark file name.
             var dashboarddesigner = this.MainWindow.DashboardDesignerCollection
-                .FirstOrDefault(i => i.CurrentDashboardReport.Controls.Any(j => j.Name.Equals(this.MainWindow.ViewModel.SelectedGadget.Name)));
+                .FirstOrDefault(i => this.MainWindow.ViewModel.SelectedGadget != null && i.CurrentDashboardReport.Controls.Any(j => j.Name.Equals(this.MainWindow.ViewModel.SelectedGadget.Name))) ?? this;
 
             if (SaveFile.ShowDialog().Value)
             {
@@ -274,10 +274,14 @@ namespace DashboardApplication
                         this.MainWindow.DashboardDesigner.DesignPanel.DashboardTitle = dashboardReport.DashboardDisplayName;
                         this.MainWindow.DashboardDesignerCollection.ToList().ForEach(i => i.CurrentDashboardReport.ResetIsDirty());
                     }
+                    else
+                    {
+                        return;
+                    }
                 }
 
-                // This is reached after a save, and also after a cancelled Save As, since that
-                // branch does not return early.
+                // This is reached only after a save, since a cancelled dialog in either branch
+                // returns early.
                 this.MainWindow.resultWhileSaving = MessageBoxResult.Yes;
 
 
@@ -471,6 +475,14 @@ namespace DashboardApplication
             // report.
             this.isOlderVersion = false;
             return true;
+        }
+
+        /// <summary>
+        /// Prepares a value for a single-quoted script string literal.
+        /// </summary>
+        private static string EscapeScriptValue(string value)
+        {
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
         }
     }
 }
