@@ -247,6 +247,7 @@ namespace DashboardApplication
                                             i => i.Guid == unloadWidgets.WidgetGuid);
                                     // The definition is pointed at the ProgramData custom widget
                                     // folder before it is packaged.
+                                    if (currentCustomWidget == null) break;
                                     currentCustomWidget.ProgramDataCustomWidgets = FileAndDirectoryConstants.ProgramDataCustomWidgets;
                                     if (serializableParameter.CustomWidgets.ContainsKey(currentCustomWidget.Guid)) break;
                                     serializableParameter.CustomWidgets.Add(currentCustomWidget.Guid, currentCustomWidget);
