@@ -404,7 +404,7 @@ namespace DashboardApplication
                     // are rebuilt. Newer widgets, or widgets whose report is missing, keep their
                     // deserialized SelectedFilterInfo.
                     if (rangeSlider.CurrentDashboardReport.Reports.FindReportByName(filterItem.ReportName) != null && rangeSlider.CurrentDashboardReport.Reports[
-                                         filterItem.ReportName].ColumnElements.FirstOrDefault() != null && (widgetVersion.CompareTo(splitedWidgetVersion)) <= 0)
+                                         filterItem.ReportName].ColumnElements.FirstOrDefault() != null && CompareWidgetVersion(widgetVersion, splitedWidgetVersion) <= 0)
                     {
                         // The rebuilt values replace the existing ones: the list is cleared and
                         // refilled, never merged.
@@ -440,7 +440,7 @@ namespace DashboardApplication
                     // runs for every saved date picker, not just old ones.
                     if (widgetVersion != null)
                     {
-                        if (widgetVersion.CompareTo(splitedWidgetVersion) <= 0)
+                        if (CompareWidgetVersion(widgetVersion, splitedWidgetVersion) <= 0)
                         {
                             // For widgets saved at or before the threshold version, the stored
                             // filter values are rebuilt from the saved item. The list is cleared
@@ -589,6 +589,17 @@ namespace DashboardApplication
                     currentDashboardReport.AddControlCanvas(listBox.Name, listBox);
                     break;
             }
+        }
+
+        private static int CompareWidgetVersion(string first, string second)
+        {
+            Version firstVersion;
+            Version secondVersion;
+            if (Version.TryParse(first, out firstVersion) && Version.TryParse(second, out secondVersion))
+            {
+                return firstVersion.CompareTo(secondVersion);
+            }
+            return first.CompareTo(second);
         }
     }
 }
