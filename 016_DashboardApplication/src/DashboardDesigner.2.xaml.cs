@@ -67,11 +67,11 @@ namespace DashboardApplication
                 ExportDashboardWithoutLoading(reportXml);
                 // The file name is rebuilt from the last backslash. For example,
                 // "C:\Out\Sales.zip" gives "\Sales" + ".sydx", a folder of "C:\Out" and a package
-                // of "C:\Out\Sales.sydx". Everything after the first dot is dropped, so
-                // "Q1.v2.zip" becomes "\Q1.sydx".
+                // of "C:\Out\Sales.sydx". Only the last extension is replaced, so
+                // "Q1.v2.zip" becomes "\Q1.v2.sydx".
                 int index = saveFile.LastIndexOf("\\", StringComparison.Ordinal);
                 string selectedDashboardSaveName = saveFile.Substring(index);
-                selectedDashboardSaveName = selectedDashboardSaveName.Split('.')[0] + ".sydx";
+                selectedDashboardSaveName = Path.ChangeExtension(selectedDashboardSaveName, ".sydx");
                 string saveFolder = saveFile.Remove(index);
                 string tempZipFolder = EnvironmentFolder + "TempSave\\";
                 string zipFileName = String.Empty;
