@@ -350,11 +350,13 @@ namespace DashboardApplication
                 DesignerLogManager.EventLogger.LogEvent("Duplicate datasource is clicked", DesignerLogManager.EventLogger.Module.MainWindow);
             }
             DashboardSerializer serializer = new DashboardSerializer();
+            // The copy's name is worked out up front from the selected name and the "_Copy"
+            // suffix, so the worker and the abort handler use the same key.
+            string DuplicateName = this.MainWindow.ViewModel.UpdateDuplicateDataSourceName(SelectedDataSource, "_Copy");
             // On abort, this cancels the token, stops the worker, and then removes every registry
             // entry keyed by the copy's name, so a half-built duplicate leaves nothing behind. The
-            // button is disabled first so the abort cannot run twice. The name comes from the
-            // first entry in serializer.DataSources, so this handler relies on that collection
-            // already holding at least one data source.
+            // button is disabled first so the abort cannot run twice. The name is the one worked
+            // out above, so the handler does not depend on serializer.DataSources.
             alertBox.AbortButton.Click += (object obj, RoutedEventArgs argu) =>
                 {
                     alertBox.AbortButton.IsEnabled = false;
@@ -363,21 +365,21 @@ namespace DashboardApplication
                     backgroundWorker.Abort();
                     backgroundWorker.Dispose();
                     GC.Collect();
-                    if (this.MainWindow.ViewModel.RelationalDataManagerList.ContainsKey(serializer.DataSources.ToList()[0].Name))
+                    if (this.MainWindow.ViewModel.RelationalDataManagerList.ContainsKey(DuplicateName))
                     {
-                        this.MainWindow.ViewModel.RelationalDataManagerList.Remove(serializer.DataSources.ToList()[0].Name);
+                        this.MainWindow.ViewModel.RelationalDataManagerList.Remove(DuplicateName);
                     }
-                    if (this.MainWindow.ViewModel.RelationalDashboardReportList.ContainsKey(serializer.DataSources.ToList()[0].Name))
+                    if (this.MainWindow.ViewModel.RelationalDashboardReportList.ContainsKey(DuplicateName))
                     {
-                        this.MainWindow.ViewModel.RelationalDashboardReportList.Remove(serializer.DataSources.ToList()[0].Name);
+                        this.MainWindow.ViewModel.RelationalDashboardReportList.Remove(DuplicateName);
                     }
-                    if (DataSourceWizardViewModel.RdbDictionary.ContainsKey(serializer.DataSources.ToList()[0].Name))
+                    if (DataSourceWizardViewModel.RdbDictionary.ContainsKey(DuplicateName))
                     {
-                        DataSourceWizardViewModel.RdbDictionary.Remove(serializer.DataSources.ToList()[0].Name);
+                        DataSourceWizardViewModel.RdbDictionary.Remove(DuplicateName);
                     }
-                    if (this.MainWindow.ViewModel.RelationDataSources.Contains(serializer.DataSources.ToList()[0].Name))
+                    if (this.MainWindow.ViewModel.RelationDataSources.Contains(DuplicateName))
                     {
-                        this.MainWindow.ViewModel.RelationDataSources.Remove(serializer.DataSources.ToList()[0].Name);
+                        this.MainWindow.ViewModel.RelationDataSources.Remove(DuplicateName);
                     }
                 };
             // The blending engines are rebuilt from the current relational engines on the UI
@@ -387,9 +389,6 @@ namespace DashboardApplication
             {
                 Syncfusion.Dashboard.Base.Engine.BlendingDataEngine.GetBlendingEngines(DataSourceWizardViewModel.GetRelationalEngines());
             }
-            // The copy's name is worked out up front from the selected name and the "_Copy"
-            // suffix, so the worker and the abort handler use the same key.
-            string DuplicateName = this.MainWindow.ViewModel.UpdateDuplicateDataSourceName(SelectedDataSource, "_Copy");
             backgroundWorker.DoWork += delegate (object obje, DoWorkEventArgs arg)
             {
                 try
