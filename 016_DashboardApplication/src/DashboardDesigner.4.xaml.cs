@@ -394,9 +394,12 @@ namespace DashboardApplication
             {
                 foreach (FilterItemSerializer filterItemSerializer in filterInfo)
                 {
-                    // Every filter item in the current dashboard is set to the new name whether or
-                    // not it used the old source, and only the first column element of its report
-                    // is updated.
+                    // Only filter items that used the old source are set to the new name, and only
+                    // the first column element of their report is updated.
+                    if (!oldname.Equals(filterItemSerializer.DatasourceName))
+                    {
+                        continue;
+                    }
                     filterItemSerializer.DatasourceName = newName;
                     if (filterItemSerializer.RelationalReport != null && filterItemSerializer.RelationalReport.ColumnElements != null && filterItemSerializer.RelationalReport.ColumnElements.Count != 0)
                     {
@@ -539,7 +542,7 @@ namespace DashboardApplication
                     dataSourceContainer.AddedDataSourceList.ItemsSource = null;
                     dataSourceContainer.AddedDataSourceList.ItemsSource = mainWindow.ViewModel.RelationDataSources.OrderBy(i => i);
                     //checking for the existing dataSource to update the respective datasource name in dataView
-                    var dataView = mainWindow.DesignerTab.Items.Cast<DesignerTabItem>().FirstOrDefault(i => i.Header == Convert.ToString(oldname, CultureInfo.InvariantCulture));
+                    var dataView = mainWindow.DesignerTab.Items.Cast<DesignerTabItem>().FirstOrDefault(i => Convert.ToString(i.Header, CultureInfo.InvariantCulture) == Convert.ToString(oldname, CultureInfo.InvariantCulture));
                     if (dataView != null)
                     {
                         (dataView.Content as DataDesignView).ViewModel.DataSourceName = newName;
