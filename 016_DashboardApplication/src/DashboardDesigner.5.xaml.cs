@@ -504,6 +504,7 @@ namespace DashboardApplication
                         // or (OAuth and connector error).
                         if (connectionparameter.AuthenticationType != 3 && restApiServer.HasError || connectionparameter.AuthenticationType == 3 && DashboardApplication.ViewModel.WebDataConnectorViewModel.HasError)
                         {
+                            this.MainWindow.AlertBox.IsBusy = false;
                             CustomControls.AlertBox.Show(result1, MessageBoxButton.OK, MessageBoxImage.Error);
                             return false;
                         }
