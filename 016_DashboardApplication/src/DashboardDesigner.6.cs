@@ -309,14 +309,21 @@ namespace DashboardApplication
                         alert.WaitingText = ResourceWrapper.WaitingIndicatorSubtitleLoadingDashboard;
                         alert.WaitingHeaderText = ResourceWrapper.WaitingIndicatorTitleReportLoading;
                         // Exceptions thrown inside DoWork do not reach the surrounding catch. They
-                        // arrive in the RunWorkerCompleted arguments, and that handler only hides
-                        // the busy box.
+                        // arrive in the RunWorkerCompleted arguments, and that handler reports them.
                         worker.DoWork += (obj, arg) => this.MainWindow.LoadDashboardReport(reportFile, null);
-                        worker.RunWorkerCompleted += (obj, arg) => alert.IsBusy = false;
+                        worker.RunWorkerCompleted += (obj, arg) =>
+                        {
+                            alert.IsBusy = false;
+                            if (arg.Error != null)
+                            {
+                                ExceptionLog.WriteExceptionLog(arg.Error, null);
+                                CustomControls.AlertBox.Show(arg.Error, MainWindow.GetExceptionMessage(arg.Error));
+                                return;
+                            }
+                            // Runs only after loading has finished.
+                            UpdateRelationalDatasource();
+                        };
                         worker.RunWorkerAsync();
-                        // This runs right after the worker starts, not after it completes, so it
-                        // may see the dashboard before loading has finished.
-                        UpdateRelationalDatasource();
                     }
                 }
                 catch (Exception exc)
