@@ -267,7 +267,11 @@ namespace DashboardApplication
                     }
                     // Refuses the drop when any cell in the area the widget would cover is taken.
                     // For a Card at row 4, column 6, that area is rows 4 to 5 and columns 6 to 7.
-                    if (tileInformation != null && DesignCanvas.containsElements(tileInformation.Row, tileInformation.Column, actualRowSpan, actualColSpan, "", CommandName)) return;
+                    if (tileInformation != null && DesignCanvas.containsElements(tileInformation.Row, tileInformation.Column, actualRowSpan, actualColSpan, "", CommandName))
+                    {
+                        DashboardCommandManagerInformation.EndTransaction();
+                        return;
+                    }
                     if (tileInformation != null)
                     {
                         // Grows the canvas so that the rows the widget will span exist before the
