@@ -355,8 +355,12 @@ namespace DashboardApplication
         internal static class SafeNativeMethods
         {
             [DllImport( "User32.dll", EntryPoint = "GetAsyncKeyState" )]
-            [return: MarshalAs( UnmanagedType.U1 )]
-            static internal extern bool GetAsyncKeyState( System.Windows.Forms.Keys vKey );
+            private static extern short GetAsyncKeyStateNative( int vKey );
+
+            static internal bool GetAsyncKeyState( System.Windows.Forms.Keys vKey )
+            {
+                return ( GetAsyncKeyStateNative( (int)vKey ) & 0x8000 ) != 0;
+            }
         }
 
 
