@@ -103,10 +103,10 @@ namespace DashboardApplication
         private void ViewModel_ConnectionEstablished(object sender, EventArgs e)
         {
             // The recent dashboard log is cleared and a fresh log file is started before the
-            // explorer is reopened for the new connection.
+            // explorer is closed for the new connection.
             DesignerLogManager.EventLogger.ClearRecentDashboardLogFileContents();
             DesignerLogManager.EventLogger.CreateNewLogFile();
-            serverExplorer.ShowDialog();
+            serverExplorer.Close();
         }
 
         /// <summary>
