@@ -125,7 +125,7 @@ namespace DashboardApplication
                             // Only "Data" and "Properties" act here; any other parameter leaves a
                             // data widget untouched, though the transaction still opens and
                             // closes.
-                            switch (e.Parameter.ToString())
+                            switch (e.Parameter != null ? e.Parameter.ToString() : null)
                             {
                                 case "Data":
                                     if (dashboardControl.DataEngine != null && dashboardControl.CurrentDashboardReport != null)
