@@ -23,7 +23,7 @@ namespace DashboardApplication.DataConnection.Actions
         public DataDesignSearchBoxMouseOverAction()
         {
 
-            // The popup is set up once here; Invoke only opens it and refreshes handlers, so these
+            // The popup is set up once here; Invoke only sets its target, opens it and refreshes handlers, so these
             // settings hold for every opening.
             UserInput.Child = newPopus;
             UserInput.AllowsTransparency = true;
@@ -36,6 +36,7 @@ namespace DashboardApplication.DataConnection.Actions
 
         protected override void Invoke(object parameter)
         {
+            UserInput.PlacementTarget = Target;
             UserInput.IsOpen = true;
             // Added on every open and removed again in UserInput_Closed, so the popup never holds
             // more than one Closed handler.
