@@ -73,9 +73,9 @@ namespace DashboardApplication.DataConnection.Converter
                     }
 
             }
-            // Any other value, including Yearly, returns null rather than a Visibility. A null
+            // Any other value, including Yearly, returns Collapsed. A null
             // value throws on the cast above.
-            return null;
+            return Visibility.Collapsed;
         }
         /// <summary>
         /// Returns null, so values are not converted back to the source.
