@@ -310,8 +310,7 @@ namespace DashboardApplication.DataConnection.DataProvider.DataAccess
                                 schemaProvider.QueryParameters.Clear();
                                 foreach (QueryParameters normalParam in queryParameters)
                                 {
-                                    // This copy does not carry DateTime, unlike the SQL Server
-                                    // copy above.
+                                    // This copy carries DateTime, like the SQL Server copy above.
                                     schemaProvider.QueryParameters.Add(new QueryParameters()
                                     {
                                         Name = normalParam.Name,
@@ -325,7 +324,8 @@ namespace DashboardApplication.DataConnection.DataProvider.DataAccess
                                         ParameterType = normalParam.ParameterType,
                                         SelectedParameter = normalParam.SelectedParameter,
                                         SelectedParameterIndex = normalParam.SelectedParameterIndex,
-                                        SelectedValueType = normalParam.SelectedValueType
+                                        SelectedValueType = normalParam.SelectedValueType,
+                                        DateTime = normalParam.DateTime
                                     });
                                 }
                                 schemaProvider.DashboardParameters.Clear();
