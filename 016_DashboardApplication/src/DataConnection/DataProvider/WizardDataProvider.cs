@@ -502,15 +502,16 @@ namespace DashboardApplication.DataConnection.DataProvider
                     {
                         // The string is expected to have the account name in its second ';' part
                         // and the account key in its third, each written as key=value. This is
-                        // used to pick a more specific message; a string with fewer parts throws
-                        // here, outside the try.
+                        // used to pick a more specific message when those parts are present.
                         var connectionParameters = connectionString.Split(';');
-                        if (string.IsNullOrEmpty(connectionParameters[1].Split('=')[1]))
+                        if (connectionParameters.Length > 1 && connectionParameters[1].Split('=').Length > 1 &&
+                            string.IsNullOrEmpty(connectionParameters[1].Split('=')[1]))
                         {
                             AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK,
                                 MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None);
                         }
-                        else if (string.IsNullOrEmpty(connectionParameters[2].Split('=')[1]))
+                        else if (connectionParameters.Length > 2 && connectionParameters[2].Split('=').Length > 1 &&
+                            string.IsNullOrEmpty(connectionParameters[2].Split('=')[1]))
                         {
                             AlertBox.Show(ResourceWrapper.AccountKeyShouldNotEmpty, MessageBoxButton.OK,
                                 MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None);
