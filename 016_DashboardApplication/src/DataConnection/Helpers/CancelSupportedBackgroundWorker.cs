@@ -17,11 +17,12 @@ namespace DashboardApplication.DataConnection.Helpers
         /// </summary>
         public void Abort()
         {
-            //Stop the thread only if running
-            if (_backgroundworkerThread != null)
+            //Stop the thread only if running (read once: OnDoWork clears the field when it ends)
+            Thread backgroundworkerThread = _backgroundworkerThread;
+            if (backgroundworkerThread != null)
             {
                 //Abort the backgroundthread
-                _backgroundworkerThread.Abort();
+                backgroundworkerThread.Abort();
                 _backgroundworkerThread = null;
             }
         }
@@ -42,6 +43,10 @@ namespace DashboardApplication.DataConnection.Helpers
                 // Without ResetAbort the abort would be re-raised at the end of the catch and
                 // escape the worker; the work is reported as cancelled instead.
                 Thread.ResetAbort();
+            }
+            finally
+            {
+                _backgroundworkerThread = null;
             }
         }
     }
