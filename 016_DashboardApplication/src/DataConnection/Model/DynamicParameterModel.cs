@@ -1284,6 +1284,7 @@ namespace DashboardApplication.DataConnection.Model
                 DisplayDefaultValue = this.DisplayDefaultValue,
                 AnchorDate = this.AnchorDate,
                 StaticListValue = this.StaticListValue,
+                StaticListNumber = this.StaticListNumber,
                 SelectedDataColumnParameterDisplay = this.SelectedDataColumnParameterDisplay,
                 DataColumnParameterDisplay = this.DataColumnParameterDisplay,
                 AllDataColumnParameterDisplay = this.AllDataColumnParameterDisplay,
