@@ -67,6 +67,8 @@ namespace DashboardApplication.DataConnection.Model
                 RemoveButtonVisibility = RemoveButtonVisibility,
                 RightColumnValueList = RightColumnValueList,
                 SelectedRightColumnValue = SelectedRightColumnValue,
+                Condition = Condition,
+                ConditionRelationShip = ConditionRelationShip,
 
             };
 
@@ -78,8 +80,7 @@ namespace DashboardApplication.DataConnection.Model
                 // adds null to the list rather than throwing.
                 joinEditorCondition.LeftTableColumnCollection.Add(lefttableSchema.Clone() as SchemaInfo);
             }
-            // Condition and ConditionRelationShip are not set on the clone, so it starts with both
-            // null.
+            // Condition and ConditionRelationShip are copied in the initializer above.
             foreach (SchemaInfo rightTableSchema in RightTableColumnCollection)
             {
                 joinEditorCondition.RightTableColumnCollection.Add(rightTableSchema.Clone() as SchemaInfo);
