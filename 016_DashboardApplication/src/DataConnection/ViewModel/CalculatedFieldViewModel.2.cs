@@ -171,9 +171,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <returns> The regex string.</returns>
         private static string GetModifedRegexString(string str)
         {
-            Regex regexOperatorCheck = new Regex(@"[ ~`!@#$%^&*()-+=|\{}':;.,<>/?]");
-            Regex regexOperator = new Regex(@"[ ~`!@#$%^&*()-+=|\{}':;.,<>/?]", RegexOptions.IgnoreCase);
+            Regex regexOperatorCheck = new Regex(@"[ ~`!@#$%^&*()-+=|\{}':;.,<>/?\[\]\\]");
+            Regex regexOperator = new Regex(@"[ ~`!@#$%^&*()-+=|\{}':;.,<>/?\[\]\\]", RegexOptions.IgnoreCase);
             List<string> replacedString = new List<string>();
+            str = str.Replace(@"\", @"\\");
+            replacedString.Add(@"\");
 
             Match m = regexOperator.Match(str);
 
@@ -323,7 +325,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             List<int> specialCharIndexList = text.Select((b, i) => b.Equals(' ') || b.Equals(',') || b.Equals('+') || b.Equals('-') || b.Equals('/') || b.Equals('*') || b.Equals('%') || b.Equals('=') ? i : -1).Where(i => i != -1).ToList();
             // A delimiter found at index 0 is indistinguishable from finding none at all, since
             // both yield 0.
-            int specialCharOffset = specialCharIndexList.Where(i => i <= offset).Count() > 0 ? specialCharIndexList.Where(i => i <= offset).OrderByDescending(j => j).First() : 0;
+            int specialCharOffset = specialCharIndexList.Where(i => i < offset).Count() > 0 ? specialCharIndexList.Where(i => i < offset).OrderByDescending(j => j).First() : 0;
 
             if (specialCharIndexList.Count > 0 && specialCharOffset != 0)
             {
