@@ -912,8 +912,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                             this._connectionProperties.DataEngine.OdbcDbmsServerType;
                     }
                 }
-                // value is used without a null check here, unlike the branch above it.
-                this.ExpressionStringGeneration.DataEngine = value.DataEngine;
+                // A null value clears the engine, as in the branch above it.
+                this.ExpressionStringGeneration.DataEngine = value != null ? value.DataEngine : null;
             }
         }
 
