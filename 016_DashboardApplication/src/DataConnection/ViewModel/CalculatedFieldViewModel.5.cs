@@ -610,6 +610,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                                         return exception.Message;
                                     }
                                 }
+                                finally
+                                {
+                                    hiveConnection.Close();
+                                }
 
                                 break;
                         }
@@ -688,7 +692,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 //// Here was trying to execute the SQL query other than temporary and SQL database type
                                 //// That's why we close the connection on finally block.
-                                if (this._odbcDbmsServerType == Syncfusion.Dashboard.Base.Data.OdbcDbmsType.Sql && this.ConnectionProperties.DataEngine.ConnectionOption != Syncfusion.Dashboard.Base.Data.ConnectionOption.TemporaryDataSource)
+                                if (!(this._odbcDbmsServerType == Syncfusion.Dashboard.Base.Data.OdbcDbmsType.Sql && this.ConnectionProperties.DataEngine.ConnectionOption == Syncfusion.Dashboard.Base.Data.ConnectionOption.TemporaryDataSource))
                                 {
                                     odbcConnection.Close();
                                 }
