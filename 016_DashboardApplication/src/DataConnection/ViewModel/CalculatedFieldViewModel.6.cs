@@ -457,6 +457,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
             }
 
+            if (expressions == null)
+            {
+                return true;
+            }
+
             foreach (var expr in expressions)
             {
                 isSuccess = false;
@@ -472,6 +477,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                             isSuccess = true;
                             break;
                         }
+                    }
+                    if (!isSuccess && Regex.Replace(expr, @"[\s()]", string.Empty).Length != 0)
+                    {
+                        break;
                     }
                 
             }
@@ -558,6 +567,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // down, so a count of zero at the end means every '(' had a ')'.
                 if (expressionParser.Peek() == ')')
                 {
+                    if (operatorStack.Count == 0)
+                    {
+                        ErrorText = ResourceWrapper.InvalidExpression;
+                        return false;
+                    }
                     var n = operatorStack.Pop();
                     while (n != "(")
                     {
