@@ -32,7 +32,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             // column list, completion list and highlighting.
             MainWindow mainwindow = Application.Current.MainWindow as MainWindow;
             string columnName = this.Model.TextColumnName;
-            var OldExpressionName = SelectedExpression.ColumnName;
+            var OldExpressionName = SelectedExpression != null ? SelectedExpression.ColumnName : null;
             if (SelectedExpression != null)
             {
                 if (_schemaInfoCollection.Any(i => i.ColumnName == "Expression Fields"))
@@ -46,14 +46,13 @@ namespace DashboardApplication.DataConnection.ViewModel
             SchemaInfo rootElement = _schemaInfoCollection.FirstOrDefault(i => i.ColumnName == "Expression Fields");
 
             // The dependents are found by the new name, because the edited field was renamed just
-            // above. ForEach with an async lambda does not await its items, so the method can
-            // carry on before these updates finish.
-            GetSchemaCollection(rootElement, columnName).ForEach(async i =>
+            // above. Each update is awaited in turn before the next one starts.
+            foreach (var i in GetSchemaCollection(rootElement, columnName))
             {
                 // Each dependent keeps its own name (passed as both caption and new name), so only
                 // its expression, aggregation flag and formatted text are recomputed.
                 await this.UpdateSelectedExpressionColumn(this.FindIsAggregation(i.Expression.DisplayText), i.ColumnName, i.Expression.DisplayText, i.ColumnName);
-            });
+            }
 
             // Marks the selected data source as having expression changes. Add on an existing key
             // would throw, hence the branch.
@@ -315,12 +314,11 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                 for (int i = 0; i < rootElement.SchemaInfoCollection.Count; i++)
                 {
-                    // References are matched with brackets, but Replace swaps every occurrence of
-                    // the bare old name. Text that only contains the old name is rewritten as
-                    // well.
+                    // References are matched and replaced with brackets, so only whole
+                    // references to the old name are rewritten.
                     if (rootElement.SchemaInfoCollection[i].Expression.DisplayText.Contains("[" + oldName.Trim() + "]"))
                     {
-                        string value = rootElement.SchemaInfoCollection[i].Expression.DisplayText.Replace(oldName, newColumnName);
+                        string value = rootElement.SchemaInfoCollection[i].Expression.DisplayText.Replace("[" + oldName.Trim() + "]", "[" + newColumnName.Trim() + "]");
                         rootElement.SchemaInfoCollection[i].Expression.DisplayText = value;
                         rootElement.SchemaInfoCollection[i].Expression.Expression = value;
                     }
@@ -354,8 +352,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // Get all the dependent column names to referesh
                     this._expressionSchemaInfo.Expression.ColumnNames.Clear();
                     // OData keeps the list of columns the expression depends on. It is rebuilt
-                    // from the editor text.
-                    this._expressionSchemaInfo.Expression.ColumnNames.AddRange(this.GetColumnNames(this.Model.TextExpression));
+                    // from the field's expression text.
+                    this._expressionSchemaInfo.Expression.ColumnNames.AddRange(this.GetColumnNames(textExpression));
                 }
 
                 var designView = mainWindow.DesignerTab.SelectedContent as DashboardApplication.DataConnection.Views.DataDesignView;
