@@ -556,23 +556,27 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                     else
                     {
-                        CompletionWindow.Hide();
+                        if (CompletionWindow != null)
+                            CompletionWindow.Hide();
                         if (Adorner != null)
                         {
                             Adorner.Hide();
                             Adorner = null;
                         }
-                        CompletionWindow.CompletionList.SelectedItem = null;
-                        CompletionWindow.CompletionList.currentText = string.Empty;
-                        if (CompletionWindow.toolTip != null)
+                        if (CompletionWindow != null)
                         {
-                            CompletionWindow.toolTip.IsOpen = false;
+                            CompletionWindow.CompletionList.SelectedItem = null;
+                            CompletionWindow.CompletionList.currentText = string.Empty;
+                            if (CompletionWindow.toolTip != null)
+                            {
+                                CompletionWindow.toolTip.IsOpen = false;
+                            }
                         }
                     }
                 }
                 else if (e.Key == Key.Left || e.Key == Key.Right)
                 {
-                    if (CompletionWindow.CompletionList.currentList != null && CompletionWindow.CompletionList.currentList.Count == 0)
+                    if (CompletionWindow != null && CompletionWindow.CompletionList.currentList != null && CompletionWindow.CompletionList.currentList.Count == 0)
                     {
                         CompletionWindow.Hide();
                         if (CompletionWindow.toolTip != null)
@@ -613,7 +617,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 if (currLine != 0 && caretOffset - textLines[currLine - 1].Length > 0)
                                 {
-                                    if (CompletionWindow.Visibility != Visibility.Visible)
+                                    if (CompletionWindow == null || CompletionWindow.Visibility != Visibility.Visible)
                                     {
                                         // Up moves back by the previous row's length: 15 - 10 = 5
                                         // in the example. This is skipped while the completion
@@ -629,7 +633,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 {
                                     if (caretOffset + textLines[currLine].Length > 0)
                                     {
-                                        if (CompletionWindow.Visibility != Visibility.Visible)
+                                        if (CompletionWindow == null || CompletionWindow.Visibility != Visibility.Visible)
                                         {
                                             // Down moves forward by the current row's length and
                                             // is clamped to the document length, so the caret
