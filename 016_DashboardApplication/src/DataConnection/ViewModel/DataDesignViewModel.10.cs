@@ -211,7 +211,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             // so the reordering below can rebuild the selection in the user's original order even
             // after the collections are replaced.
             List<string> selectedTableNames = SelectedTables.Select(tables => tables.UniqueColumnName).ToList();
-            List<SchemaInfo> tabelSchenmaInfo = new List<SchemaInfo>();
+            List<SchemaInfo> tabelSchenmaInfo = new List<SchemaInfo>(SelectedTables);
 
             // added the dummy datasource for the newly doing refresh operation.
             _addedTableSchema = new List<SchemaInfo>();
@@ -486,9 +486,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 List<SchemaInfo> tempoSelectedTables = new List<SchemaInfo>();
                 selectedTableNames.ForEach(t =>
                 {
-                    // tabelSchenmaInfo is created empty just above and nothing adds to it, so
-                    // every lookup here returns null and SelectedTables is replaced with an empty
-                    // list whenever more than one table was selected.
+                    // tabelSchenmaInfo holds a copy of the selected tables taken before the
+                    // refresh, so each name is looked up there to rebuild the selection in order.
                     SchemaInfo findAgraindTable = tabelSchenmaInfo.Find(i => i.UniqueColumnName == t);
                     // The loop keeps finding and removing entries with the same name, so duplicate
                     // names are all moved, grouped together in the order the names were selected.
@@ -556,8 +555,13 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 foreach (var newinfo in newSchemaInfo)
                 {
-                    // A count difference against any new table marks a mismatch, so with more than
-                    // one table on either side almost any pair will differ. Equal counts then
+                    if (newinfo.ColumnName != oldinfo.ColumnName)
+                    {
+                        continue;
+                    }
+
+                    // A count difference against the new table of the same name marks a
+                    // mismatch. Equal counts then
                     // require every old column name to appear among the new ones, compared
                     // case-sensitively.
                     if (oldinfo.SchemaInfoCollection.Count == newinfo.SchemaInfoCollection.Count)
@@ -643,7 +647,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                     // Query mode is only switched on here, never off: a view model already in
                     // query mode stays there even when the stored engine is not.
-                    if (this.IsQueryMode && !rdbProperty.DataEngine.IsQueryMode)
+                    if (!this.IsQueryMode && rdbProperty.DataEngine.IsQueryMode)
                     {
                         this.IsQueryMode = true;
                     }
