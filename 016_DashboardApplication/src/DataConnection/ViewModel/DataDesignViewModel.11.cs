@@ -469,11 +469,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                                             j.IsFiscalYearStartChanged = schema.IsFiscalYearStartChanged;
                                         }
 
-                                        // Columns missing from the first saved table are treated
-                                        // as new and selected, but only on the initial load and
-                                        // not on refresh. The check always uses the first saved
-                                        // table, whichever table is being matched.
-                                        if (!this._addedTableSchema.FirstOrDefault().SchemaInfoCollection.Any(column => column.Key == j.Key) && !this.IsRefresh)
+                                        // Columns missing from the saved table being matched are
+                                        // treated as new and selected, but only on the initial
+                                        // load and not on refresh.
+                                        if (!addedschema.SchemaInfoCollection.Any(column => column.Key == j.Key) && !this.IsRefresh)
                                         {
                                             j.IsSelected = true;
                                         }
@@ -638,10 +637,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                 List<SchemaInfo> tempoSelectedTables = new List<SchemaInfo>();
                 this._addedTableSchema.ForEach(y =>
                 {
-                    // SelectedTables is rebuilt in the saved order without duplicates. Find can
-                    // return null when a caption has no match, so a single null can end up in the
-                    // list.
-                    if (!tempoSelectedTables.Contains(SelectedTables.Find(i => i.Caption == y.Caption)) && SelectedTables.Count > 0)
+                    // SelectedTables is rebuilt in the saved order without duplicates. Captions
+                    // with no match are skipped.
+                    if (SelectedTables.Find(i => i.Caption == y.Caption) != null && !tempoSelectedTables.Contains(SelectedTables.Find(i => i.Caption == y.Caption)) && SelectedTables.Count > 0)
                     {
                         tempoSelectedTables.Add(SelectedTables.Find(i => i.Caption == y.Caption));
                     }
@@ -653,7 +651,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     // For query sources the details list is built from the selected tables by
                     // caption. Otherwise it is built from the saved schema itself by unique name.
-                    if (!tempSchemaInfoCollection.Contains(this.SelectedTables.Find(i => i.Caption == y.Caption)))
+                    if (this.SelectedTables.Find(i => i.Caption == y.Caption) != null && !tempSchemaInfoCollection.Contains(this.SelectedTables.Find(i => i.Caption == y.Caption)))
                     {
                         tempSchemaInfoCollection.Add(this.SelectedTables.Find(i => i.Caption == y.Caption));
                     }
