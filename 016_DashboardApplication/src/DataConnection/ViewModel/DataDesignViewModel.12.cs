@@ -232,7 +232,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 this.Data = shemaInformation.Data.GetData(typeof(SchemaInfo)) as SchemaInfo;
             }
 
-            if (this.TextWiseSearch == "Column")
+            if (this.TextWiseSearch == "Column" && this.Data is SchemaInfo)
             {
                 this.Data = this.FindColumnName(this.Data as SchemaInfo);
             }
