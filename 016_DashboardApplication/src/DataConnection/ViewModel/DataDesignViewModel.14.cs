@@ -253,28 +253,8 @@ namespace DashboardApplication.DataConnection.ViewModel
             string selectQuery = "SELECT *FROM [#SyncfusionDashboardStoredProcTempTable" + this.timeStamp + "]";
             try
             {
-                if (this.ConnectionType == ConnectionProviderType.SqlServer)
-                {
-                    using (var command = new SqlCommand(selectQuery, this.DbConnection as SqlConnection))
-                    {
-                        // Fill the result values of the stored procedure from the temporary table              
-                        using (var sqlDataAdapter = new SqlDataAdapter(command))
-                        {
-                            sqlDataAdapter.Fill(dataTable);
-                        }
-                    }
-                }
-                else if (this.ConnectionType == ConnectionProviderType.Odbc && OdbcDbmsServerType == OdbcDbmsType.SQLServer)
-                {
-                    using (var command = new OdbcCommand(selectQuery, this.DbConnection as OdbcConnection))
-                    {
-                        // Fill the result values of the stored procedure from the temporary table              
-                        using (var sqlDataAdapter = new OdbcDataAdapter(command))
-                        {
-                            sqlDataAdapter.Fill(dataTable);
-                        }
-                    }
-                }
+                // Fill the result values of the stored procedure from the temporary table
+                this.FillStoredProcedureResult(selectQuery, dataTable);
             }
             catch (SqlException sqlex)
             {
@@ -284,7 +264,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 if (iAlertBoxService.Show(sqlex.Message, MessageBoxButton.OKCancel, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.OK)
                 {
                     ObservableCollection<QueryParameters> queryParams = new ObservableCollection<QueryParameters>();
-                    this.DataEngine.SetStoredProcedure(Parameters, queryParams, (Data as SchemaInfo).Key, this.timeStamp, this.ConnectionString, this.ConnectionType, this.OdbcDbmsServerType, DbConnection, this.DataEngine.DashboardParameters);
+                    this.DataEngine.SetStoredProcedure(Parameters, queryParams, StoreProcKey, this.timeStamp, this.ConnectionString, this.ConnectionType, this.OdbcDbmsServerType, DbConnection, this.DataEngine.DashboardParameters);
+                    this.FillStoredProcedureResult(selectQuery, dataTable);
                 }
                 else
                 {
@@ -297,7 +278,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 if (iAlertBoxService.Show(odbcex.Message, MessageBoxButton.OKCancel, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.OK)
                 {
                     ObservableCollection<QueryParameters> queryParams = new ObservableCollection<QueryParameters>();
-                    this.DataEngine.SetStoredProcedure(Parameters, queryParams, (Data as SchemaInfo).Key, this.timeStamp, this.ConnectionString, this.ConnectionType, this.OdbcDbmsServerType, DbConnection, this.DataEngine.DashboardParameters);
+                    this.DataEngine.SetStoredProcedure(Parameters, queryParams, StoreProcKey, this.timeStamp, this.ConnectionString, this.ConnectionType, this.OdbcDbmsServerType, DbConnection, this.DataEngine.DashboardParameters);
+                    this.FillStoredProcedureResult(selectQuery, dataTable);
                 }
                 else
                 {
@@ -309,7 +291,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 AlertBox.IsRetry = true;
                 if (iAlertBoxService.Show(invalidEx.Message, MessageBoxButton.OKCancel, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None) == MessageBoxResult.OK)
                 {
-                    this.DataEngine.SetStoredProcedure(Parameters, paramCollection, (Data as SchemaInfo).Key, this.timeStamp, this.ConnectionString, this.ConnectionType, this.OdbcDbmsServerType, DbConnection, this.DataEngine.DashboardParameters);
+                    this.DataEngine.SetStoredProcedure(Parameters, paramCollection, StoreProcKey, this.timeStamp, this.ConnectionString, this.ConnectionType, this.OdbcDbmsServerType, DbConnection, this.DataEngine.DashboardParameters);
+                    this.FillStoredProcedureResult(selectQuery, dataTable);
                 }
                 else
                 {
@@ -335,6 +318,32 @@ namespace DashboardApplication.DataConnection.ViewModel
             TableSchemaViews.Clear();
 
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Fills the data table from the temporary table on the open connection.
+        /// </summary>
+        /// <param name="selectQuery">The select query.</param>
+        /// <param name="dataTable">The data table.</param>
+        [SuppressMessage("Microsoft.Security", "CA2100:Review SQL queries for security vulnerabilities")]
+        private void FillStoredProcedureResult(string selectQuery, DataTable dataTable)
+        {
+            if (this.ConnectionType == ConnectionProviderType.SqlServer)
+            {
+                using (var command = new SqlCommand(selectQuery, this.DbConnection as SqlConnection))
+                using (var sqlDataAdapter = new SqlDataAdapter(command))
+                {
+                    sqlDataAdapter.Fill(dataTable);
+                }
+            }
+            else if (this.ConnectionType == ConnectionProviderType.Odbc && OdbcDbmsServerType == OdbcDbmsType.SQLServer)
+            {
+                using (var command = new OdbcCommand(selectQuery, this.DbConnection as OdbcConnection))
+                using (var odbcDataAdapter = new OdbcDataAdapter(command))
+                {
+                    odbcDataAdapter.Fill(dataTable);
+                }
+            }
         }
 
         /// <summary>
