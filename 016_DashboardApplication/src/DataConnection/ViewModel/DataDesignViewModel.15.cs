@@ -145,6 +145,35 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                 }
                
+                if (relatedTables.Count > 0)
+                {
+                    // The confirmation lists each dependent table on its own line, for example "-
+                    // Orders" and "- OrderLines", between the heading and the "continue?"
+                    // question.
+                    var messageList = ResourceWrapper.FollowingTableWillBeRemoved + Environment.NewLine + Environment.NewLine;
+                    messageList = relatedTables.Aggregate(messageList, (current, item) => current + " - " + item + Environment.NewLine);
+                    messageList += Environment.NewLine;
+                    messageList += ResourceWrapper.DoYouWishToContinue + Environment.NewLine;
+                    if (iAlertBoxService.Show(messageList,
+                        ResourceWrapper.DataConnectionHeaderTextDashboardDesigner, MessageBoxButton.YesNo,
+                        MessageBoxImage.Exclamation, MessageBoxResult.OK, MessageBoxOptions.None) ==
+                        MessageBoxResult.No)
+                    {
+                        schemaView.WireEvents();
+                        if (ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.SqlServer ||
+                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.PostgreSQL ||
+                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.MySQL ||
+                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.CSV ||
+                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.ODBC
+                            )
+                        {
+                            // Cancelling rebuilds the query so it stays in step with the current
+                            // view state.
+                            GenerateCreateTableQuery();
+                        }
+                        return;
+                    }
+                }
                 if (InitialFilterList != null)
                 {
                     if (ConnectionType != Syncfusion.Dashboard.Base.Data.ConnectionProviderType.ODataService)
@@ -185,47 +214,21 @@ namespace DashboardApplication.DataConnection.ViewModel
                 schemaView.SelectedTable.IsExpanded = false;
                 schemaView.SelectedTable.IsExpanded = true;
                 schemaView.SelectedTable.IsExpanded = availableResult;
-                OnItemRemoved(new SelectedTableEvents { SchemaInfo = schemaView.SelectedTable });
+                if (relatedTables.Count == 0)
+                {
+                    OnItemRemoved(new SelectedTableEvents { SchemaInfo = schemaView.SelectedTable });
+                }
                 if ((!IsQueryMode && (ConnectionType ==
                                         Syncfusion.Dashboard.Base.Data.ConnectionProviderType.SqlServer)) ||
                     (ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.PostgreSQL || ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.MySQL || ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.CSV || ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.ODBC))
                 {
                     GenerateCreateTableQuery();
                 }
-                // Parameters are cleared before the user confirms. When the user cancels the
-                // dependent-table removal, they stay cleared.
+                // Parameters are cleared once any confirmation has been accepted.
                 DataEngine.Parameters.Clear();
                 if (relatedTables.Count > 0)
                 {
-                    // The confirmation lists each dependent table on its own line, for example "-
-                    // Orders" and "- OrderLines", between the heading and the "continue?"
-                    // question.
-                    var messageList = ResourceWrapper.FollowingTableWillBeRemoved + Environment.NewLine + Environment.NewLine;
-                    messageList = relatedTables.Aggregate(messageList, (current, item) => current + " - " + item + Environment.NewLine);
-                    messageList += Environment.NewLine;
-                    messageList += ResourceWrapper.DoYouWishToContinue + Environment.NewLine;
                     
-                    if (iAlertBoxService.Show(messageList,
-                        ResourceWrapper.DataConnectionHeaderTextDashboardDesigner, MessageBoxButton.YesNo,
-                        MessageBoxImage.Exclamation, MessageBoxResult.OK, MessageBoxOptions.None) ==
-                        MessageBoxResult.No)
-                    {
-                        schemaView.WireEvents();
-                        if (ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.SqlServer ||
-                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.PostgreSQL ||
-                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.MySQL ||
-                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.CSV ||
-                            ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.ODBC
-                            )
-
-                        {
-                            // The query was rebuilt at the step above, after the table was already
-                            // reported as removed. Cancelling rebuilds it again so it stays in
-                            // step with the current view state.
-                            GenerateCreateTableQuery();
-                        }
-                        return;
-                    }
                     if (DataEngine.TableRelations != null && DataEngine.TableRelations.Count > 0)
                     {
                         // When only two entries remain in the details collection, the relations
@@ -614,19 +617,16 @@ namespace DashboardApplication.DataConnection.ViewModel
                         if (item.Value.DataEngine.MultiDataSourceJoinRelations != null && item.Value.DataEngine.MultiDataSourceJoinRelations.Count > 0)
                         {
                             // When this source has no tables left, every join touching it is
-                            // removed. Otherwise, for each table, any join on this source whose
-                            // column is missing from that table is dropped.
+                            // removed. Otherwise, any join on this source whose column is missing
+                            // from every remaining table is dropped.
                             if (item.Value.DataEngine.OriginalSchemaInfoCollection.Count == 0)
                             {
                                 item.Value.DataEngine.MultiDataSourceJoinRelations.RemoveAll(i => (i.LeftDataSource == DataEngine.DataSourceName || i.RightDataSource == DataEngine.DataSourceName));
                             }
                             else
                             {
-                                item.Value.DataEngine.OriginalSchemaInfoCollection.ForEach(schema =>
-                                {
-                                    item.Value.DataEngine.MultiDataSourceJoinRelations.RemoveAll(i => ((!schema.SchemaInfoCollection.Any(k => k.UniqueColumnName == i.LeftDataSourceColumn) && i.LeftDataSource == this.DataEngine.DataSourceName)));
-                                    item.Value.DataEngine.MultiDataSourceJoinRelations.RemoveAll(i => ((!schema.SchemaInfoCollection.Any(k => k.UniqueColumnName == i.RightDataSourceColumn) && i.RightDataSource == this.DataEngine.DataSourceName)));
-                                });
+                                item.Value.DataEngine.MultiDataSourceJoinRelations.RemoveAll(i => (i.LeftDataSource == this.DataEngine.DataSourceName && !item.Value.DataEngine.OriginalSchemaInfoCollection.Any(schema => schema.SchemaInfoCollection.Any(k => k.UniqueColumnName == i.LeftDataSourceColumn))));
+                                item.Value.DataEngine.MultiDataSourceJoinRelations.RemoveAll(i => (i.RightDataSource == this.DataEngine.DataSourceName && !item.Value.DataEngine.OriginalSchemaInfoCollection.Any(schema => schema.SchemaInfoCollection.Any(k => k.UniqueColumnName == i.RightDataSourceColumn))));
                             }
                         }
                     }
