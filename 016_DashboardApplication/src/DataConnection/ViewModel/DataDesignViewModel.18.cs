@@ -191,7 +191,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 .Where(
                                     schemaInfo =>
                                         tempSchemaWrite.UniqueColumnName == schemaInfo.UniqueColumnName &&
-                                        (tempSchemaWrite.DataType != schemaInfo.DataType || tempSchemaWrite.FiscalYearFormat != 0)))
+                                        (tempSchemaWrite.DataType != schemaInfo.DataType || tempColumnSchema.FiscalYearFormat != schemaInfo.FiscalYearFormat)))
                         {
                             tempSchema.DataType = tempSchemaWrite.DataType;
                             tempSchema.DefaultDataType = tempSchemaWrite.DefaultDataType;
