@@ -143,6 +143,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                         engineChangedEventArgs.RelationalReport = dashboardreport.ActiveReport;
                     }
                 }
+                if (engineChangedEventArgs.RelationalReport == null)
+                {
+                    return;
+                }
                 // The name is captured now because NotifyOnActiveColumnsChanged returns new event
                 // args, and the name is written back afterwards.
                 var currentreportName = engineChangedEventArgs.CurrentReportName;
