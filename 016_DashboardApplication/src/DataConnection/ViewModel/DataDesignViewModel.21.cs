@@ -253,7 +253,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     {
                                         if (!k.IsSelected)
                                         {
-                                            foreach (var item in checkSchema.Where((s) => l.ColumnName == k.ColumnName))
+                                            foreach (var item in checkSchema.Where((s) => s.ColumnName == l.ColumnName))
                                             {
                                                 ejGridTemplate.TemplateColumns.Remove(item.UniqueColumnName);
                                             }
@@ -266,7 +266,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     {
                                         if (!k.IsSelected)
                                         {
-                                            foreach (var item in checkSchema.Where((s) => l.ColumnName == k.ColumnName))
+                                            foreach (var item in checkSchema.Where((s) => s.ColumnName == l.ColumnName))
                                             {
                                                 ejGridTemplate.TemplateColumns.Remove(item.UniqueColumnName);
                                             }
@@ -537,7 +537,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     {
                                         if (!k.IsSelected)
                                         {
-                                            foreach (var item in checkSchema.Where((s) => l.ColumnName == k.ColumnName))
+                                            foreach (var item in checkSchema.Where((s) => s.ColumnName == l.ColumnName))
                                             {
                                                 ejGridTemplate.TemplateColumns.Remove(item.UniqueColumnName);
                                             }
@@ -550,7 +550,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     {
                                         if (!k.IsSelected)
                                         {
-                                            foreach (var item in checkSchema.Where((s) => l.ColumnName == k.ColumnName))
+                                            foreach (var item in checkSchema.Where((s) => s.ColumnName == l.ColumnName))
                                             {
                                                 ejGridTemplate.TemplateColumns.Remove(item.UniqueColumnName);
                                             }
