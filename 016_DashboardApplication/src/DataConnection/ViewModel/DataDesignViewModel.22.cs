@@ -228,8 +228,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // starting with columns, then rows, calculations and custom widget elements.
                     relationalReport.ColumnElements.ForEach(i =>
                      {
-                         // Only column elements are checked for null here, so null items are
-                         // skipped in this list alone.
+                         // Only column elements are checked for null items here, so null items
+                         // are skipped in this list alone.
                          if (i != null && i.DataSourceName != null &&
                              !datasources.Any(j => j.Equals(i.DataSourceName)))
                          {
@@ -238,14 +238,14 @@ namespace DashboardApplication.DataConnection.ViewModel
                      });
                     relationalReport.RowElements.ForEach(i =>
                     {
-                        if (!datasources.Any(j => j.Equals(i.DataSourceName)))
+                        if (i.DataSourceName != null && !datasources.Any(j => j.Equals(i.DataSourceName)))
                         {
                             datasources.Add(i.DataSourceName);
                         }
                     });
                     relationalReport.Calculations.ForEach(i =>
                     {
-                        if (!datasources.Any(j => j.Equals(i.DataSourceName)))
+                        if (i.DataSourceName != null && !datasources.Any(j => j.Equals(i.DataSourceName)))
                         {
                             datasources.Add(i.DataSourceName);
                         }
@@ -254,7 +254,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     {
                         customWidget.CustomElements.ForEach(i =>
                         {
-                            if (!datasources.Any(j => j.Equals(i.DataSourceName)))
+                            if (i.DataSourceName != null && !datasources.Any(j => j.Equals(i.DataSourceName)))
                             {
                                 datasources.Add(i.DataSourceName);
                             }
