@@ -266,7 +266,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     if (this.DataPreviewViewModel.LoadMoreButtonEnabled)
                     {
-                        this.LoadPreviewGridData(_tempConnectionString);
+                        this.LoadPreviewGridData(_tempConnectionString, ref isSwitchToExtractMode);
                         if (this.DesignData != null)
                         {
                             SetDataGridItems(this.DesignData);
@@ -291,8 +291,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                 }
 
-                // isSwitchToExtractMode is a local that nothing in this method sets true, so as
-                // written this path always takes the else branch.
+                // isSwitchToExtractMode is set by the preview load when the user agrees to switch
+                // a live Odbc source to extract mode.
                 if (isSwitchToExtractMode)
                 {
                     isSwitchToExtractMode = false;
