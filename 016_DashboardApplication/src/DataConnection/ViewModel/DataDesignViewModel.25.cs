@@ -365,7 +365,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             var vm = propery;
             vm.SchemaDetails = SchemaInfoCollectionDetails;
             CalculatedFieldWindow = new CalculatedFieldWindow(new CalculatedFieldViewModel(new CalculatedFieldDataProvider(), IEventAggregator, new AlertBoxDialogService())) { Owner = owner };
-            if (ConnectionType != ConnectionProviderType.MSAccess || ConnectionType != ConnectionProviderType.CubeJs || ConnectionType != ConnectionProviderType.JsonWebData)
+            if (ConnectionType != ConnectionProviderType.MSAccess && ConnectionType != ConnectionProviderType.CubeJs && ConnectionType != ConnectionProviderType.JsonWebData)
             {
                 CalculatedFieldWindow.ViewModel.TempConnectionString = DataEngine.InternalConnectionString;
             }
