@@ -347,7 +347,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // in the expression.
                     if (table.Rows.Count == 1)
                     {
-                        expression = expression.Replace(function, table.Rows[0].ItemArray[0].ToString());
+                        var totalText = table.Rows[0].ItemArray[0].ToString();
+                        expression = expression.Replace(function, string.IsNullOrEmpty(totalText) ? "0" : totalText);
                     }
                 }
             }
