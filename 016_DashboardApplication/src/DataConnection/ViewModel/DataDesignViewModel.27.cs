@@ -120,8 +120,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                                             break;
                                     }
                                     // A user filter becomes a text column holding 'True' or
-                                    // 'False' for each row. Its caption is appended unquoted.
-                                    sqlTextBuilder.Append("(CASE WHEN " + queryResult + " THEN 'True' ELSE 'False' END) AS " + schemaInfo.Caption);
+                                    // 'False' for each row. Its caption is quoted for the dialect.
+                                    sqlTextBuilder.Append("(CASE WHEN " + queryResult + " THEN 'True' ELSE 'False' END) AS " + (this.OdbcDbmsServerType == OdbcDbmsType.MySql ? "`" + schemaInfo.Caption + "`" : "[" + schemaInfo.Caption + "]"));
                                 }
                                 else if (schemaInfo.Expression.IsDashboardParameter)
                                 {
@@ -507,10 +507,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     // The full data is fetched and imported on the worker thread. Row 1 holds the
                     // column headers, and data starts at column 1.
-                    table = this.GetFullData();
-                    work.ImportDataTable(table, true, 1, 1, true);
                     try
                     {
+                        table = this.GetFullData();
+                        work.ImportDataTable(table, true, 1, 1, true);
                         // Cancellation is checked only after fetch and import, so a cancel during
                         // loading takes effect before the file is written.
                         if (backGroundWorker.CancellationPending)
