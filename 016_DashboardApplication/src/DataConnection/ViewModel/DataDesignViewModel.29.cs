@@ -184,7 +184,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         }
                         // A cached grid with more than two columns is dropped before new data is
                         // fetched.
-                        if (DataTableGridHelper.DataTable.Columns.Count > 2)
+                        if (DataTableGridHelper.DataTable != null && DataTableGridHelper.DataTable.Columns.Count > 2)
                         {
                             DataTableGridHelper.DataTable = null;
                         }
