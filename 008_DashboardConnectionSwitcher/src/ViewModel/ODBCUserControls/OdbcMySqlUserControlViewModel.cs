@@ -219,7 +219,7 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
 
         public void GetDataConnectionDatabases()
         {
-            Databases = ConnectionProvider.GetDataProviderDatabases(OdbcMySqlConnectionString, ConnectionProviderType.Odbc, OdbcDbmsType.MySql);
+            Databases = ConnectionProvider.GetDataProviderDatabases(ConnectionStringWithoutDatabase, ConnectionProviderType.Odbc, OdbcDbmsType.MySql);
             if (Databases != null && Databases.Count==0)
                 AlertBox.Show("Either read permission is restricted for the user or there is no database found in the server. If read permission is restricted, type the database name manually.",
                               System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Asterisk, MessageBoxResult.OK, MessageBoxOptions.None);
