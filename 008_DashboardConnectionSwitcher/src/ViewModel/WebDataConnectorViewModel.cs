@@ -1771,8 +1771,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         public static void AdditionUserDataCollection(Syncfusion.Dashboard.Base.Data.ConnectionParameters param, int index)
         {
             string webResourceName = param.WebResourcesTypes.ToString();
-            // dataCollection is one shared static instance. Every call overwrites it and inserts
-            // the same reference again, so list entries added this way all alias one object.
+            dataCollection = new UserTokenCollection();
             dataCollection.ClientID = param.ClientID;
             dataCollection.ClientSecret = param.ClientSecret;
             dataCollection.OAuthRedirectURL = param.OAuthRedirectURL;
