@@ -384,7 +384,7 @@ DependencyProperty.Register("WaitingHeaderText", typeof(string), typeof(AlertBox
             // When the details are blank, the exception message is shown instead. In that case ex
             // must not be null.
             AdditionalInfoText.Text = !string.IsNullOrWhiteSpace(details) ? details : ex.Message;
-            (Owner as MainWindow).EnableLightBoxEffect = true;
+            (Application.Current.MainWindow as MainWindow).EnableLightBoxEffect = true;
             Closed += AlertBox_Closed;
             MouseDown += AlertBox_MouseDown;
             CloseIcon.Click += CloseIcon_Click;
