@@ -47,7 +47,7 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowError(Window owner, Exception exception, string message, MessageBoxOptions options)
         {
-            return AlertBox.ShowError(owner, exception, string.Empty, MessageBoxOptions.None);
+            return AlertBox.ShowError(owner, exception, message, options);
         }
 
         public MessageBoxResult ShowError(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
@@ -62,7 +62,7 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowInformation(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowInformation(owner, message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowInformation(owner, message, details, showCancel, options);
         }
 
         public MessageBoxResult ShowQuestion(string message, string details, bool showCancel, MessageBoxOptions options)
@@ -72,7 +72,7 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowQuestion(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowQuestion(owner, message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowQuestion(owner, message, details, showCancel, options);
         }
 
         public MessageBoxResult ShowWarning(string message, string details, bool showCancel, MessageBoxOptions options)
@@ -82,7 +82,7 @@ namespace DashboardApplication.CustomControls.AlertWindows
 
         public MessageBoxResult ShowWarning(Window owner, string message, string details, bool showCancel, MessageBoxOptions options)
         {
-            return AlertBox.ShowWarning(owner, message, string.Empty, false, MessageBoxOptions.None);
+            return AlertBox.ShowWarning(owner, message, details, showCancel, options);
         }
     }
 }
