@@ -63,7 +63,8 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
                 }
 
                 // A caret-only selection finds the link as the parent of the inline holding the
-                // caret. A range selection uses the first hyperlink in its starting paragraph.
+                // caret. A range selection uses the hyperlink it overlaps in its starting paragraph,
+                // else that paragraph's first hyperlink.
                 TextSelection selection = this.Target.TextItem.Selection;
                 Hyperlink hyperLink = null;
                 if (selection.IsEmpty)
@@ -76,7 +77,10 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
                 }
                 else
                 {
-                    hyperLink = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink;
+                    hyperLink = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink
+                        && i.ContentEnd.CompareTo(selection.Start) > 0
+                        && i.ContentStart.CompareTo(selection.End) < 0) as Hyperlink
+                        ?? selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink;
                 }
 
                 this.editHyperlink = hyperLink;
