@@ -243,7 +243,8 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
             }
             else
             {
-                hyper = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink; 
+                // Only a hyperlink that overlaps the selection is removed.
+                hyper = selection.Start.Paragraph.Inlines.OfType<Hyperlink>().FirstOrDefault(h => h.ContentStart.CompareTo(selection.End) < 0 && h.ContentEnd.CompareTo(selection.Start) > 0);
             }
 
             if (hyper != null)
@@ -259,11 +260,11 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
                     {
                         run.Text = val[0];
                     }
-                    if (!string.IsNullOrEmpty(val[3]))
+                    if (val.Length == 5 && !string.IsNullOrEmpty(val[3]))
                     {
                         run.Foreground = (SolidColorBrush)new BrushConverter().ConvertFromString(val[3]);
                     }
-                    if (!string.IsNullOrEmpty(val[4]))
+                    if (val.Length == 5 && !string.IsNullOrEmpty(val[4]))
                     {
                         run.TextDecorations = val[4] == "True"
                             ? new TextDecorationCollection(TextDecorations.Underline)
