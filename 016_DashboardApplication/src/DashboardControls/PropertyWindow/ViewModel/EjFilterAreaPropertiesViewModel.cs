@@ -301,7 +301,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.ViewModel
             if (args != null && this.DashboardFilterArea !=null)
             {
                 var txtBox =  args.OriginalSource as TextBox;
-                FilterItemSerializer filte = this.DashboardFilterArea.FilterItems.FirstOrDefault(i => i.Name == this.DashboardFilterArea.SelectedItem.Name);
+                FilterItemSerializer filte = this.DashboardFilterArea.FilterItems.FirstOrDefault(i => i != null && i.Name == this.DashboardFilterArea.SelectedItem.Name);
                 if (filte != null)
                 {
                     string oldLabelName = filte.DisplayName;
