@@ -20,9 +20,13 @@ namespace DashboardApplication.ChildWindows.Actions
       // Nothing changes when the action has no target window.
       if (Target != null)
       {
-        // The entry is matched by data source name. With no match the index is -1 and the indexer
-        // below throws.
+        // The entry is matched by data source name. With no match the index is -1 and nothing is
+        // changed.
         var index = Target.PublishViewModel.PublishModelList.IndexOf(Target.PublishViewModel.PublishModelList.Where(i => i.DataSourceName == Target.PublishViewModel.SelectedDatasource).FirstOrDefault());
+        if (index < 0)
+        {
+          return;
+        }
         // Only the agent flag is left true, so the data source keeps a single selected mode.
         this.Target.PublishViewModel.PublishModelList[index].IsExtractMode = false;
         this.Target.PublishViewModel.PublishModelList[index].IsAgentMode = true;
