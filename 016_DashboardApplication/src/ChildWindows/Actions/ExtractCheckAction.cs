@@ -22,6 +22,10 @@ namespace DashboardApplication.ChildWindows.Actions
             if (Target != null)
             {
                 var index = Target.PublishViewModel.PublishModelList.IndexOf(Target.PublishViewModel.PublishModelList.Where(i => i.DataSourceName == Target.PublishViewModel.SelectedDatasource).FirstOrDefault());
+                if (index < 0)
+                {
+                    return;
+                }
                 // A checked standalone extract finishes here, so the button reads publish;
                 // otherwise a further step follows and it reads next. IsChecked.Value throws if
                 // the box is in its indeterminate state.
