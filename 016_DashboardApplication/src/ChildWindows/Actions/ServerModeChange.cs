@@ -22,8 +22,12 @@ namespace DashboardApplication.ChildWindows.Actions
             if (Target != null)
             {
                 // The entry is found by the selected data source name. A missing match gives -1,
-                // and indexing with it throws.
+                // and nothing is changed.
                 var index = Target.PublishViewModel.PublishModelList.IndexOf(Target.PublishViewModel.PublishModelList.Where(i => i.DataSourceName == Target.PublishViewModel.SelectedDatasource).FirstOrDefault());
+                if (index < 0)
+                {
+                    return;
+                }
                 // The combo index maps to a connection type: 0 is SQL Server, 1 is Hive, and any
                 // other index is ODBC. Only the matching form is made visible.
                 if (this.Target.ServerMode.SelectedIndex == 0)
