@@ -70,6 +70,9 @@ namespace DashboardService.Tests
             string data = Json.Serialize(info);
             Assert.Contains("East", data);
             Assert.Contains("30", data);
+            // Saved at 2.3.0.4 (below 2.3.0.32 by its parts, above it as text), a 100% stacking chart is labelled in percent.
+            string older = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "older"), widgets: parameters => { parameters.Settings.Version = "2.3.0.4"; SalesPackage.AddAsDesigner(parameters, new ChartItem { Properties = { ChartType = "StackingColumn100" } }, "Chart_1", new[] { SalesPackage.Field("Region", FieldType.Dimension) }, new[] { SalesPackage.Field("Sales", FieldType.Measure) }); });
+            Assert.Contains("100.00%", Json.Serialize(this.DesignedWidgetInfo(older, "Chart_1", null)));
         }
 
         [Fact]

@@ -1350,11 +1350,13 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             if (this.DashboardDataProcessor.XmlDashboardsPackageObject.SettingsWithTitle != null && currentReport != null)
             {
                 var version = this.DashboardDataProcessor.XmlDashboardsPackageObject.SettingsWithTitle.Version;
-                // Versions are compared as text. Dashboards saved at or below this value get 100%
-                // stacking columns forced to percentage format with two decimals.
+                // Versions are compared part by part (as text only when one doesn't parse). Dashboards
+                // saved at or below this value get 100% stacking columns forced to percentage format
+                // with two decimals.
                 string bugFixedVersion = "2.3.0.32";
                 var chart = this.DashboardItem as ChartItem;
-                var result = version.CompareTo(bugFixedVersion);
+                Version savedVersion;
+                var result = Version.TryParse(version, out savedVersion) ? savedVersion.CompareTo(new Version(bugFixedVersion)) : version.CompareTo(bugFixedVersion);
                 if (currentReport != null && chart != null)
                 {
                     if (chart.Properties.ChartType == "StackingColumn100" || chart.Properties.ChartType == "StackingBar100" || chart.Properties.ChartType == "StackingArea100")

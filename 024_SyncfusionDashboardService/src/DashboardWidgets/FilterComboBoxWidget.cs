@@ -131,7 +131,8 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 string version = this.DashboardDataProcessor.XmlDashboardsPackageObject.SettingsWithTitle.Version;
                 const string PreviousVersionRowSpan = "2.3.0.32";
-                if ((version.CompareTo(PreviousVersionRowSpan) <= 0) ? controlObj.RowSpan <= 1 : controlObj.RowSpan <= 2)
+                Version savedVersion;
+                if (((Version.TryParse(version, out savedVersion) ? savedVersion.CompareTo(new Version(PreviousVersionRowSpan)) : version.CompareTo(PreviousVersionRowSpan)) <= 0) ? controlObj.RowSpan <= 1 : controlObj.RowSpan <= 2)
                 {
                     dic = this.GetFilterComboBoxDataOnDemand(controlObj, dic, currentReport, schema, columnName);
                 }
