@@ -690,19 +690,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
                             // "widget/index.html" becomes "index.html". That file must exist in
                             // one of the top-level subfolders of the extracted package, or the
                             // import is rejected.
-                            string sourceFile = CustomWidgetConfiguration.SrcFile.Substring(CustomWidgetConfiguration.SrcFile.IndexOf('/') + 1);
-                            string path = string.Empty;
-                            string[] drectories = Directory.GetDirectories(tempSaveDir);
-                            foreach (var item in drectories)
-                            {
-                                string innerPatha = item + "\\" + sourceFile;
-                                if (File.Exists(innerPatha))
-                                {
-                                    path = innerPatha;
-                                }
-                            }
-
-                            if (!File.Exists(path))
+                            if (!HasSourceFile(CustomWidgetConfiguration, tempSaveDir))
                             {
                                 aler.IsBusy = false;
                                 AlertBox.Show("DD007", ResourceWrapper.InvalidWidgetMessage, ResourceWrapper.InvalidWidgetDetail, null, MessageBoxImage.Hand);
