@@ -77,10 +77,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Actions
                 }
                 else
                 {
-                    hyperLink = selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink
-                        && i.ContentEnd.CompareTo(selection.Start) > 0
-                        && i.ContentStart.CompareTo(selection.End) < 0) as Hyperlink
-                        ?? selection.Start.Paragraph.Inlines.FirstOrDefault(i => i is Hyperlink) as Hyperlink;
+                    hyperLink = LabelEditWindow.FindSelectedHyperlink(selection);
                 }
 
                 this.editHyperlink = hyperLink;

@@ -244,7 +244,7 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
             else
             {
                 // Only a hyperlink that overlaps the selection is removed.
-                hyper = selection.Start.Paragraph.Inlines.OfType<Hyperlink>().FirstOrDefault(h => h.ContentStart.CompareTo(selection.End) < 0 && h.ContentEnd.CompareTo(selection.Start) > 0);
+                hyper = FindOverlappingHyperlink(selection);
             }
 
             if (hyper != null)
@@ -380,11 +380,20 @@ namespace DashboardApplication.DashboardControls.PropertyWindow.Views
             }
         }
 
-        private static Hyperlink FindSelectedHyperlink(TextSelection selection)
+        /// <summary>
+        /// The hyperlink in the selection's start paragraph that the selection overlaps, else null.
+        /// </summary>
+        internal static Hyperlink FindOverlappingHyperlink(TextSelection selection)
         {
-            var hyperlinks = selection.Start.Paragraph.Inlines.OfType<Hyperlink>().ToList();
-            return hyperlinks.FirstOrDefault(h => h.ContentStart.CompareTo(selection.End) < 0 && h.ContentEnd.CompareTo(selection.Start) > 0)
-                ?? hyperlinks.FirstOrDefault();
+            return selection.Start.Paragraph.Inlines.OfType<Hyperlink>().FirstOrDefault(h => h.ContentStart.CompareTo(selection.End) < 0 && h.ContentEnd.CompareTo(selection.Start) > 0);
+        }
+
+        /// <summary>
+        /// The hyperlink the selection overlaps, else the first hyperlink of its start paragraph.
+        /// </summary>
+        internal static Hyperlink FindSelectedHyperlink(TextSelection selection)
+        {
+            return FindOverlappingHyperlink(selection) ?? selection.Start.Paragraph.Inlines.OfType<Hyperlink>().FirstOrDefault();
         }
 
         /// <summary>
