@@ -341,12 +341,6 @@ namespace DashboardApplication.DataConnection.ViewModel
             }
         }
 
-        private void LoadPreviewGridData(string tempConnectionString)
-        {
-            bool isSwitchToExtractMode = false;
-            LoadPreviewGridData(tempConnectionString, ref isSwitchToExtractMode);
-        }
-
         private void LoadPreviewGridData(string tempConnectionString, ref bool isSwitchToExtractMode)
         {
             string selectQuery = string.Empty;
