@@ -97,19 +97,18 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // in tableNames is among the returned custom names.
                     if (items.ColumnName == Column.Tables && tableNames.Count > 0 && tableNames.Any(s => odbcAnsiSql.SetData(klj.SchemaProvider, false, true).Select(f => f.CustomName).Contains(s)))
                     {
-                        // Every name in tableNames must have a matching CustomName. First throws
-                        // InvalidOperationException for a name with no match, and the guard above
-                        // does not rule that out for the names after the first match.
-                        tableNames.ForEach(name => odbcAnsiSql.SetData(klj.SchemaProvider, false, true).Where(n => n.CustomName == name).First().IsSelected = true);
+                        // Each name selects the first entry with a matching CustomName; a name
+                        // with no match in the new source is skipped.
+                        tableNames.ForEach(name => odbcAnsiSql.SetData(klj.SchemaProvider, false, true).Where(n => n.CustomName == name).Take(1).ToList().ForEach(n => n.IsSelected = true));
                         // The column name is passed in the position where the other providers pass
                         // a schema.
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, items.ColumnName, items.ColumnName));
                     }
                     else if (items.ColumnName == Column.Views && tableNames.Count > 0 && tableNames.Any(s => odbcAnsiSql.SetData(klj.SchemaProvider, false, false).Select(f => f.CustomName).Contains(s)))
                     {
-                        // Same rule as for tables: each name must match a view's CustomName or
-                        // First throws.
-                        tableNames.ForEach(name => odbcAnsiSql.SetData(klj.SchemaProvider, false, false).Where(n => n.CustomName == name).First().IsSelected = true);
+                        // Same rule as for tables: each name selects the first view with that
+                        // CustomName, and a name with no match is skipped.
+                        tableNames.ForEach(name => odbcAnsiSql.SetData(klj.SchemaProvider, false, false).Where(n => n.CustomName == name).Take(1).ToList().ForEach(n => n.IsSelected = true));
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, items.ColumnName, items.ColumnName));
                     }
                     break;
