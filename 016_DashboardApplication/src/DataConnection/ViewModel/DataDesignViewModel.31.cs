@@ -29,9 +29,6 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private void DeserializeTableSchema(List<Table> tableCollection, List<SchemaInfo> schemaInfoCollection, SchemaInfo expressionSchemaInfo)
         {
-            // Counts matched tables, not outer iterations. See the DeserializeDataSources call
-            // below.
-            int j = 0;
             tableCollection.ForEach(delegate(Table uniqueName)
             {
                 schemaInfoCollection.ForEach(delegate(SchemaInfo schemaInfo)
@@ -217,13 +214,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                             }
                         }
 
-                        // tableCollection[j] is read by match order, not by the table matched: j
-                        // only advances when a schema entry matches, so the location comes from
-                        // the j-th matched pair. If tables match in a different order than the
-                        // list, or one table matches twice, the location belongs to another table,
-                        // and more matches than tables makes the index run past the end.
-                        DeserializeDataSources(selectedTable, tableCollection[j].LocationX, tableCollection[j].LocationY, expressionSchemaInfo);
-                        j++;
+                        // The location is read from the stored table that matched this schema
+                        // entry, so each restored table keeps its own position.
+                        DeserializeDataSources(selectedTable, uniqueName.LocationX, uniqueName.LocationY, expressionSchemaInfo);
                     }
                 });
             });
