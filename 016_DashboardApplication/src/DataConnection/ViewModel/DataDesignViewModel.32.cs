@@ -44,11 +44,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // Update listitem
                     if (((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.Any(selectedColumn => this.selectedItems.Any(schema => schema.UniqueColumnName == selectedColumn.UniqueColumnName)))
                     {
-                        // Restoring continues only when the view holds at least one entry whose
-                        // unique name differs from tableInfo's. The First call below still needs
-                        // an entry whose unique name equals tableInfo's, or it throws
-                        // InvalidOperationException.
-                        if (((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.Any(selectedColumn => selectedColumn.UniqueColumnName != tableInfo.UniqueColumnName))
+                        // Restoring continues only when the view holds an entry whose unique
+                        // name equals tableInfo's, which the First call below relies on.
+                        if (((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.Any(selectedColumn => selectedColumn.UniqueColumnName == tableInfo.UniqueColumnName))
                         {
                             // Add new column to the following list items.
                             var selectedTable = ((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.First(selectedColumn => selectedColumn.UniqueColumnName == tableInfo.UniqueColumnName).Clone() as SchemaInfo;
