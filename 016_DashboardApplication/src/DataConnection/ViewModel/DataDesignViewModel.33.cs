@@ -96,7 +96,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     foreach (var t1 in tableCollection.Where(t1 => t1.UniqueColumnName == selectedTable.UniqueColumnName))
                                     {
                                         selectedTable.Caption = t1.Caption;
-                                        selectedTable.SchemaInfoCollection.ForEach(t =>
+                                        selectedTable.SchemaInfoCollection.ToList().ForEach(t =>
                                         {
                                             // Columns start cleared so that only the saved
                                             // selection survives. The later selection pass sets
@@ -302,7 +302,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             foreach (var savedTable in tableCollection.Where(table => table.UniqueColumnName == selectedTable.UniqueColumnName))
                             {
                                 selectedTable.Caption = savedTable.Caption;
-                                selectedTable.SchemaInfoCollection.ForEach(column =>
+                                selectedTable.SchemaInfoCollection.ToList().ForEach(column =>
                                 {
                                     // Columns start cleared so that only columns matched to a
                                     // selected saved field end up selected.
