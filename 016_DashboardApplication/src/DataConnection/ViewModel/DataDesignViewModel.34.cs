@@ -144,14 +144,14 @@ namespace DashboardApplication.DataConnection.ViewModel
                             catch (Exception ex)
                             {
                                 this.iAlertBoxService.Show(ex.Message, ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error);
+                                args.Cancel = true;
                                 return;
                             }
                         }
                         // A SchemaInfoHelper is built from the argument after the query branch,
-                        // and its ListOfSchema replaces whatever Result the query branch set just
-                        // before.
+                        // and its ListOfSchema is used only when the query branch set no Result.
                         var helper = new Syncfusion.Dashboard.Base.Data.Helpers.SchemaInfoHelper(schema, this.ConnectionType, this.OdbcDbmsServerType, false, mainWindowViewModel.User);
-                        args.Result = helper.ListOfSchema;
+                        args.Result = args.Result ?? helper.ListOfSchema;
                         if (this.IsQueryMode)
                         {
                             // Dispatcher.Invoke blocks this worker thread until the UI thread has
@@ -164,9 +164,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                         }
                         else
                         {
+                            tabelSchenmaInfo.AddRange(helper.ListOfSchema);
                             Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() =>
                             {
-                                UpdateAggregatedCalcTableSchema(tabelSchenmaInfo.FirstOrDefault().Parent);
+                                if (tabelSchenmaInfo.Count > 0)
+                                {
+                                    UpdateAggregatedCalcTableSchema(tabelSchenmaInfo.FirstOrDefault().Parent);
+                                }
                             }));
                         }
                         // Cancellation is checked only after all the work above has finished, so
@@ -335,6 +339,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             catch (Exception ex)
                             {
                                 this.iAlertBoxService.Show(ex.Message, ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error);
+                                args.Cancel = true;
                                 return;
                             }
                         }
@@ -349,9 +354,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                         }
                         else
                         {
+                            tabelSchenmaInfo.AddRange(helper.ListOfSchema);
                             Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() =>
                             {
-                                UpdateAggregatedCalcTableSchema(tabelSchenmaInfo.FirstOrDefault().Parent);
+                                if (tabelSchenmaInfo.Count > 0)
+                                {
+                                    UpdateAggregatedCalcTableSchema(tabelSchenmaInfo.FirstOrDefault().Parent);
+                                }
                             }));
                         }
                         if (backGroundWorker.CancellationPending)
@@ -594,6 +603,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             catch (Exception ex)
                             {
                                 this.iAlertBoxService.Show(ex.Message, ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error);
+                                args.Cancel = true;
                                 return;
                             }
                         }
