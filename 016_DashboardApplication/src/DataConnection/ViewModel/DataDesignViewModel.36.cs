@@ -82,6 +82,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             this.iAlertBoxService.Show(response, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None);
                             // Returning without setting a result leaves args.Result null, and the
                             // completed handler then treats the run as failed.
+                            param.Url = originalUrl;
                             return;
                         }
                     }
