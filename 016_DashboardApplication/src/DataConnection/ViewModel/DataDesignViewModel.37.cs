@@ -44,10 +44,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     if (!e.IsSelected)
                     {
-                        // The filter tests the child against the parent and ignores s, so every
-                        // entry in checkSchema has its template column removed whenever any child
-                        // shares the parent's column name.
-                        foreach (SchemaInfo schema in checkSchema.Where(s => i.ColumnName == e.ColumnName))
+                        // Only entries in checkSchema whose column name matches the child have
+                        // their template column removed, when the child shares the parent's
+                        // column name.
+                        foreach (SchemaInfo schema in checkSchema.Where(s => i.ColumnName == e.ColumnName && s.ColumnName == i.ColumnName))
                         {
                             ejGridTemplate.TemplateColumns.Remove(schema.UniqueColumnName);
                         }
@@ -60,7 +60,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     if (!e.IsSelected)
                     {
-                        foreach (SchemaInfo schema in checkSchema.Where(s => i.ColumnName == e.ColumnName))
+                        foreach (SchemaInfo schema in checkSchema.Where(s => i.ColumnName == e.ColumnName && s.ColumnName == i.ColumnName))
                         {
                             ejGridTemplate.TemplateColumns.Remove(schema.UniqueColumnName);
                         }
