@@ -133,7 +133,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 // absent from this schema.
                                 if (CurrentDashboardReport.Reports[i].DataSourceName == DataSourceName)
                                 {
-                                    CurrentDashboardReport.Reports[i].ColumnElements.RemoveAt(j);
+                                    CurrentDashboardReport.Reports[i].ColumnElements.RemoveAt(j--);
                                 }
                             }
                         }
@@ -144,7 +144,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 if (CurrentDashboardReport.Reports[i].DataSourceName == DataSourceName)
                                 {
-                                    CurrentDashboardReport.Reports[i].RowElements.RemoveAt(j);
+                                    CurrentDashboardReport.Reports[i].RowElements.RemoveAt(j--);
                                 }
                             }
                         }
@@ -155,7 +155,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 if (CurrentDashboardReport.Reports[i].DataSourceName == DataSourceName)
                                 {
-                                    CurrentDashboardReport.Reports[i].Calculations.RemoveAt(j);
+                                    CurrentDashboardReport.Reports[i].Calculations.RemoveAt(j--);
                                 }
                             }
                         }
@@ -171,7 +171,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 if (CurrentDashboardReport.Reports[i].DataSourceName == DataSourceName)
                                 {
-                                    CurrentDashboardReport.Reports[i].ColumnElements.RemoveAt(j);
+                                    CurrentDashboardReport.Reports[i].ColumnElements.RemoveAt(j--);
                                 }
                             }
                         }
@@ -182,7 +182,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 if (CurrentDashboardReport.Reports[i].DataSourceName == DataSourceName)
                                 {
-                                    CurrentDashboardReport.Reports[i].RowElements.RemoveAt(j);
+                                    CurrentDashboardReport.Reports[i].RowElements.RemoveAt(j--);
                                 }
                             }
                         }
@@ -193,7 +193,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 if (CurrentDashboardReport.Reports[i].DataSourceName == DataSourceName)
                                 {
-                                    CurrentDashboardReport.Reports[i].Calculations.RemoveAt(j);
+                                    CurrentDashboardReport.Reports[i].Calculations.RemoveAt(j--);
                                 }
                             }
                         }
@@ -288,11 +288,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                             // have a non-null Tag that matches a report name.
                             var report = element.CurrentDashboardReport.Reports.FindReportByName(control.Tag.ToString());
                             for (int i = 0; i < report.ColumnElements.Count; i++)
-                                if (!columnName.Contains(report.ColumnElements[i].ColumnName)) report.ColumnElements.RemoveAt(i);
+                                if (!columnName.Contains(report.ColumnElements[i].ColumnName)) report.ColumnElements.RemoveAt(i--);
                             for (int i = 0; i < report.RowElements.Count; i++)
-                                if (!columnName.Contains(report.RowElements[i].ColumnName)) report.RowElements.RemoveAt(i);
+                                if (!columnName.Contains(report.RowElements[i].ColumnName)) report.RowElements.RemoveAt(i--);
                             for (int i = 0; i < report.Calculations.Count; i++)
-                                if (!columnName.Contains(report.Calculations[i].ColumnName)) report.Calculations.RemoveAt(i);
+                                if (!columnName.Contains(report.Calculations[i].ColumnName)) report.Calculations.RemoveAt(i--);
                         }
                     }
                 }
