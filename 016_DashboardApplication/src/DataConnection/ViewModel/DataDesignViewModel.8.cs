@@ -34,7 +34,11 @@ namespace DashboardApplication.DataConnection.ViewModel
             // other ODBC connection falls through to the general path.
             if (ConnectionType == ConnectionProviderType.ExcelFiles || ConnectionType == ConnectionProviderType.XML || ConnectionType == ConnectionProviderType.CSV || ConnectionType == ConnectionProviderType.JsonFiles || ConnectionType == ConnectionProviderType.ParquetFiles)
             {
-                DeserializeTableFilesTypeConnections(schemaInfoCollection, tableCollection);
+                SchemaInfo expressionSchemaInfo = DeserializeTableFilesTypeConnections(schemaInfoCollection, tableCollection);
+                if (expressionSchemaInfo != null)
+                {
+                    schemaInfoCollection.Add(expressionSchemaInfo);
+                }
             }
             else if (ConnectionType == ConnectionProviderType.ODBC && OdbcDbmsServerType == OdbcDbmsType.MSAccess)
             {
