@@ -191,10 +191,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                             else
                             {
 
-                                // Single() throws when zero or several nodes share the measure
-                                // group name. So this branch requires exactly one matching group
-                                // node, and the null check below can never fail.
-                                SchemaInfo items = schemaInfoCollection.Where(i => i.ColumnName == measureGroup).Single();
+                                // The first node sharing the measure group name is used. When no
+                                // such node exists, the null check below skips the measure.
+                                SchemaInfo items = schemaInfoCollection.Where(i => i.ColumnName == measureGroup).FirstOrDefault();
                                 if (items != null)
                                 {
                                     var infoCollection = new List<SchemaInfo>();
@@ -322,11 +321,9 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                             if (itemFromCollection == null)
                             {
-                                // The group node takes the first column's unique name. Later
-                                // lookups by the prefix succeed only when that column's name
-                                // equals the prefix, otherwise every dotted column starts a new
-                                // group. The parent is the node named after the source table
-                                // unless the table is itself a group.
+                                // The group node's unique name is the prefix, so later columns
+                                // with the same prefix find it. The parent is the node named
+                                // after the source table unless the table is itself a group.
                                 SchemaInfo schemaInformation = new SchemaInfo()
                                 {
                                     ColumnName = columnName,
@@ -336,7 +333,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     DataType = dC.DataType.Name,
                                     DataSourceName = DataSourceName,
                                     TreeNodeType = tableCollection[j].NodeType == NodeType.Group ? NodeType.Group : NodeType.Schema,
-                                    UniqueColumnName = dC.ColumnName,
+                                    UniqueColumnName = columnName,
                                     TableName = dC.Table.TableName,
                                     Parent = tableCollection[j].NodeType == NodeType.Group ? null : schemaInfoCollection.Find(k => k.UniqueColumnName == dC.Table.TableName)
                                 };
@@ -411,10 +408,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                             if (preTillFirstUnderscore == table.Name)
                             {
                                 int positionOfLastUnderscore = postTillUnderscore.LastIndexOf("_");
-                                // This throws when the remainder after the first underscore has no
-                                // further underscore. For example, "Orders_Id" gives a LastIndexOf
-                                // result of -1, and Substring(0, -1) throws.
-                                string columnName = postTillUnderscore.Substring(0, positionOfLastUnderscore);
+                                // When the remainder after the first underscore has no further
+                                // underscore, as in "Orders_Id", the whole remainder is used.
+                                string columnName = positionOfLastUnderscore < 0 ? postTillUnderscore : postTillUnderscore.Substring(0, positionOfLastUnderscore);
                                 SchemaInfo itemFromCollection = schemaInfoCollection.Find(k => k.UniqueColumnName == table.Name);
                                 // The group node keeps the first column's unique name, not the
                                 // table name. This test therefore stays false on later columns
@@ -578,8 +574,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                         else
                         {
                             // Plain column names group under a node named after the table. The
-                            // node's unique name is the first column's name, so the lookup by
-                            // table name only matches when those two coincide.
+                            // node's unique name is the table name, so later columns find it by
+                            // that name.
                             SchemaInfo itemFromCollection = schemaInfoCollection.Find(k => k.UniqueColumnName == table.Name);
 
                             if (itemFromCollection == null)
@@ -593,7 +589,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     DataType = dC.DataType.Name,
                                     DataSourceName = DataSourceName,
                                     TreeNodeType = tableCollection[j].NodeType == NodeType.Group ? NodeType.Group : NodeType.Schema,
-                                    UniqueColumnName = dC.ColumnName,
+                                    UniqueColumnName = table.Name,
                                     TableName = dC.Table.TableName,
                                     Parent = tableCollection[j].NodeType == NodeType.Group ? null : schemaInfoCollection.Find(k => k.UniqueColumnName == dC.Table.TableName)
                                 };
@@ -1070,9 +1066,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // collection during the loop.
                 for (int i = this.TableSchemaViews.Count - 1; i >= 0; i--)
                 {
-                    // This throws if a view's table is not among the cached schemas. The guard
-                    // above only ensures that at least one view matches.
+                    // A view whose table is not among the cached schemas is left in place. The
+                    // guard above only ensures that at least one view matches.
                     SchemaInfo tempSchema = tempSchemas.FirstOrDefault(j => j.UniqueColumnName == this.TableSchemaViews[i].SelectedTable.UniqueColumnName);
+                    if (tempSchema == null)
+                        continue;
                     // The clone keeps the user's caption, selection and type edits. They are
                     // copied back onto the cached schema after the view is removed, and the table
                     // is rebuilt at the same position.
@@ -1090,9 +1088,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                         }
                     }
                     this.AddTableIntoCanvas(tempSchema, i, left, top, false);
-                    // The same expression group is re-added once for each rebuilt table. If it was
-                    // absent, null is added.
-                    this.SchemaInfoCollectionDetails.Add(exFields);
+                    // The expression group is re-added only when it existed and is no longer
+                    // listed.
+                    if (exFields != null && !this.SchemaInfoCollectionDetails.Contains(exFields))
+                        this.SchemaInfoCollectionDetails.Add(exFields);
                     IsRefresh = false;
                 }
             }
