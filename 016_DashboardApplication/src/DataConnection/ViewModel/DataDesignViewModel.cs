@@ -146,7 +146,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     LoadDataGridOption = false;
                     DataPreviewViewModel.SelectedRows =
                     DataPreviewViewModel.WaitingText = string.Empty;
-                    if (OdbcDbmsServerType == OdbcDbmsType.MySQL || OdbcDbmsServerType == OdbcDbmsType.PostgreSQL)
+                    if (OdbcDbmsServerType != OdbcDbmsType.Exasol && OdbcDbmsServerType != OdbcDbmsType.PostgreSQL && OdbcDbmsServerType != OdbcDbmsType.OpenEdge)
                     {
                         if (ConnectionType == ConnectionProviderType.OleDbSqlServer || ConnectionType == ConnectionProviderType.SystemData || ConnectionType == ConnectionProviderType.Oracle)
                         {
@@ -200,7 +200,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     // the procedure name. For "exec dbo.proc @a=1" it is
                                     // "dbo.proc", and the internal name is "proc". The query needs
                                     // at least two tokens.
-                                    string[] afterSplit = Regex.Split(queryString, @"\s+");
+                                    string[] afterSplit = Regex.Split(queryString.Trim(), @"\s+");
                                     procedureName = afterSplit[1];
                                     internalSPName = afterSplit[1].Split('.').Last();
                                 }
@@ -231,7 +231,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                         if (mainWindowViewModel.DynamicQueryParameters.Any(j1 => j1.ParameterID.Equals(value.TrimStart('@'), StringComparison.InvariantCultureIgnoreCase)))
                                         {
                                             var parameter = new DashboardParameter();
-                                            parameter = mainWindowViewModel.DynamicQueryParameters.Find(j1 => j1.ParameterID == value.TrimStart('@'));
+                                            parameter = mainWindowViewModel.DynamicQueryParameters.Find(j1 => j1.ParameterID.Equals(value.TrimStart('@'), StringComparison.InvariantCultureIgnoreCase));
                                             s = parameter.DefaultValue;
                                             IsParameter[Index] = true;
                                             parameterNames[Index] = parameter.ParameterName;
