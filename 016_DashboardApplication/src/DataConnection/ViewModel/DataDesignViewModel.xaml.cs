@@ -391,9 +391,9 @@ namespace DashboardApplication.DataConnection.ViewModel
              hiveConnection = new HqlConnection(hiewConnection[0], Convert.ToInt32(hiewConnection[1], CultureInfo.InvariantCulture), Convert.ToInt32(hiewConnection[2], CultureInfo.InvariantCulture) == 0 ? HiveServer.HiveServer1 : HiveServer.HiveServer2);
           }
           SchemaProvider = new SchemaProvider(ConnectionString, ConnectionType, OdbcDbmsServerType);
-          // This branch tests i.ColumnName, not k.ColumnName as the other branches do, so which
-          // list gets rebuilt depends on the node passed as i, while the results still go into k.
-          if (i.ColumnName == "Tables")
+          // As in the other branches, k.ColumnName decides which list gets rebuilt, and the
+          // results go into k.
+          if (k.ColumnName == "Tables")
           {
              if (tableNames.Count > 0)
              {
@@ -411,7 +411,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 });
              }
           }
-          else if (i.ColumnName == "Views")
+          else if (k.ColumnName == "Views")
           {
              // Hive connection schme generation for Views node
              if (viewNames.Count > 0)
