@@ -412,10 +412,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 IsFirstCall = false;
                 switch (ConnectionType)
                 {
-                    // For SQLite and MySQL no test runs and IsFirstCall is never set back to true,
-                    // so after one click on these types later calls to this method do nothing.
+                    // For SQLite and MySQL no test runs, so IsFirstCall is set back to true at once.
                     case ConnectionProviderType.SQLITE:
                     case ConnectionProviderType.MySql:
+                        IsFirstCall = true;
                         break;
                     case ConnectionProviderType.MSSQL:
                         TestSqlConnection();
