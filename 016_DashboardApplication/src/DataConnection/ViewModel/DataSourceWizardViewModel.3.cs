@@ -153,9 +153,9 @@ namespace DashboardApplication.DataConnection.ViewModel
 #pragma warning restore SA1119 // Statement must not use unnecessary parenthesis
                 IsFirstCall = true;
                 ExceptionLog.WriteExceptionLog(ex);
-                // PostgreSQL failures with this HResult are all shown as bad user name or
-                // password, whatever the server actually reported.
-                if (ex.HResult == -2147467259)
+                // PostgreSQL failures with this HResult are shown as bad user name or password
+                // only when the server reported an authorization SQLSTATE (28P01 or 28000).
+                if (ex.HResult == -2147467259 && (ex.Message.Contains("28P01:") || ex.Message.Contains("28000:")))
                 {
                     AlertBox.Show(ResourceWrapper.LogOnErrorInvalidUserNamePassword, MessageBoxButton.OKCancel, MessageBoxImage.Hand, MessageBoxResult.OK, MessageBoxOptions.None);
                 }
