@@ -369,21 +369,21 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // "DefaultEndpointsProtocol=https;AccountName=;AccountKey=k" splits so that
                     // segment 1 is "AccountName=", and its value after '=' is "", which triggers
                     // the empty-name alert. A string with fewer segments, or a segment without
-                    // '=', throws here.
+                    // '=', falls through to the parser's own message.
                     string[] connectionStringProperties = this.ConnectionString.Split(';');
-                    string accountNameProperty = connectionStringProperties[1].Split('=')[1];
-                    if (string.IsNullOrEmpty(accountNameProperty))
+                    string accountNameProperty = connectionStringProperties.Length > 1 && connectionStringProperties[1].IndexOf('=') >= 0 ? connectionStringProperties[1].Split('=')[1] : null;
+                    string accountKeyProperty = connectionStringProperties.Length > 2 && connectionStringProperties[2].IndexOf('=') >= 0 ? connectionStringProperties[2].Split('=')[1] : null;
+                    if (accountNameProperty != null && accountNameProperty.Length == 0)
                     {
                         AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
                     }
-                    else if (string.IsNullOrEmpty(connectionStringProperties[2].Split('=')[1]))
+                    else if (accountKeyProperty != null && accountKeyProperty.Length == 0)
                     {
                         AlertBox.Show(ResourceWrapper.AccountKeyShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
                     }
                     else
                     {
-                        // When both the name and the key are present, the parser's own message is
-                        // shown as is.
+                        // Otherwise, the parser's own message is shown as is.
                         AlertBox.Show(ex.Message, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
                     }
 
