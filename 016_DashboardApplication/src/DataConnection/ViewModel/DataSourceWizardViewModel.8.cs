@@ -147,9 +147,12 @@ namespace DashboardApplication.DataConnection.ViewModel
                                             ConnectionProviderType.OleDb, this.OdbcViewModel.SelectedDbmsType, true,
                                             this.User);
                                 }
-                                // If the password box is empty, args.Result is not refreshed and
-                                // still holds whatever DoWork left in it, so the cast and Count
-                                // below rely on that earlier value.
+                                else
+                                {
+                                    return;
+                                }
+                                // If the password box is empty, the prompt stays open and no
+                                // schema is loaded.
                                 this.SchemaInfoCollection =
                                     (List<SchemaInfo>)args.Result;
                                 this.WaitingBox.IsBusy = false;
@@ -163,10 +166,17 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     Keyboard.Focus(this.sender as DataSourceWizard);
                                     return;
                                 }
-                                // This publish sends empty event arguments, unlike the completed
-                                // handler, which fills in the connection string, type and schema.
+                                // This publish fills in the connection string, type and schema, as
+                                // the completed handler does.
                                 this.iEventAggregator.GetEvent<PubSubDataConnectionEvent>().
-                                    Publish(new DataConnectionEventArgs());
+                                    Publish(new DataConnectionEventArgs
+                                    {
+                                        ForceRefresh = this.IsReconnect,
+                                        NewConnectionString = this.ConnectionString,
+                                        NewConnectionType = this.ConnectionType,
+                                        NewOdbcDbmsType = this.OdbcViewModel.SelectedDbmsType,
+                                        SchemaInfoCollection = this.SchemaInfoCollection
+                                    });
                                 this.IsClose = true;
                             };
                         this.ExcelPasswordBox1.btnCancel.Click += (argu, e) =>
