@@ -233,7 +233,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         public OdbcUserControlViewModel OdbcViewModel
         {
             get { return _odbcViewModel; }
-            set { _odbcViewModel = value; OnPropertyChanged("ODBCViewModel"); }
+            set { _odbcViewModel = value; OnPropertyChanged("OdbcViewModel"); }
         }
 
         public OdbcAnsiSqlUserControlViewModel OdbcAnsiSqlViewModel
