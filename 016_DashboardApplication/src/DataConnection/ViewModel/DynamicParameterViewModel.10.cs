@@ -241,7 +241,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                     // Date values are reformatted by ModifiedInputDateValue so they match the date
                     // format used for parameter input.
-                    if (SelectedDisplayMemberSchema.DataType == ColumnType.DateTime.ToString())
+                    if (SelectedDisplayMemberSchema != null && SelectedDisplayMemberSchema.DataType == ColumnType.DateTime.ToString())
                     {
                         string modifiedDisplayMemberValue = ModifiedInputDateValue(string.Empty, datacolumndefault.DisplayParameter);
                         datacolumndefault.DisplayParameter = datacolumndefault.OriginDisplayParameter = modifiedDisplayMemberValue;
