@@ -448,10 +448,12 @@ namespace DashboardApplication.DataConnection.ViewModel
                     }
                     if (isPresentInUserFilter)
                     {
-                        // Only the first user filter whose column matches any dashboard parameter
-                        // name is renamed. If no filter matches, Find returns null and setting
-                        // Column throws.
-                        mainwindow.UserFilters.Find(dashboardparam => mainwindowViewmodel.DynamicQueryParameters.Any(j => j.ParameterName == dashboardparam.Column)).Column = Selectedparameter.ParameterName;
+                        // Every dashboard parameter user filter whose column matches the stored
+                        // (old) parameter name is renamed.
+                        foreach (var dashboardparam in mainwindow.UserFilters.Where(j => j.IsDashboardParameter && j.Column == oldSelectedParameter.ParameterName))
+                        {
+                            dashboardparam.Column = Selectedparameter.ParameterName;
+                        }
                     }
                     if(modifiedDataSource.Count>0)
                     {
