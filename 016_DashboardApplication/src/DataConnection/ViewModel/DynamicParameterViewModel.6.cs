@@ -125,9 +125,9 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                 if (inUserFilter)
                 {
-                    // This renames the first user filter whose column matches any dashboard
-                    // parameter name, not necessarily the one for the selected parameter.
-                    mainwindow.UserFilters.Find(dashboardparam => mainwindowViewmodel.DynamicQueryParameters.Any(j => j.ParameterName == dashboardparam.Column)).Column = Selectedparameter.ParameterName;
+                    // This renames the user filters whose column matches the selected parameter's
+                    // name before the edit.
+                    mainwindow.UserFilters.Where(dashboardparam => dashboardparam.IsDashboardParameter && dashboardparam.Column == oldSelectedParameter.ParameterName).ToList().ForEach(dashboardparam => dashboardparam.Column = Selectedparameter.ParameterName);
                 }
 
 
