@@ -93,8 +93,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <param name="relationalConnectionProperties">parameter</param>
         public static Syncfusion.Dashboard.Base.Engine.RelationalEngine UpdateJsonDataInfo(RelationalConnectionProperties relationalConnectionProperties)
         {
-            // This flag stays true only if every earlier table matches every refreshed table by
-            // name, column count and column names.
+            // This flag stays true only if every earlier table matches the refreshed table of the
+            // same name by column count and column names.
             bool isValidResult = true;
             ObservableCollection<JsonTableInfo> newJsonTableInfoCollection = new ObservableCollection<JsonTableInfo>();
             MainWindow window = System.Windows.Application.Current.MainWindow as MainWindow;
@@ -130,9 +130,8 @@ namespace DashboardApplication.DataConnection.ViewModel
             }
             else
             {
-                // Every earlier table is compared with every refreshed table, not only the one
-                // with the same name. With more than one table, a name mismatch on any pair sets
-                // isValidResult to false, so only single-table sources can pass.
+                // Every earlier table is compared with the refreshed table of the same name; a
+                // differing column count or column name sets isValidResult to false.
                 foreach (var previoustable in relationalConnectionProperties.DataEngine.JsonDataInfo.ResultantJsonTables)
                 {
                     foreach (var refreshedtable in refreshedTable)
@@ -150,7 +149,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 }
                             }
                         }
-                        else
+                        else if (previoustable.TableName == refreshedtable.TableName)
                         {
                             isValidResult = false;
                         }
@@ -186,14 +185,12 @@ namespace DashboardApplication.DataConnection.ViewModel
             var window = System.Windows.Application.Current.MainWindow as MainWindow;
             var datasource = DataSourceWizardViewModel.RdbDictionary;
 
-            // UpdateParameterAction runs once for every connection in the list, whether or not it
-            // is parameterized. This means at least one call per connection, and none at all if
-            // the list is empty.
+            // UpdateParameterAction runs once, before any connection in the list is refreshed.
+            this.UpdateParameterAction(UpdateParameterProperities);
             foreach (RelationalConnectionProperties connectionProperties in relationalConnectionProperties)
             {
                 if (connectionProperties != null && connectionProperties.ConnectionParameters.IsParameterized)
                 {
-                    this.UpdateParameterAction(UpdateParameterProperities);
                     // The template URL is saved here and restored after the refresh, so the
                     // placeholders survive for the next parameter change.
                     string urlvalue = connectionProperties.ConnectionParameters.Url;
@@ -220,10 +217,6 @@ namespace DashboardApplication.DataConnection.ViewModel
                             tabview.ViewModel.UpdateDataGridData();
                         }
                     }
-                }
-                else
-                {
-                    this.UpdateParameterAction(UpdateParameterProperities);
                 }
             }
         }
@@ -504,10 +497,9 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 RelationalEngine connectionProperties = data.Value.DataEngine;
 
-                // Only query-mode engines not in table mode hold placeholders;
-                // connectionProperties is read without a null check here, unlike
-                // UpdateDataEngineparmeters.
-                if (connectionProperties.ConnectionOption != ConnectionOption.TableMode && connectionProperties.IsQueryMode)
+                // Only query-mode engines not in table mode hold placeholders; engines not yet
+                // created are skipped.
+                if (connectionProperties != null && connectionProperties.ConnectionOption != ConnectionOption.TableMode && connectionProperties.IsQueryMode)
                 {
                     foreach (var dashboardParam in connectionProperties.DashboardParameters.ToList())
                     {
