@@ -79,7 +79,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 DynamicQueryparameter.Values.Value = SaveParameterProperties.ValueCollection != null ? SaveParameterProperties.ValueCollection.ToList<string>() : null;
                 // When list values exist but no defaults were chosen, all values become the
                 // defaults, and the source model is updated as well.
-                if (SaveParameterProperties.ValueCollection.Count > 0 && SaveParameterProperties.DisplayDefaultValueCollection.Count == 0)
+                if (SaveParameterProperties.ValueCollection != null && SaveParameterProperties.ValueCollection.Count > 0 && SaveParameterProperties.DisplayDefaultValueCollection.Count == 0)
                 {
                     SaveParameterProperties.DisplayDefaultValueCollection = SaveParameterProperties.ValueCollection.ToList<string>();
                 }
