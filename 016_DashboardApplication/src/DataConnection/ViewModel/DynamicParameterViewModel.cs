@@ -508,13 +508,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     if (multiSelectedValueIndexIfAny != null)
                     {
-                        // An index of zero appends the edited value to the end of the copy. Any
-                        // other index inserts it at previousIndex, which is its position in
-                        // ValueCollection, not in the selection list.
-                        if (multiSelectedValueIndexIfAny == 0)
-                            multipleSelectedItems.Add(TempDisplayValue);
-                        else
-                            multipleSelectedItems.Insert(previousIndex, TempDisplayValue);
+                        // The edited value goes back into the copy at its former position in the
+                        // selection list.
+                        multipleSelectedItems.Insert(multiSelectedValueIndexIfAny.Value, TempDisplayValue);
                     }
                     // The change check runs before the assignment below, so it compares the old
                     // selection with the new one.
