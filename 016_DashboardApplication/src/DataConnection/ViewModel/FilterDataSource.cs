@@ -184,9 +184,9 @@ namespace DashboardApplication.DataConnection.ViewModel
         public object Clone()
         {
             FilterDataSource filterDataSourceClone = new FilterDataSource();
-            // SchemaList is never set in the constructor, so Clone throws if it is still null. An
+            // SchemaList is never set in the constructor. A null or
             // empty list leaves the clone's SchemaList null.
-            if (this.SchemaList.Count > 0)
+            if (this.SchemaList != null && this.SchemaList.Count > 0)
             {
                 filterDataSourceClone.SchemaList = new Collection<SchemaInfo>();
                 foreach (var schema in this.SchemaList)
@@ -207,9 +207,9 @@ namespace DashboardApplication.DataConnection.ViewModel
             filterDataSourceClone.IsShowTopN = IsShowTopN;
             filterDataSourceClone.SelectedOperatorType = this.SelectedOperatorType;
             // SelectedSchemaItem's setter below overwrites this with a copy of the item, so this
-            // assignment does not last. Either value being null makes Clone throw.
-            filterDataSourceClone.SelectedSchema = this.SelectedSchema.Clone() as SchemaInfo;
-            filterDataSourceClone.SelectedSchemaItem = this.SelectedSchemaItem.Clone() as SchemaInfo;
+            // assignment does not last. A null value is copied as null.
+            filterDataSourceClone.SelectedSchema = this.SelectedSchema != null ? this.SelectedSchema.Clone() as SchemaInfo : null;
+            filterDataSourceClone.SelectedSchemaItem = this.SelectedSchemaItem != null ? this.SelectedSchemaItem.Clone() as SchemaInfo : null;
             filterDataSourceClone.MeasureFilter = this.MeasureFilter;
             filterDataSourceClone.TopFilter = this.TopFilter;
             filterDataSourceClone.DateFilter = this.DateFilter.Clone() as DateFilterInfo;
