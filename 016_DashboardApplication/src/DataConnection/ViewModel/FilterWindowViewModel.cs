@@ -1050,13 +1050,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     if (i[0] == null || i[0] == DBNull.Value || String.IsNullOrEmpty(Convert.ToString(i[0], CultureInfo.InvariantCulture)))
                         return DateTime.Now.Date;
-                    return DateTime.Parse(i[0].ToString(),CultureInfo.InvariantCulture);
+                    return DateTime.Parse(Convert.ToString(i[0], CultureInfo.InvariantCulture),CultureInfo.InvariantCulture);
                 }).First(); 
                 ds.DateFilter.MaxDate = dataTable.AsEnumerable().Select(i =>
                 {
                     if (i[1] == null || i[1] == DBNull.Value || String.IsNullOrEmpty(Convert.ToString(i[1], CultureInfo.InvariantCulture)))
                         return DateTime.Now.Date;
-                    return DateTime.Parse(i[1].ToString(),CultureInfo.InvariantCulture);
+                    return DateTime.Parse(Convert.ToString(i[1], CultureInfo.InvariantCulture),CultureInfo.InvariantCulture);
                 }).First();                
                 if (filterCol.DateFilterInfo != null && filterCol.DateFilterInfo.IsExactDate)
                 {
