@@ -1353,11 +1353,12 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     if (item.Key == selectedSchemaInfo.Parent.ColumnName)
                     {
-                        // The column position is taken from the table in DataDesignViewModel.Data,
-                        // so it is only right when that table's column order matches the field
-                        // order of the XER rows; a missing column gives -1 and the row lookup
-                        // below throws.
-                        int index = (DataDesignViewModel.Data as SchemaInfo).SchemaInfoCollection.IndexOf((DataDesignViewModel.Data as SchemaInfo).SchemaInfoCollection.FirstOrDefault(i => i.ColumnName == selectedSchemaInfo.ColumnName));
+                        // The column position is taken from the selected table that owns the
+                        // column, so it is only right when that table's column order matches the
+                        // field order of the XER rows; a missing column gives -1 and the row
+                        // lookup below throws.
+                        SchemaInfo parentTable = DataDesignViewModel.SelectedTables.FirstOrDefault(t => t.UniqueColumnName == selectedSchemaInfo.Parent.UniqueColumnName) ?? (DataDesignViewModel.Data as SchemaInfo);
+                        int index = parentTable.SchemaInfoCollection.IndexOf(parentTable.SchemaInfoCollection.FirstOrDefault(i => i.ColumnName == selectedSchemaInfo.ColumnName));
                         if (dataTable.Columns != null && !dataTable.Columns.Contains(selectedSchemaInfo.ColumnName))
                         {
                             dataTable.Columns.Add(selectedSchemaInfo.ColumnName);
