@@ -424,10 +424,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     this.MultiDataSourceJoin.RightDataSourceColumns.Add(i);
                             });
                     }
-                // Unlike the right source handler, this puts the earlier right column back even if
-                // it no longer fits the type filter, so a mismatched pair can remain until the
-                // user picks again.
-                this.MultiDataSourceJoin.RightDataSourceColumn = rightDataSourceColumn;
+                // The earlier right column is put back only if it still fits the type filter;
+                // otherwise the right column is cleared until the user picks again.
+                this.MultiDataSourceJoin.RightDataSourceColumn = this.MultiDataSourceJoin.RightDataSourceColumns.Contains(rightDataSourceColumn) ? rightDataSourceColumn : null;
                 this.MultiDataSourceJoin.RightDataSourceColumnEnable = true;
                 if (EventLog.IsDebugEnabled)
                 {
