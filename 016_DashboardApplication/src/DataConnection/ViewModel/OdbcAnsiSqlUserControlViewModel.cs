@@ -273,7 +273,17 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // AdditionalString is parsed after the driver part, so a Driver key inside it
                 // would take the place of the selected one.
                 string connectionString = this.driverConnectionString + this.AdditionalString;
-                OdbcConnectionStringBuilder builder = string.IsNullOrWhiteSpace(connectionString) ? new OdbcConnectionStringBuilder() : new OdbcConnectionStringBuilder(connectionString);
+                OdbcConnectionStringBuilder builder;
+                try
+                {
+                    builder = string.IsNullOrWhiteSpace(connectionString) ? new OdbcConnectionStringBuilder() : new OdbcConnectionStringBuilder(connectionString);
+                }
+                catch (ArgumentException)
+                {
+                    // A malformed AdditionalString yields no connection string, so validation
+                    // reports it as an invalid connection string.
+                    return string.Empty;
+                }
 
                 // A pair is added only when both its key name and its value are non-blank. A value
                 // typed for a field whose key name is empty is left out.
