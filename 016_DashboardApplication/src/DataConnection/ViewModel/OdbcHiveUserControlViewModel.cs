@@ -206,11 +206,10 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         public override void ValidateFieldValues()
         {
-            // Password may be empty only under secure login, yet UserName is still required in
-            // every case. This is the reverse of the pop-up checks below, which ask for both only
-            // under secure login.
+            // Password and UserName are required only under secure login, matching the pop-up
+            // checks below.
             ValidateField = !string.IsNullOrEmpty(ServerName) && !string.IsNullOrEmpty(PortNumber)
-                && (IsSecureLogin || !string.IsNullOrEmpty(Password)) && !string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Database);
+                && (!IsSecureLogin || (!string.IsNullOrEmpty(Password) && !string.IsNullOrEmpty(UserName))) && !string.IsNullOrEmpty(Database);
         }
 
         /// <summary>
@@ -288,7 +287,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     this.ServerName = reg.GetValue(key).ToString();
 
                 if (key == "Secure_Login")
-                    this.IsSecureLogin = (reg.GetValue(key).ToString() == "No") ? true : false;
+                    this.IsSecureLogin = (reg.GetValue(key).ToString() == "No") ? false : true;
 
                 if (key == "Database")
                     this.Database = reg.GetValue(key).ToString();
