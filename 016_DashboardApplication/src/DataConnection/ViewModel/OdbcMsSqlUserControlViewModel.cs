@@ -168,8 +168,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         private void LoadServerNames(object command)
         {
             // Shares IsFirstCall with LoadDatabases, so loading servers and loading databases
-            // block each other. GetDataConnectionServerNames restores the flag only when it
-            // completes without throwing.
+            // block each other. GetDataConnectionServerNames restores the flag when it
+            // completes, whether or not enumeration fails.
             if (IsFirstCall)
             {
                 this.IsFirstCall = false;
@@ -254,9 +254,9 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         public override void ValidateFieldValues()
         {
-            // UserName is required even with a trusted connection, while LoadDatabases and
-            // IsInvalidConnectionString skip the credential checks in that mode.
-            ValidateField = !string.IsNullOrEmpty(ServerName) && !string.IsNullOrEmpty(UserName) && (IsTrustedConnection || !string.IsNullOrEmpty(Password)) && !string.IsNullOrEmpty(Database);
+            // UserName and Password are required only without a trusted connection, matching
+            // LoadDatabases and IsInvalidConnectionString.
+            ValidateField = !string.IsNullOrEmpty(ServerName) && (IsTrustedConnection || (!string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Password))) && !string.IsNullOrEmpty(Database);
         }
 
         /// <summary>
@@ -389,10 +389,17 @@ namespace DashboardApplication.DataConnection.ViewModel
         {
             this.IsLoaded = false;
             // Server enumeration runs on a thread-pool thread to keep the UI responsive. This is
-            // an async void method, so an exception here is not caught by the caller, and IsLoaded
-            // and IsFirstCall are then left false.
-            ObservableCollection<string> serverNames = await Task.Run<ObservableCollection<string>>(() => ConnectionProvider.GetDataProviderServerNames(ConnectionProviderType.ODBC, OdbcDbmsType.MSSQL));
-            ServerNames = serverNames;
+            // an async void method, so an exception is handled here and IsLoaded and IsFirstCall
+            // are restored afterwards.
+            try
+            {
+                ObservableCollection<string> serverNames = await Task.Run<ObservableCollection<string>>(() => ConnectionProvider.GetDataProviderServerNames(ConnectionProviderType.ODBC, OdbcDbmsType.MSSQL));
+                ServerNames = serverNames;
+            }
+            catch (Exception ex)
+            {
+                alertBoxService.Show(ex.Message, ResourceWrapper.DataConnectionHeaderTextDashboard, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.None);
+            }
             this.IsLoaded = true;
             this.IsFirstCall = true;
         }
