@@ -34,8 +34,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         #region PRIVATE FIELDS
 
         /// <summary>
-        /// Never assigned in this class, so the empty-list message in GetDataConnectionDatabases
-        /// can only be shown if something else sets this field first.
+        /// Never assigned in this class; GetDataConnectionDatabases shows its empty-list message
+        /// through AlertBox instead of this field.
         /// </summary>
         private IAlertBoxService alertBoxService;
 
@@ -408,16 +408,16 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         public async Task GetDataConnectionDatabases()
         {
-            // Passes the string built with the database included, unlike the PostgreSQL view
-            // model, which lists databases with a string that has no database name.
-            var x = await ConnectionProvider.GetDataProviderDatabases(OdbcMySqlConnectionString, ConnectionProviderType.OdbcDataConnectionProvider, OdbcDbmsType.MySql);
+            // Passes the string built without a database name, like the PostgreSQL view model,
+            // so a database left from an earlier server does not break the listing.
+            var x = await ConnectionProvider.GetDataProviderDatabases(ConnectionStringWithoutDatabase, ConnectionProviderType.OdbcDataConnectionProvider, OdbcDbmsType.MySql);
             ObservableCollection<string> collection = x;
             Databases = collection;
             // A null result leaves Databases null without any message; only an empty list triggers
             // the restricted-access message.
             if (Databases != null && Databases.Count == 0)
             {
-                this.alertBoxService.Show(ResourceWrapper.RestrictedDatabaseMessage, System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Information, System.Windows.MessageBoxResult.OK, System.Windows.MessageBoxOptions.None);
+                AlertBox.Show(ResourceWrapper.RestrictedDatabaseMessage, ResourceWrapper.DataConnectionHeaderTextDashboard, System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Information, System.Windows.MessageBoxResult.OK, System.Windows.MessageBoxOptions.None);
             }
         }
 
