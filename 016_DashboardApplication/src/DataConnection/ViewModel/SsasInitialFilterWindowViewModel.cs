@@ -510,13 +510,14 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 else
                 {
-                    if (filterCol.Source != null)
+                    if (filterCol.Source != null && filterCol.Source.Count != 0)
                     {
                         ds.DateFilter.ItemsDate = filterCol.Source;
                     }
                     else
                     {
                         var initialFilterUserControl = new SsasInitialFilterUserControl { DataDesignViewModel = this.DataDesignViewModel };
+                        filterCol.Source = filterCol.Source ?? new List<string>();
                         filterCol.Source.Clear();
                         filterCol.Source.AddRange(initialFilterUserControl.MultiSelectionComboBoxDataBind(filterCol.ColumnInfo));
                         ds.DateFilter.ItemsDate = filterCol.Source;
