@@ -259,8 +259,9 @@ namespace DashboardApplication.DataConnection.Views
             }
             else
             {
-                // This branch assumes a completion window exists; it runs without a null check.
-                this.ViewModel.CompletionWindow.Hide();
+                // The completion window may not have been created yet, so it is reset only when it exists.
+                if (this.ViewModel.CompletionWindow != null)
+                    this.ViewModel.CompletionWindow.Hide();
 
                 if (this.ViewModel.Adorner != null)
                 {
@@ -268,11 +269,14 @@ namespace DashboardApplication.DataConnection.Views
                     this.ViewModel.Adorner = null;
                 }
 
-                this.ViewModel.CompletionWindow.CompletionList.SelectedItem = null;
-                this.ViewModel.CompletionWindow.CompletionList.currentText = string.Empty;
+                if (this.ViewModel.CompletionWindow != null)
+                {
+                    this.ViewModel.CompletionWindow.CompletionList.SelectedItem = null;
+                    this.ViewModel.CompletionWindow.CompletionList.currentText = string.Empty;
 
-                if (this.ViewModel.CompletionWindow.toolTip != null)
-                    this.ViewModel.CompletionWindow.toolTip.IsOpen = false;
+                    if (this.ViewModel.CompletionWindow.toolTip != null)
+                        this.ViewModel.CompletionWindow.toolTip.IsOpen = false;
+                }
             }
         }
 
