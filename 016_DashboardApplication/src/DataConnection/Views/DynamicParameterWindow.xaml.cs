@@ -521,7 +521,7 @@ namespace DashboardApplication.DataConnection.Views
                     this.ViewModel.Model.StaticListValue = null;
                     if (this.ViewModel.Model.ValueCollection != null)
                         this.ViewModel.Model.ValueCollection.Clear();
-                    this.ViewModel.Model.MultipleSelectionItemsSource = this.ViewModel.Model.ValueCollection.ToList();
+                    this.ViewModel.Model.MultipleSelectionItemsSource = this.ViewModel.Model.ValueCollection != null ? this.ViewModel.Model.ValueCollection.ToList() : new List<string>();
                     this.ViewModel.Model.DisplayDefaultValueCollection.Clear();
                     this.ViewModel.Model.DisplayDefaultValue = null;
                 }
@@ -825,18 +825,21 @@ namespace DashboardApplication.DataConnection.Views
                             schemachild.GridAllowFilterInfo = filterColumn;
                         }
 
-                        var schemaChild = _viewModel.Model.SelectedDisplayMember.Clone() as Syncfusion.Dashboard.Base.Data.SchemaInfo;
+                        var schemaChild = _viewModel.Model.SelectedDisplayMember?.Clone() as Syncfusion.Dashboard.Base.Data.SchemaInfo;
                         // When both clones have the same caption, they get distinct unique names,
                         // so the query does not merge them into one column.
-                        if (schemachild.Caption == schemaChild.Caption)
+                        if (schemaChild != null && schemachild.Caption == schemaChild.Caption)
                         {
                             schemachild.UniqueColumnName = "DP_colum_0";
                             schemaChild.UniqueColumnName = "DP_colum_1";
                         }
                         // The display column is counted as a measure, so the query groups rows by
                         // the value column.
-                        schemaChild.SummaryType = SummaryType.Count;
-                        schemaChild.CustomColumnType = FieldType.Measure;
+                        if (schemaChild != null)
+                        {
+                            schemaChild.SummaryType = SummaryType.Count;
+                            schemaChild.CustomColumnType = FieldType.Measure;
+                        }
                         schemachild.SummaryType = SummaryType.None;
                         var DataEngine = DataSourceWizardViewModel.RdbDictionary.ContainsKey(_viewModel.Model.SelectedDataSource) ? DataSourceWizardViewModel.RdbDictionary[_viewModel.Model.SelectedDataSource].DataEngine : null;
                         List<SchemaInfo> listSchema = null;
@@ -894,7 +897,7 @@ namespace DashboardApplication.DataConnection.Views
                                     displayitem.DisplayParameter = displayitem.OriginDisplayParameter = datarow.Table.Columns.Count == 2 ? datarow.ItemArray[1].ToString().Replace(Environment.NewLine, " ") : datarow.ItemArray[0].ToString().Replace(Environment.NewLine, " ");
                                 }
 
-                                if (_viewModel.Model.SelectedDisplayMember.DataType == ColumnType.DateTime.ToString())
+                                if (_viewModel.Model.SelectedDisplayMember?.DataType == ColumnType.DateTime.ToString())
                                 {
                                     var parameterValue = DynamicParameterViewModel.ModifiedInputDateValue(string.Empty, displayitem.DisplayParameter);
                                     displayitem.DisplayParameter = displayitem.OriginDisplayParameter = parameterValue;
