@@ -81,10 +81,10 @@ namespace DashboardApplication.DataConnection.Views
                 {
                     // The selected row's date text box takes the row background with white text.
                     // Other rows are reset to white with black text.
-                    DatePicker datePicker = ResizingAdorner.FindDescendant<DatePicker>(container);
+                    DatePicker datePicker = container != null ? ResizingAdorner.FindDescendant<DatePicker>(container) : null;
                     // PART_EditableTextBox is the DatePicker template's text box part. FindName
                     // returns null until the template has been applied.
-                    TextBox datePickerTextbox = (TextBox)datePicker.Template.FindName("PART_EditableTextBox", datePicker);
+                    TextBox datePickerTextbox = datePicker != null ? (TextBox)datePicker.Template.FindName("PART_EditableTextBox", datePicker) : null;
                     if (datePickerTextbox != null)
                     {
                         datePickerTextbox.Background = container.Background;
