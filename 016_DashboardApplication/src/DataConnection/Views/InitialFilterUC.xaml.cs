@@ -32,6 +32,7 @@ namespace DashboardApplication.DataConnection.Views
         private CancelSupportedBackgroundWorker _dateDimensionBgWorker;
         private CancelSupportedBackgroundWorker _stringDimensionBgWorker;
         private RelativeDateFilterViewModel _tempFilter;
+        private static readonly object _engineSchemaLock = new object();
 
         internal List<string> DateFormats = new List<string>
                                                 {
@@ -208,10 +209,8 @@ namespace DashboardApplication.DataConnection.Views
                 var schemaInfo = new List<SchemaInfo> { selectedSchema };
                 // The engine's schema list is cleared and refilled from the view model before
                 // every query. That replaces what any earlier call left there, and these calls may
-                // now run on a worker thread.
-                dataDesignViewModel.DataEngine.OdbcServerSupportedKeywords = dataDesignViewModel.OdbcServerSupportedKeywords;
-                dataDesignViewModel.DataEngine.OriginalSchemaInfoCollection.Clear();
-                dataDesignViewModel.DataEngine.OriginalSchemaInfoCollection.AddRange(dataDesignViewModel.OriginalSchemaCollection);
+                // now run on a worker thread, so the refill and the query hold a lock; the alert
+                // below waits on the UI thread, so it runs outside the lock.
                 try
                 {
                     var startIndex = isAsParentBind
@@ -220,7 +219,13 @@ namespace DashboardApplication.DataConnection.Views
                     var endIndex = isAsParentBind
                                        ? FilterWindowVM.SelectedFilterDataSource.DimensionFilter.EndIndex
                                        : FilterWindowVM.SelectedFilterDataSource.DateFilter.EndIndex;
-                    tempDataTable = dataDesignViewModel.DataEngine.GetDataWithoutAnyFilters(schemaInfo, startIndex, endIndex);
+                    lock (_engineSchemaLock)
+                    {
+                        dataDesignViewModel.DataEngine.OdbcServerSupportedKeywords = dataDesignViewModel.OdbcServerSupportedKeywords;
+                        dataDesignViewModel.DataEngine.OriginalSchemaInfoCollection.Clear();
+                        dataDesignViewModel.DataEngine.OriginalSchemaInfoCollection.AddRange(dataDesignViewModel.OriginalSchemaCollection);
+                        tempDataTable = dataDesignViewModel.DataEngine.GetDataWithoutAnyFilters(schemaInfo, startIndex, endIndex);
+                    }
                 }
                 catch (Exception)
                 {
@@ -304,6 +309,11 @@ namespace DashboardApplication.DataConnection.Views
                     // caused the cancel turns it off when it completes.
                     if (args.Cancelled)
                     {
+                        return;
+                    }
+                    if (args.Error != null)
+                    {
+                        listCheckedDate.ShowLoadingIndicator = false;
                         return;
                     }
                     listCheckedDate.ItemsSource = args.Result as List<string>;
@@ -678,7 +688,10 @@ namespace DashboardApplication.DataConnection.Views
             {
                 serverModeParams.DashboardParameters.Add(dashboardParameter);
             }
-            serverModeParams.OriginalSchemaInfoCollection.AddRange(dataDesignViewModel.DataEngine.OriginalSchemaInfoCollection);
+            lock (_engineSchemaLock)
+            {
+                serverModeParams.OriginalSchemaInfoCollection.AddRange(dataDesignViewModel.DataEngine.OriginalSchemaInfoCollection);
+            }
             serverModeParams.TableRelations.AddRange(dataDesignViewModel.DataEngine.TableRelations);
             serverModeParams.SchemaInfoCollection.AddRange(schemaInfoCollection);
             DataTable table = dataDesignViewModel.DataEngine.ServerModeDataProvider.GetTable(serverModeParams);
@@ -687,14 +700,15 @@ namespace DashboardApplication.DataConnection.Views
             {
                 // Column 0 holds the minimum and column 1 the maximum, matching the order the
                 // schemas were added in. A null value falls back to today's date. Values are
-                // parsed with the invariant culture, and First throws on a table with no rows.
+                // written and parsed with the invariant culture, and First throws on a table with
+                // no rows.
                 exactDateFilter.MinFilterDateTime = table.AsEnumerable().Select(i =>
                     {
                         if (i[0] == null || i[0] == DBNull.Value)
                         {
                             return DateTime.Now.Date;
                         }
-                        return DateTime.Parse(i[0].ToString(), CultureInfo.InvariantCulture);
+                        return DateTime.Parse(Convert.ToString(i[0], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                     }).First();
                 exactDateFilter.MaxFilterDateTime = table.AsEnumerable().Select(i =>
                     {
@@ -702,7 +716,7 @@ namespace DashboardApplication.DataConnection.Views
                         {
                             return DateTime.Now.Date;
                         }
-                        return DateTime.Parse(i[1].ToString(), CultureInfo.InvariantCulture);
+                        return DateTime.Parse(Convert.ToString(i[1], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                     }).First();
                 // The selected range starts as the full range from minimum to maximum.
                 exactDateFilter.StartDate = exactDateFilter.MinFilterDateTime;
