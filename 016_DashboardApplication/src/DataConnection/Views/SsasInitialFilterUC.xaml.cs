@@ -472,6 +472,12 @@ namespace DashboardApplication.DataConnection.Views
             // thread here, so the list can be updated directly.
             worker.RunWorkerCompleted += (obj, args) =>
             {
+                if (args.Error != null)
+                {
+                    this.listCheckedDimesions1.ShowLoadingIndicator = false;
+                    return;
+                }
+
                 List<string> selectedValues = new List<string>();
                 // Saved selections and the check-all state are restored only when the data source
                 // already has a dimension filter. Otherwise nothing starts selected.
