@@ -846,8 +846,13 @@ namespace DashboardApplication.DataSets
             MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
             if (EventLogger.EventLog.IsDebugEnabled)
             {
-                EventLogger.ParameterDictionary.Add("Selected Expression", this.ExpressionList.SelectedItem.ToString());
+                EventLogger.ParameterDictionary.Add("Selected Expression", Convert.ToString(this.ExpressionList.SelectedItem, CultureInfo.InvariantCulture));
                 EventLogger.LogEvent("Expression delete option is selected", EventLogger.Module.ControlDesign);
+            }
+            // With no expression selected there is nothing to delete.
+            if (this.ExpressionList.SelectedItem == null)
+            {
+                return;
             }
             // Reuses the dialog from an earlier add or edit when one exists, so its view model
             // keeps that earlier state, including SelectedExpression. A new window is made only
@@ -2097,7 +2102,7 @@ namespace DashboardApplication.DataSets
                         {
                             foreach (SchemaInfo item in schemaInfo)
                             {
-                                dimensionListSource.AddRange(item.SchemaInfoCollection.Where(i => ((i.ColumnType.Equals(FieldType.Rows)) && i.IsSelected) && (i.DataType != "Object" && (i.DataType.Equals("Byte[]"))) || (i.DataType.Equals("String"))));
+                                dimensionListSource.AddRange(item.SchemaInfoCollection.Where(i => ((i.ColumnType.Equals(FieldType.Rows)) && i.IsSelected) && (i.DataType != "Object" && (i.DataType.Equals("Byte[]") || i.DataType.Equals("String")))));
                                 expressionColumns.AddRange(item.SchemaInfoCollection.Where(i => i.ColumnType.Equals(FieldType.Query) && i.IsSelected && i.DataType != "Object"));
                             }
                         }
