@@ -156,7 +156,7 @@ namespace DashboardApplication.DataSets
                 // start a drag.
                 if (!(e.OriginalSource is Thumb) && !(e.OriginalSource is Path))
                 {
-                    if (parentItemsControl != null)
+                    if (parentItemsControl != null || sender is TreeView)
                     {
                         var lst = parentItemsControl;
                         // item holds only a ListBoxItem or null here, so this cast cannot throw.
