@@ -145,8 +145,9 @@ namespace DashboardApplication.DesignLayout
                         // keeps the old name so editBox_LostFocus can restore it if the rename is
                         // rejected.
                         CurrentDataSourceName = editBox.Text = AddedDataSourceList.SelectedItem.ToString();
-                        // LostFocus commits the rename; the handler is added each time editing
-                        // starts and never removed here.
+                        // LostFocus commits the rename; the handler is detached first so it is
+                        // attached only once.
+                        editBox.LostFocus -= this.editBox_LostFocus;
                         editBox.LostFocus += this.editBox_LostFocus;
                         // Reset so a following click does not count toward the click-to-rename
                         // gesture.
@@ -175,10 +176,10 @@ namespace DashboardApplication.DesignLayout
                     {
                         var item = DataSourceWizardViewModel.RdbDictionary[AddedDataSourceList.SelectedItem.ToString()].DataEngine;
                         // Bin creation is offered only for ThriftHive sources while the active
-                        // designer tab shows a data source; a null selected tab would throw on
-                        // ContentType.
+                        // designer tab shows a data source; a null selected tab leaves it
+                        // disabled.
                         if (item?.ConnectionType == ConnectionProviderType.ThriftHive
-                            && (declarationWindow.DesignerTab?.SelectedItem as DesignerTabItem).ContentType == DesignerTabItemType.DataSource)
+                            && (declarationWindow.DesignerTab?.SelectedItem as DesignerTabItem)?.ContentType == DesignerTabItemType.DataSource)
                             declarationWindow.CreateBinMenuItem.IsEnabled = true;
                         else
                             declarationWindow.CreateBinMenuItem.IsEnabled = false;
@@ -213,6 +214,7 @@ namespace DashboardApplication.DesignLayout
             var editText = ResizingAdorner.FindDescendant<EditableTextItem>(AddedDataSourceList.ItemContainerGenerator.ContainerFromIndex(AddedDataSourceList.SelectedIndex) as ListBoxItem);
             editText.IsInEditing = true;
             CurrentDataSourceName = editText.Text = AddedDataSourceList.SelectedItem.ToString();
+            editText.LostFocus -= this.editBox_LostFocus;
             editText.LostFocus += this.editBox_LostFocus;
         }
 
@@ -327,8 +329,8 @@ namespace DashboardApplication.DesignLayout
             {
                 var removedReport = dashboardDataItem.CurrentDashboardReport.Reports.FindReportByName(dashboardDataItem.Tag.ToString());
                 // Widgets are cleared only when the selected source is one of the report's blended
-                // sources; the null check on removedReport comes after it is already used.
-                if (DataDesignViewModel.GetBlendingDataSourcesAndSchemas(removedReport).Item1.Any(x=>x==AddedDataSourceList.SelectedItem.ToString()) && removedReport != null)
+                // sources; a missing report is skipped.
+                if (removedReport != null && DataDesignViewModel.GetBlendingDataSourcesAndSchemas(removedReport).Item1.Any(x=>x==AddedDataSourceList.SelectedItem.ToString()))
                 {
                     // The report is made active before its elements are cleared; SummaryElements
                     // may be null, unlike the other collections.
