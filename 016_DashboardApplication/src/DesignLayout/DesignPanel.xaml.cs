@@ -828,7 +828,10 @@ namespace DashboardApplication.DesignLayout
                 {
                     using (MemoryStream newStream = new MemoryStream())
                     {
-                        System.Drawing.Image.FromFile(view.Tag as string).Save(newStream, System.Drawing.Imaging.ImageFormat.Png);
+                        using (System.Drawing.Image sourceImage = System.Drawing.Image.FromFile(view.Tag as string))
+                        {
+                            sourceImage.Save(newStream, System.Drawing.Imaging.ImageFormat.Png);
+                        }
                         newStream.Seek(0, SeekOrigin.Begin);
                         // BitmapCacheOption.OnLoad decodes the whole image at creation, so the
                         // memory stream can be disposed when the using block ends.
@@ -1530,11 +1533,11 @@ namespace DashboardApplication.DesignLayout
                     };
 
                     // RunWorkerCompleted runs on the UI thread that started the worker. Once the
-                    // stage count passes the canvas row count, the count is clamped and partial
-                    // loading ends.
+                    // stage count reaches or passes the canvas row count, the count is clamped and
+                    // partial loading ends.
                     backgroundWorker.RunWorkerCompleted += (obj, args) =>
                     {
-                        if (window.DashboardDesigner.TempCanvasRowCount > DesignCanvas.RowCount)
+                        if (window.DashboardDesigner.TempCanvasRowCount >= DesignCanvas.RowCount)
                         {
                             window.DashboardDesigner.TempCanvasRowCount = DesignCanvas.RowCount;
                             window.DashboardDesigner.isPartiallyLoaded = false;
