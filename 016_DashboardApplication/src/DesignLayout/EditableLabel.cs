@@ -84,7 +84,7 @@ namespace DashboardApplication.DesignLayout
 
         private void TitleTextBox_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            if (this.TitleTextBox.IsKeyboardFocused)
+            if (this.TitleTextBox.IsKeyboardFocused && !this.ButtonPopup.IsOpen)
             {
                 // Keeps the text from when editing starts so Cancel can restore it.
                 this.oldText = this.TitleTextBox.Text;
@@ -127,6 +127,7 @@ namespace DashboardApplication.DesignLayout
             // Reopens the popup if it was closed while the box kept focus.
             if (this.TitleTextBox.IsKeyboardFocused && !this.ButtonPopup.IsOpen)
             {
+                this.oldText = this.TitleTextBox.Text;
                 this.ButtonPopup.IsOpen = true;
             }
 
