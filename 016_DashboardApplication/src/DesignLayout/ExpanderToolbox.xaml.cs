@@ -518,6 +518,8 @@ namespace DashboardApplication.DesignLayout
                     if (PreviousControl.Children[1] is TextBlock && selectedButton.Children[0] is Button)
                     {
                         PreviousControl.Background = Brushes.Transparent;
+                        var previousButton = PreviousControl.Children[0] as Button;
+                        if (previousButton != null) previousButton.Background = Brushes.Transparent;
                         // The selection highlight is this colour at 20% opacity, applied to the
                         // selected panel's button background.
                         Brush brush1 = (Brush)new BrushConverter().ConvertFrom("#FF2B2424");
