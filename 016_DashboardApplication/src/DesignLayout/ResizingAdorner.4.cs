@@ -176,7 +176,7 @@ namespace DashboardApplication.DesignLayout
                         var backgroundWorker = new BackgroundWorker();
                         backgroundWorker.DoWork += (obj, args) =>
                         {
-                            (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner);
+                            Application.Current.Dispatcher.Invoke(new Action(() => (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner)));
                         };
                         backgroundWorker.RunWorkerCompleted += (obj, args) =>
                         {                       
@@ -300,14 +300,16 @@ namespace DashboardApplication.DesignLayout
                     // rounds halves to even, so 2.5 gives 2. The tile height must have a value, or
                     // .Value throws.
                     var res = Math.Round(decimal.Parse(((_maxHeight - ElementTop) / _designCanvas.TileSize.Height).Value.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));// Get the Number of rows to remove                
-                    // If the subtraction would drop below MaxRows, RowCount is first set to
-                    // MaxRows. The computed count is then still subtracted from that value on the
-                    // next statement.
+                    // If the subtraction would drop below MaxRows, RowCount is set to
+                    // MaxRows. Otherwise the computed count is subtracted from RowCount.
                     if (_designCanvas.RowCount - int.Parse(res.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture) < _designCanvas.MaxRows)
                     {
                         _designCanvas.RowCount = _designCanvas.MaxRows;
                     }
-                    _designCanvas.RowCount -= int.Parse(res.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);// Resetting the design canvas row count
+                    else
+                    {
+                        _designCanvas.RowCount -= int.Parse(res.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);// Resetting the design canvas row count
+                    }
                     // Puts the adorner border back at the item's original top after the row count
                     // changes.
                     Canvas.SetTop(_adornerBorder, _Adornertop); //Sets the top of the adornment border                
