@@ -273,7 +273,7 @@ namespace DashboardApplication.DesignLayout
 
                             worker1.DoWork += (obj, args) =>
                             {
-                                (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner);
+                                Application.Current.Dispatcher.Invoke(new Action(() => (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner)));
                             };
 
                             worker1.RunWorkerCompleted += (obj, args) =>
