@@ -164,8 +164,8 @@ namespace DashboardApplication.DesignLayout
                         command.Execute();
                     }
                     // The canvas trim below runs only after an accepted move that left rows under
-                    // the widget. The moveflag check keeps it from running on a committed move.
-                    if (tileInformationTopLeft != null && _designCanvas.RowCount > tileInformationTopLeft.Row + Grid.GetRowSpan(SelectedDashboardItem) && !moveflag)
+                    // the widget. The moveflag check keeps it from running after a rejected drop.
+                    if (tileInformationTopLeft != null && _designCanvas.RowCount > tileInformationTopLeft.Row + Grid.GetRowSpan(SelectedDashboardItem) && moveflag)
                     {
                         _oldTitleInformation = tileInformationTopLeft;
                         int rowspan = (int)SelectedDashboardItem.GetValue(Grid.RowSpanProperty);
@@ -409,7 +409,8 @@ namespace DashboardApplication.DesignLayout
                             BackgroundWorker backgroundWorker = new BackgroundWorker();
                             backgroundWorker.DoWork += (obj, args) =>
                             {
-                                (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner);
+                                Application.Current.Dispatcher.Invoke(new Action(() =>
+                                    (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner)));
                             };
                             backgroundWorker.RunWorkerCompleted += (obj, args) =>
                             {
