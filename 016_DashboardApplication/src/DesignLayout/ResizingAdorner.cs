@@ -70,6 +70,7 @@ namespace DashboardApplication.DesignLayout
         internal double tempposition;
         internal bool _resizeCompleted = false;
         private bool _widgetAdornerSize;
+        private bool _renderingRows;
         private DashboardCommandManagerInformation command = new DashboardCommandManagerInformation();
         #region Constructor
 
@@ -488,18 +489,23 @@ namespace DashboardApplication.DesignLayout
                     if ((Application.Current.MainWindow as MainWindow).DashboardDesigner.isPartiallyLoaded)
                     {
                         _positioningBorder.BorderBrush = (Brush)new BrushConverter().ConvertFromString("#ff0000");
-                        (Application.Current.MainWindow as MainWindow).DashboardDesigner.prevCanvasRowCount = (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount;
-                        (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount =
-                            (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount + 12;
-                        var rendering = new BackgroundWorker();
-                        // The DoWork handler runs on a thread-pool thread.
-                        rendering.DoWork += (obj,args)=> { ((Application.Current.MainWindow as MainWindow).DashboardDesigner).RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner); };
+                        if (!_renderingRows)
+                        {
+                            _renderingRows = true;
+                            (Application.Current.MainWindow as MainWindow).DashboardDesigner.prevCanvasRowCount = (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount;
+                            (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount =
+                                (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount + 12;
+                            var rendering = new BackgroundWorker();
+                            // The DoWork handler runs on a thread-pool thread and hands the rendering
+                            // to the UI thread.
+                            rendering.DoWork += (obj,args)=> { Dispatcher.Invoke(new Action(() => { ((Application.Current.MainWindow as MainWindow).DashboardDesigner).RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner); })); };
                         
-                        // The completed handler runs back on the UI thread. It caps
-                        // TempCanvasRowCount at DesignCanvasRowCount and, once the cap is reached,
-                        // marks loading as complete.
-                        rendering.RunWorkerCompleted += (obj, args) => { if ((Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount > GridCanvas.DesignCanvasRowCount) { (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount = GridCanvas.DesignCanvasRowCount; (Application.Current.MainWindow as MainWindow).DashboardDesigner.isPartiallyLoaded = false; } };
-                        rendering.RunWorkerAsync(this); 
+                            // The completed handler runs back on the UI thread. It caps
+                            // TempCanvasRowCount at DesignCanvasRowCount and, once the cap is reached,
+                            // marks loading as complete.
+                            rendering.RunWorkerCompleted += (obj, args) => { _renderingRows = false; if ((Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount > GridCanvas.DesignCanvasRowCount) { (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount = GridCanvas.DesignCanvasRowCount; (Application.Current.MainWindow as MainWindow).DashboardDesigner.isPartiallyLoaded = false; } };
+                            rendering.RunWorkerAsync(this); 
+                        }
                     }
                     // The canvas height and the designer row count both go up by one tile row so
                     // they stay in step. The view then scrolls to the new bottom.
