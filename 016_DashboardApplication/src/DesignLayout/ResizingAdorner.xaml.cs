@@ -71,6 +71,7 @@ namespace DashboardApplication.DesignLayout
                     {
                         //resetting the widget height and top position
                         SelectedDashboardItem.Height = Grid.GetRowSpan(SelectedDashboardItem) * this._designCanvas.TileHeight;
+                        height = SelectedDashboardItem.Height;
                         Canvas.SetTop(SelectedDashboardItem, this._top);
                     }
                     else if (this._designCanvas.HasElementOnBottom(tileInfo.Row, row, Grid.GetColumn(SelectedDashboardItem),
@@ -95,7 +96,7 @@ namespace DashboardApplication.DesignLayout
                         // ones after it depend on where the cursor was released, not on the
                         // widget's own column span.
                         if (rowSpan > 0 && colSpan >= 2 && (controlType == ControlTypeConstants.EjFilterCombo || controlType == ControlTypeConstants.EjDatePicker ||
-                            controlType == ControlTypeConstants.EjRangeSlider) || (controlType == ControlTypeConstants.Label && (rowSpan > 1 || colSpan >= 1)))
+                            controlType == ControlTypeConstants.EjRangeSlider) || (controlType == ControlTypeConstants.Label && rowSpan > 0 && (rowSpan > 1 || colSpan >= 1)))
                         {
                             DashboardCommandManagerInformation.SetCommand(new SetRowCommand(SelectedDashboardItem, tileInfo.Row, _designCanvas)); 
                             // The row span is clamped to at least 1 before it is stored. The
@@ -103,9 +104,8 @@ namespace DashboardApplication.DesignLayout
                             // height stay in step.
                             DashboardCommandManagerInformation.SetCommand(new SetRowSpanCommand(SelectedDashboardItem, rowSpan > 0 ? rowSpan : 1, _designCanvas));
                             DashboardCommandManagerInformation.SetCommand(new SetTopCommand(SelectedDashboardItem, tileInfo.Top, _designCanvas));
-                            // UpdateTileDetailsCommand is given the unclamped rowSpan, which can
-                            // differ from the clamped value passed to SetRowSpanCommand when
-                            // rowSpan is 0 or less.
+                            // UpdateTileDetailsCommand is given the unclamped rowSpan, which is
+                            // always greater than 0 in this branch.
                             DashboardCommandManagerInformation.SetCommand(new UpdateTileDetailsCommand(SelectedDashboardItem, tileInfo.Row, Grid.GetColumn(SelectedDashboardItem),
                                 Grid.GetColumnSpan(SelectedDashboardItem), rowSpan, _designCanvas)); 
                             height = ((rowSpan > 0 ? rowSpan : 1) * _designCanvas.TileHeight);
@@ -178,9 +178,9 @@ namespace DashboardApplication.DesignLayout
                             DashboardCommandManagerInformation.SetCommand(new SetRowCommand(SelectedDashboardItem, tochangeRow, _designCanvas));
                             DashboardCommandManagerInformation.SetCommand(new SetRowSpanCommand(SelectedDashboardItem, rowSpan, _designCanvas));
                             DashboardCommandManagerInformation.SetCommand(new SetTopCommand(SelectedDashboardItem, topSet, _designCanvas));
-                            // The tile details are recorded with a row span of 1 even though
-                            // SetRowSpanCommand receives rowSpan.
-                            DashboardCommandManagerInformation.SetCommand(new UpdateTileDetailsCommand(SelectedDashboardItem, tochangeRow, Grid.GetColumn(SelectedDashboardItem), Grid.GetColumnSpan(SelectedDashboardItem), 1, _designCanvas));
+                            // The tile details are recorded with the same rowSpan that
+                            // SetRowSpanCommand receives.
+                            DashboardCommandManagerInformation.SetCommand(new UpdateTileDetailsCommand(SelectedDashboardItem, tochangeRow, Grid.GetColumn(SelectedDashboardItem), Grid.GetColumnSpan(SelectedDashboardItem), rowSpan, _designCanvas));
                             height = rowSpan * _designCanvas.TileHeight;
                             // The boundary tile is cleared after use so that it is not used again
                             // by a later drag.
