@@ -207,8 +207,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
                     // name and password. With NoAuthentication, a matching address alone blocks
                     // the add.
                     if (mainWindow.DashboardServerInformation.All(i => (i.ServerName.ToLower(CultureInfo.InvariantCulture) != mainWindow.UserInformation.ServerName.ToLower(CultureInfo.InvariantCulture))
-                        || (AuthenticationType != DIPAuthenticationType.NoAuthentication && i.UserName.ToLower(CultureInfo.InvariantCulture) != mainWindow.UserInformation.UserName.ToLower(CultureInfo.InvariantCulture)
-                        || (AuthenticationType != DIPAuthenticationType.NoAuthentication && i.Password.ToLower(CultureInfo.InvariantCulture) != mainWindow.UserInformation.Password.ToLower(CultureInfo.InvariantCulture)))))
+                        || (AuthenticationType != DIPAuthenticationType.NoAuthentication && (i.UserName ?? string.Empty).ToLower(CultureInfo.InvariantCulture) != (mainWindow.UserInformation.UserName ?? string.Empty).ToLower(CultureInfo.InvariantCulture)
+                        || (AuthenticationType != DIPAuthenticationType.NoAuthentication && (i.Password ?? string.Empty).ToLower(CultureInfo.InvariantCulture) != (mainWindow.UserInformation.Password ?? string.Empty).ToLower(CultureInfo.InvariantCulture)))))
                     {
                         // A clone is stored so that later edits to UserInformation do not change
                         // the listed entry.
@@ -263,7 +263,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
                                                                           && ((i.AuthenticationType == DIPAuthenticationType.NoAuthentication && i.UserName == null)
                                                                           || i.UserName == mainWindow.UserInformation.Clone().UserName)
                                                                           && ((i.AuthenticationType == DIPAuthenticationType.NoAuthentication && i.ServerName == null)
-                                                                          || i.ServerName == mainWindow.UserInformation.Clone().ServerName)).ToList();
+                                                                          || i.ServerName == mainWindow.UserInformation.Clone().ServerName)
+                                                                          && i.Password == mainWindow.UserInformation.Password).ToList();
                     // Entries added earlier in this handler for the same address are removed, so a
                     // failed login does not block a retry as a duplicate.
                     foreach (var server in serverInfo) mainWindow.DashboardServerInformation.Remove(server);
