@@ -148,11 +148,18 @@ namespace DashboardApplication.DesignLayout.ViewModel
             File.WriteAllBytes(filename, bytecontent.FileContent);
             // Opens the saved file with whatever program the registry associates with the
             // extension.
+            string associatedProgram = GetAssociatedProgram(".sydx");
+            if (string.IsNullOrEmpty(associatedProgram))
+            {
+                AlertBox.ShowDescription = true;
+                AlertBox.Show("DD009", ResourceWrapper.ErrorWhileLaunchingLinkedDashboard, ResourceWrapper.ErrorWhileLaunchingLinkedDashboardDetail, null, MessageBoxImage.Error);
+                return;
+            }
             new Process
             {
                 StartInfo =
                 {
-                    FileName =  GetAssociatedProgram(".sydx"),
+                    FileName =  associatedProgram,
                     Arguments = "\"" + filename + "\""
                 }
             }.Start();
