@@ -60,9 +60,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
                 var Catagories = DashboardServerUtilities.AllCategories(new UserManager(this.mainWindow.UserManager.CurrentUser.Server, this.mainWindow.UserManager.CurrentUser.UserName, this.mainWindow.UserManager.CurrentUser.Password));
                 if (Catagories != null)
                 {
-                    // OrderBy never returns null, so the fallback list is never used. A null
-                    // Result would throw here instead.
-                    foreach (var catagory in Catagories.Result.OrderBy((ApiItemDetail n) => { return n.Name; }).ToList() ?? new List<ApiItemDetail>())
+                    // A null Result is treated as an empty list before sorting.
+                    foreach (var catagory in (Catagories.Result ?? new List<ApiItemDetail>()).OrderBy((ApiItemDetail n) => { return n.Name; }).ToList() ?? new List<ApiItemDetail>())
                     {
                         // The categories are built on the UI thread because CategoriesList is
                         // bound to the tree view. Invoke blocks until each category has been
@@ -240,7 +239,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
                         {
                             if (serverInfo.UserName == SwitchUser.Uname && serverInfo.Password == SwitchUser.Pwd)
                             {
-                                dashboardServerInformation.Remove(serverInfo);
+                                this.mainWindow.DashboardServerInformation.Remove(serverInfo);
                             }
                         }
                         foreach (var d in this.mainWindow.DashboardServerInformation)
@@ -357,9 +356,9 @@ namespace DashboardApplication.DesignLayout.ViewModel
 
                 this.mainWindow.UpdateDashboardCollection();
                 var selectedDashboard = this.mainWindow.DesignerTab.DashboardContainer;
-                // Last() throws if no dashboard was open before the import, because the snapshot
-                // is then empty.
-                selectedDashboard.SelectedDashboard = this.mainWindow.prevDashboardCollection.Last();
+                // LastOrDefault() gives null if no dashboard was open before the import, because
+                // the snapshot is then empty.
+                selectedDashboard.SelectedDashboard = this.mainWindow.prevDashboardCollection.LastOrDefault();
                 this.mainWindow.DashboardDesigner = this.mainWindow.DashboardDesignerCollection.FirstOrDefault(i => i.CurrentDashboardReport.DashboardDisplayName.Equals(selectedDashboard.SelectedDashboard));
                 this.mainWindow.isImportDashboard = false;
             };
