@@ -39,12 +39,14 @@ namespace DashboardApplication.DesignLayout.ViewModel
 
             List<DataSource> _overAllDataSources = new List<DataSource>();
             List<DashboardItem> _dashboardCollection = new List<DashboardItem>();
+            List<string> _originalDataSourceNames = _dataSources != null ? _dataSources.Select(i => i.Name).ToList() : new List<string>();
             foreach (var item in _dashboardItems)
             {
                 string reportName = string.Empty;
                 string updatedDatasourceName = string.Empty;
                 item.Id = Guid.NewGuid();
-                DataSource currentDataSource = _dataSources != null && _dataSources.Count > 0 ? _dataSources.FirstOrDefault(i => i.Name == item.DataSource) : null;
+                int dataSourceIndex = _originalDataSourceNames.IndexOf(item.DataSource);
+                DataSource currentDataSource = dataSourceIndex >= 0 ? _dataSources[dataSourceIndex] : null;
 
                 if (mainWindow.DashboardDesignerCollection.Any(i => i.CurrentDashboardReport.WidgetCollection.Keys.Contains(item.Name)))
                 {
@@ -337,7 +339,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
 
             foreach (ServerExplorerCollection currentValue in user)
             {
-                servers.Add(new ServerExplorerCollection { ServerName = currentValue.ServerName, UserName = currentValue.UserName, Password = currentValue.Password, Type = currentValue.Type });
+                servers.Add(new ServerExplorerCollection { ServerName = currentValue.ServerName, UserName = currentValue.UserName, Password = currentValue.Password, Type = currentValue.Type, AuthenticationType = currentValue.AuthenticationType });
             }
 
             foreach (ServerExplorerCollection servercoll in servers)
