@@ -18,7 +18,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
     {
         /// <summary>
         /// Refreshes only the file list of one signed-in server, then puts a freshly built
-        /// data-sources node into that server's tree node.
+        /// files node into that server's tree node.
         /// </summary>
         [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "result")]
         public void RefreshFiles(string serverName, string userName, string password)
@@ -43,10 +43,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
                     {
                         foreach (var file in (result.Result.OrderBy(n => n.Name)).ToList() ?? new List<ApiItemDetail>())
                         {
-                            // Each file node takes the credentials from the ServerName, UserName
-                            // and Password properties, not from the parameters passed in, so both
-                            // must describe the same server.
-                            Files.Add(new Server { Name = file.Name, ServerNodeType = ServerNode.File, FileId = file.Id, Sname = ServerName, Uname = UserName, Pwd = Password });
+                            // Each file node takes the credentials from the parameters passed in.
+                            Files.Add(new Server { Name = file.Name, ServerNodeType = ServerNode.File, FileId = file.Id, Sname = serverName, Uname = userName, Pwd = password });
                         }
                     }
                 }
@@ -58,20 +56,18 @@ namespace DashboardApplication.DesignLayout.ViewModel
                 // replaced after a failed file request.
                 return;
             }
-            // This node wraps the current datasources collection, so it shows whatever the last
-            // AddNewUserInexplorer call loaded.
-            dsserver = new Server { Name = ResourceWrapper.ServerExplorerDataSources, Servers = datasources, ServerNodeType = ServerNode.DataSources, Sname = serverName, Uname = userName, Pwd = password };
+            // This node wraps the file list just fetched for this server.
+            dsserver = new Server { Name = ResourceWrapper.ServerExplorerFiles, Servers = Files, ServerNodeType = ServerNode.Files, Sname = serverName, Uname = userName, Pwd = password };
             dashboardServers = DashboardServers;
             try
             {
                 foreach (var server in dashboardServers.Where(j => (j.ServerNodeType == ServerNode.DashboardServer)))
                 {
-                    foreach (var chM in server.Servers.Where(k => (k.ServerNodeType == ServerNode.DsServer && k.Sname == serverName)))
+                    foreach (var chM in server.Servers.Where(k => (k.ServerNodeType == ServerNode.DsServer && k.Sname == serverName && k.Uname == userName)))
                     {
-                        // The lookup compares the enum name with node names, so it finds a node
-                        // only when the node's Name equals that enum name; when nothing matches,
-                        // IndexOf returns -1 and the node is left alone.
-                        int index = chM.Servers.IndexOf(chM.Servers.Where(X => X.Name == ServerNode.DataSources.ToString()).FirstOrDefault());
+                        // The lookup compares node types, so it finds the files node; when
+                        // nothing matches, IndexOf returns -1 and the node is left alone.
+                        int index = chM.Servers.IndexOf(chM.Servers.Where(X => X.ServerNodeType == ServerNode.Files).FirstOrDefault());
                         if (index >= 0)
                         {
                             chM.Servers[index] = dsserver;
@@ -154,7 +150,7 @@ namespace DashboardApplication.DesignLayout.ViewModel
                 Password = mainWindow.UserInformation.Password;
                 SelectedDashboards = new List<ItemDetail>();
                 var dashboardItems = DashboardServerUtilities.GetItems(PublishType.Dashboard, new UserManager(mainWindow.UserInformation.ServerName, mainWindow.UserInformation.UserName, mainWindow.UserInformation.Password));
-                foreach (var dashboard in dashboardItems.Result ?? new List<ApiItemDetail>())
+                foreach (var dashboard in (dashboardItems != null ? dashboardItems.Result : null) ?? new List<ApiItemDetail>())
                 {
                     ServerDashboards.Add(dashboard);
                 }
@@ -201,8 +197,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
                     this.widgets.Add(new Server { Name = widget.Name, ServerNodeType = ServerNode.Widget, Sname = ServerName, Uname = UserName, Pwd = Password });
                 }
             }
-            // Files is filled here and assigned as the Files child on line 174; RefreshFiles later
-            // swaps in a new collection without changing that child.
+            // Files is filled here and assigned as the Files child below; RefreshFiles later puts
+            // a node with a new collection in that child's place.
             var files = DashboardServerUtilities.GetFileItems(ItemType.File, new UserManager(mainWindow.UserInformation.ServerName, mainWindow.UserInformation.UserName, mainWindow.UserInformation.Password));
             if (files != null && files.Result != null)
             {
