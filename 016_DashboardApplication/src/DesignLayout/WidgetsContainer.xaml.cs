@@ -157,6 +157,10 @@ namespace DashboardApplication.DesignLayout
                             data.SetData("DragSource", _draggedElement);
                             // The drag data is read again by name so it matches the item selected
                             // now.
+                            if (!SelectedDashboard.WidgetCollection.ContainsKey((ControlsHolderListbox.SelectedItem as ContainerItem).Name))
+                            {
+                                return;
+                            }
                             _draggedData = SelectedDashboard.WidgetCollection[(ControlsHolderListbox.SelectedItem as ContainerItem).Name];
 
                             data.SetData("DragData", _draggedData);
@@ -390,9 +394,10 @@ namespace DashboardApplication.DesignLayout
                 // key used to find the owning board.
                 System.Reflection.PropertyInfo propertyInfo = type.GetProperty("Name");
                 object propertyname = propertyInfo.GetValue(content, null);
-                // FirstOrDefault returns null when no board holds this widget name, and reading
-                // CurrentDashboardReport from it then throws.
-                SelectedDashboard = (System.Windows.Application.Current.MainWindow as MainWindow).DashboardDesignerCollection.FirstOrDefault(j => j.CurrentDashboardReport.WidgetCollection.Any(k => k.Key.Equals(propertyname))).CurrentDashboardReport;
+                // FirstOrDefault returns null when no board holds this widget name, and then no
+                // board is selected.
+                var ownerDesigner = (System.Windows.Application.Current.MainWindow as MainWindow).DashboardDesignerCollection.FirstOrDefault(j => j.CurrentDashboardReport.WidgetCollection.Any(k => k.Key.Equals(propertyname)));
+                SelectedDashboard = ownerDesigner != null ? ownerDesigner.CurrentDashboardReport : null;
                 ControlsHolderListbox.SelectionMode = SelectionMode.Single;
                 if ((e.OriginalSource.ToString() != "System.Windows.Controls.TextBoxView") && e.ButtonState == MouseButtonState.Pressed && ControlsHolderListbox.SelectedItem is ContainerItem)
                 {
