@@ -743,9 +743,16 @@ namespace DashboardApplication.DesignerLogManager
                 // The appender is pointed back at the previous file and the half-created new file
                 // is deleted. An appender that was null ends up here too, because File was
                 // assigned on it above.
-                appender.File = currentFileName;
-                appender.ActivateOptions();
-                File.Delete(newFileName);
+                if (appender != null)
+                {
+                    appender.File = currentFileName;
+                    appender.ActivateOptions();
+                }
+
+                if (!string.IsNullOrEmpty(newFileName))
+                {
+                    File.Delete(newFileName);
+                }
                 ParameterDictionary.Clear();
                 ParameterDictionary.Add("Current File Name", currentFileName);
                 ParameterDictionary.Add("New File Name", newFileName);
