@@ -12,7 +12,7 @@ namespace DashboardApplication.Html.ModelClasses
     /// <typeparam name="TKey">.</typeparam>
     /// <typeparam name="TValue">.</typeparam>
     [Serializable]
-    [TypeConverter(typeof(KeyValuePairConverter))]
+    [TypeConverter(typeof(TypeConverter))]
     public class RelativeDateRange<TKey,TValue> : ISerializable
     {
         /// <summary>
