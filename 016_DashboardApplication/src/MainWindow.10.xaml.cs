@@ -695,6 +695,10 @@ namespace DashboardApplication
                                         controlDesigner.DatasetDesigner.DataSetSchemas.MeasureSearchBox.Focus();
                                     }
                                 }
+                                else
+                                {
+                                    clearfilterToggle.Focus();
+                                }
                             }
                             else
                             {
@@ -748,7 +752,7 @@ namespace DashboardApplication
                         e.Handled = true;
                         break;
                     case Key.Up:
-                        if ((this.DesignerTab.SelectedItem as DesignerTabItem).ContentType != DesignerTabItemType.DashboardDesigner || this.DashboardDesigner.DesignCanvas.SelectedControl == null)
+                        if ((this.DesignerTab.SelectedItem as DesignerTabItem).ContentType != DesignerTabItemType.DashboardDesigner || this.DashboardDesigner.DesignCanvas.SelectedControl == null || (Keyboard.Modifiers == ModifierKeys.Control))
                             break;
                         bool hasCopy = false;
                         // Before moving up, the code checks whether the widget occupies the last
@@ -775,7 +779,7 @@ namespace DashboardApplication
                         e.Handled = true;
                         break;
                     case Key.Down:
-                        if ((this.DesignerTab.SelectedItem as DesignerTabItem).ContentType != DesignerTabItemType.DashboardDesigner || this.DashboardDesigner.DesignCanvas.SelectedControl == null)
+                        if ((this.DesignerTab.SelectedItem as DesignerTabItem).ContentType != DesignerTabItemType.DashboardDesigner || this.DashboardDesigner.DesignCanvas.SelectedControl == null || (Keyboard.Modifiers == ModifierKeys.Control))
                             break;
                         int currentrow = Grid.GetRow(this.DashboardDesigner.DesignCanvas.SelectedControl as UIElement);
                         // Plain Down moves the widget. When its bottom edge is on the last row,
