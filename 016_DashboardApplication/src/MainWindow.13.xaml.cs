@@ -462,8 +462,9 @@ namespace DashboardApplication
                     // Rebuilds the container's list from the names left after the removals above.
                     UpdateDashboardCollection();
 
-                    // Expects a current DashboardDesigner to exist once the deletion is done.
-                    dashboardcontainer.SelectedDashboard = this.DashboardDesigner.CurrentDashboardReport.DashboardDisplayName;
+                    // Selects the current DashboardDesigner when one is still open after the deletion.
+                    if (this.DashboardDesigner != null && DashboardDesignerCollection.Contains(this.DashboardDesigner))
+                        dashboardcontainer.SelectedDashboard = this.DashboardDesigner.CurrentDashboardReport.DashboardDisplayName;
                     designer = null;
                 }
                 else
