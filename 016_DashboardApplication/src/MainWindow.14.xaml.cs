@@ -296,8 +296,8 @@ namespace DashboardApplication
             this.SetCurrentDashboardDesigner();
             // Provisional value. When DashboardDesigner is not null it is overwritten below with
             // true, then with false if the dashboard designer tab is selected.
-            this.EnableCloseTabMenuItem(this.DashboardDesigner.CurrentDashboardReport.IsDirty ||
-                                                            this.DashboardDesigner.CurrentDashboardReport.AddedControls.Count > 0 ||
+            this.EnableCloseTabMenuItem((this.DashboardDesigner != null && (this.DashboardDesigner.CurrentDashboardReport.IsDirty ||
+                                                            this.DashboardDesigner.CurrentDashboardReport.AddedControls.Count > 0)) ||
                                                             DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.Count > 0 ? true : false);
 
             // Browser focus is given to the new tab before it is taken from the old one.
@@ -513,6 +513,7 @@ namespace DashboardApplication
                                         // are skipped for this switch.
                                         if (!filterDesigner.DataSourceList.IsEnabled)
                                         {
+                                            this.SetTabLoadingIndicatorVisibility(false);
                                             return;
                                         }
 
@@ -572,6 +573,11 @@ namespace DashboardApplication
                             if (dashboardControlsContainer != null)
                             {
                                 var dataControl = designCanvasWidget as DashboardDataControl;
+                                if (dataControl == null)
+                                {
+                                    continue;
+                                }
+
                                 string controlType = dataControl.ControlType;
                                 var controlDesigner = (DesignerTab.SelectedItem as DesignerTabItem).Content as ControlDesigner;
                                 this.DashboardDesigner.ControlName = controlType;
