@@ -48,11 +48,18 @@ namespace DashboardApplication
 
             // Clean the temporary files folder on each Designer application start up
             string configtodir = EnvironmentFolder + "TempDir\\";
-            // Not wrapped in a try block, so a locked file under TempDir throws out of Loaded and
-            // the command bindings below are never registered.
-            if (Directory.Exists(configtodir))
+            // Temp folder cleanup failures are only logged, so a locked file under TempDir never
+            // stops start-up.
+            try
             {
-                System.IO.Directory.Delete(configtodir, true);
+                if (Directory.Exists(configtodir))
+                {
+                    System.IO.Directory.Delete(configtodir, true);
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionLog.WriteExceptionLog(ex);
             }
 
             // Clean the Preview Directory on each startup
