@@ -113,7 +113,7 @@ namespace DashboardApplication
                     // "Sales.sydx" gives "Sales".
                     PackageName = Path.GetFileNameWithoutExtension(fileName);
                     SettingsWithTitle settingsTitleAndDescription = new SettingsWithTitle();
-                    string settingsPath = EnvironmentFolder + @"TempDir\Settings";
+                    string settingsPath = EnvironmentFolder + @"TempDir\Settings.xml";
                     using (_settingsFileStream = new FileStream(settingsPath, FileMode.Open))
                     {
                         settingsTitleAndDescription = xmlSettingsSerializer.Deserialize(_settingsFileStream) as SettingsWithTitle;
