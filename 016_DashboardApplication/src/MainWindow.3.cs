@@ -151,6 +151,11 @@ namespace DashboardApplication
                     // Each pass removes the first designer-type tab.
                     DesignerTabItem dashboardTab = this.DesignerTab.Items.Cast<DesignerTabItem>().FirstOrDefault(i => i.ContentType == DesignerTabItemType.DashboardDesigner);
 
+                    if (dashboardTab == null)
+                    {
+                        break;
+                    }
+
                     this.DesignerTab.Items.Remove(dashboardTab);
                     dashboardTab = null;
                 }
@@ -562,7 +567,10 @@ namespace DashboardApplication
             }
             else
             {
-                this.DashboardDesigner.ClearTempDirectory();
+                if (this.DashboardDesigner != null)
+                {
+                    this.DashboardDesigner.ClearTempDirectory();
+                }
 
                 var openDialog = new Microsoft.Win32.OpenFileDialog()
                 {
