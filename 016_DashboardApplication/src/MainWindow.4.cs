@@ -366,11 +366,15 @@ namespace DashboardApplication
                 // its tab; only the collection entry goes.
                 this.DesignerTab.Items.Remove(dashboardDesigner);
                 this.DashboardDesignerCollection.Remove(dashboardDesigner);
-                dashboardDesigner = null;
-                // The current designer is disposed and cleared too, even when it is not the one
+                // The current designer is disposed and cleared too only when it is the one
                 // passed in.
-                this.DashboardDesigner.Dispose();
-                this.DashboardDesigner = null;
+                if (this.DashboardDesigner == dashboardDesigner)
+                {
+                    this.DashboardDesigner.Dispose();
+                    this.DashboardDesigner = null;
+                }
+
+                dashboardDesigner = null;
             }));
         }
 
@@ -560,16 +564,12 @@ namespace DashboardApplication
                     MatchCollection columns = Regex.Matches(expression.Expression.DisplayText, "\\[(.*?)\\]");
                     foreach (Match column in columns)
                     {
-                        collection.ForEach(table => table.SchemaInfoCollection.ForEach(field =>
+                        // Matching is ordinal and case-sensitive. A token counts once, however
+                        // many tables hold the caption.
+                        if (collection.Any(table => table.SchemaInfoCollection.Any(field => field.Caption.Equals(column.Groups[1].Value))))
                         {
-                            // Matching is ordinal and case-sensitive. A caption found in two
-                            // tables counts twice, so one missing column can be offset by a
-                            // duplicate found elsewhere.
-                            if (field.Caption.Equals(column.Groups[1].Value))
-                            {
-                                count++;
-                            }
-                        }));
+                            count++;
+                        }
                     }
 
                     // The expression is invalid when the number of matches differs from the number
