@@ -92,6 +92,12 @@ namespace DashboardApplication
             // The branch is chosen by the last path returned by Directory.GetFiles, so the package
             // counts as new format only when that file's name contains "Settings.xml". If the
             // extract folder has no top-level files, getFileNames stays null.
+            if (getFileNames == null)
+            {
+                AlertBox.Show("DD003", ResourceWrapper.DashboardUnsupportedFileOpenMessage, ResourceWrapper.DashboardUnsupportedFileOpenDetail, null, MessageBoxImage.Hand);
+                return;
+            }
+
             if (getFileNames[getFileNames.Length - 1].Contains("Settings.xml"))
             {
                 var settingsWithTitle = new SettingsWithTitle();
