@@ -24,6 +24,8 @@ namespace DashboardApplication
     {
         #region Methods
 
+        private string _failedConnectionString;
+
         /// <summary>
         /// To Load data source from Sydx file
         /// </summary>
@@ -40,12 +42,15 @@ namespace DashboardApplication
                     try
                     {
                         // FailedFilePath holds the location the user chose after an earlier
-                        // missing-file error. It is applied only to the first source and then
-                        // cleared, so later loads use their stored paths again.
+                        // missing-file error. It is applied to the source that failed, or to the
+                        // first source when that is unknown, and then cleared, so later loads use
+                        // their stored paths again.
                         if (!string.IsNullOrEmpty(FailedFilePath) && dataSources.Count > 0)
                         {
-                            dataSources[0].ConnectionProperties.ConnectionString = string.Format(CultureInfo.InvariantCulture, "FilePath = {0}", FailedFilePath);
+                            DataSource failedSource = dataSources.Cast<DataSource>().FirstOrDefault(d => _failedConnectionString != null && d.ConnectionProperties.ConnectionString == _failedConnectionString) ?? dataSources[0];
+                            failedSource.ConnectionProperties.ConnectionString = string.Format(CultureInfo.InvariantCulture, "FilePath = {0}", FailedFilePath);
                             FailedFilePath = null;
+                            _failedConnectionString = null;
                         }
                         if (isImportDashboard)
                         {
@@ -177,14 +182,16 @@ namespace DashboardApplication
                     {
                         ExceptionLog.WriteExceptionLog(ex);
                         xmlFile.Close();
+                        DataSource failedSource = dataSources.Cast<DataSource>().FirstOrDefault(d => !string.IsNullOrEmpty(ex.FileName) && d.ConnectionProperties.ConnectionString != null && d.ConnectionProperties.ConnectionString.IndexOf(ex.FileName, StringComparison.OrdinalIgnoreCase) >= 0) ?? dataSources[0];
                         CustomControls.CustomAlertBox alert = new CustomControls.CustomAlertBox
                         {
                             Message = ex.Message,
-                            OldFilePath = dataSources[0].ConnectionProperties.ConnectionString,
+                            OldFilePath = failedSource.ConnectionProperties.ConnectionString,
                             Owner = this
                         };
                         if ((bool)alert.ShowDialog())
                         {
+                            _failedConnectionString = failedSource.ConnectionProperties.ConnectionString;
                             FailedFilePath = alert.FilePath;
                         }
                     }
