@@ -2049,7 +2049,7 @@ namespace DashboardApplication
                         if (orginalColumnSchemaInfo != null || innerItem.IsExpression)
                         {
                             // ColumnName falls back to Caption when the saved ColumnName is null.
-                            SchemaInfo tempSchemaInfo = orginalColumnSchemaInfo.Clone() as SchemaInfo;
+                            SchemaInfo tempSchemaInfo = orginalColumnSchemaInfo != null ? orginalColumnSchemaInfo.Clone() as SchemaInfo : new SchemaInfo();
 
                             //Defect id: 341967 For Singleton field
                             tempSchemaInfo.ColumnName = innerItem.ColumnName ?? innerItem.Caption;
