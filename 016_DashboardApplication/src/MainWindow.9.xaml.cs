@@ -223,9 +223,9 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(fc);
-                    // Convert.ToString turns a null data source into an empty string, so
-                    // ContainsKey does not throw and the engine becomes null.
-                    var engine = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
+                    // A null data source is checked first, so ContainsKey does not throw and
+                    // the engine becomes null.
+                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(comboBox, engine, currentDashboardReport);
                     // Passing the final name registers it with the name generator, so later
                     // generated names do not reuse it.
@@ -260,7 +260,7 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(fs);
-                    var engine = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
+                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(slider, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjRangeSlider, fs.Name);
                 }
@@ -294,7 +294,7 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(f);
-                    var engine = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
+                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(filterDP, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjDatePicker, f.Name);
                 }
@@ -328,7 +328,7 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(f);
-                    var engine = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
+                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(checkBox, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjCheckBox, f.Name);
                 }
@@ -363,7 +363,7 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(f);
-                    var engine = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
+                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(listBox, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjListBox, f.Name);
                 }
