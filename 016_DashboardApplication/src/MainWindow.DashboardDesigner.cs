@@ -634,12 +634,12 @@ namespace DashboardApplication
                                     PropertyValue = property.DefaultValue,
                                 };
                                 // Default custom properties are seeded only when none were loaded.
-                                // A property is added only if no existing entry has its name or
-                                // its default value, which prevents duplicates when the widget is
+                                // A property is added only if no existing entry has its name,
+                                // which prevents duplicates when the widget is
                                 // added again.
                                 if (!customWidget.IsPropertyLoaded)
                                 {
-                                    if (customWidget.CustomProperties.All(i => i.PropertyName != property.Name && !(i.PropertyValue == (object)property.DefaultValue)))
+                                    if (customWidget.CustomProperties.All(i => i.PropertyName != property.Name))
                                     {
                                         customWidget.CustomProperties.Add(customProperty.Clone() as CustomProperty);
                                     }
