@@ -203,8 +203,8 @@ namespace DashboardApplication
         static bool CheckGettingStartedWindow()
         {
             // The settings file lives under the application's base directory, not under
-            // ApplicationData, so the folder must be writable by the running user or
-            // CreateDirectory and Save throw.
+            // ApplicationData; when the folder is not writable by the running user, the window
+            // is shown without storing the setting.
             string filPath = AppDomain.CurrentDomain.BaseDirectory + "\\GettingStartedSetting\\GettingStartedInfo.xml";
             XmlDocument reader = new XmlDocument();
 
@@ -212,7 +212,14 @@ namespace DashboardApplication
             // avoids the call.
             if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\GettingStartedSetting"))
             {
-                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\GettingStartedSetting");
+                try
+                {
+                    Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\GettingStartedSetting");
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    return true;
+                }
             }
 
             // On first run a default file is written with ShowGettingStartedWindow set to "True",
@@ -226,7 +233,14 @@ namespace DashboardApplication
                 XmlNode element = reader.CreateElement("ShowGettingStartedWindow");
                 element.AppendChild(reader.CreateTextNode("True"));
                 root.AppendChild(element);
-                reader.Save(filPath);
+                try
+                {
+                    reader.Save(filPath);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    return true;
+                }
             }
 
             // Always reloads from disk, even right after creating the file, so both paths read the
