@@ -76,6 +76,10 @@ namespace DashboardApplication
                 {
                     SchemaInfoCollection = DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[dashboardItem.DataSource].SchemaDetails;
                 }
+                else
+                {
+                    SchemaInfoCollection = null;
+                }
 
                 // Fields are remapped only with a non-empty schema and a resolved data source.
                 // Otherwise the report's fields, filters and calculations are cleared, so no field
