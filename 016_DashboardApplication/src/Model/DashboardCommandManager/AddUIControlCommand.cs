@@ -296,9 +296,9 @@ namespace DashboardApplication.Model.DashboardCommandManager
             // This checks whether another designer also holds a container with the same control
             // name; if so, the header text is left as it is.
             bool isMultipleDesigner = (Application.Current.MainWindow as MainWindow).DashboardDesignerCollection.Any(i => i != _dashboardDesigner && _container != null && i.CurrentDashboardReport.Controls.Any(j => j.Name.Equals(_container.ControlName)));
-            // Otherwise the last five characters are cut from the header text, which assumes the
-            // text is at least five characters long; a shorter one throws.
-            _container.HeaderText = _container != null && _container.HeaderText != null && !isMultipleDesigner ? _container.HeaderText.Substring(0, _container.HeaderText.Length - 5) : _container.HeaderText;
+            // Otherwise the last five characters are cut from the header text when it is at least
+            // five characters long; a shorter one is left as it is.
+            _container.HeaderText = _container != null && _container.HeaderText != null && _container.HeaderText.Length >= 5 && !isMultipleDesigner ? _container.HeaderText.Substring(0, _container.HeaderText.Length - 5) : _container.HeaderText;
             _container.SubTitle = _container.SubTitle;
             // The delete passes the stored isNotInCanvas flag as deleteFromCanvas, so whether the
             // widget and container entries are also removed depends on how this command was built.
