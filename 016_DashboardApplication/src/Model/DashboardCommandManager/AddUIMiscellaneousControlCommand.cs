@@ -130,6 +130,12 @@ namespace DashboardApplication.Model.DashboardCommandManager
         /// </summary>
         public void Undo()
         {
+            // Execute adds nothing for a type other than Label, so there is nothing to delete.
+            if (_control == null)
+            {
+                return;
+            }
+
             // The four-argument delete is used, so the widget collection and container list are
             // not cleared on undo.
             var deleteCommand = new DashboardControlDeleteCommand(_control, _dashboardDesigner, _designCanvas, _dashboardDesigner.CurrentDashboardReport);
