@@ -33,15 +33,17 @@ namespace DashboardApplication.Model.DashboardCommandManager
         private readonly string _dataSourceName;
         private MainWindow _mainWindow = Application.Current.MainWindow as MainWindow;
         private string _oldSummaryType;
+        private SortDirection _oldSortDirection;
         public MeasureSummaryChangedCommand(System.Windows.Controls.MenuItem menuItem, Syncfusion.Dashboard.Base.Data.SchemaInfo schemaNode, RelationalSplitButton relationalSplitButton)
         {
             _menuItem = menuItem;
             _relationalSplitButton = relationalSplitButton;
             // The previous summary type is captured at construction, before Execute runs, because
-            // Undo replays it through the same string switch. Enum names such as "Minimum",
-            // "Maximum" and "StDev" do not match the menu tags "Min", "Max" and "StdDev", so those
-            // values fall through the switch unchanged on Undo.
-            _oldSummaryType = schemaNode.SummaryType.ToString();
+            // Undo replays it through the same string switch. A type has several enum names, such
+            // as Max and Maximum, so it is saved as the menu tag that names the same value.
+            _oldSummaryType = new[] { "Sum", "Count", "Average", "Min", "Max", "StdDev", "Var", "DistinctCount", "WeightedAverage", "None" }
+                .FirstOrDefault(tag => (SummaryType)Enum.Parse(typeof(SummaryType), tag) == schemaNode.SummaryType) ?? schemaNode.SummaryType.ToString();
+            _oldSortDirection = schemaNode.SortDirection;
             _dataSourceName = relationalSplitButton.Host.DataEngine.DataSourceName;
 
         }
@@ -142,6 +144,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
         public void Undo()
         {
             SetSummaryType(_oldSummaryType);
+            _relationalSplitButton.SchemaInfoNode.SortDirection = _oldSortDirection;
         }
     }
     public class AddMeasureFilterCommand : DashboardCommandBase, IDashboardCommand
@@ -177,11 +180,9 @@ namespace DashboardApplication.Model.DashboardCommandManager
             else
             {
                 var oldFilterInfo = new FilterColumn();
-                // The saved state refers to the same MeasureFilters instance as the node, so the
-                // saved column shares that object rather than holding an independent copy.
+                // The saved state keeps the node's own MeasureFilters instance. SetFilterColumn
+                // replaces it on the node rather than changing it, so Undo puts it back as it was.
                 oldFilterInfo.MeasureFilterInfo = _schmeaNode.FilterInfo.MeasureFilterInfo;
-                oldFilterInfo.MeasureFilterInfo.Values.AddRange(_schmeaNode.FilterInfo.MeasureFilterInfo.Values);
-                oldFilterInfo.MeasureFilterInfo.Conditions = _schmeaNode.FilterInfo.MeasureFilterInfo.Conditions;
                 _oldFilterColumn = oldFilterInfo;
             }
 
@@ -197,11 +198,11 @@ namespace DashboardApplication.Model.DashboardCommandManager
             var relationalFilterForControl = measureFilterRangeForControl.Where(m => m.HeaderName == _schmeaNode.Caption).ToList();
             if (relationalFilterForControl.Count() > 0)
             {
+                int rangeIndex = measureFilterRangeForControl.IndexOf(relationalFilterForControl[0]);
                 if (filterColumn == null)
                 {
-                    // Only the local list slot is set; the collection held by the active report is
-                    // not changed by this assignment.
-                    relationalFilterForControl[0] = null;
+                    // The matching entry is removed from the collection held by the active report.
+                    measureFilterRangeForControl.RemoveAt(rangeIndex);
                 }
                 else
                 {
@@ -211,6 +212,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                         HeaderName = _schmeaNode.Caption,
                     };
                     relationalFilterForControl[0].Value.AddRange(_schmeaNode.FilterInfo.MeasureFilterInfo.Values);
+                    measureFilterRangeForControl[rangeIndex] = relationalFilterForControl[0];
                 }
             }
             else
@@ -222,6 +224,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                 };
                 relationalFilterRange.Value.AddRange(_schmeaNode.FilterInfo.MeasureFilterInfo.Values);
                 measureFilterRangeForControl.Add(relationalFilterRange);
+                _dashboardReport.ActiveReport.MeasureFilterForControl = measureFilterRangeForControl;
             }
             if (_mainWindow.DashboardDesigner != null)
             {
