@@ -242,6 +242,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                     if (mode == Mode.InProgress)
                     {
                         redoStack.Clear();
+                        tempRedoStack.Clear();
                     }
 
                     // Commands already marked IsDone are skipped. They are neither re-executed nor
@@ -452,6 +453,10 @@ namespace DashboardApplication.Model.DashboardCommandManager
                     if (redoStack.Count > 0)
                     {
                         bool hasAxisElementChanged = false;
+                        if (InTransaction && commandStack.Count > 0)
+                        {
+                            undoStack.Push(new List<IDashboardCommand>(commandStack), true);
+                        }
                         commandStack = redoStack.Pop(false);
 
                         // The batch was stored in reverse by Undo, so iterating backwards replays
