@@ -72,10 +72,12 @@ namespace DashboardApplication.Model.DashboardCommandManager
             // The stored reference is replaced with a fresh lookup by name. This keeps the command
             // working after the element is recreated with the same name.
             _uiElement = _designCanvas.Children.OfType<FrameworkElement>().Where(r => r.Name == _name).FirstOrDefault();
-            // If no child has this name, _uiElement is null and setting Height throws. Undo guards
-            // against that case.
-            _uiElement.Height = _height;
-            _uiElement.Width = _width;
+            // If no child has this name, _uiElement is null and nothing is changed, as in Undo.
+            if (_uiElement != null)
+            {
+                _uiElement.Height = _height;
+                _uiElement.Width = _width;
+            }
         }      
 
         /// <summary>
