@@ -230,13 +230,8 @@ namespace DashboardApplication.Model.DashboardCommandManager
                             newWidgetName = _designer.GetDashboardItemName(item.WidgetType.ToString().Equals("CustomWidget") ? item.WidgetName.ToString() : item.WidgetType.ToString(), string.Empty);
                         }
                     });
-                    // A widget with no usable source is imported with no data source. For a widget
-                    // that is not a label, this step is skipped once an earlier widget has set
-                    // dataSource.
-                    if (item is LabelItem || dataSource == null)
-                    {
-                        this._viewmodel.UpdateImportedReport(string.Empty, !string.IsNullOrEmpty(newWidgetName) ? newWidgetName : item.Name, null, item);
-                    }
+                    // A widget with no usable source is imported with no data source.
+                    this._viewmodel.UpdateImportedReport(string.Empty, !string.IsNullOrEmpty(newWidgetName) ? newWidgetName : item.Name, null, item);
                 }
 
                 // These names are what Undo removes, so they must be the final, possibly renamed,
@@ -306,7 +301,10 @@ namespace DashboardApplication.Model.DashboardCommandManager
                             this._designer.MainWindow.ViewModel.RelationalDataManagerList.Remove(dataSource.Name);
                         }
 
-                        this._designer.MainWindow.ViewModel.RelationalDataManagerList.Add(dataSource.Name, connectionProperties.DataEngine);
+                        if (connectionProperties != null)
+                        {
+                            this._designer.MainWindow.ViewModel.RelationalDataManagerList.Add(dataSource.Name, connectionProperties.DataEngine);
+                        }
                     }
 
                     // A reused source is dropped from the collection, so it is not loaded again
