@@ -11,6 +11,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
     public class LinkUrlCommands : DashboardCommandBase, IDashboardCommand
     {
         private FrameworkElement _urlText;
+        private string _previousurl;
         /// <summary>
         /// This string is captured once at construction and is not changed afterwards.
         /// </summary>
@@ -23,11 +24,12 @@ namespace DashboardApplication.Model.DashboardCommandManager
         }
         public void Execute()
         {
+            _previousurl = (_urlText as TextBox).Text;
             (_urlText as TextBox).Text = _currenturl;
         }
         public void Undo()
         {
-            (_urlText as TextBox).Text=_currenturl;
+            (_urlText as TextBox).Text=_previousurl;
         }
     }
 }
