@@ -146,10 +146,13 @@ namespace DashboardApplication.Modules.Controls {
                             // in the value is doubled for the RowFilter string literal.
                             var filter = "[" + seriesField.Replace("]", "\\]") + "] = '" + name.Replace("'", "''") + "'";
                             Datatable.DefaultView.RowFilter = filter;
+                        } else {
+                            Datatable.DefaultView.RowFilter = "IsNull(Convert([" + seriesField.Replace("]", "\\]") + "], 'System.String'), '') = ''";
                         }
                         // ToTable copies only the rows the view currently passes, so each series
                         // sees just the rows for its name.
                         var dataTable = Datatable.DefaultView.ToTable();
+                        Datatable.DefaultView.RowFilter = string.Empty;
                         // The series column is constant within the filtered rows, so it is dropped
                         // from the per-series table.
                         dataTable.Columns.Remove(seriesField);
