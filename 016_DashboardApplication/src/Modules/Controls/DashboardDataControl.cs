@@ -607,7 +607,13 @@ namespace DashboardApplication.Modules.Controls
             else if (e.Message.Contains("#controlResized"))
             {
                 //It is used to sent a callback data after the webbrowser _invalidated_
+                if (this._errorTimer != null)
+                {
+                    this._errorTimer.Dispose();
+                }
+
                 this._errorTimer = new System.Timers.Timer(1000);
+                this._errorTimer.AutoReset = false;
                 // System.Timers.Timer raises Elapsed on a thread-pool thread, so the UI state is
                 // reset through the dispatcher.
                 this._errorTimer.Elapsed += (s, eventArgs) =>
@@ -1130,7 +1136,7 @@ namespace DashboardApplication.Modules.Controls
                             filterValue.MeasureFilterInfo.Values.AddRange(new List<double>());
                             for (int j = 0; j < item.SelectedItems.Count; j++)
                             {
-                                filterValue.MeasureFilterInfo.Values.Add(Convert.ToDouble(item.SelectedItems[j]));
+                                filterValue.MeasureFilterInfo.Values.Add(Convert.ToDouble(item.SelectedItems[j], CultureInfo.InvariantCulture));
                             }
 
                             filterValue.MeasureFilterInfo.Conditions = NumberFilterOption.Equals;
