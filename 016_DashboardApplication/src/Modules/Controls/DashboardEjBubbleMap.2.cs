@@ -254,7 +254,7 @@ namespace DashboardApplication.Modules.Controls
                     // first field is used.
                     if (Field == null || Field.Count == 0)
                     {
-                        string path = IsCustomShape ? ShapePath : AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + Shape.Name + ".json";
+                        string path = IsCustomShape && !string.IsNullOrEmpty(ShapePath) ? ShapePath : AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + Shape.Name + ".json";
                         GetShapePropertyPath(path);
                     }
                  
@@ -269,7 +269,7 @@ namespace DashboardApplication.Modules.Controls
                         ShowTooltip = true,
                         BubbleSettings = bubbleSettings,
                         EnableMouseHover = true,
-                        ShapeData = IsCustomShape ? File.ReadAllText(ShapePath).Trim() : File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + Shape.Name + ".json").Trim(),
+                        ShapeData = IsCustomShape && !string.IsNullOrEmpty(ShapePath) ? File.ReadAllText(ShapePath).Trim() : File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "JsonShapes//" + Shape.Name + ".json").Trim(),
                         AlternatePropertyPath = GetMapColumns(Field),
                         ShapePropertyPath = Field.Contains("name") ? "name" : Field[0],
                         ShapeDataPath = ShapeIDPath,
@@ -303,7 +303,7 @@ namespace DashboardApplication.Modules.Controls
 
                 ////Mapmeasure format
                 string measureFormat = string.Empty;
-                if (DataEngine != null)
+                if (DataEngine != null && CurrentDashboardReport != null)
                 {
                     var currentReport = CurrentDashboardReport.Reports[Convert.ToString(Tag, CultureInfo.InvariantCulture)];
                     if (currentReport != null && currentReport.RowElements.Count > 0 && currentReport.ColumnElements.Count > 0)
