@@ -154,8 +154,8 @@ namespace DashboardApplication.Modules.Controls
             }
             else if ((report.ColumnElements.Count > 0 && report.ColumnElements.First().FormatProperties.Unit == NumberFormat.Trillion) || (report.ColumnElements.Count == 0 && report.RowElements.Count > 0 && report.RowElements.First().FormatProperties.Unit == NumberFormat.Trillion))
             {
-                ActualValue = !string.IsNullOrEmpty(actualValue.Value) ? Convert.ToDouble(actualValue.Value) / valueThree : 0;
-                TargetValue = !string.IsNullOrEmpty(targetValue.Value) ? Convert.ToDouble(targetValue.Value) / valueThree : 0;
+                ActualValue = !string.IsNullOrEmpty(actualValue.Value) ? Convert.ToDouble(actualValue.Value) / valueFour : 0;
+                TargetValue = !string.IsNullOrEmpty(targetValue.Value) ? Convert.ToDouble(targetValue.Value) / valueFour : 0;
             }
             else if ((report.ColumnElements.Count > 0 && report.ColumnElements.First().FormatProperties.Unit == NumberFormat.Thousand) || (report.ColumnElements.Count == 0 && report.RowElements.Count > 0 && report.RowElements.First().FormatProperties.Unit == NumberFormat.Thousand))
             {
