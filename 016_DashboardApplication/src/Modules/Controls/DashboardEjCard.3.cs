@@ -97,13 +97,13 @@ namespace DashboardApplication.Modules.Controls
                     values = dataTable.AsEnumerable().Min(x => x.IsNull(columnName) ? 0 : Convert.ToDecimal(x[columnName])).ToString();
                     break;
                 case SummaryType.StdDev:
-                    // The enum name becomes the DataTable.Compute aggregate name, giving an
-                    // expression like "StdDev(col)". The filter leaves null cells out of the
+                    // The DataTable.Compute aggregate name is used, giving an
+                    // expression like "StDev(col)". The filter leaves null cells out of the
                     // calculation.
-                    values = dataTable.Compute(summaryType + "(" + columnName + ")", columnName + " Is Not Null").ToString();
+                    values = dataTable.Compute("StDev(" + columnName + ")", columnName + " Is Not Null").ToString();
                     break;
                 case SummaryType.Variance:
-                    values = dataTable.Compute(summaryType + "(" + columnName + ")", columnName + " Is Not Null").ToString();
+                    values = dataTable.Compute("Var(" + columnName + ")", columnName + " Is Not Null").ToString();
                     break;
                 default:
                     // Any other summary kind falls back to a sum.
