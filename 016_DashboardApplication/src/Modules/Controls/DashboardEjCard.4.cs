@@ -588,6 +588,7 @@ namespace DashboardApplication.Modules.Controls
                                                     // stored. Null selections are saved as empty
                                                     // strings.
                                                     _currentSchemaInfo.FilterInfo = model.IsCheckAll == null || (bool)!model.IsCheckAll ? model.FilterInfo : null;
+                                                    _currentSchemaInfo.FilterValues.Clear();
                                                     _currentSchemaInfo.FilterValues.AddRange(model.IsExactDateSchema ? new List<string>() : (model.IsCheckAll == null || (bool)!model.IsCheckAll) ? model.SelectedItemsToFilter.Select(i => i == null ? string.Empty : i).ToList() : new List<string>());
                                                     _currentSchemaInfo.IsTop = model.IsTopFilter;
                                                     _currentSchemaInfo.IsFilter = true;
