@@ -807,7 +807,7 @@ namespace DashboardApplication.Modules.Controls
                                 // generated "Actual vs Target" label. That check is
                                 // case-insensitive and ignores spaces, so "Actual VS Target" also
                                 // matches.
-                                dashboardEJCard.ContainerHeader = string.IsNullOrEmpty(dashboardEJCard.CustomHeaderText) && args.NewValue != null && Convert.ToString(args.NewValue, CultureInfo.InvariantCulture).Replace(" ", "").ToLower(CultureInfo.InvariantCulture) != "actualvstarget" && !dashboardEJCard.HasSeriesField ? (string)args.NewValue : dashboardEJCard.HeaderText;
+                                dashboardEJCard.ContainerHeader = string.IsNullOrEmpty(dashboardEJCard.CustomHeaderText) && args.NewValue != null && Convert.ToString(args.NewValue, CultureInfo.InvariantCulture).Replace(" ", "").ToLower(CultureInfo.InvariantCulture) != "actualvstarget" && !dashboardEJCard.HasSeriesField ? (string)args.NewValue : dashboardEJCard.ContainerHeader;
                             }
                         }));
 
@@ -1061,7 +1061,7 @@ namespace DashboardApplication.Modules.Controls
                                 dashboardEJCard.AddToUndoStack(dashboardEJCard, "SparklineOpacity", Args.OldValue, Args.NewValue);
                                 // Opacity is sent as a quoted string. The default 1.000 is written
                                 // as '1'.
-                                dashboardEJCard.InjectPropertyToBrowser("SparklineOpacity", "'" + Args.NewValue.ToString() + "'");
+                                dashboardEJCard.InjectPropertyToBrowser("SparklineOpacity", "'" + Convert.ToString(Args.NewValue, CultureInfo.InvariantCulture) + "'");
                             }
                         }));
 
