@@ -340,11 +340,14 @@ namespace DashboardApplication.Modules.Controls
                     }
                     var javaScriptSerializer = new JavaScriptSerializer();
 
-                    // The first measure gets a default format so that it never has null format
-                    // properties. Later measures are read without that guard.
-                    if (columnElement[0].FormatProperties == null)
+                    // Every measure without format properties gets a default format, so none is
+                    // read as null.
+                    foreach (var formatElement in columnElement)
                     {
-                        columnElement[0].FormatProperties = new MeasureFormat();
+                        if (formatElement.FormatProperties == null)
+                        {
+                            formatElement.FormatProperties = new MeasureFormat();
+                        }
                     }
 
                     // Each axis format list holds exactly one entry and is serialized to a JSON
@@ -679,9 +682,10 @@ namespace DashboardApplication.Modules.Controls
             var report = new RelationalReport();
             if (DataEngine != null && ItemsSource != null)
             {
-                report = CurrentDashboardReport.Reports.FindReportByName(Convert.ToString(Tag, CultureInfo.InvariantCulture));
-                if (report != null)
+                var foundReport = CurrentDashboardReport.Reports.FindReportByName(Convert.ToString(Tag, CultureInfo.InvariantCulture));
+                if (foundReport != null)
                 {
+                    report = foundReport;
 
                     List<SchemaInfo> columnElement =
                     report.ColumnElements.FindAll(i => i.AxisType == AxisType.PlotAxis);
@@ -879,7 +883,7 @@ namespace DashboardApplication.Modules.Controls
                                         // A value that cannot be parsed as a double falls back to
                                         // 0, because TryParse leaves tempYVal at 0 on failure.
                                         // DBNull and null also plot as 0.
-                                        point.Y = dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[item.UniqueColumnName], CultureInfo.InvariantCulture), out tempYVal) ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : tempYVal : 0;
+                                        point.Y = dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[item.UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempYVal) ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : tempYVal : 0;
 
                                         // A percentage label is shown only for the 100% stacked
                                         // types when the measure is formatted as a percentage.
@@ -891,7 +895,7 @@ namespace DashboardApplication.Modules.Controls
                                                             ? string.Empty
                                                             : (Convert.ToDouble(dr[item.UniqueColumnName] ?? 0) / tempResult * 100).ToString("N" + item.FormatProperties.DecimalPoints, CultureInfo.InvariantCulture) + "%" + (ShowAdornmentInfo && IsAdornmentCustomText ? " " + AdornmentCustomText : string.Empty))
                                                         : (GetFormattedTextForBasicChart(
-                                                                    (dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[item.UniqueColumnName], CultureInfo.InvariantCulture), out tempYVal) ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : tempYVal : 0),
+                                                                    (dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[item.UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempYVal) ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : tempYVal : 0),
                                                                         item) +
                                                           (ShowAdornmentInfo && IsAdornmentCustomText
                                                               ? " " + AdornmentCustomText
@@ -899,14 +903,14 @@ namespace DashboardApplication.Modules.Controls
                                         if (ChartType == SeriesType.Bubble && bubbleItem != null)
                                         {
                                             double tempSizeVal = 0.0;
-                                            point.Size = dr[bubbleItem.UniqueColumnName] != DBNull.Value && dr[bubbleItem.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture), out tempSizeVal) ? Convert.ToDouble(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture) : tempSizeVal : 0;
-                                            point.Text = point.Text + "\u007F" + GetFormattedTextForBasicChart(dr[bubbleItem.UniqueColumnName] != DBNull.Value && dr[bubbleItem.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture), out tempSizeVal) ? Convert.ToDouble(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture) : tempSizeVal : 0, bubbleItem);
+                                            point.Size = dr[bubbleItem.UniqueColumnName] != DBNull.Value && dr[bubbleItem.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempSizeVal) ? Convert.ToDouble(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture) : tempSizeVal : 0;
+                                            point.Text = point.Text + "\u007F" + GetFormattedTextForBasicChart(dr[bubbleItem.UniqueColumnName] != DBNull.Value && dr[bubbleItem.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempSizeVal) ? Convert.ToDouble(dr[bubbleItem.UniqueColumnName], CultureInfo.InvariantCulture) : tempSizeVal : 0, bubbleItem);
                                         }
                                         else if (ChartType == SeriesType.Bubble && bubbleItem == null)
                                         {
                                             // Without a paired bubble column, the bubble size
                                             // equals the measure value itself.
-                                            point.Size = dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[item.UniqueColumnName], CultureInfo.InvariantCulture), out tempYVal) ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : tempYVal : 0;
+                                            point.Size = dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? double.TryParse(Convert.ToString(dr[item.UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempYVal) ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : tempYVal : 0;
 
                                         }
                                         ejSeries.Points.Add(point);
@@ -1069,7 +1073,7 @@ namespace DashboardApplication.Modules.Controls
                                             Y = dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : 0,
                                         };
                                         point.Text = (ChartType == SeriesType.StackingArea100 || ChartType == SeriesType.StackingColumn100 || ChartType == SeriesType.StackingBar100) && item.FormatProperties.FormatType == DataValueFormat.Percentage
-                                                        ? (Convert.ToDouble(dr[item.UniqueColumnName]) / tempResult * 100).ToString("N" + item.FormatProperties.DecimalPoints, CultureInfo.InvariantCulture) + "%" + (ShowAdornmentInfo && IsAdornmentCustomText ? " " + AdornmentCustomText : string.Empty)
+                                                        ? (dr[item.UniqueColumnName] == DBNull.Value ? string.Empty : (Convert.ToDouble(dr[item.UniqueColumnName]) / tempResult * 100).ToString("N" + item.FormatProperties.DecimalPoints, CultureInfo.InvariantCulture) + "%" + (ShowAdornmentInfo && IsAdornmentCustomText ? " " + AdornmentCustomText : string.Empty))
                                                         : (GetFormattedTextForBasicChart(
                                                                     (dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : 0),
                                                                         item) +
@@ -1283,9 +1287,8 @@ namespace DashboardApplication.Modules.Controls
                 // were configured, which suggests the data simply produced nothing.
                 if (ejChart.Series.Count == 0)
                 {
-                    // report is never null here because it starts as a new RelationalReport. It
-                    // would be null only if FindReportByName had returned null, in which case
-                    // columnElement could not be read.
+                    // report is never null here because it starts as a new RelationalReport and
+                    // is replaced only by a report that FindReportByName actually found.
                     List<SchemaInfo> columnElement = report.ColumnElements.FindAll(i => i.AxisType == AxisType.PlotAxis);
                     ShowWidgetInfo = report != null && columnElement != null && columnElement.Count > 0;
                     // The chart is created in a zero-delay timeout after document ready, and it is
