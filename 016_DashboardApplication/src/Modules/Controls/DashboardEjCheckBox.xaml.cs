@@ -121,6 +121,7 @@ namespace DashboardApplication.Modules.Controls
                         {
                             report.ColumnElements[0].DateTimeFormat = DateTimeFormat.Normal;
                             report.ColumnElements[0].RelativeDateItems.Clear();
+                            _mainWindow = _mainWindow ?? Application.Current.MainWindow as MainWindow;
                             if (_mainWindow.DashboardDesigner != null)
                             {
                                 _mainWindow.DashboardDesigner.NotifyActiveColumnChanged(dependencyObject.DataEngine, dependencyObject.CurrentDashboardReport);
