@@ -905,8 +905,8 @@ namespace DashboardApplication.Modules.Controls
             value = dataTable.Rows.Count > 0 ? Convert.ToDouble(dataTable.Rows[0][uniqueColumn]) : 0; 
             }
             else{
-           // The tabular path throws on an empty table (Min of no elements) or on a null cell.
-           value = Convert.ToDouble(dataTable.AsEnumerable().Min(r => Convert.ToDouble(r.Field<object>(uniqueColumn),CultureInfo.InvariantCulture))); 
+           // The tabular path treats an empty table as zero and throws on a null cell.
+           value = dataTable.Rows.Count > 0 ? Convert.ToDouble(dataTable.AsEnumerable().Min(r => Convert.ToDouble(r.Field<object>(uniqueColumn),CultureInfo.InvariantCulture))) : 0; 
             }
             return value <= 0;
         }
