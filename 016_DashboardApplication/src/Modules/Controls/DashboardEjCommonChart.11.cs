@@ -99,7 +99,7 @@ namespace DashboardApplication.Modules.Controls
             {
                 // The script runs asynchronously, and nothing waits for or checks its result. It
                 // is skipped while no browser exists.
-                WebBrowser.ExecuteScriptAsync("PropertyInjector('disableResponsiveness'," + IsInControlDesign.ToString().ToUpperInvariant() + ")");
+                WebBrowser.ExecuteScriptAsync("PropertyInjector('disableResponsiveness'," + IsInControlDesign.ToString().ToLowerInvariant() + ")");
             }
         }
         #endregion
