@@ -1641,10 +1641,10 @@ namespace DashboardApplication.Modules.Controls
                                         // notify the designer and redraw.
                                         proportion.AddToUndoStack(proportion, "ChartType", args.OldValue, args.NewValue);
                                         proportion.IsResponsive = false;
-                                        if (proportion.CurrentDashboardReport != null)
+                                        if (_mainWindow != null && proportion.CurrentDashboardReport != null)
                                         {
-                                            // Unlike the standard chart branch, the main window is
-                                            // not checked here before it is used.
+                                            // As in the standard chart branch, the main window is
+                                            // checked here before it is used.
                                             _mainWindow.DashboardDesigner.NotifyActiveColumnChanged(proportion.DataEngine, proportion.CurrentDashboardReport, null, DashboardDesigner.WidgetNotificationType.DeferToInstant);
                                         }
                                         proportion.Refresh();
