@@ -30,7 +30,7 @@ namespace DashboardApplication.Modules.Controls
                         {
                             ColumnName = dimension.ColumnName,
                             UniqueColumnName = dimension.ColumnName,
-                            ItemDataType = DataFormatHelper.GetValueDataType(excelData.Rows[0][dimension.ColumnName].GetType()),
+                            ItemDataType = DataFormatHelper.GetValueDataType(excelData.Rows.Count > 0 ? excelData.Rows[0][dimension.ColumnName].GetType() : dimension.DataType),
                             Dimension = dimension.ColumnName,
                             Measures = new Collection<Measure>()
                         });
