@@ -226,7 +226,7 @@ namespace DashboardApplication.Modules.Controls
                             {
                                 var measureName = CurrentSchemaInfo.ConditionMeasureName.Contains("Condition_")
                                     ? CurrentSchemaInfo.ConditionMeasureName.Substring(11)
-                                    : CurrentSchemaInfo.TopMeasureName;
+                                    : CurrentSchemaInfo.ConditionMeasureName;
                                 filterbox.ViewModel.SelectedMeasureForCondition =
                                     filterbox.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
                                 filterbox.ViewModel.SelectedSummaryForCondition = CurrentSchemaInfo.ConditionSummaryType;
@@ -269,6 +269,7 @@ namespace DashboardApplication.Modules.Controls
                                             ? true
                                             : false;
 
+                                        CurrentSchemaInfo.FilterValues.Clear();
                                         CurrentSchemaInfo.FilterValues.AddRange(model.IsExactDateSchema
                                             ? new List<string>()
                                             : (model.IsCheckAll == true
@@ -280,7 +281,9 @@ namespace DashboardApplication.Modules.Controls
 
                                         CurrentSchemaInfo.SortingOrder = model.Mode;
                                         CurrentSchemaInfo.TopCount = model.TopCount;
-                                        CurrentSchemaInfo.TopMeasureName = model.SelectedMeasureForTop.UniqueColumnName;
+                                        CurrentSchemaInfo.TopMeasureName = model.SelectedMeasureForTop != null
+                                            ? model.SelectedMeasureForTop.UniqueColumnName
+                                            : CurrentSchemaInfo.TopMeasureName;
                                         CurrentSchemaInfo.TopNSummaryType = model.SelectedSummaryForTop;
                                         CurrentSchemaInfo.DisplaySeries = DisplayFormat.TopN;
 
