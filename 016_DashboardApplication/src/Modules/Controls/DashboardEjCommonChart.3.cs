@@ -70,7 +70,7 @@ namespace DashboardApplication.Modules.Controls
                         {
                             foreach (DataRow row in Datatable.Rows)
                             {
-                                double totalValue = GetSumValueofStackedSeries(row, item.UniqueColumnName);
+                                double totalValue = GetSumValueofStackedSeries(row, columnElement);
                                 // X maps DBNull or null to "(Null)" and an empty string to
                                 // "(Blanks)". Double quotes become single quotes because the
                                 // series is serialized to JSON and passed as script text. A null Y

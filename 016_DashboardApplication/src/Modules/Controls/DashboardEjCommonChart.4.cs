@@ -54,7 +54,7 @@ namespace DashboardApplication.Modules.Controls
                     {
                         // The divisor is never zero, because GetSumValueofStackedSeries returns 1
                         // in place of 0.
-                        double bysumvalue = GetSumValueofStackedSeries(dr, item.UniqueColumnName);
+                        double bysumvalue = GetSumValueofStackedSeries(dr, measureColumns);
                         // Null or DBNull X becomes "(Null)" and an empty string becomes
                         // "(Blanks)", the same markers the server-mode drill filter recognises.
                         // Double quotes become single quotes, likely to keep the tooltip and label
@@ -63,7 +63,7 @@ namespace DashboardApplication.Modules.Controls
                         // decimal gives "25%".
                         chartSeries.Points.Add(new Points() { X = dr[xAxisPoints] is DBNull || dr[xAxisPoints] == null ? "(Null)" : string.IsNullOrEmpty(dr[xAxisPoints].ToString()) ? "(Blanks)" : dr[xAxisPoints].ToString().Replace('"', '\''),
                             Y = dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? System.Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : 0,
-                            Text = (ChartType == SeriesType.FastStackedBar || ChartType == SeriesType.StackingLine || ChartType == SeriesType.StepStackedLine) && item.FormatProperties.FormatType == DataValueFormat.Percentage ? ((Math.Round(Convert.ToDouble(dr[item.UniqueColumnName]) / bysumvalue * 100, item.FormatProperties.DecimalPoints)) + "%") + (IsAdornmentCustomText ? (" " + AdornmentCustomText) : string.Empty)
+                            Text = (ChartType == SeriesType.FastStackedBar || ChartType == SeriesType.StackingLine || ChartType == SeriesType.StepStackedLine) && item.FormatProperties.FormatType == DataValueFormat.Percentage ? ((Math.Round((dr[item.UniqueColumnName] != DBNull.Value && dr[item.UniqueColumnName] != null ? Convert.ToDouble(dr[item.UniqueColumnName]) : 0) / bysumvalue * 100, item.FormatProperties.DecimalPoints)) + "%") + (IsAdornmentCustomText ? (" " + AdornmentCustomText) : string.Empty)
                             : GetFormattedTextForBasicChart((dr[item.UniqueColumnName]) != DBNull.Value && dr[item.UniqueColumnName] != null ? System.Convert.ToDouble(dr[item.UniqueColumnName], CultureInfo.InvariantCulture) : 0, item) + (IsAdornmentCustomText ? (" " + AdornmentCustomText) : string.Empty)
                         });
                     }
@@ -119,7 +119,7 @@ namespace DashboardApplication.Modules.Controls
                 // YAxisName was set to that name bind to it.
                 ejChart.PrimaryYAxis.Name = PrimaryMaxPointYAxisName;
                 ejChart.PrimaryYAxis.Title.Text = priaryTitle;
-                ejChart.PrimaryYAxis.Orientation = (ChartType == SeriesType.Bar || ChartType == SeriesType.StackingBar) && IsBasicChartType ? "Horizontal" : "Vertical";
+                ejChart.PrimaryYAxis.Orientation = (ChartType == SeriesType.Bar || ChartType == SeriesType.StackingBar || ChartType == SeriesType.FastStackedBar) && IsBasicChartType ? "Horizontal" : "Vertical";
             }
             else if (IsAllSecondary && !IsAllPrimary)
             {
@@ -220,18 +220,15 @@ namespace DashboardApplication.Modules.Controls
         /// Returns the stack total for the row, used as the percentage divisor. It stays 1 for
         /// non-stacked types or when the total is zero.
         /// </summary>
-        private double GetSumValueofStackedSeries(DataRow dataRow,string columnName)
+        private double GetSumValueofStackedSeries(DataRow dataRow, List<SchemaInfo> measures)
         {
             double bySumValue = 0;
             if (ChartType == SeriesType.FastStackedBar || ChartType == SeriesType.StepStackedLine || ChartType == SeriesType.StackingLine)
             {
-                for (int i = 0; i < dataRow.ItemArray.Length; i++)
+                // Only the measures are counted, so the category cell of the row is not.
+                foreach (var measure in measures)
                 {
-                    // Values stored as strings are not counted.
-                    if (dataRow[columnName].GetType() != typeof(string))
-                    {
-                        bySumValue += dataRow[columnName] != DBNull.Value && dataRow[columnName] != null ? Math.Abs(System.Convert.ToDouble(dataRow[columnName], CultureInfo.InvariantCulture)) : 0;
-                    }
+                    bySumValue += dataRow[measure.UniqueColumnName] != DBNull.Value && dataRow[measure.UniqueColumnName] != null ? Math.Abs(System.Convert.ToDouble(dataRow[measure.UniqueColumnName], CultureInfo.InvariantCulture)) : 0;
                 }
             }
 
