@@ -270,9 +270,10 @@ namespace DashboardApplication.Modules.Controls
                     {
                         // This assumes CustomComparisonTypes holds an entry keyed by seriesName
                         // and that its ChartType matches a SeriesType member name. With no
-                        // matching key, FirstOrDefault yields null and the dereference throws. An
-                        // unknown name makes Enum.Parse throw.
-                        series.Type = (SeriesType)Enum.Parse(typeof(SeriesType), CustomComparisonTypes.FirstOrDefault(i => i.Key == seriesName).ChartType);
+                        // matching key, the series falls back to "Column". An unknown name makes
+                        // Enum.Parse throw.
+                        CustomChartType comparisonType = CustomComparisonTypes.FirstOrDefault(i => i.Key == seriesName || i.Key == seriesName.Replace('"', '\''));
+                        series.Type = (SeriesType)Enum.Parse(typeof(SeriesType), comparisonType != null ? comparisonType.ChartType : "Column");
                     }
                 }
             }
