@@ -88,7 +88,7 @@ namespace DashboardApplication.Modules.Controls
             // so the label is dark. For #FFFF80 it is about 0.75, so the label is white.
             if (!(ColorTranslator.FromHtml(seriesColor).GetBrightness() < 0.8))
             {
-                return "000000";
+                return "#000000";
             }
 
             return "#FFFFFF";
