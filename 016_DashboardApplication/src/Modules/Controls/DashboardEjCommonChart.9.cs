@@ -224,7 +224,7 @@ namespace DashboardApplication.Modules.Controls
                 }
             });
 
-            if (changetable && this.SortType != BarChartSortType.None && !r.ColumnElements[0].IsCustomSortApplied && r.RowElements[0].SortingInfo == null)
+            if (changetable && this.SortType != BarChartSortType.None && !r.ColumnElements[0].IsCustomSortApplied && (r.RowElements.Count == 0 || r.RowElements[0].SortingInfo == null))
             {
                 var sortMeasure = this.SortingMeasure == null ? list[0].UniqueColumnName : this.SortingMeasure.UniqueColumnName;
                 var sortType = this.SortType == BarChartSortType.Ascending ? " ASC" : " DESC";
