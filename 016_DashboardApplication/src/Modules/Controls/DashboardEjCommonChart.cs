@@ -290,7 +290,7 @@ namespace DashboardApplication.Modules.Controls
                         // Receiving the same selection payload twice in a row toggles it off. The
                         // filter info, the selected values and the stored state are cleared, so
                         // the next identical message selects again.
-                        if (!PreviousState.Equals(message))
+                        if (!string.Equals(PreviousState, message))
                         {
                             SelectedValues = new JavaScriptSerializer().Deserialize<List<ItemSelection>>(message);
                             if (SelectedValues != null)
