@@ -548,9 +548,9 @@ namespace DashboardApplication.Modules.Controls
                         table.Locale = CultureInfo.InvariantCulture;
                         var min = table.AsEnumerable().Min(r => Convert.ToDateTime(r.Field<object>(table.Columns[0].ColumnName), CultureInfo.InvariantCulture));
                         var max = table.AsEnumerable().Max(r => Convert.ToDateTime(r.Field<object>(table.Columns[0].ColumnName), CultureInfo.InvariantCulture));
-                        // The current culture's short date, not _sysFormat.
-                        MinDate = min.ToShortDateString();
-                        MaxDate = max.ToShortDateString();
+                        // Rendered in _sysFormat, the pattern ResetInitialSelectionFilter parses.
+                        MinDate = min.ToString(_sysFormat);
+                        MaxDate = max.ToString(_sysFormat);
 
                         // ParseExact tries these patterns in order and keeps the first that
                         // matches. Month-first patterns come before day-first ones, so a value
