@@ -1442,7 +1442,7 @@ namespace DashboardApplication.Modules.Controls
                                                     filterBox.ViewModel.SelectedValue = _currentSchemaInfo.Values[0].ToString(CultureInfo.InvariantCulture);
                                                     if (_currentSchemaInfo.Values.Count > 1)
                                                     {
-                                                        filterBox.ViewModel.SelectedValue = _currentSchemaInfo.Values[1].ToString(CultureInfo.InvariantCulture);
+                                                        filterBox.ViewModel.SecondValue = _currentSchemaInfo.Values[1].ToString(CultureInfo.InvariantCulture);
                                                     }
                                                 }
                                                 else if (report.ColumnElements.Count > 0)
@@ -1492,6 +1492,7 @@ namespace DashboardApplication.Modules.Controls
                                                                 filterValues = new List<string>();
                                                             }
 
+                                                            _currentSchemaInfo.FilterValues.Clear();
                                                             _currentSchemaInfo.FilterValues.AddRange(filterValues);
                                                             _currentSchemaInfo.IsTop = filterViewModel.IsTopFilter;
                                                             _currentSchemaInfo.IsFilter = true;
@@ -1955,7 +1956,7 @@ namespace DashboardApplication.Modules.Controls
             var filterInfo = "";
             try
             {
-                filterInfo = WebBrowser.EvaluateScriptAsync("getGaugeSelectedInfo()", new TimeSpan(0, 0, 5)).ToString();
+                filterInfo = WebBrowser.EvaluateScriptAsync("getGaugeSelectedInfo()", new TimeSpan(0, 0, 5)).Result.Result.ToString();
             }
             catch (Exception)
             {
