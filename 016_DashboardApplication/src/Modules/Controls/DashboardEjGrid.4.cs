@@ -438,7 +438,8 @@ namespace DashboardApplication.Modules.Controls
         /// </summary>
         public bool AllowFilter
         {
-            get; set;
+            get { return (bool)GetValue(AllowFilterProperty); }
+            set { SetValue(AllowFilterProperty, value); }
         }
 
         /// <summary>
