@@ -98,7 +98,7 @@ namespace DashboardApplication.Modules.Controls
             this.ItemsSource = this.ChangeDateTimeFormat(this.ItemsSource, hierarchyColumns);
             this.ItemsSource = DashboardEjTreeMap.GetNullandEmptyCustomizedData(this.ItemsSource, hierarchyColumns);
 
-            if (this.TemplateColumns != null)
+            if (this.TemplateColumns != null || (report.KpiElements != null && report.KpiElements.Count > 0))
             {
                 if (this.DataEngine != null)
                 {
@@ -110,9 +110,9 @@ namespace DashboardApplication.Modules.Controls
                     List<string> kpiRemovedTemplateColumns = new List<string>();
                     foreach (SchemaInfo kpiElement in currentReport.KpiElements)
                     {
-                        // A KPI is kept while either its actual or its target column is still in
-                        // the report. It is dropped only when both are gone.
-                        if (!(hierarchyUniqueColumnNames.Contains(kpiElement.KpiInfo.ActualColumn.Key) || hierarchyUniqueColumnNames.Contains(kpiElement.KpiInfo.TargetColumn.Key)))
+                        // A KPI is kept while both its actual and its target column are still in
+                        // the report. It is dropped when either is gone.
+                        if (!(hierarchyUniqueColumnNames.Contains(kpiElement.KpiInfo.ActualColumn.Key) && hierarchyUniqueColumnNames.Contains(kpiElement.KpiInfo.TargetColumn.Key)))
                         {
                             kpiRemovedTemplateColumns.Add(kpiElement.UniqueColumnName);
                         }
@@ -213,7 +213,7 @@ namespace DashboardApplication.Modules.Controls
                     }
                 }
 
-                foreach (KeyValuePair<string, ConditionalFormatSettings> templateColumn in this.TemplateColumns)
+                foreach (KeyValuePair<string, ConditionalFormatSettings> templateColumn in this.TemplateColumns ?? Enumerable.Empty<KeyValuePair<string, ConditionalFormatSettings>>())
                 {
                     // A grid bar takes its range from the mapped column itself, and only when any
                     // ranges were found.
@@ -389,17 +389,17 @@ namespace DashboardApplication.Modules.Controls
                                 // Each colour bar works on a new copy of the current ItemsSource,
                                 // which then replaces it. This keeps the columns added by earlier
                                 // bars.
-                                DataTable dt = this.ItemsSource.AsEnumerable().CopyToDataTable();
+                                DataTable dt = this.ItemsSource.Copy();
                                 DataView dv = dt.DefaultView;
                                 // Rows with null values are left out before sorting, so the first
                                 // and last rows give the smallest and largest values.
                                 dv.RowFilter = "[" + condition.TargetMeasureColumnDetails.UniqueColumnName + "] IS NOT NULL OR [" + condition.TargetMeasureColumnDetails.UniqueColumnName + "] = ''";
                                 dv.Sort = "[" + condition.TargetMeasureColumnDetails.UniqueColumnName + "] ASC";
                                 DataTable sortedTable = dv.ToTable();
-                                // This reads the first row, so it needs at least one row to remain
-                                // after filtering.
-                                double minValue = Convert.ToDouble(sortedTable.Rows[0][condition.TargetMeasureColumnDetails.UniqueColumnName]);
-                                double maxvalue = Convert.ToDouble(sortedTable.Rows[sortedTable.Rows.Count - 1][condition.TargetMeasureColumnDetails.UniqueColumnName]);
+                                // This reads the first and last rows. When no row remains after
+                                // filtering, both values are 0.
+                                double minValue = sortedTable.Rows.Count > 0 ? Convert.ToDouble(sortedTable.Rows[0][condition.TargetMeasureColumnDetails.UniqueColumnName]) : 0;
+                                double maxvalue = sortedTable.Rows.Count > 0 ? Convert.ToDouble(sortedTable.Rows[sortedTable.Rows.Count - 1][condition.TargetMeasureColumnDetails.UniqueColumnName]) : 0;
                                 condition.MaximumValue = maxvalue;
                                 condition.MinimumValue = minValue;
 
