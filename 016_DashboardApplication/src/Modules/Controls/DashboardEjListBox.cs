@@ -419,7 +419,7 @@ namespace DashboardApplication.Modules.Controls
                             {
                                 if (row[HiddenColumnName] is DBNull || row[HiddenColumnName] == null)
                                 {
-                                    HiddenItemsSource.Insert(0, "(Null)");
+                                    HiddenItemsSource.Add("(Null)");
                                 }
                                 else
                                 {
