@@ -1006,7 +1006,7 @@ namespace DashboardApplication.Modules.Controls
                 DataTable tempTable = new DataTable();
                 tempTable.Columns.Add("Columns");
                 tempTable.Columns.Add("Values", typeof(double));
-                for (int i = 0; i < report.ColumnElements.Count; i++)
+                for (int i = 0; i < report.ColumnElements.Count && this.ItemsSource.Rows.Count > 0; i++)
                 {
                     DataRow tempRow = tempTable.NewRow();
                     tempRow["Columns"] = this.ItemsSource.Columns[i];
