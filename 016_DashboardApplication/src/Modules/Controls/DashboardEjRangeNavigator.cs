@@ -400,7 +400,7 @@ namespace DashboardApplication.Modules.Controls
                     dashboardReport.ActiveReport.RowElements.RemoveAt(0);
                     if (CurrentDashboardReport.ActiveReport.TopNFilterElements.FirstOrDefault(i => i.ColumnName == schema.ColumnName) != null)
                     {
-                        CurrentDashboardReport.ActiveReport.TopNFilterElements.Remove(schema);
+                        CurrentDashboardReport.ActiveReport.TopNFilterElements.Remove(CurrentDashboardReport.ActiveReport.TopNFilterElements.FirstOrDefault(i => i.ColumnName == schema.ColumnName));
                     }
                 }
 
@@ -1490,7 +1490,7 @@ namespace DashboardApplication.Modules.Controls
                 {
                     // The script runs asynchronously with a five-second timeout; failures are only
                     // logged.
-                    WebBrowser.EvaluateScriptAsync("SetAutoFitProperty(" + IsInControlDesign.ToString().ToUpperInvariant() + ")", TimeSpan.FromSeconds(5));
+                    WebBrowser.EvaluateScriptAsync("SetAutoFitProperty(" + IsInControlDesign.ToString().ToLowerInvariant() + ")", TimeSpan.FromSeconds(5));
                 }
             }
             catch (Exception ex)
