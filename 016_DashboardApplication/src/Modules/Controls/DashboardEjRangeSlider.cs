@@ -940,11 +940,11 @@ namespace DashboardApplication.Modules.Controls
                                 filterAvailable = false;
                                 if (filter.MeasureFilterInfo != null)
                                 {
-                                    filter.MeasureFilterInfo.Values[1] = filterMaxValue;
+                                    filter.MeasureFilterInfo.Values[filter.MeasureFilterInfo.Values.Count - 1] = filterMaxValue;
                                 }
                                 else if (filter.DateFilterInfo != null)
                                 {
-                                    filter.DateFilterInfo.DateFilterList[1] = filterMaxValue.ToString();
+                                    filter.DateFilterInfo.DateFilterList[filter.DateFilterInfo.DateFilterList.Count - 1] = filterMaxValue.ToString();
                                 }
                                 break;
                             }
@@ -974,9 +974,9 @@ namespace DashboardApplication.Modules.Controls
                         DateTime filterMaxValue = DateTime.ParseExact(this.Maximum, sliderFormat, CultureInfo.CurrentCulture);
                         foreach (SelectedFilterValue filter in this.SelectedFilterInfo)
                         {
-                            // Each date filter must hold at least two entries.
+                            // Each date filter holds a start and an end, or one entry for a single slider.
                             var min = DateTime.ParseExact(filter.DateFilterInfo.DateFilterList[0], sliderFormat, CultureInfo.CurrentCulture);
-                            var max = DateTime.ParseExact(filter.DateFilterInfo.DateFilterList[1], sliderFormat, CultureInfo.CurrentCulture);
+                            var max = DateTime.ParseExact(filter.DateFilterInfo.DateFilterList[filter.DateFilterInfo.DateFilterList.Count - 1], sliderFormat, CultureInfo.CurrentCulture);
                             if (min >= filterMinValue && min <= filterMaxValue && max >= filterMinValue && max <= filterMaxValue)
                             {
                                 filterAvailable = false;
