@@ -526,7 +526,8 @@ namespace DashboardApplication.Modules.Controls
                         //If Measure has TopN filter then refresh the engine to get top n filtered result
                         if (schemaInfoList.Any(i => i.IsTop || i.HasCondition))
                         {
-                            if (_mainWindow.DashboardDesigner != null)
+                            var mainWindow = _mainWindow ?? Application.Current.MainWindow as MainWindow;
+                            if (mainWindow != null && mainWindow.DashboardDesigner != null)
                             {
                                 try
                                 {
@@ -1353,7 +1354,7 @@ namespace DashboardApplication.Modules.Controls
                     // selection restore come after the resize trigger.
                     script = " $(function () {window.formatCulture = '" + culture.Name + "';window.legendFormat=" + new JavaScriptSerializer().Serialize(legendFormats)
                         + ";window.treeMapRange=" + javaScriptSerializer.Serialize(treemapRanges)
-                        + ";window.drillHeaderName='" + this.EjTreeMap.Header + "';$(\"#container\").ejTreeMap(" + this.jsonString
+                        + ";window.drillHeaderName='" + (this.EjTreeMap.Header ?? string.Empty).Replace("\\", "\\\\").Replace("'", "\\'") + "';$(\"#container\").ejTreeMap(" + this.jsonString
                         + ");PropertyInjector('disableResponsiveness'," + this.IsInControlDesign.ToString().ToLowerInvariant()
                         + ");EnableResponsive(" + screenHeight.ToString(CultureInfo.InvariantCulture) + "," + screenWidth.ToString(CultureInfo.InvariantCulture)
                         + ");$(window).trigger('resize');window.treeMapDimension=" + serializer.SerializeToJson(treemapDimensions)
@@ -2079,13 +2080,13 @@ namespace DashboardApplication.Modules.Controls
                                         if (this._currentSchemaInfo.HasCondition)
                                         {
                                             // Condition measure names may carry a "Condition_"
-                                            // prefix. Eleven characters are skipped.
-                                            string measureName = this._currentSchemaInfo.ConditionMeasureName.Contains("Condition_") ? this._currentSchemaInfo.ConditionMeasureName.Substring(11) : this._currentSchemaInfo.TopMeasureName;
+                                            // prefix. Ten characters are skipped.
+                                            string measureName = this._currentSchemaInfo.ConditionMeasureName.Contains("Condition_") ? this._currentSchemaInfo.ConditionMeasureName.Substring(10) : this._currentSchemaInfo.ConditionMeasureName;
                                             filterBox.ViewModel.SelectedMeasureForCondition = filterBox.ViewModel.Measures.FirstOrDefault(
                                                 i => i.UniqueColumnName == measureName);
                                             filterBox.ViewModel.SelectedSummaryForCondition = this._currentSchemaInfo.ConditionSummaryType;
                                             filterBox.ViewModel.SelectedCondition =
-                                                _mainWindow.ViewModel.GetMeasureConditionString(this._currentSchemaInfo.MeasureConditions);
+                                                mainWindow.ViewModel.GetMeasureConditionString(this._currentSchemaInfo.MeasureConditions);
                                             // The first stored value fills the value box. When a
                                             // second value exists it overwrites the first in the
                                             // same box.
