@@ -149,8 +149,8 @@ namespace DashboardApplication.Modules.Controls
 
         /// <summary>
         /// Read once, when the type is first used. It stays null if the main window is not a
-        /// MainWindow at that point. It is static, so clearing it in Dispose affects every pivot
-        /// grid, and the callbacks check it for null before use.
+        /// MainWindow at that point. It is static and shared by every pivot grid, so Dispose
+        /// re-reads it rather than clearing it, and the callbacks check it for null before use.
         /// </summary>
         private static MainWindow _mainWindow = Application.Current.MainWindow as MainWindow;
 
@@ -508,7 +508,7 @@ namespace DashboardApplication.Modules.Controls
             ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this);
             if (controlDesigner != null)
             {
-                controlDesigner.WidgetDataRestrictionInfo = args.IsFiltered ? Visibility.Visible : Visibility.Collapsed;
+                controlDesigner.WidgetDataRestrictionInfo = args != null && args.IsFiltered ? Visibility.Visible : Visibility.Collapsed;
                 controlDesigner.WidgetDataRestrictionInfoText = ResourceWrapper.WidgetsDataRestrictedRecordsAlert;
             }
 
@@ -529,6 +529,12 @@ namespace DashboardApplication.Modules.Controls
                 {
                     return;
                 }
+            }
+
+            // The base handler reads args too, so a notification without arguments stops here.
+            if (args == null)
+            {
+                return;
             }
 
             base.DataEngineActiveColumnsChanged(sender, args);
@@ -1362,6 +1368,7 @@ namespace DashboardApplication.Modules.Controls
             clonePivotGrid.EnableColumnGrandTotal = this.EnableColumnGrandTotal;
             clonePivotGrid.EnableRowGrandTotal = this.EnableRowGrandTotal;
             clonePivotGrid.EnableGroupingBar = this.EnableGroupingBar;
+            clonePivotGrid.EnableFrozenHeaders = this.EnableFrozenHeaders;
             clonePivotGrid.EnableMeasureSorting = this.EnableMeasureSorting;
             clonePivotGrid.IsLinked = this.IsLinked;
             clonePivotGrid.DashboardLinkContent = this.DashboardLinkContent;
@@ -1415,8 +1422,8 @@ namespace DashboardApplication.Modules.Controls
                     this.DataSource = null;
                 }
 
-                // The main window reference is static, so every instance loses it here.
-                _mainWindow = null;
+                // The main window reference is static and shared, so it is re-read rather than cleared.
+                _mainWindow = Application.Current != null ? Application.Current.MainWindow as MainWindow : null;
                 base.Dispose();
             }
         }
