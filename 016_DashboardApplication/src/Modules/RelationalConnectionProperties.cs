@@ -164,16 +164,16 @@ namespace DashboardApplication.Modules
         /// <returns>Instance of RelationalConnectionProperties</returns>
         public object Clone()
         {
-            // TableRelation, TablePositions and ConnectionParameters are shared by reference with
-            // the clone. CanWrite, DataSourceId, ExtractedDataFilePath, WorkBook and Reports are
-            // not copied, so the clone gets a fresh empty Reports collection.
+            // ConnectionParameters is shared by reference with the clone; TableRelation and
+            // TablePositions are copied. CanWrite, DataSourceId, ExtractedDataFilePath, WorkBook
+            // and Reports are not copied, so the clone gets a fresh empty Reports collection.
             RelationalConnectionProperties relationalConnectionProperties = new RelationalConnectionProperties()
             {
                 DataProvider = this.DataProvider,
                 DataSourceName = this.DataSourceName,
                 DataSourceDescription = this.DataSourceDescription,
-                TableRelation = this.TableRelation,
-                TablePositions = this.TablePositions,
+                TableRelation = this.TableRelation != null ? this.TableRelation.Copy() : null,
+                TablePositions = this.TablePositions != null ? new List<TablePosition>(this.TablePositions) : null,
                 ConnectionParameters = this.ConnectionParameters,
                 ConnectionString = this.ConnectionString,
                 TempConnectionString = this.TempConnectionString,
@@ -246,16 +246,16 @@ namespace DashboardApplication.Modules
 
                 if (TableRelation != null)
                 {
-                    // TableRelation is the same DataTable a clone holds, so clearing it here also
-                    // empties the clone's table.
+                    // Clones hold their own copy of TableRelation, so clearing this one leaves
+                    // theirs intact.
                     TableRelation.Clear();
                     TableRelation = null;
                 }
 
                 if (TablePositions != null)
                 {
-                    // TablePositions is shared with clones in the same way, so their list is
-                    // emptied as well.
+                    // Clones hold their own TablePositions list in the same way, so theirs is
+                    // left intact.
                     TablePositions.Clear();
                     TablePositions = null;
                 }
