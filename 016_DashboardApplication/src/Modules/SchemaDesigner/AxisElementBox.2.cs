@@ -254,7 +254,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                                     if (!schemaInfo.IsFilter && (this.mrq.ControlName as DashboardEjProportionChart).ChartType != SeriesType.BarStacked && (this.mrq.ControlName as DashboardEjProportionChart).ChartType != SeriesType.StackingLine)
                                                     {
                                                         schemaInfo.SortDirection = SortDirection.Asc;
-                                                        (this.mrq.ControlName as DashboardEjComparisonChart).SortType = BarChartSortType.Alphabetical;
+                                                        (this.mrq.ControlName as DashboardEjProportionChart).SortType = BarChartSortType.Alphabetical;
                                                     }
                                                 }
                                             }
@@ -369,9 +369,9 @@ namespace DashboardApplication.Modules.SchemaDesigner
             }
             // Expressions are accepted only on value-type axes or on any gauge-like widget.
             // Anywhere else, the measure alert is shown.
-            if (schemaInfo.ColumnType == FieldType.Expression)
+            if (schemaInfo != null && schemaInfo.ColumnType == FieldType.Expression)
             {
-                if (mrq.AxisType == AxisElementType.Value || mrq.AxisType == AxisElementType.SecondaryValues || mrq.AxisType == AxisElementType.RowValues || mrq.AxisType == AxisElementType.PrimaryValues || mrq.AxisType == AxisElementType.LowValue || mrq.AxisType == AxisElementType.V4 || mrq.ControlType == RelationalControlType.Gauge || mrq.ControlType == RelationalControlType.DialGauge || mrq.ControlType == RelationalControlType.BulletGraph || mrq.ControlType == RelationalControlType.LinearGauge)
+                if (mrq.AxisType == AxisElementType.Value || mrq.AxisType == AxisElementType.SecondaryValues || mrq.AxisType == AxisElementType.RowValues || mrq.AxisType == AxisElementType.PrimaryValues || mrq.AxisType == AxisElementType.LowValue || mrq.AxisType == AxisElementType.HighValue || mrq.AxisType == AxisElementType.V4 || mrq.ControlType == RelationalControlType.Gauge || mrq.ControlType == RelationalControlType.DialGauge || mrq.ControlType == RelationalControlType.BulletGraph || mrq.ControlType == RelationalControlType.LinearGauge)
                 {
                     if (this.mrq.DataEngine != null)
                     {
