@@ -412,9 +412,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 // underscore, as in "Orders_Id", the whole remainder is used.
                                 string columnName = positionOfLastUnderscore < 0 ? postTillUnderscore : postTillUnderscore.Substring(0, positionOfLastUnderscore);
                                 SchemaInfo itemFromCollection = schemaInfoCollection.Find(k => k.UniqueColumnName == table.Name);
-                                // The group node keeps the first column's unique name, not the
-                                // table name. This test therefore stays false on later columns
-                                // unless a column is named exactly after the table.
+                                // The group node's unique name is the table name, so later
+                                // columns of the table find it.
                                 if (!schemaInfoCollection.Any(k => k.UniqueColumnName == table.Name))
                                 {
                                     SchemaInfo schemaInformation = new SchemaInfo()
@@ -426,7 +425,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                         DataType = dC.DataType.Name,
                                         DataSourceName = DataSourceName,
                                         TreeNodeType = tableCollection[j].NodeType == NodeType.Group ? NodeType.Group : NodeType.Schema,
-                                        UniqueColumnName = dC.ColumnName,
+                                        UniqueColumnName = table.Name,
                                         TableName = dC.Table.TableName,
                                         Parent = tableCollection[j].NodeType == NodeType.Group ? null : schemaInfoCollection.Find(k => k.UniqueColumnName == dC.Table.TableName)
                                     };
@@ -509,7 +508,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                         DataType = dC.DataType.Name,
                                         DataSourceName = DataSourceName,
                                         TreeNodeType = tableCollection[j].NodeType == NodeType.Group ? NodeType.Group : NodeType.Schema,
-                                        UniqueColumnName = dC.ColumnName,
+                                        UniqueColumnName = columnName,
                                         TableName = dC.Table.TableName,
                                         Parent = tableCollection[j].NodeType == NodeType.Group ? null : schemaInfoCollection.Find(k => k.UniqueColumnName == dC.Table.TableName)
                                     };
