@@ -509,12 +509,12 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // The connection string is split on ';' and the second and third segments are read
                 // as name=value pairs to find which field was left blank. This relies on the
                 // account name sitting at index 1 and the key at index 2; a string with fewer
-                // segments or a segment without '=' throws inside this catch block.
-                if (string.IsNullOrEmpty(getStrings[1].Split('=')[1]))
+                // segments or a segment without '=' gets the parser's own message.
+                if (getStrings.Length > 1 && getStrings[1].IndexOf('=') >= 0 && string.IsNullOrEmpty(getStrings[1].Split('=')[1]))
                 {
                     AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
                 }
-                else if (string.IsNullOrEmpty(getStrings[2].Split('=')[1]))
+                else if (getStrings.Length > 2 && getStrings[2].IndexOf('=') >= 0 && string.IsNullOrEmpty(getStrings[2].Split('=')[1]))
                 {
                     AlertBox.Show(ResourceWrapper.AccountKeyShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
                 }
