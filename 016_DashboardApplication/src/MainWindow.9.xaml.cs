@@ -178,11 +178,15 @@ namespace DashboardApplication
                     dataSourceToPass = this.OverAllDatasourceCollection.FirstOrDefault(i => i.Name == item.DataSource);
                 }
 
-                // SchemaInfoCollection is a field and is replaced only when the item's source has
-                // a data manager; otherwise the previous item's schema is carried over.
+                // SchemaInfoCollection is a field; it takes the schema of the item's data manager,
+                // and is cleared when the item's source has none.
                 if (ViewModel.RelationalDataManagerList != null && item.DataSource != null && ViewModel.RelationalDataManagerList.ContainsKey(item.DataSource))
                 {
                     SchemaInfoCollection = ViewModel.RelationalDataManagerList[item.DataSource].OriginalSchemaInfoCollection;
+                }
+                else
+                {
+                    SchemaInfoCollection = null;
                 }
 
                 if (item is FilterPanelComboBox)
