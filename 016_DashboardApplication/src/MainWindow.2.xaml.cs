@@ -383,7 +383,7 @@ namespace DashboardApplication
                 dataSource1 = this.OverAllDatasourceCollection.FirstOrDefault(i => i.Name == report.DashboardItem.DataSource);
             }
             // The schema is taken from the relational manager registered under the widget's data
-            // source name, when there is one.
+            // source name, when there is one, and is cleared otherwise.
             if (
                         this.ViewModel.RelationalDataManagerList != null &&
                         report.DashboardItem.DataSource != null &&
@@ -391,6 +391,10 @@ namespace DashboardApplication
             {
                 SchemaInfoCollection = this.ViewModel.RelationalDataManagerList[report.DashboardItem.DataSource].
                                            OriginalSchemaInfoCollection;
+            }
+            else
+            {
+                SchemaInfoCollection = null;
             }
             // A relational report is loaded only when the data source was found and the report has
             // a name.
