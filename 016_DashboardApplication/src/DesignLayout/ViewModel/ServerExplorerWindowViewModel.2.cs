@@ -199,14 +199,14 @@ namespace DashboardApplication.DesignLayout.ViewModel
                             }
                             ObservableCollection<ServerExplorerCollection> dashboardServerInformation = new ObservableCollection<ServerExplorerCollection>();
                             dashboardServerInformation.Add(new ServerExplorerCollection() { ServerName = SwitchUser.Name, UserName = SwitchUser.Uname, Password = SwitchUser.Pwd });
-                            // These removals target the new list, which so far holds only the head
-                            // entry with SwitchUser.Name. The copy loop that follows can therefore
-                            // bring in a duplicate of the current user from the main list.
+                            // Entries for the same server and credentials are removed from the
+                            // main list, so the copy loop that follows brings in no duplicate of
+                            // the current user.
                             foreach (var serverInfo in this.mainWindow.DashboardServerInformation.ToList().Where(i => i.ServerName == SwitchUser.Sname))
                             {
                                 if (serverInfo.UserName == SwitchUser.Uname && serverInfo.Password == SwitchUser.Pwd)
                                 {
-                                    dashboardServerInformation.Remove(serverInfo);
+                                    this.mainWindow.DashboardServerInformation.Remove(serverInfo);
                                 }
                             }
                             foreach (var d in this.mainWindow.DashboardServerInformation)
