@@ -53,7 +53,8 @@ namespace DashboardApplication.DesignLayout.ViewModel
                 this.SelectedDashboards = new List<ItemDetail>();
                 // A null result is treated as an empty list, so a user with no dashboards still
                 // gets an empty tree.
-                foreach (var v in DashboardServerUtilities.GetItems(PublishType.Dashboard, new UserManager(this.mainWindow.UserManager.CurrentUser.Server, this.mainWindow.UserManager.CurrentUser.UserName, this.mainWindow.UserManager.CurrentUser.Password)).Result ?? new List<ApiItemDetail>())
+                var dashboardItems = DashboardServerUtilities.GetItems(PublishType.Dashboard, new UserManager(this.mainWindow.UserManager.CurrentUser.Server, this.mainWindow.UserManager.CurrentUser.UserName, this.mainWindow.UserManager.CurrentUser.Password));
+                foreach (var v in (dashboardItems != null ? dashboardItems.Result : null) ?? new List<ApiItemDetail>())
                 {
                     this.ServerDashboards.Add(v);
                 }
