@@ -458,9 +458,8 @@ namespace DashboardApplication
                             this.UpdateDashboardCollection();
                             var currentContainer = mainWindow.DesignerTab.DashboardContainer;
                             // Selection goes back to the last dashboard that was open before the
-                            // import. This needs prevDashboardCollection to be non-empty, because
-                            // Last throws when it is empty.
-                            currentContainer.SelectedDashboard = prevDashboardCollection.Last();
+                            // import, or to none when no dashboard was open then.
+                            currentContainer.SelectedDashboard = prevDashboardCollection.LastOrDefault();
                             mainWindow.DashboardDesigner = this.DashboardDesignerCollection.FirstOrDefault(i => i.CurrentDashboardReport.DashboardDisplayName.Equals(currentContainer.SelectedDashboard)) ?? mainWindow.DashboardDesigner;
 
                             isImportDashboard = false;
