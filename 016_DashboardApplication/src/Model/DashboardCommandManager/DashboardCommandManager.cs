@@ -530,6 +530,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                 if (mode == Mode.InProgress)
                 {
                     redoStack.Clear();
+                    tempRedoStack.Clear();
                 }
 
                 for (int i = 0; i < commandStack.Count; i++)
