@@ -490,7 +490,7 @@ namespace DashboardApplication.Modules.Controls
                     {
                         // A cell that does not parse as a double counts as 0, because TryParse
                         // sets newData to 0 when it fails.
-                        yAD1_F = dtSort.Rows.Cast<DataRow>().Where(m => m[valueitem.UniqueColumnName] != DBNull.Value && m[valueitem.UniqueColumnName] != null).Max(m => double.TryParse(Convert.ToString(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture), out newData) ? Convert.ToDouble(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture) : newData);
+                        yAD1_F = dtSort.Rows.Cast<DataRow>().Where(m => m[valueitem.UniqueColumnName] != DBNull.Value && m[valueitem.UniqueColumnName] != null).Max(m => double.TryParse(Convert.ToString(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out newData) ? Convert.ToDouble(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture) : newData);
                     }
 
                     if (columnValues.IndexOf(valueitem) == 0 || yAD1_F >= maxPointYAxis_F)
@@ -505,7 +505,7 @@ namespace DashboardApplication.Modules.Controls
                     double newData;
                     if (dtSort.Rows.Cast<DataRow>().Where(m => m[valueitem.UniqueColumnName] != DBNull.Value && m[valueitem.UniqueColumnName] != null).ToList().Count > 0)
                     {
-                        yAD1_S = dtSort.Rows.Cast<DataRow>().Where(m => m[valueitem.UniqueColumnName] != DBNull.Value && m[valueitem.UniqueColumnName] != null).Max(m => double.TryParse(Convert.ToString(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture), out newData) ? Convert.ToDouble(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture) : newData);
+                        yAD1_S = dtSort.Rows.Cast<DataRow>().Where(m => m[valueitem.UniqueColumnName] != DBNull.Value && m[valueitem.UniqueColumnName] != null).Max(m => double.TryParse(Convert.ToString(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out newData) ? Convert.ToDouble(m[valueitem.UniqueColumnName], CultureInfo.InvariantCulture) : newData);
                     }
 
                     // The primary axis uses strict > here too, so on a tie the earlier measure
