@@ -2125,9 +2125,9 @@ namespace DashboardApplication.Modules.Controls
                                                     // Selecting every item stores no filter info and no
                                                     // filter values, and so does an exact-date field.
                                                     this._currentSchemaInfo.FilterInfo = viewModel.IsCheckAll == true ? null : viewModel.FilterInfo;
-                                                    // Filter values are appended to any the field
-                                                    // already holds. Null items are stored as empty
-                                                    // strings.
+                                                    // Filter values replace any the field already
+                                                    // holds. Null items are stored as empty strings.
+                                                    this._currentSchemaInfo.FilterValues.Clear();
                                                     this._currentSchemaInfo.FilterValues.AddRange(viewModel.IsExactDateSchema || viewModel.IsCheckAll == true ? new List<string>() : viewModel.SelectedItemsToFilter.Select(i => (i == null ? "" : i)).ToList());
                                                     this._currentSchemaInfo.IsTop = viewModel.IsTopFilter;
                                                     this._currentSchemaInfo.IsFilter = true;
