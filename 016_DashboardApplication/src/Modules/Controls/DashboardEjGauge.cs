@@ -1435,7 +1435,7 @@ namespace DashboardApplication.Modules.Controls
 
                                                 if (_currentSchemaInfo.HasCondition)
                                                 {
-                                                    string measureName = _currentSchemaInfo.ConditionMeasureName.Contains("Condition_") ? _currentSchemaInfo.ConditionMeasureName.Substring(11) : _currentSchemaInfo.ConditionMeasureName;
+                                                    string measureName = _currentSchemaInfo.ConditionMeasureName.Contains("Condition_") ? _currentSchemaInfo.ConditionMeasureName.Substring(10) : _currentSchemaInfo.ConditionMeasureName;
                                                     filterBox.ViewModel.SelectedMeasureForCondition = filterBox.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
                                                     filterBox.ViewModel.SelectedSummaryForCondition = _currentSchemaInfo.ConditionSummaryType;
                                                     filterBox.ViewModel.SelectedCondition = _mainWindow.ViewModel.GetMeasureConditionString(_currentSchemaInfo.MeasureConditions);
