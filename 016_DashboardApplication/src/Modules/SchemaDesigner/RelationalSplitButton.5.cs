@@ -276,9 +276,8 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 }
                 if (this.SchemaInfoNode.HasCondition)
                 {
-                    // Condition names carry a "Condition_" prefix of ten characters, yet eleven
-                    // are dropped, so "Condition_XSales" gives "Sales".
-                    String measureName = this.SchemaInfoNode.ConditionMeasureName.Contains("Condition_") ? this.SchemaInfoNode.ConditionMeasureName.Substring(11) : this.SchemaInfoNode.ConditionMeasureName;
+                    // Condition names may carry the ten-character "Condition_" prefix, which is dropped.
+                    String measureName = this.SchemaInfoNode.ConditionMeasureName.Contains("Condition_") ? this.SchemaInfoNode.ConditionMeasureName.Substring(10) : this.SchemaInfoNode.ConditionMeasureName;
                     filterPopup.ViewModel.SelectedMeasureForCondition = filterPopup.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
                     filterPopup.ViewModel.SelectedSummaryForCondition = this.SchemaInfoNode.ConditionSummaryType;
                     filterPopup.ViewModel.SelectedCondition = mainWindowViewModel.GetMeasureConditionString(this.SchemaInfoNode.MeasureConditions);
