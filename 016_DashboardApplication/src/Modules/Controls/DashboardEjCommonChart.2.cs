@@ -225,7 +225,7 @@ namespace DashboardApplication.Modules.Controls
                             if (CurrentSchemaInfo.HasCondition)
                             {
                                 var measureName = CurrentSchemaInfo.ConditionMeasureName.Contains("Condition_")
-                                    ? CurrentSchemaInfo.ConditionMeasureName.Substring(11)
+                                    ? CurrentSchemaInfo.ConditionMeasureName.Substring(10)
                                     : CurrentSchemaInfo.ConditionMeasureName;
                                 filterbox.ViewModel.SelectedMeasureForCondition =
                                     filterbox.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
