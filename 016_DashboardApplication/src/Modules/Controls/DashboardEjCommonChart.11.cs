@@ -86,9 +86,9 @@ namespace DashboardApplication.Modules.Controls
         {
             if (disposing)
             {
-                // The main window reference is dropped before base disposal, and bindings on this
-                // control are cleared last.
-                _mainWindow = null;
+                // The main window reference is static and shared, so it is re-read rather than
+                // cleared; bindings on this control are cleared last.
+                _mainWindow = Application.Current != null ? Application.Current.MainWindow as MainWindow : null;
                 base.Dispose();
                 BindingOperations.ClearAllBindings(this);
             }
