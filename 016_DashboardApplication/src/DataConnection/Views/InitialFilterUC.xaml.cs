@@ -370,6 +370,11 @@ namespace DashboardApplication.DataConnection.Views
                     {
                         return;
                     }
+                    if (args.Error != null)
+                    {
+                        listCheckedDimesions1.ShowLoadingIndicator = false;
+                        return;
+                    }
                     listCheckedDimesions1.ItemsSource = args.Result as List<string>;
                     listCheckedDimesions1.IsThreeStateEnabled = false;
                     listCheckedDimesions1.IsCheckAll = true;
