@@ -864,7 +864,7 @@ namespace DashboardApplication.DataConnection.Views
                             return DateTime.Now.Date;
                         }
 
-                        return DateTime.Parse(i[0].ToString(), System.Globalization.CultureInfo.InvariantCulture);
+                        return DateTime.Parse(Convert.ToString(i[0], System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
                     }).First();
 
                 // Column 1 holds the maximum, with the same fallback to today.
@@ -876,7 +876,7 @@ namespace DashboardApplication.DataConnection.Views
                             return DateTime.Now.Date;
                         }
 
-                        return DateTime.Parse(i[1].ToString(), System.Globalization.CultureInfo.InvariantCulture);
+                        return DateTime.Parse(Convert.ToString(i[1], System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
                     }).First();
 
                 // The range starts as the full span of the data, from the minimum to the maximum.
