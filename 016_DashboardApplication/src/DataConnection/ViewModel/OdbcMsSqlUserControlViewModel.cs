@@ -186,8 +186,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         {
             if (this.IsFirstCall)
             {
-                // The string is built from the current fields before validation. It only decides
-                // whether loading starts; the actual query uses OdbcMsSqlConnectionString.
+                // The string is built from the current fields before validation. It decides
+                // whether loading starts, and the query lists the databases with it too.
                 string connectionStringWithOutDatabase = this.ConnectionStringWithoutDatabase;
                 if (string.IsNullOrEmpty(this.ServerName))
                 {
@@ -409,7 +409,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         public async Task GetDataConnectionDatabases()
         {
-            ObservableCollection<string> databases = await ConnectionProvider.GetDataProviderDatabases(OdbcMsSqlConnectionString, ConnectionProviderType.ODBC, OdbcDbmsType.MSSQL);
+            ObservableCollection<string> databases = await ConnectionProvider.GetDataProviderDatabases(ConnectionStringWithoutDatabase, ConnectionProviderType.ODBC, OdbcDbmsType.MSSQL);
             Databases = databases;
             // An empty, non-null list means the server answered but returned no databases, which
             // is reported separately from an error. A null result shows no message.
