@@ -174,9 +174,10 @@ namespace DashboardApplication.DesignLayout
                         // The previous row count is saved before the increment, so the rendering
                         // step can tell which rows are new.
                         var backgroundWorker = new BackgroundWorker();
+                        var designer = (Application.Current.MainWindow as MainWindow).DashboardDesigner;
                         backgroundWorker.DoWork += (obj, args) =>
                         {
-                            Application.Current.Dispatcher.Invoke(new Action(() => (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner)));
+                            designer.RenderingWidgets(designer);
                         };
                         backgroundWorker.RunWorkerCompleted += (obj, args) =>
                         {                       

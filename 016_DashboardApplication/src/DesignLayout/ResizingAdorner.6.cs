@@ -270,10 +270,11 @@ namespace DashboardApplication.DesignLayout
                             (Application.Current.MainWindow as MainWindow).DashboardDesigner.prevCanvasRowCount = (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount ;
                             (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount += 12;
                             BackgroundWorker worker1 = new BackgroundWorker();
+                            var designer = (Application.Current.MainWindow as MainWindow).DashboardDesigner;
 
                             worker1.DoWork += (obj, args) =>
                             {
-                                Application.Current.Dispatcher.Invoke(new Action(() => (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner)));
+                                designer.RenderingWidgets(designer);
                             };
 
                             worker1.RunWorkerCompleted += (obj, args) =>

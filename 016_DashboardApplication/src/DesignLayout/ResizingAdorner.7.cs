@@ -407,10 +407,10 @@ namespace DashboardApplication.DesignLayout
                             (Application.Current.MainWindow as MainWindow).DashboardDesigner.prevCanvasRowCount = (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount;
                             (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount += 12;
                             BackgroundWorker backgroundWorker = new BackgroundWorker();
+                            var designer = (Application.Current.MainWindow as MainWindow).DashboardDesigner;
                             backgroundWorker.DoWork += (obj, args) =>
                             {
-                                Application.Current.Dispatcher.Invoke(new Action(() =>
-                                    (Application.Current.MainWindow as MainWindow).DashboardDesigner.RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner)));
+                                designer.RenderingWidgets(designer);
                             };
                             backgroundWorker.RunWorkerCompleted += (obj, args) =>
                             {

@@ -496,9 +496,10 @@ namespace DashboardApplication.DesignLayout
                             (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount =
                                 (Application.Current.MainWindow as MainWindow).DashboardDesigner.TempCanvasRowCount + 12;
                             var rendering = new BackgroundWorker();
-                            // The DoWork handler runs on a thread-pool thread and hands the rendering
-                            // to the UI thread.
-                            rendering.DoWork += (obj,args)=> { Dispatcher.Invoke(new Action(() => { ((Application.Current.MainWindow as MainWindow).DashboardDesigner).RenderingWidgets((Application.Current.MainWindow as MainWindow).DashboardDesigner); })); };
+                            // The designer is read here, on the UI thread. The DoWork handler runs on
+                            // a thread-pool thread, and RenderingWidgets hands the layout to the UI thread.
+                            var designer = (Application.Current.MainWindow as MainWindow).DashboardDesigner;
+                            rendering.DoWork += (obj,args)=> { designer.RenderingWidgets(designer); };
                         
                             // The completed handler runs back on the UI thread. It caps
                             // TempCanvasRowCount at DesignCanvasRowCount and, once the cap is reached,
