@@ -505,28 +505,38 @@ namespace DashboardApplication.DataConnection.ViewModel
             catch (Exception ex)
             {
                 IsFirstCall = true;
-                var getStrings = this.ConnectionString.Split(';');
-                // The connection string is split on ';' and the second and third segments are read
-                // as name=value pairs to find which field was left blank. This relies on the
-                // account name sitting at index 1 and the key at index 2; a string with fewer
-                // segments or a segment without '=' gets the parser's own message.
-                if (getStrings.Length > 1 && getStrings[1].IndexOf('=') >= 0 && string.IsNullOrEmpty(getStrings[1].Split('=')[1]))
-                {
-                    AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
-                }
-                else if (getStrings.Length > 2 && getStrings[2].IndexOf('=') >= 0 && string.IsNullOrEmpty(getStrings[2].Split('=')[1]))
-                {
-                    AlertBox.Show(ResourceWrapper.AccountKeyShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
-                }
-                else
-                {
-                    AlertBox.Show(ex.Message, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
-                }
+                ShowAzureConnectionStringError(ex);
                 return;
             }
             // The success alert is reached only when Parse did not throw, because the catch block
             // returns.
             AlertBox.Show(ResourceWrapper.TestConnectionSucceed, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
+        }
+
+        /// <summary>
+        /// Tells why an Azure Table Storage connection string did not parse, for the test and the
+        /// connect alike.
+        /// </summary>
+        private void ShowAzureConnectionStringError(Exception ex)
+        {
+            // The string is assumed to follow the standard layout, with the account name in the
+            // second ';' segment and the key in the third. For example,
+            // "DefaultEndpointsProtocol=https;AccountName=;AccountKey=k" splits so that segment 1 is
+            // "AccountName=", and its value after '=' is "", which triggers the empty-name alert. A
+            // string with fewer segments, or a segment without '=', gets the parser's own message.
+            string[] connectionStringProperties = this.ConnectionString.Split(';');
+            if (connectionStringProperties.Length > 1 && connectionStringProperties[1].IndexOf('=') >= 0 && string.IsNullOrEmpty(connectionStringProperties[1].Split('=')[1]))
+            {
+                AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
+            }
+            else if (connectionStringProperties.Length > 2 && connectionStringProperties[2].IndexOf('=') >= 0 && string.IsNullOrEmpty(connectionStringProperties[2].Split('=')[1]))
+            {
+                AlertBox.Show(ResourceWrapper.AccountKeyShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
+            }
+            else
+            {
+                AlertBox.Show(ex.Message, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
+            }
         }
 
         private async void TestSalesForceConnection()

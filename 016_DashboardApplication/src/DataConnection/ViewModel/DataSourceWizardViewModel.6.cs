@@ -364,28 +364,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 catch (Exception ex)
                 {
-                    // The string is assumed to follow the standard layout, with the account name
-                    // in the second ';' segment and the key in the third. For example,
-                    // "DefaultEndpointsProtocol=https;AccountName=;AccountKey=k" splits so that
-                    // segment 1 is "AccountName=", and its value after '=' is "", which triggers
-                    // the empty-name alert. A string with fewer segments, or a segment without
-                    // '=', falls through to the parser's own message.
-                    string[] connectionStringProperties = this.ConnectionString.Split(';');
-                    string accountNameProperty = connectionStringProperties.Length > 1 && connectionStringProperties[1].IndexOf('=') >= 0 ? connectionStringProperties[1].Split('=')[1] : null;
-                    string accountKeyProperty = connectionStringProperties.Length > 2 && connectionStringProperties[2].IndexOf('=') >= 0 ? connectionStringProperties[2].Split('=')[1] : null;
-                    if (accountNameProperty != null && accountNameProperty.Length == 0)
-                    {
-                        AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
-                    }
-                    else if (accountKeyProperty != null && accountKeyProperty.Length == 0)
-                    {
-                        AlertBox.Show(ResourceWrapper.AccountKeyShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
-                    }
-                    else
-                    {
-                        // Otherwise, the parser's own message is shown as is.
-                        AlertBox.Show(ex.Message, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
-                    }
+                    ShowAzureConnectionStringError(ex);
 
                     // Any parse failure stops the connect, so the background load never starts
                     // with an unparsable string.
