@@ -33,12 +33,6 @@ namespace DashboardApplication.DataConnection.ViewModel
     {
         #region PRIVATE FIELDS
 
-        /// <summary>
-        /// Never assigned in this class; GetDataConnectionDatabases shows its empty-list message
-        /// through AlertBox instead of this field.
-        /// </summary>
-        private IAlertBoxService alertBoxService;
-
         private bool _validateFields;
         #endregion
 
