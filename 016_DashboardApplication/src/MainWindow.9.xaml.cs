@@ -189,6 +189,10 @@ namespace DashboardApplication
                     SchemaInfoCollection = null;
                 }
 
+                // The engine that each filter element is added with. A null data source is checked
+                // first, so ContainsKey does not throw and the engine becomes null.
+                var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
+
                 if (item is FilterPanelComboBox)
                 {
                     // The non-short-circuit & still evaluates ContainsKey when
@@ -227,9 +231,6 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(fc);
-                    // A null data source is checked first, so ContainsKey does not throw and
-                    // the engine becomes null.
-                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(comboBox, engine, currentDashboardReport);
                     // Passing the final name registers it with the name generator, so later
                     // generated names do not reuse it.
@@ -264,7 +265,6 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(fs);
-                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(slider, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjRangeSlider, fs.Name);
                 }
@@ -298,7 +298,6 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(f);
-                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(filterDP, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjDatePicker, f.Name);
                 }
@@ -332,7 +331,6 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(f);
-                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(checkBox, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjCheckBox, f.Name);
                 }
@@ -367,7 +365,6 @@ namespace DashboardApplication
                     }
 
                     currentDashboardReport.FilterLayout.FilterItems.Add(f);
-                    var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
                     DashboardDesigner.AddControlToFilterAreaDeserialize(listBox, engine, currentDashboardReport);
                     DashboardDesigner.GetDashboardItemName(ControlTypeConstants.EjListBox, f.Name);
                 }
