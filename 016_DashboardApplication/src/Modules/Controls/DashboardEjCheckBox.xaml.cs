@@ -121,7 +121,6 @@ namespace DashboardApplication.Modules.Controls
                         {
                             report.ColumnElements[0].DateTimeFormat = DateTimeFormat.Normal;
                             report.ColumnElements[0].RelativeDateItems.Clear();
-                            _mainWindow = _mainWindow ?? Application.Current.MainWindow as MainWindow;
                             if (_mainWindow.DashboardDesigner != null)
                             {
                                 _mainWindow.DashboardDesigner.NotifyActiveColumnChanged(dependencyObject.DataEngine, dependencyObject.CurrentDashboardReport);
@@ -887,7 +886,8 @@ namespace DashboardApplication.Modules.Controls
                     ItemsSource.Clear();
                     ItemsSource = null;
                 }
-                _mainWindow = null;
+                // The main window reference is static and shared, so it is re-read rather than cleared.
+                _mainWindow = Application.Current != null ? Application.Current.MainWindow as MainWindow : null;
                 base.Dispose();
             }
         }

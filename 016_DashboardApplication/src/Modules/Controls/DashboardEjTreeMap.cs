@@ -526,8 +526,7 @@ namespace DashboardApplication.Modules.Controls
                         //If Measure has TopN filter then refresh the engine to get top n filtered result
                         if (schemaInfoList.Any(i => i.IsTop || i.HasCondition))
                         {
-                            var mainWindow = _mainWindow ?? Application.Current.MainWindow as MainWindow;
-                            if (mainWindow != null && mainWindow.DashboardDesigner != null)
+                            if (_mainWindow.DashboardDesigner != null)
                             {
                                 try
                                 {
@@ -2338,9 +2337,8 @@ namespace DashboardApplication.Modules.Controls
                     this.ItemSource = null;
                 }
 
-                // The main window field is static, so clearing it affects every treemap. DataBind
-                // falls back to Application.Current.MainWindow.
-                _mainWindow = null;
+                // The main window reference is static and shared, so it is re-read rather than cleared.
+                _mainWindow = Application.Current != null ? Application.Current.MainWindow as MainWindow : null;
                 base.Dispose();
                 this.SizeChanged -= this.DashboardEjTreeMap_SizeChanged;
             }
