@@ -398,9 +398,10 @@ namespace DashboardApplication.Modules.Controls
                     // active report itself.
                     var schema = dashboardReport.ActiveReport.RowElements[0];
                     dashboardReport.ActiveReport.RowElements.RemoveAt(0);
-                    if (CurrentDashboardReport.ActiveReport.TopNFilterElements.FirstOrDefault(i => i.ColumnName == schema.ColumnName) != null)
+                    var topNFilter = CurrentDashboardReport.ActiveReport.TopNFilterElements.FirstOrDefault(i => i.ColumnName == schema.ColumnName);
+                    if (topNFilter != null)
                     {
-                        CurrentDashboardReport.ActiveReport.TopNFilterElements.Remove(CurrentDashboardReport.ActiveReport.TopNFilterElements.FirstOrDefault(i => i.ColumnName == schema.ColumnName));
+                        CurrentDashboardReport.ActiveReport.TopNFilterElements.Remove(topNFilter);
                     }
                 }
 
