@@ -124,7 +124,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
         }
 
         #region ControlDependencyProperties
-        internal static readonly DependencyProperty ControlTypeProperty = DependencyProperty.Register("ControlType", typeof(RelationalControlType), typeof(AxisElementBox), new PropertyMetadata(null));
+        internal static readonly DependencyProperty ControlTypeProperty = DependencyProperty.Register("ControlType", typeof(RelationalControlType), typeof(AxisElementBox), new PropertyMetadata(default(RelationalControlType)));
 
         /// <summary>Gets or sets the ControlType dependency property.</summary>
         internal RelationalControlType ControlType
@@ -187,7 +187,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
         /// <summary>
         /// Defines CustomWidgetKey dependency property
         /// </summary>        
-        public static readonly DependencyProperty CustomWidgetKeyProperty = DependencyProperty.Register("CustomWidgetKey", typeof(Guid), typeof(AxisElementBox), new PropertyMetadata(null));
+        public static readonly DependencyProperty CustomWidgetKeyProperty = DependencyProperty.Register("CustomWidgetKey", typeof(Guid), typeof(AxisElementBox), new PropertyMetadata(Guid.Empty));
 
         /// <summary>Gets or sets the CustomWidgetKey dependency property.</summary>
         public Guid CustomWidgetKey
