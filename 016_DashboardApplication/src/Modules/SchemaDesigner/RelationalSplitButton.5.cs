@@ -246,9 +246,9 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 {
                     filterPopup.ViewModel.Mode = this.SchemaInfoNode.SortingOrder;
                     filterPopup.ViewModel.TopCount = this.SchemaInfoNode.TopCount;
-                    // Stored top-N names carry a "Top_" prefix; Substring(5) drops its five
+                    // Stored top-N names carry a "Top_" prefix; Substring(4) drops its four
                     // characters, so "Top_Sales" gives "Sales".
-                    String measureName = this.SchemaInfoNode.TopMeasureName.Contains("Top_") ? this.SchemaInfoNode.TopMeasureName.Substring(5) : this.SchemaInfoNode.TopMeasureName;
+                    String measureName = this.SchemaInfoNode.TopMeasureName.Contains("Top_") ? this.SchemaInfoNode.TopMeasureName.Substring(4) : this.SchemaInfoNode.TopMeasureName;
                     // If no measure matches the stored name, the selected top measure becomes
                     // null.
                     filterPopup.ViewModel.SelectedMeasureForTop = filterPopup.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
