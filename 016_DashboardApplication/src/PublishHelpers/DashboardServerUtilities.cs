@@ -36,7 +36,8 @@ namespace DashboardApplication.PublishHelpers
         public static EntityData<ApiItemDetail> AllCategories(UserManager user = null)
         {
             // Every public member below follows one pattern: a WebException that carries an HTTP
-            // response has its body parsed as JSON, logged and shown in an alert, then a fallback
+            // response has its body parsed as JSON, or kept as text when it is not JSON, logged
+            // and shown in an alert, then a fallback
             // value is returned; a WebException without a response, such as a timeout or a refused
             // connection, is not logged or shown and only yields the fallback.
             try
@@ -55,7 +56,7 @@ namespace DashboardApplication.PublishHelpers
                 {
                     // The deserialized value is dynamic, so the AlertBox.Show overload used below
                     // is picked at run time from whatever JSON shape the server returned.
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -96,7 +97,7 @@ namespace DashboardApplication.PublishHelpers
                 {
                     if (webException.Response as HttpWebResponse != null)
                     {
-                        dynamic output = JsonConvert.DeserializeObject(new StreamReader((webException.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                        dynamic output = ReadErrorBody(webException);
                         try
                         {
                             ExceptionLog.WriteExceptionLog(exception: webException);
@@ -133,7 +134,7 @@ namespace DashboardApplication.PublishHelpers
                 {
                     if (webException.Response as HttpWebResponse != null)
                     {
-                        dynamic output = JsonConvert.DeserializeObject(new StreamReader((webException.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                        dynamic output = ReadErrorBody(webException);
                         try
                         {
                             ExceptionLog.WriteExceptionLog(exception: webException);
@@ -170,7 +171,7 @@ namespace DashboardApplication.PublishHelpers
                 {
                     if (webEx.Response as HttpWebResponse != null)
                     {
-                        dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                        dynamic output = ReadErrorBody(webEx);
                         try
                         {
                             ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -214,7 +215,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -252,7 +253,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webException.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webException.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webException);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webException);
@@ -289,7 +290,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -326,7 +327,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -364,7 +365,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -400,7 +401,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -435,7 +436,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -470,7 +471,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -508,7 +509,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -588,7 +589,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -626,7 +627,7 @@ namespace DashboardApplication.PublishHelpers
                     // This is the only handler that catches every other exception type as well, so
                     // a favourite toggle never throws to its caller except when logging or the
                     // alert itself fails.
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webException.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webException);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webException);
@@ -705,7 +706,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -747,7 +748,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -789,7 +790,7 @@ namespace DashboardApplication.PublishHelpers
             {
                 if (webEx.Response as HttpWebResponse != null)
                 {
-                    dynamic output = JsonConvert.DeserializeObject(new StreamReader((webEx.Response as HttpWebResponse).GetResponseStream()).ReadToEnd());
+                    dynamic output = ReadErrorBody(webEx);
                     try
                     {
                         ExceptionLog.WriteExceptionLog(exception: webEx);
@@ -817,6 +818,24 @@ namespace DashboardApplication.PublishHelpers
             // UriBuilder rebuilds the URI from its parts, so the result is a new Uri; a null
             // argument throws.
             return new UriBuilder(s).Uri;
+        }
+
+        /// <summary>
+        /// Reads the error body of a web exception, parsed as JSON when possible, else as text.
+        /// </summary>
+        /// <param name="webException">The web exception that carries the response.</param>
+        /// <returns>The parsed body, or the raw text when it is not JSON.</returns>
+        private static object ReadErrorBody(WebException webException)
+        {
+            var body = new StreamReader((webException.Response as HttpWebResponse).GetResponseStream()).ReadToEnd();
+            try
+            {
+                return JsonConvert.DeserializeObject(body);
+            }
+            catch (JsonException)
+            {
+                return body;
+            }
         }
         #endregion Methods
     }
