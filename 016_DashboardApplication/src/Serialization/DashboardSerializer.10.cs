@@ -74,9 +74,9 @@ namespace DashboardApplication.Serialization
                 }
 
                 KeyValuePair<string, RelationalConnectionProperties> rdbConnectionProp = tempRdbDictionary.FirstOrDefault(i => i.Value.DataSourceName.Equals(relationalReport.DataSourceName));
-                // With no matching connection the pair is default, so Key is null and this
-                // ToString throws before the null check on Value below.
-                var publishModel = publishServerModel != null ? publishServerModel.FirstOrDefault(k => k.DataSourceName == rdbConnectionProp.Key.ToString()) : null;
+                // With no matching connection the pair is default, so Key is null and no model
+                // matches; the null check on Value below then skips the rest.
+                var publishModel = publishServerModel != null ? publishServerModel.FirstOrDefault(k => k.DataSourceName == rdbConnectionProp.Key) : null;
 
                 if (rdbConnectionProp.Value != null)
                 {
@@ -311,7 +311,7 @@ namespace DashboardApplication.Serialization
             {
                 // Tables match by caption without regard to case, but columns must match
                 // ColumnName exactly; the first match wins.
-                foreach (var tableInfo in tempSchema.Where(i => i.Caption.ToLower() == tablename.ToLower()))
+                foreach (var tableInfo in tempSchema.Where(i => i != null && i.Caption.ToLower() == tablename.ToLower()))
                 {
                     if (tableInfo.SchemaInfoCollection.Count > 0)
                     {
