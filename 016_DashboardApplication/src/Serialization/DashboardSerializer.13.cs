@@ -390,13 +390,11 @@ namespace DashboardApplication.Serialization
                                             {
                                                 if (datetimeFlag && measureType != SummaryType.DistinctCount && measureType != SummaryType.Count && measureType != SummaryType.Maximum && measureType != SummaryType.Minimum)
                                                 {
-                                                    m = m.NextMatch();
                                                     continue;
                                                 }
                                             }
                                             else if (datetimeFlag && measureType != SummaryType.Maximum && measureType != SummaryType.Minimum)
                                             {
-                                                m = m.NextMatch();
                                                 continue;
                                             }
                                             break;
@@ -419,13 +417,11 @@ namespace DashboardApplication.Serialization
                                             }
                                             else
                                             {
-                                                m = m.NextMatch();
                                                 continue;
                                             }
                                         }
                                         else if (dateFormat != 0)
                                         {
-                                            m = m.NextMatch();
                                             continue;
                                         }
                                         break;
@@ -711,13 +707,11 @@ namespace DashboardApplication.Serialization
                                     {
                                         if (datetimeFlag && measureType != SummaryType.DistinctCount && measureType != SummaryType.Count && measureType != SummaryType.Maximum && measureType != SummaryType.Minimum)
                                         {
-                                            m1 = m1.NextMatch();
                                             continue;
                                         }
                                     }
                                     else if (datetimeFlag && measureType != SummaryType.Maximum && measureType != SummaryType.Minimum)
                                     {
-                                        m1 = m1.NextMatch();
                                         continue;
                                     }
                                     break;
@@ -740,13 +734,11 @@ namespace DashboardApplication.Serialization
                                         }
                                         else
                                         {
-                                            m1 = m1.NextMatch();
                                             continue;
                                         }
                                     }
                                     else if (dateFormat != 0)
                                     {
-                                        m1 = m1.NextMatch();
                                         continue;
                                     }
                                     break;
