@@ -55,13 +55,17 @@ namespace DashboardApplication.Serialization
 	              string tempTitle = (((MainWindow)Application.Current.MainWindow).DashboardDesigner.CurrentDashboardReport.DesignPanel.DashboardTitle + " " + ((MainWindow)Application.Current.MainWindow).DashboardDesigner.CurrentDashboardReport.DesignPanel.DashboardDescription);
             Match match = titleRegex.Match(tempTitle);
             Match match1 = calculationRegex.Match(tempTitle);
-            // Plain placeholders are processed only when the first match is not a calculation
-            // placeholder. When this branch runs, it returns before the calculation loop, so the
-            // two kinds are never processed in the same call.
-            if (match.Success && !(match.Value.Contains("~")))
+            // Plain placeholders are processed first. Calculation placeholders also match
+            // titleRegex, so they are skipped here and handled by the calculation loop below.
+            if (match.Success)
             {
                 while (match.Success)
                 {
+                    if (match.Value.Contains("~"))
+                    {
+                        match = match.NextMatch();
+                        continue;
+                    }
                     SummaryType measureType = SummaryType.None;
                     DateTimeFormat dateFormat = DateTimeFormat.None;
                     string tempColumnForWa = null;
@@ -409,7 +413,6 @@ namespace DashboardApplication.Serialization
                                             {
                                                 if (isTextCopy && measureType != SummaryType.DCount && measureType != SummaryType.DistinctCount && measureType != SummaryType.Minimum && measureType != SummaryType.Maximum)
                                                 {
-                                                    match = match.NextMatch();
                                                     continue;
                                                 }
                                             }
@@ -417,7 +420,6 @@ namespace DashboardApplication.Serialization
                                             {
                                                 if (isTextCopy && measureType != SummaryType.DCount && measureType != SummaryType.DistinctCount)
                                                 {
-                                                    match = match.NextMatch();
                                                     continue;
                                                 }
                                             }
@@ -442,7 +444,6 @@ namespace DashboardApplication.Serialization
                                                 }
                                                 else
                                                 {
-                                                    match = match.NextMatch();
                                                     continue;
                                                 }
                                             }
@@ -450,7 +451,6 @@ namespace DashboardApplication.Serialization
                                             {
                                                 if (dateFormat != DateTimeFormat.None)
                                                 {
-                                                    match = match.NextMatch();
                                                     continue;
                                                 }
                                             }
@@ -498,12 +498,11 @@ namespace DashboardApplication.Serialization
                     match = match.NextMatch();
                 }
 
-                // When plain placeholders were processed, any calculation placeholders in the text
-                // are not processed in the same call.
-                return;
+                // When the text holds no calculation placeholders, there is nothing more to do.
+                if (!match1.Success)
+                    return;
             }
-            // Reached only when the first plain match contains "~", or when there is no plain
-            // match at all.
+            // Calculation placeholders are processed here, after any plain ones.
             if (match1.Success)
             {
                 while (match1.Success)
@@ -721,7 +720,6 @@ namespace DashboardApplication.Serialization
                                         {
                                             if (isTextCopy && measureType != SummaryType.DCount && measureType != SummaryType.DistinctCount && measureType != SummaryType.Minimum && measureType != SummaryType.Maximum)
                                             {
-                                                match1 = match1.NextMatch();
                                                 continue;
                                             }
                                         }
@@ -729,7 +727,6 @@ namespace DashboardApplication.Serialization
                                         {
                                             if (isTextCopy && measureType != SummaryType.DCount && measureType != SummaryType.DistinctCount)
                                             {
-                                                match1 = match1.NextMatch();
                                                 continue;
                                             }
                                             // In this unqualified path, a String column is skipped
@@ -737,7 +734,6 @@ namespace DashboardApplication.Serialization
                                             // applies whether or not a date format is set.
                                             if (!isTextCopy && schema.DataType == "String")
                                             {
-                                                match1 = match1.NextMatch();
                                                 continue;
                                             }
                                         }
@@ -759,7 +755,6 @@ namespace DashboardApplication.Serialization
                                             }
                                             else
                                             {
-                                                match1 = match1.NextMatch();
                                                 continue;
                                             }
                                         }
@@ -767,7 +762,6 @@ namespace DashboardApplication.Serialization
                                         {
                                             if (dateFormat != DateTimeFormat.None)
                                             {
-                                                match1 = match1.NextMatch();
                                                 continue;
                                             }
                                         }
@@ -793,9 +787,9 @@ namespace DashboardApplication.Serialization
                                     element.Columns = columnList = new List<ParameterColumnItem>();
 
                                 }
-                                // This path records a plain calculated field only when no summary
-                                // is given. Other column types are always recorded.
-                                if (schema.ColumnType != FieldType.CalcField || measureType == SummaryType.None)
+                                // This path records a plain calculated field only for the same
+                                // summary list as the other paths. Other column types are always recorded.
+                                if (schema.ColumnType != FieldType.CalcField || measureType == SummaryType.None || measureType == SummaryType.DCount || measureType == SummaryType.DistinctCount || measureType == SummaryType.Sum || measureType == SummaryType.Maximum || measureType == SummaryType.Minimum || measureType == SummaryType.Average || measureType == SummaryType.StandardDeviation || measureType == SummaryType.WeightedAverage)
                                 {
                                     if (columnList.FirstOrDefault(i => i.ColumnName == columnName && i.MeasureSummaryType == measureType && i.DateFormat == dateFormat && i.MatchText == match1.Value && i.ColumnType == schema.ColumnType) == null)
                                     {
