@@ -199,9 +199,9 @@ namespace DashboardApplication.Serialization
                                 string kpiDataSource = null;
                                 // The prefix "DataSource_" plus the data source id of the
                                 // container's source becomes UniqueDataSourceName when a new entry
-                                // is added below. It is computed only when at least one data
+                                // is added below. It is computed only when the container's
                                 // source is connected.
-                                if (DataSourceWizardViewModel.RdbDictionary.Count > 0)
+                                if (DataSourceWizardViewModel.RdbDictionary.Any(j => j.Key == container.DataSource))
                                 {
                                     kpiDataSource = "DataSource_" + DataSourceWizardViewModel.RdbDictionary.FirstOrDefault(j => j.Key == container.DataSource).Value.DataSourceId;
                                 }
@@ -256,6 +256,10 @@ namespace DashboardApplication.Serialization
                                 // Reset for every match, because a qualified name in the previous
                                 // match may have switched the source.
                                 sourceName = dataSource = container.DataEngine.DataSourceName;
+                                column = designer.FirstOrDefault(i => i.DataSource == dataSource) ??
+                                         designer.FirstOrDefault(i => i.DataSource == null) ??
+                                         new ParameterColumn();
+                                columnList = column.Columns ?? new List<ParameterColumnItem>();
                                 // A name qualified by a data source key, in the form
                                 // "Source.Column", moves this placeholder to that source's entry.
                                 // The "Source." prefix is removed from the name.
@@ -714,13 +718,11 @@ namespace DashboardApplication.Serialization
                                                                     addSummary = true;
                                                                 else
                                                                 {
-                                                                    match = match.NextMatch();
                                                                     continue;
                                                                 }
                                                             }
                                                             else if (dateTimeFormat != DateTimeFormat.None && schema.DataType != "date" && schema.DataType != "DateTime")
                                                             {
-                                                                match = match.NextMatch();
                                                                 continue;
                                                             }
                                                             break;
