@@ -38,8 +38,8 @@ namespace DashboardApplication.Serialization
                         {
                             // Uses the first dictionary entry whose key equals the container's
                             // data source name; if none matches, FirstOrDefault returns a default
-                            // pair whose Value is read directly.
-                            uniqueSourceName = "DataSource_" + DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.FirstOrDefault(i => i.Key.Equals(container.DataEngine.DataSourceName)).Value.DataSourceId;
+                            // pair whose null Value supplies no id.
+                            uniqueSourceName = "DataSource_" + DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.FirstOrDefault(i => i.Key.Equals(container.DataEngine.DataSourceName)).Value?.DataSourceId;
                         }
                         var measureType = Base.Engine.SummaryType.Total;
                         var dateFormat = Data.DateTimeFormat.None;
