@@ -133,7 +133,7 @@ namespace DashboardApplication.Serialization
                                     // matched date columns require it to be present.
                                     for (int j = 0; j < selectedValues[i].DateFilterInfo.DateFilterList.Count; j++)
                                     {
-                                        if (selectedValues[i].DateFilterInfo.DateFilterList[j] != "(Null)" && selectedValues[i].DateFilterInfo.DateFilterList[j] != null)
+                                        if (selectedValues[i].DateFilterInfo.DateFilterList[j] != "(Null)" && selectedValues[i].DateFilterInfo.DateFilterList[j] != "(Blanks)" && selectedValues[i].DateFilterInfo.DateFilterList[j] != null)
                                         {
                                             // Uses the same invariant parse and output pattern as
                                             // the single-value method, replacing list items in
@@ -270,6 +270,8 @@ namespace DashboardApplication.Serialization
                                     foreach (Inline inlineRun in underlineTextFormat.Inlines)
                                     {
                                         Run underlineRun = inlineRun as Run;
+                                        if (underlineRun == null)
+                                            continue;
                                         richRun.Text = underlineRun.Text;
                                         currentInline = inlineRun;
                                     }
