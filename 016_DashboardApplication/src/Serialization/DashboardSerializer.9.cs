@@ -82,8 +82,7 @@ namespace DashboardApplication.Serialization
                         string timeStamp = string.Empty;
                         // Builds the extracted-data schema. The list holds one entry per
                         // non-"Expression Fields" detail, in the same order. Later code indexes it
-                        // with the same i as SchemaDetails. That only lines up while every
-                        // expression group comes after the tables it belongs to.
+                        // with a running count of the tables emitted so far.
                         if (fromPublish && isOffline)
                         {
                             for (int j = 0; j < rdbConnectionProp.Value.SchemaDetails.Count; j++)
@@ -360,6 +359,7 @@ namespace DashboardApplication.Serialization
                         // Every non-expression detail becomes one Table. An "Expression Fields"
                         // detail placed right after a table is folded into that table's fields and
                         // is not emitted on its own.
+                        int tableIndex = 0;
                         for (int i = 0; i < rdbConnectionProp.Value.SchemaDetails.Count; i++)
                         {
                             if (rdbConnectionProp.Value.SchemaDetails[i].ToString() != null && !rdbConnectionProp.Value.SchemaDetails[i].ToString().Equals("Expression Fields"))
@@ -369,7 +369,7 @@ namespace DashboardApplication.Serialization
                                 {
                                     FieldInfo schemaFieldInfo = new FieldInfo()
                                     {
-                                        Key = isOffline && fromPublish ? oldSchemaInfoCollection[i].SchemaInfoCollection[j].Key : rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].Key,
+                                        Key = isOffline && fromPublish ? oldSchemaInfoCollection[tableIndex].SchemaInfoCollection[j].Key : rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].Key,
                                         ColumnName = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].ColumnName,
                                         UniqueColumnName = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].UniqueColumnName,
                                         ObjectInfo = rdbConnectionProp.Value.SchemaDetails[i].SchemaInfoCollection[j].ObjectInfo,
@@ -568,10 +568,10 @@ namespace DashboardApplication.Serialization
                                     Caption = rdbConnectionProp.Value.SchemaDetails[i].Caption,
                                     UniqueColumnName = rdbConnectionProp.Value.SchemaDetails[i].UniqueColumnName,
                                     NodeType = rdbConnectionProp.Value.SchemaDetails[i].TreeNodeType,
-                                    PrimaryKeyColumn = isOffline && fromPublish ? oldSchemaInfoCollection[i].PrimaryKeyColumn : rdbConnectionProp.Value.SchemaDetails[i].PrimaryKeyColumn,
-                                    TableKey = isOffline && fromPublish ? oldSchemaInfoCollection[i].Key : rdbConnectionProp.Value.SchemaDetails[i].Key,
-                                    ObjectInfo = isOffline && fromPublish ? oldSchemaInfoCollection[i].ObjectInfo : rdbConnectionProp.Value.SchemaDetails[i].ObjectInfo,
-                                    ExtractKey = isOffline && fromPublish ? oldSchemaInfoCollection[i].ExtractKey : rdbConnectionProp.Value.SchemaDetails[i].ExtractKey
+                                    PrimaryKeyColumn = isOffline && fromPublish ? oldSchemaInfoCollection[tableIndex].PrimaryKeyColumn : rdbConnectionProp.Value.SchemaDetails[i].PrimaryKeyColumn,
+                                    TableKey = isOffline && fromPublish ? oldSchemaInfoCollection[tableIndex].Key : rdbConnectionProp.Value.SchemaDetails[i].Key,
+                                    ObjectInfo = isOffline && fromPublish ? oldSchemaInfoCollection[tableIndex].ObjectInfo : rdbConnectionProp.Value.SchemaDetails[i].ObjectInfo,
+                                    ExtractKey = isOffline && fromPublish ? oldSchemaInfoCollection[tableIndex].ExtractKey : rdbConnectionProp.Value.SchemaDetails[i].ExtractKey
                                 };
                                 if (fieldInfos != null)
                                 {
@@ -579,6 +579,7 @@ namespace DashboardApplication.Serialization
                                 }
 
                                 schemaTables.Add(schemaTable);
+                                tableIndex++;
                             }
                         }
 
