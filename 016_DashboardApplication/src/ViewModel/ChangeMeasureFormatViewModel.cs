@@ -801,7 +801,7 @@ namespace DashboardApplication.ViewModel
                     switch (measureUnit)
                     {
                         case NumberFormat.Auto:
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, postFix);
 
@@ -814,7 +814,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Thousands:
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "K");
 
@@ -827,7 +827,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Millions:
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "M");
 
@@ -840,7 +840,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Billions:
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "B");
 
