@@ -237,7 +237,7 @@ namespace DashboardApplication.ViewModel.Customization
                         // (index 6) takes colour 1, and "FF" inserted at index 1 places an opaque
                         // alpha after the leading character. With a custom palette the first entry
                         // whose display name contains the caption is used.
-                        _addTrendline.ViewModel.SeriesName.Add(new ColumnNames() { UniqueColumnName = item.UniqueColumnName, DisplayName = (EjChart.DataEngine.ConnectionType == ConnectionProviderType.Excel ? string.Empty : DashboardEjCommonChart.GetSummaryString(item.IsAggregation ? "AGG" : item.SummaryType.ToString())) + item.Caption, Color = this.EjChart.UseDefaultPalette ? ColorPalette[EjChart.CurrentDashboardReport.ActiveReport.ColumnElements.IndexOf(item) % ColorPalette.Count].Insert(1, "FF") : this.EjChart.SeriesColorPalette.FirstOrDefault(i => i.DisplayName.Contains(item.Caption)).CustomColor, IsNegativeOrZero = EjChart.GetIsNegativeOrZeroValueResult(EjChart.CurrentDashboardReport.ActiveReport.ActiveControlTable, item.UniqueColumnName) });
+                        _addTrendline.ViewModel.SeriesName.Add(new ColumnNames() { UniqueColumnName = item.UniqueColumnName, DisplayName = (EjChart.DataEngine.ConnectionType == ConnectionProviderType.Excel ? string.Empty : DashboardEjCommonChart.GetSummaryString(item.IsAggregation ? "AGG" : item.SummaryType.ToString())) + item.Caption, Color = this.EjChart.UseDefaultPalette ? ColorPalette[EjChart.CurrentDashboardReport.ActiveReport.ColumnElements.IndexOf(item) % ColorPalette.Count].Insert(1, "FF") : this.EjChart.SeriesColorPalette.FirstOrDefault(i => i.DisplayName.Contains(item.Caption))?.CustomColor ?? ColorPalette[EjChart.CurrentDashboardReport.ActiveReport.ColumnElements.IndexOf(item) % ColorPalette.Count].Insert(1, "FF"), IsNegativeOrZero = EjChart.GetIsNegativeOrZeroValueResult(EjChart.CurrentDashboardReport.ActiveReport.ActiveControlTable, item.UniqueColumnName) });
                     }
 
                     // The defaults below are filled only when at least one series exists, giving a
@@ -250,7 +250,7 @@ namespace DashboardApplication.ViewModel.Customization
                         _addTrendline.ViewModel.CustomName = _addTrendline.ViewModel.SelectedLineType + "(" + 
                             _addTrendline.ViewModel.SeriesName.First().DisplayName + ")";
                         _addTrendline.ViewModel.SelectedLineColor =
-                            this.EjChart.UseDefaultPalette ? _addTrendline.ViewModel.SelectedColumnName.Color : this.EjChart.SeriesColorPalette.FirstOrDefault(i => i.DisplayName == _addTrendline.ViewModel.SeriesName.First().DisplayName).CustomColor;
+                            this.EjChart.UseDefaultPalette ? _addTrendline.ViewModel.SelectedColumnName.Color : this.EjChart.SeriesColorPalette.FirstOrDefault(i => i.DisplayName == _addTrendline.ViewModel.SeriesName.First().DisplayName)?.CustomColor ?? _addTrendline.ViewModel.SelectedColumnName.Color;
                     }
                 }
 
