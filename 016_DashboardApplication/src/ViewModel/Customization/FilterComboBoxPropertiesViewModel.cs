@@ -184,7 +184,8 @@ namespace DashboardApplication.ViewModel.Customization
                         {
                             // A descending range such as "5-3" fails at once. Equal ends such as
                             // "4-4" are accepted.
-                            if (Convert.ToInt32(inputArray[0]) > Convert.ToInt32(inputArray[1]))
+                            int low, high;
+                            if (!int.TryParse(inputArray[0], out low) || !int.TryParse(inputArray[1], out high) || low > high)
                                 return false;
                             digitsCount++;
                         }
