@@ -525,8 +525,8 @@ namespace DashboardApplication.ViewModel.DataConnection
             _backGroundWorker = new CancelSupportedBackgroundWorker();
             _backGroundWorker.WorkerSupportsCancellation = true;
             WaitingBox = new AlertBox { WaitingText = ResourceWrapper.WaitingIndicatorSubtitleLoadingFiles, WaitingHeaderText = ResourceWrapper.WaitingIndicatorTitleImportFiles };
-            // Abort stops the worker thread outright. Because DoWork marshals its work onto the
-            // dispatcher, the server call itself runs on the UI thread.
+            // Abort stops the worker thread outright. The server call runs on the worker thread,
+            // so the abort can interrupt it.
             WaitingBox.AbortButton.Click += (obj, args) => 
             {
                 _backGroundWorker.CancelAsync();
@@ -537,19 +537,26 @@ namespace DashboardApplication.ViewModel.DataConnection
 
             _backGroundWorker.DoWork += (obj, args) =>
             {
-                // The whole fetch runs inside Dispatcher.Invoke, so the worker thread only waits
-                // while the UI thread does the work. The waiting box cannot repaint during the
-                // call.
-                Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() =>
+                // The server call runs on the worker thread. Only the UI-bound state is updated
+                // through the dispatcher, so the waiting box can repaint during the call.
+                try
                 {
-                    try
+                    bool hasUser = false;
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() =>
                     {
-                        if ((Application.Current.MainWindow as MainWindow).UserManager.CurrentUser != null)
+                        hasUser = (Application.Current.MainWindow as MainWindow).UserManager.CurrentUser != null;
+                        if (hasUser)
                         {
                             ServerFiles = new List<ApiItemDetail>();
                             ServerFileName = new ObservableCollection<string>();
                             IsServerConnected = true;
-                            List<ApiItemDetail> items = DashboardServerUtilities.GetFileItems(Syncfusion.DashboardDesigner.Security.Model.ItemType.File).Result;
+                        }
+                    }));
+                    if (hasUser)
+                    {
+                        List<ApiItemDetail> items = DashboardServerUtilities.GetFileItems(Syncfusion.DashboardDesigner.Security.Model.ItemType.File).Result;
+                        Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() =>
+                        {
                             foreach (ApiItemDetail itemDetail in items ?? new List<ApiItemDetail>())
                             {
                                 if (itemDetail.CanDownload)
@@ -559,26 +566,26 @@ namespace DashboardApplication.ViewModel.DataConnection
                             }
                             if (ServerFiles != null && ServerFiles.Count > 0)
                                 ServerFileName = GetServerFiles();
-                        }
+                        }));
                     }
-                    catch (ThreadAbortException)
+                }
+                catch (ThreadAbortException)
+                {
+                    this.Dispatcher.Invoke(new System.Action(() =>
                     {
-                        this.Dispatcher.Invoke(new System.Action(() =>
-                        {
-                            WaitingBox.IsBusy = false;
-                        }), DispatcherPriority.Background);
-                        args.Cancel = true;
-                    }
-                    catch (System.Exception ex)
+                        WaitingBox.IsBusy = false;
+                    }), DispatcherPriority.Background);
+                    args.Cancel = true;
+                }
+                catch (System.Exception ex)
+                {
+                    this.Dispatcher.Invoke(new System.Action(() =>
                     {
-                        this.Dispatcher.Invoke(new System.Action(() =>
-                        {
-                            WaitingBox.IsBusy = false;
-                        }), DispatcherPriority.Background);
+                        WaitingBox.IsBusy = false;
                         ExceptionLog.WriteExceptionLog(ex);
                         AlertBox.Show(ex.Message, ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None, MessageBoxOptions.None);
-                    }
-                }));
+                    }), DispatcherPriority.Background);
+                }
             };
 
             // Hides the waiting box on every completion path, including cases already handled in
