@@ -383,7 +383,11 @@ namespace DashboardApplication.ViewModel
 
                 // Loading runs on a thread-pool thread. Every property set inside
                 // GenerateFilterCollection raises change notification from that thread.
-                Task.Run(() => GenerateFilterCollection());
+                Task.Run(() => GenerateFilterCollection()).ContinueWith(t =>
+                {
+                    ShowLoadingIndicator = false;
+                    System.Diagnostics.Debug.WriteLine(t.Exception);
+                }, TaskContinuationOptions.OnlyOnFaulted);
             }
         }
 
@@ -1394,7 +1398,7 @@ namespace DashboardApplication.ViewModel
         private void GenerateFilterCollection()
         {
             // The indicator is cleared at the end on the same worker thread. An exception during
-            // loading leaves it shown.
+            // loading is observed by the continuation in DataEngine, which clears it.
             ShowLoadingIndicator = true;
             // Exact date-and-time columns load only their earliest and latest values. All other
             // columns load the full distinct value list.
@@ -1557,14 +1561,14 @@ namespace DashboardApplication.ViewModel
                     if (!(item[selectedSchemaInfo.UniqueColumnName] is DBNull) && !string.IsNullOrEmpty(item[selectedSchemaInfo.UniqueColumnName].ToString()))
                     {
                         dimensionValues.Add(DataEngine.ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.Sql ? item[selectedSchemaInfo.UniqueColumnName].ToString().TrimEnd(new char[0]) : item[selectedSchemaInfo.UniqueColumnName].ToString());
-                    }
 
-                    // This check runs for null and blank rows as well, because it is not part of
-                    // the else chain above.
-                    if (!DisplayValueForCustomDate.ContainsKey(DataEngine.ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.Sql ? item[selectedSchemaInfo.UniqueColumnName].ToString().TrimEnd(new char[0]) : item[selectedSchemaInfo.UniqueColumnName].ToString()))
-                    {
-                        DisplayValueForCustomDate.Add(DataEngine.ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.Sql ? item[selectedSchemaInfo.UniqueColumnName].ToString().TrimEnd(new char[0]) : item[selectedSchemaInfo.UniqueColumnName].ToString(), 
-                                DataEngine.ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.Sql ? item[selectedSchemaInfo.UniqueColumnName].ToString().TrimEnd(new char[0]) : item[selectedSchemaInfo.UniqueColumnName].ToString());
+                        // The mapping is recorded for real values only, so null and blank rows
+                        // fall through to the else chain below.
+                        if (!DisplayValueForCustomDate.ContainsKey(DataEngine.ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.Sql ? item[selectedSchemaInfo.UniqueColumnName].ToString().TrimEnd(new char[0]) : item[selectedSchemaInfo.UniqueColumnName].ToString()))
+                        {
+                            DisplayValueForCustomDate.Add(DataEngine.ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.Sql ? item[selectedSchemaInfo.UniqueColumnName].ToString().TrimEnd(new char[0]) : item[selectedSchemaInfo.UniqueColumnName].ToString(), 
+                                    DataEngine.ConnectionType == Syncfusion.Dashboard.Base.Data.ConnectionProviderType.Sql ? item[selectedSchemaInfo.UniqueColumnName].ToString().TrimEnd(new char[0]) : item[selectedSchemaInfo.UniqueColumnName].ToString());
+                        }
                     }
                     else if (item[selectedSchemaInfo.UniqueColumnName] is System.DBNull)
                     {
@@ -1735,13 +1739,13 @@ namespace DashboardApplication.ViewModel
                     switch (ExactDateFilterOperation)
                     {
                         case Syncfusion.Dashboard.Base.Filter.DateFilterType.BetDate:
-                            // Saved bounds are parsed with a fixed pattern. The current culture
-                            // only affects separators, and the pattern already fixes those.
-                            StartDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.StartDate, exactDateFormat, System.Globalization.CultureInfo.CurrentCulture);
-                            EndDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.EndDate, exactDateFormat, System.Globalization.CultureInfo.CurrentCulture);
+                            // Saved bounds are parsed with a fixed pattern and the invariant
+                            // culture, so separators and calendar do not depend on the user.
+                            StartDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.StartDate, exactDateFormat, System.Globalization.CultureInfo.InvariantCulture);
+                            EndDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.EndDate, exactDateFormat, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case Syncfusion.Dashboard.Base.Filter.DateFilterType.GreaterThanEqualDate:
-                            StartDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.StartDate, exactDateFormat, System.Globalization.CultureInfo.CurrentCulture);
+                            StartDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.StartDate, exactDateFormat, System.Globalization.CultureInfo.InvariantCulture);
                             // A greater-or-equal filter keeps the end open by pinning it to the
                             // latest date.
                             EndDate = MaxDate;
@@ -1750,7 +1754,7 @@ namespace DashboardApplication.ViewModel
                             // A less-or-equal filter keeps the start open by pinning it to the
                             // earliest date.
                             StartDate = MinDate;
-                            EndDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.EndDate, exactDateFormat, System.Globalization.CultureInfo.CurrentCulture);
+                            EndDate = DateTime.ParseExact(SchemaNode.FilterInfo.DateFilterInfo.EndDate, exactDateFormat, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                     }
 
@@ -1949,8 +1953,8 @@ namespace DashboardApplication.ViewModel
                                 {
                                     // SQL values are matched to ItemSource case-insensitively
                                     // after trimming, so the checked text is the ItemSource
-                                    // spelling. First throws if no entry matches.
-                                    return ItemSource.First(item => item.Equals(r[columnName].ToString().TrimEnd(new char[0]), StringComparison.OrdinalIgnoreCase));
+                                    // spelling. A value with no match keeps its trimmed text.
+                                    return ItemSource.FirstOrDefault(item => item.Equals(r[columnName].ToString().TrimEnd(new char[0]), StringComparison.OrdinalIgnoreCase)) ?? r[columnName].ToString().TrimEnd(new char[0]);
                                 }
                                 else
                                 {
