@@ -434,9 +434,9 @@ namespace DashboardApplication.ViewModel.GridCustomization
                 MultipleConditionalFomattingSubscription = _mainWindow.ViewModel.EventAggregator.GetEvent<MultipleConditionalFormattingExecution>().Subscribe(i => MultipleConditionalFormatViewModel_ConditionExecuted(conditionalformat.MultipleConditionalFormatViewModel, i));
                     
                 // Rules in the working copy win; otherwise the original's rules seed the editor.
-                // The first branch assumes a stored entry always has ConditionalFormats, which a
-                // bar entry does not.
-                if (ModifiedTemplateCollection.Count > 0 && ModifiedTemplateCollection.ContainsKey(SelectedColumn.UniqueColumnName) && ModifiedTemplateCollection[SelectedColumn.UniqueColumnName].ConditionalFormats.ColumnConditionalFormats.Count > 0)
+                // The first branch skips a stored entry without ConditionalFormats, such as a bar
+                // entry.
+                if (ModifiedTemplateCollection.Count > 0 && ModifiedTemplateCollection.ContainsKey(SelectedColumn.UniqueColumnName) && ModifiedTemplateCollection[SelectedColumn.UniqueColumnName].ConditionalFormats != null && ModifiedTemplateCollection[SelectedColumn.UniqueColumnName].ConditionalFormats.ColumnConditionalFormats.Count > 0)
                 {
                     conditionalformat.MultipleConditionalFormatViewModel.OriginalConditionalFormatCollection = ModifiedTemplateCollection[SelectedColumn.UniqueColumnName].ConditionalFormats.ColumnConditionalFormats;
                 }
