@@ -212,7 +212,12 @@ namespace DashboardApplication.ViewModel.GridCustomization
                     // wins.
                     HeaderAliasPair headerPair = measureColumnCollection.FirstOrDefault((i) => i.UniqueColumnName == originalConditionalFormatCollection[0].TargetMeasureColumnDetails.UniqueColumnName);
                     // If no measure column has that unique column name, headerPair is null and
-                    // this line throws.
+                    // the rule is left as it is.
+                    if (headerPair == null)
+                    {
+                        return;
+                    }
+
                     originalConditionalFormatCollection[0].TargetMeasureColumnDetails.Alias = headerPair.Alias;
                     originalConditionalFormatCollection[0].TargetMeasureColumnDetails.ColumnType = originalConditionalFormatCollection[0].TargetMeasureColumnDetails.ColumnType = headerPair.ColumnType;
                     originalConditionalFormatCollection[0].DisplayExpression = this.GetConditionExpression(originalConditionalFormatCollection[0]);
