@@ -225,7 +225,7 @@ namespace DashboardApplication.ViewModel
                     CustomColumnType = innerItem.CustomColumnType,
                     IsMeasureFilter = innerItem.IsMeasureFilter,
                     FormatProperties = innerItem.FormatProperties,
-                    KpiInfo = new KpiInformation(innerItem.KpiInfo.ActualColumn, innerItem.KpiInfo.TargetColumn)
+                    KpiInfo = new KpiInformation(ActualColumn, TargetColumn)
                 };
                 fieldInfo.KpiInfo.ColumnType = innerItem.KpiInfo.ColumnType;
                 fieldInfo.KpiInfo.MappingName = innerItem.KpiInfo.MappingName;
@@ -237,7 +237,7 @@ namespace DashboardApplication.ViewModel
                 fieldInfo.FilterFieldInfo = innerItem.FilterFieldInfo;
 
                 // The KPI is kept only when both columns and both keys are non-null. A column that
-                // matched nothing keeps its saved key, so this check alone does not remove it.
+                // matched nothing is passed as null, so this check removes it.
                 if (fieldInfo.KpiInfo.ActualColumn != null && fieldInfo.KpiInfo.TargetColumn != null && fieldInfo.KpiInfo.ActualColumn.Key != null && fieldInfo.KpiInfo.TargetColumn.Key != null)
                 {
                     RelReport.KpiElements.Add(fieldInfo);
@@ -337,10 +337,9 @@ namespace DashboardApplication.ViewModel
                     {
                         if (field.ColumnName.Equals(i.ColumnName) && field.Parent.ColumnName.Equals(i.Parent.ColumnName))
                         {
-                            // Here the measure filter full name is set for every matching pair of
-                            // schema entry and old field, without checking the old key. The last
-                            // pair scanned decides it.
-                            if (innerItem.IsMeasureFilter)
+                            // The measure filter full name is re-keyed only when it refers to the
+                            // old field's key.
+                            if (innerItem.IsMeasureFilter && innerItem.FilterFieldInfo.MeasureFilterInfo.ColumnFullName.Contains(field.Key))
                             {
                                 innerItem.FilterFieldInfo.MeasureFilterInfo.ColumnFullName = i.Key;
                                 isMeasureFilterPresent = true;
