@@ -125,8 +125,8 @@ namespace DashboardApplication.ViewModel
             datasource.TableRelationshipInformation.ForEach(relationship =>
             {
                 relationship.LeftTableUniqueColumnName = relationship.LeftTableUniqueColumnName != null ?
-                                        schemaInfos.FirstOrDefault(temp => datasource.TreeViewSchemaInfo.FirstOrDefault(k => k.UniqueColumnName == relationship.LeftTableUniqueColumnName).Caption == temp.Caption).UniqueColumnName : null;
-                relationship.RightTableUniqueColumnName = schemaInfos.FirstOrDefault(temp => datasource.TreeViewSchemaInfo.FirstOrDefault(k => k.UniqueColumnName == relationship.RightTableUniqueColumnName).Caption == temp.Caption).UniqueColumnName;
+                                        schemaInfos.FirstOrDefault(temp => datasource.TreeViewSchemaInfo.FirstOrDefault(k => k.UniqueColumnName == relationship.LeftTableUniqueColumnName).Caption == temp.Caption)?.UniqueColumnName : null;
+                relationship.RightTableUniqueColumnName = schemaInfos.FirstOrDefault(temp => datasource.TreeViewSchemaInfo.FirstOrDefault(k => k.UniqueColumnName == relationship.RightTableUniqueColumnName).Caption == temp.Caption)?.UniqueColumnName;
                 if (relationship.RelationshipConditions != null && relationship.RelationshipConditions.Count > 0)
                 {
                     // Remap each join condition column by column. Find the old table that owns the
@@ -297,7 +297,7 @@ namespace DashboardApplication.ViewModel
                 // "C:\d\sales.xlsx;..." gives ".xlsx". An empty or unlisted extension is treated
                 // as Excel and loads the workbook that MoveToSQLite uses below.
                 string extension = System.IO.Path.GetExtension(connectionString.Split(';')[0]);
-                if (string.IsNullOrEmpty(extension) || (extension != ".csv" && extension != ".txt" && extension != ".tsv" && extension != ".json"))
+                if (string.IsNullOrEmpty(extension) || (extension != ".csv" && extension != ".txt" && extension != ".tsv" && extension != ".xer" && extension != ".json"))
                 {
                     Syncfusion.Dashboard.Base.Data.Helpers.ExcelSchemaInfoHelper eh = new Syncfusion.Dashboard.Base.Data.Helpers.ExcelSchemaInfoHelper(connectionString, true);
                     eh.PopulateSchemas();
