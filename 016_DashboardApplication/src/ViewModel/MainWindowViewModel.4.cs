@@ -234,9 +234,9 @@ using System.ServiceModel;
                 IsSelected = true
             });
 
-            // The loop covers every node in the collection, not just the one just added. Nodes
-            // from earlier calls get this table's columns as well.
-            this.SchemaInfoCollection.ForEach(k =>
+            // The loop covers only the node just added. Nodes from earlier calls keep their own
+            // columns.
+            new List<SchemaInfo> { this.SchemaInfoCollection.Last() }.ForEach(k =>
             {
                 foreach (DataColumn columnInfo in tableColumnInfo.Columns)
                 {
