@@ -207,6 +207,8 @@ namespace DashboardApplication.ViewModel
                             {
                                 item.ExceptedValues.Clear();
                                 item.ExceptedValues.AddRange(tempDateFilterList);
+                                filterColumn.ExceptedValues.Clear();
+                                filterColumn.ExceptedValues.AddRange(item.ExceptedValues);
                             }
                         }
 
@@ -375,7 +377,7 @@ namespace DashboardApplication.ViewModel
                             // then takes the new Key and UniqueColumnName so that it points at the
                             // reconnected schema. Every schema entry is visited, so if several
                             // entries match, the last match wins.
-                            if (item.ColumnInfo.ColumnName.Equals(info.ColumnName) && item.ColumnInfo.Parent != null && item.ColumnInfo.Parent.ColumnName.Equals(info.Parent.ColumnName))
+                            if (item.ColumnInfo.ColumnName.Equals(info.ColumnName) && item.ColumnInfo.Parent != null && info.Parent != null && item.ColumnInfo.Parent.ColumnName.Equals(info.Parent.ColumnName))
                             {
                                 item.ColumnInfo.Key = info.Key;
                                 item.ColumnInfo.UniqueColumnName = info.UniqueColumnName;
