@@ -326,7 +326,7 @@ namespace DashboardApplication.ViewModel
                         if (DateTime.TryParseExact(Convert.ToString(modelValue, CultureInfo.InvariantCulture), DateTimeConstants.GetDateTimeFormats(), CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTimeFormat))
                         {
                             DateTime dateTime = dateTimeFormat;
-                            modelValue = dateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.CurrentCulture);
+                            modelValue = dateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
                         }
 
                         if (selectedDbmsType == OdbcDbmsType.MySql && GetMySqlDataType(SchemaInfos[j].ActualDataType) == "BIT" && IsBitLiteral(modelValue))
@@ -550,12 +550,13 @@ namespace DashboardApplication.ViewModel
             }
             catch (System.Data.SQLite.SQLiteException ex)
             {
+                string retryConnectionString = null;
                 Application.Current.Dispatcher.Invoke(
                    (Action)(() =>
                    {
                        if (CustomControls.AlertBox.Show(ex.Message, MessageBoxButton.OKCancel, MessageBoxImage.Error) == MessageBoxResult.OK)
                        {
-                           this.MoveToSQLite(path, workbook, selectedSchema, ConnectionType, sqliteDBName, jsonDataInfo, IsCSVContent, CSVPath, IsLoadAllData, Separator);
+                           retryConnectionString = this.MoveToSQLite(path, workbook, selectedSchema, ConnectionType, sqliteDBName, jsonDataInfo, IsCSVContent, CSVPath, IsLoadAllData, Separator);
                        }
                        else
                        {
@@ -563,6 +564,7 @@ namespace DashboardApplication.ViewModel
                            return;
                        }
                    }));
+                return retryConnectionString;
             }
 
             return null;
