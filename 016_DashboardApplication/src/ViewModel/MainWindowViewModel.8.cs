@@ -188,10 +188,9 @@ namespace DashboardApplication.ViewModel
                             if (newRelationalConnectionPorpertiesCollection.DataEngine != null)
                             {
                                 RelationalConnectionProperties finalRelationalConnectionProperties = null;
-                                // This removes from the same list it iterates; List.ForEach throws
-                                // InvalidOperationException when the list changes during the loop,
-                                // and that exception reaches the catch below.
-                                newRelationalConnectionPorpertiesCollection.Reports.ForEach(reportItem =>
+                                // This iterates a snapshot of the list, so removing from the list
+                                // itself does not disturb the loop.
+                                newRelationalConnectionPorpertiesCollection.Reports.ToList().ForEach(reportItem =>
                                 {
                                     newRelationalConnectionPorpertiesCollection.Reports.Remove(reportItem);
                                 });
@@ -247,9 +246,9 @@ namespace DashboardApplication.ViewModel
                         {
                             exInfo = ex;
                         }
-                        // This runs on the worker thread; busy state and alerts are set from here
-                        // rather than in RunWorkerCompleted.
-                        alertBox.IsBusy = false;
+                        // This runs on the worker thread; the busy state is set through the
+                        // dispatcher, and the alerts hand themselves to it.
+                        Application.Current.Dispatcher.Invoke(new Action(() => alertBox.IsBusy = false));
                         if (exInfo != null)
                         {
                             DisplayAlert(datasourceName, exInfo.Message);
