@@ -328,10 +328,10 @@ namespace DashboardApplication.ViewModel
                     {
                         foreach (string item in DynamicparameterSettings.DefaultValueCollection)
                         {
-                            // For non-date types the match uses Contains, so "ab" also matches
-                            // "xabc", and the first matching row wins. Index -1 (no match) is
+                            // The match needs the exact value, and the first matching row
+                            // wins. Index -1 (no match) is
                             // dropped. An empty row list gives index 0.
-                            int index = ValueDisplayCollection.Count > 0 ? ValueDisplayCollection.IndexOf(ValueDisplayCollection.Where(i => !string.IsNullOrEmpty(item) && (i.ValueParameter.Contains(item) || (DynamicparameterSettings.DataType == DashboardParameterDataType.DateData && i.ValueParameter.Equals(item)))).FirstOrDefault()) : 0;
+                            int index = ValueDisplayCollection.Count > 0 ? ValueDisplayCollection.IndexOf(ValueDisplayCollection.Where(i => !string.IsNullOrEmpty(item) && (i.ValueParameter.Equals(item) || (DynamicparameterSettings.DataType == DashboardParameterDataType.DateData && i.ValueParameter.Equals(item)))).FirstOrDefault()) : 0;
                             if (index >= 0)
                             {
                                 indexer.Add(index);
