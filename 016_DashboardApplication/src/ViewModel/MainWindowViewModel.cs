@@ -188,9 +188,9 @@ namespace DashboardApplication.ViewModel
                 info.KpiInfo.KpiCalculationType = innerItem.KpiInfo.KpiCalculationType;
                 info.KpiInfo.SetBackground = innerItem.KpiInfo.SetBackground;
                 info.FilterInfo = innerItem.FilterInfo;
-                // The KPI is kept only when both its actual and target columns exist and have a
-                // key.
-                if (info.KpiInfo.ActualColumn != null && info.KpiInfo.TargetColumn != null && info.KpiInfo.ActualColumn.Key != null && info.KpiInfo.TargetColumn.Key != null)
+                // The KPI is kept only when both its actual and target columns matched a schema
+                // entry and have a key.
+                if (ActualColumn != null && TargetColumn != null && info.KpiInfo.ActualColumn.Key != null && info.KpiInfo.TargetColumn.Key != null)
                 {
                     report.KpiElements.Add(info);
                 }
@@ -276,13 +276,13 @@ namespace DashboardApplication.ViewModel
                 schemaInfos.ForEach(delegate(SchemaInfo i)
                 {
                     bool isMeasureFilterPresent = false;
-                    // Unlike the other sections, a measure filter here takes the new key from any
-                    // matching field, with no check that ColumnFullName contains the field's key.
+                    // As in the other sections, a measure filter here takes the new key only from a
+                    // matching field whose key ColumnFullName contains.
                     listOfFields.ForEach(delegate(FieldInfo field)
                     {
                         if (field.ColumnName.Equals(i.ColumnName) && field.Caption.Equals(i.Caption) && field.Parent.ColumnName.Equals(i.Parent.ColumnName))
                         {
-                            if (innerItem.IsMeasureFilter)
+                            if (innerItem.IsMeasureFilter && innerItem.FilterInfo.MeasureFilterInfo.ColumnFullName.Contains(field.Key))
                             {
                                 innerItem.FilterInfo.MeasureFilterInfo.ColumnFullName = i.Key;
                                 isMeasureFilterPresent = true;
