@@ -611,7 +611,6 @@ namespace DashboardApplication.ViewModel
                 if (this.Instance == DateInstance.Till)
                 {
                     this.Instance = DateInstance.This;
-                    selectedType = CurrentText;
                 }
             }
             else if (this.SelectedDateType == ResourceWrapper.RelationalSplitButtonHeaderTextHour)
@@ -620,7 +619,6 @@ namespace DashboardApplication.ViewModel
                 if (this.Instance == DateInstance.Till)
                 {
                     this.Instance = DateInstance.This;
-                    selectedType = CurrentText;
                 }
             }
             // Without an anchor, Day uses Yesterday, Today and Tomorrow wording. This branch
