@@ -347,12 +347,22 @@ namespace DashboardApplication.ViewModel
             // progress. The lookup runs on a worker thread, and the awaits return to the calling
             // context, so ServerNames is assigned there.
             this.IsServerNamesLoaded = false;
-            this.ServerNames = await Task.Run(() => this.ConnectionProvider.GetDataProviderServerNames(ConnectionProviderType.ODBC, OdbcDbmsType.SQLSERVER));
-            this.IsServerNamesLoaded = true;
-            // Setting IsFirstCall back to true unlocks both commands once the lookup has finished.
-            // This only happens on success, because an exception from the provider would skip
-            // these lines.
-            this.IsFirstCall = true;
+            try
+            {
+                this.ServerNames = await Task.Run(() => this.ConnectionProvider.GetDataProviderServerNames(ConnectionProviderType.ODBC, OdbcDbmsType.SQLSERVER));
+            }
+            catch (Exception exception)
+            {
+                ExceptionLog.WriteExceptionLog(exception, null, "GetDataConnectionServerNames");
+                this.alertBoxService.Show(null, ResourceWrapper.ConnectionErrorMessage, null, exception, MessageBoxImage.Error);
+            }
+            finally
+            {
+                this.IsServerNamesLoaded = true;
+                // Setting IsFirstCall back to true unlocks both commands once the lookup has finished,
+                // whether it succeeded or failed.
+                this.IsFirstCall = true;
+            }
         }
 
         public async Task GetDataConnectionDatabases()
