@@ -65,7 +65,7 @@ namespace DashboardApplication.ViewModel.ToolBars
                 // Shape files come from the JsonShapes folder beside the executable. If the folder
                 // is missing, the list is left as it is and no error is raised.
                 var path = AppDomain.CurrentDomain.BaseDirectory + "JsonShapes\\";    
-                if (Directory.Exists(path))
+                if (this.ShapeDataValue.Count == 0 && Directory.Exists(path))
                 {
                      // The match is ordinal and case sensitive, so a file ending in ".JSON" is not
                      // listed.
@@ -159,8 +159,8 @@ namespace DashboardApplication.ViewModel.ToolBars
                          this.ShapeDataValue.Add(new ShapeDataItem { Name = file[0], DisplayName = name });
                     }
                 }
-                // The same collection is reused on every read, so each get appends the files again
-                // and the list holds duplicates after the second read.
+                // The same collection is reused on every read, and the files are listed only while
+                // it is still empty.
                 _shapeData = this.ShapeDataValue;
                 return this._shapeData;
             }
