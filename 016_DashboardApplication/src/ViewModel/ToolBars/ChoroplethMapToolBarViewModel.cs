@@ -58,7 +58,7 @@ namespace DashboardApplication.ViewModel.ToolBars
                 // Shape files come from the JsonShapes folder beside the executable. If the folder
                 // is missing, the list is left as it is and no error is raised.
                 var path = AppDomain.CurrentDomain.BaseDirectory + "JsonShapes\\";
-                if (Directory.Exists(path))
+                if (this.ShapeDataValue.Count == 0 && Directory.Exists(path))
                 {                    
                      // The match is ordinal and case sensitive, so only files ending in lowercase
                      // ".json" are listed.
@@ -152,8 +152,8 @@ namespace DashboardApplication.ViewModel.ToolBars
                         this.ShapeDataValue.Add(new ShapeDataItem { Name = file[0], DisplayName = name });
                     }
                 }
-                // The same collection is reused on every read, so each get appends the files again
-                // and the list holds duplicates.
+                // The same collection is reused on every read, and the files are listed only while
+                // it is still empty.
                 shapeData = this.ShapeDataValue;
                 return this.shapeData;
             }
