@@ -39,9 +39,9 @@ namespace DashboardApplication.ViewModel.ToolBars
             set
             {
                 this.ejListbox = value;
-                // The notice is raised under the name "EjListBox", while the property is named
-                // EJListBox. Bindings to the property name match on that exact text.
-                this.OnPropertyChanged("EjListBox");
+                // The notice is raised under the name "EJListBox", matching the property name.
+                // Bindings to the property name match on that exact text.
+                this.OnPropertyChanged("EJListBox");
             }
         }
 
