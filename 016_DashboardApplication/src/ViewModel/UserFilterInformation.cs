@@ -686,8 +686,8 @@ namespace DashboardApplication.ViewModel
         /// </returns>
         public object Clone()
         {
-            // UserGroupFilterType is set in the initializer, before the clone has a UserGroupList.
-            // Its setter therefore returns early, and the cloned user view starts unfiltered.
+            // UserGroupFilterType is set in the initializer, before the clone has a UserGroupList,
+            // and is set again once the list exists so that the cloned user view is filtered too.
             // FieldValueFilterType is not copied, so the clone keeps the enum's default value.
             var userFilter = new UserFilterInformation
             {
@@ -710,6 +710,7 @@ namespace DashboardApplication.ViewModel
                 // A filter set through UserGroupList applies to every binding that uses that
                 // default view.
                 userFilter.UserGroupList = (ListCollectionView)CollectionViewSource.GetDefaultView(userCollection);
+                userFilter.UserGroupFilterType = this.UserGroupFilterType;
             }
 
             // Picks the first entry of the clone's view, or null when there is no list or the list
