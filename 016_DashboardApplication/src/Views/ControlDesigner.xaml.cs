@@ -475,15 +475,14 @@ namespace DashboardApplication.Views
             if (sourceData != null)
             {
                 // Restores a dragged column to its original slot only when its UniqueColumnName is
-                // absent from the column, row, secondary, calculation and sparkline boxes, so a
-                // drop that already landed in an axis box adds no duplicate. The bubble box is not
-                // among the boxes checked, so a GeoColumn item is re-added even if the bubble box
-                // already holds it.
+                // absent from the column, row, secondary, calculation, sparkline and bubble boxes,
+                // so a drop that already landed in an axis box adds no duplicate.
                 if (RelationalSchemaDesigner.ColumnAxisBox.SchemaInfos.All(i => i.UniqueColumnName != sourceData.UniqueColumnName)
                     && RelationalSchemaDesigner.RowAxisBox.SchemaInfos.All(i => i.UniqueColumnName != sourceData.UniqueColumnName)
                     && RelationalSchemaDesigner.SecondaryColumnAxisBox.SchemaInfos.All(i => i.UniqueColumnName != sourceData.UniqueColumnName)
                     && RelationalSchemaDesigner.CalculationAxisBox.SchemaInfos.All(i => i.UniqueColumnName != sourceData.UniqueColumnName)
-                    && RelationalSchemaDesigner.SparklineAxisBox.SchemaInfos.All(i => i.UniqueColumnName != sourceData.UniqueColumnName) )
+                    && RelationalSchemaDesigner.SparklineAxisBox.SchemaInfos.All(i => i.UniqueColumnName != sourceData.UniqueColumnName)
+                    && RelationalSchemaDesigner.BubbleAxisBox.SchemaInfos.All(i => i.UniqueColumnName != sourceData.UniqueColumnName) )
                 {
                     // The schema's own AxisType picks the box it goes back to. An AxisType not
                     // listed here adds nothing.
