@@ -56,10 +56,10 @@ namespace DashboardApplication.Views.Customization
                        // This assumes the main window is a MainWindow; any other main window type
                        // makes the cast null and the next line throws.
                        DashboardDesigner designer = (System.Windows.Application.Current.MainWindow as MainWindow).DashboardDesigner;
-                       // The content is cast with "as" and dereferenced at once, so a selected
-                       // control whose content is not a DashboardDataControl throws here. Cards
+                       // A selected control whose content is not a DashboardDataControl is treated
+                       // as a non-card. Cards
                        // keep the comment option visible even when title properties are hidden.
-                       if (designer.SelectedContainer != null && designer.SelectedContainer.Control != null && (designer.SelectedContainer.Control.Content as DashboardDataControl).ControlType == ControlTypeConstants.EjCard)
+                       if (designer.SelectedContainer != null && designer.SelectedContainer.Control != null && designer.SelectedContainer.Control.Content is DashboardDataControl && (designer.SelectedContainer.Control.Content as DashboardDataControl).ControlType == ControlTypeConstants.EjCard)
                            control.enableComment.Visibility = Visibility.Visible;
                        else
                            control.enableComment.Visibility = control.AlignmentBox.Visibility;
