@@ -561,7 +561,7 @@ namespace DashboardApplication.Views
                         AddDataColumnInDataGrid(dataColumn, previewSchemaCollection.Find(i => isShowAllFields ? i.ColumnName.ToLowerInvariant() == dataColumn.ColumnName.ToLowerInvariant() : i.UniqueColumnName.ToLowerInvariant() == dataColumn.ColumnName.ToLowerInvariant()), GridUnderlyingDataControl, UnderlyingDataSource, null);
                     }
                 }
-                else if (previewSchemaCollection.Any(i => i.UniqueColumnName == dataColumn.ColumnName))
+                else if (previewSchemaCollection.Any(i => i.UniqueColumnName.ToLowerInvariant() == dataColumn.ColumnName.ToLowerInvariant()))
                 {
                     AddDataColumnInDataGrid(dataColumn,
                          previewSchemaCollection.Find(
