@@ -27,10 +27,10 @@ namespace DashboardApplication.Views
             // and handlers.
             this.ViewModel = new PreviewSettingsWindowViewModel();           
             this.DataContext = this.ViewModel;
-            // Class command bindings apply to every Button in the application, not just this
-            // window, and each new window registers them again.
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.CancelClick));
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OkClick));
+            // The command bindings belong to this window only, so each window handles the
+            // commands raised by its own buttons.
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.CancelClick));
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OkClick));
         }
 
         /// <summary>
