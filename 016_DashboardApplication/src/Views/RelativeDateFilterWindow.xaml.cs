@@ -28,10 +28,9 @@ namespace DashboardApplication.Views
             this.ViewModel = new RelativeDateFilterViewModel();
 
             this.DataContext = this.ViewModel;
-            // These class-level bindings cover every Button and are never unregistered; opening
-            // the window again registers them again.
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.Cancel_Click));
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OK_Click));
+            // These bindings belong to this window only and are released together with it.
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.Cancel_Click));
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OK_Click));
             this.ViewModel.PropertyChanged += ViewModel_PropertyChanged;
             // The unit and period lists hand each choice to the view model, which sets the unit's
             // texts and the period's instance (Last, Past... with the count) and shows the range.
