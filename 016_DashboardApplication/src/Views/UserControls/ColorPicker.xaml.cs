@@ -53,7 +53,7 @@ namespace DashboardApplication.Views.UserControls
                             var colorpicker = obj as ColorPicker;
                             var b = new BrushConverter();
 
-                            if (colorpicker != null)
+                            if (colorpicker != null && (colorpicker.SelectedColor.Color.A == 255 || args.NewValue.ToString() != colorpicker.SelectedColor.ToString().Remove(1, 2).ToLowerInvariant()))
                             {
                                 ((Brush)colorpicker.SelectedColor).Freeze();
 
@@ -91,10 +91,9 @@ namespace DashboardApplication.Views.UserControls
                             // SolidColorBrush text has the form "#AARRGGBB", the nine-character
                             // form that the hex box accepts.
                             picker.picker_btn.Text = args.NewValue.ToString();
-                            // Drops the two alpha digits: #FF77A7FB becomes "#77a7fb". That string
-                            // is parsed back into an opaque brush, so a translucent colour ends up
-                            // opaque. The next pass writes the same string, so no further change
-                            // is raised.
+                            // Drops the two alpha digits: #FF77A7FB becomes "#77a7fb". The string
+                            // callback leaves a translucent SelectedColor as it is when the string
+                            // is just this colour without its alpha digits.
                             picker.SelectedStringColor = args.NewValue.ToString().Remove(1, 2).ToLowerInvariant();
                         }
                     }));
@@ -218,7 +217,7 @@ namespace DashboardApplication.Views.UserControls
                 this.colorPickerBorder.Background = this.SelectedColor;
                 if (SelectionChanged != null)
                 {
-                    this.SelectionChanged(this, new SelectionChangedEventArgsColorPicker(new List<string> { previousColor.ToString() }, new List<string> { this.SelectedColor.ToString() }, ColorPicker));
+                    this.SelectionChanged(this, new SelectionChangedEventArgsColorPicker(new List<string> { this.SelectedColor.ToString() }, new List<string> { previousColor.ToString() }, ColorPicker));
                 }
                 // Closing the popup raises Closed, which syncs the hex box with SelectedColor.
                 if (colorpicker.IsOpen)
@@ -426,7 +425,7 @@ namespace DashboardApplication.Views.UserControls
             this.colorPickerBorder.Background = this.SelectedColor;
             if (SelectionChanged != null)
             {
-                this.SelectionChanged(this, new SelectionChangedEventArgsColorPicker(new List<string> { previousColor.ToString() }, new List<string> { this.SelectedColor.ToString() }, colorPicker));
+                this.SelectionChanged(this, new SelectionChangedEventArgsColorPicker(new List<string> { this.SelectedColor.ToString() }, new List<string> { previousColor.ToString() }, colorPicker));
             }
 
             // A palette pick closes the popup. Changes in the advanced editor leave it open.
@@ -475,7 +474,7 @@ namespace DashboardApplication.Views.UserControls
             this.colorPickerBorder.Background = this.SelectedColor;
             if (this.SelectionChanged != null)
             {
-                this.SelectionChanged(this, new SelectionChangedEventArgsColorPicker(new List<string> { previousColor.ToString() }, new List<string> { this.SelectedColor.ToString() }, colorEdit));
+                this.SelectionChanged(this, new SelectionChangedEventArgsColorPicker(new List<string> { this.SelectedColor.ToString() }, new List<string> { previousColor.ToString() }, colorEdit));
             }
         }
 
@@ -513,6 +512,8 @@ namespace DashboardApplication.Views.UserControls
                 // Return.
                 if (picker_btn.Text.Length == 9)
                 {
+                    // Applies the typed text to SelectedColor and the editor.
+                    GetColor(sender);
                     if (labeleditwindow != null)
                     {
                         if (this.Name == "ForeGroundColorPicker")
@@ -528,8 +529,6 @@ namespace DashboardApplication.Views.UserControls
                             labeleditwindow.ChangeHighlightColor(this.SelectedColor.Color.ToString());
                     }
                 }
-                // Applies the typed text to SelectedColor and the editor.
-                GetColor(sender);
                     if (colorpicker.IsOpen)
                     {
                         colorpicker.IsOpen = false;
