@@ -338,7 +338,7 @@ namespace DashboardApplication.Views.UserControls
                     // Range is invalid when both pickers sit on the outer bounds, since that is no
                     // filter at all, or when both are blank. One picker filled in is enough to
                     // pass.
-                    if ((this.dateTimePickerStart.DateTime.Value == this.MinFilterDateTime && this.dateTimePickerEnd.DateTime.Value == this.MaxFilterDateTime) || (string.IsNullOrEmpty(this.dateTimePickerStart.Text) && string.IsNullOrEmpty(this.dateTimePickerEnd.Text)))
+                    if ((this.dateTimePickerStart.DateTime == this.MinFilterDateTime && this.dateTimePickerEnd.DateTime == this.MaxFilterDateTime) || (string.IsNullOrEmpty(this.dateTimePickerStart.Text) && string.IsNullOrEmpty(this.dateTimePickerEnd.Text)))
                     {
                         isValid = false;
                     }
@@ -347,7 +347,7 @@ namespace DashboardApplication.Views.UserControls
                 {
                     // At least needs a start date moved off the lower bound. A start equal to
                     // MinFilterDateTime would match every row.
-                    if (this.dateTimePickerStart.DateTime.Value == this.MinFilterDateTime || string.IsNullOrEmpty(this.dateTimePickerStart.Text))
+                    if (string.IsNullOrEmpty(this.dateTimePickerStart.Text) || !this.dateTimePickerStart.DateTime.HasValue || this.dateTimePickerStart.DateTime.Value == this.MinFilterDateTime)
                     {
                         isValid = false;
                     }
@@ -356,7 +356,7 @@ namespace DashboardApplication.Views.UserControls
                 {
                     // At most needs an end date moved off the upper bound, for the same reason as
                     // At least.
-                    if (this.dateTimePickerEnd.DateTime.Value == this.MaxFilterDateTime || string.IsNullOrEmpty(this.dateTimePickerEnd.Text))
+                    if (string.IsNullOrEmpty(this.dateTimePickerEnd.Text) || !this.dateTimePickerEnd.DateTime.HasValue || this.dateTimePickerEnd.DateTime.Value == this.MaxFilterDateTime)
                     {
                         isValid = false;
                     }
