@@ -315,7 +315,7 @@ namespace Syncfusion.Dashboard.JavaScript.Models
     public class AdvancedFilter : EJTagHelper
     {
         /// <summary>
-        /// These backing fields let the operator setters ignore values that do not match the
+        /// These backing fields let the operator getters ignore values that do not match the
         /// current AdvancedFilterType.
         /// </summary>
         private PivotGridValueFilterOptions valueFilterOperator;
@@ -344,19 +344,16 @@ namespace Syncfusion.Dashboard.JavaScript.Models
         [DefaultValue(PivotGridValueFilterOptions.None)]
         public PivotGridValueFilterOptions ValueFilterOperator
         {
-            // The getter returns whatever was last accepted, which is the enum default until a
-            // matching assignment is made.
+            // The getter returns the stored operator while the type is ValueFilter, and the enum
+            // default otherwise.
             get {
-                return valueFilterOperator;
+                return AdvancedFilterType == PivotGridAdvancedFilterType.ValueFilter ? valueFilterOperator : default(PivotGridValueFilterOptions);
             }
 
             set {
-                // The assignment is silently dropped unless the type is already ValueFilter.
-                // AdvancedFilterType must therefore be set before this property, including during
-                // deserialization, where JSON key order matters. For example, if
-                // "valueFilterOperator" comes before "advancedFilterType", the operator is lost.
-                if (AdvancedFilterType == PivotGridAdvancedFilterType.ValueFilter)
-                    valueFilterOperator = value;
+                // The assignment is always stored, so the order in which AdvancedFilterType and
+                // this property are set, including JSON key order, does not matter.
+                valueFilterOperator = value;
             }
         }
 
@@ -368,18 +365,16 @@ namespace Syncfusion.Dashboard.JavaScript.Models
         [JsonConverter(typeof(StringEnumConverter))]
         [DefaultValue(PivotGridLabelFilterOptions.None)]
         public PivotGridLabelFilterOptions LabelFilterOperator {
-            // The getter returns the last accepted label operator, or the enum default if none was
-            // accepted.
+            // The getter returns the stored label operator while the type is LabelFilter, and the
+            // enum default otherwise.
             get{
-                return labelFilterOperator;
+                return AdvancedFilterType == PivotGridAdvancedFilterType.LabelFilter ? labelFilterOperator : default(PivotGridLabelFilterOptions);
             }
 
             set { 
-                // The same ordering rule applies here: the value is kept only when
-                // AdvancedFilterType is already LabelFilter, and any other type discards it
-                // without error.
-                if (AdvancedFilterType == PivotGridAdvancedFilterType.LabelFilter)
-                    labelFilterOperator = value;
+                // The same rule applies here: the value is always stored and is exposed only
+                // while AdvancedFilterType is LabelFilter.
+                labelFilterOperator = value;
                 }
             }   
 
