@@ -80,9 +80,8 @@ namespace Syncfusion.Dashboard.JavaScript.Olap
         /// </summary>
 		public PivotGaugePropertiesBuilder IsRadialGradient()
         {
-            // The parameterless IsRadialGradient writes false, unlike ReadOnly() and Animate(),
-            // which write true.
-            pivotGauge.PivotGaugeModel.IsRadialGradient = false;
+            // The parameterless IsRadialGradient writes true, like ReadOnly() and Animate().
+            pivotGauge.PivotGaugeModel.IsRadialGradient = true;
 			return this;
 		}
 
