@@ -149,9 +149,11 @@ namespace Syncfusion.Dashboard.JavaScript
             }
             else
             {
-                // Both keys are read by indexer, so whichever branch ran must have added them.
-                Arguments.PivotRecords = dictionary["PivotRecords"];
-                Arguments.OlapReport = dictionary["OlapReport"];
+                // Each key is read only when the branch that ran has added it.
+                if (dictionary.ContainsKey("PivotRecords"))
+                    Arguments.PivotRecords = dictionary["PivotRecords"];
+                if (dictionary.ContainsKey("OlapReport"))
+                    Arguments.OlapReport = dictionary["OlapReport"];
             }
             return Arguments;
         
