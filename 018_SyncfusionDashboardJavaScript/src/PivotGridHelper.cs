@@ -702,8 +702,10 @@ namespace Syncfusion.Dashboard.JavaScript
         public DrilledItemsBuilder Values(Action<StringArrayBuilder> values)
         {
             var drillItems = new DrillValues();
+            drillItems.Values = new List<string>();
             drilledItems.DrillValues = drillItems;
-            var builder = new StringArrayBuilder(drillValues.Values);
+            this.drillValues = drillItems;
+            var builder = new StringArrayBuilder(drillItems.Values);
             if (values != null)
             {
                 values(builder);
