@@ -632,7 +632,7 @@ namespace Syncfusion.Dashboard.JavaScript
         /// Gets or sets the Height of the Property Designer.
         /// </summary>
         /// <value>The Height.</value>
-        [JsonProperty("hieght")]
+        [JsonProperty("height")]
         [DefaultValue("")]
         public string Height
         {
@@ -733,7 +733,7 @@ namespace Syncfusion.Dashboard.JavaScript
         /// }
         /// </code>
         /// </example>
-        private bool enableWrapper;
+        private bool enableWrapper = true;
         [JsonProperty("enableWrapper")]
         [DefaultValue(true)]
         public bool EnableWrapper
