@@ -822,7 +822,16 @@ namespace Syncfusion.Dashboard.JavaScript.Web
         /// <param name="state"></param>
         protected override void LoadViewState(object state)
         {
-            base.LoadViewState(state);
+            Pair pair = state as Pair;
+            if (pair != null)
+            {
+                base.LoadViewState(pair.First);
+                Model.CurrentReport = pair.Second as string;
+            }
+            else
+            {
+                base.LoadViewState(state);
+            }
         }
 
         /// <summary>
@@ -831,11 +840,10 @@ namespace Syncfusion.Dashboard.JavaScript.Web
         /// <returns></returns>
         protected override object SaveViewState()
         {
-            // Only CurrentReport is saved; every other property must be set again on each request.
-            // The base view state is not included, so LoadViewState hands base a string rather
-            // than base-saved state.
-            object baseState = Model.CurrentReport;
-            return baseState;
+            // Only CurrentReport is saved besides the base view state; every other Model property
+            // must be set again on each request.
+            object baseState = base.SaveViewState();
+            return new Pair(baseState, Model.CurrentReport);
         }
 
         #endregion
