@@ -153,15 +153,16 @@ namespace Syncfusion.Dashboard.JavaScript.Web
         [MergableProperty(false)]
         public OlapProperties OlapSettings
         {
-            // This works like ClientSideEvents: the getter is backed by ViewState, while the
+            // The getter returns Model.Olap, creating it when absent, and the
             // setter writes straight to Model.Olap and leaves ViewState unchanged.
             get
             {
-                var olap = this.ViewState["OlapSettings"] as OlapProperties;
+                var olap = Model.Olap as OlapProperties ?? this.ViewState["OlapSettings"] as OlapProperties;
                 if (olap == null)
                 {
                     this.ViewState["OlapSettings"] = olap = new OlapProperties();
                 }
+                Model.Olap = olap;
                 return olap;
             }
             set
