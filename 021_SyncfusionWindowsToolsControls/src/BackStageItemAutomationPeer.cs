@@ -24,11 +24,11 @@ namespace Syncfusion.Windows.Tools.Controls
         }
 
         /// <summary>
-        /// Returns this peer for any requested pattern.
+        /// Returns the pattern provided by the base item peer for the requested pattern.
         /// </summary>
         public override object GetPattern(PatternInterface patternInterface)
         {
-            return this;
+            return base.GetPattern(patternInterface);
         }
     }
 }
