@@ -322,6 +322,7 @@ namespace Syncfusion.Windows.Tools.Controls
                         {                       
                             group.IsGroupVisible = true;                        
                         }
+                        this.closedContextgroups.Clear();
                         if (this.SelectedTabItem != null)
                         {
                             // Clearing and setting IsSelected again, rather than only assigning,
