@@ -290,8 +290,9 @@ namespace Syncfusion.Windows.Tools.Controls
                     }
 
                     // The derived brushes are written into the window's resources only for the
-                    // Office2013 visual style; other styles ignore the backstage colour here.
-                    if (SkinStorage.GetVisualStyle(ribbon) == "Office2013")
+                    // Office2013 visual style and a solid colour brush; other styles and brushes
+                    // ignore the backstage colour here.
+                    if (SkinStorage.GetVisualStyle(ribbon) == "Office2013" && ribbon.BackStageColor is SolidColorBrush)
                     {
                         // TryFindResource also searches parent elements and application resources.
                         // Add is used only when none of the three keys is found anywhere;
