@@ -276,9 +276,9 @@ namespace Syncfusion.Windows.Tools.Controls
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
-                    // With 3 groups, count is 2. A source index of 2 is appended, and any other
+                    // With 3 groups, count is 3. A source index of 3 is appended, and any other
                     // index is inserted at that position.
-                    int count = ContextTabGroups.Count - 1;
+                    int count = ContextTabGroups.Count;
                     ContextTabGroup contextTab = new ContextTabGroup();
                     contextTab.DataContext = e.NewItems[0];
                     contextTab.Style = ContextGroupContainerStyle;
