@@ -96,6 +96,8 @@ namespace Syncfusion.Windows.Tools.Controls
                 RootWindow.SizeChanged -= new SizeChangedEventHandler(RootWindow_SizeChanged);
             }
 
+            ComponentDispatcher.ThreadFilterMessage -= new ThreadMessageEventHandler(ComponentDispatcher_ThreadFilterMessage);
+
             // The ribbon window is looked up again on every template pass; a plain Window host
             // leaves this null and takes the title-border path further down.
             m_ribbonWindow = VisualUtils.FindRootVisual(this) as RibbonWindow;
@@ -499,7 +501,10 @@ namespace Syncfusion.Windows.Tools.Controls
             if (this.AutoPersist || (this.QuickAccessToolBar != null && this.QuickAccessToolBar.AutoPersist) || (m_ribbonWindow != null && m_ribbonWindow.AutoPersist))
                 SaveDefaultState(default_StoreFile);
             if(!e.Cancel)
-            ClearUnloadedElements();
+            {
+                ClearUnloadedElements();
+                ComponentDispatcher.ThreadFilterMessage -= new ThreadMessageEventHandler(ComponentDispatcher_ThreadFilterMessage);
+            }
         }
 
         void RootWindow_Loaded(object sender, RoutedEventArgs e)
