@@ -50,8 +50,8 @@ namespace Syncfusion.Windows.Tools.Controls
                     {
                         this.HideKeyTips();
                         int index = this.SelectedIndex;
-                        // When SelectedIndex is -1 the search starts at 0. The loop still ends
-                        // when the wrap brings n back to -1.
+                        // When SelectedIndex is -1 the search starts at 0. The loop ends after
+                        // at most one pass over the items.
                         if (index < this.Items.Count)
                         {
                             // Steps forward from the tab after the selected one and wraps to the
@@ -59,7 +59,7 @@ namespace Syncfusion.Windows.Tools.Controls
                             // container, or when it comes back around to the selected index. If no
                             // other tab qualifies, index stays unchanged, so the selection does
                             // not move.
-                            for (int n = (index + 1); n != this.SelectedIndex; n++)
+                            for (int n = (index + 1), steps = 0; n != this.SelectedIndex && steps < this.Items.Count; n++, steps++)
                             {
                                 if (n >= 0 && n <= this.Items.Count - 1)
                                 {
@@ -97,7 +97,7 @@ namespace Syncfusion.Windows.Tools.Controls
                         int index = this.SelectedIndex;
                         if (index < this.Items.Count)
                         {
-                            for (int n = (index + 1); n != this.SelectedIndex; n++)
+                            for (int n = (index + 1), steps = 0; n != this.SelectedIndex && steps < this.Items.Count; n++, steps++)
                             {
                                 if (n >= 0 && n <= this.Items.Count - 1)
                                 {
@@ -204,10 +204,16 @@ namespace Syncfusion.Windows.Tools.Controls
                     return;
                 }
 
-                // Shift-only or Ctrl-only chords are not key-tip input. Ctrl+F1 is handled by a
-                // separate block further down.
+                // Shift-only or Ctrl-only chords are not key-tip input. Ctrl+F1 minimizes the
+                // ribbon here before returning.
                 if (Keyboard.Modifiers == ModifierKeys.Shift || Keyboard.Modifiers == ModifierKeys.Control)
                 {
+                    if (e.Key == Key.F1 && Keyboard.Modifiers == ModifierKeys.Control)
+                    {
+                        this.MinimizeRibbon();
+                        e.Handled = true;
+                    }
+
                     return;
                 }
 
