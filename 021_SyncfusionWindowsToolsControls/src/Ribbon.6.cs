@@ -290,7 +290,11 @@ namespace Syncfusion.Windows.Tools.Controls
                     // containers are generated again from the original tabs.
                     this.ItemsSource = null;
                     this.ItemsSource = (IEnumerable)this._itemsSourceItems;
-                    (this.ItemContainerGenerator.ContainerFromIndex(0) as RibbonTab).IsChecked = false;
+                    RibbonTab firstTab = this.ItemContainerGenerator.ContainerFromIndex(0) as RibbonTab;
+                    if (firstTab != null)
+                    {
+                        firstTab.IsChecked = false;
+                    }
                     this.SelectedItem = this._tempSelectedItem;
                     (SelectedItem as RibbonTab).IsChecked = true;
                      
@@ -634,10 +638,15 @@ namespace Syncfusion.Windows.Tools.Controls
                     {
                         rTab.ContextAdorner = null;
 
-                        MethodInfo info = ItemsSource.GetType().GetMethod("Remove");
-                        object[] parms = new object[] { ribbontabItem };
-                        if (info != null)
-                            info.Invoke(this.ItemsSource, parms);
+                        if (this.ItemsSource == null)
+                            this.Items.Remove(ribbontabItem);
+                        else
+                        {
+                            MethodInfo info = ItemsSource.GetType().GetMethod("Remove");
+                            object[] parms = new object[] { ribbontabItem };
+                            if (info != null)
+                                info.Invoke(this.ItemsSource, parms);
+                        }
                     }
                 }
             }
