@@ -97,11 +97,18 @@ namespace Syncfusion.Windows.Tools.Controls
                                 // When ItemsSource is set, Items is read-only, so the removal goes
                                 // through the source's own Remove method found by reflection. If
                                 // the source type has no Remove, the entry stays in place.
-                                MethodInfo methodInfo = this.ItemsSource.GetType().GetMethod("Remove");
-                                object[] objArray = new object[] { tabItem };
-                                if (methodInfo != null)
+                                if (this.ItemsSource == null)
                                 {
-                                    methodInfo.Invoke(this.ItemsSource, objArray);
+                                    this.Items.Remove(tabItem);
+                                }
+                                else
+                                {
+                                    MethodInfo methodInfo = this.ItemsSource.GetType().GetMethod("Remove");
+                                    object[] objArray = new object[] { tabItem };
+                                    if (methodInfo != null)
+                                    {
+                                        methodInfo.Invoke(this.ItemsSource, objArray);
+                                    }
                                 }
 							}
 						}
@@ -185,7 +192,15 @@ namespace Syncfusion.Windows.Tools.Controls
 						// the first or last visible group.
 						if(tabGroup.RibbonTabs.Count > 0)
 						{
-							int contextTabIndex = this.Items.IndexOf(this.ContextTabGroups[newIndex + 1].RibbonTabs[0]);
+							int contextTabIndex = this.Items.Count;
+							for(int groupInd = newIndex + 1; groupInd < this.ContextTabGroups.Count; groupInd++)
+							{
+								if(this.ContextTabGroups[groupInd].RibbonTabs.Count > 0 && this.Items.IndexOf(this.ContextTabGroups[groupInd].RibbonTabs[0]) >= 0)
+								{
+									contextTabIndex = this.Items.IndexOf(this.ContextTabGroups[groupInd].RibbonTabs[0]);
+									break;
+								}
+							}
 							foreach(var tabItem in tabGroup.RibbonTabs)
 							{
 								if(tabItem is RibbonTab)
@@ -239,7 +254,7 @@ namespace Syncfusion.Windows.Tools.Controls
 								// The cached first and last visible groups are widened by index,
 								// not recomputed. This relies on the cache being current before
 								// the insert.
-								if(newIndex < tabGroups.IndexOf(this.m_firstVisibleGroup))
+								if(this.m_firstVisibleGroup == null || newIndex < tabGroups.IndexOf(this.m_firstVisibleGroup))
 								{
 									this.m_firstVisibleGroup = tabGroup;
 								}
@@ -247,6 +262,7 @@ namespace Syncfusion.Windows.Tools.Controls
 								{
 									this.m_lastVisibleGroup = tabGroup;
 								}
+								this.HasVisibleContextTabGroup = true;
 							}
 						}
 					}
@@ -544,14 +560,17 @@ namespace Syncfusion.Windows.Tools.Controls
                         if (this.ItemsSource != null && tabGroup != null)
                         {
                             RibbonTab tab = this.ItemContainerGenerator.ContainerFromItem(e.NewItems[0]) as RibbonTab;
-							tab.ContextTabGroup = tabGroup;
-							Binding myBinding = new Binding("IsGroupVisible");
-							myBinding.Converter = new BooleanToVisibilityConverter();
-							myBinding.Source = tabGroup;
-							tab.SetBinding(Ribbon.VisibilityProperty, myBinding);
-							tab.ContentTemplate = tabGroup.ItemTemplate;
-							tab.ContentTemplateSelector = tabGroup.ItemTemplateSelector;
-							tab.Style = tabGroup.ItemContainerStyle;
+							if (tab != null)
+							{
+								tab.ContextTabGroup = tabGroup;
+								Binding myBinding = new Binding("IsGroupVisible");
+								myBinding.Converter = new BooleanToVisibilityConverter();
+								myBinding.Source = tabGroup;
+								tab.SetBinding(Ribbon.VisibilityProperty, myBinding);
+								tab.ContentTemplate = tabGroup.ItemTemplate;
+								tab.ContentTemplateSelector = tabGroup.ItemTemplateSelector;
+								tab.Style = tabGroup.ItemContainerStyle;
+							}
 						}
 					}
 					break;
@@ -854,7 +873,10 @@ namespace Syncfusion.Windows.Tools.Controls
 				{
 					foreach(var tab in cTabGroup.RibbonTabs)
 					{
-						((RibbonTab)tab).ContextAdorner = null;
+						if(tab is RibbonTab)
+						{
+							((RibbonTab)tab).ContextAdorner = null;
+						}
 					}
 				}
 			}
