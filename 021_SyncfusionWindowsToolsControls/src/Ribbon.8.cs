@@ -201,7 +201,7 @@ namespace Syncfusion.Windows.Tools.Controls
                                 {
                                     if (QATCustomizationDialog.GetBarOriginalIndex(bar) == -1)
                                     {
-                                        QATCustomizationDialog.SetBarOriginalIndex(bar, tab.Items.IndexOf(bar));
+                                        QATCustomizationDialog.SetBarOriginalIndex(bar, tab.Items.IndexOf(control));
                                         QATCustomizationDialog.SetTabOriginalIndex(bar, this.Items.IndexOf(tab));
                                         QATCustomizationDialog.SetBarOriginalHeader(bar, bar.Header);
                                     }
@@ -218,7 +218,7 @@ namespace Syncfusion.Windows.Tools.Controls
                         {
                             if (QATCustomizationDialog.GetTabOriginalIndex(tab) == -1)
                             {
-                                QATCustomizationDialog.SetTabOriginalIndex(tab, this.Items.IndexOf(tab));
+                                QATCustomizationDialog.SetTabOriginalIndex(tab, this.Items.IndexOf(item));
                                 QATCustomizationDialog.SetTabOriginalHeader(tab, tab.Caption);
                             }
                         }
@@ -232,7 +232,7 @@ namespace Syncfusion.Windows.Tools.Controls
                                     if (QATCustomizationDialog.GetBarOriginalIndex(bar) == -1)
                                     {
                                         QATCustomizationDialog.SetBarOriginalIndex(bar, tab.Items.IndexOf(control));
-                                        QATCustomizationDialog.SetTabOriginalIndex(bar, this.Items.IndexOf(tab));
+                                        QATCustomizationDialog.SetTabOriginalIndex(bar, this.Items.IndexOf(item));
                                         QATCustomizationDialog.SetBarOriginalHeader(bar, bar.Header);
                                     }
                                 }
@@ -245,8 +245,8 @@ namespace Syncfusion.Windows.Tools.Controls
                                     {
                                         if (QATCustomizationDialog.GetBarOriginalIndex(bar) == -1)
                                         {
-                                            QATCustomizationDialog.SetBarOriginalIndex(bar, tab.Items.IndexOf(bar));
-                                            QATCustomizationDialog.SetTabOriginalIndex(bar, this.Items.IndexOf(tab));
+                                            QATCustomizationDialog.SetBarOriginalIndex(bar, tab.Items.IndexOf(control));
+                                            QATCustomizationDialog.SetTabOriginalIndex(bar, this.Items.IndexOf(item));
                                             QATCustomizationDialog.SetBarOriginalHeader(bar, bar.Header);
                                         }
                                     }
@@ -518,13 +518,13 @@ namespace Syncfusion.Windows.Tools.Controls
                                         }
                                         catch (Exception ex)
                                         {
-                                            if (ex.Message == "Element already has a logical parent. It must be detached from the old parent before it is attached to a new one.")
+                                            if (ex is InvalidOperationException && LogicalTreeHelper.GetParent(temp) != null)
                                             {
                                                 UIElement clone = CloneManager.CloneGeneral(temp, false);
                                                 string[] listitem = item.ToString().Split(',');
                                                 QATCustomizationDialog.SetRibbonItemType(clone, char.Parse(listitem[0]));
                                                 //set tab
-                                                RibbonTab currenttab = this.Items.Cast<RibbonTab>().FirstOrDefault(t => t.Caption == listitem[1].ToString());
+                                                RibbonTab currenttab = this.Items.OfType<RibbonTab>().FirstOrDefault(t => t.Caption == listitem[1].ToString());
                                                 if (currenttab != null)
                                                     QATCustomizationDialog.SetItemTabIndex(clone, this.Items.IndexOf(currenttab));
                                                 QATCustomizationDialog.SetSourceTabCaption(clone, listitem[1].ToString());
@@ -590,13 +590,13 @@ namespace Syncfusion.Windows.Tools.Controls
                                             }
                                             catch (Exception ex)
                                             {
-                                                if (ex.Message == "Element already has a logical parent. It must be detached from the old parent before it is attached to a new one.")
+                                                if (ex is InvalidOperationException && LogicalTreeHelper.GetParent(temp) != null)
                                                 {
                                                     UIElement clone = CloneManager.CloneGeneral(temp, false);
                                                     string[] listitem = item.ToString().Split(',');
                                                     QATCustomizationDialog.SetRibbonItemType(clone, char.Parse(listitem[0]));
                                                     //set tab
-                                                    RibbonTab currenttab = this.Items.Cast<RibbonTab>().FirstOrDefault(t => t.Caption == listitem[1].ToString());
+                                                    RibbonTab currenttab = this.Items.OfType<RibbonTab>().FirstOrDefault(t => t.Caption == listitem[1].ToString());
                                                     if (currenttab != null)
                                                         QATCustomizationDialog.SetItemTabIndex(clone, this.Items.IndexOf(currenttab));
                                                     QATCustomizationDialog.SetSourceTabCaption(clone, listitem[1].ToString());
@@ -609,7 +609,9 @@ namespace Syncfusion.Windows.Tools.Controls
                                             }
                                         }
                                     }
-                                    (this.Items[customBar.TabIndex] as RibbonTab).Items.Add(bar);
+                                    RibbonTab targetTab = (this.Items[customBar.TabIndex] as RibbonTab) ?? (this.ItemContainerGenerator.ContainerFromIndex(customBar.TabIndex) as RibbonTab);
+                                    if (targetTab != null)
+                                        targetTab.Items.Add(bar);
                                 }
                         }
                     }
