@@ -216,7 +216,7 @@ namespace Syncfusion.Windows.Tools.Controls
                     }
                     else
                     {
-                        SelectedBar = SelectedTab.Items.Cast<RibbonBar>().Where<RibbonBar>(t => t.Header == itemIndexes[2]).FirstOrDefault<RibbonBar>();
+                        SelectedBar = SelectedTab == null ? null : SelectedTab.Items.Cast<RibbonBar>().Where<RibbonBar>(t => t.Header == itemIndexes[2]).FirstOrDefault<RibbonBar>();
                         if (SelectedBar != null)
                         {
                             barindex = SelectedTab.Items.IndexOf(SelectedBar);
@@ -288,6 +288,7 @@ namespace Syncfusion.Windows.Tools.Controls
                 if (SelectedCTGroup != null)
                 {
                     tabIndex = int.Parse(itemIndexes[2]);
+                    tabindex = tabIndex;
                     SelectedTab = SelectedCTGroup.RibbonTabs[tabIndex] as RibbonTab;
                 }
                 else
@@ -308,6 +309,7 @@ namespace Syncfusion.Windows.Tools.Controls
                 if (SelectedCTGroup != null)
                 {
                     barindex = int.Parse(itemIndexes[3]);
+                    barOriginalIndex = barindex;
                     SelectedBar = SelectedTab.Items[barindex] as RibbonBar;
                 }
                 else if (itemIndexes.Length > 2)
@@ -365,10 +367,10 @@ namespace Syncfusion.Windows.Tools.Controls
             // the original tab and bar indexes. Otherwise a clone gets the current positions.
             if (isQAT)
             {
-                // Provider codes have no type letter of their own, so they are stamped as 'r'.
-                // char.Parse needs a one-character first part, which every other branch that
-                // reaches this point has.
-                if (itemIndexes[0].ToString().EndsWith("$rcp"))
+                // Provider codes and other multi-character first parts have no type letter of
+                // their own, so they are stamped as 'r'.
+                // char.Parse needs a one-character first part.
+                if (itemIndexes[0].ToString().EndsWith("$rcp") || itemIndexes[0].Length > 1)
                     SetItemIndexes(itemCloned as UIElement, contextTabGroupIndex, tabindex, barOriginalIndex, remainingIndexes, 'r');
                 else
                     SetItemIndexes(itemCloned as UIElement, contextTabGroupIndex, tabindex, barOriginalIndex, remainingIndexes, char.Parse(itemIndexes[0]));
@@ -384,7 +386,7 @@ namespace Syncfusion.Windows.Tools.Controls
                     // writes it as an "Nq" code.
                     if (QuickAccessToolBar.GetQATItemIndex(itemCloned as DependencyObject) != -1)
                         QuickAccessToolBar.SetQATItemIndex(clonedObject, QuickAccessToolBar.GetQATItemIndex(itemCloned as DependencyObject));
-                    if (itemIndexes[0].ToString().EndsWith("$rcp"))
+                    if (itemIndexes[0].ToString().EndsWith("$rcp") || itemIndexes[0].Length > 1)
                         SetItemIndexes(clonedObject as UIElement, contextTabGroupIndex, tabIndex, barindex, remainingIndexes, 'r');
                     else
                         SetItemIndexes(clonedObject as UIElement, contextTabGroupIndex, tabIndex, barindex, remainingIndexes, char.Parse(itemIndexes[0]));
