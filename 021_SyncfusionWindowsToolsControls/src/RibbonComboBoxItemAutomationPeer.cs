@@ -160,7 +160,7 @@ namespace Syncfusion.Windows.Tools.Controls
         {
             object patterns = null;
             if (patternInterface == PatternInterface.Selection)
-                patterns = this;
+                patterns = base.GetPattern(patternInterface);
             return patterns;
         }
 
