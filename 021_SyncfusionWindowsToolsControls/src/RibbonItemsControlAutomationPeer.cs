@@ -112,7 +112,7 @@ namespace Syncfusion.Windows.Tools.Controls
         public override object GetPattern(PatternInterface patternInterface)
         {
             if (patternInterface == PatternInterface.SelectionItem)
-                return this;
+                return null;
             return base.GetPattern(patternInterface);
         }
     }
