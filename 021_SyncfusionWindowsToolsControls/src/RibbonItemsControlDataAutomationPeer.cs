@@ -32,8 +32,6 @@ namespace Syncfusion.Windows.Tools.Controls
             {
                 AutomationPeer ap = UIElementAutomationPeer.CreatePeerForElement(this.Item as RibbonButton);
                 IInvokeProvider ob = ap is IInvokeProvider ? ap.GetPattern(PatternInterface.Invoke) as IInvokeProvider : null;
-                if (ob != null)
-                    ob.Invoke();
 
             }
             // Every item reports Custom, whatever its type.
@@ -59,7 +57,7 @@ namespace Syncfusion.Windows.Tools.Controls
         /// <returns> return pattern of the control</returns>
         public override object GetPattern(PatternInterface patternInterface)
         {
-            return this;
+            return base.GetPattern(patternInterface);
         }
     
 
