@@ -99,8 +99,16 @@ namespace Syncfusion.Windows.Tools.Controls
                                 }
                                 else if (i + 1 < count)
                                 {
-                                    (dropdown.Items[i + 1] as UIElement).MoveFocus(
-                                        new TraversalRequest(FocusNavigationDirection.First));
+                                    UIElement next = dropdown.Items[i + 1] as UIElement;
+                                    if (next is RibbonMenuGroup)
+                                    {
+                                        next.MoveFocus(
+                                            new TraversalRequest(FocusNavigationDirection.First));
+                                    }
+                                    else if (next != null)
+                                    {
+                                        next.Focus();
+                                    }
                                 }
                             }
                         }
