@@ -48,7 +48,7 @@ namespace Syncfusion.Windows.Tools.Controls
             get
             {
                 // Label returns the text of Content. It ignores any value stored in LabelProperty.
-                return this.Content.ToString();
+                return this.Content != null ? this.Content.ToString() : string.Empty;
             }
         }
 
