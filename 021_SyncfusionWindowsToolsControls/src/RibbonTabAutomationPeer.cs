@@ -65,9 +65,9 @@ namespace Syncfusion.Windows.Tools.Controls
         /// <returns> return name information of the control</returns>
         protected override string GetNameCore()
         {
-            // A RibbonTab is named by its Caption text. The fixed name is used only for other
-            // ItemsControl owners.
-            if (this.Owner is RibbonTab)
+            // A RibbonTab is named by its Caption text. The fixed name is used for other
+            // ItemsControl owners and for a RibbonTab whose Caption is not set.
+            if (this.Owner is RibbonTab && (this.Owner as RibbonTab).Caption != null)
                 return (this.Owner as RibbonTab ).Caption.ToString();
             return "RibbonTab";
         }
