@@ -856,7 +856,7 @@ namespace Syncfusion.Windows.Tools.Controls
                         }
                         else if (treeviewitemadv != null && treeviewitemadv.IsExpanded == true)
                         {
-                            extentedHeignt = GetExtentedExpandedTreeHeight(treeviewitemadv, this.extendHeight);
+                            extentedHeignt = GetExtentedExpandedTreeHeight(treeviewitemadv, this.extentedHeignt);
                         }
                         else if (treeviewitemadv == null)
                         {
