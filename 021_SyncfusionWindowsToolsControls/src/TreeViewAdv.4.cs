@@ -327,7 +327,7 @@ namespace Syncfusion.Windows.Tools.Controls
 
                 string selectedPath = string.Empty;
 
-                selectedPath = GetPathToItem(SelectedItem as TreeViewItemAdv);
+                selectedPath = GetPathToItem(SelectedItem);
                 SetSelectedPath(selectedPath);
             }
             //Raise event only if not CTRl + A type scenario. Refer EJ1067310
