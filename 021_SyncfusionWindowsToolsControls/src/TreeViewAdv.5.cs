@@ -270,7 +270,7 @@ namespace Syncfusion.Windows.Tools.Controls
                         // One rectangle per dragged container, painted with its header brush.
                         // m_draggingItmesContiners is indexed by the position in m_draggingItmes,
                         // so both lists must have the same length.
-                        for (int i = 0; i < this.m_draggingItmes.Count; i++)
+                        for (int i = 0; this.m_draggingItmes != null && i < this.m_draggingItmes.Count; i++)
                         {
                             container = this.m_draggingItmesContiners[i];
                             if (container != null)
