@@ -535,9 +535,9 @@ namespace Syncfusion.Windows.Tools.Controls
                 {
                     if (effects != e.Effects)
                     {
-                        // The converted value is discarded, so changing e.Effects here does not
-                        // change which branch runs below.
-                        ConvertToDragDropEffects(e.Effects);
+                        // A handler's change to e.Effects is kept in dragdropeffects, so it decides
+                        // which branch runs below and the effect shown while dragging over.
+                        dragdropeffects = e.Effects;
                     }
                     DragDropEffects dragResult;
                     
