@@ -156,10 +156,10 @@ namespace Syncfusion.Windows.Tools.Controls
                                         IList ilist = temptargetItem.ItemsSource as IList;
                                         bool IsCollectionView = false;
 
-                                        // An ItemsSource that is not an IList must be an
-                                        // IListSource. Otherwise the cast yields null and GetList
-                                        // throws.
-                                        if (ilist == null)
+                                        // An ItemsSource that is not an IList is read through
+                                        // IListSource when it implements it. Otherwise ilist stays
+                                        // null and nothing is added.
+                                        if (ilist == null && temptargetItem.ItemsSource is System.ComponentModel.IListSource)
                                         {
                                             ilist = (temptargetItem.ItemsSource as System.ComponentModel.IListSource).GetList();
 
@@ -233,13 +233,22 @@ namespace Syncfusion.Windows.Tools.Controls
                                                 // When the target has no ItemsSource, items go
                                                 // straight into Items. A container that already has
                                                 // a logical parent can throw here, and the retry
-                                                // adds the same object again.
+                                                // adds its Header instead.
                                                 temptargetItem.Items.Add(draggingItems[i]);
                                             }
                                             catch
                                             {
                                                 if (treeviewitem != null)
-                                                    temptargetItem.Items.Add(treeviewitem);
+                                                {
+                                                    try
+                                                    {
+                                                        temptargetItem.Items.Add(treeviewitem.Header);
+                                                    }
+                                                    catch
+                                                    {
+                                                        endedargs.Effects = TreeViewItemAdvDragDropEffects.None;
+                                                    }
+                                                }
                                             }
                                         }
                                     }
@@ -290,16 +299,14 @@ namespace Syncfusion.Windows.Tools.Controls
                                             {
                                                 if (IsVirtualizing && this.VirtualizationMode == VirtualizationMode.Extended)
                                                 {
-                                                    if (this.SelectedItems != null && this.SelectedItems.Count > 0)
-                                                    {
-                                                        // drag_count was set to the number of dragged items
-                                                        // in OnDragEnter and counts down once per insert.
-                                                        // Each pass therefore takes the next item from the
-                                                        // end of SelectedItems or DraggingItmes, matching
-                                                        // the reverse order above.
-                                                        ilist.Insert(drop_index, this.SelectedItems[drag_count - 1]);
-                                                        drag_count--;
-                                                    }
+                                                    // drag_count was set to the number of dragged items
+                                                    // in OnDragEnter and counts down once per insert.
+                                                    // In this mode each pass inserts the selected data
+                                                    // item of the tree the drag started from, at rev;
+                                                    // otherwise it takes the next item from the end of
+                                                    // DraggingItmes, matching the reverse order above.
+                                                    ilist.Insert(drop_index, TreeViewAdv.DragStartTreeView.SelectedItems[rev]);
+                                                    drag_count--;
                                                 }
                                                 else
                                                     if (this.DraggingItmes.Count > 0)
@@ -311,14 +318,18 @@ namespace Syncfusion.Windows.Tools.Controls
                                             catch
                                             {
                                                 // The first failed insert is retried once with the
-                                                // same arguments. Only the non-virtualized retry
-                                                // swallows a second failure.
+                                                // same arguments. A second failure is swallowed and
+                                                // the effect is set to None.
                                                 if (IsVirtualizing && this.VirtualizationMode == VirtualizationMode.Extended)
                                                 {
-                                                    if (this.SelectedItems != null && this.SelectedItems.Count > 0)
+                                                    try
                                                     {
-                                                        ilist.Insert(drop_index, this.SelectedItems[drag_count - 1]);
+                                                        ilist.Insert(drop_index, TreeViewAdv.DragStartTreeView.SelectedItems[rev]);
                                                         drag_count--;
+                                                    }
+                                                    catch
+                                                    {
+                                                        endedargs.Effects = TreeViewItemAdvDragDropEffects.None;
                                                     }
                                                 }
                                                 else if (this.DraggingItmes.Count > 0)
@@ -328,7 +339,10 @@ namespace Syncfusion.Windows.Tools.Controls
                                                         ilist.Insert(drop_index, this.DraggingItmes[drag_count - 1]);
                                                         drag_count--;
                                                     }
-                                                    catch { }
+                                                    catch
+                                                    {
+                                                        endedargs.Effects = TreeViewItemAdvDragDropEffects.None;
+                                                    }
                                                 }
                                             }
                                         }
@@ -370,7 +384,7 @@ namespace Syncfusion.Windows.Tools.Controls
                                 ilist = d.ItemsSource as IList;
                                 bool IsCollectionView = false;
 
-                                if (ilist == null)
+                                if (ilist == null && d.ItemsSource is System.ComponentModel.IListSource)
                                 {
                                     ilist = (d.ItemsSource as System.ComponentModel.IListSource).GetList();
 
@@ -383,8 +397,8 @@ namespace Syncfusion.Windows.Tools.Controls
                                     TreeViewItemAdv treeviewitem = draggingItems[i] as TreeViewItemAdv;
 
                                     // treeviewitem comes from an "as" cast, so a dragged entry
-                                    // that is not a container makes this line throw.
-                                    int index_index = ilist.IndexOf(treeviewitem.Header);
+                                    // that is not a container is looked up directly.
+                                    int index_index = treeviewitem != null ? ilist.IndexOf(treeviewitem.Header) : ilist.IndexOf(draggingItems[i]);
                                     if (ilist.Count < index_index)
                                         index_index++;
                                     // finalindex keeps the list count before the first append.
@@ -841,9 +855,8 @@ namespace Syncfusion.Windows.Tools.Controls
                     break;
 
                 item = lastItem.Items[count - 1];
-                // The lookup uses this tree's generator, not lastItem's, so deeper data items may
-                // not resolve and the walk can end early with null.
-                previous = item is TreeViewItemAdv ? (TreeViewItemAdv)item : ItemContainerGenerator.ContainerFromItem(item) as TreeViewItemAdv;
+                // The lookup uses lastItem's generator, because the child containers belong to it.
+                previous = item is TreeViewItemAdv ? (TreeViewItemAdv)item : lastItem.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItemAdv;
                 lastItem = previous;
             }
 
