@@ -536,7 +536,7 @@ namespace Syncfusion.Windows.Tools.Controls
                                             SelectedItems.Add(targetNode.ParentItemsControl.Items[i]);
                                         }
                                     }
-                                    if (currentNode.ParentItemsControl != null)
+                                    if (currentNode != null && currentNode.ParentItemsControl != null)
                                     {
                                         Item = currentNode.ParentItemsControl.ItemContainerGenerator.ContainerFromIndex(i) as TreeViewItemAdv;
                                         SelectedItems.Add(currentNode.ParentItemsControl.Items[i]);
@@ -556,7 +556,8 @@ namespace Syncfusion.Windows.Tools.Controls
                                     // LinearItems only when one was recorded.
                                     if(Item == null)
                                     {
-                                        if(currentNode.ParentItemsControl == null && targetNode.ParentItemsControl is TreeViewItemAdv)
+                                        ItemsControl owner = currentNode != null && currentNode.ParentItemsControl != null ? currentNode.ParentItemsControl : (ItemsControl)this;
+                                        if((currentNode == null || currentNode.ParentItemsControl == null) && targetNode.ParentItemsControl is TreeViewItemAdv)
                                         {
                                             try
                                             {
@@ -564,9 +565,9 @@ namespace Syncfusion.Windows.Tools.Controls
                                             }
                                             catch (Exception) { }
                                         }
-                                        else if(LinearItems.ContainsKey(this.Items[i])) 
+                                        else if(owner.Items.Count > i && LinearItems.ContainsKey(owner.Items[i])) 
                                         {
-                                            Item = LinearItems[this.Items[i]];
+                                            Item = LinearItems[owner.Items[i]];
                                         }
                                     }
                                     // m_selectedContainers and DraggingParentItmes are kept in
