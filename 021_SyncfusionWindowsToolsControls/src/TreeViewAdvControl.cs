@@ -262,10 +262,9 @@ namespace Syncfusion.Windows.Tools.Controls
                 if (this.SelectedItems != null && this.SelectedItems.Contains(item) || item is IVirtualTree && (item as IVirtualTree).IsSelected)
                 {
                     // The container is looked up again through the generator. If the item has no
-                    // registered container yet, this lookup is null, and IsSelected is read on it
-                    // before the null check below.
+                    // registered container yet, this lookup is null, and the restore is skipped.
                     TreeViewItemAdv selectedcontainer = this.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItemAdv;
-                    if (!selectedcontainer.IsSelected)
+                    if (selectedcontainer != null && !selectedcontainer.IsSelected)
                     {
 
                         // AllowChange and UnSubscribeSelectionChangedEvent are turned off around
