@@ -569,7 +569,7 @@ namespace Syncfusion.Windows.Tools.Controls
                         // Expand-on-hover needs a real item with children, a visible expander, a
                         // target that is not inside the dragged items, a possible drop, and
                         // IsExpandOnDrop turned on.
-                        if (m_bIsDragByTimer && (!IsFakeItem && !IsNeedShowDragMarker &&
+                        if (m_bIsDragByTimer && (!IsFakeItem && IsNeedShowDragMarker &&
                             TreeViewAdv.IsPossipleDrop && ParentTreeView.IsExpandOnDrop && m_expander != null && m_expander.Visibility == Visibility.Visible))
                         {
                             if (!IsExpanded)
