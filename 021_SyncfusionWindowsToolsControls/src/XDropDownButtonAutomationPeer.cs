@@ -33,11 +33,11 @@ namespace Syncfusion.Windows.Tools.Controls
             return "DropDownButton";
         }
         /// <summary>
-        /// Returns this peer for any requested pattern.
+        /// Returns the base implementation's result for the requested pattern.
         /// </summary>
         public override object GetPattern(PatternInterface patternInterface)
         {
-            return this;
+            return base.GetPattern(patternInterface);
         }
     }
 }
