@@ -61,7 +61,7 @@ namespace Syncfusion.Windows.Tools.Controls
         /// <returns> return pattern of the control</returns>
         public override object GetPattern(PatternInterface patternInterface)
         {
-            return this;
+            return base.GetPattern(patternInterface);
         }
 
 
