@@ -68,9 +68,9 @@ namespace Syncfusion.XlsIO.Implementation.PivotAnalysis
             else
                 compInfo.Expression.Expression = compInfo.Formula;
             // This takes the date/time path only when the formula names the first DateTime
-            // calculation field. FirstOrDefault returns null when DateTime appears among the item
-            // properties but no calculation uses such a field, so reading FieldName then throws.
-            if (ItemProperties.Cast<PropertyDescriptor>().ToList().Any(x => x.PropertyType == typeof(DateTime)) && compInfo.Formula.ToString().Contains(PivotCalculations.Where(x => ItemProperties[x.FieldName].PropertyType == typeof(DateTime)).FirstOrDefault().FieldName))
+            // calculation field. When DateTime appears among the item properties but no
+            // calculation uses such a field, the ordinary path below is taken.
+            if (ItemProperties.Cast<PropertyDescriptor>().ToList().Any(x => x.PropertyType == typeof(DateTime)) && PivotCalculations.Where(x => ItemProperties[x.FieldName].PropertyType == typeof(DateTime)).Select(x => x.FieldName).Take(1).Any(f => compInfo.Formula.ToString().Contains(f)))
             {
                 pivotValues[row1, col1].Value = CalculateValuesForDateTime(compInfo, component);
                 // Here the value is passed as the composite format string and the format as the
@@ -165,7 +165,7 @@ namespace Syncfusion.XlsIO.Implementation.PivotAnalysis
                 // branch that names an operand shows that operand's value, and otherwise the
                 // branch is shown as literal text.
                 int index = parts.ToList().FindIndex(x => x.ToString() == compInfo.Expression.Expression);
-                pivotValues[row1, col1].FormattedText = pivotValues[row1, col1].Value.ToString() == "True" ? (parts[index].Contains(parts[index + 1]) ? component[parts[index + 1]].ToString() : parts[index + 1]) : (parts.Contains(parts[index + 2]) ? component[parts[index + 2]].ToString() : parts[index + 2]);
+                pivotValues[row1, col1].FormattedText = pivotValues[row1, col1].Value.ToString() == "True" ? (parts[index].Contains(parts[index + 1]) ? component[parts[index + 1]].ToString() : parts[index + 1]) : (component.ContainsKey(parts[index + 2]) ? component[parts[index + 2]].ToString() : parts[index + 2]);
             }
             else if (pivotValues[row1, col1].Value != null)
             {
@@ -335,7 +335,7 @@ namespace Syncfusion.XlsIO.Implementation.PivotAnalysis
                 case CalculationType.PercentageOfGrandTotal:
                     // The percentage calculations below divide by a total taken from valuesArea. A
                     // zero total gives Infinity or NaN instead of an exception.
-                    object totalResult = valuesArea[valuesArea.GetLength(0) - 1, valuesArea.GetLength(1) - (PivotRows.Count - 1)].GetResult();
+                    object totalResult = valuesArea[valuesArea.GetLength(0) - 1, valuesArea.GetLength(1) - 1 - (PivotCalculations.Count - (cal + 1))].GetResult();
                     pivotValues[row, col].Value = (Convert.ToDouble(v) / Convert.ToDouble(totalResult)) * 100;
                     pivotValues[row, col].FormattedText = ((double)pivotValues[row, col].Value).ToString("0.00", CultureInfo.CurrentUICulture) + "%";
                     break;
