@@ -194,10 +194,10 @@ namespace Syncfusion.XlsIO.Implementation.PivotTables
                 case PivotBuiltInStyles.PivotStyleLight20:
                     format.Font.FontName = "Calibri";
                     format.Font.Size = 11;
-                    format.Borders[ExcelBordersIndex.EdgeBottom].ColorRGB = Color.FromArgb(218, 238, 243);
+                    format.Borders[ExcelBordersIndex.EdgeBottom].ColorRGB = Color.FromArgb(146, 205, 220);
                     format.Borders[ExcelBordersIndex.EdgeBottom].LineStyle = ExcelLineStyle.Thin;
-                    format.PatternColor = Color.FromArgb(146, 205, 220);
-                    format.Color = Color.FromArgb(146, 205, 220);
+                    format.PatternColor = Color.FromArgb(218, 238, 243);
+                    format.Color = Color.FromArgb(218, 238, 243);
                     break;
                 case PivotBuiltInStyles.PivotStyleLight21:
                     format.Font.FontName = "Calibri";
@@ -237,7 +237,7 @@ namespace Syncfusion.XlsIO.Implementation.PivotTables
                 case PivotBuiltInStyles.PivotStyleLight27:
                     format.Font.FontName = "Calibri";
                     format.Font.Size = 11;
-                    format.Font.RGBColor = Color.FromArgb(96, 73, 122);
+                    format.Font.RGBColor = Color.FromArgb(49, 134, 155);
                     break;
                 case PivotBuiltInStyles.PivotStyleLight28:
                     format.Font.FontName = "Calibri";
