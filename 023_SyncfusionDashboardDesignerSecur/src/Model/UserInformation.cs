@@ -272,6 +272,7 @@ bool _isAzureAdUser;
                 SsoSettings = SsoSettings,
                 AdfsFileName = AdfsFileName,
                 IsAzureAdUser = IsAzureAdUser,
+                IsWindowsAuthentication = IsWindowsAuthentication,
                 IsolationCode = IsolationCode,
                 UserID = UserID,
                 IsAdmin = IsAdmin,
