@@ -411,6 +411,11 @@ namespace Syncfusion.DashboardService
             // hold selected values, so values already present are never overwritten.
             if ((previousItem.SelectedFilterValues == null || previousItem.SelectedFilterValues.Count == 0) && (previousItem.Properties.SelectedValues != null && previousItem.Properties.SelectedValues.Count > 0))
             {
+                if (previousItem.SelectedFilterValues == null)
+                {
+                    previousItem.SelectedFilterValues = new List<SelectedFilterValue>();
+                }
+
                 previousItem.SelectedFilterValues.Clear();
                 previousItem.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(previousItem, report));
             }
@@ -619,7 +624,7 @@ namespace Syncfusion.DashboardService
                     string DateForIndentifier = aggregations[0].UniqueColumnName + "_DisplayValue";
                     foreach (DataRow dataRow in dataTable.Rows)
                     {
-                        actualValue = relationalReport.ColumnElements.Count > 0 ? string.IsNullOrEmpty(dataRow[columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[columnElement].ToString() : string.Empty;
+                        actualValue = relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() != null ? string.IsNullOrEmpty(dataRow[columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[columnElement].ToString() : string.Empty;
                         secondaryValue = relationalReport.RowElements.Count > 0 ? string.IsNullOrEmpty(dataRow[rowElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[rowElement].ToString() : string.Empty;
                         additionalValue = relationalReport.ColumnElements.Count > 0 && dataTable.Rows.Count != 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? string.IsNullOrEmpty(dataRow[libraryElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[libraryElement].ToString() : string.Empty;
                         cardData.Add(new
@@ -696,7 +701,7 @@ namespace Syncfusion.DashboardService
                 }
                 else if (relationalReport.Calculations.Count > 0 && dateTimeDetail != null && relationalReport.RowElements.Count == 0)
                 {
-                    this.DashboardDataProcessor.cardDefaultValue = GetDefaultValues(dataTables, dateTimeDetail.SummaryType, relationalReport.ColumnElements.First().UniqueColumnName);
+                    this.DashboardDataProcessor.cardDefaultValue = GetDefaultValues(dataTables, dateTimeDetail.SummaryType, dateTimeDetail.UniqueColumnName);
                     dict.Add("DefaultData", this.DashboardDataProcessor.Serializer.Serialize(Convert.ToDouble(this.DashboardDataProcessor.cardDefaultValue)));
                 }
                 else if (relationalReport.Calculations.Count > 0 && relationalReport.RowElements.Count > 0 && relationalReport.ColumnElements.Count == 0)
@@ -790,10 +795,10 @@ namespace Syncfusion.DashboardService
                 case SummaryType.Variance:
                     // DataTable.Compute uses the column name unquoted, so a name with spaces or
                     // symbols fails to parse. Null rows are left out here, unlike the cases above.
-                    defaultValue = dataTable.Compute(summaryType + "(" + columnName + ")", (((columnName) + " Is Not Null"))).ToString();
+                    defaultValue = dataTable.Compute("Var(" + columnName + ")", (((columnName) + " Is Not Null"))).ToString();
                     break;
                 case SummaryType.StandardDeviation:
-                    defaultValue = dataTable.Compute(summaryType + "(" + columnName + ")", (((columnName) + " Is Not Null"))).ToString();
+                    defaultValue = dataTable.Compute("StDev(" + columnName + ")", (((columnName) + " Is Not Null"))).ToString();
                     break;
                 default:
                     defaultValue = dataTable.AsEnumerable().Sum(x => x.IsNull(columnName) ? decimal.Zero : Convert.ToDecimal(x[columnName])).ToString();
