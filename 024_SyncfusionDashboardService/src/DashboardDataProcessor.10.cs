@@ -457,8 +457,8 @@ namespace Syncfusion.DashboardService
 
             if (dateExpression.Equals("Is Not Null") || dateExpression.Equals("Is Null"))
             {
-                // Both null operators select rows whose time value is null.
-                result = new DataView(timeSpanTable.AsEnumerable().Where(i => !i.Field<TimeSpan?>(fieldName).HasValue).CopyToDataTable());
+                // "Is Not Null" selects rows with a time value; "Is Null" selects rows whose time value is null.
+                result = new DataView(timeSpanTable.AsEnumerable().Where(i => i.Field<TimeSpan?>(fieldName).HasValue == dateExpression.Equals("Is Not Null")).CopyToDataTable());
             }
             else
             {
