@@ -183,7 +183,7 @@ namespace Syncfusion.DashboardService
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
 
-                        value = string.Format(CultureInfo.InvariantCulture, this.XLabel + x + this.XAxisLabelFormat + " : " + number.ToString(GetStringFormat(columns[1].FormatType, columns[1].FormatProp ?? prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat);
+                        value = string.Format(CultureInfo.InvariantCulture, "{0}", this.XLabel + x + this.XAxisLabelFormat + " : " + number.ToString(GetStringFormat(columns[1].FormatType, columns[1].FormatProp ?? prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat);
                         // With Auto unit, the decimal alias followed by "00" is removed anywhere
                         // in the text. This covers the x part of the label as well as the value.
                         if (columns[1].FormatProp.Unit == NumberFormat.Auto)
@@ -218,9 +218,8 @@ namespace Syncfusion.DashboardService
                         value = string.Format(CultureInfo.InvariantCulture, number.ToString(GetStringFormat(columns[1].FormatType, columns[1].FormatProp ?? prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat + "(" + percent + "%)");
                         if (columns[1].FormatProp.Unit == NumberFormat.Auto)
                         {
-                            // The literal ".00" is removed regardless of the decimal alias set on
-                            // the format.
-                            value = value.Replace(".00", string.Empty);
+                            // The decimal alias set on the format followed by "00" is removed.
+                            value = value.Replace(columns[1].FormatProp.DecimalSeparator.AliasValue + "00", string.Empty);
                         }
                     }
 
