@@ -391,10 +391,10 @@ namespace Syncfusion.DashboardService
                         {
                             DataView view = new DataView(table);
                             string value = SsasUtility.AppendEscapeCharacter(colElements[0].UniqueColumnName);
-                            // The filter keeps every non-null row, so the start and end dates come
+                            // The filter keeps every non-null, non-empty row, so the start and end dates come
                             // from the first and last rows and rely on the table already being in
                             // date order.
-                            view.RowFilter = "[" + value + "] IS NOT NULL OR [" + value + "] = ''";
+                            view.RowFilter = "[" + value + "] IS NOT NULL AND Convert([" + value + "], 'System.String') <> ''";
                             bool isDateValue = table.Columns[0].DataType == typeof(DateTime);
                             table = view.ToTable();
                             // Relative sources use the DateTime value directly or parse it
