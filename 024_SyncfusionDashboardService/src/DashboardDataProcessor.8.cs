@@ -271,7 +271,7 @@ namespace Syncfusion.DashboardService
                                                         // RelativeDateFilter, not from list values.
                                                         filter.SelectedOperator = OperatorType.Range; 
  
-                                                        filter.RelativeDateFilter = filterSchema.Filter;
+                                                        filter.RelativeDateFilter = filterSchema != null ? filterSchema.Filter : null;
 
                                                         filter.DateFilterInfo.DateFilterType = InitialDateType.Relative;
 
