@@ -89,16 +89,17 @@ namespace Syncfusion.DashboardService
                     }
 
                     // If the placeholder names a table, that table takes over as the data source
-                    // for this placeholder and for every later placeholder in the loop. This is
-                    // because dataSource is reassigned rather than copied.
+                    // for this placeholder only. Later placeholders start again from the
+                    // widget's data source.
+                    var itemDataSource = dataSource;
                     var tableName = CheckIfKeyPresent(iteratorValue);
                     if (tableName != null)
                     {
-                        dataSource = tableName;
+                        itemDataSource = tableName;
                         iteratorValue = iteratorValue.Replace(tableName + ".", string.Empty);
                     }
 
-                    var columsList = GetParameterColumns(dataSource,CurrentDashboardSettings.ParameterColumns);
+                    var columsList = GetParameterColumns(itemDataSource,CurrentDashboardSettings.ParameterColumns);
                     
                     if (columsList != null)
                     {
@@ -111,7 +112,7 @@ namespace Syncfusion.DashboardService
                             parameter.Add(new LabelParameterInfo()
                                         {
                                             ParameterText = match.Value,
-                                            DataSource = match.Value == "{{:UpdatedTime}}" ? string.Empty : dataSource
+                                            DataSource = match.Value == "{{:UpdatedTime}}" ? string.Empty : itemDataSource
                                         });
                         }
                     }
