@@ -171,10 +171,11 @@ namespace Syncfusion.DashboardService
         /// </summary>
         /// <param name="resourceWrapper">Resource wrapper.</param>
         public DashboardDataProcessor(DashboardResourceWrapper resourceWrapper)
+            : this()
         {
-            // This overload only assigns the static wrapper, which all instances share. The
-            // instance collections set up by the parameterless constructor stay null on an object
-            // built this way.
+            // This overload first runs the parameterless constructor, which sets up the instance
+            // collections and the serializer limit. It then assigns the static wrapper, which all
+            // instances share.
             _resourceWrapper = resourceWrapper;
         }
 
