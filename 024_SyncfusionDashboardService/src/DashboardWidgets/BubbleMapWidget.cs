@@ -126,6 +126,8 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (mapItem.Properties.SelectedValues != null && mapItem.Properties.SelectedValues.Count > 0)
                 {
+                    if (mapItem.SelectedFilterValues == null)
+                        mapItem.SelectedFilterValues = new List<SelectedFilterValue>();
                     mapItem.SelectedFilterValues.Clear();
                     mapItem.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(mapItem, report));
                 }
