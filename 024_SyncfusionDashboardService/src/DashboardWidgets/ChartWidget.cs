@@ -1139,9 +1139,9 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                     AddStackingPercentageSums(innerDrillTable, rowElements[0].UniqueColumnName, currentReport, sum);
                 }
 
+                int seriesCount = 0;
                 foreach (var calculation in currentReport.Calculations)
                 {
-                    int seriesCount = 0;
                     string calcColumn = calculation.UniqueColumnName;
                     var distinctValuesForColumn = GetDistinctValuesForColumn(currentReport, innerDrillTable, drillLevel);
                     // Calculation values are ordered in memory with the default comparer. With no
