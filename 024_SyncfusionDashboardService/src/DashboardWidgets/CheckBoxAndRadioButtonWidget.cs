@@ -252,8 +252,8 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                                         // it is appended.
                                         items.Insert(
                                             isNullColumnNameAvailable ?
-                                            checkBoxItem.Properties.ShowSelectAll ? 2 : 1 :
-                                            checkBoxItem.Properties.ShowSelectAll ? 1 : 0,
+                                            checkBoxItem.Properties.ShowSelectAll && this.VirtualScrollingSettings.Start == 1 ? 2 : 1 :
+                                            checkBoxItem.Properties.ShowSelectAll && this.VirtualScrollingSettings.Start == 1 ? 1 : 0,
                                            new
                                            {
                                                DisplayText = "(Blanks)",
@@ -446,7 +446,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                                         // shown; the blank entry then goes after it, which is why
                                         // the flag below is set.
                                         items.Insert(
-                                            dashboardItem.Properties.ShowSelectAll ? 1 : 0,
+                                            dashboardItem.Properties.ShowSelectAll && this.VirtualScrollingSettings.Start == 1 ? 1 : 0,
                                             new
                                             {
                                                 DisplayText = "(Null)",
@@ -474,8 +474,8 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                                         // 0.
                                         items.Insert(
                                             isNullColumnNameAvailable ?
-                                            dashboardItem.Properties.ShowSelectAll ? 2 : 1 :
-                                            dashboardItem.Properties.ShowSelectAll ? 1 : 0,
+                                            dashboardItem.Properties.ShowSelectAll && this.VirtualScrollingSettings.Start == 1 ? 2 : 1 :
+                                            dashboardItem.Properties.ShowSelectAll && this.VirtualScrollingSettings.Start == 1 ? 1 : 0,
                                            new
                                            {
                                                DisplayText = "(Blanks)",
@@ -583,9 +583,12 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (checkboxItem.Properties.SelectedValues != null && checkboxItem.Properties.SelectedValues.Count != 0)
                 {
-                    // The list is cleared and refilled, so this path expects SelectedFilterValues
-                    // to be an empty list rather than null.
-                    checkboxItem.SelectedFilterValues.Clear();
+                    // The list is cleared and refilled, or created first when SelectedFilterValues
+                    // is null.
+                    if (checkboxItem.SelectedFilterValues == null)
+                        checkboxItem.SelectedFilterValues = new List<SelectedFilterValue>();
+                    else
+                        checkboxItem.SelectedFilterValues.Clear();
                     checkboxItem.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(checkboxItem, report));
                 }
             }
