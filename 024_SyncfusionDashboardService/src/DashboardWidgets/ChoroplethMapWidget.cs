@@ -309,6 +309,11 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (mapControl.Properties.SelectedValues != null && mapControl.Properties.SelectedValues.Count > 0)
                 {
+                    if (mapControl.SelectedFilterValues == null)
+                    {
+                        mapControl.SelectedFilterValues = new List<SelectedFilterValue>();
+                    }
+
                     mapControl.SelectedFilterValues.Clear();
                     mapControl.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(mapControl, report));
                 }
@@ -434,7 +439,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 mapChart.ColumnFirstAlias = currentReport.RowElements.Count != 0 ? currentReport.RowElements[0].Caption : resultTable.Columns.Count > 1 ? dataEngine.ConnectionType != ConnectionProviderType.CloudDirectQuery ? resultTable.Columns[1].ColumnName : resultTable.Columns[0].ColumnName : null;
                 mapChart.ColumnSecondAlias = currentReport.ColumnElements.Count != 0 ? DashboardDataProcessor.GetAggregationText(currentReport.ColumnElements[0], dataEngine.ConnectionType) + currentReport.ColumnElements[0].Caption : dataEngine.ConnectionType != ConnectionProviderType.CloudDirectQuery ? resultTable.Columns[0].ColumnName : resultTable.Columns[1].ColumnName;
                 mapChart.ColumnThirdAlias = currentReport.Calculations.Count != 0 ? currentReport.Calculations[0].Caption : resultTable.Columns.Count > 2 ? dataEngine.ConnectionType != ConnectionProviderType.CloudDirectQuery ? "M" + resultTable.Columns[2].ColumnName : "M" + resultTable.Columns[2].ColumnName : null;
-                mapChart.ColumnfourthAlias = currentReport.Calculations.Count != 0 ? currentReport.Calculations[0].Caption : resultTable.Columns.Count > 2 ? dataEngine.ConnectionType != ConnectionProviderType.CloudDirectQuery ? "M" + resultTable.Columns[3].ColumnName : "M" + resultTable.Columns[3].ColumnName : null;
+                mapChart.ColumnfourthAlias = currentReport.Calculations.Count != 0 ? currentReport.Calculations[0].Caption : resultTable.Columns.Count > 3 ? dataEngine.ConnectionType != ConnectionProviderType.CloudDirectQuery ? "M" + resultTable.Columns[3].ColumnName : "M" + resultTable.Columns[3].ColumnName : null;
                 mapChart.ShapeStroke = mapControl.Properties.ShapeFillStroke;
                 mapChart.Min = !string.IsNullOrEmpty(mapcolumnelement) && resultTable.Rows.Count > 0 ? Math.Round(Convert.ToDouble(resultTable.Rows[min][mapcolumnelement], CultureInfo.InvariantCulture)) : 0;
                 // Max adds 10 to the value in the last row before rounding. Min is the rounded
