@@ -707,7 +707,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                     {
                         // The maximum skips DBNull and null cells, and values are converted with
                         // the invariant culture.
-                        double currentMaximum = copyResultTable.Rows.Cast<DataRow>().Where(m => m[item.UniqueColumnName] != DBNull.Value && m[item.UniqueColumnName] != null).Max(m => Convert.ToDouble(m[item.UniqueColumnName], CultureInfo.InvariantCulture));
+                        double? currentMaximum = copyResultTable.Rows.Cast<DataRow>().Where(m => m[item.UniqueColumnName] != DBNull.Value && m[item.UniqueColumnName] != null).Max(m => (double?)Convert.ToDouble(m[item.UniqueColumnName], CultureInfo.InvariantCulture));
                         // The comparison is >=, so on a tie the later secondary measure becomes
                         // the reference series.
                         if (currentMaximum >= maximum)
@@ -724,7 +724,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                                                                         : (!string.IsNullOrEmpty(Convert.ToString(seriesName, CultureInfo.InvariantCulture)) ? ((seriesName is DBNull || seriesName == null) ? "(Null)" : (string.IsNullOrEmpty(Convert.ToString(seriesName, CultureInfo.InvariantCulture)) ? "(Blanks)" : seriesName)) + DashboardConstants.UniqueStringMarker + "(" + DashboardDataProcessor.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption + ")" + DashboardConstants.UniqueStringMarker + "_" + item.UniqueColumnName : "(Blanks)");
 
                             secondaryAxisTitle = DashboardDataProcessor.GetAggregationText(item, dataEngine.ConnectionType) + item.Caption;
-                            maximum = currentMaximum;
+                            maximum = currentMaximum.Value;
                         }
                     }
                     else
