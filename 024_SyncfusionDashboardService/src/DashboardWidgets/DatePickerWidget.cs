@@ -251,6 +251,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 {
                     if (datePickerItem.DateValues != null)
                     {
+                        datePickerItem.SelectedFilterValues = datePickerItem.SelectedFilterValues ?? new List<SelectedFilterValue>();
                         datePickerItem.SelectedFilterValues.Clear();
                         datePickerItem.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(datePickerItem, report));
                     }
@@ -263,9 +264,9 @@ namespace Syncfusion.DashboardService.DashboardWidgets
         /// </summary>
         /// <param name="table">datatable which has values</param>
         /// <returns>return the list of date values</returns>
-        private static List<string> SerializeDatePickerDataSSAS(DataTable table)
+        private List<string> SerializeDatePickerDataSSAS(DataTable table)
         {
-            string sysFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
+            string sysFormat = !string.IsNullOrEmpty(this.DashboardDataProcessor.ServerDateFormat) ? this.DashboardDataProcessor.ServerDateFormat : CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
             string columnName = table.Columns[0].ColumnName;
             return table.AsEnumerable().Where(j => j[columnName] != DBNull.Value && !string.IsNullOrEmpty(Convert.ToString(j[columnName], CultureInfo.InvariantCulture)))
                 .Select(i => ((DateTime)i[columnName]).ToString(sysFormat, CultureInfo.InvariantCulture)).ToList();
