@@ -53,13 +53,17 @@ namespace DashboardApplication.Serialization
 
             Match dataMatch;
 
-            // The mode is chosen from the first token alone. If it has no "~", every token is read
-            // as {{:...}}. Otherwise only the {{:~...~}} form is scanned. A text that mixes both
-            // forms is handled by whichever form comes first.
-            if (m.Success && !m.Value.Contains("~"))
+            // The {{:...}} tokens are read first, passing over the {{:~...~}} ones, which the
+            // second scan below reads, so a text may mix both forms.
+            if (m.Success)
             {
                 while (m.Success)
                 {
+                    if (m.Value.Contains("~"))
+                    {
+                        m = m.NextMatch();
+                        continue;
+                    }
                     measureType = SummaryType.None;
                     dateFormat = 0;
                     string tempColumnForWa=null;
@@ -491,7 +495,7 @@ namespace DashboardApplication.Serialization
                     m = m.NextMatch();
                 }
             }
-            else if (eleRegex.Match(text).Success)
+            if (eleRegex.Match(text).Success)
             {
                 Match m1 = eleRegex.Match(text);
                 while (m1.Success)
