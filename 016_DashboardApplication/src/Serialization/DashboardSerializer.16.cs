@@ -748,12 +748,10 @@ namespace DashboardApplication.Serialization
                                                                     // weighted-average name continues to the add step.
                                                                     break;
                                                                 }
-                                                                match = match.NextMatch();
                                                                 continue;
                                                             }
                                                             if (dateTimeFormat != DateTimeFormat.None)
                                                             {
-                                                                match = match.NextMatch();
                                                                 continue;
                                                             }
                                                             break;
@@ -773,7 +771,6 @@ namespace DashboardApplication.Serialization
 
                                                         if ((summary1 == SummaryType.Union || summary1 == SummaryType.Concatenate))
                                                         {
-                                                            match = match.NextMatch();
                                                             continue;
                                                         }
                                                     }
