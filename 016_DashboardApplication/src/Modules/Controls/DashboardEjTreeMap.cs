@@ -2051,10 +2051,9 @@ namespace DashboardApplication.Modules.Controls
                                             filterBox.ViewModel.Mode = this._currentSchemaInfo.SortingOrder;
                                             filterBox.ViewModel.TopCount = this._currentSchemaInfo.TopCount;
                                             // Stored top-N measure names may carry a "Top_"
-                                            // prefix. Five characters are skipped, which is one
-                                            // more than the prefix.
+                                            // prefix, whose four characters are skipped.
                                             string measureName = this._currentSchemaInfo.TopMeasureName.Contains("Top_")
-                                                ? this._currentSchemaInfo.TopMeasureName.Substring(5)
+                                                ? this._currentSchemaInfo.TopMeasureName.Substring(4)
                                                 : this._currentSchemaInfo.TopMeasureName;
                                             filterBox.ViewModel.SelectedMeasureForTop =
                                                 filterBox.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
