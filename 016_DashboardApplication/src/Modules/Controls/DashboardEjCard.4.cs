@@ -550,10 +550,8 @@ namespace DashboardApplication.Modules.Controls
                                         boxControl.ViewModel.Mode = _currentSchemaInfo.SortingOrder;
                                         boxControl.ViewModel.TopCount = _currentSchemaInfo.TopCount;
                                         // A stored top measure name with the "Top_" marker has its
-                                        // first five characters removed to recover the column
-                                        // name. The five covers the four-character marker plus one
-                                        // more character.
-                                        string measureName = _currentSchemaInfo.TopMeasureName.Contains("Top_") ? _currentSchemaInfo.TopMeasureName.Substring(5) : _currentSchemaInfo.TopMeasureName;
+                                        // four characters removed to recover the column name.
+                                        string measureName = _currentSchemaInfo.TopMeasureName.Contains("Top_") ? _currentSchemaInfo.TopMeasureName.Substring(4) : _currentSchemaInfo.TopMeasureName;
                                         boxControl.ViewModel.SelectedMeasureForTop = boxControl.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
                                         boxControl.ViewModel.SelectedSummaryForTop = _currentSchemaInfo.TopNSummaryType;
                                         boxControl.ViewModel.ShowOthersGroup = this._currentSchemaInfo.ShowOtherGroup;
