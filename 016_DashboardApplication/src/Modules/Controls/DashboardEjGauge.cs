@@ -1422,7 +1422,7 @@ namespace DashboardApplication.Modules.Controls
                                                 {
                                                     filterBox.ViewModel.Mode = _currentSchemaInfo.SortingOrder;
                                                     filterBox.ViewModel.TopCount = _currentSchemaInfo.TopCount;
-                                                    string measureName = _currentSchemaInfo.TopMeasureName.Contains("Top_") ? _currentSchemaInfo.TopMeasureName.Substring(5) : _currentSchemaInfo.TopMeasureName;
+                                                    string measureName = _currentSchemaInfo.TopMeasureName.Contains("Top_") ? _currentSchemaInfo.TopMeasureName.Substring(4) : _currentSchemaInfo.TopMeasureName;
                                                     filterBox.ViewModel.SelectedMeasureForTop = filterBox.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
                                                     filterBox.ViewModel.SelectedSummaryForTop = _currentSchemaInfo.TopNSummaryType;
                                                     filterBox.ViewModel.ShowOthersGroup = _currentSchemaInfo.ShowOtherGroup;
