@@ -207,7 +207,7 @@ namespace DashboardApplication.Modules.Controls
                                 filterbox.ViewModel.Mode = CurrentSchemaInfo.SortingOrder;
                                 filterbox.ViewModel.TopCount = CurrentSchemaInfo.TopCount;
                                 var measureName = CurrentSchemaInfo.TopMeasureName.Contains("Top_")
-                                    ? CurrentSchemaInfo.TopMeasureName.Substring(5)
+                                    ? CurrentSchemaInfo.TopMeasureName.Substring(4)
                                     : CurrentSchemaInfo.TopMeasureName;
                                 filterbox.ViewModel.SelectedMeasureForTop =
                                     filterbox.ViewModel.Measures.FirstOrDefault(i => i.UniqueColumnName == measureName);
