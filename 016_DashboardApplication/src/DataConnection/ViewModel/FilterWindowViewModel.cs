@@ -1061,24 +1061,23 @@ namespace DashboardApplication.DataConnection.ViewModel
                 if (filterCol.DateFilterInfo != null && filterCol.DateFilterInfo.IsExactDate)
                 {
                     // Saved exact dates are fixed-format strings, for example "2021-03-05
-                    // 14:30:00.000". They are parsed with the current culture, which only affects
-                    // the separators in this pattern.
+                    // 14:30:00.000", written with the invariant culture and parsed with it.
                     const string format = "yyyy-MM-dd HH:mm:ss.fff";
                     ds.DateFilter.IsShowtime = filterCol.DateFilterInfo.IsShowtime;
                     ds.DateFilter.ExactDateFilterOperation = filterCol.DateFilterInfo.ExactDateFilterType;
                     switch (ds.DateFilter.ExactDateFilterOperation)
                     {
                         case DateFilterType.StartToEnd:
-                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, format,CultureInfo.CurrentCulture);
-                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, format, CultureInfo.CurrentCulture);
+                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, format, CultureInfo.InvariantCulture);
+                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, format, CultureInfo.InvariantCulture);
                             break;
                         case DateFilterType.StartToOtherDate:
-                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, format, CultureInfo.CurrentCulture);
+                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, format, CultureInfo.InvariantCulture);
                             ds.DateFilter.EndDate = ds.DateFilter.MaxDate;
                             break;
                         case DateFilterType.OtherDateToEnd:
                             ds.DateFilter.StartDate = ds.DateFilter.MinDate;
-                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, format, CultureInfo.CurrentCulture);
+                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, format, CultureInfo.InvariantCulture);
                             break;
                     }
                     // Saved bounds outside the current data span are clamped back to the span. For
