@@ -1243,16 +1243,16 @@ namespace DashboardApplication.DataConnection.ViewModel
                     switch (ds.DateFilter.ExactDateFilterOperation)
                     {
                         case DateFilterType.Between:
-                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, Fmt, CultureInfo.CurrentCulture);
-                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, Fmt, CultureInfo.CurrentCulture);
+                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, Fmt, CultureInfo.InvariantCulture);
+                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, Fmt, CultureInfo.InvariantCulture);
                             break;
                         case DateFilterType.LessThanEqual:
-                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, Fmt, CultureInfo.CurrentCulture);
+                            ds.DateFilter.StartDate = DateTime.ParseExact(filterCol.DateFilterInfo.StartDate, Fmt, CultureInfo.InvariantCulture);
                             ds.DateFilter.EndDate = ds.DateFilter.MaxDate;
                             break;
                         case DateFilterType.GreaterThanEqual:
                             ds.DateFilter.StartDate = ds.DateFilter.MinDate;
-                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, Fmt, CultureInfo.CurrentCulture);
+                            ds.DateFilter.EndDate = DateTime.ParseExact(filterCol.DateFilterInfo.EndDate, Fmt, CultureInfo.InvariantCulture);
                             break;
                     }
 
