@@ -113,12 +113,11 @@ namespace DashboardApplication.DataConnection.Views
             this.ViewModel.Model.MultipleSelectionItemsSource = displayValueCollections.ToList();
             foreach (var item in displayValueCollection)
             {
-                // Finds the row for each previously chosen default value. For most data types a
-                // substring match on the value column is enough, but OtherDataType also accepts an
-                // exact match. A value with no matching row, or an empty value, maps to index 0,
+                // Finds the row for each previously chosen default value by an exact match on the
+                // value column. A value with no matching row, or an empty value, maps to index 0,
                 // so every default still yields exactly one index.
                 int itemIndex = this.ViewModel.Model.DataColumnParameterDisplay.Count > 0 ? this.ViewModel.Model.DataColumnParameterDisplay.IndexOf(this.ViewModel.Model.DataColumnParameterDisplay.
-                            Where(i => !string.IsNullOrEmpty(item) && (i.ValueParameter.Contains(item) || this.ViewModel.Model.SelectedDataType == DashboardParameterDataType.OtherDataType && i.ValueParameter.Equals(item))).
+                            Where(i => !string.IsNullOrEmpty(item) && (i.ValueParameter.Equals(item) || this.ViewModel.Model.SelectedDataType == DashboardParameterDataType.OtherDataType && i.ValueParameter.Equals(item))).
                             FirstOrDefault()) : 0;
                 if (itemIndex < 0)
                     itemIndex = 0;
