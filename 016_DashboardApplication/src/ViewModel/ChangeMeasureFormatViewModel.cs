@@ -714,10 +714,10 @@ namespace DashboardApplication.ViewModel
                     switch (measureUnit)
                     {
                         case NumberFormat.Auto:
-                            // When CurrencyPositivePattern is above zero, the currency symbol in
+                            // For Currency with CurrencyPositivePattern above zero, the symbol in
                             // the text is replaced by the unit letter and the symbol is moved to
                             // the end. Otherwise the letter is simply appended.
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, postFix);
 
@@ -730,7 +730,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Thousands:
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "K");
 
@@ -743,7 +743,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Lakhs:
-                            if (culture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && culture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "L");
 
@@ -756,7 +756,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Millions:
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "M");
 
@@ -769,7 +769,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Crores:
-                            if (culture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && culture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "C");
 
@@ -782,7 +782,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Billions:
-                            if (selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "B");
 
