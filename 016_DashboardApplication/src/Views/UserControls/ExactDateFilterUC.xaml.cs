@@ -297,9 +297,9 @@ namespace DashboardApplication.Views.UserControls
             
             // The picker values are copied into the dependency properties only on OK. The property
             // callbacks then push them back into the pickers, and Reset uses these stored values
-            // after a cancel.
-            this.StartDate = this.dateTimePickerStart.DateTime.Value;
-            this.EndDate = this.dateTimePickerEnd.DateTime.Value;
+            // after a cancel. An empty picker stands for its outer bound.
+            this.StartDate = this.dateTimePickerStart.DateTime ?? this.MinFilterDateTime;
+            this.EndDate = this.dateTimePickerEnd.DateTime ?? this.MaxFilterDateTime;
             this.IsShowtime = (bool)this.chShowTime.IsChecked;
             // The radio buttons share one group, so when neither Range nor At least is checked the
             // type falls through to At most; each under the name the Filter window's OK reads.
