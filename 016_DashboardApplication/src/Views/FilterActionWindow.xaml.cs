@@ -29,10 +29,9 @@ namespace DashboardApplication.Views
             // as the application's main window.
             FilterActionViewModel.AddAllControlsToMasterList((Application.Current.MainWindow as MainWindow).DashboardDesigner);
             this.DataContext = this.ViewModel = new FilterActionViewModel((Application.Current.MainWindow as MainWindow).DashboardDesigner);
-            // Class command bindings apply to every Button in the application and are not removed
-            // when the window closes, so each new instance adds another pair of bindings.
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.Cancel_Click));
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OK_Click));
+            // These bindings belong to this window only and are released together with it.
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.Cancel_Click));
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OK_Click));
             this.ViewModel.PropertyChanged += ViewModel_PropertyChanged;
         }
 
