@@ -16,8 +16,8 @@ namespace DashboardApplication.Views.UserControls
         {
             this.InitializeComponent();
             this.DataContext = this.ViewModel = new RelativeDateFilterUCViewModel();
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.Cancel_Click));
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OK_Click));
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.CancelButton, this.ViewModel.Cancel_Click));
+            this.CommandBindings.Add(new CommandBinding(this.ViewModel.OkButton, this.ViewModel.OK_Click));
             this.ViewModel.PropertyChanged += this.ViewModel_PropertyChanged;
         }
 
