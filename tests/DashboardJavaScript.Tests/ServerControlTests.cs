@@ -20,7 +20,8 @@ namespace DashboardJavaScript.Tests
             File.WriteAllText(Path.Combine(site, "Default.aspx"),
                 "<%@ Page Language=\"C#\" %>\n" +
                 "<%@ Register TagPrefix=\"ej\" Namespace=\"Syncfusion.Dashboard.JavaScript.Web\" Assembly=\"Syncfusion.Dashboard.JavaScript\" %>\n" +
-                "<html><body><form id=\"form1\" runat=\"server\"><ej:PivotGrid ID=\"PivotGrid1\" runat=\"server\" Url=\"/api/pivot\" /></form></body></html>\n");
+                "<script runat=\"server\">void Page_Load(object s, EventArgs e) { Schema1.OlapSettings.ShowKPI = true; Schema1.Height = \"300px\"; }</script>\n" +
+                "<html><body><form id=\"form1\" runat=\"server\"><ej:PivotGrid ID=\"PivotGrid1\" runat=\"server\" Url=\"/api/pivot\" /><ej:PivotSchemaDesigner ID=\"Schema1\" runat=\"server\" /></form></body></html>\n");
 
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -48,6 +49,7 @@ namespace DashboardJavaScript.Tests
                     Assert.NotNull(page);
                     Assert.Equal(1, page.Split(new[] { "<div id=\"PivotGrid1\">" }, StringSplitOptions.None).Length - 1);
                     Assert.Contains("$(\"#PivotGrid1\").ejPivotGrid({\"url\":\"/api/pivot\"", page);
+                    Assert.Contains("$(\"#Schema1\").ejPivotSchemaDesigner({\"Olap\":{\"showKpi\":true},\"height\":\"300px\"", page);
                 }
                 finally
                 {
