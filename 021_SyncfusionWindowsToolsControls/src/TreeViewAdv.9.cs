@@ -589,7 +589,7 @@ namespace Syncfusion.Windows.Tools.Controls
                                         Item = targetNode.ParentItemsControl.ItemContainerGenerator.ContainerFromItem(targetNode.ParentItemsControl.Items[i]) as TreeViewItemAdv;
                                         SelectedItems.Add(targetNode.ParentItemsControl.Items[i]);
                                     }
-                                    else if (currentNode.ParentItemsControl != null)
+                                    else if (currentNode != null && currentNode.ParentItemsControl != null)
                                     {
                                         Item = currentNode.ParentItemsControl.ItemContainerGenerator.ContainerFromIndex(i) as TreeViewItemAdv;
                                         SelectedItems.Add(currentNode.ParentItemsControl.Items[i]);
