@@ -561,7 +561,7 @@ namespace Syncfusion.Windows.Tools.Controls
                                         {
                                             try
                                             {
-                                                Item = targetNode.ParentTreeView.LinearItems[this.Items[i]];
+                                                Item = targetNode.ParentTreeView.LinearItems[targetNode.ParentItemsControl.Items[i]];
                                             }
                                             catch (Exception) { }
                                         }
@@ -606,8 +606,9 @@ namespace Syncfusion.Windows.Tools.Controls
                                     }
                                     if (Item == null)
                                     {
-                                        if (this.Items.Count > i && LinearItems.ContainsKey(this.Items[i]))
-                                            Item = LinearItems[this.Items[i]];
+                                        ItemsControl owner = (currentNode == null || currentNode.ParentItemsControl == null) && targetNode.ParentItemsControl is TreeViewItemAdv ? targetNode.ParentItemsControl : currentNode != null && currentNode.ParentItemsControl != null ? currentNode.ParentItemsControl : (ItemsControl)this;
+                                        if (owner.Items.Count > i && LinearItems.ContainsKey(owner.Items[i]))
+                                            Item = LinearItems[owner.Items[i]];
                                     }
                                     if (Item != null)
                                     {
