@@ -446,6 +446,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (gridControl.Properties.SelectedRows != null && gridControl.Properties.SelectedRows.Count != 0)
                 {
+                    gridControl.SelectedFilterValues = gridControl.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     gridControl.SelectedFilterValues.Clear();
                     gridControl.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(gridControl, report));
                 }
