@@ -208,8 +208,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (rangeNavigatorItem.SelectedRangeValues != null && rangeNavigatorItem.SelectedRangeValues.Count != 0)
                 {
-                    // SelectedFilterValues must be a non-null list at this point, since an empty
-                    // list is the only case that reaches this line with a usable object.
+                    rangeNavigatorItem.SelectedFilterValues = rangeNavigatorItem.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     rangeNavigatorItem.SelectedFilterValues.Clear();
                     rangeNavigatorItem.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(rangeNavigatorItem, report));
                 }
