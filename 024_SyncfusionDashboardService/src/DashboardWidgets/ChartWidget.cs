@@ -287,6 +287,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 if ((proportionChart.SelectedFilterValues == null || proportionChart.SelectedFilterValues.Count == 0) && (proportionChart.Properties.SelectedValues != null && proportionChart.Properties.SelectedValues.Count > 0))
                 {                   
                     // Clear goes before AddRange, so running this twice cannot duplicate entries.
+                    proportionChart.SelectedFilterValues = proportionChart.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     proportionChart.SelectedFilterValues.Clear();
                     proportionChart.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(proportionChart, report));
                 }
@@ -298,6 +299,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 {
                     if (chart.Properties.SelectedValues != null && chart.Properties.SelectedValues.Count > 0)
                     {                        
+                        chart.SelectedFilterValues = chart.SelectedFilterValues ?? new List<SelectedFilterValue>();
                         chart.SelectedFilterValues.Clear();
                         chart.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(chart, report));
                     }
