@@ -726,11 +726,12 @@ namespace Syncfusion.DashboardService.DashboardWidgets
         {
             var currentItem = (dashboardItem as ComboBoxItem);
             // Older items stored SelectedValues. They are converted only when no
-            // SelectedFilterValues exist yet, and the Clear call assumes the list is not null.
+            // SelectedFilterValues exist yet.
             if (currentItem.SelectedFilterValues == null || currentItem.SelectedFilterValues.Count == 0)
             {
                 if (currentItem.SelectedValues != null && currentItem.SelectedValues.Count > 0)
                 {
+                    currentItem.SelectedFilterValues = currentItem.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     currentItem.SelectedFilterValues.Clear();
                     currentItem.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(currentItem, report));
                 }
