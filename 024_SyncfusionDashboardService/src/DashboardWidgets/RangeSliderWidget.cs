@@ -458,6 +458,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 if (null != widgetItem.Properties.SelectedRanges && widgetItem.Properties.SelectedRanges.Count != 0)
                 {
 
+                    widgetItem.SelectedFilterValues = widgetItem.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     widgetItem.SelectedFilterValues.Clear();
                     widgetItem.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(widgetItem, report));
 
