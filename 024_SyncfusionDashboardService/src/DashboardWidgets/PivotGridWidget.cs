@@ -210,8 +210,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (control.SelectedValues != null && control.SelectedValues.Count > 0)
                 {
-                    // This assumes SelectedFilterValues is not null; a null list reaches here only
-                    // through the empty check and would throw.
+                    control.SelectedFilterValues = control.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     control.SelectedFilterValues.Clear();
                     control.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(control, report));
                 }
