@@ -245,6 +245,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (item.Properties.SelectedValues != null && item.Properties.SelectedValues.Count != 0)
                 {
+                    item.SelectedFilterValues = item.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     item.SelectedFilterValues.Clear();
                     item.SelectedFilterValues.AddRange(VersionCompatibility.UpdateSelectedFilterValues(item, report));
                 }
