@@ -295,6 +295,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 if (controlObj.Properties.SelectedValues != null && controlObj.Properties.SelectedValues.Count > 0)
                 {
+                    controlObj.SelectedFilterValues = controlObj.SelectedFilterValues ?? new List<SelectedFilterValue>();
                     controlObj.SelectedFilterValues.Clear();
                     controlObj.SelectedFilterValues.AddRange(
                         VersionCompatibility.UpdateSelectedFilterValues(controlObj, report));
