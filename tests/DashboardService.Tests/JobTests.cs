@@ -218,6 +218,18 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { "Sum of Sales 15 ", "Sum of Sales 30 2024-03 23" }, cards.Select(card => ((Dictionary<string, object>)card["label"])["text"] + " " + ((Dictionary<string, object>)card["label"])["value"] + " " + string.Join(",", ((object[])((Dictionary<string, object>)card["sparkline"])["Data"]).Cast<Dictionary<string, object>>().Select(point => point["name"] + " " + point["value"]))));
         }
 
+        [Fact]
+        public void CardWithASeriesAndOnlyAnAdditionalValueServesThatValueByMember()
+        {
+            // Sum(Sales) as the Additional value by region, no value: East 15, West 30.
+            var cards = this.DesignedCards(SalesPackage.WriteCardAsDesigner(Path.Combine(this.folder, "additional"), widget: report =>
+            {
+                report.ColumnElements[0].AxisType = AxisType.AdditionalAxis;
+                report.Calculations.Add(SalesPackage.Field("Region", FieldType.Dimension));
+            }));
+            Assert.Equal(new[] { " 15", " 30" }, cards.Select(card => ((Dictionary<string, object>)card["label"])["value"] + " " + ((Dictionary<string, object>)card["valueLabel"])["value"]));
+        }
+
         /// <summary>
         /// The card (its label and sparkline) that Card_1 of a package written as the designer saves it gives.
         /// </summary>
