@@ -331,7 +331,7 @@ namespace DashboardApplication.ViewModel
                             // The match needs the exact value, and the first matching row
                             // wins. Index -1 (no match) is
                             // dropped. An empty row list gives index 0.
-                            int index = ValueDisplayCollection.Count > 0 ? ValueDisplayCollection.IndexOf(ValueDisplayCollection.Where(i => !string.IsNullOrEmpty(item) && (i.ValueParameter.Equals(item) || (DynamicparameterSettings.DataType == DashboardParameterDataType.DateData && i.ValueParameter.Equals(item)))).FirstOrDefault()) : 0;
+                            int index = ValueDisplayCollection.Count > 0 ? ValueDisplayCollection.IndexOf(ValueDisplayCollection.Where(i => !string.IsNullOrEmpty(item) && i.ValueParameter.Equals(item)).FirstOrDefault()) : 0;
                             if (index >= 0)
                             {
                                 indexer.Add(index);

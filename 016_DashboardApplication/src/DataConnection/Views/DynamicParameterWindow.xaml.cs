@@ -117,7 +117,7 @@ namespace DashboardApplication.DataConnection.Views
                 // value column. A value with no matching row, or an empty value, maps to index 0,
                 // so every default still yields exactly one index.
                 int itemIndex = this.ViewModel.Model.DataColumnParameterDisplay.Count > 0 ? this.ViewModel.Model.DataColumnParameterDisplay.IndexOf(this.ViewModel.Model.DataColumnParameterDisplay.
-                            Where(i => !string.IsNullOrEmpty(item) && (i.ValueParameter.Equals(item) || this.ViewModel.Model.SelectedDataType == DashboardParameterDataType.OtherDataType && i.ValueParameter.Equals(item))).
+                            Where(i => !string.IsNullOrEmpty(item) && i.ValueParameter.Equals(item)).
                             FirstOrDefault()) : 0;
                 if (itemIndex < 0)
                     itemIndex = 0;
