@@ -236,8 +236,9 @@ namespace DashboardApplication.ViewModel.Customization
                         // position modulo the palette size, so with 5 colours the 7th column
                         // (index 6) takes colour 1, and "FF" inserted at index 1 places an opaque
                         // alpha after the leading character. With a custom palette the first entry
-                        // whose display name contains the caption is used.
-                        _addTrendline.ViewModel.SeriesName.Add(new ColumnNames() { UniqueColumnName = item.UniqueColumnName, DisplayName = (EjChart.DataEngine.ConnectionType == ConnectionProviderType.Excel ? string.Empty : DashboardEjCommonChart.GetSummaryString(item.IsAggregation ? "AGG" : item.SummaryType.ToString())) + item.Caption, Color = this.EjChart.UseDefaultPalette ? ColorPalette[EjChart.CurrentDashboardReport.ActiveReport.ColumnElements.IndexOf(item) % ColorPalette.Count].Insert(1, "FF") : this.EjChart.SeriesColorPalette.FirstOrDefault(i => i.DisplayName.Contains(item.Caption))?.CustomColor ?? ColorPalette[EjChart.CurrentDashboardReport.ActiveReport.ColumnElements.IndexOf(item) % ColorPalette.Count].Insert(1, "FF"), IsNegativeOrZero = EjChart.GetIsNegativeOrZeroValueResult(EjChart.CurrentDashboardReport.ActiveReport.ActiveControlTable, item.UniqueColumnName) });
+                        // whose display name contains the caption is used, and the
+                        // default colour when none matches.
+                        _addTrendline.ViewModel.SeriesName.Add(new ColumnNames() { UniqueColumnName = item.UniqueColumnName, DisplayName = (EjChart.DataEngine.ConnectionType == ConnectionProviderType.Excel ? string.Empty : DashboardEjCommonChart.GetSummaryString(item.IsAggregation ? "AGG" : item.SummaryType.ToString())) + item.Caption, Color = (this.EjChart.UseDefaultPalette ? null : this.EjChart.SeriesColorPalette.FirstOrDefault(i => i.DisplayName.Contains(item.Caption))?.CustomColor) ?? ColorPalette[EjChart.CurrentDashboardReport.ActiveReport.ColumnElements.IndexOf(item) % ColorPalette.Count].Insert(1, "FF"), IsNegativeOrZero = EjChart.GetIsNegativeOrZeroValueResult(EjChart.CurrentDashboardReport.ActiveReport.ActiveControlTable, item.UniqueColumnName) });
                     }
 
                     // The defaults below are filled only when at least one series exists, giving a
