@@ -59,7 +59,7 @@ namespace DashboardApplication.Views.Customization
                        // A selected control whose content is not a DashboardDataControl is treated
                        // as a non-card. Cards
                        // keep the comment option visible even when title properties are hidden.
-                       if (designer.SelectedContainer != null && designer.SelectedContainer.Control != null && designer.SelectedContainer.Control.Content is DashboardDataControl && (designer.SelectedContainer.Control.Content as DashboardDataControl).ControlType == ControlTypeConstants.EjCard)
+                       if (designer.SelectedContainer != null && designer.SelectedContainer.Control != null && (designer.SelectedContainer.Control.Content as DashboardDataControl)?.ControlType == ControlTypeConstants.EjCard)
                            control.enableComment.Visibility = Visibility.Visible;
                        else
                            control.enableComment.Visibility = control.AlignmentBox.Visibility;
