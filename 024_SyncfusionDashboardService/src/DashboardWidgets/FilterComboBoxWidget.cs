@@ -114,7 +114,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             List<SelectedFilterValue> selectedFilterValues = null;
             if (this.DashboardDataProcessor.DataEngine != null)
             {
-                currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName);
+                currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName) ?? currentReport;
                 this.UpdateReportName(currentReport);
                 if (currentReport != null)
                 {
@@ -138,9 +138,8 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 }
                 else
                 {
-                    // The report is looked up again here, and the first column is read without the
-                    // null fallback used above. This branch therefore assumes the report exists.
-                    currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName);
+                    // The report is looked up again here, with the same fallback as above.
+                    currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName) ?? currentReport;
                     if (currentReport.ColumnElements.Count > 0)
                     {
                         schema = currentReport.ColumnElements[0];
@@ -227,7 +226,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             controlObj.Row = this.DashboardDataProcessor.GetFilterPanelItemIndex(controlObj.ReportName);
             if (this.DashboardDataProcessor.DataEngine != null)
             {
-                currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName);
+                currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName) ?? currentReport;
                 if (currentReport != null)
                 {
                     this.DashboardDataProcessor.UpdateServerDateTimeFormat(currentReport.ColumnElements);
@@ -245,11 +244,17 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             }
             else
             {
-                currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName);
-                // This assumes the report exists and has at least one column element.
-                schema = currentReport.ColumnElements[0];
-                columnName = schema.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty);
-                dic = this.DashboardDataProcessor.GetListBoxDataOnDemand(controlObj.EnableMultipleSelection, controlObj, dic, schema, currentReport);
+                currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName) ?? currentReport;
+                if (currentReport.ColumnElements.Count == 0)
+                {
+                    dic = this.DashboardDataProcessor.SetWidgetNotConfigured(controlObj);
+                }
+                else
+                {
+                    schema = currentReport.ColumnElements[0];
+                    columnName = schema.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty);
+                    dic = this.DashboardDataProcessor.GetListBoxDataOnDemand(controlObj.EnableMultipleSelection, controlObj, dic, schema, currentReport);
+                }
             }
 
             List<SchemaInfo> filterColumns = currentReport.RowElements.Count == 0 ? currentReport.ColumnElements : currentReport.RowElements.Concat(currentReport.ColumnElements).ToList();
@@ -362,7 +367,15 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                     }
                     else if (this.DashboardDataProcessor.IsClear)
                     {
-                        currentItem.SelectedFilterValues.Clear();
+                        if (currentItem != null)
+                        {
+                            currentItem.SelectedFilterValues.Clear();
+                        }
+
+                        if (this.FilterPanelComboBox != null)
+                        {
+                            this.FilterPanelComboBox.SelectedFilterValues.Clear();
+                        }
                     }
 
                     // Each relative item uses its DisplayText as the value, the display member and
@@ -447,14 +460,15 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                                 data.AddRange(GetFilterInfo(valueMemberValues, report.RowElements[0], controlObj));
                             }
 
-                            // A master filter replaces only one earlier CorrectedFilterData entry
-                            // for this report, the first one found, before adding the new entries.
+                            // A master filter replaces every earlier CorrectedFilterData entry
+                            // for this report before adding the new entries.
                             if (controlObj.IsMasterFilter)
                             {
                                 SelectedFilterValue selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
-                                if (selectedFilter != null)
+                                while (selectedFilter != null)
                                 {
                                     this.DashboardDataProcessor.CorrectedFilterData.Remove(selectedFilter);
+                                    selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
                                 }
                                 this.DashboardDataProcessor.CorrectedFilterData.AddRange(data);
                             }
@@ -656,11 +670,12 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                     data.AddRange(GetFilterInfo(valueMembers, report.RowElements[0], obj));
                 }
 
-                // Only the first entry for this report is replaced. Any others stay in place.
+                // Every earlier entry for this report is replaced.
                 SelectedFilterValue selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
-                if (selectedFilter != null)
+                while (selectedFilter != null)
                 {
                     this.DashboardDataProcessor.CorrectedFilterData.Remove(selectedFilter);
+                    selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
                 }
                 this.DashboardDataProcessor.CorrectedFilterData.AddRange(data);
                 // obj.SelectedFilterValues must not be null.
