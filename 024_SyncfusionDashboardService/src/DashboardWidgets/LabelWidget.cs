@@ -174,10 +174,10 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 }
                 else
                 {
-                    // Any value other than "Center" is upper-cased, so "Bottom" becomes "BOTTOM".
+                    // Any value other than "Center" is lower-cased, so "Bottom" becomes "bottom".
                     // "Center" maps to lower-case "middle", and an empty or null value maps to
                     // "top".
-                    return alignment.ToUpperInvariant();
+                    return alignment.ToLowerInvariant();
                 }
             }
             
