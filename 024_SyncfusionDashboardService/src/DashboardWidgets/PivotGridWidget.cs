@@ -1453,7 +1453,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
         private Dictionary<string, object> GetPivotGridDataOnDemand(DashboardItem controlObj, ref Dictionary<string, object> dict, PivotGridItem pivotGridControl, out RelationalReport currentReport, out List<SchemaInfo> elements)
         {
             currentReport = null;
-            elements = null;
+            elements = new List<SchemaInfo>();
             if (pivotGridControl.DataSource == null || this.DashboardDataProcessor.DataEngine == null)
             {
                 // An empty data source or engine returns the not-configured result rather than
@@ -1595,12 +1595,12 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 res.Add(new
                 {
                     ActualHeader = GetPivotTableFieldHeader(report, pd.Name),
-                    MappingName = GetPivotTableFieldHeader(report, pd.Name),
-                    Header = GetPivotTableFormat(pd.Name, pd.PropertyType, report),
+                    MappingName = GetPivotTableFieldTotalHeader(pd.Name),
+                    Header = GetPivotTableFieldHeader(report, pd.Name),
                     Summary = pivotItems != null ? pivotItems.Summary : null,
                     IsSelected = GetPivotTableFieldIsSelected(pd.Name, report),
                     SummaryType = pivotItems != null ? pivotItems.SummaryType : GetPivotTableSummaryType(pd.PropertyType),
-                    Format = GetPivotTableFieldTotalHeader(pd.Name),
+                    Format = GetPivotTableFormat(pd.Name, pd.PropertyType, report),
                     Visible = true,
                     Type = pd.PropertyType.Name == "String" ? "PivotItem" : "PivotComputationInfo",
                     UrlLink = string.Empty,
