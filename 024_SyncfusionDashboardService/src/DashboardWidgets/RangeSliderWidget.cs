@@ -367,10 +367,9 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                     if (isSSAS == false)
                     {
                         // Relational dates here use ToShortDateString in the current culture, not
-                        // ServerDateFormat as GetData does, and there is no empty-cell check
-                        // before conversion.
-                        minValue = Convert.ToDateTime(MinmaxTable.Rows[0].ItemArray[0], CultureInfo.InvariantCulture).ToShortDateString();
-                        maxValue = Convert.ToDateTime(MinmaxTable.Rows[0].ItemArray[1], CultureInfo.InvariantCulture).ToShortDateString();
+                        // ServerDateFormat as GetData does. An empty cell gives an empty string.
+                        minValue = !string.IsNullOrEmpty(MinmaxTable.Rows[0].ItemArray[0].ToString()) ? Convert.ToDateTime(MinmaxTable.Rows[0].ItemArray[0], CultureInfo.InvariantCulture).ToShortDateString() : string.Empty;
+                        maxValue = !string.IsNullOrEmpty(MinmaxTable.Rows[0].ItemArray[1].ToString()) ? Convert.ToDateTime(MinmaxTable.Rows[0].ItemArray[1], CultureInfo.InvariantCulture).ToShortDateString() : string.Empty;
                     }
                     else
                     {
@@ -388,9 +387,9 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 // Only the minimum can be reset.
                 if (viewReport.ColumnElements[0].DateTimeFormat != DateTimeFormat.YYYY)
                 {
-                    // When min equals max here, max is re-read as raw item 1 only for date
-                    // columns. Non-date max keeps its rounded value.
-                    maxValue = !string.IsNullOrEmpty(maxValue) ? (!isSSAS ? (!isDate ? maxValue : Convert.ToString(MinmaxTable.Rows[0].ItemArray[1], CultureInfo.InvariantCulture)) : maxValue) : string.Empty;
+                    // When min equals max here, max is re-read from item 1 as a short date only
+                    // for date columns. Non-date max keeps its rounded value.
+                    maxValue = !string.IsNullOrEmpty(maxValue) ? (!isSSAS ? (!isDate ? maxValue : Convert.ToDateTime(MinmaxTable.Rows[0].ItemArray[1], CultureInfo.InvariantCulture).ToShortDateString()) : maxValue) : string.Empty;
                 }
             }
             widgetDictionary.Add("Data", DashboardDataProcessor.Serializer.Serialize(new { MinValue = minValue, MaxValue = maxValue }));
@@ -410,7 +409,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 // The first-load ConfigInfo for the panel carries only the slider type, the
                 // upper-cased orientation and the Id.
-                widgetDictionary.Add("ConfigInfo", DashboardDataProcessor.Serializer.Serialize(new { SliderType = filterPanelItem.Properties.RangeType.ToUpperInvariant(), Orientation = filterPanelItem.Properties.Orientation.ToUpperInvariant(), Id = filterPanelItem.ReportName }));
+                widgetDictionary.Add("ConfigInfo", DashboardDataProcessor.Serializer.Serialize(new { SliderType = filterPanelItem.Properties.RangeType.ToUpperInvariant(), Orientation = !string.IsNullOrEmpty(filterPanelItem.Properties.Orientation) ? filterPanelItem.Properties.Orientation.ToUpperInvariant() : "horizontal", Id = filterPanelItem.ReportName }));
             }
             else
             {
