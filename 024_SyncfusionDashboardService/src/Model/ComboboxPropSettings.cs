@@ -24,7 +24,7 @@ namespace Syncfusion.DashboardService.Model
         private bool _isRelativeDate;
         /// <summary>
         /// The field starts false while its DefaultValue is true. True is omitted on write, and an
-        /// absent key reads back as false.
+        /// absent key reads back as true.
         /// </summary>
         private bool _isMasterFilter;
         private bool _multiSelect;
@@ -102,7 +102,7 @@ namespace Syncfusion.DashboardService.Model
             set { _isRelativeDate = value; }
         }
         [DefaultValueAttribute(true)]
-        [JsonProperty("IsMasterFilter", DefaultValueHandling = DefaultValueHandling.Ignore)]
+        [JsonProperty("IsMasterFilter", DefaultValueHandling = DefaultValueHandling.IgnoreAndPopulate)]
         public bool IsMasterFilter
         {
             get { return _isMasterFilter; }
