@@ -53,11 +53,11 @@ namespace Syncfusion.DashboardService.Model
         }
 
         /// <summary>
-        /// Page is omitted from the JSON when it equals 1. A missing key on read leaves the field
-        /// at 0, so 1 written out comes back as 0.
+        /// Page is omitted from the JSON when it equals 1. A missing key on read is filled with
+        /// 1, so 1 written out comes back as 1.
         /// </summary>
         [DefaultValueAttribute(1)]
-        [JsonProperty("Page", DefaultValueHandling = DefaultValueHandling.Ignore)]
+        [JsonProperty("Page", DefaultValueHandling = DefaultValueHandling.IgnoreAndPopulate)]
         public int Page
         {
             get { return _page; }
@@ -112,11 +112,11 @@ namespace Syncfusion.DashboardService.Model
         }
 
         /// <summary>
-        /// True is omitted on write. The field starts false, so a grid saved with sorting on reads
-        /// back with sorting off when the key is absent.
+        /// True is omitted on write. A missing key on read is filled with true, so a grid saved
+        /// with sorting on reads back with sorting on.
         /// </summary>
         [DefaultValueAttribute(true)]
-        [JsonProperty("AllowSorting", DefaultValueHandling = DefaultValueHandling.Ignore)]
+        [JsonProperty("AllowSorting", DefaultValueHandling = DefaultValueHandling.IgnoreAndPopulate)]
         public bool AllowSorting
         {
             get { return _allowSorting; }
