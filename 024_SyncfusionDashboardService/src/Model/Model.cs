@@ -99,13 +99,13 @@ namespace Syncfusion.DashboardService.Model
         /// The DataSourceDefinition
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        private List<byte> _dataSourceDefinition;
+        private List<byte> _dataSourceDefinition = new List<byte>();
 
         /// <summary>
         /// The ReportDefinition
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        private List<byte> _reportDefinition;
+        private List<byte> _reportDefinition = new List<byte>();
 
         /// <summary>
         /// Gets or sets the Status
@@ -222,7 +222,7 @@ namespace Syncfusion.DashboardService.Model
         /// The users of the Group
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        private List<UserDetailResponse> _users;
+        private List<UserDetailResponse> _users = new List<UserDetailResponse>();
 
         /// <summary>
         /// Gets or sets the Id
