@@ -7,7 +7,7 @@ namespace Syncfusion.DashboardService.Model
         public string Master { get; set; }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        private List<string> _values;
+        private List<string> _values = new List<string>();
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
         public List<string> Values
