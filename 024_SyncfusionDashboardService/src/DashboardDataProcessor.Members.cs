@@ -71,7 +71,7 @@ namespace Syncfusion.DashboardService
         /// </summary>
         internal Dictionary<string, object> GetListBoxDataOnDemand(bool multipleSelect, DashboardItem controlObj, Dictionary<string, object> dictionary, SchemaInfo schema, RelationalReport currentReport)
         {
-            if (controlObj.DataSource == null || schema == null || this.DataEngine == null)
+            if (controlObj.DataSource == null || schema == null || this.DataEngine == null || currentReport.ColumnElements.Count == 0)
             {
                 return this.SetWidgetNotConfigured(controlObj);
             }
