@@ -488,6 +488,24 @@ namespace DashboardService.Tests
             Assert.All(new[] { "Apples", "Pears", "Plums" }, product => Assert.Contains(product, data));
         }
 
+        [Fact]
+        public void ComboBoxesWithNoColumnBoundYetAreNotConfigured()
+        {
+            // A combo box saved with nothing bound (no report of its name), and a filter panel combo box two rows tall whose report has no column.
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "unbound"), widgets: parameters =>
+            {
+                parameters.Settings.Version = "3.1.0.1";
+                parameters.DashboardLayouts[0].Layout.Add(new ComboBoxItem { Name = "Combo_1", ReportName = "Combo_1", RowSpan = 3, ColumnSpan = 3 });
+                parameters.Reports.Add(new Report { DashboardItem = new ComboBoxItem { Name = "Combo_1", ReportName = "Combo_1", DataSource = "Sales", DashboardLinks = new DashboardLink() } });
+                var panel = new Syncfusion.Dashboard.Base.Serialization.Dashboard.FilterLayoutSerializer { FilterId = Guid.NewGuid() };
+                panel.FilterItems.Add(new Syncfusion.Dashboard.Base.Serialization.Widgets.ComboBox.FilterPanelComboBox { Name = "PanelCombo_1", ReportName = "PanelCombo_1", DataSource = "Sales", DashboardLinks = new DashboardLink(), RowSpan = 2, RelationalReport = new RelationalReportSettings { ReportName = "PanelCombo_1" } });
+                parameters.FilterLayouts.Add(panel);
+                parameters.DashboardLayouts[0].FilterId = panel.FilterId;
+            });
+            string instanceId = (string)((Dictionary<string, object>)this.Run("Initialize", null, null, package))["InstanceId"];
+            Assert.All(new[] { "Combo_1", "PanelCombo_1" }, widget => Assert.Equal(true, ((Dictionary<string, object>)this.Run("GetWidgetInfo", widget, instanceId: instanceId))["NotConfigured"]));
+        }
+
         [Theory]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true,\"Start\":2,\"End\":2}" }, new[] { "West" })]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"SortData\":[{\"FieldName\":\"SUMSALES\",\"Direction\":\"Descending\"}]}" }, new[] { "West", "East" })]
