@@ -173,11 +173,11 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             }
 
             // Each channel is interpolated linearly from the light colour (coefficient 0) towards
-            // the dark colour (coefficient 1). Convert.ToByte on a double rounds to the nearest
-            // integer and throws if the result is outside 0 to 255.
-            double red = Convert.ToByte(lightRed + (coefficient * (darkRed - lightRed)));
-            double green = Convert.ToByte(lightGreen + (coefficient * (darkGreen - lightGreen)));
-            double blue = Convert.ToByte(lightblue + (coefficient * (darkblue - lightblue)));
+            // the dark colour (coefficient 1). The result can fall outside 0 to 255 and is
+            // clamped below.
+            double red = lightRed + (coefficient * (darkRed - lightRed));
+            double green = lightGreen + (coefficient * (darkGreen - lightGreen));
+            double blue = lightblue + (coefficient * (darkblue - lightblue));
 
             // The clamp to 0..255 and Math.Round keep each channel a valid byte before the colour
             // is built.
