@@ -949,7 +949,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                         resultTable.AsEnumerable().ToList().ForEach(row =>
                         {
                             double result;
-                            if (!double.TryParse(row[column.TargetMeasureColumnDetails.UniqueColumnName.Replace("'", "''")].ToString(), out result))
+                            if (!double.TryParse(row[column.TargetMeasureColumnDetails.UniqueColumnName].ToString(), out result))
                             {
                                 result = 0d;
                             }
