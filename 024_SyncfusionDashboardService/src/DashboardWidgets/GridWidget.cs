@@ -1108,7 +1108,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
 
                                         double result;
                                         // A cell that is not numeric counts as 0 for the gradient.
-                                        if (!double.TryParse(row[colConditional.TargetMeasureColumnDetails.UniqueColumnName.Replace("'", "''")].ToString(), out result))
+                                        if (!double.TryParse(row[colConditional.TargetMeasureColumnDetails.UniqueColumnName].ToString(), out result))
                                         {
                                             result = 0d;
                                         }
@@ -1143,7 +1143,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                                     // doubleValue 0.
                                     if (!textFilter)
                                     {
-                                        if (!double.TryParse(row[colConditional.TargetMeasureColumnDetails.UniqueColumnName.Replace("'", "''")].ToString(), out doubleValue))
+                                        if (!double.TryParse(row[colConditional.TargetMeasureColumnDetails.UniqueColumnName].ToString(), out doubleValue))
                                         {
                                             doubleValue = 0d;
                                         }
