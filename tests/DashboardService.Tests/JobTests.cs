@@ -480,6 +480,18 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void PivotWithNoDataSourceIsServedNotConfigured()
+        {
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "unbound"), widgets: parameters =>
+            {
+                var pivot = new PivotGridItem();
+                SalesPackage.AddAsDesigner(parameters, pivot, "Pivot_1", new FieldInfo[0], new FieldInfo[0]);
+                pivot.DataSource = null;
+            });
+            Assert.Equal(true, this.DesignedWidgetInfo(package, "Pivot_1", null)["NotConfigured"]);
+        }
+
+        [Fact]
         public void FilterPanelWidgetIsLaidOutAndAnswersItsValues()
         {
             var item = ((object[])this.Run("LoadLayout")).Cast<Dictionary<string, object>>().Single(widget => widget.ContainsKey("FilterPanel"));
