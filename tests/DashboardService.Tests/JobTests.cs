@@ -492,6 +492,25 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void ConditionalFormatColoursAMeasureWhoseNameHasAnApostrophe()
+        {
+            // The grid sums a source column named Owner's Sales and colours the sums above 20: West's 30.
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "apostrophe"), widgets: parameters =>
+            {
+                var grid = (GridItem)parameters.Reports[0].DashboardItem;
+                var sales = parameters.Reports[0].RelationalReport.ColumnElements[0];
+                sales.ColumnName = sales.Caption = "Owner's Sales";
+                sales.UniqueColumnName = grid.Properties.DisplayNames[1].UniqueColumnName = "Sum(Owner's Sales)";
+                var column = new ColumnDetails { UniqueColumnName = sales.UniqueColumnName, ColumnType = "Measure" };
+                var rule = new ColumnConditionalFormat { Name = "High", TargetMeasureColumnDetails = column, SummaryType = ConditionalSummaryType.IsGreaterThan, Value = 20, BackgroundColor = "#FFFF0000", TextColor = "#FF000000" };
+                grid.Properties.ConditionalFormatValues.Add(new ConditionalFormatSettings { MappingColumnDetails = column, ConditionalFormats = new ConditionalFormat { ColumnConditionalFormats = { rule } } });
+            });
+            File.WriteAllText(Path.Combine(this.folder, "apostrophe", "Sales.csv"), SalesPackage.Csv.Replace(",Sales,", ",Owner's Sales,"));
+            var rows = (object[])Json.DeserializeObject((string)this.DesignedWidgetInfo(package, "Grid_1", null)["Data"]);
+            Assert.Equal(new[] { "East False", "West True" }, rows.Cast<Dictionary<string, object>>().Select(row => row["Region"] + " " + ((string)row["Sum(Owner's Sales)color"]).Contains("#FF0000")));
+        }
+
+        [Fact]
         public void FilterPanelWidgetIsLaidOutAndAnswersItsValues()
         {
             var item = ((object[])this.Run("LoadLayout")).Cast<Dictionary<string, object>>().Single(widget => widget.ContainsKey("FilterPanel"));
