@@ -537,6 +537,23 @@ namespace DashboardService.Tests
             Assert.All(new[] { "Combo_1", "PanelCombo_1" }, widget => Assert.Equal(true, ((Dictionary<string, object>)this.Run("GetWidgetInfo", widget, instanceId: instanceId))["NotConfigured"]));
         }
 
+        [Fact]
+        public void FilterPanelDateSliderWhoseRowsHaveNoDateAnswersAnEmptyRange()
+        {
+            // A range slider in the filter panel on a day-level date column whose only row has no date.
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "nodate"), widgets: parameters =>
+            {
+                var date = SalesPackage.Field("OrderDate", FieldType.Date);
+                date.DateTimeFormat = DateTimeFormat.YYYYMMDD;
+                var panel = new Syncfusion.Dashboard.Base.Serialization.Dashboard.FilterLayoutSerializer { FilterId = Guid.NewGuid() };
+                panel.FilterItems.Add(new Syncfusion.Dashboard.Base.Serialization.Widgets.RangeControl.FilterPanelSlider { Name = "PanelDate_1", ReportName = "PanelDate_1", DataSource = "Sales", DashboardLinks = new DashboardLink(), RelationalReport = new RelationalReportSettings { ReportName = "PanelDate_1", ColumnElements = { date } } });
+                parameters.FilterLayouts.Add(panel);
+                parameters.DashboardLayouts[0].FilterId = panel.FilterId;
+            });
+            File.WriteAllText(Path.Combine(this.folder, "nodate", "Sales.csv"), "Region,Product,Sales,OrderDate\nEast,Apples,10,\n");
+            Assert.Equal("{\"MinValue\":\"\",\"MaxValue\":\"\"}", this.DesignedWidgetInfo(package, "PanelDate_1", null)["Data"]);
+        }
+
         [Theory]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true,\"Start\":2,\"End\":2}" }, new[] { "West" })]
         [InlineData("Grid_1", new[] { "VirtualScrollingSettings", "{\"IsFromVirtualScrolling\":true}", "AllowFilterSettings", "{\"SortData\":[{\"FieldName\":\"SUMSALES\",\"Direction\":\"Descending\"}]}" }, new[] { "West", "East" })]
