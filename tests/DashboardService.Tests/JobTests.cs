@@ -589,6 +589,17 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void ComparisonChartOfTwoArgumentsAndNoSeriesIsTitledByItsFirstArgument()
+        {
+            // Region > Product, Sum(Sales) in its Values box, over a source with no rows yet.
+            var sales = SalesPackage.Field("Sales", FieldType.Measure);
+            sales.AxisType = AxisType.Primary;
+            string package = SalesPackage.WriteAsDesigner(Path.Combine(this.folder, "arguments"), widgets: parameters => SalesPackage.AddAsDesigner(parameters, new ComparisonChartItem(), "ComparisonChart_1", new[] { SalesPackage.Field("Region", FieldType.Dimension), SalesPackage.Field("Product", FieldType.Dimension) }, new[] { sales }));
+            File.WriteAllText(Path.Combine(this.folder, "arguments", "Sales.csv"), "Region,Product,Sales,OrderDate\n");
+            Assert.Equal("Region", Json.Deserialize<Dictionary<string, object>>((string)this.DesignedWidgetInfo(package, "ComparisonChart_1", null)["ConfigInfo"])["XTitle"]);
+        }
+
+        [Fact]
         public void ColumnsAndValuesOfAWidget()
         {
             var columns = ((object[])this.Run("GetColumnsForDashboardItem", "Grid_1")).Cast<Dictionary<string, object>>().Select(column => column["UniqueColumnName"]);
