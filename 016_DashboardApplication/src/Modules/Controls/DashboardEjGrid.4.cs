@@ -698,12 +698,11 @@ namespace DashboardApplication.Modules.Controls
                 coefficient = 0;
             }
             // This is linear interpolation per channel: light + coefficient × (dark − light). For
-            // example, lR = 200, dR = 100 and coefficient 0.25 gives 175. Convert.ToByte rounds
-            // the double and throws OverflowException outside 0–255, so the Min/Max clamp below
-            // acts only on values that are already bytes.
-            var r = Convert.ToByte(lR + (coefficient * (dR - lR)));
-            var g = Convert.ToByte(lG + (coefficient * (dG - lG)));
-            var b = Convert.ToByte(lB + (coefficient * (dB - lB)));
+            // example, lR = 200, dR = 100 and coefficient 0.25 gives 175. The Min/Max clamp below
+            // keeps a result outside 0–255 a valid byte before it is rounded.
+            var r = lR + (coefficient * (dR - lR));
+            var g = lG + (coefficient * (dG - lG));
+            var b = lB + (coefficient * (dB - lB));
             var rFinal = Convert.ToByte(Math.Round((decimal)Math.Min((byte)255, Math.Max((byte)0, r))));
             var gFinal = Convert.ToByte(Math.Round((decimal)Math.Min((byte)255, Math.Max((byte)0, g))));
             var bFinal = Convert.ToByte(Math.Round((decimal)Math.Min((byte)255, Math.Max((byte)0, b))));
