@@ -725,15 +725,7 @@ namespace DashboardApplication.ChildWindows.ViewModel
                             }
                             else
                             {
-                                if (replaceConfirmed)
-                                {
-                                    this.SetCustomWidgetUpdatedCollections(CustomWidgetConfiguration, expanderToolbox);
-                                }
-                                else
-                                {
-                                    aler.IsBusy = false;
-                                    return;
-                                }
+                                this.SetCustomWidgetUpdatedCollections(CustomWidgetConfiguration, expanderToolbox);
                             }
                         }
                         catch (Exception ex)
