@@ -497,10 +497,6 @@ namespace DashboardApplication.Serialization
                     }
                     match = match.NextMatch();
                 }
-
-                // When the text holds no calculation placeholders, there is nothing more to do.
-                if (!match1.Success)
-                    return;
             }
             // Calculation placeholders are processed here, after any plain ones.
             if (match1.Success)
