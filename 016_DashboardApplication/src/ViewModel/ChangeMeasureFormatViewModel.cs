@@ -709,6 +709,8 @@ namespace DashboardApplication.ViewModel
 
             if (selectedCulture != null)
             {
+                // Only a Currency format moves its symbol, and it formats with culture (set above).
+                bool moveCurrencySymbol = format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0;
                 if (selectedCulture.Name == "en-IN")
                 {
                     switch (measureUnit)
@@ -717,7 +719,7 @@ namespace DashboardApplication.ViewModel
                             // For Currency with CurrencyPositivePattern above zero, the symbol in
                             // the text is replaced by the unit letter and the symbol is moved to
                             // the end. Otherwise the letter is simply appended.
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, postFix);
 
@@ -730,7 +732,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Thousands:
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "K");
 
@@ -743,7 +745,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Lakhs:
-                            if (format == DataValueFormat.Currency && culture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "L");
 
@@ -756,7 +758,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Millions:
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "M");
 
@@ -769,7 +771,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Crores:
-                            if (format == DataValueFormat.Currency && culture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "C");
 
@@ -782,7 +784,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Billions:
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "B");
 
@@ -801,7 +803,7 @@ namespace DashboardApplication.ViewModel
                     switch (measureUnit)
                     {
                         case NumberFormat.Auto:
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, postFix);
 
@@ -814,7 +816,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Thousands:
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "K");
 
@@ -827,7 +829,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Millions:
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "M");
 
@@ -840,7 +842,7 @@ namespace DashboardApplication.ViewModel
 
                             break;
                         case NumberFormat.Billions:
-                            if (format == DataValueFormat.Currency && selectedCulture.NumberFormat.CurrencyPositivePattern > 0)
+                            if (moveCurrencySymbol)
                             {
                                 output = output.Replace(selectedCulture.NumberFormat.CurrencySymbol, "B");
 
