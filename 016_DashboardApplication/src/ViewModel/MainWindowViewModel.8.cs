@@ -188,12 +188,7 @@ namespace DashboardApplication.ViewModel
                             if (newRelationalConnectionPorpertiesCollection.DataEngine != null)
                             {
                                 RelationalConnectionProperties finalRelationalConnectionProperties = null;
-                                // This iterates a snapshot of the list, so removing from the list
-                                // itself does not disturb the loop.
-                                newRelationalConnectionPorpertiesCollection.Reports.ToList().ForEach(reportItem =>
-                                {
-                                    newRelationalConnectionPorpertiesCollection.Reports.Remove(reportItem);
-                                });
+                                newRelationalConnectionPorpertiesCollection.Reports.Clear();
 
                                 newRelationalConnectionPorpertiesCollection.Reports.Add(relationalReport);
                                 finalRelationalConnectionProperties = newRelationalConnectionPorpertiesCollection;
