@@ -370,7 +370,7 @@ namespace Syncfusion.Windows.Tools.Controls
                 // Provider codes and other multi-character first parts have no type letter of
                 // their own, so they are stamped as 'r'.
                 // char.Parse needs a one-character first part.
-                if (itemIndexes[0].ToString().EndsWith("$rcp") || itemIndexes[0].Length > 1)
+                if (itemIndexes[0].Length > 1)
                     SetItemIndexes(itemCloned as UIElement, contextTabGroupIndex, tabindex, barOriginalIndex, remainingIndexes, 'r');
                 else
                     SetItemIndexes(itemCloned as UIElement, contextTabGroupIndex, tabindex, barOriginalIndex, remainingIndexes, char.Parse(itemIndexes[0]));
@@ -386,7 +386,7 @@ namespace Syncfusion.Windows.Tools.Controls
                     // writes it as an "Nq" code.
                     if (QuickAccessToolBar.GetQATItemIndex(itemCloned as DependencyObject) != -1)
                         QuickAccessToolBar.SetQATItemIndex(clonedObject, QuickAccessToolBar.GetQATItemIndex(itemCloned as DependencyObject));
-                    if (itemIndexes[0].ToString().EndsWith("$rcp") || itemIndexes[0].Length > 1)
+                    if (itemIndexes[0].Length > 1)
                         SetItemIndexes(clonedObject as UIElement, contextTabGroupIndex, tabIndex, barindex, remainingIndexes, 'r');
                     else
                         SetItemIndexes(clonedObject as UIElement, contextTabGroupIndex, tabIndex, barindex, remainingIndexes, char.Parse(itemIndexes[0]));
