@@ -217,8 +217,7 @@ namespace Syncfusion.Windows.Tools.Controls
                     return;
                 }
 
-                // Returning here also means the Ctrl+F1 minimize below is never reached from this
-                // path. That is why the earlier Ctrl return already covers it.
+                // Ctrl+F1 never gets here: the Ctrl return above has already minimized the ribbon.
                 if (e.Key >= Key.F1 && e.Key <= Key.F12)
                 {
                     return;
@@ -317,12 +316,6 @@ namespace Syncfusion.Windows.Tools.Controls
 
             if (this.m_ribbonWindow != null && this.m_ribbonWindow.IsActive)
             {
-                if (e.Key == Key.F1 && Keyboard.Modifiers == ModifierKeys.Control)
-                {
-                    this.MinimizeRibbon();
-                    e.Handled = true;
-                }
-
                 if (this.m_ribbonWindow != null && !this.m_ribbonWindow.IsMinimalSizeReached)
                 {
                     if (ModifierKeys.Alt == Keyboard.Modifiers && e.SystemKey == Key.Space)
