@@ -1,5 +1,4 @@
 using System.Windows.Automation.Peers;
-using System.Windows.Automation.Provider;
 
 
 namespace Syncfusion.Windows.Tools.Controls
@@ -28,12 +27,6 @@ namespace Syncfusion.Windows.Tools.Controls
         protected override AutomationControlType GetAutomationControlTypeCore()
         {
 
-            if (this.Item is RibbonButton)
-            {
-                AutomationPeer ap = UIElementAutomationPeer.CreatePeerForElement(this.Item as RibbonButton);
-                IInvokeProvider ob = ap is IInvokeProvider ? ap.GetPattern(PatternInterface.Invoke) as IInvokeProvider : null;
-
-            }
             // Every item reports Custom, whatever its type.
             return AutomationControlType.Custom;
 
