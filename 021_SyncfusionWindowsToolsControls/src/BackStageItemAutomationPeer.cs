@@ -22,13 +22,5 @@ namespace Syncfusion.Windows.Tools.Controls
         {
             return "BackStageItem";
         }
-
-        /// <summary>
-        /// Returns the pattern provided by the base item peer for the requested pattern.
-        /// </summary>
-        public override object GetPattern(PatternInterface patternInterface)
-        {
-            return base.GetPattern(patternInterface);
-        }
     }
 }
