@@ -32,12 +32,5 @@ namespace Syncfusion.Windows.Tools.Controls
         {
             return "DropDownButton";
         }
-        /// <summary>
-        /// Returns the base implementation's result for the requested pattern.
-        /// </summary>
-        public override object GetPattern(PatternInterface patternInterface)
-        {
-            return base.GetPattern(patternInterface);
-        }
     }
 }
