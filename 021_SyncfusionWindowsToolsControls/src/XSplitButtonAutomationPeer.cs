@@ -54,16 +54,6 @@ namespace Syncfusion.Windows.Tools.Controls
             return "SplitButton";
         }
 
-        /// <summary>
-        /// Object which supports the specified pattern.
-        /// </summary>
-        /// <param name="patternInterface">PatternInterface is an enumerator of Automation pattern</param>
-        /// <returns> return pattern of the control</returns>
-        public override object GetPattern(PatternInterface patternInterface)
-        {
-            return base.GetPattern(patternInterface);
-        }
-
 
     }
 }
