@@ -42,16 +42,6 @@ namespace Syncfusion.Windows.Tools.Controls
             // therefore cannot tell one item from another.
             return "RibbonItemsControl";
         }
-
-        /// <summary>
-        /// Object which supports the specified pattern.
-        /// </summary>
-        /// <param name="patternInterface">PatternInterface is an enumerator of Automation pattern</param>
-        /// <returns> return pattern of the control</returns>
-        public override object GetPattern(PatternInterface patternInterface)
-        {
-            return base.GetPattern(patternInterface);
-        }
     
 
 
