@@ -624,7 +624,7 @@ namespace Syncfusion.DashboardService
                     string DateForIndentifier = aggregations[0].UniqueColumnName + "_DisplayValue";
                     foreach (DataRow dataRow in dataTable.Rows)
                     {
-                        actualValue = relationalReport.ColumnElements.Count > 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.FactorValue).FirstOrDefault() != null ? string.IsNullOrEmpty(dataRow[columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[columnElement].ToString() : string.Empty;
+                        actualValue = factorValue != null ? string.IsNullOrEmpty(dataRow[columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[columnElement].ToString() : string.Empty;
                         secondaryValue = relationalReport.RowElements.Count > 0 ? string.IsNullOrEmpty(dataRow[rowElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[rowElement].ToString() : string.Empty;
                         additionalValue = relationalReport.ColumnElements.Count > 0 && dataTable.Rows.Count != 0 && relationalReport.ColumnElements.Where(i => i.AxisType == AxisType.AdditionalAxis).FirstOrDefault() != null ? string.IsNullOrEmpty(dataRow[libraryElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataRow[libraryElement].ToString() : string.Empty;
                         cardData.Add(new
