@@ -183,7 +183,7 @@ namespace Syncfusion.DashboardService
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
 
-                        value = string.Format(CultureInfo.InvariantCulture, "{0}", this.XLabel + x + this.XAxisLabelFormat + " : " + number.ToString(GetStringFormat(columns[1].FormatType, columns[1].FormatProp ?? prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat);
+                        value = this.XLabel + x + this.XAxisLabelFormat + " : " + number.ToString(GetStringFormat(columns[1].FormatType, columns[1].FormatProp ?? prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat;
                         // With Auto unit, the decimal alias followed by "00" is removed anywhere
                         // in the text. This covers the x part of the label as well as the value.
                         if (columns[1].FormatProp.Unit == NumberFormat.Auto)
@@ -247,7 +247,7 @@ namespace Syncfusion.DashboardService
                             this.YAxisLabelFormat = formattedValue.Format;
                         }
 
-                        value = string.Format(CultureInfo.InvariantCulture, "{0}", this.XLabel + x + this.XAxisLabelFormat + " : " + number.ToString(GetStringFormat(columns[1].FormatType, columns[1].FormatProp ?? prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat + "(" + percent + "%)");
+                        value = this.XLabel + x + this.XAxisLabelFormat + " : " + number.ToString(GetStringFormat(columns[1].FormatType, columns[1].FormatProp ?? prop), CultureInfo.CreateSpecificCulture(this.multiCurrency)) + this.YAxisLabelFormat + "(" + percent + "%)";
                         if (columns[1].FormatProp.Unit == NumberFormat.Auto)
                         {
                             value = value.Replace(columns[1].FormatProp.DecimalSeparator.AliasValue + "00", string.Empty);
@@ -264,7 +264,7 @@ namespace Syncfusion.DashboardService
                         // This label shows no value, only the argument and its share rounded to 2
                         // places.
                         double percent = Math.Round((Convert.ToDouble(y, CultureInfo.InvariantCulture) / newTotal) * 100, 2);
-                        value = string.Format(CultureInfo.InvariantCulture, "{0}", this.XLabel + x + this.XAxisLabelFormat + " : " + percent + "%");
+                        value = this.XLabel + x + this.XAxisLabelFormat + " : " + percent + "%";
                     }
 
                     break;
