@@ -464,12 +464,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                             // for this report before adding the new entries.
                             if (controlObj.IsMasterFilter)
                             {
-                                SelectedFilterValue selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
-                                while (selectedFilter != null)
-                                {
-                                    this.DashboardDataProcessor.CorrectedFilterData.Remove(selectedFilter);
-                                    selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
-                                }
+                                this.DashboardDataProcessor.CorrectedFilterData.RemoveAll(i => i.ReportName == report.ReportName);
                                 this.DashboardDataProcessor.CorrectedFilterData.AddRange(data);
                             }
                             // This adds to the existing selections without removing duplicates, so
@@ -671,12 +666,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 }
 
                 // Every earlier entry for this report is replaced.
-                SelectedFilterValue selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
-                while (selectedFilter != null)
-                {
-                    this.DashboardDataProcessor.CorrectedFilterData.Remove(selectedFilter);
-                    selectedFilter = this.DashboardDataProcessor.CorrectedFilterData.Find(i => i.ReportName == report.ReportName);
-                }
+                this.DashboardDataProcessor.CorrectedFilterData.RemoveAll(i => i.ReportName == report.ReportName);
                 this.DashboardDataProcessor.CorrectedFilterData.AddRange(data);
                 // obj.SelectedFilterValues must not be null.
                 obj.SelectedFilterValues.AddRange(data);
