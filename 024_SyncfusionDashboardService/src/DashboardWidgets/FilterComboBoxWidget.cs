@@ -245,16 +245,13 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             else
             {
                 currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(controlObj.ReportName) ?? currentReport;
-                if (currentReport.ColumnElements.Count == 0)
-                {
-                    dic = this.DashboardDataProcessor.SetWidgetNotConfigured(controlObj);
-                }
-                else
+                if (currentReport.ColumnElements.Count > 0)
                 {
                     schema = currentReport.ColumnElements[0];
                     columnName = schema.UniqueColumnName.ToUpperInvariant().Replace(" ", string.Empty);
-                    dic = this.DashboardDataProcessor.GetListBoxDataOnDemand(controlObj.EnableMultipleSelection, controlObj, dic, schema, currentReport);
                 }
+
+                dic = this.DashboardDataProcessor.GetListBoxDataOnDemand(controlObj.EnableMultipleSelection, controlObj, dic, schema, currentReport);
             }
 
             List<SchemaInfo> filterColumns = currentReport.RowElements.Count == 0 ? currentReport.ColumnElements : currentReport.RowElements.Concat(currentReport.ColumnElements).ToList();
