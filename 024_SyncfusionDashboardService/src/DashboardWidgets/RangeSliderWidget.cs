@@ -383,14 +383,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             if (minValue == maxValue)
             {
                 minValue = !string.IsNullOrEmpty(minValue) ? (!isSSAS ? (isDate ? minValue : Convert.ToString(mNum, CultureInfo.InvariantCulture)) : (isDate ? minValue : Convert.ToString(mNum, CultureInfo.InvariantCulture))) : string.Empty;
-                // For year columns the maximum is left as the computed year when min equals max.
-                // Only the minimum can be reset.
-                if (viewReport.ColumnElements[0].DateTimeFormat != DateTimeFormat.YYYY)
-                {
-                    // When min equals max here, max is re-read from item 1 as a short date only
-                    // for date columns. Non-date max keeps its rounded value.
-                    maxValue = !string.IsNullOrEmpty(maxValue) ? (!isSSAS ? (!isDate ? maxValue : Convert.ToDateTime(MinmaxTable.Rows[0].ItemArray[1], CultureInfo.InvariantCulture).ToShortDateString()) : maxValue) : string.Empty;
-                }
+                // Only the minimum is reset; the maximum keeps the value read above.
             }
             widgetDictionary.Add("Data", DashboardDataProcessor.Serializer.Serialize(new { MinValue = minValue, MaxValue = maxValue }));
 
