@@ -66,6 +66,17 @@ namespace Syncfusion.DashboardService
         }
 
         /// <summary>
+        /// Compares a dashboard's saved version with another part by part ("2.3.0.4" is below
+        /// "2.3.0.32"), or as text when either does not parse.
+        /// </summary>
+        internal static int CompareVersions(string version, string other)
+        {
+            Version first;
+            Version second;
+            return Version.TryParse(version, out first) && Version.TryParse(other, out second) ? first.CompareTo(second) : version.CompareTo(other);
+        }
+
+        /// <summary>
         /// The distinct values of a list-style filter widget's column, in the order the data
         /// source returns them.
         /// </summary>

@@ -1357,8 +1357,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
                 // with two decimals.
                 string bugFixedVersion = "2.3.0.32";
                 var chart = this.DashboardItem as ChartItem;
-                Version savedVersion;
-                var result = Version.TryParse(version, out savedVersion) ? savedVersion.CompareTo(new Version(bugFixedVersion)) : version.CompareTo(bugFixedVersion);
+                var result = DashboardDataProcessor.CompareVersions(version, bugFixedVersion);
                 if (currentReport != null && chart != null)
                 {
                     if (chart.Properties.ChartType == "StackingColumn100" || chart.Properties.ChartType == "StackingBar100" || chart.Properties.ChartType == "StackingArea100")

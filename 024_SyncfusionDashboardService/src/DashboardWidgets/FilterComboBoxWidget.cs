@@ -131,8 +131,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             {
                 string version = this.DashboardDataProcessor.XmlDashboardsPackageObject.SettingsWithTitle.Version;
                 const string PreviousVersionRowSpan = "2.3.0.32";
-                Version savedVersion;
-                if (((Version.TryParse(version, out savedVersion) ? savedVersion.CompareTo(new Version(PreviousVersionRowSpan)) : version.CompareTo(PreviousVersionRowSpan)) <= 0) ? controlObj.RowSpan <= 1 : controlObj.RowSpan <= 2)
+                if ((DashboardDataProcessor.CompareVersions(version, PreviousVersionRowSpan) <= 0) ? controlObj.RowSpan <= 1 : controlObj.RowSpan <= 2)
                 {
                     dic = this.GetFilterComboBoxDataOnDemand(controlObj, dic, currentReport, schema, columnName);
                 }
