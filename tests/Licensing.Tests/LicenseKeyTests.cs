@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using ServiceInstaller.Tests;
@@ -130,32 +129,13 @@ namespace Licensing.Tests
         private static string RunForm(Action<FormMain> use)
         {
             string work = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "licensing-" + Guid.NewGuid().ToString("N"), "a", "b")).FullName;
-            string old = Directory.GetCurrentDirectory();
-            XvfbDisplay.Ensure();
-
-            Exception failure = null;
-            Thread ui = new Thread(() =>
+            XvfbDisplay.Run(work, () =>
             {
-                try
+                using (FormMain form = new FormMain())
                 {
-                    Directory.SetCurrentDirectory(work);
-                    using (FormMain form = new FormMain())
-                    {
-                        use(form);
-                    }
+                    use(form);
                 }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-            }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            bool ended = ui.Join(TimeSpan.FromSeconds(60));
-            Directory.SetCurrentDirectory(old);
-
-            Assert.True(ended, "The form is still running");
-            Assert.Null(failure);
+            });
             return work;
         }
     }

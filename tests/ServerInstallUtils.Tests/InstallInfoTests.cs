@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using ServiceInstaller.Tests;
 using Syncfusion.ServerInstall.Utils;
@@ -54,43 +53,26 @@ namespace ServerInstallUtils.Tests
         public void WithoutInstallInfoTheSearchStopsAtTheTopOfTheDiskAndSaysSo()
         {
             var work = NewFolder();
-            var old = Directory.GetCurrentDirectory();
-            XvfbDisplay.Ensure();
             var messages = new List<string>();
             List<DashboardServer.Version> versions = null;
-            Exception failure = null;
             // The message boxes run on a UI thread of their own; a timer reads and closes them.
-            var ui = new Thread(() =>
+            XvfbDisplay.Run(work, () =>
             {
-                try
+                using (var closer = new System.Windows.Forms.Timer { Interval = 200 })
                 {
-                    using (var closer = new System.Windows.Forms.Timer { Interval = 200 })
+                    closer.Tick += (sender, e) =>
                     {
-                        closer.Tick += (sender, e) =>
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
                         {
-                            foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
-                            {
-                                messages.Add((string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
-                                dialog.Close();
-                            }
-                        };
-                        closer.Start();
-                        Directory.SetCurrentDirectory(work);
-                        versions = DashboardServer.Versions;
-                    }
+                            messages.Add((string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
+                            dialog.Close();
+                        }
+                    };
+                    closer.Start();
+                    versions = DashboardServer.Versions;
                 }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-            }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            bool ended = ui.Join(TimeSpan.FromSeconds(60));
-            Directory.SetCurrentDirectory(old);
+            });
 
-            Assert.True(ended, "The search is still running");
-            Assert.Null(failure);
             Assert.Empty(versions);
             // Versions, then CurrentVersion: one message for each search.
             Assert.Equal(2, messages.Count);

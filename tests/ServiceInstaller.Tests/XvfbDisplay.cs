@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Threading;
+using Xunit;
 
 namespace ServiceInstaller.Tests
 {
@@ -9,7 +12,7 @@ namespace ServiceInstaller.Tests
     /// free display and writes its number once it takes connections. A connection of this
     /// process's own stays open, so that -terminate ends Xvfb only once this process is gone (Mono
     /// opens and closes one connection before WinForms opens its own). Also linked into
-    /// Licensing.Tests.
+    /// Licensing.Tests and ServerInstallUtils.Tests.
     /// </summary>
     internal static class XvfbDisplay
     {
@@ -27,6 +30,36 @@ namespace ServiceInstaller.Tests
             string display = ":" + xvfb.StandardOutput.ReadLine().Trim();
             XOpenDisplay(display);
             Environment.SetEnvironmentVariable("DISPLAY", display);
+        }
+
+        /// <summary>
+        /// Runs a job on a UI thread of its own, on the display, from the given working folder,
+        /// and asserts that it ended within a minute and threw nothing.
+        /// </summary>
+        internal static void Run(string folder, Action job)
+        {
+            string old = Directory.GetCurrentDirectory();
+            Ensure();
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    Directory.SetCurrentDirectory(folder);
+                    job();
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            bool ended = ui.Join(TimeSpan.FromSeconds(60));
+            Directory.SetCurrentDirectory(old);
+
+            Assert.True(ended, "The UI thread is still running");
+            Assert.Null(failure);
         }
     }
 }
