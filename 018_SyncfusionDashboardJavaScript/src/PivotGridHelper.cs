@@ -702,7 +702,6 @@ namespace Syncfusion.Dashboard.JavaScript
         public DrilledItemsBuilder Values(Action<StringArrayBuilder> values)
         {
             var drillItems = new DrillValues();
-            drillItems.Values = new List<string>();
             drilledItems.DrillValues = drillItems;
             this.drillValues = drillItems;
             var builder = new StringArrayBuilder(drillItems.Values);
