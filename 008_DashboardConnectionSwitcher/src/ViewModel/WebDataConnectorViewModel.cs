@@ -42,7 +42,6 @@ namespace DashboardConnectionSwitcher.ViewModel
         private static string destinationURL = string.Empty;
         private static string getAccessUrl;
         private static Syncfusion.Dashboard.Base.Data.WebResourceTypes networkname;
-        private static UserTokenCollection dataCollection = new UserTokenCollection();
         private static string accessToken;
         private static string refreshToken;
         private static string screenName;
@@ -1771,7 +1770,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         public static void AdditionUserDataCollection(Syncfusion.Dashboard.Base.Data.ConnectionParameters param, int index)
         {
             string webResourceName = param.WebResourcesTypes.ToString();
-            dataCollection = new UserTokenCollection();
+            UserTokenCollection dataCollection = new UserTokenCollection();
             dataCollection.ClientID = param.ClientID;
             dataCollection.ClientSecret = param.ClientSecret;
             dataCollection.OAuthRedirectURL = param.OAuthRedirectURL;
@@ -2033,7 +2032,7 @@ namespace DashboardConnectionSwitcher.ViewModel
         /// <param name="index">The index.</param>
         public void AddUserDataCollection(Syncfusion.Dashboard.Base.Data.ConnectionParameters param, int index)
         {
-            dataCollection = new UserTokenCollection();
+            UserTokenCollection dataCollection = new UserTokenCollection();
             dataCollection.ClientID = param.ClientID;
             dataCollection.ClientSecret = param.ClientSecret;
             dataCollection.OAuthRedirectURL = param.OAuthRedirectURL;
