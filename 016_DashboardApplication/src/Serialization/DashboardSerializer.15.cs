@@ -30,7 +30,7 @@ namespace DashboardApplication.Serialization
             var titleRegex = new Regex(@"{{:(.*?)}}");
 
             // Calculation placeholders are wrapped as "{{:~...~}}". They also match titleRegex,
-            // which is why the check below looks for "~" in the first plain match.
+            // which is why the loop below skips each plain match that holds "~".
             var calculationRegex = new Regex(@"{{:~(.*?)~}}");
 
             List<ParameterColumnItem> columnList = new List<ParameterColumnItem>();
