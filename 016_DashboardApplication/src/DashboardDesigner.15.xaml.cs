@@ -480,7 +480,7 @@ namespace DashboardApplication
         /// <summary>
         /// Prepares a value for a single-quoted script string literal.
         /// </summary>
-        private static string EscapeScriptValue(string value)
+        internal static string EscapeScriptValue(string value)
         {
             return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
         }

@@ -1353,7 +1353,7 @@ namespace DashboardApplication.Modules.Controls
                     // selection restore come after the resize trigger.
                     script = " $(function () {window.formatCulture = '" + culture.Name + "';window.legendFormat=" + new JavaScriptSerializer().Serialize(legendFormats)
                         + ";window.treeMapRange=" + javaScriptSerializer.Serialize(treemapRanges)
-                        + ";window.drillHeaderName='" + (this.EjTreeMap.Header ?? string.Empty).Replace("\\", "\\\\").Replace("'", "\\'") + "';$(\"#container\").ejTreeMap(" + this.jsonString
+                        + ";window.drillHeaderName='" + DashboardDesigner.EscapeScriptValue(this.EjTreeMap.Header) + "';$(\"#container\").ejTreeMap(" + this.jsonString
                         + ");PropertyInjector('disableResponsiveness'," + this.IsInControlDesign.ToString().ToLowerInvariant()
                         + ");EnableResponsive(" + screenHeight.ToString(CultureInfo.InvariantCulture) + "," + screenWidth.ToString(CultureInfo.InvariantCulture)
                         + ");$(window).trigger('resize');window.treeMapDimension=" + serializer.SerializeToJson(treemapDimensions)
