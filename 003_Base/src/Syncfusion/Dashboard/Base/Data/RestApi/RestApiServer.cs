@@ -33,7 +33,7 @@ namespace Syncfusion.Dashboard.Base.Data.RestApi
 
         private static AuthenticationHeaderValue Authorization(ConnectionParameters parameters)
         {
-            return parameters.AuthenticationType == 0 ? null : new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(parameters.UserName + ":" + (parameters.AuthenticationType == 2 && !string.IsNullOrEmpty(parameters.AzureAccessKey) ? parameters.AzureAccessKey : parameters.Password))));
+            return parameters.AuthenticationType == (int)AuthenticationType.Anonymous ? null : new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(parameters.UserName + ":" + (parameters.AuthenticationType == ParameterAuthType.Basic && !string.IsNullOrEmpty(parameters.AzureAccessKey) ? parameters.AzureAccessKey : parameters.Password))));
         }
 
         /// <summary>Sends the request (signed in as <see cref="GetResult(ConnectionParameters, int)"/> signs it in), waiting at most five minutes.</summary>
