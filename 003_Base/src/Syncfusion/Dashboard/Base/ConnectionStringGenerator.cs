@@ -59,7 +59,7 @@ namespace Syncfusion.Dashboard.Base
                 case ConnectionProviderType.SsasTabular:
                     builder["Data Source"] = parameters.ServerName;
                     Add(builder, "Catalog", parameters.Database);
-                    if (parameters.AuthenticationType != 0)
+                    if (parameters.AuthenticationType != (int)AuthenticationType.Windows)
                     {
                         builder["User ID"] = parameters.UserName;
                         builder["Password"] = parameters.Password;
@@ -171,7 +171,7 @@ namespace Syncfusion.Dashboard.Base
                 }
             }
 
-            if (odbcDbmsType == OdbcDbmsType.Sql && parameters.AuthenticationType == 0 && string.IsNullOrEmpty(parameters.UserName))
+            if (odbcDbmsType == OdbcDbmsType.Sql && parameters.AuthenticationType == (int)AuthenticationType.Windows && string.IsNullOrEmpty(parameters.UserName))
             {
                 builder["Trusted_Connection"] = "Yes";
             }
@@ -186,7 +186,7 @@ namespace Syncfusion.Dashboard.Base
 
         private static void Credentials(DbConnectionStringBuilder builder, ConnectionParameters parameters, string trustedKey, string trustedValue, string userKey, string passwordKey)
         {
-            if (parameters.AuthenticationType == 0 || parameters.IsTrustedConnection)
+            if (parameters.AuthenticationType == (int)AuthenticationType.Windows || parameters.IsTrustedConnection)
             {
                 builder[trustedKey] = trustedValue;
             }
