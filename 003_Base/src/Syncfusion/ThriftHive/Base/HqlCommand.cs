@@ -108,8 +108,7 @@ namespace Syncfusion.ThriftHive.Base
                 HqlDataReader dr = ExecuteReader();
                 tcs.SetResult(dr);
             });
-            HqlDataReader result = await tcs.Task;
-            return result;
+            return await tcs.Task;
         }
 
         /// <summary>
