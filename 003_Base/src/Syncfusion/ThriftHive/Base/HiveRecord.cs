@@ -71,7 +71,7 @@ namespace Syncfusion.ThriftHive.Base
         //interface IEnumerable member
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return (IEnumerator) new Enumerator(values);
+            return new Enumerator(values);
         }
         // implement the default member Item[]
         public object this[int key]
