@@ -1,8 +1,0 @@
-using System;
-
-namespace Syncfusion.DashboardService
-{
-    public partial class DashboardDataProcessor : IDisposable
-    {
-    }
-}
