@@ -204,9 +204,9 @@ namespace Syncfusion.DashboardService
                         percent = Math.Round((Convert.ToDouble(y, CultureInfo.InvariantCulture) / newTotal) * 100, prop.DecimalPoints);
                         if (columns[1].FormatProp == null)
                         {
-                            FormattedValue formattesedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
-                            number = formattesedValue.Value;
-                            this.YAxisLabelFormat = formattesedValue.Format;
+                            FormattedValue formattedValue = ApplyFormatUnit(Convert.ToDouble(y, CultureInfo.InvariantCulture), prop, false);
+                            number = formattedValue.Value;
+                            this.YAxisLabelFormat = formattedValue.Format;
                         }
                         else
                         {
