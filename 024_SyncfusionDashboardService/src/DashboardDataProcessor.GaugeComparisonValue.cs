@@ -670,8 +670,7 @@ namespace Syncfusion.DashboardService
             if (isFormulatedValue == true || isFormulatedValue == false)
             {
                 // -> once again reduce by 10 or 100
-                var getRawEndValue = isFormulatedValue == true ? onePerValue / 10 : onePerValue / 100;
-                return getRawEndValue;
+                return isFormulatedValue == true ? onePerValue / 10 : onePerValue / 100;
             }
             return onePerValue * multiple;
         }

@@ -628,8 +628,7 @@ namespace Syncfusion.DashboardService
             var standardDateFormat = !string.IsNullOrEmpty(ServerDateFormat) ? ServerDateFormat : CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
             var dateTime = DateTime.ParseExact(dateString, standardDateFormat, CultureInfo.InvariantCulture,
                 DateTimeStyles.None);
-            var formatted = dateTime.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
-            return formatted;
+            return dateTime.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
         }
         #endregion
 
