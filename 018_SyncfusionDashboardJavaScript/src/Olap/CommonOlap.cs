@@ -612,8 +612,7 @@ namespace Syncfusion.Dashboard.JavaScript.Olap
             // Anything before the first '<' is dropped so that the XML deserializer starts at the
             // root element.
             str = str.Remove(0, str.IndexOf('<'));
-            OlapReportCollection PrevReports = Common.DeserializeObject<OlapReportCollection>(str);
-            return PrevReports;
+            return Common.DeserializeObject<OlapReportCollection>(str);
         }
     }
 }
