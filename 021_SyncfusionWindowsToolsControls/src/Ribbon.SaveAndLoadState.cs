@@ -332,8 +332,7 @@ namespace Syncfusion.Windows.Tools.Controls
         {
             bool saveQAT = this.PersistElements.Contains(RibbonElements.QuickAccessToolbar);
             bool saveRibbon = this.PersistElements.Contains(RibbonElements.Ribbon);
-            RibbonStateParams SaveData = this.GetSaveDate(saveQAT, saveRibbon);
-            return SaveData;
+            return this.GetSaveDate(saveQAT, saveRibbon);
         }
 
         /// <summary>
