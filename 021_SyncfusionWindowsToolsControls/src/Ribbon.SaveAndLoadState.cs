@@ -57,7 +57,7 @@ namespace Syncfusion.Windows.Tools.Controls
         /// <param name="saveRibbon">if set to <c>true</c> [save ribbon].</param>
         /// <returns></returns>
         /// <remarks></remarks>
-        private RibbonStateParams GetSaveDate(bool saveQAT, bool saveRibbon)
+        private RibbonStateParams GetSaveData(bool saveQAT, bool saveRibbon)
         {
             StringBuilder buildResult = new StringBuilder();
 
@@ -270,7 +270,7 @@ namespace Syncfusion.Windows.Tools.Controls
 
             saveQAT = this.QuickAccessToolBar != null && this.QuickAccessToolBar.AutoPersist;
             saveRibbon = this.AutoPersist && this.ShowCustomizeRibbon;
-            RibbonStateParams SaveData = this.GetSaveDate(saveQAT, saveRibbon);
+            RibbonStateParams SaveData = this.GetSaveData(saveQAT, saveRibbon);
             IsolatedStorageFileStream isoStream = new IsolatedStorageFileStream(saveFilename, FileMode.Create, FileAccess.Write, isoStorage);
 
             System.Windows.Markup.XamlWriter.Save(SaveData, isoStream);
@@ -332,7 +332,7 @@ namespace Syncfusion.Windows.Tools.Controls
         {
             bool saveQAT = this.PersistElements.Contains(RibbonElements.QuickAccessToolbar);
             bool saveRibbon = this.PersistElements.Contains(RibbonElements.Ribbon);
-            return this.GetSaveDate(saveQAT, saveRibbon);
+            return this.GetSaveData(saveQAT, saveRibbon);
         }
 
         /// <summary>
