@@ -235,7 +235,7 @@ namespace Syncfusion.XlsIO
 
         public IEnumerator GetEnumerator()
         {
-            return this.book.Worksheets.Select(sheet => (IWorksheet)new Worksheet(sheet)).GetEnumerator();
+            return this.book.Worksheets.Select(sheet => new Worksheet(sheet)).GetEnumerator();
         }
 
         public void SaveAs(Stream stream)
