@@ -269,7 +269,7 @@ namespace Syncfusion.PivotAnalysis.Base
                     List<object> cellRecords = rowRecords.Where(rec => Matches(rec, PivotColumns, column.Key)).ToList();
                     for (int v = 0; v < Math.Max(values, 1); v++)
                     {
-                        object value = values == 0 ? (object)cellRecords.Count : Summarize(cellRecords, PivotCalculations[v]);
+                        object value = values == 0 ? cellRecords.Count : Summarize(cellRecords, PivotCalculations[v]);
                         row.Add(new PivotCellInfo
                         {
                             Value = value,
