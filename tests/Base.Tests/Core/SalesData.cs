@@ -48,7 +48,7 @@ namespace Base.Tests.Core
                     {
                         var parameter = command.CreateParameter();
                         parameter.ParameterName = "@v" + i;
-                        parameter.Value = i == 3 && !(connection is Microsoft.Data.Sqlite.SqliteConnection) ? (object)DateTime.Parse((string)row[i], CultureInfo.InvariantCulture) : row[i];
+                        parameter.Value = i == 3 && !(connection is Microsoft.Data.Sqlite.SqliteConnection) ? DateTime.Parse((string)row[i], CultureInfo.InvariantCulture) : row[i];
                         command.Parameters.Add(parameter);
                     }
 
