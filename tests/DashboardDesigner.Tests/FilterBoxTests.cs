@@ -37,7 +37,7 @@ namespace DashboardDesigner.Tests
                 var region = report.RowElements[0];
                 using (var engine = new RelationalEngine { ConnectionString = connectionString, ConnectionType = ConnectionProviderType.SQLite, TableName = "sales" })
                 {
-                    engine.ServerModeDataProvider = new ServerDataProvider(connectionString, ConnectionProviderType.SQLite, default(OdbcDbmsType));
+                    engine.ServerModeDataProvider = new ServerDataProvider(connectionString, ConnectionProviderType.SQLite, OdbcDbmsType.None);
                     // The menu fills the box: the field, its include mode, the widget's rows, then the engine, which lists the values.
                     var box = new FilterBoxViewModel { SchemaNode = region, IsInclude = include, Table = (DataTable)engine.NotifyOnActiveColumnsChanged(report).ItemsSource };
                     box.DataEngine = engine;
@@ -130,7 +130,7 @@ namespace DashboardDesigner.Tests
                     Assert.Equal(sums, Widget(engine, report));
 
                     // Opened again, the box still lists all 8 regions.
-                    engine.ServerModeDataProvider = new ServerDataProvider(connectionString, ConnectionProviderType.SQLite, default(OdbcDbmsType));
+                    engine.ServerModeDataProvider = new ServerDataProvider(connectionString, ConnectionProviderType.SQLite, OdbcDbmsType.None);
                     var reopened = new FilterBoxViewModel { SchemaNode = region };
                     reopened.DataEngine = engine;
                     Assert.True(SpinWait.SpinUntil(() => reopened.ItemSource != null, 10000));
