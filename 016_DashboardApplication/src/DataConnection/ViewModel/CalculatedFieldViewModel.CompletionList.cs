@@ -24,14 +24,6 @@ namespace DashboardApplication.DataConnection.ViewModel
 {
     public partial class CalculatedFieldViewModel : ViewModelBase
     {
-
-
-
-
-
-
-
-
         /// <summary>
         ///  Generates completion list.
         /// </summary>
