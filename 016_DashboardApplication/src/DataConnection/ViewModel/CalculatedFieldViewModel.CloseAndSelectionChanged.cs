@@ -609,12 +609,12 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private bool IsDashboardNamePresent(string expressionDisplayText)
         {
-            bool isBool = false;
+            bool isPresent = false;
             this.DashboardParameters.ForEach(param =>
                 {
                     // Once a match is found, the remaining parameters are skipped, so a later
                     // non-match cannot reset the result.
-                    if (!isBool)
+                    if (!isPresent)
                     {
                         if (param.IsCustomDateRange && param.IsEnableDateRange)
                         {
@@ -623,20 +623,20 @@ namespace DashboardApplication.DataConnection.ViewModel
                             if (expressionDisplayText.Contains("[" + param.ParameterName + "]." + CustomDateMode.Min.ToString())
                                 || expressionDisplayText.Contains("[" + param.ParameterName + "]." + CustomDateMode.Max.ToString()))
                             {
-                                isBool = true;
+                                isPresent = true;
                             }    
                         }
                         else if (expressionDisplayText.Contains("[" + param.ParameterName + "]"))
                         {
-                            isBool = true;
+                            isPresent = true;
                         }
                         else
                         {
-                            isBool = false;
+                            isPresent = false;
                         }
                     }
                 });
-            return isBool;
+            return isPresent;
         }
         #endregion
 
