@@ -232,15 +232,13 @@ namespace DashboardApplication.DesignLayout
         /// </summary>
         private void FindDistances()
         {
-            var val = _designCanvas as Panel;
-
-            if (!double.IsNaN(val.ActualWidth))
+            if (!double.IsNaN(_designCanvas.ActualWidth))
             {
-                _maxWidth = val.ActualWidth;
+                _maxWidth = _designCanvas.ActualWidth;
             }
-            if (!double.IsNaN(val.ActualHeight))
+            if (!double.IsNaN(_designCanvas.ActualHeight))
             {
-                _maxHeight = val.ActualHeight;
+                _maxHeight = _designCanvas.ActualHeight;
             }
 
         }
