@@ -47,7 +47,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
         }
 
         /// <summary>The box itself, as the drop handling refers to it.</summary>
-        private AxisElementBox mrq
+        private AxisElementBox axisBox
         {
             get { return this; }
         }
