@@ -264,16 +264,17 @@ namespace DashboardApplication
         internal List<Syncfusion.Dashboard.Base.Serialization.DataSources.Dashboards> serializeRefreshSettings(ObservableCollection<RefreshSettingsInformation> _settings)
         {
             List<Syncfusion.Dashboard.Base.Serialization.DataSources.Dashboards> finalSettings = new List<Syncfusion.Dashboard.Base.Serialization.DataSources.Dashboards>();
-            // flag is true when no settings are given. flag2 turns false when the given settings
-            // already contain this dashboard, which is possible only when flag is false.
-            bool flag = _settings == null || (_settings != null && _settings.Count == 0);
-            bool flag2 = true;
-            if (!flag && _settings.Any(i => i.DashboardName.Equals(CurrentDashboardReport.DashboardDisplayName)))
-                flag2 = false;
+            // noSettingsGiven is true when no settings are given. dashboardNotListed turns false
+            // when the given settings already contain this dashboard, which is possible only when
+            // noSettingsGiven is false.
+            bool noSettingsGiven = _settings == null || (_settings != null && _settings.Count == 0);
+            bool dashboardNotListed = true;
+            if (!noSettingsGiven && _settings.Any(i => i.DashboardName.Equals(CurrentDashboardReport.DashboardDisplayName)))
+                dashboardNotListed = false;
             // Settings are loaded from the temporary folder only when nothing was passed in and
             // this report has not yet loaded its refresh settings. The
             // IsRefreshSettingsDeserialized flag keeps the load to once per report.
-            if (flag && flag2 && !CurrentDashboardReport.IsRefreshSettingsDeserialized)
+            if (noSettingsGiven && dashboardNotListed && !CurrentDashboardReport.IsRefreshSettingsDeserialized)
             {
                 MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
                 var refreshSettingFromTemporaryDir = new Syncfusion.Dashboard.Base.Serialization.Dashboard.SettingsWithTitle();
@@ -297,7 +298,7 @@ namespace DashboardApplication
 
                 if (mainWindow != null)
                 {
-                    var flag3 = false;
+                    var settingsLoaded = false;
                     var dashboardRefreshSettings = new RefreshSettingsInformation(this.CurrentDashboardReport.DashboardDisplayName);
                     var designer = mainWindow.DashboardDesignerCollection.FirstOrDefault(i => i.CurrentDashboardReport.Id == dashboardRefreshSettings.ID);
                     // designer is the first open designer whose report Id matches the new settings
@@ -308,7 +309,7 @@ namespace DashboardApplication
                         {
                             mainWindow.DeserializeNewRefreshSettings(refreshSettingFromTemporaryDir.RefreshSettings, designer.CurrentDashboardReport, dashboardRefreshSettings);
                             designer.CurrentDashboardReport.IsRefreshSettingsDeserialized = true;
-                            flag3 = true;
+                            settingsLoaded = true;
                         }
                     }
                     else if (!designer.CurrentDashboardReport.IsRefreshSettingsDeserialized && refreshSettingFromTemporaryDir.SettingCollection.Count > 0)
@@ -319,7 +320,7 @@ namespace DashboardApplication
                             // even when a later entry is the one that holds a value.
                             MainWindow.DeserializeOldMutiTabbedRefreshSettings(refreshSettingFromTemporaryDir.SettingCollection[0].RefreshSetting, designer.CurrentDashboardReport, dashboardRefreshSettings);
                             designer.CurrentDashboardReport.IsRefreshSettingsDeserialized = true;
-                            flag3 = true;
+                            settingsLoaded = true;
                         }
                     }
                     if (mainWindow.DashboardRefreshSettings != null)
@@ -330,7 +331,7 @@ namespace DashboardApplication
                         // dashboards are present.
                         if (mainWindow.DashboardRefreshSettings.Any(i => i.DashboardName != designer.CurrentDashboardReport.DashboardDisplayName) || mainWindow.DashboardRefreshSettings.Count == 0)
                         {
-                            if (flag3)
+                            if (settingsLoaded)
                             {
                                 mainWindow.DashboardRefreshSettings.Add(dashboardRefreshSettings);
                             }
