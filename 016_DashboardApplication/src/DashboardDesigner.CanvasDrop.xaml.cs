@@ -406,8 +406,8 @@ namespace DashboardApplication
                 return;
             // Checks whether the last row holds elements, limited by row + rowSpan. When it does,
             // the canvas is not shrunk.
-            var cond1 = DesignCanvas.HasElements(DesignCanvas.RowCount - 1, 0, "", row + rowSpan);
-            if (!cond1)
+            var lastRowHasElements = DesignCanvas.HasElements(DesignCanvas.RowCount - 1, 0, "", row + rowSpan);
+            if (!lastRowHasElements)
             {
                 if (row + rowSpan > 11)
                 {
@@ -418,7 +418,7 @@ namespace DashboardApplication
                     DesignCanvas.RowCount = 12;
                 }
             }
-            if (cond1)
+            if (lastRowHasElements)
                 DesignCanvas.RowCount = DesignCanvas.rowCount;
         }
 
@@ -430,17 +430,17 @@ namespace DashboardApplication
         {
             int row = 0;
             int column = 0;
-            bool cond1 = true;
+            bool cellOccupied = true;
             // Both loops stop as soon as a free cell is found, so row and column keep that cell's
             // position.
-            for (int i = 0; i < GridCanvas.DesignCanvasRowCount && cond1; i++)
-                for (int j = 0; j < GridCanvas.DesignCanvasColumnCount && cond1; j++)
+            for (int i = 0; i < GridCanvas.DesignCanvasRowCount && cellOccupied; i++)
+                for (int j = 0; j < GridCanvas.DesignCanvasColumnCount && cellOccupied; j++)
                 {
                     row = i;
                     column = j;
-                    cond1 = DesignCanvas.ContainsElement(i, j, controlType);
+                    cellOccupied = DesignCanvas.ContainsElement(i, j, controlType);
                 }
-            if (!cond1)
+            if (!cellOccupied)
                 AddUIControl(controlType, DesignCanvas.GetTileInformation(row, column), 1, 1, subtype, id);
         }
 
@@ -486,17 +486,17 @@ namespace DashboardApplication
                 }
                 var row = 0;
                 var column = 0;
-                var cond1 = true;
+                var cellOccupied = true;
                 // Uses the same row-by-row search for a free cell as the overload above. If none
                 // is found, nothing is pasted.
-                for (var i = 0; i < GridCanvas.DesignCanvasRowCount && cond1; i++)
-                    for (var j = 0; j < GridCanvas.DesignCanvasColumnCount && cond1; j++)
+                for (var i = 0; i < GridCanvas.DesignCanvasRowCount && cellOccupied; i++)
+                    for (var j = 0; j < GridCanvas.DesignCanvasColumnCount && cellOccupied; j++)
                     {
                         row = i;
                         column = j;
-                        cond1 = DesignCanvas.ContainsElement(i, j, controlName);
+                        cellOccupied = DesignCanvas.ContainsElement(i, j, controlName);
                     }
-                if (!cond1)
+                if (!cellOccupied)
                 {
                     var item = control as IDashboardDataItem;
                     var info = DesignCanvas.GetTileInformation(row, column);
