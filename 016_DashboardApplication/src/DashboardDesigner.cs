@@ -667,7 +667,7 @@ namespace DashboardApplication
             }
 
             // The tool bar of the selection (a widget's container or a label), as the converter picks it.
-            this.ToolBarHolder.Content = new Converter.ToolBarLoadConverter().Convert(new object[] { (object)this.SelectedContainer ?? selectedControl, this }, typeof(object), null, System.Globalization.CultureInfo.CurrentCulture);
+            this.ToolBarHolder.Content = new Converter.ToolBarLoadConverter().Convert(new object[] { this.SelectedContainer ?? selectedControl, this }, typeof(object), null, System.Globalization.CultureInfo.CurrentCulture);
 
             DesignLayout.DataSourceContainer dataSourceContainer = this.MainWindow.DesignerTab.DataSourceContainer;
 
