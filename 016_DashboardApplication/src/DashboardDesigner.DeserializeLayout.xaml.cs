@@ -74,7 +74,7 @@ namespace DashboardApplication
                     Directory.GetFiles(filepath);
 
                     // The layout and the widget's report spell the unique report name alike
-                    // (DashboardSerializer.7 and .4); null when no report matches, passed on unchanged.
+                    // (DashboardSerializer.DashboardLayout and .DashboardItem); null when no report matches, passed on unchanged.
                     var report = serializableParameter.Reports.FirstOrDefault(i => i.DashboardItem.UniqueReportName == dashboardItem.UniqueReportName);
                     // Its own map shapes and pictures are read from the package the report was read from.
                     packageResourceFolder = serializableParameter.ResourceDataLocation;
