@@ -338,7 +338,7 @@ namespace Base.Tests.Core
                 Func<NumberFilterOption, double[], string> measure = (condition, values) => rows(new FilterColumn { ColumnInfo = amount, MeasureFilterInfo = new MeasureFilters { Conditions = condition, Values = values.ToList() } });
                 Func<TextFilterOption, string> dimension = condition => rows(new FilterColumn { ColumnInfo = region, DimensionFilterInfo = new DimensionFilter { Conditions = condition, Text = new List<string> { "East", "West" } } });
 
-                // The names of the Filter window (Filters.cs, FilterWindowViewModel.cs) and of a value's measure filter box (MainWindowViewModel.7.cs).
+                // The names of the Filter window (Filters.cs, FilterWindowViewModel.cs) and of a value's measure filter box (MainWindowViewModel.Expressions.cs).
                 Assert.Equal("West=10", measure(NumberFilterOption.Equal_To, new double[] { 10 }));
                 Assert.Equal("East=15 North=6 South=21", measure(NumberFilterOption.Not_Equal_To, new double[] { 10 }));
                 Assert.Equal("North=6", measure(NumberFilterOption.Less_Than, new double[] { 10 }));
