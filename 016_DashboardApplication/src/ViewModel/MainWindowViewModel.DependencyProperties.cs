@@ -54,8 +54,7 @@ namespace DashboardApplication.ViewModel
         #endregion
 
         /// <summary>
-        /// Registered with no CLR wrapper in this file; the value is only reachable through
-        /// GetValue and SetValue.
+        /// The names of the connected data sources, which the designer's data source lists show.
         /// </summary>
         public static readonly DependencyProperty RelationDataSourcesProperty =
             DependencyProperty.Register("RelationDataSources", typeof(ObservableCollection<String>), typeof(MainWindowViewModel));
