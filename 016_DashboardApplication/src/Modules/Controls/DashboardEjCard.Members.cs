@@ -138,7 +138,7 @@ namespace DashboardApplication.Modules.Controls
         {
             var mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
             var designer = mainWindow == null ? null : mainWindow.DashboardDesigner;
-            object parameterColumns = designer != null && designer.ParameterColumns != null ? (object)designer.ParameterColumns : new object[0];
+            object parameterColumns = designer != null && designer.ParameterColumns != null ? designer.ParameterColumns : new object[0];
             this.InjectPropertyToBrowser("ParaColumns", JsonConvert.SerializeObject(parameterColumns));
         }
 
