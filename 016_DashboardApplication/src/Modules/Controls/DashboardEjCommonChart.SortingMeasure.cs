@@ -337,11 +337,11 @@ namespace DashboardApplication.Modules.Controls
             var formattype = schema.Format;
             string formattedstring;
             var value = round;
-            var value123 = ApplyFormatUnit(value, format, false);
+            var split = ApplyFormatUnit(value, format, false);
             // With a unit, the scaled value from ApplyFormatUnit is used and its abbreviation is
             // appended. Without a unit, the value goes through AdjustZeros.
-            value = format.Unit != NumberFormat.None ? value123.Item2 : Convert.ToDouble(AdjustZeros(value123.Item2.ToString()));
-            this.AbbreviatedString = value123.Item1;
+            value = format.Unit != NumberFormat.None ? split.Item2 : Convert.ToDouble(AdjustZeros(split.Item2.ToString()));
+            this.AbbreviatedString = split.Item1;
             var culture = string.IsNullOrEmpty(format.Culture) ? CultureInfo.CreateSpecificCulture(Thread.CurrentThread.CurrentCulture.Name) : CultureInfo.CreateSpecificCulture(format.Culture);
             string finalString = this.GetStringFormat(formattype, format);
             // Negative plain numbers are formatted from their absolute value. The sign then comes
