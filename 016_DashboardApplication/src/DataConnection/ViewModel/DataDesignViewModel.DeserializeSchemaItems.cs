@@ -36,20 +36,20 @@ namespace DashboardApplication.DataConnection.ViewModel
         {
             // The generated schema item is stored on the reload view model before anything else,
             // so it is set even when tableInfo is null or the later checks skip the restore.
-            viewModel.schemaItem = this.GenerateSourceSchemaInfoCollection(this.schemaInfoCollection, this.selectedItems, (Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo, viewModel.tableNames, tableInfo, viewModel.viewNames, sourceSchemaInfo);
+            viewModel.schemaItem = this.GenerateSourceSchemaInfoCollection(this.schemaInfoCollection, this.selectedItems, viewModel.View.SchemaInfo, viewModel.tableNames, tableInfo, viewModel.viewNames, sourceSchemaInfo);
             if (tableInfo != null)
             {
-                if (((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.Count > 0)
+                if (viewModel.View.SchemaInfo.SchemaInfoCollection.Count > 0)
                 {
                     // Update listitem
-                    if (((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.Any(selectedColumn => this.selectedItems.Any(schema => schema.UniqueColumnName == selectedColumn.UniqueColumnName)))
+                    if (viewModel.View.SchemaInfo.SchemaInfoCollection.Any(selectedColumn => this.selectedItems.Any(schema => schema.UniqueColumnName == selectedColumn.UniqueColumnName)))
                     {
                         // Restoring continues only when the view holds an entry whose unique
                         // name equals tableInfo's, which the First call below relies on.
-                        if (((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.Any(selectedColumn => selectedColumn.UniqueColumnName == tableInfo.UniqueColumnName))
+                        if (viewModel.View.SchemaInfo.SchemaInfoCollection.Any(selectedColumn => selectedColumn.UniqueColumnName == tableInfo.UniqueColumnName))
                         {
                             // Add new column to the following list items.
-                            var selectedTable = ((Syncfusion.Dashboard.Base.Data.SchemaInfo)viewModel.View.SchemaInfo).SchemaInfoCollection.First(selectedColumn => selectedColumn.UniqueColumnName == tableInfo.UniqueColumnName).Clone() as SchemaInfo;
+                            var selectedTable = viewModel.View.SchemaInfo.SchemaInfoCollection.First(selectedColumn => selectedColumn.UniqueColumnName == tableInfo.UniqueColumnName).Clone() as SchemaInfo;
                             // Key, unique name and caption come from the saved table rather than
                             // from the schema entry it was copied from.
                             selectedTable.IsSelected = true;
