@@ -249,7 +249,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         {
                             item.IsSelected = false;
                         }
-                        Data = ClonedSchema = SelectedSchemaInfo.Parent as SchemaInfo;
+                        Data = ClonedSchema = SelectedSchemaInfo.Parent;
                     }
                 }
                 // Tables are tracked by unique name, so dropping the same table twice adds it
