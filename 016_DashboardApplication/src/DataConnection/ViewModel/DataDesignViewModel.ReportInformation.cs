@@ -80,7 +80,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 dashboardItem = currentDashboardReport.WidgetCollection.Values.FirstOrDefault(i => i.Name == currentDashboardReport.FilterLayout.FilterName) as DashboardDataControl;
                         }
                         //Call RefreshReltionalReport method to update the report with modified schema
-                        if (blendingSources.Count > 1 && dataSourceReport.ReportName != (dashboardItem as IDashboardDataItem).CurrentDashboardReport.FilterLayout.FilterName)
+                        if (blendingSources.Count > 1 && dataSourceReport.ReportName != dashboardItem.CurrentDashboardReport.FilterLayout.FilterName)
                         {
                             // Check if more than one connection or ssas connection exists on the current blending report
                             // If more than one connetion exists update that widget along with other widget contiaining its connection else update only that widget
@@ -107,7 +107,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         internal void CheckQueryModeReports(IDashboardDataItem dashboardItem)
         {
-            var dashboardreport = (dashboardItem as IDashboardDataItem).CurrentDashboardReport;
+            var dashboardreport = dashboardItem.CurrentDashboardReport;
             var controlReport = dashboardreport.Reports.FindReportByName((dashboardItem as DashboardDataControl).Tag.ToString());
             var toBeRemoved = new List<SchemaInfo>();
 
