@@ -221,13 +221,13 @@ namespace DashboardApplication.DataConnection.ViewModel
             switch (this.ConnectionType)
             {
                 case ConnectionProviderType.Sql:
-                    missing = MissingServerCredential(this.SqlViewModel.Model, this.SqlViewModel.Model.ServerName, this.SqlViewModel.Model.AuthenticationType == 1, isTestConnection);
+                    missing = MissingServerCredential(this.SqlViewModel.Model, this.SqlViewModel.Model.ServerName, this.SqlViewModel.Model.AuthenticationType == AuthenticationProvider.SqlAuthentication, isTestConnection);
                     break;
                 case ConnectionProviderType.PostgreSql:
                     missing = MissingServerCredential(this.PostgreSqlViewModel.Model, this.PostgreSqlViewModel.Model.ServerName, true, isTestConnection);
                     break;
                 case ConnectionProviderType.Ssas:
-                    missing = MissingServerCredential(this.SsasViewModel.Model, this.SsasViewModel.Model.CubePath, this.SsasViewModel.Model.AuthenticationType == 1, isTestConnection);
+                    missing = MissingServerCredential(this.SsasViewModel.Model, this.SsasViewModel.Model.CubePath, this.SsasViewModel.Model.AuthenticationType == AuthenticationProvider.SqlAuthentication, isTestConnection);
                     break;
                 case ConnectionProviderType.Hive:
                     missing = string.IsNullOrEmpty(this.HiveViewModel.Model.ServerName) ? ResourceWrapper.DataConnectionAlertBoxMessageServerNameNotEmpty : null;
