@@ -588,7 +588,7 @@ namespace DashboardApplication.ViewModel
                     this.AuthenticationType = 1;
                     break;
                 case 2:
-                    this.AuthenticationType = 3;
+                    this.AuthenticationType = AuthenticationProvider.OAuth;
                     this.IsConnect = false;
                     break;
             }
