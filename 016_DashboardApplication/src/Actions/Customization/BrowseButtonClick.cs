@@ -35,8 +35,7 @@ namespace DashboardApplication.Actions.Customization
             {
                 encoder.Save(ms);
                 
-                byte[] data= ms.ToArray();
-                return data;
+                return ms.ToArray();
             }
             
         }
