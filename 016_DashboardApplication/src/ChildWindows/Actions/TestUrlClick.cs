@@ -176,8 +176,7 @@ namespace DashboardApplication.ChildWindows.Actions
                 // Takes the text between the first pair of double quotes, so the command must
                 // begin with a quoted path; an unquoted path makes the index out of range, and a
                 // missing key or value throws.
-                string browserPath = ((string)browserKey.GetValue(null, null)).Split('"')[1];
-                return browserPath;
+                return ((string)browserKey.GetValue(null, null)).Split('"')[1];
             }
         }
 
