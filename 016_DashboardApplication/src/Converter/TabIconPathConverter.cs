@@ -216,8 +216,7 @@ namespace DashboardApplication.Converter
                     // Both combo box kinds share one icon.
                     case ("FilterCombobox"):
                         {
-                            var combobox = resourceDictionary["TabComboBox"];
-                            return combobox;
+                            return resourceDictionary["TabComboBox"];
                         }
 
                     case ("Card"):
