@@ -63,9 +63,7 @@ namespace DashboardApplication.DataConnection.DataProvider
                 // rejected here, which would produce "Server = ;".
                 if (connectionParameter.ServerName == "localhost")
                 {
-                    string connectionString = string.Format(CultureInfo.InvariantCulture, "Server = {0}; User ID = {1}; Password={2};Port={3}; Pooling = false;", IsInternetProtocolVersion4(connectionParameter.ServerName) ? connectionParameter.ServerName : DoGetHostAddresses(connectionParameter.ServerName), connectionParameter.UserName, connectionParameter.Password, connectionParameter.PortNumber);
-
-                    return connectionString;
+                    return string.Format(CultureInfo.InvariantCulture, "Server = {0}; User ID = {1}; Password={2};Port={3}; Pooling = false;", IsInternetProtocolVersion4(connectionParameter.ServerName) ? connectionParameter.ServerName : DoGetHostAddresses(connectionParameter.ServerName), connectionParameter.UserName, connectionParameter.Password, connectionParameter.PortNumber);
                 }
                 else
                 {
@@ -76,8 +74,7 @@ namespace DashboardApplication.DataConnection.DataProvider
                     if (string.IsNullOrEmpty(iPAddress))
                         return string.Empty;
 
-                    string connectionString = string.Format(CultureInfo.InvariantCulture, "Server = {0}; User ID = {1}; Password={2};Port={3}; Pooling = false;", iPAddress, connectionParameter.UserName, connectionParameter.Password, connectionParameter.PortNumber);
-                    return connectionString;
+                    return string.Format(CultureInfo.InvariantCulture, "Server = {0}; User ID = {1}; Password={2};Port={3}; Pooling = false;", iPAddress, connectionParameter.UserName, connectionParameter.Password, connectionParameter.PortNumber);
                 }
 
             }
