@@ -618,9 +618,7 @@ namespace DashboardApplication.ViewModel
 
                     // The second argument tells the helper whether the column is an exact
                     // date-and-time column, matching the branch chosen above.
-                    var columnInfo = filterHelper.CreateDateFilterColumn(filterInfo, SchemaNode.DateTimeFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.DateAndTime || SchemaNode.DateTimeFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.TimeAndDate, true, true);
-
-                    return columnInfo;
+                    return filterHelper.CreateDateFilterColumn(filterInfo, SchemaNode.DateTimeFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.DateAndTime || SchemaNode.DateTimeFormat == Syncfusion.Dashboard.Base.Data.DateTimeFormat.TimeAndDate, true, true);
                 }
 
                 // Non-date columns always build a dimension filter, whatever mode the dialog is
@@ -637,9 +635,7 @@ namespace DashboardApplication.ViewModel
                 filterInfo.IsSelectedItemsSerialized = IsSelectedItemsSerialized;
                 filterInfo.PrevSelectedItems = PrevSelectedItems;
 
-                var column = filterHelper.CreateDimensionFilterColumn(filterInfo, true);
-
-                return column;
+                return filterHelper.CreateDimensionFilterColumn(filterInfo, true);
             }
         }
 
