@@ -25,7 +25,7 @@ namespace DashboardApplication.Converter
             // by key without relying on the visual tree.
             ResourceDictionary resourceDictionary = new ResourceDictionary();
             resourceDictionary.Source = new Uri("pack://application:,,,/Themes/Styles.xaml");
-            MainWindow window1 = System.Windows.Application.Current.MainWindow as MainWindow;
+            MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
             var contextMenu = new ContextMenu() { Style = resourceDictionary["LeftContextMenuStyle"] as Style };
             List<MenuItem> menuItemCollection = new List<MenuItem>();
             Connection sourceConnection = new Connection();
@@ -52,9 +52,9 @@ namespace DashboardApplication.Converter
                 }
                 // Connection nodes reach this lookup only when the credentials and the
                 // authentication type are set.
-                if ((ServerNode)value[0] == ServerNode.Connection && window1.ServerExplorerViewModel != null && server != null && value[6] != DependencyProperty.UnsetValue)
+                if ((ServerNode)value[0] == ServerNode.Connection && mainWindow.ServerExplorerViewModel != null && server != null && value[6] != DependencyProperty.UnsetValue)
                 {
-                    var JSON = window1.ServerExplorerViewModel.GetDataSource((string)value[2], (string)value[3], (string)value[4], (DIPAuthenticationType)value[6]);
+                    var JSON = mainWindow.ServerExplorerViewModel.GetDataSource((string)value[2], (string)value[3], (string)value[4], (DIPAuthenticationType)value[6]);
                     List<DipServer> DipServers = new JavaScriptSerializer().Deserialize<List<DipServer>>(JSON);
                     // Every connection in the matching process group is visited. A file-based
                     // connection is taken, the last one winning, until the connection of the
@@ -90,51 +90,51 @@ namespace DashboardApplication.Converter
                 // login command which server kind to add.
                 if ((int)(ServerNode)value[0] == (int)ServerNode.DashboardServer)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.RefreshDashboardServerCommand, CommandParameter = (ServerNode)value[0] });
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.ServerExplorerAddServer, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerLoginCommand, CommandParameter = "Dashboard Server" });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.RefreshDashboardServerCommand, CommandParameter = (ServerNode)value[0] });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.ServerExplorerAddServer, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerLoginCommand, CommandParameter = "Dashboard Server" });
                 }
                 if ((ServerNode)value[0] == ServerNode.DataIntegrationPlatformServer)
                 {
                     // Here the parameter is the placeholder Connection, because the lookup above
                     // runs only for Connection nodes.
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.RefreshDipServerCommand, CommandParameter = sourceConnection });
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.ServerExplorerAddServer, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerLoginCommand, CommandParameter = "DIP Server" });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.RefreshDipServerCommand, CommandParameter = sourceConnection });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.ServerExplorerAddServer, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerLoginCommand, CommandParameter = "DIP Server" });
                 }
                 if ((ServerNode)value[0] == ServerNode.DIPServer || (ServerNode)value[0] == ServerNode.DsServer)
                 {
-                     menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.RefreshSeletecdServerCommand, CommandParameter = server });
+                     menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.RefreshSeletecdServerCommand, CommandParameter = server });
                 }
                 if ((ServerNode)value[0] == ServerNode.Connection)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlCreateDataSource, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.CreateDataSourceCommand, CommandParameter = parameters });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlCreateDataSource, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.CreateDataSourceCommand, CommandParameter = parameters });
                 }
                 // Dashboards, DataSources, Widgets and Files all share the same refresh command,
                 // each receiving the server descriptor.
                 if ((ServerNode)value[0] == ServerNode.Dashboards)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
                 }
                 if ((ServerNode)value[0] == ServerNode.DataSources)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
                 }
                 if ((ServerNode)value[0] == ServerNode.Widgets)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
                 }
                 if ((ServerNode)value[0] == ServerNode.Files)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.DataSourceToolBarUserControlRefresh, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.RefreshDashboardCommand, CommandParameter = server });
                 }
                 // Single items, including files below, share the import command with the server
                 // descriptor as parameter; only the header text differs.
                 if ((ServerNode)value[0] == ServerNode.Dashboard || (ServerNode)value[0] == ServerNode.Datasource || (ServerNode)value[0] == ServerNode.Widget)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.AddedControlsContainerImport, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.ImportDashboardSeverCommand, CommandParameter = server });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.AddedControlsContainerImport, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.ImportDashboardSeverCommand, CommandParameter = server });
                 }
                 if ((ServerNode)value[0] == ServerNode.File)
                 {
-                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.FileImportAsDatasource, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = window1.ServerExplorerViewModel.ImportDashboardSeverCommand, CommandParameter = server });
+                    menuItemCollection.Add(new MenuItem { Header = ResourceWrapper.FileImportAsDatasource, Style = resourceDictionary["LeftContextMenuItemStyle"] as Style, Command = mainWindow.ServerExplorerViewModel.ImportDashboardSeverCommand, CommandParameter = server });
                 }
                 if ((ServerNode)value[0] == ServerNode.DataFlow)
                 {
