@@ -85,7 +85,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 // Only the first "#" is turned into "?", and then all "?" are removed so
                 // ParseQueryString sees a bare key list.
-                uri = new Regex("#").Replace((string)uri, "?", 1);
+                uri = new Regex("#").Replace(uri, "?", 1);
                 uri = uri.Replace("?", string.Empty);
                 codes = HttpUtility.ParseQueryString(uri).Get("code");
             }
