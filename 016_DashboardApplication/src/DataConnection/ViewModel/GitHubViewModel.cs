@@ -78,21 +78,21 @@ namespace DashboardApplication.DataConnection.ViewModel
             var e = sender as System.Windows.Navigation.NavigationEventArgs;
             // The fragment can carry an access token in the implicit flow; the query can carry a
             // code.
-            string ur = e.Uri.Fragment;
-            string uri = e.Uri.Query;
+            string fragment = e.Uri.Fragment;
+            string query = e.Uri.Query;
             string codes = string.Empty;
-            if (!string.IsNullOrEmpty(uri))
+            if (!string.IsNullOrEmpty(query))
             {
                 // Only the first "#" is turned into "?", and then all "?" are removed so
                 // ParseQueryString sees a bare key list.
-                uri = new Regex("#").Replace(uri, "?", 1);
-                uri = uri.Replace("?", string.Empty);
-                codes = HttpUtility.ParseQueryString(uri).Get("code");
+                query = new Regex("#").Replace(query, "?", 1);
+                query = query.Replace("?", string.Empty);
+                codes = HttpUtility.ParseQueryString(query).Get("code");
             }
-            if (!string.IsNullOrEmpty(ur))
+            if (!string.IsNullOrEmpty(fragment))
             {
-                ur = new Regex("#").Replace(ur, "?", 1);
-                AccessToken = System.Web.HttpUtility.ParseQueryString(ur).Get("access_token");
+                fragment = new Regex("#").Replace(fragment, "?", 1);
+                AccessToken = System.Web.HttpUtility.ParseQueryString(fragment).Get("access_token");
                 if (!string.IsNullOrEmpty(AccessToken))
                 {
                     // The raw token is replaced by whatever WebBrowserNavigate returns for the
