@@ -91,7 +91,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         // Shared by the reconnect steps that reload the tables and views of a new connection:
         // the view model they reload for and the data source being reconnected, then the new
         // connection and what the steps read and build.
-        private DataDesignViewModel klj;
+        private DataDesignViewModel reconnectingViewModel;
         private DataSource oldDatasource;
         private ConnectionProviderType newConnectionType;
         private string newConnectionString;

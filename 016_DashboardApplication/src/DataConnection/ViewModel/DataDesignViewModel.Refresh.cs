@@ -21,7 +21,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private void RefreshExcelConnection()
         {
-            awk refresh = this.BeginSchemaRefresh();
+            SchemaRefresh refresh = this.BeginSchemaRefresh();
             refresh.alertBox.AbortButton.Click += refresh.CancelFileSchemaLoad;
             refresh.backGroundWorker.DoWork += refresh.LoadFileSchemaDoWork;
             refresh.backGroundWorker.RunWorkerCompleted += refresh.FileSchemaWorkerCompleted;
@@ -33,7 +33,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private void RefreshOdbcConnection()
         {
-            awk refresh = this.BeginSchemaRefresh();
+            SchemaRefresh refresh = this.BeginSchemaRefresh();
             refresh.alertBox.AbortButton.Click += refresh.CancelOdbcSchemaLoad;
             refresh.backGroundWorker.DoWork += refresh.LoadOdbcSchemaDoWork;
             refresh.backGroundWorker.RunWorkerCompleted += refresh.OdbcSchemaWorkerCompleted;
@@ -45,7 +45,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private void RefreshRdbConnection()
         {
-            awk refresh = this.BeginSchemaRefresh();
+            SchemaRefresh refresh = this.BeginSchemaRefresh();
             refresh.alertBox.AbortButton.Click += refresh.CancelRdbSchemaLoad;
             refresh.backGroundWorker.DoWork += refresh.LoadRdbSchemaDoWork;
             refresh.backGroundWorker.RunWorkerCompleted += refresh.RdbSchemaWorkerCompleted;
@@ -57,7 +57,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private void RefreshAzureConnection()
         {
-            awk refresh = this.BeginSchemaRefresh();
+            SchemaRefresh refresh = this.BeginSchemaRefresh();
             refresh.alertBox.AbortButton.Click += refresh.CancelAzureSchemaLoad;
             refresh.backGroundWorker.DoWork += refresh.LoadAzureSchemaDoWork;
             refresh.backGroundWorker.RunWorkerCompleted += refresh.AzureSchemaWorkerCompleted;
@@ -69,11 +69,11 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// which starts these refreshes, has already stopped the source columns reacting and kept
         /// the tables in use (_addedTableSchema) to be laid out again.
         /// </summary>
-        private awk BeginSchemaRefresh()
+        private SchemaRefresh BeginSchemaRefresh()
         {
-            return new awk
+            return new SchemaRefresh
             {
-                kwu = this,
+                viewModel = this,
                 tabelSchenmaInfo = new List<SchemaInfo>(),
                 backGroundWorker = new BackgroundWorker { WorkerSupportsCancellation = true },
                 alertBox = new AlertBox
@@ -88,7 +88,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// Shows the waiting box and reads the schema of the connection string in the background;
         /// a failure to start is shown.
         /// </summary>
-        private void StartSchemaRefresh(awk refresh)
+        private void StartSchemaRefresh(SchemaRefresh refresh)
         {
             try
             {
@@ -108,7 +108,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// Finds, in a reloaded integrated database schema, the entry that the stored schema
         /// details of the data source replace.
         /// </summary>
-        internal bool dhp(SchemaInfo schema)
+        internal bool IsSelectedSchema(SchemaInfo schema)
         {
             return schema.ColumnName == this.SelectedSchemaInfo.ColumnName;
         }
@@ -116,12 +116,12 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <summary>
         /// The state of one background schema reload.
         /// </summary>
-        private sealed partial class awk
+        private sealed partial class SchemaRefresh
         {
             /// <summary>
             /// The view model the schema is reloaded for.
             /// </summary>
-            internal DataDesignViewModel kwu;
+            internal DataDesignViewModel viewModel;
 
             /// <summary>
             /// The schema read.
@@ -142,12 +142,12 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <summary>
         /// Marks the new columns of the tables in use of a reloaded file schema.
         /// </summary>
-        private sealed class awt
+        private sealed class NewColumnMarker
         {
             /// <summary>
             /// The reload the columns belong to.
             /// </summary>
-            internal awk kzx;
+            internal SchemaRefresh refresh;
 
             /// <summary>
             /// The selection a column takes when the table in use did not have it before.
@@ -158,9 +158,9 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// Gives each column that the earlier copy of a table in use does not hold the
             /// selection of new columns.
             /// </summary>
-            internal void kzz(SchemaInfo table)
+            internal void MarkNewColumns(SchemaInfo table)
             {
-                SchemaInfo savedTable = this.kzx.kwu._addedTableSchema.FirstOrDefault(saved => saved.Key == table.Key);
+                SchemaInfo savedTable = this.refresh.viewModel._addedTableSchema.FirstOrDefault(saved => saved.Key == table.Key);
                 if (savedTable == null)
                 {
                     return;
@@ -176,7 +176,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <summary>
         /// Finds a table chosen before in a reloaded file schema.
         /// </summary>
-        private sealed class aws
+        private sealed class FileTableMatch
         {
             /// <summary>
             /// The table chosen before.
@@ -186,7 +186,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// <summary>
             /// Whether the schema entry is the table chosen before.
             /// </summary>
-            internal bool kzw(SchemaInfo schema)
+            internal bool IsSameTable(SchemaInfo schema)
             {
                 return schema.Key == this.table.Key;
             }
@@ -195,12 +195,12 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <summary>
         /// The schema of a reloaded integrated database, kept in the view model on the UI thread.
         /// </summary>
-        private sealed class aww
+        private sealed class RdbSchemaState
         {
             /// <summary>
             /// The reload the schema belongs to.
             /// </summary>
-            internal awk lah;
+            internal SchemaRefresh refresh;
 
             /// <summary>
             /// The schema read.
@@ -210,16 +210,16 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// <summary>
             /// Keeps the schema read in the view model.
             /// </summary>
-            internal void lai()
+            internal void RetainSchema()
             {
-                this.lah.kwu.RetainTableSchema(this.SchemaInfoCollection);
+                this.refresh.viewModel.RetainTableSchema(this.SchemaInfoCollection);
             }
         }
 
         /// <summary>
         /// Finds a table chosen before in a reloaded integrated database schema.
         /// </summary>
-        private sealed class awv
+        private sealed class RdbTableMatch
         {
             /// <summary>
             /// The table chosen before.
@@ -229,7 +229,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// <summary>
             /// Whether the schema entry is the table chosen before.
             /// </summary>
-            internal bool lag(SchemaInfo schema)
+            internal bool IsSameTable(SchemaInfo schema)
             {
                 return schema.Key == this.table.Key;
             }

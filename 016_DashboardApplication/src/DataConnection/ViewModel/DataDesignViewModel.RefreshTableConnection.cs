@@ -62,7 +62,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <summary>
         /// Holds the state shared by the background schema loading of a connection refresh
         /// </summary>
-        private sealed partial class awk
+        private sealed partial class SchemaRefresh
         {
             #region file schema
 
@@ -73,32 +73,32 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 try
                 {
-                    var columnState = new awt();
-                    columnState.kzx = this;
+                    var columnState = new NewColumnMarker();
+                    columnState.refresh = this;
                     string filePath = string.Empty;
                     // For cloud sources FilePath is overwritten with the path built from the cloud
                     // settings, so the existence check below tests that path.
-                    if (kwu.ConnectionParameters != null && kwu.ConnectionParameters.IsCloud)
+                    if (viewModel.ConnectionParameters != null && viewModel.ConnectionParameters.IsCloud)
                     {
                         var cloudParameters = new ConnectionParameters
                         {
-                            CloudLink = kwu.ConnectionParameters.CloudLink,
-                            CloudType = kwu.ConnectionParameters.CloudType,
-                            CloudUserName = kwu.ConnectionParameters.CloudUserName,
-                            CloudPassword = kwu.ConnectionParameters.CloudPassword,
-                            ServerFileName = kwu.ConnectionParameters.ServerFileName,
-                            ServerFileExtension = kwu.ConnectionParameters.ServerFileExtension,
-                            ItemId = kwu.ConnectionParameters.ItemId
+                            CloudLink = viewModel.ConnectionParameters.CloudLink,
+                            CloudType = viewModel.ConnectionParameters.CloudType,
+                            CloudUserName = viewModel.ConnectionParameters.CloudUserName,
+                            CloudPassword = viewModel.ConnectionParameters.CloudPassword,
+                            ServerFileName = viewModel.ConnectionParameters.ServerFileName,
+                            ServerFileExtension = viewModel.ConnectionParameters.ServerFileExtension,
+                            ItemId = viewModel.ConnectionParameters.ItemId
                         };
-                        cloudParameters.FileType = kwu.DataSourceWizardViewModel.FileViewModel.DataProvider.FileType;
-                        kwu.ConnectionParameters.FilePath = Syncfusion.Dashboard.Base.Data.Connection.ConnectionModel.GetFilePathForCloudData(cloudParameters);
+                        cloudParameters.FileType = viewModel.DataSourceWizardViewModel.FileViewModel.DataProvider.FileType;
+                        viewModel.ConnectionParameters.FilePath = Syncfusion.Dashboard.Base.Data.Connection.ConnectionModel.GetFilePathForCloudData(cloudParameters);
                     }
 
                     // The path from the connection parameters is used only when that file exists
                     // on disk; otherwise the worker argument is taken as the path.
-                    if (kwu.ConnectionParameters != null && kwu.ConnectionParameters.FilePath != null && File.Exists(kwu.ConnectionParameters.FilePath))
+                    if (viewModel.ConnectionParameters != null && viewModel.ConnectionParameters.FilePath != null && File.Exists(viewModel.ConnectionParameters.FilePath))
                     {
-                        filePath = kwu.ConnectionParameters.FilePath;
+                        filePath = viewModel.ConnectionParameters.FilePath;
                     }
                     else
                     {
@@ -114,13 +114,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                     if (upperExtension == ".CSV" || upperExtension == ".TSV" || upperExtension == ".TXT")
                     {
                         var csvHelper = new CsvSchemaInfoHelper(filePath);
-                        csvHelper.SeparatorSymbol = kwu.ConnectionParameters.Separator;
+                        csvHelper.SeparatorSymbol = viewModel.ConnectionParameters.Separator;
                         tabelSchenmaInfo = csvHelper.GetTableColumnInfo();
                     }
                     else if (upperExtension == ".JSON")
                     {
-                        kwu.RefreshJsonSchemaInformation(true, filePath, string.Empty);
-                        tabelSchenmaInfo = Syncfusion.Dashboard.Base.Data.Json.JsonDataInfo.GetTableSchemaInfoCollection(kwu.JsonDataInfo.ResultantJsonTables);
+                        viewModel.RefreshJsonSchemaInformation(true, filePath, string.Empty);
+                        tabelSchenmaInfo = Syncfusion.Dashboard.Base.Data.Json.JsonDataInfo.GetTableSchemaInfoCollection(viewModel.JsonDataInfo.ResultantJsonTables);
                     }
                     else if (upperExtension == ".XER")
                     {
@@ -131,9 +131,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                     {
                         // The password is appended after ';', which gives the workbook helper
                         // "path;password". An empty or null password leaves the path as it is.
-                        if (!string.IsNullOrEmpty(kwu.ConnectionParameters.Password))
+                        if (!string.IsNullOrEmpty(viewModel.ConnectionParameters.Password))
                         {
-                            filePath = string.Concat(filePath, ";", kwu.ConnectionParameters.Password);
+                            filePath = string.Concat(filePath, ";", viewModel.ConnectionParameters.Password);
                         }
 
                         // The workbook is read and handed to the view model open, as the refresh
@@ -141,7 +141,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         var excelHelper = new ExcelSchemaInfoHelper(filePath, false);
                         excelHelper.PopulateSchemas();
                         tabelSchenmaInfo = excelHelper.ListOfSchema;
-                        kwu.Workbook = excelHelper.Workbook;
+                        viewModel.Workbook = excelHelper.Workbook;
                     }
 
                     // The result is set before tables are marked. It is the same list object, so
@@ -149,11 +149,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                     e.Result = tabelSchenmaInfo;
                     // Tables chosen before are marked again in the new schema. A chosen table that
                     // no longer exists in the schema is skipped without error.
-                    foreach (SchemaInfo table in kwu.SelectedTables)
+                    foreach (SchemaInfo table in viewModel.SelectedTables)
                     {
-                        var tableMatch = new aws();
+                        var tableMatch = new FileTableMatch();
                         tableMatch.table = table;
-                        SchemaInfo schema = tabelSchenmaInfo.Find(tableMatch.kzw);
+                        SchemaInfo schema = tabelSchenmaInfo.Find(tableMatch.IsSameTable);
                         if (schema != null)
                         {
                             schema.IsSelected = true;
@@ -162,7 +162,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                     // The flag must be set before ForEach, because every callback reads it.
                     columnState.isnewcolumn = true;
-                    tabelSchenmaInfo.ForEach(columnState.kzz);
+                    tabelSchenmaInfo.ForEach(columnState.MarkNewColumns);
                     // Invoke is synchronous, so the worker waits until the UI thread has retained
                     // the schema before it checks for cancellation.
                     Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(RetainFileSchema));
@@ -176,8 +176,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 catch (Exception exception)
                 {
-                    kwu.WireEventsEnabled();
-                    kwu.Dispatcher.Invoke(new Action(HideFileBusyIndicator), DispatcherPriority.Background);
+                    viewModel.WireEventsEnabled();
+                    viewModel.Dispatcher.Invoke(new Action(HideFileBusyIndicator), DispatcherPriority.Background);
                     ExceptionLog.WriteExceptionLog(exception, null, "RefreshConnection");
                     ShowExcelError(exception);
                     e.Cancel = true;
@@ -189,7 +189,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// </summary>
             internal void RetainFileSchema()
             {
-                kwu.RetainTableSchema(tabelSchenmaInfo);
+                viewModel.RetainTableSchema(tabelSchenmaInfo);
             }
 
             /// <summary>
@@ -210,8 +210,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 if (e.Cancelled)
                 {
                     alertBox.IsBusy = false;
-                    kwu.LoadDataGridOption = false;
-                    kwu.WireEventsEnabled();
+                    viewModel.LoadDataGridOption = false;
+                    viewModel.WireEventsEnabled();
                     return;
                 }
 
@@ -220,10 +220,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // sorted state.
                 StoreLoadedSchema(e);
                 RemoveRepeatedLastSchema();
-                kwu.GenerateCreateTableQuery();
-                kwu.GeneratedFullQuery();
-                kwu.SortSourceSchemaInfoCollectionTable();
-                kwu.OnSchemaInfoCollectionChanged();
+                viewModel.GenerateCreateTableQuery();
+                viewModel.GeneratedFullQuery();
+                viewModel.SortSourceSchemaInfoCollectionTable();
+                viewModel.OnSchemaInfoCollectionChanged();
             }
 
             /// <summary>
@@ -251,8 +251,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 catch (Exception exception)
                 {
-                    kwu.WireEventsEnabled();
-                    kwu.Dispatcher.Invoke(new Action(HideDatabaseBusyIndicator), DispatcherPriority.Background);
+                    viewModel.WireEventsEnabled();
+                    viewModel.Dispatcher.Invoke(new Action(HideDatabaseBusyIndicator), DispatcherPriority.Background);
                     ExceptionLog.WriteExceptionLog(exception, null, "RefreshConnection");
                     ShowError(exception.Message);
                     e.Cancel = true;
@@ -264,7 +264,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// </summary>
             internal void RetainDatabaseSchema()
             {
-                kwu.RetainTableSchema(tabelSchenmaInfo);
+                viewModel.RetainTableSchema(tabelSchenmaInfo);
             }
 
             /// <summary>
@@ -288,13 +288,13 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                 StoreLoadedSchema(e);
                 // In query mode the create-table query is not regenerated.
-                if (!kwu.IsQueryMode)
+                if (!viewModel.IsQueryMode)
                 {
-                    kwu.GenerateCreateTableQuery();
+                    viewModel.GenerateCreateTableQuery();
                 }
 
-                kwu.SortSourceSchemaInfoCollectionTable();
-                kwu.OnSchemaInfoCollectionChanged();
+                viewModel.SortSourceSchemaInfoCollectionTable();
+                viewModel.OnSchemaInfoCollectionChanged();
             }
 
             /// <summary>
@@ -320,8 +320,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 catch (Exception exception)
                 {
-                    kwu.WireEventsEnabled();
-                    kwu.Dispatcher.Invoke(new Action(HideOdbcBusyIndicator), DispatcherPriority.Background);
+                    viewModel.WireEventsEnabled();
+                    viewModel.Dispatcher.Invoke(new Action(HideOdbcBusyIndicator), DispatcherPriority.Background);
                     ExceptionLog.WriteExceptionLog(exception, null, "RefreshConnection");
                     ShowError(exception.Message);
                     e.Cancel = true;
@@ -333,7 +333,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// </summary>
             internal void RetainOdbcSchema()
             {
-                kwu.RetainTableSchema(tabelSchenmaInfo);
+                viewModel.RetainTableSchema(tabelSchenmaInfo);
             }
 
             /// <summary>
@@ -357,14 +357,14 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                 StoreLoadedSchema(e);
                 RemoveRepeatedLastSchema();
-                if (!kwu.IsQueryMode)
+                if (!viewModel.IsQueryMode)
                 {
-                    kwu.GenerateCreateTableQuery();
-                    kwu.GeneratedFullQuery();
+                    viewModel.GenerateCreateTableQuery();
+                    viewModel.GeneratedFullQuery();
                 }
 
-                kwu.SortSourceSchemaInfoCollectionTable();
-                kwu.OnSchemaInfoCollectionChanged();
+                viewModel.SortSourceSchemaInfoCollectionTable();
+                viewModel.OnSchemaInfoCollectionChanged();
             }
 
             /// <summary>
@@ -386,27 +386,27 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 try
                 {
-                    var schemaState = new aww();
-                    schemaState.lah = this;
+                    var schemaState = new RdbSchemaState();
+                    schemaState.refresh = this;
                     string connectionString = (string)e.Argument;
                     schemaState.SchemaInfoCollection = new List<SchemaInfo>();
-                    var sqliteHelper = new SqliteSchemaInfoHelper(connectionString, true, kwu.mainWindowViewModel.User);
+                    var sqliteHelper = new SqliteSchemaInfoHelper(connectionString, true, viewModel.mainWindowViewModel.User);
                     sqliteHelper.PopulateSchema();
                     schemaState.SchemaInfoCollection = sqliteHelper.ListOfSchema;
                     // First() throws when the data source has no schema details. A missing
                     // dictionary key throws too. Both land in the catch and are reported to the
                     // user.
-                    kwu.SelectedSchemaInfo = DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[kwu.DataSourceName].SchemaDetails.First();
+                    viewModel.SelectedSchemaInfo = DashboardApplication.DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[viewModel.DataSourceName].SchemaDetails.First();
                     // The loaded entry matched by the predicate is replaced with the stored schema
                     // details. If nothing matches, FindIndex returns -1 and the indexer throws
                     // into the catch below.
-                    schemaState.SchemaInfoCollection[schemaState.SchemaInfoCollection.FindIndex(kwu.dhp)] = kwu.SelectedSchemaInfo;
+                    schemaState.SchemaInfoCollection[schemaState.SchemaInfoCollection.FindIndex(viewModel.IsSelectedSchema)] = viewModel.SelectedSchemaInfo;
                     e.Result = schemaState.SchemaInfoCollection;
-                    foreach (SchemaInfo table in kwu.SelectedTables)
+                    foreach (SchemaInfo table in viewModel.SelectedTables)
                     {
-                        var tableMatch = new awv();
+                        var tableMatch = new RdbTableMatch();
                         tableMatch.table = table;
-                        SchemaInfo schema = schemaState.SchemaInfoCollection.Find(tableMatch.lag);
+                        SchemaInfo schema = schemaState.SchemaInfoCollection.Find(tableMatch.IsSameTable);
                         if (schema != null)
                         {
                             schema.IsSelected = true;
@@ -415,7 +415,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                     // Retaining the schema runs synchronously on the UI thread through the state
                     // object, before the cancellation check.
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(schemaState.lai));
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(schemaState.RetainSchema));
                     if (backGroundWorker.CancellationPending)
                     {
                         e.Cancel = true;
@@ -425,8 +425,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     // The events are rewired and the indicator is hidden even on failure, so the
                     // designer does not stay locked.
-                    kwu.WireEventsEnabled();
-                    kwu.Dispatcher.Invoke(new Action(HideRdbBusyIndicator), DispatcherPriority.Background);
+                    viewModel.WireEventsEnabled();
+                    viewModel.Dispatcher.Invoke(new Action(HideRdbBusyIndicator), DispatcherPriority.Background);
                     ShowError(exception.Message);
                     ExceptionLog.WriteExceptionLog(exception, null, "RefreshConnection");
                     e.Cancel = true;
@@ -449,17 +449,17 @@ namespace DashboardApplication.DataConnection.ViewModel
                 if (e.Cancelled)
                 {
                     alertBox.IsBusy = false;
-                    kwu.LoadDataGridOption = false;
-                    kwu.WireEventsEnabled();
+                    viewModel.LoadDataGridOption = false;
+                    viewModel.WireEventsEnabled();
                     return;
                 }
 
                 StoreLoadedSchema(e);
                 RemoveRepeatedLastSchema();
-                kwu.GenerateCreateTableQuery();
-                kwu.GeneratedFullQuery();
-                kwu.SortSourceSchemaInfoCollectionTable();
-                kwu.OnSchemaInfoCollectionChanged();
+                viewModel.GenerateCreateTableQuery();
+                viewModel.GeneratedFullQuery();
+                viewModel.SortSourceSchemaInfoCollectionTable();
+                viewModel.OnSchemaInfoCollectionChanged();
             }
 
             /// <summary>
@@ -501,8 +501,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 catch (Exception exception)
                 {
-                    kwu.WireEventsEnabled();
-                    kwu.Dispatcher.Invoke(new Action(HideAzureBusyIndicator), DispatcherPriority.Background);
+                    viewModel.WireEventsEnabled();
+                    viewModel.Dispatcher.Invoke(new Action(HideAzureBusyIndicator), DispatcherPriority.Background);
                     ExceptionLog.WriteExceptionLog(exception, null, "RefreshConnection");
                     ShowExcelError(exception);
                     e.Cancel = true;
@@ -514,7 +514,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// </summary>
             internal void RetainAzureSchema()
             {
-                kwu.RetainTableSchema(tabelSchenmaInfo);
+                viewModel.RetainTableSchema(tabelSchenmaInfo);
             }
 
             /// <summary>
@@ -538,10 +538,10 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                 StoreLoadedSchema(e);
                 RemoveRepeatedLastSchema();
-                kwu.GenerateCreateTableQuery();
-                kwu.GeneratedFullQuery();
-                kwu.SortSourceSchemaInfoCollectionTable();
-                kwu.OnSchemaInfoCollectionChanged();
+                viewModel.GenerateCreateTableQuery();
+                viewModel.GeneratedFullQuery();
+                viewModel.SortSourceSchemaInfoCollectionTable();
+                viewModel.OnSchemaInfoCollectionChanged();
             }
 
             /// <summary>
@@ -563,7 +563,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 // The connection type and the ODBC server type decide how the helper reads the
                 // server. The helper is disposed once the list is taken.
-                using (var schemaHelper = new SchemaInfoHelper((string)e.Argument, kwu.ConnectionType, kwu.OdbcDbmsServerType, false, kwu.mainWindowViewModel.User))
+                using (var schemaHelper = new SchemaInfoHelper((string)e.Argument, viewModel.ConnectionType, viewModel.OdbcDbmsServerType, false, viewModel.mainWindowViewModel.User))
                 {
                     schemaHelper.PopulateSchemas();
                     tabelSchenmaInfo = schemaHelper.ListOfSchema;
@@ -588,8 +588,8 @@ namespace DashboardApplication.DataConnection.ViewModel
             {
                 // Both fields point to the same list instance; nothing here copies it, so a change
                 // through one is visible through the other.
-                kwu.SourceSchemaInformation = (List<SchemaInfo>)e.Result;
-                kwu._originalSourceSchema = (List<SchemaInfo>)e.Result;
+                viewModel.SourceSchemaInformation = (List<SchemaInfo>)e.Result;
+                viewModel._originalSourceSchema = (List<SchemaInfo>)e.Result;
                 // The busy indicator is cleared here, so every successful completion hides it
                 // before queries are built.
                 alertBox.IsBusy = false;
@@ -603,9 +603,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // Only the exact same object instance counts as a repeat. For example [A, B, A]
                 // becomes [A, B]. The Count > 1 guard keeps a single entry, which is both first
                 // and last, from being removed.
-                if (kwu.OriginalSchemaCollection.Count > 1 && ReferenceEquals(kwu.OriginalSchemaCollection.FirstOrDefault(), kwu.OriginalSchemaCollection.LastOrDefault()))
+                if (viewModel.OriginalSchemaCollection.Count > 1 && ReferenceEquals(viewModel.OriginalSchemaCollection.FirstOrDefault(), viewModel.OriginalSchemaCollection.LastOrDefault()))
                 {
-                    kwu.OriginalSchemaCollection.RemoveAt(kwu.OriginalSchemaCollection.Count - 1);
+                    viewModel.OriginalSchemaCollection.RemoveAt(viewModel.OriginalSchemaCollection.Count - 1);
                 }
             }
 
@@ -617,11 +617,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                 alertBox.IsBusy = false;
                 // All() is used only for its side effect. The assignment yields true, so every
                 // table is visited and marked again. An empty selection does nothing.
-                kwu.SelectedTables.All(table => table.IsSelected = true);
+                viewModel.SelectedTables.All(table => table.IsSelected = true);
                 // Clearing this flag stops the grid load that was requested when the refresh
                 // began.
-                kwu.LoadDataGridOption = false;
-                kwu.WireEventsEnabled();
+                viewModel.LoadDataGridOption = false;
+                viewModel.WireEventsEnabled();
             }
 
             /// <summary>
@@ -629,7 +629,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             /// </summary>
             private void ShowError(string message)
             {
-                kwu.iAlertBoxService.Show(message, ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.None);
+                viewModel.iAlertBoxService.Show(message, ResourceWrapper.AlertBoxError, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK, MessageBoxOptions.None);
             }
 
             /// <summary>
@@ -642,7 +642,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // code "DD010". Any other message gets the plain error box.
                 if (message == ResourceWrapper.ExcelExceptionsNoWorkStreamMessage)
                 {
-                    kwu.iAlertBoxService.Show("DD010", ResourceWrapper.ExcelExceptionsNoWorkStreamMessage, ResourceWrapper.ExcelExceptionsNoWorkStreamDetail, exception, MessageBoxImage.Error);
+                    viewModel.iAlertBoxService.Show("DD010", ResourceWrapper.ExcelExceptionsNoWorkStreamMessage, ResourceWrapper.ExcelExceptionsNoWorkStreamDetail, exception, MessageBoxImage.Error);
                 }
                 else
                 {
