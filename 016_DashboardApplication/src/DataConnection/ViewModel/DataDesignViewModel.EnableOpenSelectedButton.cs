@@ -53,7 +53,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     {
                         datatable = ClientDataProvider.GetSchemaTable(SqlQueryHelper.GetTables(tableNames), schemaConnection1);
                         datatable.TableName = Column.Tables;
-                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                         // Sorting replaces the list with a new one, so it must come after
                         // GenerateTableInfo has filled the collection, and anything holding the
                         // previous list reference will not see the sorted order.
@@ -70,7 +70,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // disables the entry. For example, old database "Sales" enables entries
                         // whose string holds "database=sales" and also "database=salesarchive",
                         // because Contains matches any substring.
-                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                         // The schema entries are taken across all of newSchemaCollections and
                         // filtered by the resolved schema and the names.
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, tempSelectedSchema, items.ColumnName));
@@ -80,35 +80,35 @@ namespace DashboardApplication.DataConnection.ViewModel
                         datatable = ClientDataProvider.GetSchemaTable(SqlQueryHelper.GetViews(tableNames), schemaConnection1);
                         datatable.TableName = Column.Views;
                         tempSelectedSchema = GetNewSchema(datatable, items.ColumnName, schemaConnection1, tableNames);
-                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                         items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                         if (tempSelectedSchema != null)
                         {
                             datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(SqlQueryHelper.GetReconnectedViewQuery(tableNames, tempSelectedSchema), schemaConnection1);
                         }
-                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, tempSelectedSchema, items.ColumnName));
                     }
                     break;
                 case ConnectionProviderType.OdbcAnsiSql:
-                    OdbcAnsiSqlHelper odbcAnsiSql = new OdbcAnsiSqlHelper(newConnectionString, true, reconnectingViewModel.mainWindowViewModel.User);
+                    OdbcAnsiSqlHelper odbcAnsiSql = new OdbcAnsiSqlHelper(newConnectionString, true, this.mainWindowViewModel.User);
                     // SetData is evaluated again for every name tested, and true selects tables
                     // while false selects views. This guard only requires that at least one name
                     // in tableNames is among the returned custom names.
-                    if (items.ColumnName == Column.Tables && tableNames.Count > 0 && tableNames.Any(s => odbcAnsiSql.SetData(reconnectingViewModel.SchemaProvider, false, true).Select(f => f.CustomName).Contains(s)))
+                    if (items.ColumnName == Column.Tables && tableNames.Count > 0 && tableNames.Any(s => odbcAnsiSql.SetData(this.SchemaProvider, false, true).Select(f => f.CustomName).Contains(s)))
                     {
                         // Each name selects the first entry with a matching CustomName; a name
                         // with no match in the new source is skipped.
-                        tableNames.ForEach(name => odbcAnsiSql.SetData(reconnectingViewModel.SchemaProvider, false, true).Where(n => n.CustomName == name).Take(1).ToList().ForEach(n => n.IsSelected = true));
+                        tableNames.ForEach(name => odbcAnsiSql.SetData(this.SchemaProvider, false, true).Where(n => n.CustomName == name).Take(1).ToList().ForEach(n => n.IsSelected = true));
                         // The column name is passed in the position where the other providers pass
                         // a schema.
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, items.ColumnName, items.ColumnName));
                     }
-                    else if (items.ColumnName == Column.Views && tableNames.Count > 0 && tableNames.Any(s => odbcAnsiSql.SetData(reconnectingViewModel.SchemaProvider, false, false).Select(f => f.CustomName).Contains(s)))
+                    else if (items.ColumnName == Column.Views && tableNames.Count > 0 && tableNames.Any(s => odbcAnsiSql.SetData(this.SchemaProvider, false, false).Select(f => f.CustomName).Contains(s)))
                     {
                         // Same rule as for tables: each name selects the first view with that
                         // CustomName, and a name with no match is skipped.
-                        tableNames.ForEach(name => odbcAnsiSql.SetData(reconnectingViewModel.SchemaProvider, false, false).Where(n => n.CustomName == name).Take(1).ToList().ForEach(n => n.IsSelected = true));
+                        tableNames.ForEach(name => odbcAnsiSql.SetData(this.SchemaProvider, false, false).Where(n => n.CustomName == name).Take(1).ToList().ForEach(n => n.IsSelected = true));
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, items.ColumnName, items.ColumnName));
                     }
                     break;
@@ -124,13 +124,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // Here the schema is resolved before GenerateTableInfo, whereas the SQL
                         // Server tables branch resolves it after; both read the same datatable.
                         tempSelectedSchema = GetNewSchema(datatable, items.ColumnName, schemaConnection, tableNames);
-                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                         items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                         if (tempSelectedSchema != null)
                         {
                             datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(PostgreSqlQueryHelper.GetReconnectedTableQuery(tempSelectedSchema, tableNames), schemaConnection);
                         }
-                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, tempSelectedSchema, items.ColumnName));
                     }
                     else if (items.ColumnName == Column.Views && tableNames.Count > 0)
@@ -138,13 +138,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                         datatable = ClientDataProvider.GetSchemaTable(PostgreSqlQueryHelper.GetViews(tableNames), schemaConnection);
                         datatable.TableName = Column.Views;
                         tempSelectedSchema = GetNewSchema(datatable, items.ColumnName, schemaConnection, tableNames);
-                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                         items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                         if (tempSelectedSchema != null)
                         {
                             datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(PostgreSqlQueryHelper.GetReconnectedViewQuery(tempSelectedSchema, tableNames), schemaConnection);
                         }
-                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, tempSelectedSchema, items.ColumnName));
                     }
                     break;
@@ -164,22 +164,22 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 // filtering by tableNames as the SQL Server path does.
                                 datatable = dataProvider.GetSchemaColumnUsingAdapter(MySqlQueryHelper.GetTableQuery(schema.ToString()), mysqlConnection);
                                 datatable.TableName = Column.Tables;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                                 // This call is not guarded by a null check because schema comes
                                 // directly from newSchemaCollections.
                                 datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(MySqlQueryHelper.GetReconnectedTableQuery(schema.ToString(), tableNames), mysqlConnection);
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                             }
                             else if (items.ColumnName == Column.Views && tableNames.Count > 0)
                             {
                                 datatable = dataProvider.GetSchemaColumnUsingAdapter(MySqlQueryHelper.GetViewQuery(schema.ToString()), mysqlConnection);
                                 datatable.TableName = Column.Views;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                                 datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(MySqlQueryHelper.GetReconnectedViewQuery(schema.ToString(), tableNames), mysqlConnection);
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                             }
                             break;
@@ -188,13 +188,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                             OdbcConnection oracleConnection = new OdbcConnection(newConnectionString);
                             // The first schema replaces the stored database value of oldDatasource
                             // before the enable test below runs. The enable test reads
-                            // reconnectingViewModel.oldDatasource.
+                            // this.oldDatasource.
                             oldDatasource.ConnectionProperties.ConnectionParameters.Database = schema.ToString();
                             if (items.ColumnName == Column.Tables && tableNames.Count > 0)
                             {
                                 datatable = dataProvider.GetSchemaColumnUsingAdapter(OracleQueryHelper.GetTables(schema.ToString()), oracleConnection);
                                 datatable.TableName = Column.Tables;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                                 // Distinct avoids querying the same table twice. After the loop,
                                 // datatablecolumns holds only the columns of the last table in the
@@ -204,7 +204,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                     datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(OracleQueryHelper.GetTableColumnsQuery(schema.ToString(), tableName), oracleConnection);
                                     // This produces the same result on every pass, because the
                                     // enable test does not depend on the loop variable.
-                                    items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                    items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 }
 
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
@@ -213,14 +213,14 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 datatable = dataProvider.GetSchemaColumnUsingAdapter(OracleQueryHelper.GetViews(schema.ToString()), oracleConnection);
                                 datatable.TableName = Column.Views;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                                 // Unlike the table branch, duplicate names are not removed here,
                                 // so a repeated view name is queried again.
                                 foreach (string viewName in tableNames)
                                 {
                                     datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(OracleQueryHelper.GetViewColumnsQuery(schema.ToString(), viewName), oracleConnection);
-                                    items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                    items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 }
 
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
@@ -234,14 +234,14 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 // ODBC connection.
                                 datatable = ClientDataProvider.GetSchemaTable(SqlQueryHelper.GetTables(tableNames), accessConnection);
                                 datatable.TableName = Column.Tables;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                                 tempSelectedSchema = GetNewSchema(datatable, items.ColumnName, accessConnection, tableNames);
                                 if (tempSelectedSchema != null)
                                 {
                                     datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(SqlQueryHelper.GetReconnectedTableQuery(tableNames, tempSelectedSchema), accessConnection);
                                 }
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, tempSelectedSchema, items.ColumnName));
                             }
                             else if (items.ColumnName == Column.Views && tableNames.Count > 0)
@@ -249,13 +249,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 datatable = ClientDataProvider.GetSchemaTable(SqlQueryHelper.GetViews(tableNames), accessConnection);
                                 datatable.TableName = Column.Views;
                                 tempSelectedSchema = GetNewSchema(datatable, items.ColumnName, accessConnection, tableNames);
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
                                 if (tempSelectedSchema != null)
                                 {
                                     datatablecolumns = dataProvider.GetSchemaColumnUsingAdapter(SqlQueryHelper.GetReconnectedViewQuery(tableNames, tempSelectedSchema), accessConnection);
                                 }
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromMultipleSchemas(newSchemaCollections, tableNames, tempSelectedSchema, items.ColumnName));
                             }
                             break;
@@ -283,9 +283,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 // it is assigned before GenerateTableInfo reads it.
                                 datatable = ClientDataProvider.GetHiveSchemasAsync(HiveQueryHelper.TableQuery(this.newConnectionString), hiveConnection);
                                 datatable.TableName = Column.Tables;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                             }
                             else if (items.ColumnName == Column.Views && tableNames.Count > 0)
@@ -294,9 +294,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 // only the node type and the DataTable name differ.
                                 datatable = ClientDataProvider.GetHiveSchemasAsync(HiveQueryHelper.TableQuery(this.newConnectionString), hiveConnection);
                                 datatable.TableName = Column.Views;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                             }
                             break;
@@ -306,20 +306,20 @@ namespace DashboardApplication.DataConnection.ViewModel
                             {
                                 // For SQLite the tables come from the schema provider instead of a
                                 // query on a new connection.
-                                datatable = reconnectingViewModel.SchemaProvider.GetTables(schema.ToString());
+                                datatable = this.SchemaProvider.GetTables(schema.ToString());
                                 datatable.TableName = Column.Tables;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                             }
                             else if (items.ColumnName == Column.Views && tableNames.Count > 0)
                             {
-                                datatable = reconnectingViewModel.SchemaProvider.GetViews(schema.ToString());
+                                datatable = this.SchemaProvider.GetViews(schema.ToString());
                                 datatable.TableName = Column.Views;
-                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                                SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                                 items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                                items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                                 newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                             }
                             break;
@@ -346,9 +346,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                     {
                         datatable = ClientDataProvider.GetHiveSchemasAsync(HiveQueryHelper.TableQuery(newConnectionString), thriftHiveConnection);
                         datatable.TableName = Column.Tables;
-                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.Table, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                         items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                     }
                     else if (items.ColumnName == Column.Views && tableNames.Count > 0)
@@ -357,9 +357,9 @@ namespace DashboardApplication.DataConnection.ViewModel
                         // marks them as views.
                         datatable = ClientDataProvider.GetHiveSchemasAsync(HiveQueryHelper.TableQuery(newConnectionString), thriftHiveConnection);
                         datatable.TableName = Column.Views;
-                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, reconnectingViewModel.SelectedTables);
+                        SchemaInfo.GenerateTableInfo(datatable, items, NodeType.View, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                         items.SchemaInfoCollection = items.SchemaInfoCollection.OrderBy(s => s.Caption).ToList();
-                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(reconnectingViewModel.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
+                        items.SchemaInfoCollection.ForEach(s => s.IsEnabled = s.ConnectionString == null ? false : s.ConnectionString.ToLower().Contains(this.oldDatasource.ConnectionProperties.ConnectionParameters.Database.ToLower()));
                         newSchemaInfoCollections.AddRange(GetSchemaInfoCollectionFromSelectedSchema(tableNames, schema, items.ColumnName));
                     }
                     break;

@@ -89,9 +89,8 @@ namespace DashboardApplication.DataConnection.ViewModel
         private bool isInvalidTableRelation;
 
         // Shared by the reconnect steps that reload the tables and views of a new connection:
-        // the view model they reload for and the data source being reconnected, then the new
-        // connection and what the steps read and build.
-        private DataDesignViewModel reconnectingViewModel;
+        // the data source being reconnected, then the new connection and what the steps read
+        // and build.
         private DataSource oldDatasource;
         private ConnectionProviderType newConnectionType;
         private string newConnectionString;

@@ -25,7 +25,6 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <param name="newSchemaInfoCollections">The reconnected schema the tables are added to.</param>
         private void LoadReconnectedTablesAndViews(DataSource oldDatasource, ConnectionProviderType newConnectionType, string newConnectionString, OdbcDbmsType newSelectedDbmsType, List<SchemaInfo> newSchemaCollections, List<SchemaInfo> newSchemaInfoCollections)
         {
-            this.reconnectingViewModel = this;
             this.oldDatasource = oldDatasource;
             this.newConnectionType = newConnectionType;
             this.newConnectionString = newConnectionString;
@@ -46,7 +45,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // The columns read for the old tables' names go to the tables of this folder.
                 foreach (SchemaInfo table in folder.SchemaInfoCollection.Where(table => this.tableNames.Contains(table.ColumnName)))
                 {
-                    SchemaInfo.GenerateTableColumnInfo(this.datatablecolumns, table, NodeType.TableColumn, newConnectionType, newSelectedDbmsType, this.reconnectingViewModel.SelectedTables);
+                    SchemaInfo.GenerateTableColumnInfo(this.datatablecolumns, table, NodeType.TableColumn, newConnectionType, newSelectedDbmsType, this.SelectedTables);
                 }
             }
 
