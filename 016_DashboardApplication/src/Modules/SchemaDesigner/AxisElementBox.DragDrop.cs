@@ -77,11 +77,11 @@ namespace DashboardApplication.Modules.SchemaDesigner
                     }
                     if (showAlert.IsContinue)
                     {
-                        if (this.axisBox.DataEngine != null)
+                        if (this.DataEngine != null)
                         {
                             // A field from another data source is not added. Instead, the axis is
                             // refreshed so the box shows the report's current elements again.
-                            if (axisBox.DataEngine.DataSourceName == schemaInfo.DataSourceName)
+                            if (this.DataEngine.DataSourceName == schemaInfo.DataSourceName)
                             {
                                 if (schemaInfo.SchemaInfoCollection != null)
                                 {
@@ -96,44 +96,44 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                         // field onto its own slot is a no-op. FindIndex returns -1
                                         // when the axis type differs, which never equals a real
                                         // drop index.
-                                        if (axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
+                                        if (this.CurrentDashboardReprt.ActiveReport.ColumnElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
                                         {
-                                            SchemaInfo schema = axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
-                                            this.previousDropIndex = axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && axisBox.AxisType.ToString().Equals(schema.AxisType.ToString())));
+                                            SchemaInfo schema = this.CurrentDashboardReprt.ActiveReport.ColumnElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
+                                            this.previousDropIndex = this.CurrentDashboardReprt.ActiveReport.ColumnElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.AxisType.ToString().Equals(schema.AxisType.ToString())));
                                             // A gauge holds a single column position, so any
                                             // earlier index is treated as 0 when compared with the
                                             // drop index.
-                                            if (this.axisBox.ControlType == RelationalControlType.Gauge && this.previousDropIndex > 0)
+                                            if (this.ControlType == RelationalControlType.Gauge && this.previousDropIndex > 0)
                                             {
                                                 this.previousDropIndex = 0;
                                             }
                                             if (!this.previousDropIndex.Equals(this.dropIndex))
                                             {
-                                                axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.Remove(schema);
-                                                axisBox.RefreshAxisElement(axisBox.CurrentDashboardReprt);
+                                                this.CurrentDashboardReprt.ActiveReport.ColumnElements.Remove(schema);
+                                                this.RefreshAxisElement(this.CurrentDashboardReprt);
                                             }
                                         }
                                         // The same de-duplication is applied to rows and then to
                                         // calculations. All three checks run, so a field listed
                                         // under more than one axis is removed from each.
-                                        if (axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
+                                        if (this.CurrentDashboardReprt.ActiveReport.RowElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
                                         {
-                                            SchemaInfo schema = axisBox.CurrentDashboardReprt.ActiveReport.RowElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
-                                            this.previousDropIndex = axisBox.CurrentDashboardReprt.ActiveReport.RowElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && axisBox.AxisType.ToString().Equals(schema.AxisType.ToString())));
+                                            SchemaInfo schema = this.CurrentDashboardReprt.ActiveReport.RowElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
+                                            this.previousDropIndex = this.CurrentDashboardReprt.ActiveReport.RowElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.AxisType.ToString().Equals(schema.AxisType.ToString())));
                                             if (!this.previousDropIndex.Equals(this.dropIndex))
                                             {
-                                                axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Remove(schema);
-                                                axisBox.RefreshAxisElement(axisBox.CurrentDashboardReprt);
+                                                this.CurrentDashboardReprt.ActiveReport.RowElements.Remove(schema);
+                                                this.RefreshAxisElement(this.CurrentDashboardReprt);
                                             }
                                         }
-                                        if (axisBox.CurrentDashboardReprt.ActiveReport.Calculations.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
+                                        if (this.CurrentDashboardReprt.ActiveReport.Calculations.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
                                         {
-                                            SchemaInfo schema = axisBox.CurrentDashboardReprt.ActiveReport.Calculations.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
-                                            this.previousDropIndex = axisBox.CurrentDashboardReprt.ActiveReport.Calculations.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && axisBox.AxisType.ToString().Equals(schema.AxisType.ToString())));
+                                            SchemaInfo schema = this.CurrentDashboardReprt.ActiveReport.Calculations.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
+                                            this.previousDropIndex = this.CurrentDashboardReprt.ActiveReport.Calculations.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.AxisType.ToString().Equals(schema.AxisType.ToString())));
                                             if (!this.previousDropIndex.Equals(this.dropIndex))
                                             {
-                                                axisBox.CurrentDashboardReprt.ActiveReport.Calculations.Remove(schema);
-                                                axisBox.RefreshAxisElement(axisBox.CurrentDashboardReprt);
+                                                this.CurrentDashboardReprt.ActiveReport.Calculations.Remove(schema);
+                                                this.RefreshAxisElement(this.CurrentDashboardReprt);
                                             }
                                         }
 
@@ -141,29 +141,29 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                         // Listeners are notified after the removals and before the
                                         // add, so they see the field gone even when it is not
                                         // added back.
-                                        axisBox.CurrentDashboardReprt.NotifyOnReportChanged();
+                                        this.CurrentDashboardReprt.NotifyOnReportChanged();
 
                                         // The field is added only when this box does not already
                                         // list it. This prevents duplicates on the same axis.
-                                        if (!axisBox.SchemaInfos.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
+                                        if (!this.SchemaInfos.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
                                         {
-                                            if (this.axisBox.AxisType == AxisElementType.Column || this.axisBox.AxisType == AxisElementType.PrimaryValues || this.axisBox.AxisType == AxisElementType.SecondaryValues || this.axisBox.AxisType == AxisElementType.RowValues || this.axisBox.AxisType == AxisElementType.LowValue || this.axisBox.AxisType == AxisElementType.HighValue || this.axisBox.AxisType == AxisElementType.V4)
+                                            if (this.AxisType == AxisElementType.Column || this.AxisType == AxisElementType.PrimaryValues || this.AxisType == AxisElementType.SecondaryValues || this.AxisType == AxisElementType.RowValues || this.AxisType == AxisElementType.LowValue || this.AxisType == AxisElementType.HighValue || this.AxisType == AxisElementType.V4)
                                             {
                                                 // Maps the widget-side axis to the report axis. For
                                                 // example, SecondaryValues becomes ColumnValues,
                                                 // RowValues stays RowValues, and every other
                                                 // value-like axis, including plain Column, ends at
                                                 // Column.
-                                                schemaInfo.AxisType = this.axisBox.AxisType == AxisElementType.SecondaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.ColumnValues : this.axisBox.AxisType == AxisElementType.RowValues ? Syncfusion.Dashboard.Base.Data.AxisType.RowValues : this.axisBox.AxisType == AxisElementType.PrimaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.PrimaryValues : this.axisBox.AxisType == AxisElementType.HighValue ? Syncfusion.Dashboard.Base.Data.AxisType.HighValue : this.axisBox.AxisType == AxisElementType.LowValue ? Syncfusion.Dashboard.Base.Data.AxisType.LowValue : this.axisBox.AxisType == AxisElementType.V4 ? Syncfusion.Dashboard.Base.Data.AxisType.V4 : Syncfusion.Dashboard.Base.Data.AxisType.Column;
+                                                schemaInfo.AxisType = this.AxisType == AxisElementType.SecondaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.ColumnValues : this.AxisType == AxisElementType.RowValues ? Syncfusion.Dashboard.Base.Data.AxisType.RowValues : this.AxisType == AxisElementType.PrimaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.PrimaryValues : this.AxisType == AxisElementType.HighValue ? Syncfusion.Dashboard.Base.Data.AxisType.HighValue : this.AxisType == AxisElementType.LowValue ? Syncfusion.Dashboard.Base.Data.AxisType.LowValue : this.AxisType == AxisElementType.V4 ? Syncfusion.Dashboard.Base.Data.AxisType.V4 : Syncfusion.Dashboard.Base.Data.AxisType.Column;
                                                 this.isAdd = true;
                                             }
-                                            else if (this.axisBox.AxisType == AxisElementType.Row)
+                                            else if (this.AxisType == AxisElementType.Row)
                                             {
                                                 // Dropping a second row onto a basic, non-stacked
                                                 // chart, or onto a proportion chart, with drill-down
                                                 // off changes how rows behave. A notice is queued
                                                 // for after the drop completes.
-                                                if (this.enableDrill && this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Count > 0)
+                                                if (this.enableDrill && this.CurrentDashboardReprt.ActiveReport.RowElements.Count > 0)
                                                 {
                                                     if (this.selectedControl is DashboardEjChart && (((this.selectedControl as DashboardEjChart).ChartType != SeriesType.StackingColumn) && ((this.selectedControl as DashboardEjChart).ChartType != SeriesType.StackingBar) && (this.selectedControl as DashboardEjChart).EnableDrilldown == false && (this.selectedControl as DashboardEjChart).IsBasicChartType))
                                                     {
@@ -230,35 +230,35 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                                 // Stacked bar and stacking line charts force
                                                 // descending sort and clear the chart's own sort
                                                 // type, so the new row keeps the stacking order.
-                                                if (this.axisBox.ControlType == RelationalControlType.Chart)
+                                                if (this.ControlType == RelationalControlType.Chart)
                                                 {
-                                                    if ((this.axisBox.ControlName as DashboardEjChart).ChartType == SeriesType.BarStacked || (this.axisBox.ControlName as DashboardEjChart).ChartType == SeriesType.StackingLine)
+                                                    if ((this.ControlName as DashboardEjChart).ChartType == SeriesType.BarStacked || (this.ControlName as DashboardEjChart).ChartType == SeriesType.StackingLine)
                                                     {
                                                         schemaInfo.SortDirection = SortDirection.Descending;
-                                                        (this.axisBox.ControlName as DashboardEjChart).SortType = BarChartSortType.None;
+                                                        (this.ControlName as DashboardEjChart).SortType = BarChartSortType.None;
                                                     }
                                                 }
-                                                if (this.axisBox.ControlType == RelationalControlType.ComparisonChart)
+                                                if (this.ControlType == RelationalControlType.ComparisonChart)
                                                 {
-                                                    if ((this.axisBox.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.BarStacked || (this.axisBox.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.StackingLine)
+                                                    if ((this.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.BarStacked || (this.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.StackingLine)
                                                     {
                                                         schemaInfo.SortDirection = SortDirection.Descending;
-                                                        (this.axisBox.ControlName as DashboardEjComparisonChart).SortType = BarChartSortType.None;
+                                                        (this.ControlName as DashboardEjComparisonChart).SortType = BarChartSortType.None;
                                                     }
                                                 }
                                                 // Proportion charts sort non-filter rows
                                                 // alphabetically in ascending order unless the chart
                                                 // is a stacked type.
-                                                if (this.axisBox.ControlType == RelationalControlType.ProportionChart)
+                                                if (this.ControlType == RelationalControlType.ProportionChart)
                                                 {
-                                                    if (!schemaInfo.IsFilter && (this.axisBox.ControlName as DashboardEjProportionChart).ChartType != SeriesType.BarStacked && (this.axisBox.ControlName as DashboardEjProportionChart).ChartType != SeriesType.StackingLine)
+                                                    if (!schemaInfo.IsFilter && (this.ControlName as DashboardEjProportionChart).ChartType != SeriesType.BarStacked && (this.ControlName as DashboardEjProportionChart).ChartType != SeriesType.StackingLine)
                                                     {
                                                         schemaInfo.SortDirection = SortDirection.Asc;
-                                                        (this.axisBox.ControlName as DashboardEjProportionChart).SortType = BarChartSortType.Alphabetical;
+                                                        (this.ControlName as DashboardEjProportionChart).SortType = BarChartSortType.Alphabetical;
                                                     }
                                                 }
                                             }
-                                            else if (this.axisBox.AxisType == AxisElementType.Filter)
+                                            else if (this.AxisType == AxisElementType.Filter)
                                             {
 
                                                 // A measure placed on a filter is turned into an
@@ -272,26 +272,26 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                                 // first existing one is dropped from both the report
                                                 // and the box's list before the new field is added,
                                                 // so the two lists stay aligned by index.
-                                                if (this.axisBox.CurrentDashboardReprt.ActiveReport.Calculations.Count > 0)
+                                                if (this.CurrentDashboardReprt.ActiveReport.Calculations.Count > 0)
                                                 {
-                                                    this.axisBox.CurrentDashboardReprt.ActiveReport.Calculations.RemoveAt(0);
-                                                    this.axisBox.SchemaInfos.RemoveAt(0);
+                                                    this.CurrentDashboardReprt.ActiveReport.Calculations.RemoveAt(0);
+                                                    this.SchemaInfos.RemoveAt(0);
                                                     this.isAdd = true;
                                                 }
-                                                if (this.axisBox.ControlType == RelationalControlType.Chart)
+                                                if (this.ControlType == RelationalControlType.Chart)
                                                 {
-                                                    if ((this.axisBox.ControlName as DashboardEjChart).ChartType == SeriesType.BarStacked || (this.axisBox.ControlName as DashboardEjChart).ChartType == SeriesType.StackingLine)
+                                                    if ((this.ControlName as DashboardEjChart).ChartType == SeriesType.BarStacked || (this.ControlName as DashboardEjChart).ChartType == SeriesType.StackingLine)
                                                     {
                                                         schemaInfo.SortDirection = SortDirection.Descending;
-                                                        (this.axisBox.ControlName as DashboardEjChart).SortType = BarChartSortType.None;
+                                                        (this.ControlName as DashboardEjChart).SortType = BarChartSortType.None;
                                                     }
                                                 }
-                                                if (this.axisBox.ControlType == RelationalControlType.ComparisonChart)
+                                                if (this.ControlType == RelationalControlType.ComparisonChart)
                                                 {
-                                                    if ((this.axisBox.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.BarStacked || (this.axisBox.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.StackingLine)
+                                                    if ((this.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.BarStacked || (this.ControlName as DashboardEjComparisonChart).ChartType == SeriesType.StackingLine)
                                                     {
                                                         schemaInfo.SortDirection = SortDirection.Descending;
-                                                        (this.axisBox.ControlName as DashboardEjComparisonChart).SortType = BarChartSortType.None;
+                                                        (this.ControlName as DashboardEjComparisonChart).SortType = BarChartSortType.None;
 
                                                     }
                                                 }
@@ -304,12 +304,12 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                                 // code below still records the command.
                                                 e.Effects = DragDropEffects.None;
                                             }
-                                            ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this.axisBox);
+                                            ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this);
 
                                             // The field's act-as type must be set before the
                                             // command is built, because the command captures
                                             // schemaInfo.
-                                            DashboardDesigner.SetActAsType(schemaInfo, this.axisBox.ControlType, this.axisBox.AxisType);
+                                            DashboardDesigner.SetActAsType(schemaInfo, this.ControlType, this.AxisType);
                                             // A transaction is opened only if none is active, so
                                             // this change joins any enclosing undo group rather
                                             // than nesting a new one.
@@ -321,7 +321,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                             // The command records the report, field, axis, whether
                                             // it is an add, and the drop position, so it can be
                                             // undone.
-                                            DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.axisBox.CurrentDashboardReprt.ActiveReport, schemaInfo, this.axisBox.AxisType, this.isAdd, this.axisBox, this.hasDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
+                                            DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.CurrentDashboardReprt.ActiveReport, schemaInfo, this.AxisType, this.isAdd, this, this.hasDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
                                             this.command.Execute();
                                         }
 
@@ -333,7 +333,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                             else
                             {
 
-                                this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                                this.RefreshAxisElement(this.CurrentDashboardReprt);
                             }
 
                         }
@@ -341,7 +341,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                         else
                         {
 
-                            this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                            this.RefreshAxisElement(this.CurrentDashboardReprt);
                         }
                     }
                 }
@@ -371,11 +371,11 @@ namespace DashboardApplication.Modules.SchemaDesigner
             // Anywhere else, the measure alert is shown.
             if (schemaInfo != null && schemaInfo.ColumnType == FieldType.Expression)
             {
-                if (axisBox.AxisType == AxisElementType.Value || axisBox.AxisType == AxisElementType.SecondaryValues || axisBox.AxisType == AxisElementType.RowValues || axisBox.AxisType == AxisElementType.PrimaryValues || axisBox.AxisType == AxisElementType.LowValue || axisBox.AxisType == AxisElementType.HighValue || axisBox.AxisType == AxisElementType.V4 || axisBox.ControlType == RelationalControlType.Gauge || axisBox.ControlType == RelationalControlType.DialGauge || axisBox.ControlType == RelationalControlType.BulletGraph || axisBox.ControlType == RelationalControlType.LinearGauge)
+                if (this.AxisType == AxisElementType.Value || this.AxisType == AxisElementType.SecondaryValues || this.AxisType == AxisElementType.RowValues || this.AxisType == AxisElementType.PrimaryValues || this.AxisType == AxisElementType.LowValue || this.AxisType == AxisElementType.HighValue || this.AxisType == AxisElementType.V4 || this.ControlType == RelationalControlType.Gauge || this.ControlType == RelationalControlType.DialGauge || this.ControlType == RelationalControlType.BulletGraph || this.ControlType == RelationalControlType.LinearGauge)
                 {
-                    if (this.axisBox.DataEngine != null)
+                    if (this.DataEngine != null)
                     {
-                        if (this.axisBox.DataEngine.DataSourceName == schemaInfo.DataSourceName)
+                        if (this.DataEngine.DataSourceName == schemaInfo.DataSourceName)
                         {
                             if (schemaInfo.SchemaInfoCollection != null)
                             {
@@ -384,64 +384,64 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                     // Unlike the drop handler, only the first axis that contains
                                     // the field is cleaned up, in the order columns, rows,
                                     // calculations.
-                                    if ((this.axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName)))
+                                    if ((this.CurrentDashboardReprt.ActiveReport.ColumnElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName)))
                                     {
-                                        SchemaInfo schema = this.axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
-                                        this.previousDropIndex = this.axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.axisBox.AxisType.ToString().Equals(schema.AxisType.ToString())));
+                                        SchemaInfo schema = this.CurrentDashboardReprt.ActiveReport.ColumnElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
+                                        this.previousDropIndex = this.CurrentDashboardReprt.ActiveReport.ColumnElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.AxisType.ToString().Equals(schema.AxisType.ToString())));
                                         if (this.previousDropIndex != this.dropIndex)
                                         {
-                                            this.axisBox.CurrentDashboardReprt.ActiveReport.ColumnElements.Remove(schema);
-                                            this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                                            this.CurrentDashboardReprt.ActiveReport.ColumnElements.Remove(schema);
+                                            this.RefreshAxisElement(this.CurrentDashboardReprt);
 
                                         }
                                     }
-                                    else if ((this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName)))
+                                    else if ((this.CurrentDashboardReprt.ActiveReport.RowElements.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName)))
                                     {
-                                        SchemaInfo schema = this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
-                                        this.previousDropIndex = this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.axisBox.AxisType.ToString().Equals(schema.AxisType.ToString())));
+                                        SchemaInfo schema = this.CurrentDashboardReprt.ActiveReport.RowElements.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
+                                        this.previousDropIndex = this.CurrentDashboardReprt.ActiveReport.RowElements.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.AxisType.ToString().Equals(schema.AxisType.ToString())));
                                         if (this.previousDropIndex != this.dropIndex)
                                         {
-                                            this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Remove(schema);
-                                            this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                                            this.CurrentDashboardReprt.ActiveReport.RowElements.Remove(schema);
+                                            this.RefreshAxisElement(this.CurrentDashboardReprt);
 
                                         }
                                     }
-                                    else if ((this.axisBox.CurrentDashboardReprt.ActiveReport.Calculations.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName)))
+                                    else if ((this.CurrentDashboardReprt.ActiveReport.Calculations.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName)))
                                     {
-                                        SchemaInfo schema = this.axisBox.CurrentDashboardReprt.ActiveReport.Calculations.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
-                                        this.previousDropIndex = this.axisBox.CurrentDashboardReprt.ActiveReport.Calculations.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.axisBox.AxisType.ToString().Equals(schema.AxisType.ToString())));
+                                        SchemaInfo schema = this.CurrentDashboardReprt.ActiveReport.Calculations.FirstOrDefault(i => i.UniqueColumnName == schemaInfo.UniqueColumnName);
+                                        this.previousDropIndex = this.CurrentDashboardReprt.ActiveReport.Calculations.FindIndex(i => (i.UniqueColumnName == schemaInfo.UniqueColumnName && this.AxisType.ToString().Equals(schema.AxisType.ToString())));
                                         if (this.previousDropIndex != this.dropIndex)
                                         {
-                                            this.axisBox.CurrentDashboardReprt.ActiveReport.Calculations.Remove(schema);
-                                            this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                                            this.CurrentDashboardReprt.ActiveReport.Calculations.Remove(schema);
+                                            this.RefreshAxisElement(this.CurrentDashboardReprt);
 
                                         }
                                     }
 
 
-                                    this.axisBox.CurrentDashboardReprt.NotifyOnReportChanged();
+                                    this.CurrentDashboardReprt.NotifyOnReportChanged();
 
-                                    if (!this.axisBox.SchemaInfos.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
+                                    if (!this.SchemaInfos.Any(i => i.UniqueColumnName == schemaInfo.UniqueColumnName))
                                     {
-                                        if (this.axisBox.AxisType == AxisElementType.Value || this.axisBox.AxisType == AxisElementType.SecondaryValues || this.axisBox.AxisType == AxisElementType.RowValues || this.axisBox.AxisType == AxisElementType.LowValue || this.axisBox.AxisType == AxisElementType.V4 || this.axisBox.AxisType == AxisElementType.PrimaryValues || this.axisBox.AxisType == AxisElementType.HighValue)
+                                        if (this.AxisType == AxisElementType.Value || this.AxisType == AxisElementType.SecondaryValues || this.AxisType == AxisElementType.RowValues || this.AxisType == AxisElementType.LowValue || this.AxisType == AxisElementType.V4 || this.AxisType == AxisElementType.PrimaryValues || this.AxisType == AxisElementType.HighValue)
                                         {
 
                                             // Maps to the report axis the same way as the drop
                                             // handler, except that the fallback is Value rather
                                             // than Column.
-                                            schemaInfo.AxisType = this.axisBox.AxisType == AxisElementType.SecondaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.ColumnValues : this.axisBox.AxisType == AxisElementType.RowValues ? Syncfusion.Dashboard.Base.Data.AxisType.RowValues : this.axisBox.AxisType == AxisElementType.PrimaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.PrimaryValues : this.axisBox.AxisType == AxisElementType.LowValue ? Syncfusion.Dashboard.Base.Data.AxisType.LowValue : this.axisBox.AxisType == AxisElementType.HighValue ? Syncfusion.Dashboard.Base.Data.AxisType.HighValue : this.axisBox.AxisType == AxisElementType.V4 ? Syncfusion.Dashboard.Base.Data.AxisType.V4 : Syncfusion.Dashboard.Base.Data.AxisType.Value;
+                                            schemaInfo.AxisType = this.AxisType == AxisElementType.SecondaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.ColumnValues : this.AxisType == AxisElementType.RowValues ? Syncfusion.Dashboard.Base.Data.AxisType.RowValues : this.AxisType == AxisElementType.PrimaryValues ? Syncfusion.Dashboard.Base.Data.AxisType.PrimaryValues : this.AxisType == AxisElementType.LowValue ? Syncfusion.Dashboard.Base.Data.AxisType.LowValue : this.AxisType == AxisElementType.HighValue ? Syncfusion.Dashboard.Base.Data.AxisType.HighValue : this.AxisType == AxisElementType.V4 ? Syncfusion.Dashboard.Base.Data.AxisType.V4 : Syncfusion.Dashboard.Base.Data.AxisType.Value;
                                             this.isAdd = true;
 
                                         }
-                                        ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this.axisBox);
+                                        ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this);
 
-                                        DashboardDesigner.SetActAsType(schemaInfo, this.axisBox.ControlType, this.axisBox.AxisType);
+                                        DashboardDesigner.SetActAsType(schemaInfo, this.ControlType, this.AxisType);
                                         if (!DashboardCommandManagerInformation.IsInTransaction())
                                         {
                                             DashboardCommandManagerInformation.StartTransaction();
                                         }
 
-                                        DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.axisBox.CurrentDashboardReprt.ActiveReport, schemaInfo, this.axisBox.AxisType, this.isAdd, this.axisBox, this.hasDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
+                                        DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.CurrentDashboardReprt.ActiveReport, schemaInfo, this.AxisType, this.isAdd, this, this.hasDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
                                         this.command.Execute();
                                     }
 
@@ -456,7 +456,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                         else
                         {
 
-                            this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                            this.RefreshAxisElement(this.CurrentDashboardReprt);
 
                         }
 
@@ -465,7 +465,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                     else
                     {
 
-                        this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                        this.RefreshAxisElement(this.CurrentDashboardReprt);
                     }
 
 
@@ -484,11 +484,11 @@ namespace DashboardApplication.Modules.SchemaDesigner
                 if (schemaInfo != null)
                 {
                     // Dimensions may not go on value-type axes.
-                    if (schemaInfo.ColumnType == FieldType.Dimension && (this.axisBox.AxisType == AxisElementType.ColumnValues || this.axisBox.AxisType == AxisElementType.RowValues || this.axisBox.AxisType == AxisElementType.PrimaryValues || this.axisBox.AxisType == AxisElementType.HighValue || this.axisBox.AxisType == AxisElementType.LowValue || this.axisBox.AxisType == AxisElementType.Info || this.axisBox.AxisType == AxisElementType.Value))
+                    if (schemaInfo.ColumnType == FieldType.Dimension && (this.AxisType == AxisElementType.ColumnValues || this.AxisType == AxisElementType.RowValues || this.AxisType == AxisElementType.PrimaryValues || this.AxisType == AxisElementType.HighValue || this.AxisType == AxisElementType.LowValue || this.AxisType == AxisElementType.Info || this.AxisType == AxisElementType.Value))
                     {
                         AlertBox.Show(ResourceWrapper.AxisElementBoxMeasureAlertMessage, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.None, System.Windows.MessageBoxOptions.None);
                     }
-                    else if (schemaInfo.ColumnType == FieldType.Measure && this.axisBox.AxisType == AxisElementType.RowValues || this.axisBox.AxisType == AxisElementType.ColumnValues || this.axisBox.AxisType == AxisElementType.Value)
+                    else if (schemaInfo.ColumnType == FieldType.Measure && this.AxisType == AxisElementType.RowValues || this.AxisType == AxisElementType.ColumnValues || this.AxisType == AxisElementType.Value)
                     {
                         AlertBox.Show(ResourceWrapper.AxisElementBoxExpressionAlertMessage, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.None, System.Windows.MessageBoxOptions.None);
                     }
@@ -497,7 +497,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                         // Grids reject dimensions and expressions here. Measures are added with a
                         // relative-date notice, and the command is recorded as a non-add at index
                         // 0.
-                        if (this.axisBox.ControlType == RelationalControlType.DashboardGrid)
+                        if (this.ControlType == RelationalControlType.DashboardGrid)
                         {
                             if (schemaInfo.ColumnType == FieldType.Dimension || schemaInfo.ColumnType == FieldType.Expression)
                             {
@@ -506,10 +506,10 @@ namespace DashboardApplication.Modules.SchemaDesigner
                             else
                             {
                                 AlertBox.Show(ResourceWrapper.WidgetsRelativeDateRestrictDisplayColumnAndValueColumn, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.None, System.Windows.MessageBoxOptions.None);
-                                this.axisBox.AddNewScemaInfo(this.draggedSchema);
-                                ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this.axisBox);
+                                this.AddNewScemaInfo(this.draggedSchema);
+                                ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this);
 
-                                DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.axisBox.CurrentDashboardReprt.ActiveReport, schemaInfo, this.axisBox.AxisType, false, this.axisBox, false, 0, controlDesigner.RelationalSchemaDesigner));
+                                DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.CurrentDashboardReprt.ActiveReport, schemaInfo, this.AxisType, false, this, false, 0, controlDesigner.RelationalSchemaDesigner));
                                 this.command.Execute();
                             }
                         }
@@ -519,7 +519,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                             // A basic, non-stacked chart that already has a row, or any proportion
                             // chart, with drill-down off, asks whether to enable multi-level
                             // drill. The answer is stored on the control.
-                            if (this.selectedControl is DashboardEjChart && (this.selectedControl as DashboardEjChart).ChartType != SeriesType.StackingColumn && (this.selectedControl as DashboardEjChart).ChartType != SeriesType.StackingBar && (this.selectedControl as DashboardEjChart).EnableDrilldown == false && (this.selectedControl as DashboardEjChart).IsBasicChartType && this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 || this.selectedControl is DashboardEjProportionChart && (this.selectedControl as DashboardEjProportionChart).EnableDrilldown == false)
+                            if (this.selectedControl is DashboardEjChart && (this.selectedControl as DashboardEjChart).ChartType != SeriesType.StackingColumn && (this.selectedControl as DashboardEjChart).ChartType != SeriesType.StackingBar && (this.selectedControl as DashboardEjChart).EnableDrilldown == false && (this.selectedControl as DashboardEjChart).IsBasicChartType && this.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 || this.selectedControl is DashboardEjProportionChart && (this.selectedControl as DashboardEjProportionChart).EnableDrilldown == false)
                             {
                                 bool hasPreviousDropIndex = false;
                                 MessageBoxResult result = AlertBox.Show(ResourceWrapper.EnableMultipleLevelDrill, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.None, System.Windows.MessageBoxOptions.None);
@@ -538,16 +538,16 @@ namespace DashboardApplication.Modules.SchemaDesigner
                                 // single row level remains.
                                 if (result == MessageBoxResult.No)
                                 {
-                                    if (this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && ((this.axisBox.ControlType == RelationalControlType.Chart && !(this.selectedControl as DashboardEjChart).EnableDrilldown) || (this.axisBox.ControlType == RelationalControlType.ProportionChart && !(this.selectedControl as DashboardEjProportionChart).EnableDrilldown)) || (this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && this.axisBox.ControlType != RelationalControlType.Chart && this.axisBox.ControlType != RelationalControlType.ProportionChart))
+                                    if (this.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && ((this.ControlType == RelationalControlType.Chart && !(this.selectedControl as DashboardEjChart).EnableDrilldown) || (this.ControlType == RelationalControlType.ProportionChart && !(this.selectedControl as DashboardEjProportionChart).EnableDrilldown)) || (this.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && this.ControlType != RelationalControlType.Chart && this.ControlType != RelationalControlType.ProportionChart))
                                     {
                                         hasPreviousDropIndex = false;
-                                        this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.RemoveAt(0);
-                                        this.axisBox.SchemaInfos.RemoveAt(0);
+                                        this.CurrentDashboardReprt.ActiveReport.RowElements.RemoveAt(0);
+                                        this.SchemaInfos.RemoveAt(0);
                                     }
                                 }
-                                ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this.axisBox);
+                                ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this);
 
-                                DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.axisBox.CurrentDashboardReprt.ActiveReport, schemaInfo, this.axisBox.AxisType, true, this.axisBox, hasPreviousDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
+                                DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.CurrentDashboardReprt.ActiveReport, schemaInfo, this.AxisType, true, this, hasPreviousDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
                                 this.command.Execute();
 
                             }
@@ -555,7 +555,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
                             {
                                 // Re-dropping a row that already exists on a drill-enabled chart
                                 // or proportion chart asks the same drill question again.
-                                if (this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Any(c => c.UniqueColumnName == schemaInfo.UniqueColumnName) && (this.enableDrill && (this.axisBox.ControlType == RelationalControlType.ProportionChart || this.axisBox.ControlType == RelationalControlType.Chart)))
+                                if (this.CurrentDashboardReprt.ActiveReport.RowElements.Any(c => c.UniqueColumnName == schemaInfo.UniqueColumnName) && (this.enableDrill && (this.ControlType == RelationalControlType.ProportionChart || this.ControlType == RelationalControlType.Chart)))
                                 {
                                     bool hasPreviousDropIndex = false;
                                     MessageBoxResult result = AlertBox.Show(ResourceWrapper.EnableMultipleLevelDrill, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.None, System.Windows.MessageBoxOptions.None);
@@ -572,27 +572,27 @@ namespace DashboardApplication.Modules.SchemaDesigner
 
                                     if (result == MessageBoxResult.No)
                                     {
-                                        if (this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && ((this.axisBox.ControlType == RelationalControlType.Chart && !(this.selectedControl as DashboardEjChart).EnableDrilldown) || (this.axisBox.ControlType == RelationalControlType.ProportionChart && !(this.selectedControl as DashboardEjProportionChart).EnableDrilldown)) || (this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && this.axisBox.ControlType != RelationalControlType.Chart && this.axisBox.ControlType != RelationalControlType.ProportionChart))
+                                        if (this.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && ((this.ControlType == RelationalControlType.Chart && !(this.selectedControl as DashboardEjChart).EnableDrilldown) || (this.ControlType == RelationalControlType.ProportionChart && !(this.selectedControl as DashboardEjProportionChart).EnableDrilldown)) || (this.CurrentDashboardReprt.ActiveReport.RowElements.Count >= 1 && this.ControlType != RelationalControlType.Chart && this.ControlType != RelationalControlType.ProportionChart))
                                         {
                                             hasPreviousDropIndex = false;
-                                            this.axisBox.CurrentDashboardReprt.ActiveReport.RowElements.RemoveAt(0);
-                                            this.axisBox.SchemaInfos.RemoveAt(0);
+                                            this.CurrentDashboardReprt.ActiveReport.RowElements.RemoveAt(0);
+                                            this.SchemaInfos.RemoveAt(0);
                                         }
                                     }
-                                    ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this.axisBox);
+                                    ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this);
 
-                                    DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.axisBox.CurrentDashboardReprt.ActiveReport, schemaInfo, this.axisBox.AxisType, true, this.axisBox, hasPreviousDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
+                                    DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.CurrentDashboardReprt.ActiveReport, schemaInfo, this.AxisType, true, this, hasPreviousDropIndex, this.dropIndex, controlDesigner.RelationalSchemaDesigner));
                                     this.command.Execute();
 
                                 }
                                 else
                                 {
 
-                                    ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this.axisBox);
+                                    ControlDesigner controlDesigner = ResizingAdorner.FindParent<ControlDesigner>(this);
 
                                     // In every other case the field is added without a drop
                                     // position.
-                                    DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.axisBox.CurrentDashboardReprt.ActiveReport, schemaInfo, this.axisBox.AxisType, true, this.axisBox, false, 0, controlDesigner.RelationalSchemaDesigner));
+                                    DashboardCommandManagerInformation.SetCommand(new AxisElementChangedCommand(this.CurrentDashboardReprt.ActiveReport, schemaInfo, this.AxisType, true, this, false, 0, controlDesigner.RelationalSchemaDesigner));
                                     this.command.Execute();
                                 }
                             }
@@ -608,7 +608,7 @@ namespace DashboardApplication.Modules.SchemaDesigner
 
                 else
                 {
-                    this.axisBox.RefreshAxisElement(this.axisBox.CurrentDashboardReprt);
+                    this.RefreshAxisElement(this.CurrentDashboardReprt);
                 }
 
             }

@@ -46,12 +46,6 @@ namespace DashboardApplication.Modules.SchemaDesigner
             set { this.SetValue(ControlNameProperty, value); }
         }
 
-        /// <summary>The box itself, as the drop handling refers to it.</summary>
-        private AxisElementBox axisBox
-        {
-            get { return this; }
-        }
-
         /// <summary>The widget selected in the designer.</summary>
         private FrameworkElement selectedControl
         {
