@@ -500,27 +500,9 @@ namespace DashboardApplication.DataConnection.DataProvider
                     }
                     catch (Exception exForce)
                     {
-                        // The string is expected to have the account name in its second ';' part
-                        // and the account key in its third, each written as key=value. This is
-                        // used to pick a more specific message when those parts are present.
-                        var connectionParameters = connectionString.Split(';');
-                        if (connectionParameters.Length > 1 && connectionParameters[1].Split('=').Length > 1 &&
-                            string.IsNullOrEmpty(connectionParameters[1].Split('=')[1]))
-                        {
-                            AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK,
-                                MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None);
-                        }
-                        else if (connectionParameters.Length > 2 && connectionParameters[2].Split('=').Length > 1 &&
-                            string.IsNullOrEmpty(connectionParameters[2].Split('=')[1]))
-                        {
-                            AlertBox.Show(ResourceWrapper.AccountKeyShouldNotEmpty, MessageBoxButton.OK,
-                                MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None);
-                        }
-                        else
-                        {
-                            AlertBox.Show(exForce.Message, MessageBoxButton.OK, MessageBoxImage.Information,
-                                MessageBoxResult.None, MessageBoxOptions.None);
-                        }
+                        // The same message as the wizard's test and connect pick (the icons
+                        // Information and Asterisk are one value).
+                        DataSourceWizardViewModel.ShowAzureConnectionStringError(connectionString, exForce);
                         return false;
                     }
                 #pragma warning restore CA1031 // DoNotCatchGeneralExceptionTypes

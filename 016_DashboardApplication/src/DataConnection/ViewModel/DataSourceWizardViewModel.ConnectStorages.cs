@@ -364,7 +364,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 catch (Exception ex)
                 {
-                    ShowAzureConnectionStringError(ex);
+                    ShowAzureConnectionStringError(this.ConnectionString, ex);
 
                     // Any parse failure stops the connect, so the background load never starts
                     // with an unparsable string.

@@ -505,7 +505,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             catch (Exception ex)
             {
                 IsFirstCall = true;
-                ShowAzureConnectionStringError(ex);
+                ShowAzureConnectionStringError(this.ConnectionString, ex);
                 return;
             }
             // The success alert is reached only when Parse did not throw, because the catch block
@@ -514,17 +514,17 @@ namespace DashboardApplication.DataConnection.ViewModel
         }
 
         /// <summary>
-        /// Tells why an Azure Table Storage connection string did not parse, for the test and the
-        /// connect alike.
+        /// Tells why an Azure Table Storage connection string did not parse, for the test, the
+        /// connect and the wizard's connection check alike.
         /// </summary>
-        private void ShowAzureConnectionStringError(Exception ex)
+        internal static void ShowAzureConnectionStringError(string connectionString, Exception ex)
         {
             // The string is assumed to follow the standard layout, with the account name in the
             // second ';' segment and the key in the third. For example,
             // "DefaultEndpointsProtocol=https;AccountName=;AccountKey=k" splits so that segment 1 is
             // "AccountName=", and its value after '=' is "", which triggers the empty-name alert. A
             // string with fewer segments, or a segment without '=', gets the parser's own message.
-            string[] connectionStringProperties = this.ConnectionString.Split(';');
+            string[] connectionStringProperties = connectionString.Split(';');
             if (connectionStringProperties.Length > 1 && connectionStringProperties[1].IndexOf('=') >= 0 && string.IsNullOrEmpty(connectionStringProperties[1].Split('=')[1]))
             {
                 AlertBox.Show(ResourceWrapper.AccountNameShouldNotEmpty, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.None, MessageBoxOptions.None);
