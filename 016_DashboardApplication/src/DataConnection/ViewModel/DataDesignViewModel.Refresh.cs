@@ -174,9 +174,9 @@ namespace DashboardApplication.DataConnection.ViewModel
         }
 
         /// <summary>
-        /// Finds a table chosen before in a reloaded file schema.
+        /// Finds a table chosen before in a reloaded file or integrated database schema.
         /// </summary>
-        private sealed class FileTableMatch
+        private sealed class SelectedTableMatch
         {
             /// <summary>
             /// The table chosen before.
@@ -213,25 +213,6 @@ namespace DashboardApplication.DataConnection.ViewModel
             internal void RetainSchema()
             {
                 this.refresh.viewModel.RetainTableSchema(this.SchemaInfoCollection);
-            }
-        }
-
-        /// <summary>
-        /// Finds a table chosen before in a reloaded integrated database schema.
-        /// </summary>
-        private sealed class RdbTableMatch
-        {
-            /// <summary>
-            /// The table chosen before.
-            /// </summary>
-            internal SchemaInfo table;
-
-            /// <summary>
-            /// Whether the schema entry is the table chosen before.
-            /// </summary>
-            internal bool IsSameTable(SchemaInfo schema)
-            {
-                return schema.Key == this.table.Key;
             }
         }
     }

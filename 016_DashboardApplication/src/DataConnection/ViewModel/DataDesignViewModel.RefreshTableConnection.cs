@@ -151,7 +151,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     // no longer exists in the schema is skipped without error.
                     foreach (SchemaInfo table in viewModel.SelectedTables)
                     {
-                        var tableMatch = new FileTableMatch();
+                        var tableMatch = new SelectedTableMatch();
                         tableMatch.table = table;
                         SchemaInfo schema = tabelSchenmaInfo.Find(tableMatch.IsSameTable);
                         if (schema != null)
@@ -404,7 +404,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                     e.Result = schemaState.SchemaInfoCollection;
                     foreach (SchemaInfo table in viewModel.SelectedTables)
                     {
-                        var tableMatch = new RdbTableMatch();
+                        var tableMatch = new SelectedTableMatch();
                         tableMatch.table = table;
                         SchemaInfo schema = schemaState.SchemaInfoCollection.Find(tableMatch.IsSameTable);
                         if (schema != null)
