@@ -639,9 +639,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     // SelectedTables is rebuilt in the saved order without duplicates. Captions
                     // with no match are skipped.
-                    if (SelectedTables.Find(i => i.Caption == y.Caption) != null && !tempoSelectedTables.Contains(SelectedTables.Find(i => i.Caption == y.Caption)) && SelectedTables.Count > 0)
+                    SchemaInfo selectedTable = SelectedTables.Find(i => i.Caption == y.Caption);
+                    if (selectedTable != null && !tempoSelectedTables.Contains(selectedTable))
                     {
-                        tempoSelectedTables.Add(SelectedTables.Find(i => i.Caption == y.Caption));
+                        tempoSelectedTables.Add(selectedTable);
                     }
                 });
 
@@ -651,9 +652,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     // For query sources the details list is built from the selected tables by
                     // caption. Otherwise it is built from the saved schema itself by unique name.
-                    if (this.SelectedTables.Find(i => i.Caption == y.Caption) != null && !tempSchemaInfoCollection.Contains(this.SelectedTables.Find(i => i.Caption == y.Caption)))
+                    SchemaInfo selectedTable = this.SelectedTables.Find(i => i.Caption == y.Caption);
+                    if (selectedTable != null && !tempSchemaInfoCollection.Contains(selectedTable))
                     {
-                        tempSchemaInfoCollection.Add(this.SelectedTables.Find(i => i.Caption == y.Caption));
+                        tempSchemaInfoCollection.Add(selectedTable);
                     }
                 });
             }
