@@ -191,7 +191,7 @@ namespace DashboardApplication
 
                 // The engine that each filter element is added with. A null data source is checked
                 // first, so ContainsKey does not throw and the engine becomes null.
-                var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[Convert.ToString(item.DataSource, CultureInfo.InvariantCulture)].DataEngine : null;
+                var engine = item.DataSource != null && DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary.ContainsKey(item.DataSource) ? DataConnection.ViewModel.DataSourceWizardViewModel.RdbDictionary[item.DataSource].DataEngine : null;
 
                 if (item is FilterPanelComboBox)
                 {
