@@ -201,9 +201,9 @@ namespace DashboardApplication.Serialization
                                 // container's source becomes UniqueDataSourceName when a new entry
                                 // is added below. It is computed only when the container's
                                 // source is connected.
-                                if (DataSourceWizardViewModel.RdbDictionary.Any(j => j.Key == container.DataSource))
+                                if (container.DataSource != null && rdbDictionary.ContainsKey(container.DataSource))
                                 {
-                                    kpiDataSource = "DataSource_" + DataSourceWizardViewModel.RdbDictionary.FirstOrDefault(j => j.Key == container.DataSource).Value.DataSourceId;
+                                    kpiDataSource = "DataSource_" + rdbDictionary[container.DataSource].DataSourceId;
                                 }
                                 if (match3.Success)
                                 {
