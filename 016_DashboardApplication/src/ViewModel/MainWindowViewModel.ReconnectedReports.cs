@@ -236,26 +236,24 @@ using System.ServiceModel;
 
             // The loop covers only the node just added. Nodes from earlier calls keep their own
             // columns.
-            new List<SchemaInfo> { this.SchemaInfoCollection.Last() }.ForEach(k =>
+            SchemaInfo k = this.SchemaInfoCollection.Last();
+            foreach (DataColumn columnInfo in tableColumnInfo.Columns)
             {
-                foreach (DataColumn columnInfo in tableColumnInfo.Columns)
+                k.SchemaInfoCollection.Add(new SchemaInfo
                 {
-                    k.SchemaInfoCollection.Add(new SchemaInfo
-                    {
-                        ColumnName = columnInfo.ColumnName,
-                        Caption = columnInfo.ColumnName,
-                        Parent = k,
-                        IsSelected = true,
-                        UniqueColumnName = columnInfo.ColumnName,
-                        DataSourceName = datasourceName,
-                        TreeNodeType = NodeType.ColumnType,
-                        ActualDataType = columnInfo.DataType.Name,
-                        DataType = ManagedType.GetManagedType(columnInfo.DataType.Name).Name,
-                        DefaultDataType = ManagedType.GetManagedType(columnInfo.DataType.Name).Name,
-                        Key = "[" + columnInfo.ColumnName + "]"
-                    });
-                }
-            });
+                    ColumnName = columnInfo.ColumnName,
+                    Caption = columnInfo.ColumnName,
+                    Parent = k,
+                    IsSelected = true,
+                    UniqueColumnName = columnInfo.ColumnName,
+                    DataSourceName = datasourceName,
+                    TreeNodeType = NodeType.ColumnType,
+                    ActualDataType = columnInfo.DataType.Name,
+                    DataType = ManagedType.GetManagedType(columnInfo.DataType.Name).Name,
+                    DefaultDataType = ManagedType.GetManagedType(columnInfo.DataType.Name).Name,
+                    Key = "[" + columnInfo.ColumnName + "]"
+                });
+            }
         }
 
         /// <summary>
