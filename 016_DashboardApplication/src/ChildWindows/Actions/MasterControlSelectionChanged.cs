@@ -175,8 +175,9 @@ namespace DashboardApplication.ChildWindows.Actions
                             ReportSchemaSources = GetSelectedReport.ColumnElements.Concat(GetSelectedReport.RowElements.Concat(GetSelectedReport.Calculations)).ToList();
                     }
 
-                    BindingDetail savedBindingDetail = Target.ParameterSettingViewModel.BindingCollection.Count > 0 ? Target.ParameterSettingViewModel.BindingCollection.FirstOrDefault(j => j.SourceDetail.ControlName == (GetSelectedReport != null ? GetSelectedReport.ReportName : null) && j.TargetDetail.Caption == field.Caption) : null;
-                    BindingDetail existingMasterWidgetDetail = SourceMasterWidget != null ? SourceMasterWidget.BindingDetails.FirstOrDefault(j => j.SourceDetail.ControlName == (GetSelectedReport != null ? GetSelectedReport.ReportName : null) && j.TargetDetail.Caption == field.Caption) : savedBindingDetail;
+                    string selectedReportName = GetSelectedReport != null ? GetSelectedReport.ReportName : null;
+                    BindingDetail savedBindingDetail = Target.ParameterSettingViewModel.BindingCollection.Count > 0 ? Target.ParameterSettingViewModel.BindingCollection.FirstOrDefault(j => j.SourceDetail.ControlName == selectedReportName && j.TargetDetail.Caption == field.Caption) : null;
+                    BindingDetail existingMasterWidgetDetail = SourceMasterWidget != null ? SourceMasterWidget.BindingDetails.FirstOrDefault(j => j.SourceDetail.ControlName == selectedReportName && j.TargetDetail.Caption == field.Caption) : savedBindingDetail;
                     if (SourceMasterWidget != null)
                     {
                         // Removing the matched binding keeps it from being matched again for
@@ -220,7 +221,7 @@ namespace DashboardApplication.ChildWindows.Actions
                     {
                         SourceDetail = new Source()
                         {
-                            ControlName = GetSelectedReport != null ? GetSelectedReport.ReportName : null,
+                            ControlName = selectedReportName,
                             UniqueColumnName = existingMasterWidgetDetail != null ? existingMasterWidgetDetail.SourceDetail.UniqueColumnName : null,
 
                         },
