@@ -1456,15 +1456,14 @@ namespace DashboardConnectionSwitcher.ViewModel
                     return;
                 }
 
-                this.TestConnectionStringForEachConnectionType(true);
+                this.TestConnectionStringForEachConnectionType();
             }
         }
 
         /// <summary>
         /// To Testconnection for all the connection which is present in the tool.
         /// </summary>
-        /// <param name="isTestConnection">TO specifies whether it is from test connection or convert the sydx.</param> 
-        private void TestConnectionStringForEachConnectionType(bool isTestConnection)
+        private void TestConnectionStringForEachConnectionType()
         {
             BackgroundWorker background = new BackgroundWorker();
             background.DoWork += (obje, args) =>
@@ -1477,9 +1476,9 @@ namespace DashboardConnectionSwitcher.ViewModel
             background.RunWorkerCompleted += (obje, args) =>
             {
                 this.SwitcherViewModel.ProcessingIndicatorVisibility = false;
-                // The success message is shown only for an explicit test, not when this runs as
-                // part of Next.
-                if (this.SwitcherViewModel.IsConnectionSuccess & isTestConnection)
+                // Only the Test Connection command runs this (Next tests on a worker of its own),
+                // so a successful test always shows the message.
+                if (this.SwitcherViewModel.IsConnectionSuccess)
                 {
                     AlertBox.Show("Test connection successful.", MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.None, MessageBoxOptions.None);
                 }
