@@ -158,14 +158,16 @@ namespace Syncfusion.DashboardService
                 // Bubble size comes from the third format field when it exists and otherwise from
                 // the measure value itself.
                 double size = (formatField.Count > 2) ? (row.Row[formatField[2].ColumnName] != DBNull.Value && row.Row[formatField[2].ColumnName] != null) ? Convert.ToDouble(row.Row[formatField[2].ColumnName], CultureInfo.InvariantCulture) : 0 : (row.Row[formatField[1].ColumnName] != DBNull.Value && row.Row[formatField[1].ColumnName] != null) ? Convert.ToDouble(row.Row[formatField[1].ColumnName], CultureInfo.InvariantCulture) : 0;
+                // The measure value, with a null cell counted as 0.
+                double value = (row.Row[formatField[1].ColumnName] != DBNull.Value && row.Row[formatField[1].ColumnName] != null) ? Convert.ToDouble(row.Row[formatField[1].ColumnName], CultureInfo.InvariantCulture) : 0;
                 // Every point uses x = "Grand Total". With percentage format and a non-zero
                 // sumValue, the label is y / sumValue * 100 rounded to 2 places, for example 25 /
                 // 200 gives "12.5%".
                 return new
                 {
                     x = "Grand Total",
-                    y = (row.Row[formatField[1].ColumnName] != DBNull.Value && row.Row[formatField[1].ColumnName] != null) ? Convert.ToDouble(row.Row[formatField[1].ColumnName], CultureInfo.InvariantCulture) : 0,
-                    text = (sumValue != 0 && formatField[1].FormatProp.FormatType == DataValueFormat.Percentage) ? (Math.Round((((row.Row[formatField[1].ColumnName] != DBNull.Value && row.Row[formatField[1].ColumnName] != null) ? Convert.ToDouble(row.Row[formatField[1].ColumnName], CultureInfo.InvariantCulture) : 0) / sumValue) * 100, 2)).ToString(CultureInfo.InvariantCulture) + "%" : this.ApplyChartDataLabel("Grand Total", (row.Row[formatField[1].ColumnName] != DBNull.Value && row.Row[formatField[1].ColumnName] != null) ? Convert.ToDouble(row.Row[formatField[1].ColumnName], CultureInfo.InvariantCulture) : 0, formatField[1].FormatType == DataValueFormat.Percentage ? "Percentage" : "Value", total, formatField, false, null),
+                    y = value,
+                    text = (sumValue != 0 && formatField[1].FormatProp.FormatType == DataValueFormat.Percentage) ? (Math.Round((value / sumValue) * 100, 2)).ToString(CultureInfo.InvariantCulture) + "%" : this.ApplyChartDataLabel("Grand Total", value, formatField[1].FormatType == DataValueFormat.Percentage ? "Percentage" : "Value", total, formatField, false, null),
                     size = size,
                     color = GetAggregationText(column, dataEngine.ConnectionType) + column.Caption,
                     tooltip = (bubble != null) ? GetAggregationText(bubble, dataEngine.ConnectionType) + bubble.Caption + " : " + FormattingEngine.GetFormattedText(size, bubble) : null,
