@@ -446,9 +446,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 if (columnChanged)
                 {
-                    // The same report is pruned both through the widget's own dashboard report and
-                    // through the given one, which may be a separate instance. The call after the
-                    // null check runs again even when currentDashboardReport is null.
+                    // The report is pruned both through the widget's own dashboard report and
+                    // through the given one, when there is one, which may be a separate instance.
                     if (dashboardControl.CurrentDashboardReport.Reports[dashboardControl.Name] != null)
                     {
                         RemoveSchemasFromReport(dashboardControl.CurrentDashboardReport.Reports[dashboardControl.Name], dashboardControl);
@@ -456,7 +455,6 @@ namespace DashboardApplication.DataConnection.ViewModel
                         {
                             RemoveSchemasFromReport(currentDashboardReport.Reports[dashboardControl.Name], dashboardControl);
                         }
-                        RemoveSchemasFromReport(currentDashboardReport.Reports[dashboardControl.Name], dashboardControl);
                     }
                     DataColumnChanged(dashboardControl);
                     isActiveReport = true;
