@@ -427,19 +427,19 @@ namespace DashboardApplication.DataConnection.ViewModel
                 // opened before the query runs.
                 if (this.OdbcDbmsServerType == OdbcDbmsType.General && this.ConnectionType == ConnectionProviderType.Sql)
                 {
-                    if (this.ConnectionOption == ConnectionOption.File)
-                    {
-                        this.DbConnection = new System.Data.SqlClient.SqlConnection(this.DataEngine.ConnectionString);
-                        this.DbConnection.Open();
-                    }
-
-                    if (this.DbConnection.State == System.Data.ConnectionState.Closed)
-                    {
-                        this.DbConnection.Open();
-                    }
-
                     try
                     {
+                        if (this.ConnectionOption == ConnectionOption.File)
+                        {
+                            this.DbConnection = new System.Data.SqlClient.SqlConnection(this.DataEngine.ConnectionString);
+                            this.DbConnection.Open();
+                        }
+
+                        if (this.DbConnection.State == System.Data.ConnectionState.Closed)
+                        {
+                            this.DbConnection.Open();
+                        }
+
                         // The SchemaProvider is reused if one exists. Its parameter lists are
                         // cleared and refilled, so only the current parameters are sent with the
                         // query.
