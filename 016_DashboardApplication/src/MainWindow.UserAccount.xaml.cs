@@ -199,17 +199,16 @@ namespace DashboardApplication
                         logon.ShowDialog();
                         if (logon.LogOnViewModel.IsCanceled == true)
                         {
-                            // CurrentUser is cleared before RemoveUser is called, so RemoveUser
-                            // receives null here; keep this order in mind before relying on
-                            // RemoveUser to drop a specific account.
-                            this.UserManager.CurrentUser = null;
+                            // The account whose saved login failed is removed before it stops
+                            // being the current user.
                             this.UserManager.RemoveUser(this.UserManager.CurrentUser);
+                            this.UserManager.CurrentUser = null;
                         }
                     }
                     else
                     {
-                        this.UserManager.CurrentUser = null;
                         this.UserManager.RemoveUser(this.UserManager.CurrentUser);
+                        this.UserManager.CurrentUser = null;
                     }
                 }
                 finally
