@@ -273,7 +273,7 @@ namespace DashboardApplication.DataConnection.ViewModel
         {
             // A text value is appended only when one was typed; if StaticListValue is null,
             // control falls through to the later branches, and with the Text type selected it
-            // returns an empty collection.
+            // returns the values already listed.
             if (this.Model.SelectedDataType == DashboardParameterDataType.Text && this.Model.StaticListValue != null)
             {
                 // The per-type collection is the same instance as ValueCollection, so adding to it
@@ -352,7 +352,7 @@ namespace DashboardApplication.DataConnection.ViewModel
             }
             else
             {
-                return new ObservableCollection<string>();
+                return this.Model.ValueCollection ?? new ObservableCollection<string>();
             }
         }
 
