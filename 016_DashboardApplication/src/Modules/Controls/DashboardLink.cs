@@ -141,12 +141,12 @@ namespace DashboardApplication.Modules.Controls
         {
             // PassingParameters and MasterWidgetCollection are assigned by reference, so the copy
             // and the source share the same two lists and a change through either is seen by both.
-            // The lists the constructor created for the copy are discarded. ReportUniqueName is
-            // not copied and stays null on the new instance.
+            // The lists the constructor created for the copy are discarded.
             DashboardLink dashboardLink = new DashboardLink
             {
                 ReportUrlPath = this.ReportUrlPath,
                 ReportDisplayName = this.ReportDisplayName,
+                ReportUniqueName = this.ReportUniqueName,
                 IsReportLinked = this.IsReportLinked,
                 PassingParameters = this.PassingParameters,
                 MasterWidgetCollection = this.MasterWidgetCollection,
