@@ -56,7 +56,8 @@ namespace DashboardApplication.Model.DashboardCommandManager
         [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "item")]
         public void Execute()
         {
-            _dataEngine = _dataEngine == null ? DataSourceWizardViewModel.RdbDictionary[_dataEngine.DataSourceName].DataEngine : _dataEngine;
+            // Without an engine from the designer, the engine of the field's own data source is used.
+            _dataEngine = _dataEngine == null ? DataSourceWizardViewModel.RdbDictionary[_schema.DataSourceName].DataEngine : _dataEngine;
             _currentReport = _currentReport == null ? _mainWindow.DashboardDesigner.CurrentDashboardReport : _currentReport;
             // Custom widgets keep their current active report. For all other widgets, the
             // command's report is made active before the lists are edited.
