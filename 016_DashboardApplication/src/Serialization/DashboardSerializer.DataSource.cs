@@ -555,7 +555,9 @@ namespace DashboardApplication.Serialization
                         }
                     }
                     // Diagram position comes from the table layout saved under the table's unique
-                    // name. A table with no stored layout is placed at 0,0.
+                    // name. A table with no stored layout is placed at 0,0. schemaInfos holds one
+                    // entry per table, without the "Expression Fields" entries: the tables saved so
+                    // far give this table's place in it.
                     var primaryTableInfo = connectionProperties.TablePositions.FirstOrDefault(selectedTable => selectedTable.Name == connectionProperties.SchemaDetails[i].UniqueColumnName);
                     var table = new Table
                     {
@@ -569,10 +571,10 @@ namespace DashboardApplication.Serialization
                         LocationX = primaryTableInfo != null ? primaryTableInfo.Left : 0.0,
                         LocationY = primaryTableInfo != null ? primaryTableInfo.Top : 0.0,
                         NodeType = connectionProperties.SchemaDetails[i].TreeNodeType,
-                        PrimaryKeyColumn = (fromPublish && isExtract && publishModel != null) ? schemaInfos[i].PrimaryKeyColumn : connectionProperties.SchemaDetails[i].PrimaryKeyColumn,
-                        TableKey = (fromPublish && isExtract && publishModel != null) ? schemaInfos[i].Key : connectionProperties.SchemaDetails[i].Key,
-                        ObjectInfo = (fromPublish && isExtract && publishModel != null) ? schemaInfos[i].ObjectInfo : connectionProperties.SchemaDetails[i].ObjectInfo,
-                        ExtractKey = (fromPublish && isExtract && publishModel != null) ? schemaInfos[i].ExtractKey : connectionProperties.SchemaDetails[i].ExtractKey,
+                        PrimaryKeyColumn = (fromPublish && isExtract && publishModel != null) ? schemaInfos[tableInfos.Count].PrimaryKeyColumn : connectionProperties.SchemaDetails[i].PrimaryKeyColumn,
+                        TableKey = (fromPublish && isExtract && publishModel != null) ? schemaInfos[tableInfos.Count].Key : connectionProperties.SchemaDetails[i].Key,
+                        ObjectInfo = (fromPublish && isExtract && publishModel != null) ? schemaInfos[tableInfos.Count].ObjectInfo : connectionProperties.SchemaDetails[i].ObjectInfo,
+                        ExtractKey = (fromPublish && isExtract && publishModel != null) ? schemaInfos[tableInfos.Count].ExtractKey : connectionProperties.SchemaDetails[i].ExtractKey,
                     };
 
                     if (fieldInfos != null)
