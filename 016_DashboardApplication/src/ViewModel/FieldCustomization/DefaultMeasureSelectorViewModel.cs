@@ -176,8 +176,9 @@ namespace DashboardApplication.ViewModel.FieldCustomization
         public void OnExecuted(object parameter)
         {
             // Only the "OK" parameter writes the default measure back; any other value, including
-            // null, closes the dialog without a change. SelectedNode must be non-null on OK.
-            if (parameter != null && parameter.ToString().Equals("OK")) 
+            // null, closes the dialog without a change. OK before any measure is clicked keeps
+            // the default as it was (the one shown checked, or none).
+            if (parameter != null && parameter.ToString().Equals("OK") && SelectedNode != null)
             {
                 SchemaInfoNode.DefaultMeasure = SelectedNode.UniqueColumnName;
             }
