@@ -105,8 +105,8 @@ namespace DashboardApplication.ViewModel.FieldCustomization
         }
 
         /// <summary>
-        /// Sets ErrorMessage and shows the error on failure. Only the case where both dates are
-        /// empty is rejected here, so one empty date reaches the conversions below.
+        /// Sets ErrorMessage and shows the error on failure. A range needs both dates, so an
+        /// empty start or end date is rejected before the conversions below.
         /// </summary>
         private bool ValidateCustomRelativeDates()
         {
@@ -116,14 +116,14 @@ namespace DashboardApplication.ViewModel.FieldCustomization
                 ShowError = Visibility.Visible;
                 return false;
             }
-            else if (string.IsNullOrEmpty(StartDate) && string.IsNullOrEmpty(EndDate))
+            else if (string.IsNullOrEmpty(StartDate) || string.IsNullOrEmpty(EndDate))
             {
                 ErrorMessage = "Start and End date value should not be empty.";
                 ShowError = Visibility.Visible;
                 return false;
             }
             // Dates are parsed with the invariant culture, so the text must be in an
-            // invariant-readable form. A null string converts to DateTime.MinValue.
+            // invariant-readable form.
             DateTime tempStartDate = Convert.ToDateTime(StartDate, CultureInfo.InvariantCulture);
             DateTime tempEndDate = Convert.ToDateTime(EndDate, CultureInfo.InvariantCulture);
             // Equal start and end dates are accepted; only a start after the end is rejected.
