@@ -108,10 +108,11 @@ namespace DashboardApplication.ViewModel
                     {
                         try
                         {
-                            // The same empty value is used as the temp connection string, the
-                            // engine's internal connection string and the extract destination. All
-                            // three must stay identical for the copied tables to be found again.
-                            string internalConnectionString = string.Empty;
+                            // The same extract file, a new one beneath the environment folder's
+                            // TempDB directory, is used as the temp connection string, the engine's
+                            // internal connection string and the extract destination. All three
+                            // must stay identical for the copied tables to be found again.
+                            string internalConnectionString = SQLiteExtracter.GetInternalSqliteConnectionString(null, this.EnvironmentFolder + "TempDB\\");
 
                             relationalConnectionProperties.TempConnectionString =
                                 internalConnectionString;
