@@ -430,7 +430,7 @@ namespace Syncfusion.Dashboard.JavaScript
                             parentType = "ALL MEMBERS";
                         if (dataManager.CurrentReport.DrillType == DrillType.Position)
                         {
-                            List<PositionInfo> positions = new ObjectStateFormatter().Deserialize(drilledSeries[5]) as List<PositionInfo>;
+                            List<PositionInfo> positions = Olap.Utils.DeserializePositions(drilledSeries[5]);
                             PivotCellDescriptorType type = (PivotCellDescriptorType)int.Parse(drilledSeries[6]);
                             drillMember.ParentHierarchy = drilledSeries[7];
                             ExpandableState tempState = (ExpandableState)int.Parse(drilledSeries[8]);

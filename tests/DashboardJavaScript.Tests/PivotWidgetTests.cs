@@ -73,6 +73,21 @@ namespace DashboardJavaScript.Tests
             Assert.Equal("[[200,0],[25,500]]", new JavaScriptSerializer().Serialize(drilled["points_Y"]));
         }
 
+        private static string DrillByPosition(object positions)
+        {
+            return "[Sales].[Country]::[Sales].[Country].[Country]::France::[Sales].[All]::All]::" + new System.Web.UI.ObjectStateFormatter().Serialize(positions) + "::1::[Sales]::0";
+        }
+
+        [Fact]
+        public void ChartDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType()
+        {
+            var positions = new List<Syncfusion.Olap.Data.PositionInfo> { new Syncfusion.Olap.Data.PositionInfo { Members = { new Syncfusion.Olap.Data.Member { UniqueName = "[Sales].[Country].&[France]" } } } };
+            var manager = new Syncfusion.Olap.Manager.OlapDataManager();
+
+            Assert.False(new PivotChart().GetJsonData("drilldown", manager, DrillByPosition(positions)).ContainsKey("Exception"));
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(new PivotChart().GetJsonData("drilldown", manager, DrillByPosition(new List<string> { "France" }))["Exception"]);
+        }
+
         [Theory]
         [InlineData(false, Syncfusion.PivotAnalysis.Base.SummaryType.DoubleTotalSum, 875d)]
         [InlineData(true, Syncfusion.PivotAnalysis.Base.SummaryType.DoubleAverage, 218.75d)]

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using Syncfusion.Olap.Data;
 using Syncfusion.Olap.Engine;
@@ -69,6 +71,36 @@ namespace Syncfusion.Dashboard.JavaScript.Olap
                 ? string.Join("##", positions.SelectMany(p => p.Members).Select(m => m.UniqueName))
                 : member.UniqueName;
             return string.Join("::", uniqueName, member.LevelUniqueName, member.Caption ?? cell.CellValue, ((int)cell.ExpandableState).ToString());
+        }
+
+        /// <summary>
+        /// The drill positions that ObjectStateFormatter packed, read back with only the position types
+        /// allowed: any other type in the text is refused with a SerializationException.
+        /// </summary>
+        public static List<PositionInfo> DeserializePositions(string text)
+        {
+            using (var stream = new MemoryStream(Convert.FromBase64String(text)))
+            {
+                // The formatter's two marker bytes and value token, then the length of the binary
+                // graph in 7-bit groups, come before the graph itself.
+                stream.Position = 3;
+                int b;
+                do b = stream.ReadByte(); while (b > 0x7F);
+                return new BinaryFormatter { Binder = new PositionsBinder() }.Deserialize(stream) as List<PositionInfo>;
+            }
+        }
+
+        private sealed class PositionsBinder : SerializationBinder
+        {
+            private static readonly Type[] Allowed = { typeof(List<PositionInfo>), typeof(PositionInfo), typeof(List<Member>), typeof(Member) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Allowed.FirstOrDefault(t => t.FullName == typeName);
+                if (type == null)
+                    throw new SerializationException(typeName + " is not a drill position type.");
+                return type;
+            }
         }
     }
 }
