@@ -217,7 +217,7 @@ namespace Syncfusion.Dashboard.JavaScript
                     }
                     if (dataManager.CurrentReport.DrillType == DrillType.Position)
                     {
-                        List<PositionInfo> posInfo = (new ObjectStateFormatter()).Deserialize(drillInfo[5]) as List<PositionInfo>;
+                        List<PositionInfo> posInfo = Utils.DeserializePositions(drillInfo[5]);
                         PivotCellDescriptorType cellType = (PivotCellDescriptorType)(int.Parse(drillInfo[6]));
                         Mymember.ParentHierarchy = drillInfo[7];
                         ExpandableState expandableState = (ExpandableState)int.Parse(drillInfo[8]);

@@ -123,6 +123,16 @@ namespace DashboardJavaScript.Tests
         }
 
         [Fact]
+        public void TreeMapDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType()
+        {
+            var positions = new List<Syncfusion.Olap.Data.PositionInfo> { new Syncfusion.Olap.Data.PositionInfo { Members = { new Syncfusion.Olap.Data.Member { UniqueName = "[Sales].[Country].&[France]" } } } };
+            var manager = new Syncfusion.Olap.Manager.OlapDataManager();
+
+            Assert.False(new PivotTreeMap().GetJsonData("drilldown", manager, DrillByPosition(positions)).ContainsKey("Exception"));
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(new PivotTreeMap().GetJsonData("drilldown", manager, DrillByPosition(new List<string> { "France" }))["Exception"]);
+        }
+
+        [Fact]
         public void ReportSurvivesTheRoundTripAndAFieldMovesBetweenAxes()
         {
             var report = new PivotReport();
