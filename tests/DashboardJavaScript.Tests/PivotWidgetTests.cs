@@ -38,6 +38,14 @@ namespace DashboardJavaScript.Tests
             Assert.DoesNotContain("locale", html);
         }
 
+        [Fact]
+        public void WebFormsPivotGridTakesTheDoubleClickHandlerOfItsClientSideEvents()
+        {
+            var grid = new Syncfusion.Dashboard.JavaScript.Web.PivotGrid { ClientSideEvents = new Syncfusion.Dashboard.JavaScript.Web.PivotGridClientSideEvents { CellDoubleClick = "onCellDoubleClick" } };
+
+            Assert.Equal("onCellDoubleClick", grid.Model.CellDoubleClick);
+        }
+
         private static PivotChart ChartOf(params string[] rows)
         {
             var chart = new PivotChart();

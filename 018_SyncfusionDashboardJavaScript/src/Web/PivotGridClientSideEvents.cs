@@ -334,8 +334,7 @@ namespace Syncfusion.Dashboard.JavaScript.Web
         /// Copies every handler name from events onto propModel and returns the same propModel, so
         /// the result can be used in a chain. The copy overwrites all of these fields, and a
         /// handler name that is null in events clears any value already on propModel. Both
-        /// arguments must be non-null. CellDoubleClick is declared on this class but is not among
-        /// the fields copied here.
+        /// arguments must be non-null.
         /// </summary>
         public PivotGridProperties SetValues(PivotGridProperties propModel, PivotGridClientSideEvents events)
         {
@@ -358,6 +357,7 @@ namespace Syncfusion.Dashboard.JavaScript.Web
             propModel.ApplyFieldCaption = events.ApplyFieldCaption;
             propModel.BeforePivotEnginePopulate = events.BeforePivotEnginePopulate;
             propModel.CellEdit = events.CellEdit;
+            propModel.CellDoubleClick = events.CellDoubleClick;
             propModel.Destroy = events.Destroy;
             propModel.Load = events.Load;
             propModel.SaveReport = events.SaveReport;
