@@ -79,6 +79,17 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void TokenIsAskedForTheJobTheRequestRuns()
+        {
+            // A job that needs no token runs without one (and answers that no dashboard is loaded); the job
+            // is the body's own methodName, not one nested deeper.
+            Assert.Contains("Initialize", (string)HostTests.Answer(this.host.PostJson("ProcessRequestForPost", new { methodName = "GetWidgetInfo" }))["Message"]);
+            Assert.Equal(HttpStatusCode.Unauthorized, this.host.PostJson("ProcessRequestForPost", new { filter = new { methodName = "GetWidgetInfo" }, methodName = "LoadLayout" }).StatusCode);
+            string arguments = new JavaScriptSerializer().Serialize(new { filter = new { methodName = "GetCultureScript" }, methodName = "LoadLayout" });
+            Assert.Equal(HttpStatusCode.Unauthorized, this.host.Client.GetAsync(this.host.Url + "/ProcessRequestForGet?arguments=" + Uri.EscapeDataString(arguments)).Result.StatusCode);
+        }
+
+        [Fact]
         public void TokenServesOnlyTheDomainItWasIssuedTo()
         {
             string token = new JavaScriptSerializer().Deserialize<string>(this.host.PostJson("GetAccessToken", new { methodName = "GetAccessToken", domainName = "http://portal.test" }).Content.ReadAsStringAsync().Result);

@@ -34,7 +34,7 @@ namespace Syncfusion.DashboardService.Authorization
                     doc.XmlResolver = null;
                     doc.LoadXml(operationContext.RequestContext.RequestMessage.ToString());
 
-                    XmlNodeList binaryNodeMethodName = doc.GetElementsByTagName("methodName");
+                    XmlNodeList binaryNodeMethodName = doc.DocumentElement.SelectNodes("methodName");
 
                     if (binaryNodeMethodName.Count > 0 && (binaryNodeMethodName[0].InnerText == "GetAccessToken" || binaryNodeMethodName[0].InnerText == "GetUserFilterInfo" || binaryNodeMethodName[0].InnerText == "GetDashboardParametersInfo" || binaryNodeMethodName[0].InnerText == "GetDashboardCollection" || binaryNodeMethodName[0].InnerText == "GetDashboardScreenshot" || binaryNodeMethodName[0].InnerText == "GetExportPdf" || binaryNodeMethodName[0].InnerText == "GetExportedExcel" || binaryNodeMethodName[0].InnerText == "GetDataSourceNames" || binaryNodeMethodName[0].InnerText == "GetWidgetInfo" || binaryNodeMethodName[0].InnerText == "GetColumnsForDashboardItem" || binaryNodeMethodName[0].InnerText == "GetValuesForSelectedColumn" || binaryNodeMethodName[0].InnerText == "EvaluateCondition" || binaryNodeMethodName[0].InnerText == "GetExpressionTypes" || binaryNodeMethodName[0].InnerText == "GetExpressionColumnInfo" || binaryNodeMethodName[0].InnerText == "ExportTypes" || binaryNodeMethodName[0].InnerText == "Cleanups"))
                     {
@@ -73,7 +73,7 @@ namespace Syncfusion.DashboardService.Authorization
                         }
                         else
                         {
-                            string method = GetJsonProperty("methodName", jsonString);
+                            string method = JsonConvert.DeserializeObject<DashboardServiceArguments>(HttpUtility.ParseQueryString(request.QueryString)["arguments"]).MethodName;
                             if (!string.IsNullOrEmpty(method) && (method == "GetCustomWidgetCoreFiles" || method == "GetCultureScriptForCustomWidget" || method == "GetCultureScript" || method == "GetScriptsForCustomWidget"))
                             {
                                 return true;
