@@ -147,7 +147,7 @@ namespace Syncfusion.DashboardSDK.SampleBrowser.Controllers
         /// <summary>
         /// Get the code view data for sample based on the users option
         /// </summary>
-        /// <param name="path">file path</param>
+        /// <param name="path">file path, under the Samples folder</param>
         /// <param name="prop">sample code options</param>
         /// <returns>string code</returns>
         public string GetCode(string path, dynamic prop)
@@ -156,6 +156,10 @@ namespace Syncfusion.DashboardSDK.SampleBrowser.Controllers
             CodeProperties codeOptions = ser.Deserialize<CodeProperties>(prop[0]);
 
             var serverMapPath = Server.MapPath("~/" + path);
+            if (!Path.GetFullPath(serverMapPath).StartsWith(Path.GetFullPath(Server.MapPath("~/Samples")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+            {
+                throw new HttpException(404, "The code view shows the files of the Samples folder only.");
+            }
             var extension = Path.GetExtension(serverMapPath);
 
             string code = "";

@@ -76,6 +76,12 @@ namespace SampleBrowser.Tests
         }
 
         [Fact]
+        public void GetCodeReadsOnlyTheSamplesFolder()
+        {
+            Assert.Throws<HttpException>(() => Controller().GetCode("App_Data/samples.json", new[] { "{\"defaultCode\":true}" }));
+        }
+
+        [Fact]
         public void SiteServesTheFirstSampleAndItsCategoryFilesOverHttp()
         {
             string[] pages = Serve(Site, "/", "/Samples/Sales/properties.css");
