@@ -10,7 +10,7 @@ namespace Syncfusion.ServerInstall.Utils
         #region Variables
         /// <summary>
         /// "IIS" section layout: 0-4 are the IIS 8.0, 7.5, 7.0, 6.0 and 5.1 values, and 5-8 are IIS
-        /// Express. 9 is the Express port, 10 the site name, 11 the port, 13 and 14 as read below.
+        /// Express. 9 is the Express port, 10 the site name, 11 the port, 12 the domain name, 13 and 14 as read below.
         /// </summary>
         private static string tagName = "IIS";
         #endregion
@@ -179,7 +179,7 @@ namespace Syncfusion.ServerInstall.Utils
         {
             get
             {
-                // Entry 13. DomainName reads this same entry.
+                // Entry 13 of the "IIS" section.
                 return new XMLParser().XMLParses(13, tagName);
             }
         }
@@ -260,8 +260,8 @@ namespace Syncfusion.ServerInstall.Utils
             get
             {
 
-                // Same entry 13 as SDKSampleBrowserIISPortNo.
-                return new XMLParser().XMLParses(13, tagName);
+                // Entry 12 of the "IIS" section.
+                return new XMLParser().XMLParses(12, tagName);
             }
         }
 

@@ -50,6 +50,26 @@ namespace ServerInstallUtils.Tests
         }
 
         [Fact]
+        public void DomainNameIsReadFromItsOwnEntry()
+        {
+            var root = NewFolder();
+            var generator = Directory.CreateDirectory(Path.Combine(root, "Utilities", "InstallInfoGenerator")).FullName;
+            File.WriteAllText(Path.Combine(generator, "InstallInfo.xml"),
+                "<InstallInfo><IIS><IIS80 /><IIS75 /><IIS70 /><IIS60 /><IIS51 /><IISEx10 /><IISEx80 /><IISEx75 /><IISEx70 /><IISExPortNo /><IISSiteName /><IISPortNo />" +
+                "<DomainName>dashboard.example</DomainName><SampleBrowserIISPortNo>8085</SampleBrowserIISPortNo><SampleBrowserIISExPortNo /></IIS></InstallInfo>");
+            var old = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(generator);
+            try
+            {
+                Assert.Equal("dashboard.example", IIS.DomainName);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(old);
+            }
+        }
+
+        [Fact]
         public void WithoutInstallInfoTheSearchStopsAtTheTopOfTheDiskAndSaysSo()
         {
             var work = NewFolder();
