@@ -162,6 +162,27 @@ namespace DashboardConnectionSwitcher.Tests
             }
         }
 
+        [Fact]
+        public void HiveDsnStoredWithoutSecureLoginLoadsWithoutIt()
+        {
+            string name = @"Software\SwitcherTests-" + Guid.NewGuid().ToString("N");
+            try
+            {
+                using (var dsn = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(name))
+                {
+                    dsn.SetValue("Secure_Login", "No");
+                    // Made without its constructor, whose WPF commands do not load here.
+                    var model = (ViewModel.ODBCUserControls.OdbcHiveUserControlViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ViewModel.ODBCUserControls.OdbcHiveUserControlViewModel));
+                    model.SetPropertiesFromDnsInfo(dsn);
+                    Assert.False(model.IsSecureLogin);
+                }
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(name);
+            }
+        }
+
         private string WritePackage(string fileName, params string[] dataSourceNames)
         {
             var parameters = new DashboardSerializableParameters();

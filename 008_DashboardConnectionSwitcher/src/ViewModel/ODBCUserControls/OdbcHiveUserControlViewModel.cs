@@ -279,8 +279,8 @@ namespace DashboardConnectionSwitcher.ViewModel.ODBCUserControls
                 }
                 if (str == "Secure_Login")
                 {
-                    // The stored "No" maps to IsSecureLogin = true; any other value maps to false.
-                    this.IsSecureLogin = reg.GetValue(str).ToString() == "No";
+                    // The stored "No" maps to IsSecureLogin = false; any other value maps to true.
+                    this.IsSecureLogin = reg.GetValue(str).ToString() != "No";
                 }
                 if (str == "Database")
                 {
