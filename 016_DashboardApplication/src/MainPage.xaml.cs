@@ -350,7 +350,8 @@ namespace DashboardApplication
         // Get Server Explorer List
         public void getRecentServerExplorerList()
         {
-            // Stored credentials are decrypted only for entries marked IsEncrypted. Each entry is
+            // Stored credentials are decrypted only for entries marked IsEncrypted, with the key the
+            // server explorer saves them under (LogOnSerializer's). Each entry is
             // then copied into DashboardServerInformation as a new object, so the two lists do not
             // share instances.
             string credentialsPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + FileAndDirectoryConstants.SyncfusionLogOnSetting + "Credentials.xml";
@@ -365,8 +366,8 @@ namespace DashboardApplication
                 // If the file deserializes to null, this loop throws.
                 foreach (var serverItem in objVal)
                 {
-                    serverItem.UserName = serverItem.IsEncrypted ? RelationalEngine.DecryptConnectionString(serverItem.UserName) : serverItem.UserName;
-                    serverItem.Password = serverItem.IsEncrypted ? RelationalEngine.DecryptConnectionString(serverItem.Password) : serverItem.Password;
+                    serverItem.UserName = serverItem.IsEncrypted ? Serialization.LogOnSerializer.DecryptConnectionString(serverItem.UserName) : serverItem.UserName;
+                    serverItem.Password = serverItem.IsEncrypted ? Serialization.LogOnSerializer.DecryptConnectionString(serverItem.Password) : serverItem.Password;
                 }
                 ServerExplorerCollection = objVal;
                 foreach (var server in ServerExplorerCollection)
