@@ -162,6 +162,7 @@ namespace Syncfusion.Windows.Tools.Controls
                   new FrameworkPropertyMetadata((double)1, FrameworkPropertyMetadataOptions.AffectsRender));
 
 
+            dcollection = new DoubleCollection(new List<double>() { 2, 2 });
             LineStrokeDashArrayProperty = DependencyProperty.Register(
                 "LineStrokeDashArray", typeof(DoubleCollection), typeof(TreeViewAdv),
                   new FrameworkPropertyMetadata(dcollection, FrameworkPropertyMetadataOptions.AffectsRender));
@@ -429,7 +430,6 @@ namespace Syncfusion.Windows.Tools.Controls
             IsWindowsXP = false;
             dropIndex = -1;
             IsSortingTaskInProgress = false;
-            dcollection = new DoubleCollection(new List<double>() { 2, 2 });
             // This maps the default style key to TreeViewAdv. The theme style keyed by this type
             // is applied, not the base ItemsControl style.
             DefaultStyleKeyProperty.OverrideMetadata(typeof(TreeViewAdv), new FrameworkPropertyMetadata(typeof(TreeViewAdv)));
