@@ -127,8 +127,9 @@ namespace DashboardConnectionSwitcher.Model.ODBCAnsiSql
         {
             if (isAllocated)
             {
-                SafeNativeMethods.SQLFreeEnv(environmentHandle);
+                SafeNativeMethods.SQLDisconnect(connectionHandle);
                 SafeNativeMethods.SQLFreeConnect(connectionHandle);
+                SafeNativeMethods.SQLFreeEnv(environmentHandle);
                 environmentHandle = IntPtr.Zero;
                 connectionHandle = IntPtr.Zero;
                 isAllocated = false;

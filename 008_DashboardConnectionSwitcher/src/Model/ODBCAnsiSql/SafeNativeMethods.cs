@@ -95,6 +95,16 @@ namespace DashboardConnectionSwitcher.Model.ODBCAnsiSql
                                             out short textLength);
 
         /// <summary>
+        /// The SQLDisconnect function closes the connection associated with a specific connection handle.
+        /// </summary>
+        /// <param name="connectionHandle">Connection handle.</param>
+        /// <returns>
+        /// SQL_SUCCESS, SQL_SUCCESS_WITH_INFO, SQL_INVALID_HANDLE, SQL_ERROR.
+        /// </returns>
+        [DllImport("odbc32.dll")]
+        internal static extern short SQLDisconnect(IntPtr connectionHandle);
+
+        /// <summary>
         /// The SQLFreeConnect function frees the resources that the ConnectionHandle references.
         /// </summary>
         /// <param name="connectionHandle">Connection handle.</param>
