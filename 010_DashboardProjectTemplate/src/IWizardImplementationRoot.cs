@@ -192,13 +192,18 @@ namespace DashboardProjectTemplate
             }
             catch (WizardBackoutException)
             {
-                // Any exception other than a back-out is only logged, so a failed AddFromTemplate
-                // still leaves the wizard looking complete.
+                // A back-out or cancel reaches Visual Studio unlogged. Any other exception, such as
+                // a failed AddFromTemplate, is logged and then rethrown, so the run fails.
                 throw new WizardBackoutException();
+            }
+            catch (WizardCancelledException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
                 SyncfusionLogger.Logger(ProjectConfig.solutionPath, ex, LogManager.GetLogger(typeof(MainWindowViewModel)), log4netConfigPath, _projectName);
+                throw;
             }
         }
 
