@@ -40,9 +40,9 @@ namespace Syncfusion.DashboardService
                 // braces, so two placeholders on the same line are matched separately.
                 Regex pattern = new Regex("{{:(.*?)}}");
                 var match = pattern.Match(columnUrl);
-                // The loop moves forward only when a placeholder has a matching link parameter. A
-                // matched placeholder is rewritten in columnUrl, but the iteration continues over
-                // the original match sequence.
+                // The loop moves to the next placeholder whether or not it has a matching link
+                // parameter; one without is left as it is. A matched placeholder is rewritten in
+                // columnUrl, but the iteration continues over the original match sequence.
                 if (match.Success && linkParameter.Count > 0)
                 {
                     while (match.Success)
@@ -70,8 +70,9 @@ namespace Syncfusion.DashboardService
                             columnUrl = columnUrl.Replace(
                                                             match.Value,
                                                             !string.IsNullOrEmpty(urlText) ? "{{:~_dateFormat(" + parameterUniqeName + ",'" + urlText + "')}}" : "{{:" + parameterUniqeName + "}}");
-                            match = match.NextMatch();
                         }
+
+                        match = match.NextMatch();
                     }
                 }
             }

@@ -455,6 +455,18 @@ namespace DashboardService.Tests
         }
 
         [Fact]
+        public void ColumnUrlNamingAnotherColumnIsWrittenAndLeavesThatPlaceholder()
+        {
+            // The Region column's URL names Region and Product; only Region is a parameter of that column's link.
+            var region = SalesPackage.Dimension("Region");
+            var columns = new List<SchemaInfo> { region, SalesPackage.Dimension("Product") };
+            var link = new DashboardLink { ColumnUrlDetailsList = { new GridColumnUrlDetails { UniqueColumnName = "Region", UrlLink = "http://example.test/?region={{:Region}}&product={{:Product}}" } } };
+            var url = System.Threading.Tasks.Task.Run(() => Syncfusion.DashboardService.DashboardDataProcessor.GetColumnUrlLinkText(region, columns, link, columns));
+            Assert.True(url.Wait(TimeSpan.FromSeconds(20)));
+            Assert.Equal("http://example.test/?region={{:REGION}}&product={{:Product}}", url.Result);
+        }
+
+        [Fact]
         public void PivotGrandTotalsOfCountAverageVarianceAndDistinctCountAreThoseOfAllRows()
         {
             // Count(Sales), Avg(Sales), Var(Sales) and DCount(Product) by region: East 2, 7.5, 12.5, 2; West 3, 10, 79, 3; all five rows 5, 9, 44.5, 3.
