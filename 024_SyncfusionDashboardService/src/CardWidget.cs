@@ -732,16 +732,17 @@ namespace Syncfusion.DashboardService
             }
 
             // Only the first selected filter's column is reported, upper-cased. The values are
-            // sent unconverted, since the date-format change is applied to clones.
+            // sent converted, on clones, so the item keeps its own.
             var selectedValue = string.Empty;
+            var selectedFilterValues = dashboardItem.SelectedFilterValues;
             if (dashboardItem.SelectedFilterValues != null && dashboardItem.SelectedFilterValues.Count > 0)
             {
-                var selectedFilterValues = dashboardItem.SelectedFilterValues.Select(i => i.Clone() as SelectedFilterValue).ToList();
+                selectedFilterValues = dashboardItem.SelectedFilterValues.Select(i => i.Clone() as SelectedFilterValue).ToList();
                 DashboardDataProcessor.SetCurrentCultureStandardDateFormat(selectedFilterValues, this.DashboardDataProcessor.ServerDateFormat, this.DashboardDataProcessor.ServerTimeFormat);
                 selectedValue = selectedFilterValues[0].UniqueColumnName.ToUpperInvariant();
             }
 
-            dict.Add("DynamicData", this.DashboardDataProcessor.Serializer.Serialize(new { ColumnName = selectedValue, SelectedValues = dashboardItem.SelectedFilterValues }));
+            dict.Add("DynamicData", this.DashboardDataProcessor.Serializer.Serialize(new { ColumnName = selectedValue, SelectedValues = selectedFilterValues }));
             report = relationalReport;
             return dict;
         }

@@ -454,6 +454,18 @@ namespace DashboardService.Tests
             }
         }
 
+        [Theory]
+        [InlineData("BubbleMap_1")]
+        [InlineData("ChoroplethMap_1")]
+        [InlineData("Card_1")]
+        public void SelectedDateOfAMapOrCardIsSentInTheServersDateFormat(string widget)
+        {
+            // The widget's own selection of a date (2024-01-05) as the served page hands it back; it is sent back as the server's short date.
+            var selected = new[] { new { ReportName = widget, UniqueColumnName = "OrderDate", IsStdDateTime = true, DateFilterInfo = new { DateFilterList = new[] { "2024-01-05 00:00:00" } } } };
+            string dynamicData = (string)((Dictionary<string, object>)this.Run("GetWidgetInfo", widget, new { selectedFilters = Json.Serialize(selected) }))["DynamicData"];
+            Assert.Contains("01/05/2024", dynamicData);
+        }
+
         [Fact]
         public void ColumnUrlNamingAnotherColumnIsWrittenAndLeavesThatPlaceholder()
         {

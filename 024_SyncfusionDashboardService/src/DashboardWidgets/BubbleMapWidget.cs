@@ -146,10 +146,13 @@ namespace Syncfusion.DashboardService.DashboardWidgets
         {
             var report = DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(mapControl.ReportName);
 
+            var selectedFilterValues = mapControl.SelectedFilterValues;
             if (mapControl.SelectedFilterValues != null && mapControl.SelectedFilterValues.Count > 0)
             {
-                // Works on clones, so the stored filter values keep their original date format.
-                DashboardDataProcessor.SetCurrentCultureStandardDateFormat(mapControl.SelectedFilterValues.Select(i => i.Clone() as SelectedFilterValue).ToList(), DashboardDataProcessor.ServerDateFormat, DashboardDataProcessor.ServerTimeFormat);
+                // Works on clones, so the stored filter values keep their original date format;
+                // the converted clones are what DynamicData sends.
+                selectedFilterValues = mapControl.SelectedFilterValues.Select(i => i.Clone() as SelectedFilterValue).ToList();
+                DashboardDataProcessor.SetCurrentCultureStandardDateFormat(selectedFilterValues, DashboardDataProcessor.ServerDateFormat, DashboardDataProcessor.ServerTimeFormat);
             }
 
             var mapPropSettings = new MapPropSettings();
@@ -224,7 +227,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             // Ignoring nulls keeps the load-time payload down to the Id.
             dict.Add("ConfigInfo", JsonConvert.SerializeObject(mapPropSettings, Formatting.None, new JsonSerializerSettings() { NullValueHandling = NullValueHandling.Ignore }));
             dict.Add("Data", DashboardDataProcessor.Serializer.Serialize((object)DashboardDataProcessor.SerializeMapTable(resultTable, schemaInfos.ToList())));
-            dict.Add("DynamicData", DashboardDataProcessor.Serializer.Serialize((object)new { dynamicdata = mapControl.SelectedFilterValues }));
+            dict.Add("DynamicData", DashboardDataProcessor.Serializer.Serialize((object)new { dynamicdata = selectedFilterValues }));
             mapData = dict;
         }
 

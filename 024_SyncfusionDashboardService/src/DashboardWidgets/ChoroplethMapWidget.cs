@@ -377,12 +377,13 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             var currentReport = this.DashboardDataProcessor.XmlDashboardsPackageObject.CurrentDashboard.Reports.FindReportByName(mapControl.ReportName);
             string columnName = string.Empty;
 
+            List<SelectedFilterValue> filterInfo = mapControl.SelectedFilterValues;
             if (mapControl.SelectedFilterValues != null && mapControl.SelectedFilterValues.Count > 0)
             {
                 // Filter values are cloned so the date-format conversion below does not change the
-                // values stored on the item. The column name is taken from the first filter only
-                // and upper-cased.
-                List<SelectedFilterValue> filterInfo = mapControl.SelectedFilterValues.Select(i => i.Clone() as SelectedFilterValue).ToList();
+                // values stored on the item; the converted clones are what DynamicData sends. The
+                // column name is taken from the first filter only and upper-cased.
+                filterInfo = mapControl.SelectedFilterValues.Select(i => i.Clone() as SelectedFilterValue).ToList();
 
                 DashboardDataProcessor.SetCurrentCultureStandardDateFormat(filterInfo, this.DashboardDataProcessor.ServerDateFormat, this.DashboardDataProcessor.ServerTimeFormat);
 
@@ -474,7 +475,7 @@ namespace Syncfusion.DashboardService.DashboardWidgets
             // The legend labels are wrapped in the prefix and suffix of the first formatting
             // entry. MapColorMapping is serialized to a string first, so it arrives as JSON text
             // inside the outer JSON.
-            dict.Add("DynamicData", this.DashboardDataProcessor.Serializer.Serialize(new { SelectedFilterValues = mapControl.SelectedFilterValues, MapColorMapping = JsonConvert.SerializeObject(GetMapColorMapping(rangeAndColor, equalColors)), Legendlabeleft = columnFormatData.FirstOrDefault().Prefix + legendlabelleft + columnFormatData.FirstOrDefault().Suffix, Legendlabeleright = columnFormatData.FirstOrDefault().Prefix + legendlabelright + columnFormatData.FirstOrDefault().Suffix }));
+            dict.Add("DynamicData", this.DashboardDataProcessor.Serializer.Serialize(new { SelectedFilterValues = filterInfo, MapColorMapping = JsonConvert.SerializeObject(GetMapColorMapping(rangeAndColor, equalColors)), Legendlabeleft = columnFormatData.FirstOrDefault().Prefix + legendlabelleft + columnFormatData.FirstOrDefault().Suffix, Legendlabeleright = columnFormatData.FirstOrDefault().Prefix + legendlabelright + columnFormatData.FirstOrDefault().Suffix }));
 
             mapData = dict;
         }
