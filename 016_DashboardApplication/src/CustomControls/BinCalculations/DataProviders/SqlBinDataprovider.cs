@@ -139,7 +139,7 @@ namespace DashboardApplication.CustomControls.BinCalculations.DataProviders
                 dt.Load(reader);
                 dataTable.Tables.Remove(dt);
             }
-            if (dt.Rows.Count > 0)
+            if (dt.Rows.Count > 0 && dt.Rows[0]["MIN"] != DBNull.Value)
             {
                 properties.MinValue = Math.Round(Convert.ToDouble((dt.Rows[0]["MIN"].ToString())));
                 properties.MaxValue = Math.Round(Convert.ToDouble((dt.Rows[0]["MAX"].ToString())));
