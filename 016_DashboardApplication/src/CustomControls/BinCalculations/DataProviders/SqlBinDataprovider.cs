@@ -50,12 +50,12 @@ namespace DashboardApplication.CustomControls.BinCalculations.DataProviders
 
         private BinProperties ExecuteBinRangeQuery(string commandText)
         {
-            SqlConnection conn = null;
+            SqlConnection conn = null, newConnection = null;
             if (((MainWindow)Application.Current.MainWindow).DashboardDesigner.DataDesignView != null &&
                 ((MainWindow)Application.Current.MainWindow).DashboardDesigner.DataDesignView.ViewModel != null &&
                 ((MainWindow)Application.Current.MainWindow).DashboardDesigner.DataDesignView.ViewModel.ConnectionOption != ConnectionOption.Local)
             {
-                conn = new SqlConnection(this.Parameters.ConnectionString);
+                conn = newConnection = new SqlConnection(this.Parameters.ConnectionString);
             }
             else if (((MainWindow)Application.Current.MainWindow).DashboardDesigner.DataDesignView != null &&
                 ((MainWindow)Application.Current.MainWindow).DashboardDesigner.DataDesignView.ViewModel != null &&
@@ -126,7 +126,13 @@ namespace DashboardApplication.CustomControls.BinCalculations.DataProviders
             }
 
             Syncfusion.Dashboard.Base.Helpers.QueryBuilder.BindParameters(cmd);
-            return GenerateBinRangeValues(cmd.ExecuteReader());
+            // The connection made here is released; the local one is the data design view's.
+            using (newConnection)
+            using (cmd)
+            using (SqlDataReader reader = cmd.ExecuteReader())
+            {
+                return GenerateBinRangeValues(reader);
+            }
         }
 
         private static BinProperties GenerateBinRangeValues(SqlDataReader reader)
