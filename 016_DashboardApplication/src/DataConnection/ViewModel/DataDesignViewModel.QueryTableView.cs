@@ -406,7 +406,6 @@ namespace DashboardApplication.DataConnection.ViewModel
                     SqlConnection connection = new SqlConnection(this.DataEngine.ConnectionString);
                     if (connection.State == System.Data.ConnectionState.Closed)
                     {
-                        // This connection is never closed or disposed in this method.
                         connection.Open();
                     }
 
@@ -445,6 +444,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                     catch (Exception)
                     {
                         return false;
+                    }
+                    finally
+                    {
+                        connection.Close();
                     }
 
                 case ConnectionProviderType.PostgreSql:
