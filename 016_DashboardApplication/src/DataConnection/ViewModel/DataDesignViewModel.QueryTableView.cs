@@ -485,14 +485,18 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                     try
                     {
-                        // The reader is left open and is never read. Only whether it throws
-                        // matters here.
+                        // The reader is never read, and closing the connection closes it. Only
+                        // whether it throws matters here.
                         npgsqlCommand.ExecuteReader();
                         return true;
                     }
                     catch (Exception)
                     {
                         return false;
+                    }
+                    finally
+                    {
+                        npgsqlConnection.Close();
                     }
 
                 case ConnectionProviderType.OdbcAnsiSql:
@@ -573,6 +577,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                     catch (OdbcException)
                     {
                         return false;
+                    }
+                    finally
+                    {
+                        odbcConnection.Close();
                     }
 
                 default:
