@@ -415,14 +415,14 @@ namespace DashboardApplication.ChildWindows.ViewModel
                     }
                 }
 
-                // This second pass finds instances listed in the container list box, matched by a
-                // WidgetName substring. Items that do not match yield an empty name, which matches
-                // no WidgetCollection key.
+                // This second pass finds instances listed in the container list box, matched by the
+                // widget's key, as on the canvas. Items that do not match yield an empty name, which
+                // matches no WidgetCollection key.
                 if (DashboardDesigner.CurrentDashboardReport.WidgetCollection.Any(report => report.Key.Contains(param.WidgetName)))
                 {
                     for (int i = DashboardDesigner.WidgetContainerProperty.ControlsHolderListbox.Items.Count - 1; i >= 0; i--)
                     {
-                        controlName = (DashboardDesigner.WidgetContainerProperty.ControlsHolderListbox.Items[i] as ContainerItem).Name.Contains(param.WidgetName) ? (DashboardDesigner.WidgetContainerProperty.ControlsHolderListbox.Items[i] as ContainerItem).Name : string.Empty;
+                        controlName = DashboardDesigner.CurrentDashboardReport.WidgetCollection.TryGetValue((DashboardDesigner.WidgetContainerProperty.ControlsHolderListbox.Items[i] as ContainerItem).Name, out FrameworkElement widget) && widget is DashboardApplication.Modules.Controls.DashboardCustomWidget && (widget as DashboardApplication.Modules.Controls.DashboardCustomWidget).CustomWidgetKey == param.Guid ? (DashboardDesigner.WidgetContainerProperty.ControlsHolderListbox.Items[i] as ContainerItem).Name : string.Empty;
                         string[] controlNameSplit = controlName.Split('_');
                         if (DashboardDesigner.CurrentDashboardReport.WidgetCollection.Any(report => report.Key.Equals(controlName)))
                         {
