@@ -356,8 +356,8 @@ namespace DashboardApplication
                                             {
                                                 if (designer.CurrentDashboardReport.WidgetCollection.Values.Any(i => i is DashboardControl
                                                     && (i as DashboardControl).Name == itemToDispose.Name
-                                                    && (i as DashboardControl).DashboardLinks.IsReportLinked
                                                     && (i as DashboardControl).DashboardLinks != null
+                                                    && (i as DashboardControl).DashboardLinks.IsReportLinked
                                                     && (i as DashboardControl).DashboardLinks.ReportUrlPath == report.ReportPath))
                                                 {
                                                     designer.linkedReportContainer.LinkedReportViewModel.ReportCollection.Remove(report);
@@ -495,8 +495,8 @@ namespace DashboardApplication
                                             {
                                                 if (this.MainWindow.DashboardDesigner.CurrentDashboardReport.WidgetCollection.Values.Any(i => i is DashboardControl &&
                                                 (i as DashboardControl).Name == (child as FrameworkElement).Name
-                                                && (i as DashboardControl).DashboardLinks.IsReportLinked
                                                 && (i as DashboardControl).DashboardLinks != null
+                                                && (i as DashboardControl).DashboardLinks.IsReportLinked
                                                 && (i as DashboardControl).DashboardLinks.ReportUrlPath == report.ReportPath))
                                                 {
                                                     this.MainWindow.DashboardDesigner.linkedReportContainer.LinkedReportViewModel.ReportCollection.Remove(report);
@@ -529,14 +529,14 @@ namespace DashboardApplication
                                         linkedReportList.AddRange(this.MainWindow.DashboardDesigner.linkedReportContainer.LinkedReportViewModel.ReportCollection);
                                         foreach (LinkedReportInformation report in linkedReportList)
                                         {
-                                            // Unlike the canvas branch, this filter does not check
-                                            // DashboardLinks for null before reading it.
                                             if (this.MainWindow.DashboardDesigner.CurrentDashboardReport.WidgetCollection.Values.Count(i => i is DashboardControl
+                                                && (i as DashboardControl).DashboardLinks != null
                                                 && (i as DashboardControl).DashboardLinks.IsReportLinked
                                                 && (i as DashboardControl).DashboardLinks.ReportUrlPath == report.ReportPath) <= 1)
                                             {
                                                 if (this.MainWindow.DashboardDesigner.CurrentDashboardReport.WidgetCollection.Values.Any(i => i is DashboardControl &&
                                                 (i as DashboardControl).Name == child.Name
+                                                && (i as DashboardControl).DashboardLinks != null
                                                 && (i as DashboardControl).DashboardLinks.IsReportLinked
                                                 && (i as DashboardControl).DashboardLinks.ReportUrlPath == report.ReportPath))
                                                 {
