@@ -555,10 +555,8 @@ namespace DashboardApplication.DataConnection.ViewModel
                 {
                     item.CustomElements.ForEach(i => checkSchema.Add(i));
                 }
+                mainWindow.DashboardDesigner.CurrentDashboardReport.Reports[dashboardControl.Name].DataSourceName = checkSchema.Count > 0 ? checkSchema.FirstOrDefault().DataSourceName : mainWindow.DashboardDesigner.CurrentDashboardReport.Reports[dashboardControl.Name].DataSourceName;
             }
-            // If the report is missing from the dashboard's collection, this line throws even
-            // though the block above checked it for null.
-            mainWindow.DashboardDesigner.CurrentDashboardReport.Reports[dashboardControl.Name].DataSourceName = checkSchema.Count > 0 ? checkSchema.FirstOrDefault().DataSourceName : mainWindow.DashboardDesigner.CurrentDashboardReport.Reports[dashboardControl.Name].DataSourceName;
             mainWindow.ViewModel.SelectedDataSource = checkSchema.Count > 0 ? checkSchema.FirstOrDefault().DataSourceName : mainWindow.ViewModel.SelectedDataSource;
         }
 
