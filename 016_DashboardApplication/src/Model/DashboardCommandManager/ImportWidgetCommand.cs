@@ -111,14 +111,13 @@ namespace DashboardApplication.Model.DashboardCommandManager
         /// </summary>
         public void Execute()
         {
-            // dataSource, isImport and messageresult are declared outside the loop, so each widget
-            // starts with the values left by the previous one unless a matching data source resets
-            // them.
+            // dataSource and isImport are declared outside the loop, so each widget starts with the
+            // values left by the previous one unless a matching data source resets them. The
+            // answer to the duplicate prompt is each widget's own.
             var dataSourceColl = new List<DataSource>();
             var importedDashboardItems = new List<DashboardItem>();
             DataSource dataSource = null;
             bool isImport = false;
-            var messageresult = MessageBoxResult.No;
             foreach (var item in _dashboardItems)
             {
                 // Cancellation is checked before each widget. Stopping here leaves the widgets
@@ -132,6 +131,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                 //// To resolve the duplicate widget name
                 string newWidgetName = string.Empty;
                 string dataSourceName = string.Empty;
+                var messageresult = MessageBoxResult.No;
 
                 // Every imported widget gets a fresh id, so running the import twice never puts
                 // two widgets with the same id on the designer.
