@@ -42,29 +42,24 @@ namespace DashboardApplication.DataConnection.ViewModel
             // the counts are equal.
             if (oldselectedvalues.Count.Equals(newselectedvalues.Count))
             {
+                int index = 0;
                 oldselectedvalues.ForEach(
                     delegate(string i)
                     {
-                        newselectedvalues.ForEach(
-                        delegate(string j)
+                        // Each old value is compared with the new value at the same position; once
+                        // a mismatch sets the flag, later pairs are skipped.
+                        string j = newselectedvalues[index++];
+                        if (!isMatched)
                         {
-                            // Once a mismatch sets the flag, later pairs are skipped, so the
-                            // result is decided by the first unequal pair of any old value against
-                            // any new value. For example, old {"a","b"} and new {"a","b"} compare
-                            // "a" with "a", then "a" with "b", which sets the flag, so they report
-                            // a change.
-                            if (!isMatched)
+                            if (!j.Equals(i))
                             {
-                                if (!j.Equals(i))
-                                {
-                                    isMatched = true;
-                                }
-                                else
-                                {
-                                    isMatched = false;
-                                }
+                                isMatched = true;
                             }
-                        });
+                            else
+                            {
+                                isMatched = false;
+                            }
+                        }
                     });
             }
             else
