@@ -19,5 +19,18 @@ namespace DashboardDesigner.Tests
             Assert.Equal(@"C:\Reports\Sales.sydx", copy.ReportUrlPath);
             Assert.Equal("3f2a9c1e", copy.ReportUniqueName);
         }
+
+        [Fact]
+        public void ParametersAddedToACopiedLinkLeaveTheSourceLinkAsItWas()
+        {
+            var link = new DashboardLink { ReportUrlPath = @"C:\Reports\Sales.sydx", IsReportLinked = true };
+            link.PassingParameters.Add("Region");
+
+            var copy = (DashboardLink)link.Clone();
+            copy.PassingParameters.Add("Year");
+
+            Assert.Equal(new[] { "Region" }, link.PassingParameters);
+            Assert.Equal(new[] { "Region", "Year" }, copy.PassingParameters);
+        }
     }
 }

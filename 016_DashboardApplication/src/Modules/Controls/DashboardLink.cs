@@ -139,17 +139,16 @@ namespace DashboardApplication.Modules.Controls
         /// <returns><see cref="DashboardLink"/> as cloned object</returns>
         public object Clone()
         {
-            // PassingParameters and MasterWidgetCollection are assigned by reference, so the copy
-            // and the source share the same two lists and a change through either is seen by both.
-            // The lists the constructor created for the copy are discarded.
+            // PassingParameters and MasterWidgetCollection are copied into new lists, so adding to or
+            // removing from the copy's lists leaves the source's untouched.
             DashboardLink dashboardLink = new DashboardLink
             {
                 ReportUrlPath = this.ReportUrlPath,
                 ReportDisplayName = this.ReportDisplayName,
                 ReportUniqueName = this.ReportUniqueName,
                 IsReportLinked = this.IsReportLinked,
-                PassingParameters = this.PassingParameters,
-                MasterWidgetCollection = this.MasterWidgetCollection,
+                PassingParameters = new List<string>(this.PassingParameters),
+                MasterWidgetCollection = new List<MasterWidgetDetail>(this.MasterWidgetCollection),
                 GridUrlType = this.GridUrlType,
                 LinkType = this.LinkType,
                 HasErrors = this.HasErrors,
