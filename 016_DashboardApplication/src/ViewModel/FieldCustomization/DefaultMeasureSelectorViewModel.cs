@@ -216,14 +216,15 @@ namespace DashboardApplication.ViewModel.FieldCustomization
                         if (internalMeasureSource.Count > 0)
                         {
                             // measureSource is never cleared here, so it keeps adding across
-                            // schema groups, and calling this twice adds the same columns again.
+                            // schema groups (the search rebuilds the tree from all of them), and
+                            // calling this twice adds the same columns again.
                             measureSource.Add(schemas[index]);
                         }
                     }
                 }
-                // The tree is built from clones so later edits to the display nodes do not touch
-                // the stored schema.
-                var measureSourceCopy = measureSource.Select(i => i.Clone() as SchemaInfo).ToList();
+                // The tree is built from clones of this group's columns only, so later edits to the
+                // display nodes do not touch the stored schema.
+                var measureSourceCopy = measureSource.Where(i => schemas.Contains(i)).Select(i => i.Clone() as SchemaInfo).ToList();
                 string strMeasure = String.Empty;
                 DefaultMeasureField measureSchemaField = new DefaultMeasureField();
                 DefaultMeasureField measureField = new DefaultMeasureField();
