@@ -1262,10 +1262,22 @@ namespace DashboardApplication.ViewModel.FieldCustomization
             {
                 filters.ForEach(item =>
                 {
-                    // Each loaded item becomes a new RelativeDateInfo that shares the stored
-                    // Filter object, so edits made later through Update change the Filter that the
-                    // schema list also holds, even before Apply.
-                    SelectedDate = new RelativeDateInfo() { Filter = item.Filter };
+                    // Each loaded item becomes a new RelativeDateInfo with a copy of the stored
+                    // Filter, so edits made later through Update reach the schema only on Apply.
+                    SelectedDate = new RelativeDateInfo()
+                    {
+                        Filter = new RelativeDateFilter()
+                        {
+                            UniqueColumnName = item.Filter.UniqueColumnName,
+                            StartDate = item.Filter.StartDate,
+                            EndDate = item.Filter.EndDate,
+                            AnchorDate = item.Filter.AnchorDate,
+                            UseAnchorDate = item.Filter.UseAnchorDate,
+                            Range = item.Filter.Range,
+                            Instance = item.Filter.Instance,
+                            RelativeDateFormatType = item.Filter.RelativeDateFormatType
+                        }
+                    };
                     // RangeCount, SelectedType and SelectedDateInstance are set before
                     // GenerateDisplayText runs, because the display text is built only from these
                     // dialog properties, not from the item being loaded.
