@@ -73,6 +73,7 @@ namespace DashboardApplication.DataConnection.OdbcAnsiSql
             {
                 if (connectionHandle != IntPtr.Zero)
                 {
+                    SafeNativeMethods.SQLDisconnect(connectionHandle);
                     SafeNativeMethods.SQLFreeConnect(connectionHandle);
                 }
 

@@ -52,6 +52,12 @@ namespace DashboardApplication.DataConnection.OdbcAnsiSql
         internal static extern short SQLError(IntPtr environmentHandle, IntPtr connectionHandle, IntPtr statementHandle, StringBuilder sqlState, out Int32 nativeError, StringBuilder messageText, short bufferLength, out short textLength);
 
         /// <summary>
+        /// Closes the connection that SQLDriverConnect opened; a connected handle cannot be freed.
+        /// </summary>
+        [DllImport("odbc32.dll")]
+        internal static extern short SQLDisconnect(IntPtr connectionHandle);
+
+        /// <summary>
         /// Free each connection before calling SQLFreeEnv on its environment.
         /// </summary>
         [DllImport("odbc32.dll", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
