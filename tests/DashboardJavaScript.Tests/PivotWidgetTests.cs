@@ -86,14 +86,22 @@ namespace DashboardJavaScript.Tests
             return "[Sales].[Country]::[Sales].[Country].[Country]::France::[Sales].[All]::All]::" + new System.Web.UI.ObjectStateFormatter().Serialize(positions) + "::1::[Sales]::0";
         }
 
-        [Fact]
-        public void ChartDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType()
+        /// <summary>
+        /// Drills France by position through drill, once with the positions a widget sends and once with a text of another type.
+        /// </summary>
+        private static void AssertDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType(System.Func<Syncfusion.Olap.Manager.OlapDataManager, string, Dictionary<string, object>> drill)
         {
             var positions = new List<Syncfusion.Olap.Data.PositionInfo> { new Syncfusion.Olap.Data.PositionInfo { Members = { new Syncfusion.Olap.Data.Member { UniqueName = "[Sales].[Country].&[France]" } } } };
             var manager = new Syncfusion.Olap.Manager.OlapDataManager();
 
-            Assert.False(new PivotChart().GetJsonData("drilldown", manager, DrillByPosition(positions)).ContainsKey("Exception"));
-            Assert.IsType<System.Runtime.Serialization.SerializationException>(new PivotChart().GetJsonData("drilldown", manager, DrillByPosition(new List<string> { "France" }))["Exception"]);
+            Assert.False(drill(manager, DrillByPosition(positions)).ContainsKey("Exception"));
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(drill(manager, DrillByPosition(new List<string> { "France" }))["Exception"]);
+        }
+
+        [Fact]
+        public void ChartDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType()
+        {
+            AssertDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType((manager, drilledSeries) => new PivotChart().GetJsonData("drilldown", manager, drilledSeries));
         }
 
         [Theory]
@@ -133,11 +141,7 @@ namespace DashboardJavaScript.Tests
         [Fact]
         public void TreeMapDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType()
         {
-            var positions = new List<Syncfusion.Olap.Data.PositionInfo> { new Syncfusion.Olap.Data.PositionInfo { Members = { new Syncfusion.Olap.Data.Member { UniqueName = "[Sales].[Country].&[France]" } } } };
-            var manager = new Syncfusion.Olap.Manager.OlapDataManager();
-
-            Assert.False(new PivotTreeMap().GetJsonData("drilldown", manager, DrillByPosition(positions)).ContainsKey("Exception"));
-            Assert.IsType<System.Runtime.Serialization.SerializationException>(new PivotTreeMap().GetJsonData("drilldown", manager, DrillByPosition(new List<string> { "France" }))["Exception"]);
+            AssertDrillByPositionReadsThePositionsItSentAndRefusesAnyOtherType((manager, drilledSeries) => new PivotTreeMap().GetJsonData("drilldown", manager, drilledSeries));
         }
 
         [Fact]

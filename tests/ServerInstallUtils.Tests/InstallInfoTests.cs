@@ -19,20 +19,35 @@ namespace ServerInstallUtils.Tests
             return folder;
         }
 
-        [Fact]
-        public void InstalledVersionsAreReadFromTheInstallInfoAboveTheWorkingFolder()
+        /// <summary>
+        /// Runs check in a working folder beside the Utilities\InstallInfoGenerator folder that holds this InstallInfo.xml.
+        /// </summary>
+        private static void WithInstallInfo(string installInfo, Action check)
         {
             var root = NewFolder();
             var generator = Directory.CreateDirectory(Path.Combine(root, "Utilities", "InstallInfoGenerator")).FullName;
-            File.WriteAllText(Path.Combine(generator, "InstallInfo.xml"),
-                "<InstallInfo><DashboardPlatformSDKStudios>" +
-                "<DashboardPlatformSDK Version=\"2.1.0.1\"><!-- an older install --><InstalledPath>/opt/sdk/2.1</InstalledPath><Keys><Key>first</Key></Keys></DashboardPlatformSDK>" +
-                "<DashboardPlatformSDK Version=\"0.0.0.0\"><InstalledPath>/opt/sdk/current</InstalledPath><Keys><Key>second</Key></Keys></DashboardPlatformSDK>" +
-                "</DashboardPlatformSDKStudios></InstallInfo>");
+            File.WriteAllText(Path.Combine(generator, "InstallInfo.xml"), installInfo);
             var work = Directory.CreateDirectory(Path.Combine(root, "Utilities", "work")).FullName;
             var old = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(work);
             try
+            {
+                check();
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(old);
+            }
+        }
+
+        [Fact]
+        public void InstalledVersionsAreReadFromTheInstallInfoAboveTheWorkingFolder()
+        {
+            WithInstallInfo(
+                "<InstallInfo><DashboardPlatformSDKStudios>" +
+                "<DashboardPlatformSDK Version=\"2.1.0.1\"><!-- an older install --><InstalledPath>/opt/sdk/2.1</InstalledPath><Keys><Key>first</Key></Keys></DashboardPlatformSDK>" +
+                "<DashboardPlatformSDK Version=\"0.0.0.0\"><InstalledPath>/opt/sdk/current</InstalledPath><Keys><Key>second</Key></Keys></DashboardPlatformSDK>" +
+                "</DashboardPlatformSDKStudios></InstallInfo>", () =>
             {
                 Assert.Equal(new[] { "2.1.0.1", "0.0.0.0" }, DashboardPlatformSDK.Versions.ConvertAll(v => v.VersionNumber));
                 Assert.Equal("/opt/sdk/2.1", DashboardPlatformSDK.Versions[0].StudioPath);
@@ -42,31 +57,16 @@ namespace ServerInstallUtils.Tests
                 // The running assembly's version picks the current install.
                 Assert.Equal("/opt/sdk/current", DashboardPlatformSDK.CurrentVersion.StudioPath);
                 Assert.Equal("second", DashboardPlatformSDK.CurrentVersion.Key[0]);
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(old);
-            }
+            });
         }
 
         [Fact]
         public void DomainNameIsReadFromItsOwnEntry()
         {
-            var root = NewFolder();
-            var generator = Directory.CreateDirectory(Path.Combine(root, "Utilities", "InstallInfoGenerator")).FullName;
-            File.WriteAllText(Path.Combine(generator, "InstallInfo.xml"),
+            WithInstallInfo(
                 "<InstallInfo><IIS><IIS80 /><IIS75 /><IIS70 /><IIS60 /><IIS51 /><IISEx10 /><IISEx80 /><IISEx75 /><IISEx70 /><IISExPortNo /><IISSiteName /><IISPortNo />" +
-                "<DomainName>dashboard.example</DomainName><SampleBrowserIISPortNo>8085</SampleBrowserIISPortNo><SampleBrowserIISExPortNo /></IIS></InstallInfo>");
-            var old = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(generator);
-            try
-            {
-                Assert.Equal("dashboard.example", IIS.DomainName);
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(old);
-            }
+                "<DomainName>dashboard.example</DomainName><SampleBrowserIISPortNo>8085</SampleBrowserIISPortNo><SampleBrowserIISExPortNo /></IIS></InstallInfo>",
+                () => Assert.Equal("dashboard.example", IIS.DomainName));
         }
 
         [Fact]
