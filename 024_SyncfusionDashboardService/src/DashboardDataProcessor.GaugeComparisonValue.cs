@@ -557,7 +557,7 @@ namespace Syncfusion.DashboardService
                         case "General":
                             actualValue = actualValue = Math.Round(actual, 2).ToString("N", CultureInfo.InvariantCulture);
                             targetValue = Math.Round(target, 2).ToString("N", CultureInfo.InvariantCulture);
-                            gaugeComparisonText = actualValue = Math.Abs(Math.Round(actual - target, 2)).ToString(
+                            gaugeComparisonText = Math.Abs(Math.Round(actual - target, 2)).ToString(
                                 "N", CultureInfo.InvariantCulture);
                             gaugePercentage = !target.Equals(0) ? Math.Abs(Math.Round(((actual - target) / target) * 100, 2)) : 0;
                             break;
