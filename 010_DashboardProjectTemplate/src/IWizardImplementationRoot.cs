@@ -176,8 +176,7 @@ namespace DashboardProjectTemplate
                     // ASP.NET and MVC projects are created without the NuGet check.
                     proj.AddFromTemplate(templatePath, _projectPath, _projectName, false);
                 }
-                // Resets the shared static after every run, because it is read when the next
-                // template name is built.
+                // Resets the shared static after every run.
                 targetFrameworkRoot = ProjectFrameworkVersions.net20;
                 if (CloseWindowMessage != "Close")
                 {
@@ -346,9 +345,9 @@ namespace DashboardProjectTemplate
                 }
                 else
                 {
-                    // The website branch reads the static targetFrameworkRoot instead of the
-                    // framework argument. RunFinished sets it to net20 after each run.
-                    templateName = (targetFrameworkRoot.Equals(ProjectFrameworkVersions.net35) || ((vsVersion == ProjectVSVersion.VisualStudio2012 || vsVersion == ProjectVSVersion.VisualStudio2013 || vsVersion == ProjectVSVersion.VisualStudio2015 || vsVersion == ProjectVSVersion.VisualStudio2017) &&
+                    // A 3.5 website, and a 4.0 website from VS2012 on, gets the template of its
+                    // framework, with no Visual Studio token.
+                    templateName = (framework.Equals(ProjectFrameworkVersions.net35) || ((vsVersion == ProjectVSVersion.VisualStudio2012 || vsVersion == ProjectVSVersion.VisualStudio2013 || vsVersion == ProjectVSVersion.VisualStudio2015 || vsVersion == ProjectVSVersion.VisualStudio2017) &&
                         framework.Equals(ProjectFrameworkVersions.net40)) ? projectType + productVersion + languageType + ".zip" : projectType + languageType + templateVersion + ".zip");
                 }
             }
