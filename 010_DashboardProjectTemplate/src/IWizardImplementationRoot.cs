@@ -126,11 +126,12 @@ namespace DashboardProjectTemplate
                         _missingPackages = _projectWizardBase.MissingNuGet(xElement, ProjectConfigurator.coreVersion);
                     }
                     _count = _missingPackages.Count();
+                    _isMissingPackagesProceed = true;
                     if (_count != 0)
                     {
                         var messageType = 1;
                         // The prompt is shown only when packages are still missing. Otherwise
-                        // _isMissingPackagesProceed keeps its last value, which starts as true.
+                        // _isMissingPackagesProceed stays true, whatever an earlier run answered.
                         _isMissingPackagesProceed = new MissingPackages(_missingPackages, messageType).IsProceed;
                     }
 
