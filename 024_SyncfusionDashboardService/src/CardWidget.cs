@@ -690,8 +690,8 @@ namespace Syncfusion.DashboardService
 
                 // The branches below pick how the default total is found. With a calculation it is
                 // aggregated over all default rows by summary type; without one the first default
-                // row is read. The first matching branch wins, and a card with none of these
-                // shapes gets no DefaultData.
+                // row is read, and 0 is used when there is no row. The first matching branch wins,
+                // and a card with none of these shapes gets no DefaultData.
                 if (relationalReport.Calculations.Count > 0 && relationalReport.RowElements.Count > 0 && dateTimeDetail != null)
                 {
                     data = GetDefaultValues(dataTables, dateTimeDetail.SummaryType, dateTimeDetail.UniqueColumnName);
@@ -711,20 +711,20 @@ namespace Syncfusion.DashboardService
                 }
                 else if (dateTimeDetail != null && relationalReport.RowElements.Count > 0)
                 {
-                    data = relationalReport.ColumnElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][columnElement].ToString() : string.Empty;
-                    defaultValue = relationalReport.RowElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][rowElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][rowElement].ToString() : string.Empty;
+                    data = relationalReport.ColumnElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][columnElement].ToString() : 0.ToString(CultureInfo.InvariantCulture);
+                    defaultValue = relationalReport.RowElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][rowElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][rowElement].ToString() : 0.ToString(CultureInfo.InvariantCulture);
                     this.DashboardDataProcessor.cardDefaultValue = cardControl.Properties.VariationType.Contains("absolute") ? (Convert.ToDouble(data) - Convert.ToDouble(defaultValue)).ToString() : data;
                     dict.Add("DefaultData", this.DashboardDataProcessor.Serializer.Serialize(Convert.ToDouble(this.DashboardDataProcessor.cardDefaultValue)));
                 }
                 else if (dateTimeDetail != null && relationalReport.RowElements.Count == 0)
                 {
-                    data = relationalReport.ColumnElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][columnElement].ToString() : string.Empty;
+                    data = relationalReport.ColumnElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][columnElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][columnElement].ToString() : 0.ToString(CultureInfo.InvariantCulture);
                     this.DashboardDataProcessor.cardDefaultValue = data;
                     dict.Add("DefaultData", this.DashboardDataProcessor.Serializer.Serialize(Convert.ToDouble(this.DashboardDataProcessor.cardDefaultValue)));
                 }
                 else if (relationalReport.ColumnElements.Count == 0 && relationalReport.RowElements.Count > 0)
                 {
-                    defaultValue = relationalReport.RowElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][rowElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][rowElement].ToString() : string.Empty;
+                    defaultValue = relationalReport.RowElements.Count > 0 && dataTables.Rows.Count != 0 ? string.IsNullOrEmpty(dataTables.Rows[0][rowElement].ToString()) ? 0.ToString(CultureInfo.InvariantCulture) : dataTables.Rows[0][rowElement].ToString() : 0.ToString(CultureInfo.InvariantCulture);
                     this.DashboardDataProcessor.cardDefaultValue = defaultValue;
                     dict.Add("DefaultData", this.DashboardDataProcessor.Serializer.Serialize(Convert.ToDouble(this.DashboardDataProcessor.cardDefaultValue)));
                 }
@@ -763,11 +763,16 @@ namespace Syncfusion.DashboardService
         /// <summary>
         /// Aggregates one column of the table in memory to match the card's summary type. Null
         /// cells count as zero, so they lower Average and can change Min and Max. Count is the row
-        /// count, nulls included. Unknown types fall back to Sum.
+        /// count, nulls included. Unknown types fall back to Sum. A table with no rows gives 0.
         /// </summary>
         private static string GetDefaultValues(DataTable dataTable, SummaryType summaryType, string columnName)
         {
             var defaultValue = string.Empty;
+            if (dataTable.Rows.Count == 0)
+            {
+                return 0.ToString(CultureInfo.InvariantCulture);
+            }
+
             switch (summaryType)
             {
                 case SummaryType.Sum:

@@ -230,6 +230,24 @@ namespace DashboardService.Tests
             Assert.Equal(new[] { " 15", " 30" }, cards.Select(card => ((Dictionary<string, object>)card["label"])["value"] + " " + ((Dictionary<string, object>)card["valueLabel"])["value"]));
         }
 
+        [Fact]
+        public void CardWhoseFilterKeepsNoRowsServesAZeroDefault()
+        {
+            // The value's measure filter keeps a Sum above 100, and the Sum of Sales is 45; the second card averages it by region.
+            Action<RelationalReportSettings> noRows = report =>
+            {
+                report.ColumnElements[0].IsMeasureFilter = true;
+                report.ColumnElements[0].FilterFieldInfo = new FilterColumnSettings { MeasureFilterInfo = new MeasureFilters { Conditions = NumberFilterOption.GreaterThan, Values = { 100 } } };
+            };
+            Assert.Equal("0", this.DesignedWidgetInfo(SalesPackage.WriteCardAsDesigner(Path.Combine(this.folder, "empty"), widget: noRows), "Card_1", null)["DefaultData"]);
+            Assert.Equal("0", this.DesignedWidgetInfo(SalesPackage.WriteCardAsDesigner(Path.Combine(this.folder, "emptyseries"), widget: report =>
+            {
+                noRows(report);
+                report.ColumnElements[0].SummaryType = "Average";
+                report.Calculations.Add(SalesPackage.Field("Region", FieldType.Dimension));
+            }), "Card_1", null)["DefaultData"]);
+        }
+
         /// <summary>
         /// The card (its label and sparkline) that Card_1 of a package written as the designer saves it gives.
         /// </summary>
