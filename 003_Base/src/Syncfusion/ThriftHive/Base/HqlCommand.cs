@@ -65,7 +65,7 @@ namespace Syncfusion.ThriftHive.Base
             try
             {
                 // This path opens its own session and replaces m_sessHandle; the connection's
-                // handle is left unchanged.
+                // handle is left unchanged. The session is closed once the statement has run.
                 TOpenSessionReq openSessionReq = new TOpenSessionReq();
                 TOpenSessionResp openSessionRes = Hiveserver2Client.OpenSession(openSessionReq);
                 m_sessHandle = openSessionRes.SessionHandle;
@@ -75,6 +75,9 @@ namespace Syncfusion.ThriftHive.Base
                 executeReq.Statement = m_cmdQuery;
 
                 TExecuteStatementResp response = Hiveserver2Client.ExecuteStatement(executeReq);
+                TCloseSessionReq closeReq = new TCloseSessionReq();
+                closeReq.SessionHandle = m_sessHandle;
+                Hiveserver2Client.CloseSession(closeReq);
                 // Only ERROR_STATUS is turned into an HqlException with the server's message;
                 // every other status code counts as success.
                 if (response.Status.StatusCode == TStatusCode.ERROR_STATUS)
