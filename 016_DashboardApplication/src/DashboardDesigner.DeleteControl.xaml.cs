@@ -463,6 +463,8 @@ namespace DashboardApplication
                 this.RemoveContainerItem = (reportpane || isDashboardLabelControl || datasourceCollection) ? false : true;
                 if (DesignCanvas.TotalSelectedControl.Count > 0 || IsInControlDesigner)
                 {
+                    // The names of the widgets deleted here, whose numbers are freed below.
+                    List<string> deletedNames = new List<string>();
                     if (!IsInControlDesigner)
                     {
                         // The selection is walked from the end so each index stays valid as items
@@ -470,6 +472,7 @@ namespace DashboardApplication
                         for (int j = DesignCanvas.TotalSelectedControl.Count - 1; j >= 0; j--)
                         {
                             var child = DesignCanvas.TotalSelectedControl[j];
+                            deletedNames.Add((child as FrameworkElement).Name);
                             DashboardCommandManagerInformation.SetCommand(new DashboardControlDeleteCommand(child, this, DesignCanvas, CurrentDashboardReport, RemoveContainerItem));
 
                             //Linked Report Code
@@ -516,6 +519,7 @@ namespace DashboardApplication
                         if (this.SelectedControl != null)
                         {
                             var child = this.SelectedControl;
+                            deletedNames.Add(child.Name);
                             DashboardCommandManagerInformation.SetCommand(new DashboardControlDeleteCommand(child, this, DesignCanvas, CurrentDashboardReport, RemoveContainerItem));
                             //Linked Report Code
                             if (RemoveContainerItem)
@@ -556,18 +560,20 @@ namespace DashboardApplication
                     if (RemoveContainerItem)
                     {
                         //Name Removal Code
-                        string selectedName = (WidgetContainerProperty.ControlsHolderListbox.SelectedItem as ContainerItem).Name;
-                        string[] widgetName = selectedName.Split('_');
-
-                        if (_addedControlNames.ContainsKey(widgetName[0]))
+                        foreach (string selectedName in deletedNames)
                         {
-                            for (int i = _addedControlNames[widgetName[0]].Count + 1; i > 0; i--)
-                            {
-                                if (_addedControlNames[widgetName[0]].Contains(int.Parse(widgetName[1], CultureInfo.InvariantCulture)))
-                                {
-                                    this.RemoveDashboardItemName(selectedName);
+                            string[] widgetName = selectedName.Split('_');
 
-                                    break;
+                            if (_addedControlNames.ContainsKey(widgetName[0]))
+                            {
+                                for (int i = _addedControlNames[widgetName[0]].Count + 1; i > 0; i--)
+                                {
+                                    if (_addedControlNames[widgetName[0]].Contains(int.Parse(widgetName[1], CultureInfo.InvariantCulture)))
+                                    {
+                                        this.RemoveDashboardItemName(selectedName);
+
+                                        break;
+                                    }
                                 }
                             }
                         }
