@@ -132,17 +132,22 @@ namespace DashboardApplication
                         }
 
                         string destination = Path.Combine(dataSourceExtractedTemp, fileToCopy);
+                        // A file of the same name from another source is packaged already, so this
+                        // one takes the next free numbered name, e.g. "a_1.db" after "a.db".
+                        for (int copy = 1; File.Exists(destination); copy++)
+                        {
+                            destination = Path.Combine(dataSourceExtractedTemp, Path.GetFileNameWithoutExtension(fileToCopy) + "_" + copy + Path.GetExtension(fileToCopy));
+                        }
+
                         if (!Directory.Exists(dataSourceExtractedTemp))
                         {
                             Directory.CreateDirectory(dataSourceExtractedTemp);
                         }
 
-                        // Overwrites a same-named file, so two sources whose files share a name
-                        // end up as one packaged file.
                         File.Copy(getLocalPath, destination, true);
                         // Stores the path relative to the package root, so the source resolves
                         // inside the extracted package and not on this machine.
-                        DataSourceWizardViewModel.RdbDictionary[itemRdb].ExtractedDataFilePath = "Data\\" + fileToCopy;
+                        DataSourceWizardViewModel.RdbDictionary[itemRdb].ExtractedDataFilePath = "Data\\" + Path.GetFileName(destination);
                     }
                 }
             }
