@@ -103,6 +103,7 @@ namespace DashboardApplication
         internal string ClonedControlName;
        
         private DashboardCommandManagerInformation command = new DashboardCommandManagerInformation();
+        private static bool _classCommandBindingsRegistered;
         internal bool isPartiallyLoaded { get { return _isPartiallyLOaded; } set { _isPartiallyLOaded = value; } }
         private bool _isPartiallyLOaded = false;      
         #endregion
@@ -498,18 +499,23 @@ namespace DashboardApplication
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.DeleteVisualElement, DeleteVisualElementProperty));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.ViewGadgetData, ViewBindedData));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.EditDataSource, EditDataSource));
-            // RegisterClassCommandBinding applies to every MenuItem in the application and is
-            // never removed. Building another designer adds more class handlers for the same
-            // commands.
-            CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.RenameDataSource, RenameDataSource));
-            CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.RenameWidget, RenameWidget));
-            CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.ExportWidget, ExportWidget));
-            CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.OpenWidget, OpenWidgetClick));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.DuplicateDataSource, DuplicateDataSource));
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.SaveDataSource, SaveDataSource));
-            CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(DashboardCommands.ConfigureData, ConfigureDataAndProperty));
+            // RegisterClassCommandBinding applies to every MenuItem (and Button) in the
+            // application and is never removed, and only the first binding of a command ever
+            // runs. So they are registered by the first designer only; a later designer's would
+            // never run and would keep it alive.
+            if (!_classCommandBindingsRegistered)
+            {
+                _classCommandBindingsRegistered = true;
+                CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.RenameDataSource, RenameDataSource));
+                CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.RenameWidget, RenameWidget));
+                CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.ExportWidget, ExportWidget));
+                CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.OpenWidget, OpenWidgetClick));
+                CommandManager.RegisterClassCommandBinding(typeof(Button), new CommandBinding(DashboardCommands.ConfigureData, ConfigureDataAndProperty));
 
-            CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.ResetContainer, ResetContainerProperty));
+                CommandManager.RegisterClassCommandBinding(typeof(MenuItem), new CommandBinding(DashboardCommands.ResetContainer, ResetContainerProperty));
+            }
 
             this.CommandBindings.Add(new CommandBinding(DashboardCommands.ExploreServer, ExploreDashboardServer));
 
