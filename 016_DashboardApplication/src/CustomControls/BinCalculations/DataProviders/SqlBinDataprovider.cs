@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows;
@@ -217,7 +218,7 @@ namespace DashboardApplication.CustomControls.BinCalculations.DataProviders
 
         public string GenerateBinKey(string key, double binSize)
         {
-            return "FLOOR(" + key + "/" + binSize + ")*" + binSize;
+            return "FLOOR(" + key + "/" + binSize.ToString(CultureInfo.InvariantCulture) + ")*" + binSize.ToString(CultureInfo.InvariantCulture);
         }
         #endregion
     }
