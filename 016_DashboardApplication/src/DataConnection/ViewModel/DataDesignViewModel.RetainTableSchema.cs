@@ -377,11 +377,11 @@ namespace DashboardApplication.DataConnection.ViewModel
                 }
                 else if (!this.DataEngine.IsQueryMode)
                 {
-                    foreach (var item in _addedTableSchema)
+                    foreach (var item in _addedTableSchema.ToList())
                     {
-                        // The first saved table with no live match by name (ignoring case) raises
-                        // a warning and removes its view. The method then returns, so later tables
-                        // are not checked and no final bookkeeping runs.
+                        // A saved table with no live match by name (ignoring case) raises a
+                        // warning, removes its view and is dropped from the saved tables, so the
+                        // other tables are still restored and the final bookkeeping still runs.
                         if (!tableViewInfo.Any(i => i.ColumnName.Equals(item.ColumnName, StringComparison.OrdinalIgnoreCase)))
                         {
                             iAlertBoxService.Show("' " + item.UniqueColumnName + " '" + ResourceWrapper.DataSourceTableNotFound, ResourceWrapper.AlertBoxWarning, MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.OK, MessageBoxOptions.None);
@@ -394,7 +394,7 @@ namespace DashboardApplication.DataConnection.ViewModel
                                 }
                             }
 
-                            return;
+                            _addedTableSchema.Remove(item);
                         }
                     }
 
