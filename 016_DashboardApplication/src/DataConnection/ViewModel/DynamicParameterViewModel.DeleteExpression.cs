@@ -246,9 +246,9 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// </summary>
         private void FindingDashboardParameterInExpression(List<string> Expressions, DynamicParameterModel Selectedparameter)
         {
-            if (oldSelectedParameter.ParameterID == Selectedparameter.ParameterID.ToString())
+            if (oldSelectedParameter != null)
             {
-                if (oldSelectedParameter != null)
+                if (oldSelectedParameter.ParameterID == Selectedparameter.ParameterID.ToString())
                 {
                     if (oldSelectedParameter.IsEnableDateRange)
                     {
