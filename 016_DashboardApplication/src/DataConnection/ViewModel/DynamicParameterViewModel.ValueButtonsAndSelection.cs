@@ -266,9 +266,9 @@ namespace DashboardApplication.DataConnection.ViewModel
         /// <returns></returns>
         private ObservableCollection<string> AddValues()
         {
-            // A text value is appended only when one was typed; if StaticListValue is null,
-            // control falls through to the later branches, and with the Text type selected it
-            // returns the values already listed.
+            // A text or number value is appended only when one was typed; if StaticListValue or
+            // StaticListNumber is null, control falls through to the later branches, and with
+            // the Text or Number type selected it returns the values already listed.
             if (this.Model.SelectedDataType == DashboardParameterDataType.Text && this.Model.StaticListValue != null)
             {
                 // The per-type collection is the same instance as ValueCollection, so adding to it
@@ -293,12 +293,10 @@ namespace DashboardApplication.DataConnection.ViewModel
                 this.Model.DisplayDefaultValue = this.Model.ValueCollection.First<string>();
                 return this.Model.StaticTextCollection;
             }
-            else if (this.Model.SelectedDataType == DashboardParameterDataType.Number)
+            else if (this.Model.SelectedDataType == DashboardParameterDataType.Number && this.Model.StaticListNumber != null)
             {
                 this.Model.StaticNumberCollection = this.Model.ValueCollection;
                 this.Model.StaticNumberCollection = this.Model.StaticNumberCollection == null ? new ObservableCollection<string>() : this.Model.StaticNumberCollection;
-                // Unlike the text branch, a null StaticListNumber is not checked for and can be
-                // added as an entry.
                 if (!this.Model.StaticNumberCollection.Contains(this.Model.StaticListNumber))
                 {
                     this.Model.StaticNumberCollection.Add(this.Model.StaticListNumber);
