@@ -528,10 +528,13 @@ namespace DashboardApplication.DataConnection.ViewModel
                             query = "SELECT " + exp + " FROM ";
                             query = query + "(" + this.DataEngine.QueryText + ")\"DashboardSelectSubQuery\" WHERE ROWNUM <=1";
                             break;
+
+                        // A server type with no check query of its own is not checked, as with the
+                        // provider types that are not handled.
+                        default:
+                            return true;
                     }
 
-                    // For an ODBC server type with no matching case, query stays empty and that
-                    // command is executed as is.
                     OdbcConnection odbcConnection = null;
                     odbcConnection = new OdbcConnection(DataEngine.ConnectionString);
 
