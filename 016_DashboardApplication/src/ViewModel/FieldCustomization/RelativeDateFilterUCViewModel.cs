@@ -1222,9 +1222,9 @@ namespace DashboardApplication.ViewModel.FieldCustomization
         /// </summary>
         private void AddRelativeDateItems()
         {
-            // An empty list leaves the schema's items unchanged rather than clearing them, yet
-            // Saved is still set.
-            if (FinalDateCollection.Count != 0)
+            // An empty list clears the schema's items, so deleting every item and applying
+            // saves the deletions.
+            if (FinalDateCollection != null)
             {
                 if (SelectedSchema != null)
                 {
