@@ -1050,9 +1050,9 @@ namespace DashboardApplication.ViewModel.FieldCustomization
                                                     i.Filter.Instance == DateInstance.Past ||
                                                     i.Filter.Instance == DateInstance.UpCome) ? i.Filter.Range == RangeCount : true));
                 // The update is allowed when no duplicate exists, when the first match is the item
-                // being edited, or when the item being edited is a custom range. In that last case
-                // the duplicate check by filter values does not apply.
-                if (existingItems.Count() == 0 || FinalDateCollection.IndexOf(existingItems.First()) == FinalDateCollection.IndexOf(SelectedDate) || SelectedDate.IsCustomRange)
+                // being edited, or when the item being edited or the new value is a custom range.
+                // In those cases the duplicate check by filter values does not apply.
+                if (existingItems.Count() == 0 || FinalDateCollection.IndexOf(existingItems.First()) == FinalDateCollection.IndexOf(SelectedDate) || SelectedDate.IsCustomRange || IsCustomRange)
                 {
                     if (IsCustomRange)
                     {
@@ -1072,8 +1072,11 @@ namespace DashboardApplication.ViewModel.FieldCustomization
                                 return;
                             }
                         }
-                        // A custom update changes only the name and dates; Instance and format
-                        // keep their stored values.
+                        // A custom update sets the name and dates and marks the item a custom
+                        // range, so a preset item switched to a custom range reloads as one;
+                        // format keeps its stored value.
+                        SelectedDate.IsCustomRange = true;
+                        SelectedDate.Filter.Instance = DateInstance.CustomRange;
                         SelectedDate.DisplayText = TermName;
                         SelectedDate.Filter.StartDate = StartDate;
                         SelectedDate.Filter.EndDate = EndDate;
