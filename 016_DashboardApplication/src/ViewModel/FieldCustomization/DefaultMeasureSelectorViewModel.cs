@@ -176,9 +176,9 @@ namespace DashboardApplication.ViewModel.FieldCustomization
         public void OnExecuted(object parameter)
         {
             // Only the "OK" parameter writes the default measure back; any other value, including
-            // null, closes the dialog without a change. OK before any measure is clicked keeps
-            // the default as it was (the one shown checked, or none).
-            if (parameter != null && parameter.ToString().Equals("OK") && SelectedNode != null)
+            // null, closes the dialog without a change. OK before any measure is clicked, or
+            // after a group header was clicked, keeps the default as it was.
+            if (parameter != null && parameter.ToString().Equals("OK") && SelectedNode != null && SelectedNode.TreeNodeType != NodeType.Root)
             {
                 SchemaInfoNode.DefaultMeasure = SelectedNode.UniqueColumnName;
             }
