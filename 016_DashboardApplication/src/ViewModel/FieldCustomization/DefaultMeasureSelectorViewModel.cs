@@ -321,11 +321,15 @@ namespace DashboardApplication.ViewModel.FieldCustomization
             {
                 i.SchemaInfoCollection.ForEach(j =>
                 {
+                    // A child with no MeasureValue is grouped under its parent column's unique
+                    // name, as in the initial tree.
+                    if (j.MeasureValue == null)
+                        strMeasure = i.UniqueColumnName;
                     measureSchemaField = new DefaultMeasureField
                     {
                         UniqueColumnName = j.UniqueColumnName,
                         Caption = j.Caption,
-                        MeasureValue = j.MeasureValue,
+                        MeasureValue = j.MeasureValue == null ? strMeasure : j.MeasureValue,
                         ColumnName = j.ColumnName,
                         TreeNodeType = NodeType.ColumnInfo,
                         ColumnType = FieldType.Number,
