@@ -277,15 +277,15 @@ namespace DashboardApplication.Model.DashboardCommandManager
                             bool isConfigured = false;
                             foreach (var values in _relationalSchemaDesigner.CurrentDashboardReprt.ActiveReport.CustomWidgetElements)
                             {
-                                // The walk stops at the first element holding more fields than its
-                                // role's minimum. If every element is at or below its minimum, the
-                                // widget is marked as not configured.
-                                isConfigured = dataFieldsList[i].Min >= values.CustomElements.Count;
+                                // A role counts as satisfied when it is optional or still holds at
+                                // least its minimum. The walk stops at the first unsatisfied role,
+                                // and the widget is then marked as not configured.
+                                isConfigured = dataFieldsList[i].Optional || dataFieldsList[i].Min <= values.CustomElements.Count;
                                 i++;
                                 if (!isConfigured)
                                     break;
                             }
-                            if (isConfigured)
+                            if (!isConfigured)
                             {
                                 ((Application.Current.MainWindow as MainWindow).DashboardDesigner.SelectedControl as DashboardCustomWidget).IsControlConfigured = false;
                             }
