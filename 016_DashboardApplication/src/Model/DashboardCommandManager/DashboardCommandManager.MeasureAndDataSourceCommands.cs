@@ -193,7 +193,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
         {
             _schmeaNode.FilterInfo.MeasureFilterInfo = filterColumn;
             // Range settings for the control are matched to the node by caption. The first match
-            // is replaced, and a new entry is appended when there is none.
+            // is replaced, and a new entry is appended when there is none and a filter is set.
             var measureFilterRangeForControl = _dashboardReport.ActiveReport.MeasureFilterForControl ?? new List<RangeSettings>();
             var relationalFilterForControl = measureFilterRangeForControl.Where(m => m.HeaderName == _schmeaNode.Caption).ToList();
             if (relationalFilterForControl.Count() > 0)
@@ -215,7 +215,7 @@ namespace DashboardApplication.Model.DashboardCommandManager
                     measureFilterRangeForControl[rangeIndex] = relationalFilterForControl[0];
                 }
             }
-            else
+            else if (filterColumn != null)
             {
                 var relationalFilterRange = new RangeSettings()
                 {
