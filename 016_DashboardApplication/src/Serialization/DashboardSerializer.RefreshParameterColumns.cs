@@ -811,8 +811,10 @@ namespace DashboardApplication.Serialization
                                 match = match.NextMatch();
                             }
                         }
-                        else if (matchForUpdatedTime.Success && matchForUpdatedTime.Value.Contains("~"))
+                        else while (matchForUpdatedTime.Success && matchForUpdatedTime.Value.Contains("~"))
                         {
+                            isAggregationDone = false;
+                            addSummary = false;
                             SummaryType summary = SummaryType.Sum;
                             DateTimeFormat dateFormat = DateTimeFormat.None;
                             // Same 4/7 strip as above, for example "{{:~Sum(Sales)~}}" becomes
@@ -867,8 +869,7 @@ namespace DashboardApplication.Serialization
                                                             && summary != SummaryType.Count)
                                                         {
                                                             matchForUpdatedTime = matchForUpdatedTime.NextMatch();
-                                                            // This continue belongs to the outer element loop,
-                                                            // so the label contributes nothing further.
+                                                            // The next tilde placeholder of the label is taken.
                                                             continue;
                                                         }
                                                         // Count-type aggregations turn an attribute into a
@@ -957,7 +958,7 @@ namespace DashboardApplication.Serialization
                             else
                             {
                                 // Searches the sources in dictionary order. Here continue moves on
-                                // to the next source rather than ending the label.
+                                // to the next source rather than to the next placeholder.
                                 foreach (var source in rdbDictionary.Values)
                                 {
                                     var information = source.SchemaDetails;
@@ -980,13 +981,11 @@ namespace DashboardApplication.Serialization
                                                             addSummary = true;
                                                         else
                                                         {
-                                                            matchForUpdatedTime = matchForUpdatedTime.NextMatch();
                                                             continue;
                                                         }
                                                     }
                                                     else if (dateFormat != DateTimeFormat.None && schema.DataType != "date" && schema.DataType != "DateTime")
                                                     {
-                                                        matchForUpdatedTime = matchForUpdatedTime.NextMatch();
                                                         continue;
                                                     }
                                                     break;
@@ -1009,12 +1008,10 @@ namespace DashboardApplication.Serialization
                                                             columnName = string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}", columnName, "Syncfusion_Expression_Unique_Name", tempColumnForWeightedAverage);
                                                             break;
                                                         }
-                                                        matchForUpdatedTime = matchForUpdatedTime.NextMatch();
                                                         continue;
                                                     }
                                                     if (dateFormat != DateTimeFormat.None)
                                                     {
-                                                        matchForUpdatedTime = matchForUpdatedTime.NextMatch();
                                                         continue;
                                                     }
                                                     break;
@@ -1033,7 +1030,6 @@ namespace DashboardApplication.Serialization
 
                                                 if ((summary == SummaryType.Union || summary == SummaryType.Concatenate))
                                                 {
-                                                    matchForUpdatedTime = matchForUpdatedTime.NextMatch();
                                                     continue;
                                                 }
                                             }
@@ -1064,6 +1060,7 @@ namespace DashboardApplication.Serialization
                                     }
                                 }
                             }
+                            matchForUpdatedTime = matchForUpdatedTime.NextMatch();
                         }
                     }
                 }
