@@ -1221,7 +1221,7 @@ namespace DashboardApplication.Modules.Controls
                             // 0.
                             foreach (DataRow row in ItemSource.Rows)
                             {
-                                singleValue.ActualValue = row[actualColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[actualColumn.UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                singleValue.ActualValue = row[actualColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[actualColumn.UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                             }
                         }
 
@@ -1235,7 +1235,7 @@ namespace DashboardApplication.Modules.Controls
                         {
                             foreach (DataRow row in ItemSource.Rows)
                             {
-                                singleValue.RangeStartValue = row[minimumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[minimumColumn.UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                singleValue.RangeStartValue = row[minimumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[minimumColumn.UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                             }
                         }
 
@@ -1243,7 +1243,7 @@ namespace DashboardApplication.Modules.Controls
                         {
                             foreach (DataRow row in ItemSource.Rows)
                             {
-                                singleValue.RangeEndValue = row[maximumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[maximumColumn.UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                singleValue.RangeEndValue = row[maximumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[maximumColumn.UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                             }
                         }
 
@@ -1252,7 +1252,7 @@ namespace DashboardApplication.Modules.Controls
                             singleValue.HasTarget = true;
                             foreach (DataRow row in ItemSource.Rows)
                             {
-                                singleValue.TargetValue = row[report.RowElements[0].UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[report.RowElements[0].UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                singleValue.TargetValue = row[report.RowElements[0].UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[report.RowElements[0].UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                             }
                         }
 
@@ -1592,23 +1592,23 @@ namespace DashboardApplication.Modules.Controls
                                 if (actualColumn != null)
                                 {
                                     gaugeValue.HasActualValue = true;
-                                    gaugeValue.ActualValue = row[actualColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[actualColumn.UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                    gaugeValue.ActualValue = row[actualColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[actualColumn.UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                                 }
 
                                 if (report.RowElements.Count != 0)
                                 {
                                     gaugeValue.HasTarget = true;
-                                    gaugeValue.TargetValue = row[report.RowElements[0].UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[report.RowElements[0].UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                    gaugeValue.TargetValue = row[report.RowElements[0].UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[report.RowElements[0].UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                                 }
 
                                 if (minimumColumn != null)
                                 {
-                                    gaugeValue.RangeStartValue = row[minimumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[minimumColumn.UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                    gaugeValue.RangeStartValue = row[minimumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[minimumColumn.UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                                 }
 
                                 if (maximumColumn != null)
                                 {
-                                    gaugeValue.RangeEndValue = row[maximumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[maximumColumn.UniqueColumnName].ToString(), CultureInfo.InvariantCulture) : 0;
+                                    gaugeValue.RangeEndValue = row[maximumColumn.UniqueColumnName] != DBNull.Value ? Convert.ToDouble(row[maximumColumn.UniqueColumnName], CultureInfo.InvariantCulture) : 0;
                                 }
 
                                 if (report.RowElements.Count > 0 && actualColumn != null)
