@@ -54,7 +54,7 @@ namespace DashboardApplication.DataConnection.ViewModel
 
                 if (dynamicParameterModel != null &&
                     dataSource.Value.ConnectionParameters.IsParameterized &&
-                    !string.IsNullOrEmpty(dataSource.Value.ConnectionParameters.Url.ToString()))
+                    !string.IsNullOrEmpty(dataSource.Value.ConnectionParameters.Url))
                 {
                     // A source matches on either the new or the old parameter name, so renaming a
                     // parameter still finds addresses that use the former name.
