@@ -263,7 +263,7 @@ namespace DashboardApplication.DataConnection.ViewModel
               expression.Select((b, i) => b.Equals('"') || b.Equals('\'') ? i : -1).Where(i => i != -1).ToList();
             // An expression that is, as a whole, a single literal, math function name or known
             // column passes whatever the function checks found.
-            if (MathFunctions.Any(i => i.FunctionName == expression) || reg.IsMatch(expression) || ((doubleCodtesOccurance.Count != 0 && doubleCodtesOccurance.Count % 2 == 0) || (expression.Contains('[') && expression.Contains(']') && ColumnSchemaInformation.Any(i => i.Caption == expression.Trim('[', ']')))))
+            if (MathFunctions.Any(i => i.FunctionName == expression) || Regex.IsMatch(expression, @"^-?[0-9]+(\.[0-9]+)?$") || ((doubleCodtesOccurance.Count == 2 && doubleCodtesOccurance[0] == 0 && doubleCodtesOccurance[1] == expression.Length - 1) || (expression.Contains('[') && expression.Contains(']') && ColumnSchemaInformation.Any(i => i.Caption == expression.Trim('[', ']')))))
             {
                 ErrorText = string.Empty;
                 return true;
